@@ -1,0 +1,99 @@
+using System;
+using System.Text;
+using DraveFen.SDK.DraveFenIO;
+using System.Windows.Forms;
+using System.Management;
+using Newtonsoft.Json;
+
+namespace DraveFen.DorveLia
+{
+    public partial class BaseForm : Telerik.WinControls.UI.RadForm
+    {
+        /// <summary>
+        /// Both timers stay stopped even when the close is cancelled; they are disposed only when
+        /// AllowClose lets the form close.
+        /// </summary>
+        protected void BaseFormClosing(FormClosingEventArgs e)
+        {
+            stepcomplete.Enabled = false;
+            monitorusb.Enabled = false;
+            if (!AllowClose) { e.Cancel = true; }
+            else
+            {
+                monitorusb.Dispose();
+                stepcomplete.Dispose();
+            }
+            GC.Collect();
+        }
+
+        protected void ControlMatch(ConfigureControl Cradle)
+        {
+            Cradle.Label = "";
+            // Taken only when the lid is closed and the cradle is connected but the HID or USB
+            // link is missing.
+            if (!Cradle.BoxOpen && Cradle.BoxConnected && (!Cradle.HIDConnected || !Cradle.USBConnected))
+            {
+                if (Cradle.HIDConnected)
+                {
+                    Cradle.Battery_Level();
+                }
+                else { Cradle.Fake_Battery(); }
+                Cradle.BatteryValue = InternalConstants.DefaultBatteryValue;
+                Cradle.Status = false;
+                string status = InternalConstants.ResM.GetString("DevicesConnected") + " " + InternalConstants.ProductName;
+                Cradle.Label = status;
+                Cradle.StatusString = status;
+                configcontinue = true;
+            }
+            else
+            {
+                Cradle.BatteryValue = InternalConstants.DefaultBatteryValue;
+                Cradle.Status = true;
+            }
+            // These checks run after the branch above and override its StatusString; if both
+            // apply, the improperly-connected text wins because it is set last.
+            if (Cradle.BoxOpen)
+            {
+                Cradle.Error_Condition();
+                Cradle.StatusString = InternalConstants.ResM.GetString("RemoveWarning");
+            }
+            if (!Cradle.BoxConnected)
+            {
+                Cradle.Warning_Condition();
+                Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
+            }
+            for (int i = 0; i < InternalConstants.Devices.Interfaces.Count; i++)
+            {
+                if (Cradle.USBSerial == InternalConstants.Devices.Interfaces[i].SerialNumber)
+                {
+                    // Every interface with a matching serial is updated, and each match adds 5 to
+                    // refreshcount.
+                    LTLEDS.LEDsOnOff(InternalConstants.Devices.Interfaces[i].Handle, Cradle.Active ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
+                    refreshcount += 5;
+                }
+            }
+        }
+        protected void ControlNonMatch(ConfigureControl Cradle)
+        {
+            Cradle.Label = "";
+            // Only the first matching condition applies: open lid, then missing connection, then
+            // missing HID.
+            if (Cradle.BoxOpen) { Cradle.Error_Condition(); Cradle.StatusString = InternalConstants.ResM.GetString("RemoveWarning"); }
+            else if (!Cradle.BoxConnected) { Cradle.Warning_Condition(); Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected"); }
+            else if (!Cradle.HIDConnected)
+            {
+                Cradle.Warning_Condition2();
+                Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
+                Cradle.Label = InternalConstants.ResM.GetString("NAP") + " " + InternalConstants.ProductName;
+            }
+            for (int i = 0; i < InternalConstants.Devices.Interfaces.Count; i++)
+            {
+                if (Cradle.USBSerial == InternalConstants.Devices.Interfaces[i].SerialNumber)
+                {
+                    LTLEDS.LEDsOnOff(InternalConstants.Devices.Interfaces[i].Handle, LED_MODE.CONLED_IDLE);
+                    refreshcount += 5;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.IO;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+using DraveFen.CustomControls.Controls;
+using DraveFen.CustomControls;
+using DraveFen.SDK;
+using DraveFen.SDK.Common;
+using DraveFen.SDK.DraveFenIO;
+
+namespace DraveFen.DorveLia
+{
+    public partial class BaseForm : RadForm
+    {
+        /// <summary>
+        /// This runs as a background DoWork handler. e.Argument must be an index into
+        /// InterfaceController.Interfaces.
+        /// </summary>
+        protected void WizardGetInfo(object sender, DoWorkEventArgs e)
+        {
+            int i;
+
+            i = (int)e.Argument;
+            InterfaceProduct loggerinterface = LoggerInterfaces.Create(InterfaceController.Interfaces[i].Handle, InterfaceController.Interfaces[i].Interface);
+
+            // After an update, a USB device is restarted before its info is read. The result is
+            // not checked, and the info read follows either way.
+            if (updated)
+            {
+                if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.USB)
+                {
+                    ERROR_CODES err = InterfaceController.ETriggerRestart(InterfaceController.Interfaces[i].Handle);
+                }
+            }
+            ERROR_CODES eRet = InterfaceController.EGetInfo(InterfaceController.Interfaces[i].Handle, ref loggerinterface.ProductInfo, Program.isHid);
+
+            if (object.Equals(InterfaceController.Interfaces[i].Interface, (int)InterfaceId.WIFI))
+            {
+                if (loggerinterface.ProductInfo.NetworkInfo != null)
+                {
+                    // A Wi-Fi device counts as configured when its SSID is empty or differs from
+                    // the default name, ignoring case. With no network info it counts as not
+                    // configured.
+                    if (loggerinterface.ProductInfo.NetworkInfo.WifiConfig.GetSSID().Length == 0 || String.Compare(loggerinterface.ProductInfo.NetworkInfo.WifiConfig.GetSSID(), Constants.DefaultWifiName, true) != 0)
+                    {
+                        loggerinterface.WifiConfiguredBefore = true;
+                    }
+                    else
+                    {
+                        loggerinterface.WifiConfiguredBefore = false;
+                    }
+                }
+                else
+                {
+                    loggerinterface.WifiConfiguredBefore = false;
+                }
+            }
+
+            if (loggers != null)
+            {
+                // Outside the wizard, only the info is read and nothing is merged into loggers.
+                if (!wizardform)
+                {
+                    return;
+                }
+                // loggers is read in pairs: the even slot j holds the listed device and the odd
+                // slot j + 1 holds the interface just read for it.
+                for (int j = 0; j < loggers.Count * 2; j += 2)
+                {
+                    // Pairs with an empty device slot or a different serial are skipped. The break
+                    // below stops at the first pair whose serial matches.
+                    if (DefaultForm.loggers[j] != null)
+                    {
+                        if (!DefaultForm.loggers[j].Serial.Equals(loggerinterface.ProductInfo.Serial))
+                        {
+                            continue;
+                        }
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                    if (eRet == ERROR_CODES.NO_ERROR)
+                    {
+                        // A device already on USB, or an HSTL product, keeps its current
+                        // interface. Otherwise USB or BLE takes over, unless the device is on
+                        // Wi-Fi and acts as host.
+                        if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.USB && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLInList && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLEX)
+                        {
+                            if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.USB)
+                            {
+                                if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                {
+                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                }
+                                else if (loggers[j].ProductInfo.NetworkInfo.IsHost() == false)
+                                {
+                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                }
+                            }
+                            else if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                            {
+                                if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                {
+                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                }
+                                else if (loggers[j].ProductInfo.NetworkInfo.IsHost() == false)
+                                {
+                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                }
+                            }
+                            
+                        }
+                        // A flash value that is already known is never overwritten by a later
+                        // read.
+                        if (DefaultForm.loggers[j].ExternalI2CFlash == IS_SUPPORTED.UNDEFINED)
+                        {
+                            DefaultForm.loggers[j].ExternalI2CFlash = loggerinterface.ProductInfo.I2CFlash;
+                        }
+                    }
+
+                    // The odd slot is replaced even when EGetInfo failed, so the entry always
+                    // reflects the latest read.
+                    DefaultForm.loggers[j + 1] = loggerinterface;
+
+                    if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    {
+                        loggers[j + 1].ConnectionStatus = GetConnectionStatus((int)i);
+                    }
+                    else if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                    {
+                        loggers[j + 1].ConnectionStatus = GetConnectionStatus((int)i);
+                    }
+                    else
+                    {
+                        loggers[j + 1].ConnectionStatus = "";
+                    }
+                    // On success the LED mode goes into the listed device, but boot loader devices
+                    // are left out. On failure it goes into the new interface's own ProductInfo.
+                    // Both calls pass the index i, not the handle.
+                    if (eRet == ERROR_CODES.NO_ERROR)
+                    {
+                        if (loggers[j].ProductInfo.PID != DraveFenPIDType.BOOT_LOADER)
+                        {
+                            ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j].ProductInfo.LedMode, out loggers[j].ProductInfo.LedModeEnabled);
+                        }
+                    }
+                    else
+                    {
+                        ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j + 1].ProductInfo.LedMode, out loggers[j + 1].ProductInfo.LedModeEnabled);
+                    }
+                    break;
+                }
+            }
+        }
+
+        protected virtual void WizardSetInfo(object sender, DoWorkEventArgs e)
+        {
+        }
+
+        protected void WizardStartup(object sender, DoWorkEventArgs e)
+        {
+            bool bLidarWifi;
+
+            bLidarWifi = MainForm.IsUsingLidarWifi();
+            DefaultForm.GetCradles(true);
+
+            // This checks once a second with no timeout, so the worker only finishes after
+            // GottenCradles is set.
+            while (!InterfaceController.GottenCradles)
+            {
+                System.Threading.Thread.Sleep(1000);
+            }
+            waiting = false;
+        }
+
+        protected virtual void WizardStep1()
+        {
+            ;
+        }
+
+        /// <summary>
+        /// Adds one entry per interface, stacked downward from y = 20, and returns the next free y.
+        /// bootmodefound is reset here and set if any interface reports boot mode.
+        /// </summary>
+        protected int WizardStep1(RadScrollablePanel Panel)
+        {
+            int top;
+            int i;
+
+            top = 20;
+            bootmodefound = false;
+            
+            for (i = 0; i < InterfaceController.Interfaces.Count; i++)
+            {
+                ConfigureControl configureControl = new ConfigureControl();
+
+                configureControl.SetInfo(InterfaceController.Interfaces[i].Interface);
+                // LAN ports are labelled WLAN or LAN, depending on whether the interface is Wi-Fi.
+                if ((Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.LAN)
+                {
+                    if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    {
+                        configureControl.SetDescriptionText("WLAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                    }
+                    else
+                    {
+                        configureControl.SetDescriptionText("LAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                    }
+                }
+
+                if ((Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.USB || (Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.BLE || (Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.DONGLE)
+                {
+                    if (Utilities.ConvertToIntegerBasedOnBits(InterfaceController.Interfaces[i].Interface) == (int)InterfaceType.STL)
+                    {
+                        configureControl.SetDescriptionText(InternalConstants.ProductName);
+                    }
+                    else
+                    {
+                        configureControl.SetDescriptionText(Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                    }
+                }
+
+                configureControl.SetDescriptionImage("");
+                configureControl.SetVersionText(configureControl.GetVersionText(InterfaceController.Interfaces[i].Handle));
+
+                if ((uint)((Interfaces)InterfaceController.Interfaces[i].Port & Interfaces.USB) > (uint)Interfaces.ALL)
+                {
+                    bootmodefound = true;
+                    configureControl.SetBootModeText(Path.Combine(InternalConstants.ResM, "BootMode_Y.png"));
+                }
+                else
+                {
+                    configureControl.SetBootModeText(Path.Combine(InternalConstants.ResM, "BootMode_N.png"));
+                }
+                configureControl.SetVersionText(configureControl.GetVersionText());
+                configureControl.SetBootModeText(configureControl.GetBootModeText());
+
+
+                configureControl.Clicked += new EventHandler(Interface_Clicked);
+
+                // On Windows in HID mode, BLE entries can be used only while a Bluetooth dongle is
+                // connected.
+                if (CrossPlatform.IsWindows && InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE && Program.isHid == true)
+                {
+                    configureControl.DisableControl();
+                    configureControl.Enabled = (MainForm.BluetoothDongleConnected == true);
+                }
+
+                configureControl.Location = new System.Drawing.Point(15, top);
+                Panel.Controls.Add(configureControl);
+                Panel.Controls.Add(configureControl);
+                // The step grows with DPI. If BoxHeight were 60 at a scale of 1.5, each entry
+                // would sit 93 pixels below the previous one.
+                top = top + (int)((Constants.BoxHeight + 2) * MainForm.DpiScale);
+            }
+            return top;
+        }
+
+        protected virtual void WizardStep2()
+        {
+            ;
+        }
+    }
+}

@@ -1,0 +1,233 @@
+using System.Drawing;
+using System.Windows.Forms.DataVisualization.Charting;
+using Singletons;
+
+namespace DraveFen.DorveLia
+{
+	public partial class Document : DocumentBase
+	{
+		/// <summary>
+		/// Rebuilds the legend from GraphOptions, ProductInfo, HasHumidity and the legend flags.
+		/// Entries appear in the order they are appended here: the reading entries first, then the
+		/// flag-driven marker entries.
+		/// </summary>
+		private void SetChartLegend()
+		{
+			SingletonHolder105.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24788)), (StringAlignment)ConstantTable.GetEnumValue(24792));
+			InstanceHolder61.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24796)), StaticHolder0422.Create(ConstantTable.GetScaledInt(24800), ConstantTable.GetScaledInt(24804), ConstantTable.GetScaledInt(24808), ConstantTable.GetScaledInt(24812)));
+			InstanceHolder0122.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24816)), ConstantTable.GetEnumValue(24820));
+			ServiceHolder20.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24824)), DefaultValueProvider.Create());
+			// This acts on the same SingletonHolder965 collection that every entry below is
+			// appended to, and it runs before the first append.
+			SingletonHolder333.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24828))));
+			LegendItem legend3 = VioletHolder.Create();
+			InstanceHolder1086.Invoke(legend3, LegendItemColorOps.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24832))));
+			LegendImageOps.Invoke(legend3, (LegendImageStyle)ConstantTable.GetEnumValue(24836));
+			LegendSeparatorOps.Invoke(legend3, ConstantTable.GetEnumValue(24840));
+			// When SingletonEM is true, the marker style comes from GraphOptions and a size and
+			// ServiceHolder98 value are set. Otherwise a fixed style from ConstantTable is used
+			// and no size is set.
+			if (SingletonEM.Invoke(GraphOptions))
+			{
+				InstanceHolder0075.Invoke(legend3, (MarkerStyle)SingletonHolder0834.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(legend3, ConstantTable.GetEnumValue(24844));
+				ServiceHolder98.Invoke(legend3, ConstantTable.GetEnumValue(24848));
+			}
+			else
+			{
+				InstanceHolder0075.Invoke(legend3, (MarkerStyle)ConstantTable.GetEnumValue(24852));
+			}
+			// Below this threshold, cells, visibility and marker color are taken from the
+			// SingletonHolder131 collection. At or above it, they are taken from the Marker129
+			// lookup through Holder0463. Both branches must set the same three properties.
+			if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24856))
+			{
+				LegendItemCellsOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24860)]);
+				LegendItemVisibilityOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24864)]);
+				MarkerColorOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24868)]);
+			}
+			else
+			{
+				LegendItemCellsOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24872))));
+				LegendItemVisibilityOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24876))));
+				MarkerColorOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24880))));
+			}
+			// Without humidity, only legend3 is appended (in the else branch), so neither
+			// legendItem nor legendItem2 can appear.
+			if (HasHumidity)
+			{
+				LegendItem legendItem = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legendItem, LegendItemColorOps.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24884))));
+				LegendImageOps.Invoke(legendItem, (LegendImageStyle)ConstantTable.GetEnumValue(24888));
+				LegendSeparatorOps.Invoke(legendItem, ConstantTable.GetEnumValue(24892));
+				if (SingletonEM.Invoke(GraphOptions))
+				{
+					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)SingletonHolder0834.Invoke(GraphOptions));
+					// This overwrites the style legend3 received at the top with
+					// SingletonHolder534 instead of SingletonHolder0834. The first entry therefore
+					// looks different when a second entry is shown. It must stay after the earlier
+					// assignment, or it would be overwritten.
+					InstanceHolder0075.Invoke(legend3, (MarkerStyle)SingletonHolder534.Invoke(GraphOptions));
+					MarkerSizeOps.Invoke(legendItem, ConstantTable.GetEnumValue(24896));
+					ServiceHolder98.Invoke(legendItem, ConstantTable.GetEnumValue(24900));
+				}
+				else
+				{
+					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)ConstantTable.GetEnumValue(24904));
+				}
+				// Uses the same threshold split as for legend3, so both entries always take their
+				// values from the same source.
+				if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24908))
+				{
+					LegendItemCellsOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24912)]);
+					LegendItemVisibilityOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24916)]);
+					MarkerColorOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24920)]);
+				}
+				else
+				{
+					LegendItemCellsOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24924))));
+					LegendItemVisibilityOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24928))));
+					MarkerColorOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24932))));
+				}
+				// legend3 is appended before legendItem so the first entry keeps its place. Each
+				// path appends legend3 exactly once, here or in the else branch.
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), legend3);
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24940))), legendItem);
+				// This third entry depends on ChartOptions from a fresh
+				// SingletonHolder0322.Create(), not on GraphOptions. The SingletonEM setting
+				// therefore does not affect it, and its marker style is always the fixed one.
+				if (InstanceHolder1226.Invoke(SingletonHolder0322.Create().ChartOptions))
+				{
+					LegendItem legendItem2 = VioletHolder.Create();
+					// The label is a resource formatted with readingsscale, so a change of scale
+					// changes the text.
+					InstanceHolder1086.Invoke(legendItem2, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27123)), StringResources.GetString(27079), readingsscale));
+					LegendImageOps.Invoke(legendItem2, (LegendImageStyle)ConstantTable.GetEnumValue(24944));
+					LegendSeparatorOps.Invoke(legendItem2, ConstantTable.GetEnumValue(24948));
+					InstanceHolder0075.Invoke(legendItem2, (MarkerStyle)ConstantTable.GetEnumValue(24952));
+					if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24956))
+					{
+						LegendItemCellsOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24960)]);
+						LegendItemVisibilityOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24964)]);
+						MarkerColorOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24968)]);
+					}
+					else
+					{
+						LegendItemCellsOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24972))));
+						LegendItemVisibilityOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24976))));
+						MarkerColorOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24980))));
+					}
+					InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24984))), legendItem2);
+				}
+			}
+			else
+			{
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24988))), legend3);
+			}
+			// Each flag adds at most one entry, appended after the reading entries. The order of
+			// these blocks is the order shown in the legend.
+			if (legenddownload)
+			{
+				LegendItem legend4 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend4, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27461)));
+				LegendImageOps.Invoke(legend4, (LegendImageStyle)ConstantTable.GetEnumValue(24992));
+				InstanceHolder0075.Invoke(legend4, (MarkerStyle)SingletonHolder732.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(legend4, ConstantTable.GetEnumValue(24996));
+				// The color comes from GraphOptions, wrapped by ElmBox. Visibility uses a fresh
+				// SingletonAM value, the same pattern as the inspect, calibrated and paused
+				// entries.
+				MarkerColorOps.Invoke(legend4, ElmBox.Create(ChartOptionsAxisConverter.Invoke(GraphOptions)));
+				LegendItemVisibilityOps.Invoke(legend4, SingletonAM.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25000))), legend4);
+			}
+			if (legendinspect)
+			{
+				LegendItem legend5 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend5, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(22086)));
+				LegendImageOps.Invoke(legend5, (LegendImageStyle)ConstantTable.GetEnumValue(25004));
+				InstanceHolder0075.Invoke(legend5, (MarkerStyle)UmbraHolder.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(legend5, ConstantTable.GetEnumValue(25008));
+				MarkerColorOps.Invoke(legend5, ElmBox.Create(SingletonHolder712.Invoke(GraphOptions)));
+				LegendItemVisibilityOps.Invoke(legend5, SingletonAM.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25012))), legend5);
+			}
+			if (legendinvalid)
+			{
+				LegendItem legend6 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend6, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27504)));
+				LegendImageOps.Invoke(legend6, (LegendImageStyle)ConstantTable.GetEnumValue(25016));
+				InstanceHolder0075.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(legend6, ConstantTable.GetEnumValue(25020));
+				MarkerColorOps.Invoke(legend6, ElmBox.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				// Color and visibility are both given the same ChartOptionsZoomConverter value.
+				LegendItemVisibilityOps.Invoke(legend6, ElmBox.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25024))), legend6);
+			}
+			if (legendalarm)
+			{
+				LegendItem legend7 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend7, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27555)));
+				LegendImageOps.Invoke(legend7, (LegendImageStyle)ConstantTable.GetEnumValue(25028));
+				// The alarm entry sets a dash style and SingletonHolder43 cells instead of a
+				// marker style, size and color. The clock entry below is built the same way.
+				SingletonHolder174.Invoke(legend7, (ChartDashStyle)ConstantTable.GetEnumValue(25032));
+				LegendSeparatorOps.Invoke(legend7, ConstantTable.GetEnumValue(25036));
+				LegendItemCellsOps.Invoke(legend7, SingletonHolder43.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25040))), legend7);
+			}
+			if (legendcalibrated)
+			{
+				LegendItem legend9 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend9, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27592)));
+				LegendImageOps.Invoke(legend9, (LegendImageStyle)ConstantTable.GetEnumValue(25044));
+				InstanceHolder0075.Invoke(legend9, (MarkerStyle)ConstantTable.GetEnumValue(25048));
+				MarkerSizeOps.Invoke(legend9, ConstantTable.GetEnumValue(25052));
+				// The calibrated entry is the only one whose color comes from LegendShapeProvider.
+				// Its marker style is fixed, not taken from GraphOptions.
+				MarkerColorOps.Invoke(legend9, LegendShapeProvider.Create());
+				LegendItemVisibilityOps.Invoke(legend9, SingletonAM.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25056))), legend9);
+			}
+			if (legendpaused)
+			{
+				LegendItem legend10 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend10, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27631)));
+				LegendImageOps.Invoke(legend10, (LegendImageStyle)ConstantTable.GetEnumValue(25060));
+				InstanceHolder0075.Invoke(legend10, (MarkerStyle)SingletonHolder85.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(legend10, ConstantTable.GetEnumValue(25064));
+				MarkerColorOps.Invoke(legend10, ElmBox.Create(InstanceHolder051.Invoke(GraphOptions)));
+				LegendItemVisibilityOps.Invoke(legend10, SingletonAM.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25068))), legend10);
+			}
+			// The clock entry needs both legendclock and a matching product. The product matches
+			// two InstanceHolder1325 values or eleven DeviceTypeReader values. For any other
+			// product, legendclock has no effect.
+			if ((int)InstanceHolder1325.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25072) || (int)InstanceHolder1325.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25076) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25080) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25084) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25088) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25092) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25096) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25100) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25104) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25108) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25112) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25116) || (int)DeviceTypeReader.Invoke(ProductInfo) == ConstantTable.GetEnumValue(25120))
+			{
+				if (legendclock)
+				{
+					LegendItem legend11 = VioletHolder.Create();
+					InstanceHolder1086.Invoke(legend11, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27670)));
+					LegendImageOps.Invoke(legend11, (LegendImageStyle)ConstantTable.GetEnumValue(25124));
+					SingletonHolder174.Invoke(legend11, (ChartDashStyle)ConstantTable.GetEnumValue(25128));
+					LegendSeparatorOps.Invoke(legend11, ConstantTable.GetEnumValue(25132));
+					LegendItemCellsOps.Invoke(legend11, SingletonHolder43.Create());
+					InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25136))), legend11);
+				}
+			}
+			// The min/max-clear entry has a fixed style and a ServiceHolder27 color, and it is
+			// always the last entry appended.
+			if (legendminmaxclear)
+			{
+				LegendItem legend13 = VioletHolder.Create();
+				InstanceHolder1086.Invoke(legend13, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27717)));
+				LegendImageOps.Invoke(legend13, (LegendImageStyle)ConstantTable.GetEnumValue(25140));
+				InstanceHolder0075.Invoke(legend13, (MarkerStyle)ConstantTable.GetEnumValue(25144));
+				MarkerSizeOps.Invoke(legend13, ConstantTable.GetEnumValue(25148));
+				MarkerColorOps.Invoke(legend13, ServiceHolder27.Create());
+				LegendItemVisibilityOps.Invoke(legend13, SingletonAM.Create());
+				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25152))), legend13);
+			}
+		}
+	}
+}

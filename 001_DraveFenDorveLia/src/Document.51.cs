@@ -1,0 +1,137 @@
+using System;
+using System.Windows.Forms;
+using Google.Apis.Download;
+using Google.Apis.Gmail.v1;
+using Google.Apis.Gmail.v1.Data;
+using Google.Apis.Upload;
+using DraveFen.AnalyzerHelpers;
+using DraveFen.AnalyzerHelpers.Reports;
+using DraveFen.DorveLia.Reports;
+using DraveFen.SDK.DraveFenIO;
+using DraveFen.Utils;
+using DraveFen.Utils.Converters;
+using DraveFen.Utils.FileManagement;
+using DraveFen.Utils.Math;
+using DraveFen.WorkArounds;
+using DraveFen.WorkArounds.Analyzer;
+using Telerik.ReportViewer.WinForms;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+using Analyte = DraveFen.WorkArounds.Analyzer.Analyte;
+using ExpCalculatorView = DraveFen.AnalyzerHelpers.ExpCalculatorView;
+using static DraveFen.Utils.Constants;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace DraveFen.DorveLia
+{
+    public partial class Document : DocumentBase
+    {
+        internal void ZoomOut(bool WheelZoom = false)
+        {
+            // Wheel zoom-out is ignored at a stack depth of exactly 30 unless the chart is on the
+            // daily range.
+            if (zoomstack.Count == 30)
+            {
+                if (WheelZoom)
+                {
+                    if (GraphOptions != CHART_RANGE.DAILY_RANGE)
+                        return;
+                }
+            }
+            // With one saved state or none, a button zoom-out falls back to the daily range, while
+            // a wheel zoom-out keeps the current range.
+            if (zoomstack.Count <= 1)
+            {
+                if (!WheelZoom)
+                    GraphOptions = CHART_RANGE.DAILY_RANGE;
+            }
+            SaveZoomState(new PanZoomObject());
+            viewareachart_cmbZoomRange(LoggerChartView);
+            // zoomout stays true only while the range override and the grid refresh run, and is
+            // cleared straight after.
+            zoomout = true;
+            last_override_range();
+            populate_chart_datagrid(true);
+            LoggerChartView.Focus();
+            zoomout = false;
+            ResetDownTime();
+        }
+
+        internal void ZoomReset()
+        {
+            LoggerChartView.ChartAreas[0].AxisX.ScaleView.ZoomReset();
+            LoggerChartView.ChartAreas[0].AxisY.ScaleView.ZoomReset();
+            LoggerChartView.ChartAreas[0].AxisY2.ScaleView.ZoomReset();
+            // Emptying the stack means a later ZoomOutStep does nothing until new states are
+            // saved.
+            zoomstack.Clear();
+            lastzoomx = double.MinValue;
+
+            // The flag is left set here, unlike in ZoomOut, which clears it again.
+            zoomout = true;
+        }
+
+        private void ZoomOutStep()
+        {
+            ChartArea CurrentChartArea = LoggerChartView.ChartAreas[0];
+            // The top entry is the view now shown, so it is popped and the entry below it is
+            // restored.
+            if (zoomstack.Count > 1)
+            {
+                //restore last zoom position
+                PanZoomObject zoomlast = zoomstack.Pop();
+
+                PanZoomObject u = zoomstack.Peek();
+
+                // Null entries are dropped until a saved view is found.
+                while (u == null)
+                {
+                    zoomstack.Pop();
+
+                    u = zoomstack.Peek();
+                }
+                CurrentChartArea.AxisX.ScaleView.Zoom(u.Xstart, u.Xend);
+                CurrentChartArea.AxisY.ScaleView.Zoom(u.YPrimaryStart, u.YPrimaryEnd);
+                CurrentChartArea.AxisY2.ScaleView.Zoom(u.YSecondaryStart, u.YSecondaryEnd);
+
+                return;
+            }
+            // The last saved state is discarded and all three axes return to full scale.
+            if (zoomstack.Count == 1)
+            {
+                //restore last zoom position
+                PanZoomObject u = zoomstack.Pop();
+
+                CurrentChartArea.AxisX.ScaleView.ZoomReset();
+                CurrentChartArea.AxisY.ScaleView.ZoomReset();
+                CurrentChartArea.AxisY2.ScaleView.ZoomReset();
+            }
+        }
+
+        internal void DisplayReport(ref ReportViewer ReportView, bool NoResize = false, bool Print = false, bool NoPreview = false, Telerik.Reporting.ReportBook Reports = null)
+        {
+            // The first matching branch wins, so special-product checks take precedence over
+            // device-type checks.
+            if (ProductInfo.SpecialProduct == SP_WILLOW_1_5)
+            {
+                DisplayWillowReport(NoResize, ref ReportView, Print, NoPreview, Reports);
+            }
+            else if (ProductInfo.SpecialProduct == SP_BLUEBERRY_1 || ProductInfo.SpecialProduct == SP_BLUEBERRY_2)
+            {
+                DisplayQR_QC_Reports(ref ReportView, Print, "", EXPORTTYPE.PDF, NoPreview, Reports);
+            }
+            else if (ProductInfo.DeviceType == SP_IXDAVEL1 || ProductInfo.DeviceType == SP_IXDAVEL2 || ProductInfo.DeviceType == SP_IXDAVEL3)
+            {
+                DisplayQRLogReport_IXDAVEL(NoResize, ref ReportView, Print, NoPreview, Reports);
+            }
+            else if (ProductInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TEMP_8050) || LT2350.PlatformIs(ProductInfo.DeviceType))
+            {
+                DisplayQRLogReport_8050(NoResize, ref ReportView, Print, NoPreview, Reports);
+            }
+            else
+            {
+                DisplayQRLogReport(NoResize, ref ReportView, Print, NoPreview, Reports);
+            }
+        }
+    }
+}

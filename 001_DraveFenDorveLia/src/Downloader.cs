@@ -1,0 +1,76 @@
+namespace DraveFen.DorveLia;
+
+internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
+{
+
+	internal AttachedInterface activeinterface;
+	private DraveFen.SDK.DraveFenIO.ProductInfo loggerinfo;
+	private int closedelay;
+	internal CloseFormDelegate CloseDelegate;
+	internal bool DownLoadComplete;
+	internal int PasswordResult;
+	internal int Time;
+	internal int CenterLeft;
+	internal int CenterTop;
+	private System.ComponentModel.IContainer components;
+	internal Downloader(AttachedInterface ActiveInterface)
+	{
+		// Both cultures are applied before the initialization call on the next lines, so keep this
+		// order if that call reads localized text.
+		Singletons.CultureSetter.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.Culture);
+		Singletons.InstanceHolder115.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.WindowsCulture);
+		Singletons.SingletonHolder0223.Initialize(this);
+		if (Singletons.VersionComparer.Parse(Singletons.JadeHolder.Get(Singletons.Holder1182.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
+		{
+			// The offset is multiplied by MainForm.ScaleValue so the shift follows display
+			// scaling; it applies when either the version comparison or the check fails.
+			Singletons.FormLocationSetter.Apply(this, Singletons.SingletonHolder1325.Get(this) + (int)(Singletons.ConstantTable.GetScaledInt(148904) * MainForm.ScaleValue));
+		}
+		this.activeinterface = ActiveInterface;
+		this.CloseDelegate = new CloseFormDelegate(this.CloseForm);
+		this.loggerinfo = new DraveFen.SDK.DraveFenIO.ProductInfo();
+		this.PasswordResult = Singletons.ConstantTable.GetEnumValue(148908);
+		this.closedelay = Singletons.ConstantTable.GetEnumValue(148912);
+		// Any nonzero table value starts the flag as true.
+		this.DownLoadComplete = Singletons.ConstantTable.GetEnumValue(148916) != 0;
+		Singletons.SingletonHolder097.Attach(this, ActiveInterface);
+	}
+	
+	
+	internal System.Windows.Forms.DialogResult ShowDownloadStop() {
+		DecisionBox decisionBox = 
+			Singletons.SingletonHolder27.Create2(
+				Singletons.InstanceHolder019.ShowDialog(
+					Singletons.StaticHolder0832.GetResource(
+						InternalConstants.ResM,
+						Singletons.StringResources.GetString(151343)
+					),
+					Singletons.StringResources.GetString(509),
+					Singletons.ConstantTable.GetEnumValue(146864) != 0
+				),
+				Singletons.StaticHolder0832.GetResource(
+					InternalConstants.ResM,
+					Singletons.StringResources.GetString(42003)
+				),
+				(Telerik.WinControls.RadMessageIcon)Singletons.ConstantTable.GetEnumValue(146868),
+				Singletons.ConstantTable.GetEnumValue(146872) != 0,
+				Singletons.ConstantTable.GetEnumValue(146876) != 0,
+				Singletons.ConstantTable.GetEnumValue(146880)
+			)
+		;
+		// The box is created outside the try, so if creation throws there is nothing to dispose.
+		try {
+			Singletons.Marker119.Apply(
+				decisionBox,
+				Singletons.ConstantTable.GetEnumValue(146884) != 0
+			);
+			return Singletons.SingletonHolder664.Show(decisionBox, this);
+		} finally {
+			// Runs whether Show returns or throws, so the box is disposed on every exit.
+			if (decisionBox != null) {
+				Singletons.LarkSlot.DisposeEnumerator(decisionBox);
+			}
+		}
+	}
+	
+}

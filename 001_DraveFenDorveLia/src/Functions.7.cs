@@ -1,0 +1,224 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using DraveFen;
+using DraveFen.Documents;
+using DraveFen.SDK.DraveFenIO;
+using DraveFen.UtilityLibrary;
+using DraveFenIO30;
+using System.Linq;
+using System.Drawing.Imaging;
+using Telerik.WinControls.UI.Docking;
+using Singletons;
+using Color = System.Drawing.Color;
+using CalibrationItem = DraveFen.SDK.DraveFenIO.CalibrationItem;
+
+namespace DraveFen.DorveLia
+{
+    sealed partial class Functions
+    {
+        /// <summary>
+        /// Fills the tokens in SavedString in a fixed order and returns the result. General tokens
+        /// (clock, environment, special folders) are always tried. Product, sensor and alarm tokens
+        /// are filled only when Info is not null. If any step throws, the error is reported and the
+        /// text as replaced up to that step is returned, not the original.
+        /// </summary>
+        internal static string NameStringReplace(ProductInfo Info, string SavedString, short SensorIndex = 0)
+        {
+            var Replace = SavedString;
+            try
+            {
+                IDictionary environmentVariables = EnvironmentVariableSource.GetVariables();
+                var chartOptions = SingletonHolder0322.GetInstance().ChartOptions;
+                DateTime now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(45580),
+                    SingletonHolder253.Format(ref now, SingletonEW.GetDateFormat(chartOptions)));
+                if (StaticHolder063.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(116872)))
+                {
+                    Replace = StringResources.GetString(161660);
+                }
+                if (StaticHolder063.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(161685)))
+                {
+                    Replace = StringResources.GetString(161706);
+                }
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161733),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161756))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161777),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161804))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161829),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161848))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(116872),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(116855))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161865),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161886))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161660),
+                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161905))));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161928),
+                    InstanceHolder1132.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155788)));
+                // The clock is read again before each time token rather than once. Tokens in one
+                // text can therefore differ if a second or minute boundary passes during the
+                // replacements.
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161949),
+                    SingletonHolder253.Format(ref now, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161960),
+                    InstanceHolder1132.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155792)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161995),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(66261)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162006),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162013)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162018),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162029)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162038),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162047)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162054),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162061)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162066),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162077)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162086),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162095)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162102),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162109)));
+                now = SingletonHolder883.GetNow();
+                // The date number is passed by reference to the formatter, so it is held in a
+                // local first.
+                int dateNumber = (int)DateToInt.Convert(ref now);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(17477),
+                    LunarMeadow.Format(ref dateNumber));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162114),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162121)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162126),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162131)));
+                dateNumber = ServiceHolder57.GetValue(SingletonHolder883.GetNow());
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162136),
+                    InstanceHolder14.Format(ref dateNumber, StringResources.GetString(66281)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162147),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(162061)));
+                now = SingletonHolder883.GetNow();
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162160),
+                    SingletonHolder253.Format(ref now, StringResources.GetString(66261)));
+                // With no product info, only the general tokens have been replaced. Product,
+                // sensor and alarm tokens stay in the text unchanged.
+                if (Info == null)
+                {
+                    return Replace;
+                }
+                // Device times go through InfoDateConverter with the same Info before formatting.
+                // The first and last times are never formatted raw.
+                DateTime infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162171),
+                    SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162194),
+                    SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), InstanceHolder0095.GetProductName(Info));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162222), InstanceHolder0615.GetText(Info));
+                uint infoNumber = SingletonHolder263.GetNumber(Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162243), FlagsFormatter.Format(ref infoNumber));
+                // This token gets the product name with the text of resource 37283 removed from
+                // it.
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162268),
+                    MessageFormatter.BuildMessage(InstanceHolder0095.GetProductName(Info), StringResources.GetString(37283), ""));
+                infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162289),
+                    SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162312),
+                    SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                // The sensor-name token is left untouched when SensorIndex equals this constant.
+                // Index 0 takes its text from Marker059, and every other index from
+                // StaticHolder0942.
+                if (SensorIndex != ConstantTable.GetEnumValue(155796))
+                {
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(23672),
+                        SensorIndex == 0 ? Marker059.GetText(Info) : StaticHolder0942.GetText(Info));
+                }
+                // The sensor text is only looked up when its token is present. When SensorIndex
+                // equals the constant below, the token stays in the text.
+                if (JadeSummit.Contains(Replace, StringResources.GetString(151514)))
+                {
+                    if (SensorIndex != ConstantTable.GetEnumValue(155800))
+                    {
+                        var sensorText = SingletonHolder0634.GetText(Info, SensorIndex);
+                        Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(151514), sensorText);
+                    }
+                }
+                // The alarm tokens are filled only when the count is non-zero. Otherwise they are
+                // replaced with empty strings so no raw token is left behind.
+                if (Holder0712.GetCount(Info) != 0u)
+                {
+                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162333),
+                        SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162356),
+                        SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    // Inside the alarm branch, these two tokens take the last time, not the event
+                    // time.
+                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162379),
+                        SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162404),
+                        SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    // The combined tokens join a date and a time with the separator from resource
+                    // 17924. infoTime is passed by reference, so it is converted afresh before
+                    // each use rather than relying on its value after a call.
+                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    var eventDate = SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions));
+                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162429),
+                        Holder011.FormatMessage(eventDate, StringResources.GetString(17924),
+                            SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions))));
+                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    var lastDate = SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions));
+                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162442),
+                        Holder011.FormatMessage(lastDate, StringResources.GetString(17924),
+                            SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions))));
+                }
+                else
+                {
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162333), "");
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162356), "");
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162379), "");
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162404), "");
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162429), "");
+                    Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162442), "");
+                }
+            }
+            catch (Exception Ex)
+            {
+                // The error report is assembled from fixed slots: a heading, the failure time, a
+                // label, the exception text and a closing line. The slots are then joined into one
+                // message. The array size and slot indexes come from the constant table and must
+                // stay consistent with each other.
+                string[] lines = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(155804));
+                lines[ConstantTable.GetEnumValue(155808)] = StringResources.GetString(162457);
+                DateTime failureTime = SingletonHolder883.GetNow();
+                lines[ConstantTable.GetEnumValue(155812)] = DateFormatter.FormatTime(ref failureTime);
+                lines[ConstantTable.GetEnumValue(155816)] = StringResources.GetString(4113);
+                lines[ConstantTable.GetEnumValue(155820)] = ExceptionText.GetExceptionText(Ex);
+                lines[ConstantTable.GetEnumValue(155824)] = StringResources.GetString(4178);
+                Marker025.ReportError(SingletonHolder09.JoinLines(lines));
+            }
+            // On failure, this returns the partly replaced text. Callers cannot tell from the
+            // result alone whether every token was filled.
+            return Replace;
+        }
+    }
+
+}

@@ -1,0 +1,120 @@
+namespace DraveFen.DorveLia {
+    using Microsoft.VisualBasic;
+    using Microsoft.VisualBasic.CompilerServices;
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+
+    internal sealed partial class InterfaceController {
+        // Methods
+        internal static void TerminateWizardForm(object sender, System.ComponentModel.DoWorkEventArgs e) {
+            Thread.Sleep(100);
+            GottenCradles = SettingsController.SettingsData.EnforceUSBForInstant;
+            // Only an active auto download outside shutdown runs both download steps and waits for
+            // cradles; otherwise only the Android step runs.
+            if (autodownloadactive && !CloseDown) {
+                // The count taken before the download calls is the baseline the wait below
+                // compares against.
+                int num = Interfaces.Count;
+                DateTime now = DateAndTime.Now;
+                GlobalClass.AutoAndroidDown(Interfaces, Conversions.ToBoolean(e.Argument));
+                firstscan = Conversions.ToBoolean(e.Argument);
+                GlobalClass.AutoDownload(Interfaces, Conversions.ToBoolean(e.Argument));
+                // A false worker argument turns auto download off for later runs.
+                autodownloadactive = Conversions.ToBoolean(e.Argument);
+                // Polls every 100 ms until the list is back to its earlier size, giving up after
+                // 30 seconds.
+                while (Interfaces.Count < num) {
+                    TimeSpan span = DateAndTime.Now.Subtract(now);
+                    if (span.TotalSeconds >= 30) {
+                        break;
+                    }
+                    Thread.Sleep(100);
+                }
+            } else {
+                GlobalClass.AutoAndroidDown(Interfaces, Conversions.ToBoolean(e.Argument));
+            }
+            Thread.Sleep(100);
+            WizardClosing = Conversions.ToBoolean(e.Cancel);
+        }
+
+        internal static void UpdateInterfaceStatus(DraveFen.SDK.DraveFenIO.LED_MODE LedMode = DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
+            // Walks from the end and rechecks the bound each pass, so a list that shrinks
+            // meanwhile ends the loop.
+            for (int index = Interfaces.Count - 1; index >= 0; index -= 1) {
+                if (index >= Interfaces.Count) {
+                    break;
+                }
+                if (Interfaces[index] != null) {
+                    if (DraveFen.SDK.DraveFenIO.IsDraveFenReader(Interfaces[index].Handle, ref Interfaces[index].Interface)) {
+                        // With the default LED_MODE_NONE the lights are left as they are and only
+                        // status is read.
+                        if (LedMode != DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
+                            DraveFen.SDK.DraveFenIO.ConfigureInterfaceLEDS(Interfaces[index].Handle, LedMode);
+                        }
+                        if (DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[index].Handle, ref Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
+                            DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Interfaces[index].Interface;
+                            statusInfo.Status |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
+                            DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Interfaces[index].Interface;
+                            clearInfo.Status &= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) (-3));
+                        }
+                    }
+                }
+            }
+        }
+
+        internal static DraveFen.SDK.DraveFenIO.ERROR_CODES UpdateLEDMode(int Index, DraveFen.SDK.DraveFenIO.LED_MODE LedMode, bool Update) {
+            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE;
+            try {
+                // An index past the end or a null entry returns ERROR_NONE without device access;
+                // exceptions are swallowed.
+                if (Interfaces.Count > Index) {
+                    if (Interfaces[Index] != null) {
+                        // Only device types 20 and 0x2eed get LED configuration; others are
+                        // re-read only when Update is set.
+                        if (((int)Interfaces[Index].Interface.DeviceType == 20) || ((int)Interfaces[Index].Interface.DeviceType == 0x2eed)) {
+                            result = DraveFen.SDK.DraveFenIO.ConfigureInterfaceLEDS(Interfaces[Index].Handle, LedMode);
+                            result = DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                        } else if (Update) {
+                            result = DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                        }
+                    }
+                }
+            } catch (Exception) {
+            }
+            return result;
+        }
+
+        internal static bool WaitForRelease() {
+            bool done = false;
+            bool result = false;
+            DateTime now = DateAndTime.Now;
+            while (!done) {
+                Thread.Sleep(1);
+                done = Conversions.ToBoolean(1);
+                if (WizardClosing) {
+                    done = Conversions.ToBoolean(1);
+                }
+                TimeSpan span = DateAndTime.Now.Subtract(now);
+                if (span.TotalSeconds <= 14) {
+                    continue;
+                }
+                done = Conversions.ToBoolean(0);
+                result = Conversions.ToBoolean(0);
+                List<AttachedInterface>.Enumerator enumerator = Interfaces.GetEnumerator();
+                try
+                {
+                    while (enumerator.MoveNext()) {
+                        AttachedInterface attachedInterface = enumerator.Current;
+                        attachedInterface.ThreadActive = Conversions.ToBoolean(0);
+                    }
+                }
+                finally
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return result;
+        }
+    }
+}

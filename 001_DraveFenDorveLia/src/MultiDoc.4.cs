@@ -1,0 +1,6 @@
+namespace DraveFen.DorveLia
+{
+    public partial class MultiDoc : DocumentBase
+    {
+    }
+}

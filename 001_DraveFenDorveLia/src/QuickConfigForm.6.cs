@@ -1,0 +1,178 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Diagnostics;
+using Telerik.WinControls;
+using System.Management;
+using LTCustomControls;
+using Telerik.WinControls.UI;
+using DraveFen.SDK;
+
+
+
+
+namespace DraveFen.DorveLia
+{
+    public partial class QuickConfigForm : BaseForm
+    {
+        /// <summary>
+        /// Polls WMI on each tick. Any exception is only written to debug output, so a failed query
+        /// just skips this tick.
+        /// </summary>
+        private void TimerTickUSB(Object source, EventArgs e)
+        {
+            try
+            {
+                // Check for a changed number of interfaces
+                ManagementObjectCollection coll = new ManagementObjectSearcher(@"SELECT * FROM Win32_USBControllerDevice WHERE DEPENDENT LIKE ""%USB\\\\VID_1114&PID_08B0%""").Get();
+                int newCount = 0;
+                foreach (ManagementObject device in coll)
+                {
+                    // Only entries whose antecedent carries this second device ID are counted.
+                    if (device.GetPropertyValue(@"Antecedent").ToString().Contains(@"USB\\VID_1114&PID_08B4"))
+                    {
+                        newCount += 1;
+                    }
+                }
+
+                // Plugging or unplugging is detected only as a change in this count, and the event
+                // flag is raised only then.
+                if (newCount != BaseForm.interfacecount)
+                {
+                    InterfaceController.InterfaceEvent = true;
+                    BaseForm.interfacecount = newCount;
+                }
+
+            }
+            catch (Exception Ex)
+            {
+                Debug.WriteLine(Ex.ToString());
+            }
+        }
+
+        protected override void WizardSetInfo(Object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            int inter = (int)e.Argument;
+            DraveFenIO.ERROR_CODES error = DraveFenIO.ERROR_CODES.LT_OK;
+            // Proceeds only while the panel control at this index still belongs to the same cradle
+            // as the settings entry at that index.
+            if (DraveFenIO.GetSettings().Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSerial)
+            {
+                ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter];
+
+                //look for the logger on this interface
+                for (int i = 0; i < BaseForm.loggers.Length; i++)
+                {
+                    // If several loggers match, the last one wins. If none matches, c.DraveFen keeps
+                    // its earlier value.
+                    if (BaseForm.loggers[i].InterfaceSerial == c.InterfaceSerial)
+                    {
+                        c.DraveFen = i;
+                    }
+                }
+                DeviceController.SetDeviceType(BaseForm.loggers[c.DraveFen].ProductInfo, DeviceController.GetDeviceFlags(BaseForm.loggers[c.DraveFen].ProductInfo) & DraveFenIO.DEVICE_FLAGS.LT_TYPE_MASK);
+
+                // Cradles can be removed while this background work runs, so the interface count
+                // is checked again before each handle use.
+                if (DraveFenIO.GetSettings().Interfaces.Count - 1 < inter)
+                {
+                    return;
+                }
+                error = DraveFenIO30.draveFen_open(DraveFenIO.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.DraveFen].ProductInfo);
+                if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
+                {
+
+                    if (DraveFenIO.GetSettings().Interfaces.Count - 1 < inter)
+                    {
+                        return;
+                    }
+
+                    // LT_INTERFACE_IN_USE is accepted as it is. Any other failure gets exactly one
+                    // more open attempt.
+                    if ((int)error != (int)(DraveFenIO.ERROR_CODES.LT_OK) && (int)error != (int)(DraveFenIO.ERROR_CODES.LT_INTERFACE_IN_USE))
+                    {
+                        error = DraveFenIO30.draveFen_open(DraveFenIO.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.DraveFen].ProductInfo);
+                    }
+                    if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
+                    {
+                        // The open result is stored before configureControls so the control can
+                        // show it.
+                        BaseForm.loggers[c.DraveFen].Result = error;
+                        BaseForm.configureControls(c);
+                        if (DraveFenIO.GetSettings().Interfaces.Count - 1 < inter)
+                        {
+                            return;
+                        }
+
+                        // The LED is enabled only after a successful open. Otherwise it is
+                        // disabled.
+                        if ((int)error == (int)(DraveFenIO.ERROR_CODES.LT_OK))
+                        {
+                            DraveFenIO30.draveFen_set_led_mode(DraveFenIO.GetSettings().Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_ENABLE);
+                            error = DraveFenIO30.draveFen_get_led_mode(DraveFenIO.GetSettings().Interfaces[inter].Handle);
+                            DraveFenIO30.draveFen_set_mode(BaseForm.loggers[c.DraveFen].ProductInfo, true, "");
+                        }
+                        else
+                        {
+                            error = DraveFenIO30.draveFen_set_led_mode(DraveFenIO.GetSettings().Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_DISABLE);
+                        }
+
+                        // From here, error holds the result of the serial-number read.
+                        error = DraveFenIO30.draveFen_get_adapter_serial_number(DraveFenIO.GetSettings().Interfaces[inter].Handle, ref DraveFenIO.GetSettings().Interfaces[inter].Interface);
+                    }
+                }
+            }
+        }
+
+        protected override void WizardStep1()
+        {
+            DeviceController.GetLoggers(BaseForm.loggers);
+            if (DraveFenIO.GetSettings().Interfaces.Count == 0)
+            {
+                ConfigWizardStepsGrid.Rows[0].Cells[2].Value = InternalConstants.RedCross;
+                ConfigureAgainButton.Visible = false;
+            }
+            else
+            {
+                ConfigWizardStepsGrid.Rows[0].Cells[2].Value = InternalConstants.GreenTick;
+                // Even when settings list interfaces, the step fails if the panel counts none.
+                if (0 == CountInterfaces(InterfaceScrollPanel))
+                {
+                    ConfigWizardStepsGrid.Rows[0].Cells[2].Value = InternalConstants.RedCross;
+                    ConfigureAgainButton.Visible = false;
+                }
+                else
+                {
+
+                    if (bootmodefound)
+                    {
+                        RecoverButton.Visible = true;
+                        canexit(this, (int)BREAK_REASONS.BOOTMODE);
+
+                    }
+                    else RecoverButton.Visible = false;
+                }
+            }
+        }
+
+        protected override void WizardStep2()
+        {
+            ConfigureInterfaces(InterfaceScrollPanel);
+            // While operations are pending, the step shows the loading animation and records the
+            // start tick instead of finishing.
+            if (BaseForm.operations > 0)
+            {
+                if (null != this)
+                {
+                    canexit(this, (int)BREAK_REASONS.COLLECTING);
+                }
+                ConfigWizardStepsGrid.Rows[1].Cells[2].Value = InternalConstants.LoadingAnimation;
+                BaseForm.waitinginfo = true;
+                BaseForm.getinfostart = Environment.TickCount;
+                return;
+            }
+            ConfigureAgainButton.Visible = true;
+            BaseForm.waitinginfo = false;
+        }
+    }
+}

@@ -1,0 +1,393 @@
+using DraveFen.SDK.DraveFenIO;
+using Singletons;
+using System;
+using System.ComponentModel;
+using System.Data;
+
+namespace DraveFen.DorveLia
+{
+
+    public partial class ReportData
+    {
+
+        /// <summary>
+        /// The attribute marks this method as a data-retrieval method, which is how the report's
+        /// data source finds it.
+        /// </summary>
+        [DataObjectMethod(DataObjectMethodType.Select)]
+        public DataTable TripStatistics()
+        {
+            Statistics[] LowestSta = StatisticsArrayFactory.CreateStatisticsArray(ConstantTable.GetEnumValue(166444));
+            Statistics[] HighestSta = StatisticsArrayFactory.CreateStatisticsArray(ConstantTable.GetEnumValue(166448));
+            bool IsActivity = ConstantTable.GetEnumValue(166452) != 0;
+            Statistics[] arrStats = null;
+            // The time format for the lowest and highest rows is composed from two chart-option
+            // formats joined by the separator resource, so changing either option changes every
+            // date in those rows.
+            string thisAliasFormat = Holder011.FormatMessage(
+                MessageFormatter.BuildMessage(SingletonEW.Invoke(SingletonHolder0322.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)),
+                StringResources.GetString(17924),
+                MessageFormatter.BuildMessage(StaticHolder1352.Invoke(SingletonHolder0322.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)));
+            // The table has one column added by TableColumnAdder and three string-typed columns;
+            // the row code below writes into them by index, so column order matters.
+            DataTable dtMinMax = Holder0783.Call();
+            TableColumnAdder.Invoke(dtMinMax, StringResources.GetString(48636));
+            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169624), TypeResolver.Call(StringHandle.GetTypeHandle()));
+            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169653), TypeResolver.Call(StringHandle.GetTypeHandle()));
+            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169680), TypeResolver.Call(StringHandle.GetTypeHandle()));
+
+            // The loop bound re-reads the statistics count on every pass, and the step comes from
+            // the constant table rather than being fixed at one.
+            for (int j = ConstantTable.GetEnumValue(166460); j < SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166520)).Statistics); j += ConstantTable.GetEnumValue(166516))
+            {
+                if (StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166464)).Statistics, j).Type == StatsType)
+                {
+                    LowestSta[ConstantTable.GetEnumValue(166468)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166472)).Statistics, j);
+                    LowestSta[ConstantTable.GetEnumValue(166476)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166480)).Statistics, j);
+                    // IsActivity is set again only when a matching entry is found, so a scan with
+                    // no match leaves the value read before the loop.
+                    IsActivity = ConstantTable.GetEnumValue(166484) != 0;
+                }
+                if ((int)StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166488)).Statistics, j).Type == ConstantTable.GetEnumValue(166492))
+                {
+                    HighestSta[ConstantTable.GetEnumValue(166496)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166500)).Statistics, j);
+                    // The second HighestSta slot is filled only when the sensor count is above the
+                    // constant bound, so on smaller configurations it stays as created by the
+                    // factory.
+                    if (Holder1192.Invoke(DraveFenInfo.Sensors) > ConstantTable.GetEnumValue(166504))
+                    {
+                        HighestSta[ConstantTable.GetEnumValue(166508)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166512)).Statistics, j);
+                    }
+                }
+            }
+            // With no matching entry, one LowestSta slot may still be filled from a fixed
+            // statistics index, provided the list holds more entries than the bound below. An
+            // error is then reported with the entry count, but the table is still built.
+            if (IsActivity == false)
+            {
+                if (SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166524)).Statistics) > ConstantTable.GetEnumValue(166528))
+                {
+                    LowestSta[ConstantTable.GetEnumValue(166532)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166536)).Statistics, ConstantTable.GetEnumValue(166540));
+                }
+                string message = StringResources.GetString(168974);
+                int count = SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166544)).Statistics);
+                // The count is passed by reference into the formatting call.
+                Marker025.ReportError(InstanceHolder0222.Format(message, LunarMeadow.Call(ref count)));
+            }
+
+            // HighestSta is used for the lowest, highest, average, deviation and MKT rows whenever
+            // its checked slot was filled; LowestSta is only the fallback. The dew-point rows
+            // apply the same choice separately.
+            if (HighestSta[ConstantTable.GetEnumValue(166548)] != null)
+            {
+                arrStats = HighestSta;
+            }
+            else
+            {
+                arrStats = LowestSta;
+            }
+
+            int limit;
+            // The row limit takes one value when the chart option is off or the sensor count is at
+            // or below the bound, and the other value otherwise. Rows whose index is at or past
+            // the limit are never produced.
+            if (!InstanceHolder1226.Invoke(SingletonHolder0322.Call().ChartOptions) || Holder1192.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
+            {
+                limit = ConstantTable.GetEnumValue(166556);
+            }
+            else
+            {
+                limit = ConstantTable.GetEnumValue(166560);
+            }
+            for (int i = ConstantTable.GetEnumValue(166564); i < limit; i += ConstantTable.GetEnumValue(167164))
+            {
+                DataRow dtMinMaxRow = RowFactory.Invoke(dtMinMax);
+                DateTime date;
+                double value;
+                string[] parts;
+                object current;
+
+                // The first row carries the header values: the owner text and the scale text, each
+                // placed into a resource format.
+                if (i == 0)
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166568), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169068)), StringResources.GetString(17924), HolderAL.Call(this, ReportOwnerLookup.Call(this))));
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166572), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169395)), StringResources.GetString(17924), HolderAL.Call(this, (SENSOR_SCALE)ConstantTable.GetEnumValue(166576))));
+                }
+                if (i == ConstantTable.GetEnumValue(166580))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166584), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169167))));
+                    parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166592));
+                    parts[ConstantTable.GetEnumValue(166596)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166600)].Lowest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166604)] = StringResources.GetString(17924);
+                    parts[ConstantTable.GetEnumValue(166608)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166612)] = StringResources.GetString(17924);
+                    // The lowest time passes through InstanceHolder1212 before formatting, so the
+                    // shown date is whatever that call returns for this report rather than the raw
+                    // stored value.
+                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166620)].LowestDateTime);
+                    parts[ConstantTable.GetEnumValue(166616)] = SingletonHolder253.Call(ref date, thisAliasFormat);
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166588), SingletonHolder09.JoinLines(parts));
+                    // When the value is above the constant threshold, a second column gets the
+                    // placeholder text in place of a reading.
+                    if (arrStats[ConstantTable.GetEnumValue(166624)].Lowest > ConstantTable.GetDoubleValue(166628))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166636), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                    }
+                    parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166644));
+                    parts[ConstantTable.GetEnumValue(166648)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166652)].Lowest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166656)] = StringResources.GetString(17924);
+                    parts[ConstantTable.GetEnumValue(166660)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166664)] = StringResources.GetString(17924);
+                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166672)].LowestDateTime);
+                    parts[ConstantTable.GetEnumValue(166668)] = SingletonHolder253.Call(ref date, thisAliasFormat);
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166640), SingletonHolder09.JoinLines(parts));
+                    if (arrStats[ConstantTable.GetEnumValue(166676)].Lowest > ConstantTable.GetDoubleValue(166680))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166688), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(166692))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166696), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169237))));
+                    parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166704));
+                    parts[ConstantTable.GetEnumValue(166708)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166712)].Highest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166716)] = StringResources.GetString(17924);
+                    parts[ConstantTable.GetEnumValue(166720)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166724)] = StringResources.GetString(17924);
+                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166732)].HighestDateTime);
+                    parts[ConstantTable.GetEnumValue(166728)] = SingletonHolder253.Call(ref date, thisAliasFormat);
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166700), SingletonHolder09.JoinLines(parts));
+                    if (arrStats[ConstantTable.GetEnumValue(166736)].Lowest > ConstantTable.GetDoubleValue(166740))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166748), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                    }
+                    parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166756));
+                    parts[ConstantTable.GetEnumValue(166760)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166764)].Highest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166768)] = StringResources.GetString(17924);
+                    parts[ConstantTable.GetEnumValue(166772)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166776)] = StringResources.GetString(17924);
+                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166784)].HighestDateTime);
+                    parts[ConstantTable.GetEnumValue(166780)] = SingletonHolder253.Call(ref date, thisAliasFormat);
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166752), SingletonHolder09.JoinLines(parts));
+                    if (arrStats[ConstantTable.GetEnumValue(166788)].Lowest > ConstantTable.GetDoubleValue(166792))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166800), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(166804))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166808), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169705))));
+                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166812)].Average))
+                    {
+                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166820));
+                        // When AxisRangeValidator flags the average, the cell's current text is
+                        // read first and the output is composed from it, the tab and a resource
+                        // string. A null cell passes null into the formatter.
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166816), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                    }
+                    else
+                    {
+                        string averageText;
+                        // A statistic marked OutOfRange shows the placeholder text instead of a
+                        // number, even though its average passed the check above.
+                        if (!arrStats[ConstantTable.GetEnumValue(166828)].OutOfRange)
+                        {
+                            // Every numeric cell follows the same path: the value goes through
+                            // AshenQuarry with numdps, then DegreeFormatter with dpformat.
+                            // Changing either field changes all of these columns together.
+                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166832)].Average, numdps);
+                            averageText = DegreeFormatter.Call(ref value, dpformat);
+                        }
+                        else
+                        {
+                            averageText = StringResources.GetString(32724);
+                        }
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166824), averageText);
+                    }
+                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166836)].Average))
+                    {
+                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166844));
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166840), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                    }
+                    else
+                    {
+                        value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166852)].Average, numdps);
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DegreeFormatter.Call(ref value, dpformat));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(166856))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166860), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169736))));
+                    // A zero value for this statistics option selects the sample-based standard
+                    // deviation. Any other value selects the population-based one, and its label
+                    // uses a different resource suffix.
+                    if (SingletonHolder1042.Invoke(SingletonHolder0322.Call().StatisticsOptions) == 0)
+                    {
+                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166868));
+                        // The label is built from the cell's existing text plus the sample-based
+                        // suffix, so the cell must be read before it is written.
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166864), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169775)));
+                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166872)].StandDevSampleBased))
+                        {
+                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166880));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166876), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        }
+                        else
+                        {
+                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166888)].StandDevSampleBased, numdps);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DegreeFormatter.Call(ref value, dpformat));
+                        }
+                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166892)].StandDevSampleBased))
+                        {
+                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166900));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166896), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        }
+                        else
+                        {
+                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166908)].StandDevSampleBased, numdps);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DegreeFormatter.Call(ref value, dpformat));
+                        }
+                    }
+                    else
+                    {
+                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166916));
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166912), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169784)));
+                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166920)].StandDevPopulationBased))
+                        {
+                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166928));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166924), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        }
+                        else
+                        {
+                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166936)].StandDevPopulationBased, numdps);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DegreeFormatter.Call(ref value, dpformat));
+                        }
+                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166940)].StandDevPopulationBased))
+                        {
+                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166948));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166944), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        }
+                        else
+                        {
+                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166956)].StandDevPopulationBased, numdps);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DegreeFormatter.Call(ref value, dpformat));
+                        }
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(166960))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166964), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(168730))));
+                    // The MKT label is the cell's existing text with the placeholder resource
+                    // replaced by a value from the statistics options, formatted through
+                    // InstanceHolder1185.
+                    string mktText = ExceptionText.GetExceptionText(InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166972)));
+                    string mktPlaceholder = StringResources.GetString(31980);
+                    value = InstanceHolder0866.Invoke(SingletonHolder0322.Call().StatisticsOptions);
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, InstanceHolder1185.Call(ref value)));
+                    // A flagged MKT shows the tab plus a resource string instead of a number.
+                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166976)].MKT))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166980), InstanceHolder0222.Format(tab, StringResources.GetString(28314)));
+                    }
+                    else
+                    {
+                        value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166988)].MKT, numdps);
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DegreeFormatter.Call(ref value, dpformat));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(166992))
+                {
+                    // Both dew-point rows label themselves with the same trailing resource
+                    // appended after the tab and the row title.
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166996), Holder011.FormatMessage(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169795)), StringResources.GetString(37295)));
+                    if (HighestSta[ConstantTable.GetEnumValue(167000)] != null)
+                    {
+                        // A minimum above the maximum is treated as no usable range and shows the
+                        // placeholder text. For example, MinDewDiff 3.0 with MaxDewDiff 1.5 shows
+                        // the placeholder, while 1.5 and 3.0 show both values joined by the range
+                        // text.
+                        if (HighestSta[ConstantTable.GetEnumValue(167004)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167008)].MaxDewDiff)
+                        {
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167012), StringResources.GetString(32724));
+                        }
+                        else
+                        {
+                            parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167020));
+                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167028)].MinDewDiff, numdps);
+                            parts[ConstantTable.GetEnumValue(167024)] = DegreeFormatter.Call(ref value, dpformat);
+                            parts[ConstantTable.GetEnumValue(167032)] = StringResources.GetString(17924);
+                            parts[ConstantTable.GetEnumValue(167036)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
+                            parts[ConstantTable.GetEnumValue(167040)] = StringResources.GetString(17924);
+                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167048)].MaxDewDiff, numdps);
+                            parts[ConstantTable.GetEnumValue(167044)] = DegreeFormatter.Call(ref value, dpformat);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167016), SingletonHolder09.JoinLines(parts));
+                        }
+                    }
+                    else if (LowestSta[ConstantTable.GetEnumValue(167052)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167056)].MaxDewDiff)
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167060), StringResources.GetString(32724));
+                    }
+                    else
+                    {
+                        parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167068));
+                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167076)].MinDewDiff, numdps);
+                        parts[ConstantTable.GetEnumValue(167072)] = DegreeFormatter.Call(ref value, dpformat);
+                        parts[ConstantTable.GetEnumValue(167080)] = StringResources.GetString(17924);
+                        parts[ConstantTable.GetEnumValue(167084)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
+                        parts[ConstantTable.GetEnumValue(167088)] = StringResources.GetString(17924);
+                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167096)].MaxDewDiff, numdps);
+                        parts[ConstantTable.GetEnumValue(167092)] = DegreeFormatter.Call(ref value, dpformat);
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167064), SingletonHolder09.JoinLines(parts));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(167100))
+                {
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167104), Holder011.FormatMessage(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169826)), StringResources.GetString(37295)));
+                    if (HighestSta[ConstantTable.GetEnumValue(167108)] != null)
+                    {
+                        // The dew-point average is hidden behind the placeholder both when the
+                        // min/max range is unusable and when AxisRangeValidator flags the average
+                        // itself.
+                        if (HighestSta[ConstantTable.GetEnumValue(167112)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167116)].MaxDewDiff || AxisRangeValidator.Call(HighestSta[ConstantTable.GetEnumValue(167120)].AvgDewDiff))
+                        {
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167124), StringResources.GetString(32724));
+                        }
+                        else
+                        {
+                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167132)].AvgDewDiff, numdps);
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DegreeFormatter.Call(ref value, dpformat));
+                        }
+                    }
+                    else if (LowestSta[ConstantTable.GetEnumValue(167136)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167140)].MaxDewDiff || AxisRangeValidator.Call(LowestSta[ConstantTable.GetEnumValue(167144)].AvgDewDiff))
+                    {
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167148), StringResources.GetString(32724));
+                    }
+                    else
+                    {
+                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167156)].AvgDewDiff, numdps);
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DegreeFormatter.Call(ref value, dpformat));
+                    }
+                }
+                if (i == ConstantTable.GetEnumValue(167160))
+                {
+                    // When this statistics option is off, the continue below skips the add at the
+                    // end of the loop, so this last row is built but never added to the table.
+                    if (!InstanceHolder0034.Invoke(InstanceHolder090.Invoke(SingletonHolder0322.Call().StatisticsOptions)))
+                    {
+                        continue;
+                    }
+                }
+
+                // Every pass that reaches here adds its row, including passes whose index matches
+                // none of the branches above; those rows are added with none of their columns
+                // filled.
+                SingletonHolder923.Invoke(InstanceHolder0845.Invoke(dtMinMax), dtMinMaxRow);
+            }
+
+            return dtMinMax;
+        }
+
+    }
+
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Data;
+using Telerik.WinControls.UI;
+using Telerik.Reporting;
+using DraveFen.SDK.DraveFenIO;
+using ReportAlarmStatsObject = DraveFen.DorveLia.ReportData.AlarmStatisticItem;
+using ReportStatsObject = DraveFen.DorveLia.ReportData.SensorStatisticItem;
+
+namespace DraveFen.DorveLia
+{
+    public partial class ReportData
+    {
+        #region alarm summary stats
+
+        /// <summary>
+        /// Marked as a select method so a report data source can bind to it. It returns one
+        /// name/detail row per line of the low-alarm summary.
+        /// </summary>
+        [DataObjectMethod(DataObjectMethodType.Select)]
+        public List<ReportAlarmStatsObject> LowAlarmData()
+        {
+            DraveFen.SDK.DraveFenIO.Statistics[] stats = new DraveFen.SDK.DraveFenIO.Statistics[1];
+            // find the stats
+            for (int i = 0; i < DraveFenInfo.Sensors[0].Statistics.Count(); i++)
+            {
+                // Only sensor 0 is searched. A later matching entry overwrites an earlier one, so
+                // the last match in the list wins.
+                if (DraveFenInfo.Sensors[0].Statistics[i].Type == StatsType)
+                {
+                    stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                    if (DraveFenInfo.Sensors.Count() > 1)
+                    {
+                        stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                    }
+                }
+                // ISOTAG has these
+                if (DraveFenInfo.Sensors[0].Statistics[i].Type == DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.ISOTAG_TEMP_DEGREE_MINUTES_VERIFIED || DraveFenInfo.Sensors[0].Statistics[i].Type == DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.VERIFIED_CO2_TEMP)
+                {
+                    stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                    if (DraveFenInfo.Sensors.Count() > 1)
+                    {
+                        stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                    }
+                }
+            }
+            // init empty if null
+            if (stats[0] == null)
+            {
+                // An empty Statistics keeps the reads below from hitting a null when nothing
+                // matched.
+                stats[0] = new DraveFen.SDK.DraveFenIO.Statistics();
+            }
+
+            // Spaces are stripped from each part, then one space joins them. For example, "dd / MM
+            // / yyyy" and "HH : mm" become "dd/MM/yyyy HH:mm".
+            string dateTimeFormat = InternalConstants.ChartOptions.DateFormat.Replace(" ", string.Empty) + " " + InternalConstants.ChartOptions.TimeFormat.Replace(" ", string.Empty);
+
+            List<ReportAlarmStatsObject> collection = new List<ReportAlarmStatsObject>();
+            ReportAlarmStatsObject temprpt = new ReportAlarmStatsObject();
+            // Firmware 125 to 32767 gets the combined label here and the extra rows further down.
+            if (firmware > 124 && firmware < 32768)
+            {
+                temprpt.name = InternalConstants.ResM.GetString("TDSnsrLowAlarmTriggeredFormatVRT") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
+            }
+            else
+            {
+                temprpt.name = InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":" + tab;
+            }
+
+            // DateTime.MinValue means the low alarm never triggered. ISO_RH devices skip this
+            // check and use IsoDays instead.
+            if (stats[0].LowAlarmTriggered == DateTime.MinValue && DraveFenInfo.usbType != USB_TYPE.ISO_RH)
+            {
+                temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+            }
+            else if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
+            {
+                // Both 0x00 and 0x80 count as no alarm. Any other value is read as minutes, so 90
+                // gives 1:30:00.
+                if (IsoDays.AlarmStats == 0x00 || IsoDays.AlarmStats == 0x80)
+                {
+                    temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                }
+                else
+                {
+                    temprpt.detail = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(IsoDays.AlarmStats), true);
+                }
+
+            }
+            else
+            {
+                temprpt.detail = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+            }
+            collection.Add(temprpt);
+
+            ReportAlarmStatsObject tempts = new ReportAlarmStatsObject();
+            tempts.name = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
+
+            if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
+            {
+                int count = 0;
+                // Only even-indexed day entries are summed, using the low nibble of their first
+                // AlarmStats byte. For example, 0x23 adds 3.
+                for (int i = 0; i < IsoDays.DayStats.Count(); i += 2)
+                {
+                    count += (0x0F & IsoDays.DayStats[i].AlarmStats[0]);
+                }
+                if (count == 0)
+                {
+                    tempts.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                }
+                else
+                {
+                    tempts.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.sampleInterval / 60))), true);
+                }
+
+                collection.Add(tempts);
+            }
+            else
+            {
+                #region alarm value below
+                // A zero BelowAlert shows "none". Otherwise the value is passed to TimeSpan as
+                // ticks.
+                if (stats[0].BelowAlert == 0)
+                {
+                    tempts.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                }
+                else
+                {
+                    tempts.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                }
+
+                collection.Add(tempts);
+
+                temprpt = new ReportAlarmStatsObject();
+                temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmNum");
+                temprpt.detail = tab + stats[0].LowAlarmEventsCount.ToString();
+                collection.Add(temprpt);
+
+                temprpt = new ReportAlarmStatsObject();
+                // A literal replace of "{0}" leaves any other braces in the resource text
+                // untouched, so it cannot throw a format error.
+                temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmInDegreeMin").Replace("{0}", GetUnitSymbol(GetSensorUnit()));
+                // One decimal place, so 12.345 shows as "12.3".
+                temprpt.detail = tab + stats[0].DegreeMinutesBelow.ToString("0.0");
+                collection.Add(temprpt);
+
+                // This firmware range appends these rows on the non-ISO_RH path only.
+                if (firmware > 124 && firmware < 32768)
+                {
+                    temprpt = new ReportAlarmStatsObject();
+                    temprpt.name = InternalConstants.ResM.GetString("TDTotalAlarmEventsCount") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
+                    if (stats[0].LowAlarmTriggered == DateTime.MinValue)
+                    {
+                        temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                    }
+                    else
+                    {
+                        temprpt.detail = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                    }
+                    collection.Add(temprpt);
+
+                    temprpt = new ReportAlarmStatsObject();
+                    temprpt.name = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
+                    if (stats[0].BelowAlert == 0)
+                    {
+                        temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                    }
+                    else
+                    {
+                        temprpt.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                    }
+                    collection.Add(temprpt);
+
+                    temprpt = new ReportAlarmStatsObject();
+                    temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmNum");
+                    temprpt.detail = tab + stats[0].LowAlarmEventsCount.ToString();
+                    collection.Add(temprpt);
+                }
+
+            #endregion
+            }
+            return collection;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,346 @@
+using DraveFen.DorveLia.Variables;
+using System;
+using System.IO.Ports;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+using Telerik.ReportViewer.WinForms;
+using Telerik.WinControls.UI;
+
+namespace DraveFen.DorveLia
+{
+	/// <summary>
+	/// A form used to manage application and dialog settings for the analyzer.
+	/// </summary>
+	public partial class Settings : RadForm
+	{
+		/// <summary>
+		/// Save the properties of all the controls on the form to the controls.
+		/// </summary>
+		private void SaveFields()
+		{
+
+            #region AUTOMATION
+            appData.Default.Automation.AutoReConfigCheck = AutomationAutoReConfigCheck.Checked;
+            appData.Default.Automation.DisplayCheck = AutomationDisplayCheck.Checked;
+            appData.Default.Automation.AutoDownloadCheck = AutomationAutoDownloadCheck.Checked;
+            appData.Default.Automation.EmailAutoCheck = AutomationEmailAutoCheck.Checked;
+            appData.Default.Automation.FTPAutoCheck = AutomationFtpAutoCheck.Checked;
+
+            appData.Default.Automation.AutoSaveReadOnlyCheck = AutoSaveReadOnlyCheck.Checked;
+
+            appData.Default.Automation.AutoShowLatestCheck = AutomationShowLatestCheck.Checked;
+
+            appData.Default.Automation.EmailRequestCheck = AutomationEmailRequestCheck.Checked;
+            appData.Default.Automation.FTPRequestCheck = AutomationFtpRequestCheck.Checked;
+
+            // This stores the drop-down index, not a minute count, so the order of the items is
+            // the stored meaning.
+            appData.Default.Automation.AutoSaveMins = Int32.Parse(AutoSaveDropDown.SelectedIndex.ToString());
+            #endregion
+
+
+            #region GRAPH OPTIONS AND GRAPH THEME
+            // Each cast maps drop-down index n to enum value n, so the item order must match the
+            // enum order.
+            appData.Default.ChartOptions.MouseZoomButton = (MOUSE_BUTTONS)(ChartMouseZoomDropDown.SelectedIndex + 0);
+			appData.Default.ChartOptions.MousePanButton = (MOUSE_BUTTONS)(ChartMousePanDropDown.SelectedIndex + 0);
+			appData.Default.ChartOptions.WheelPanModifier = (MOD_KEYS)(ChartWheelPanDropDown.SelectedIndex + 0);
+			appData.Default.ChartOptions.ZoomStyle = (CHART_RANGE)ChartZoomDropdown.SelectedIndex;
+			appData.Default.ChartOptions.WheelZoomModifier = (MOD_KEYS)(ChartWheelZoomDropDown.SelectedIndex + 0);
+
+			appData.Default.ChartOptions.IsAntiAliasAndShadows = ChartOptionsAntiAlias.Checked;
+			appData.Default.ChartOptions.LegendLocation = MultiChartLegendDropDown.SelectedIndex;
+
+            appData.Default.ChartOptions.DefaultChartHeading = ChartHeadingTextBox.Text;
+
+            // The stored flag is the inverse of the check box: checked means ports are not
+            // disabled.
+            appData.Default.ChartOptions.IsPortsDisabled = PortsDisableSerialCheck.Checked ? false : true;
+
+            // A language item must be selected, or SelectedItem.Text throws. The same is needed
+            // for the font and update-frequency drop-downs.
+            appData.Default.ChartOptions.SelectedLanguageCulture = CommonFunctions.GetCultureInformationFromLanguageName(LanguageDropDown.SelectedItem.Text);
+
+            appData.Default.ChartOptions.DefaultReadingRange = DefaultReadingsRange.SelectedIndex;
+            appData.Default.ChartOptions.DefaultTab = DefaultTabDropDown.SelectedIndex;
+
+            appData.Default.ChartOptions.HighResolutionCopy = HighResCopyCheck.Checked;
+            #endregion
+
+
+            #region EXPORT AND EMAIL OPTIONS
+            appData.Default.ExportImport.ExportCsvAutoCheck = ExportCsvAutoCheck.Checked;
+			appData.Default.ExportImport.ExportHtmlAutoCheck = ExportHtmlAutoCheck.Checked;
+			appData.Default.ExportImport.ExportMacAutoCheck = ExportMacAutoCheck.Checked;
+			appData.Default.ExportImport.ExportPdfAutoCheck = ExportPdfAutoCheck.Checked;
+			appData.Default.ExportImport.ExportTextAutoCheck = ExportTextAutoCheck.Checked;
+
+            appData.Default.ExportImport.SendCsvMailCheck = SendCsvMailCheck.Checked;
+			appData.Default.ExportImport.SendHtmlMailCheck = SendHtmlMailCheck.Checked;
+			appData.Default.ExportImport.SendLtdMailCheck = SendLtdMailCheck.Checked;
+			appData.Default.ExportImport.SendMacMailCheck = SendMacMailCheck.Checked;
+			appData.Default.ExportImport.SendPdfMailCheck = SendPdfMailCheck.Checked;
+			appData.Default.ExportImport.SendTextMailCheck = SendTextMailCheck.Checked;
+            #endregion
+
+
+            #region GENERAL
+            appData.Default.GeneralCheckUpdates = GeneralCheckUpdates.Checked;
+			appData.Default.FileNameTextBox = FileNameTextBox.Text;
+
+			appData.Default.LogConfigData = LogConfigData.Checked;
+			appData.Default.LogDownloadData = LogDownloadData.Checked;
+			appData.Default.LoggingFieldSeparator = LoggingFieldSeparator.Text;
+			appData.Default.LoggingFolderName = LoggingFolderName.Text;
+
+            // Int32.Parse throws on empty, non-numeric or out-of-range text, and nothing here
+            // catches it. Settings written above this line stay changed while the rest are
+            // skipped. The same holds for the other Parse calls below.
+            appData.Default.OpenMultiDocsThreshold = Int32.Parse(OpenMultiDocsThreshold.Text);
+            appData.Default.OpenMultiDocsCheck = OpenMultiDocsCheck.Checked;
+
+			appData.Default.PageSetup.DefaultZoom = ReportDefaultZoom.SelectedIndex; // * this is an integer
+            appData.Default.PageSetup.ZoomPercent = Int32.Parse(ReportZoomPercent.Text);
+            appData.Default.ReportTableRowColor = ReportTableRowColor.Color;
+            #endregion
+
+
+            #region STATISTICS OPTIONS
+            appData.Default.StatisticsOptions.AutoInsertChartStats = StatsAutoInsertChartStats.Checked;
+            appData.Default.StatisticsOptions.SelectedFontName = StatsSelectedFont.SelectedItem.Text;
+            appData.Default.StatisticsOptions.FontColor = StatsFontColor.Color;
+            appData.Default.StatisticsOptions.SelectedFontSize = Single.Parse(StatsFontSize.Text);
+            appData.Default.StatisticsOptions.SelectedFontStyle = (StatisticsDialog.FONT_STYLE)(StatsSelectedFontStyle.SelectedIndex + 0);
+            appData.Default.StatisticsOptions.HaxoPercentDisplayType = (appData.D_Haxo_DisplayType)(StatsHaxoDisplayType.SelectedIndex + 0); //* 0 or 1
+            appData.Default.StatisticsOptions.IgnorePausedCheck = StatisticsIgnorePausedCheck.Checked;
+
+            appData.Default.StatisticsOptions.DewPointDefinition = (byte)(SummaryDPDropDown.SelectedIndex + 0);
+
+            appData.Default.StatisticsOptions.ChartStatsTransparency = Int32.Parse(ChartStatsTransparency.Text);
+            appData.Default.StatisticsOptions.UseUSBMKT = UseUSBMKT.Checked;
+            #endregion
+
+
+            #region UPDATES
+            // The displayed item text must match an UPDATE_DAY_FREQUENCY name for the parse to
+            // succeed.
+            appData.Default.UpdateDayFrequency = Functions.ParseEnum<UPDATE_DAY_FREQUENCY>(UpdateDayFrequency.SelectedItem.Text);
+            #endregion
+
+
+            bool savealwaysinchart = MultiDocDisplaySaveAs.Checked ? true : false;
+            appData.Default.MultiDocDisplaySaveAs = savealwaysinchart;
+
+            appData.Default.ChartMenuHide = ChartMenuHide.Checked;
+            appData.Default.LogFileFrequency = LogFileFrequency.SelectedIndex;
+            appData.Default.IncludeHeadersCheck = IncludeHeadersCheck.Checked;
+            appData.Default.IncludeQuotesCheck = IncludeQuotesCheck.Checked;
+
+            appData.Default.Automation.DisableWarning = AutomationDisableWarning.Checked;
+
+            //* LTO Settings
+            appData.Default.DraveFenOnlineSettings.AutoLogonLTO = AutoLogonLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.AutoUploadLTO = AutoUploadLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.AutoRegisterLTO = AutoRegisterLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.StorePending = StorePendingCheck.Checked;
+
+            appData.Default.Automation.BlockLowBattery = BlockLowBatteryCheck.Checked;
+
+            appData.Default.ChartOptions.ShowDewPoint = DewPointCheck.Checked;
+            appData.Default.FirmwareUpdateCheck = FirmwareUpdateCheck.Checked;
+            appData.Default.OptionalUpdateCheck = OptionalUpdateCheck.Checked;
+
+            //* edit the text in folder name
+            string before = appData.Default.LoggingFolderName;
+            // This replaces the value stored from LoggingFolderName.Text above with
+            // FolderNameTextBox's text after invalid characters are stripped.
+            appData.Default.LoggingFolderName = CommonFunctions.StripAnyInvalidCharacters(FolderNameTextBox, appData.Default.LoggingFolderName);
+
+            // The registry error check runs only when stripping changed the name. before must not
+            // be null, or Equals throws.
+            if (!before.Equals(appData.Default.LoggingFolderName))
+            {
+                appData.Default.LoggingFolderName = CommonFunctions.registryEntryErrorCheck(appData.Default.LoggingFolderName, true, CommonDialogBox.CommonMessageType.OutputFolderName);
+            }
+
+            // swap is taken before Culture is overwritten on the next line, so it compares the
+            // culture held until now with selectedculture; moving it below that line would always
+            // make it true.
+            bool swap = InternalConstants.Culture == selectedculture;
+
+            InternalConstants.Culture = selectedculture;
+            InternalConstants.SetLanguageCurrentName(InternalConstants.Culture);
+            InternalConstants.SetLanguageCurrentNameShort(InternalConstants.WindowsCulture);
+
+            //* set the language of ALL controls
+            AssignFieldLanguages(this);
+
+            // A custom MKT activation energy is stored only when it is 1 to 20 characters long.
+            // Empty or longer text keeps the previous value.
+            if (MKTCustomValueText.Text.Length > 0)
+            {
+                if (MKTCustomValueText.Text.Length <= 20)
+                {
+                    try
+                    {
+                        appData.Default.StatisticsOptions.MKTActivationEnergy = MKTCustomValueText.Text;
+                    }
+                    catch
+                    {
+                        appData.Default.StatisticsOptions.MKTActivationEnergy = Constants.DEFAULT_MKT_ACTIVATION_ENERGY;
+                    }
+                }
+            }
+
+            //* update position and content DynamicFont dropdown
+            DynamicFontDropDown.SelectedIndex = Constants.TimesNewRoman;
+
+            //* set grid metrics
+            CommonFunctions.SetGridMetrics(this, appData.Default.StatisticsOptions.GetW2Colours(), SummaryOptionsGrid);
+            CommonFunctions.SetGridMetrics(this, appData.Default.StatisticsOptions.GetW1Colours(), ChartStatsOptionsGrid);
+
+            #region CHART OPTIONS
+
+            // With nothing selected, the earlier multiplier is kept.
+            if (ChartLineThicknessDropDown.SelectedItem != null)
+            {
+                appData.Default.ChartOptions.ChartLineThicknessMultiplier = (int)ChartLineThicknessDropDown.SelectedItem;
+            }
+
+            // Only these three indices change the units, and rangechange is set only when the
+            // units really differ. Any other index leaves both untouched.
+            if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_40C.Index)
+            {
+                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
+                {
+                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
+                    rangechange = true;
+                }
+            }
+
+            if (TempRangeDropDown.SelectedIndex == ForceRange.Minus4_104F.Index)
+            {
+                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
+                {
+                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
+                    rangechange = true;
+                }
+            }
+
+            if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_180F.Index)
+            {
+                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.ECO_FAHRENHEIT)
+                {
+                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.ECO_FAHRENHEIT;
+                    rangechange = true;
+                }
+            }
+
+            // Always-ask clears both flags and always-overwrite sets only FileOverwriteAsSafe.
+            // Every other index, including -1 for no selection, sets only FileOverwriteEnabled.
+            if (FileOverwriteDropDown.SelectedIndex == OVERWRITE_SAFE_OR_REPLACE.ALWAYSASK.Value)
+            {
+                appData.Default.FileOverwriteEnabled = false;
+                appData.Default.FileOverwriteAsSafe = false;
+            }
+            else if (FileOverwriteDropDown.SelectedIndex == OVERWRITE_SAFE_OR_REPLACE.ALWAYSOVERWRITE.Value)
+            {
+                appData.Default.FileOverwriteEnabled = false;
+                appData.Default.FileOverwriteAsSafe = true;
+            }
+            else
+            {
+                appData.Default.FileOverwriteEnabled = true;
+                appData.Default.FileOverwriteAsSafe = false;
+            }
+
+            // Any index other than chart or table, including -1, falls through to OBSFILE.
+            if (DefaultFormatDropDown.SelectedIndex == EXPORT_MODE.CHART.Value)
+            {
+                appData.Default.DefaultFormat = SAVE_TYPE.GRAPH;
+            }
+            else if (DefaultFormatDropDown.SelectedIndex == EXPORT_MODE.TABLE.Value)
+            {
+                appData.Default.DefaultFormat = SAVE_TYPE.TABLE;
+            }
+            else
+            {
+                appData.Default.DefaultFormat = SAVE_TYPE.OBSFILE;
+            }
+
+            // Only index 0 means ALL. Every other index, including -1, gives AVG_ONLY.
+            if (SelectDeviationDropDown.SelectedIndex == 0)
+            {
+                appData.Default.StatisticsOptions.DeviationMode = STANDARD_DEVIATION.ALL;
+            }
+            else
+            {
+                appData.Default.StatisticsOptions.DeviationMode = STANDARD_DEVIATION.AVG_ONLY;
+            }
+
+            // Above the offset, the palette is taken by enum name from the text when there is any.
+            // Otherwise it is stored by position, so index 3 gives DEFAULT_PALETTE_INDEX + 3.
+            if (ChartPaletteDropDown.SelectedIndex > Constants.ColorPalletItemOffset)
+            {
+                if (CommonFunctions.IsStringPopulated(ChartPaletteDropDown.Text))
+                {
+                    ChartColorPalette palette = Functions.ParseEnum<ChartColorPalette>(ChartPaletteDropDown.Text);
+                    appData.Default.ChartOptions.CurrentColourPalette = (int)palette;
+                }
+                else
+                {
+                    appData.Default.ChartOptions.CurrentColourPalette = appData.DEFAULT_PALETTE_INDEX + ChartPaletteDropDown.SelectedIndex;
+                }
+            }
+            else
+            {
+                appData.Default.ChartOptions.CurrentColourPalette = appData.DEFAULT_PALETTE_INDEX + ChartPaletteDropDown.SelectedIndex;
+            }
+
+            // An index matching none of the three formats leaves ChartPostFormat unchanged.
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.BMP)
+            {
+                appData.Default.ChartPostFormat = IMAGE_FORMAT.BMP;
+            }
+
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.PNG)
+            {
+                appData.Default.ChartPostFormat = IMAGE_FORMAT.PNG;
+            }
+
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPG)
+            {
+                appData.Default.ChartPostFormat = IMAGE_FORMAT.JPG;
+            }
+
+            #endregion
+
+            appData.Default.SelectOpenedListSize = Int32.Parse(SelectOpenedListSize.Text);
+
+            // The new size must be parsed before this loop. Shrinking the size trims entries from
+            // the end, and growing it leaves the list as it is.
+            while (appData.Default.RecentDocuments.Count > appData.Default.SelectOpenedListSize)
+            {
+                appData.Default.RecentDocuments.Remove(appData.Default.RecentDocuments.Count - 1); //* remove extra count by last item
+            }
+
+			#region LBD PATH
+			path = CommonFunctions.registryEntryErrorCheck(null, false, CommonDialogBox.CommonMessageType.GeneralOutput);
+            #endregion
+
+            InternalConstants.LTOAPIURL = LTOServerURL.Text;
+
+            // This runs after Culture and the language names were set above, so the re-cache and
+            // chart setup read the culture just stored.
+            if (swap)
+            {
+                InternalConstants.ReCacheLanguagesForIDOffsetting();
+                ChartTypes.Instance.UpdateObsFile();
+                ChartTypes.Instance.StartSetup();
+            }
+
+            DisposeOfImages();
+        }
+	}
+}

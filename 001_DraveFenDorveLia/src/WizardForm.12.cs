@@ -1,0 +1,85 @@
+using System.Windows.Forms;
+using DraveFen.Classes;
+using DraveFen.Resources;
+using DraveFen.USBProductInterface;
+
+namespace DraveFen.DorveLia
+{
+	public partial class WizardForm : BaseForm
+	{
+		/// <summary>
+		/// Holds the state for one device panel. Each method looks up its panel again as child
+		/// number count of the scroll panel's control, so count must be a valid index into that
+		/// child list every time a method runs.
+		/// </summary>
+		internal sealed class PageScrollContext
+		{
+			public WizardForm Owner;
+
+			public int count;
+
+			public InterfaceProduct product;
+
+			internal void CanScrollUp()
+			{
+				Singletons.CradleStateSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202844) != 0);
+			}
+
+			internal void CanScrollDown()
+			{
+				Singletons.TextureBrush.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202848) != 0);
+			}
+
+			internal void ShowProduct()
+			{
+				Singletons.ProductPanelBinder.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.SingletonDE.Invoke(product));
+			}
+
+			internal void UpdateLayout()
+			{
+				Singletons.InstanceHolder0496.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+			}
+
+			internal void RefreshPanel()
+			{
+				Singletons.InstanceHolder101.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+			}
+		}
+
+		internal sealed class DialogStep
+		{
+			public DialogResult result;
+
+			public WizardForm.PageScrollContext Context;
+
+			public DialogStep()
+			{
+			}
+
+			internal void RunDialog()
+			{
+				// Context must be assigned before this runs. The dialog's outcome is kept in
+				// result.
+				result = Singletons.SentinelHolder011.Invoke(Context.Owner);
+			}
+		}
+
+		internal sealed class ProductValidationStep
+		{
+			public bool result;
+
+			public WizardForm.PageScrollContext Context;
+
+			public ProductValidationStep()
+			{
+			}
+
+			internal void ValidateProduct()
+			{
+				// Context and its product must both be set before this runs. The outcome can only
+				// be read back through result.
+				result = Singletons.InstanceHolder0825.Invoke(Context.Owner, Context.product.ProductInfo);
+			}
+		}
+	}
+}

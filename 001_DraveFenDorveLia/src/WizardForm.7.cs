@@ -1,0 +1,662 @@
+/*
+ * WizardForm - Form that assist user on how to configure a DraveFen device for the first time
+ * 
+ *  TimerTick is constantly called while the Wizard is visible and advances the process a little on each tick.
+ *  Several boolean variables control which stage of the process is handled on each tick.
+ * */
+
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using DraveFen.SDK;
+using DraveFen.Utils;
+using DraveFen.Interface;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+
+namespace DraveFen.DorveLia
+{
+    public partial class WizardForm : BaseForm
+    {
+        //function that is triggered by timer event that progresses a little bit each event
+        private void TimerTick(Object source, EventArgs e)
+        {
+            // Each stage below is gated by its own flag, so one tick can run several stages in
+            // turn; any exception from any stage is caught at the end and shown in a message box,
+            // leaving the remaining stages of that tick unrun.
+            try
+            {
+                if (pollinterfaces)
+                {
+                    refreshcount += 1;
+                    // The wireless reconnect pass runs only on every third tick while polling, so
+                    // Connect is not retried on every timer event.
+                    if (refreshcount > 2)
+                    {
+                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        {
+                            // The counter is reset inside the loop, so when there are no
+                            // interfaces it is never reset and keeps counting up, and the pass is
+                            // retried on every later tick.
+                            refreshcount = 0;
+                            // pollinterfaces is checked again on each pass, so a stage that clears
+                            // it stops the remaining Connect calls in this loop.
+                            if (!pollinterfaces || InterfaceManager.Instance.Interfaces.Count - 1 < i) //this is so it doesnt fail if the list of interfaces shrinks meanwhile
+                            {
+                                break;
+                            }
+                            if (InterfaceManager.Instance.Interfaces[i].Available)
+                            {
+                                if (InterfaceManager.Instance.Interfaces[i].Port != IntPtr.Zero)
+                                {
+                                    // Only WIFI_INTERFACE and RN_INTERFACE entries with an
+                                    // available, non-zero port are reconnected; the result of
+                                    // Connect is not looked at here.
+                                    if (InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.WIFI_INTERFACE || InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.RN_INTERFACE)
+                                    {
+                                        DraveFenIO.ERROR_CODES res = DraveFenIO.Connect(InterfaceManager.Instance.Interfaces[i].Handle, ref InterfaceManager.Instance.Interfaces[i].Interface);
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // wificount cycles 0, 1, 2, 3 and back to 0, so Step1 runs on one tick, Step2
+                    // on the next, and then two ticks pass with no WiFi work before the cycle
+                    // repeats.
+                    if (wificount == 0)
+                    {
+                        wificount++;
+
+                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        {
+                            if (!pollinterfaces)
+                            {
+                                break;
+                            }
+                            // Panel controls are indexed by interface position, so this cast
+                            // assumes the panel holds one ConfigureControl per interface, in the
+                            // same order.
+                            ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
+                            if (c.Checked)
+                            {
+                                if (c.Connected)
+                                {
+                                    if (DraveFenIO.IsWiFiDevice(c.DeviceType))
+                                    {
+                                        ConfigureWiFiLoggerStep1(this, i);
+                                        // Only the first checked, connected WiFi logger is handled
+                                        // per cycle; others wait for a later cycle.
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if (wificount == 1)
+                    {
+                        wificount++;
+
+                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        {
+                            if (!pollinterfaces)
+                            {
+                                break;
+                            }
+                            ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
+                            if (c.Checked)
+                            {
+                                if (c.Connected)
+                                {
+                                    if (DraveFenIO.IsWiFiDevice(c.DeviceType))
+                                    {
+                                        // Step2 is not given an index, and the break means it is
+                                        // called at most once per cycle, however many WiFi loggers
+                                        // are checked.
+                                        ConfigureWiFiLoggerStep2(this);
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        wificount++;
+                        if (wificount > 3)
+                        {
+                            wificount = 0;
+                        }
+                    }
+                }
+                else
+                {
+                    refreshcount = 0;
+                }
+
+                // Blocks the UI thread until task2finished is signalled; if it is never set, the
+                // form hangs here.
+                if (gettinginfo)
+                {
+                    //wait for the task 2 to complete before this is valid
+                    task2finished.WaitOne();
+                    gettinginfo = false;
+                }
+
+                // Join blocks until task1 ends; the flags set after it start the info-gathering
+                // stage exactly once, until waiting is cleared again.
+                if (!waiting)
+                {
+                    task1finished.Join();
+                    waiting = true;
+                    gettinginfo = true;
+                    waitinginfo = true;
+                }
+
+                if (waitinginfo)
+                {
+                    // Each logger is matched to its control by serial number; a control is updated
+                    // only once, because Processed is set at the first match.
+                    if (loggers.Count > 0)
+                    {
+                        foreach (InterfaceProduct device in loggers)
+                        {
+                            foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
+                            {
+                                if (!c.Processed)
+                                {
+                                    if (string.Equals(device.SerialNumber, c.SerialNumber))
+                                    {
+                                        if (c.Checked)
+                                        {
+                                            c.Processed = true;
+                                            processed += 1;
+                                            c.Refresh();
+                                            // A short pause after Refresh so the control can
+                                            // repaint before the status fields change; it also
+                                            // stalls the UI thread for 50 ms per logger.
+                                            System.Threading.Thread.Sleep(50);
+                                            // These warning codes are treated like success: the
+                                            // logger is usable, it just has no data, has not
+                                            // started, or has stopped.
+                                            if (device.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS
+                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_NO_DATA
+                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_NOT_STARTED
+                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_LOGGER_STOPPED)
+                                            {
+                                                if (device.ProductInfo.FirmwareVersion.Length > 0)
+                                                {
+                                                    if (device.ProductInfo.HardwareVersion.Length > 0)
+                                                    {
+                                                        // The version counts as known only when both
+                                                        // firmware and hardware strings are non-empty.
+                                                        c.VersionKnown = true;
+                                                    }
+                                                }
+                                                c.Details = device.ProductInfo.FirmwareVersion + " / " + device.ProductInfo.HardwareVersion.ToString();
+                                                c.DeviceType = device.ProductInfo.ProductType;
+                                                // ProductType is preferred, but DeviceType wins when
+                                                // the product type is unknown or the device reports
+                                                // Q30.
+                                                if (c.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_Q30)
+                                                {
+                                                    c.DeviceType = device.ProductInfo.DeviceType;
+                                                }
+                                                if (device.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.EXTRA_FLAGS_PASSWORD))
+                                                {
+                                                    c.PasswordProtected = true;
+                                                }
+                                                if (DraveFenIO.SupportsClockSync(device.ProductInfo.DeviceType))
+                                                {
+                                                    // Clock sync is skipped on the WiFi interface, even
+                                                    // for device types that support it.
+                                                    if (device.InterfaceType != DraveFenIO.INTERFACE_TYPE.WIFI_INTERFACE)
+                                                    {
+                                                        SynchroniseLoggerClock(this, device.ProductInfo);
+                                                    }
+                                                }
+                                                // && binds tighter than ||, so this reads:
+                                                // ReadingCount > 0, or (UTRED/UTREL and not
+                                                // WARNING_NO_DATA).
+                                                if (device.ProductInfo.ReadingCount > 0
+                                                    || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
+                                                    && device.ErrorCode != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
+                                                {
+                                                    c.SetStatusOK();
+                                                    c.StatusText = InternalConstants.ResM.GetString("LoggerReady");
+                                                    c.UpdateStatus();
+                                                }
+                                                else
+                                                {
+                                                    if (!c.StatusText.Contains(InternalConstants.ResM.GetString("LoggerNeedsAttention")))
+                                                    {
+                                                        c.StatusText = c.StatusText + InternalConstants.ResM.GetString("LoggerNeedsAttention");
+                                                    }
+                                                    c.UpdateStatus();
+                                                }
+                                                // A battery level below 2 on a running logger blocks
+                                                // start and marks the control done.
+                                                if (device.ProductInfo.BatteryLevel < 2)
+                                                {
+                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN))
+                                                    {
+                                                        c.StartAllowed = false;
+                                                        c.Processed = true;
+                                                    }
+                                                }
+                                                // A password is demanded only for an active logger
+                                                // that has a password and none entered yet, outside
+                                                // download mode, and only if it is not running, or
+                                                // its run is pending with no readings.
+                                                if (device.ProductInfo.Password.Length != 0)
+                                                {
+                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_ACTIVE))
+                                                    {
+                                                        if (!c.PasswordEntered && !BaseForm.download)
+                                                        {
+                                                            if (!device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
+                                                                || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUNPENDING) && device.ProductInfo.ReadingCount == 0)
+                                                            {
+                                                                c.RequiresPassword = true;
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                                // TRED, UTRIX and LTI loggers are never offered for
+                                                // start from this wizard.
+                                                if (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_TRED
+                                                    || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRIX || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_LTI))
+                                                {
+                                                    c.StartAllowed = false;
+                                                    c.Processed = true;
+                                                }
+                                                else if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
+                                                {
+                                                    c.Selectable = true;
+                                                    c.ClearStatus();
+                                                    // A low battery marks the control done and adds the
+                                                    // battery warning to the status text only once.
+                                                    if (DraveFenIO.IsBatteryLow(device.ProductInfo))
+                                                    {
+                                                        c.Processed = true;
+                                                        c.Warning = true;
+                                                        if (!c.StatusText.Contains(DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
+                                                        {
+                                                            c.StatusText = c.StatusText + ", " + DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
+                                                        }
+                                                        c.StatusHint = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
+                                                    }
+                                                }
+                                                else
+                                                {
+                                                    c.Selectable = false;
+                                                }
+                                                // A clock error keeps the logger usable but shows
+                                                // the error colour, message and hint.
+                                                if (device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
+                                                {
+                                                    c.StatusColour = ResizingTabs.StatusErrorColour;
+                                                    c.Details = DraveFenIO.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.StatusHint = DraveFenIO.ErrorHintLookup(device.ErrorCode);
+                                                }
+                                            }
+                                            else if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
+                                            {
+                                                c.StatusColour = ResizingTabs.StatusErrorColour;
+                                                c.DisableConfigure();
+                                                // Here the error text comes from
+                                                // loggers[c.LoggerIndex], not from the matched
+                                                // device.
+                                                c.Details = DraveFenIO.ErrorMessagLookup(loggers[c.LoggerIndex].ErrorCode);
+                                                c.StatusHint = DraveFenIO.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                            }
+                                            else
+                                            {
+                                                if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
+                                                {
+                                                    c.Selectable = true;
+                                                    c.ClearStatus();
+                                                }
+                                                else
+                                                {
+                                                    c.Selectable = false;
+                                                }
+                                                // A comms failure offers reconnect; any other error
+                                                // disables the control and resets its type to
+                                                // UNKNOWN, which later excludes it from configuring.
+                                                if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                                {
+                                                    c.ShowReconnect();
+                                                }
+                                                else
+                                                {
+                                                    c.DisableConfigure();
+                                                    c.Selectable = false;
+                                                    c.StatusColour = ResizingTabs.StatusErrorColour;
+                                                    c.Details = DraveFenIO.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.StatusHint = DraveFenIO.ErrorHintLookup(device.ErrorCode);
+                                                    c.DeviceType = DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // The stage ends when every operation is processed, or after 15 seconds from
+                    // getinfostart, whichever comes first.
+                    bool finished = (processed == operations);
+                    if (!finished)
+                    {
+                        TimeSpan elapsed = DateTime.Now - getinfostart;
+                        finished = elapsed.TotalSeconds > 15;
+                    }
+
+                    if (finished)
+                    {
+                        waitinginfo = false;
+                        pollinterfaces = true;
+                        bool removed = false;
+                        foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
+                        {
+                            // Controls left unprocessed after the timeout fall into three cases:
+                            // error, no password yet, or comms failure.
+                            if (!c.Processed)
+                            {
+                                if (c.HasError)
+                                {
+                                    c.ClearStatus();
+                                    if (!c.StatusText.Contains(DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
+                                    {
+                                        c.StatusText = c.StatusText + ", " + DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
+                                    }
+                                }
+                                else if (!c.Configured && !c.PasswordEntered)
+                                {
+                                    // Asks for the password here, then clears RequiresPassword
+                                    // only if the entry was verified.
+                                    RequestLoggerPassword(this, c);
+                                    if (PasswordVerified)
+                                    {
+                                        c.RequiresPassword = false;
+                                    }
+                                }
+                                else if (loggers[c.LoggerIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                {
+                                    c.StatusHint = DraveFenIO.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                }
+                            }
+                        }
+
+                        // continueflag records that some control of known type still needs
+                        // configuring; removed makes sure only one control is removed or finished
+                        // per pass.
+                        bool continueflag = false;
+                        foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
+                        {
+                            if (!c.Processed)
+                            {
+                                if (c.DeviceType != DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN && !removed)
+                                {
+                                    continueflag = true;
+                                    if (!c.Removed && c.Configured)
+                                    {
+                                        if (!c.HasError || !c.Retry)
+                                        {
+                                            // Outside download mode the interface control for that
+                                            // device type is removed from the panel; in download
+                                            // mode it is only disabled.
+                                            if (!BaseForm.download && !removed)
+                                            {
+                                                ResizingTabs.RemoveInterfaceControl(this, c.DeviceType, InterfaceScrollPanel, false);
+                                                c.ConfigureEnabled = false;
+                                            }
+                                            else
+                                            {
+                                                c.ConfigureEnabled = false;
+                                            }
+                                            removed = true;
+                                            // Skips the ConfigureEnabled = true below for the
+                                            // control just handled.
+                                            continue;
+                                        }
+                                    }
+                                    c.ConfigureEnabled = true;
+                                }
+                                else
+                                {
+                                    c.ConfigureEnabled = false;
+                                }
+                            }
+                        }
+                        // this is never null inside an instance method, so this call always runs.
+                        if (this != null)
+                        {
+                            FixUpTransparentBackground(ResizingTabs.BackgroundColour);
+                        }
+
+                        // With nothing removed, the step grid shows tick or cross in row 1 and the
+                        // results are shown; otherwise a firmware update may take over, which
+                        // stops polling until it ends.
+                        if (!removed)
+                        {
+                            if (!continueflag)
+                            {
+                                ConfigWizardStepsGrid.Rows[1].Cells[0].Value = InternalConstants.GreenTick;
+                            }
+                            else
+                            {
+                                ConfigWizardStepsGrid.Rows[1].Cells[0].Value = InternalConstants.RedCross;
+                            }
+                            ConfigureAgainButton.Enabled = true;
+                            displayconfig = true;
+                            FixUpTransparentBackground(ResizingTabs.BackgroundColour);
+                            if (!BaseForm.download)
+                            {
+                                ConfigWizardStepsGrid.Rows[2].Cells[0].Value = InternalConstants.RedCross;
+                            }
+                            else
+                            {
+                                ConfigureCancelButton.Text = InternalConstants.ResM.GetString("Close");
+                            }
+                            ResizingTabs.ShowConfigurationResults(this, InterfaceScrollPanel);
+                        }
+                        else if (AppSettings.Instance.AutoUpdateFirmware && !skipupdate && InternalConstants.FirmwareFiles != null && !updated)
+                        {
+                            firmwarescancomplete = false;
+                            pollinterfaces = false;
+                            ConfigureAgainButton.Enabled = false;
+                            ResizingTabs.ResumeBasedonConfiguration(this, MainScrollPanel.PanelContainer, ConfigureNextButton, ConfigureCancelButton);
+                        }
+                        else
+                        {
+                            displayconfig = true;
+                            stepcomplete.Enabled = true;
+                        }
+                        // Cleared after each pass, so the firmware branch can run again on a later
+                        // pass.
+                        updated = false;
+                    }
+                }
+
+                if (displayconfig)
+                {
+                    bool condition = true;
+                    int totalfound = 0;
+                    foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
+                    {
+                        // Unprocessed controls not yet found hold the step open, until 15 seconds
+                        // since getinfostart, after which they are marked found and stop blocking.
+                        if (!c.IsFoundLogger && !c.Processed)
+                        {
+                            //if the interface has been scanning for more than 15 seconds, skip the fact it isnt finished.
+                            TimeSpan elapsed = DateTime.Now - getinfostart;
+                            if (elapsed.TotalSeconds > 15)
+                            {
+                                c.IsFoundLogger = true;
+                                continue;
+                            }
+                            condition = false;
+                            continue;
+                        }
+                        if (!c.Processed)
+                        {
+                            totalfound += 1;
+                        }
+                    }
+                    if (condition)
+                    {
+                        displayconfig = false;
+                        ConfigWizardStepsGrid.Rows[2].Cells[0].Value = InternalConstants.GreenTick;
+                        if (!BaseForm.download)
+                        {
+                            ConfigureNextButton.Enabled = true;
+                            // The preserve-description option is shown only when at least one
+                            // found logger is still unprocessed.
+                            PreserveDescriptionCheck.Visible = (totalfound > 0);
+                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = ResizingTabs.WrapText(string.Format(InternalConstants.ResM.GetString("ConfigurationFinishedDescription"), InternalConstants.ProductName), InternalConstants.ParagraphFont, 400);
+                            ConfigHintLabel.Text = string.Format(InternalConstants.ResM.GetString("ConfigurationFinishedHint"), InternalConstants.ProductName);
+                        }
+                        else
+                        {
+                            ConfigureCancelButton.Text = InternalConstants.ResM.GetString("Close");
+                        }
+                        ConfigureAgainButton.Enabled = true;
+                    }
+                }
+
+                if (complete)
+                {
+                    // i counts every control in panel order, processed or not, and is passed to
+                    // the registration worker as its argument.
+                    int i = 0;
+                    foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
+                    {
+                        if (c.Checked && c.IsFoundLogger)
+                        {
+                            if (!c.Processed)
+                            {
+                                InterfaceProduct logger = loggers[c.LoggerIndex];
+                                if (logger.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS)
+                                {
+                                    string s = "";
+                                    // s receives the override text used in the warning hint below.
+                                    bool condition = DLAnalyzer.DoesOverrideApply(logger.ProductInfo, ref s);
+                                    if (BaseForm.multialarm && !DraveFenIO.SupportsMultipleAlarms(logger.ProductInfo.DeviceType))
+                                    {
+                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.SetStatusError();
+                                        c.StatusHint = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("AlarmsNotSupported");
+                                        c.UpdateStatus();
+                                    }
+                                    else if (logger.WarningText.Length > 0 | condition)
+                                    {
+                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.SetStatusError();
+                                        string[] localisation = {
+                                            InternalConstants.ResM.GetString("ConfigurationWarning"),
+                                            " ",
+                                            logger.WarningText,
+                                            (logger.WarningText.Length > 0 && s.Length > 0) ? ", " : "",
+                                            s };
+                                        c.StatusHint = string.Concat(localisation);
+                                        c.UpdateStatus();
+                                    }
+                                    else if (DraveFenIO.IsWiFiDevice(logger.ProductInfo.DeviceType) && !DraveFenIO.IsWiFiConfigured(logger.ProductInfo, logger.WifiConfiguredBefore))
+                                    {
+                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.SetStatusError();
+                                        c.StatusHint = InternalConstants.ResM.GetString("WiFiNotConfigured");
+                                        c.UpdateStatus();
+                                    }
+                                    else
+                                    {
+                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.SetStatusOK();
+                                        c.StatusHint = string.Format(InternalConstants.ResM.GetString("ConfigurationSuccessful"), InternalConstants.ProductName);
+                                        c.UpdateStatus();
+                                    }
+
+                                    if (AppSettings.Instance.DraveFenOnlineSettings.Enabled)
+                                    {
+                                        // Registration runs on a new BackgroundWorker for each
+                                        // logger and is not awaited, so results may arrive after
+                                        // the wizard moves on.
+                                        BackgroundWorker worker = new BackgroundWorker();
+                                        worker.DoWork += new DoWorkEventHandler(RegisterLoggerLTO);
+                                        worker.RunWorkerAsync(i);
+                                    }
+                                }
+                                else
+                                {
+                                    // A running logger that is still recording gets a specific
+                                    // hint instead of the generic error text.
+                                    if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_LOGGER_RUNNING
+                                        && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
+                                        && logger.ProductInfo.RecordingStatus == DraveFenIO.RECORDING_STATUS.RECORDING_STATUS_RECORDING)
+                                    {
+                                        c.StatusHint = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("LoggerStillRecording");
+                                        c.StatusText = InternalConstants.ResM.GetString("LoggerRunning");
+                                    }
+                                    else
+                                    {
+                                        c.StatusText = DraveFenIO.ErrorMessagLookup(logger.ErrorCode);
+                                        if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                        {
+                                            c.StatusHint = DraveFenIO.ErrorHintLookup(logger.ErrorCode);
+                                        }
+                                    }
+                                    c.DisableConfigure();
+                                    c.UpdateStatus();
+                                    if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                    {
+                                        c.ShowReconnect();
+                                    }
+                                    else
+                                    {
+                                        c.DisableConfigure();
+                                    }
+                                }
+                                c.Processed = true;
+                                processed += 1;
+                            }
+                        }
+                        i++;
+                    }
+                    // All counters are reset only when every operation has been processed, so the
+                    // completion step runs once per configure round.
+                    if (BaseForm.operations == BaseForm.processed)
+                    {
+                        BaseForm.complete = false;
+                        BaseForm.operations = 0;
+                        BaseForm.processed = 0;
+
+                        repeatconfigure = false;
+                        FixUpTransparentBackground(ResizingTabs.BackgroundColour);
+                        ConfigWizardStepsGrid.Rows[3].Cells[0].Value = InternalConstants.GreenTick;
+                        ResizingTabs.ResumeLoggingResults(this);
+                        pollinterfaces = false;
+                    }
+                }
+
+                if (cancelclicked)
+                {
+                    // Cleared first, so cancel is handled once; both timers are stopped before
+                    // leaving the wizard.
+                    cancelclicked = false;
+                    monitorusb.Enabled = false;
+                    stepcomplete.Enabled = false;
+                    ExitWizard();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("" + System.DateTime.Now + ", " + ex.ToString() + ", " + "");
+            }
+        }
+    }
+}

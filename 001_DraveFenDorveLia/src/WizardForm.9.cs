@@ -1,0 +1,172 @@
+#region
+
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DraveFen.SDK;
+using Telerik.WinControls.UI;
+using ERROR_CODES = DraveFen.SDK.DraveFenIO.ERROR_CODES;
+using LED_MODE = DraveFen.SDK.DraveFenIO.LED_MODE;
+
+#endregion
+
+namespace DraveFen.DorveLia
+{
+    public partial class WizardForm : BaseForm
+    {
+        protected override void WizardSetInfo(object sender, DoWorkEventArgs e)
+        {
+            // tt is both the index into DraveFenIO.Interfaces and the name of that interface's
+            // ConfigureControl in the scroll panel.
+            var tt = (int) e.Argument;
+            // Stays INVALID_PARAMETER when no frequency is set (an unselected thermistor or
+            // temperature logger, or another product), so the info read and LED start are skipped
+            // and that code is recorded.
+            var result = ERROR_CODES.INVALID_PARAMETER;
+
+            if (DraveFenIO.Interfaces.Count - 1 >= tt &&
+                InterfaceScrollPanel.PanelContainer.Controls.ContainsKey(tt.ToString(Constants.CULTURE)))
+            {
+                var ctrl =
+                    (ConfigureControl) InterfaceScrollPanel.PanelContainer.Controls[tt.ToString(Constants.CULTURE)];
+                // The interface count is checked again before each use of Interfaces[tt]; if the
+                // list is shorter, the method returns without recording a result.
+                if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
+                    loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
+                {
+                    result =
+                        DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                            (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_FREQUENCY);
+                }
+
+                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_THERMISTOR)
+                {
+                    if (ctrl.Selected)
+                    {
+                        result = DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                            (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_THERMISTOR);
+                    }
+                }
+
+                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_TEMPERATURE)
+                {
+                    if (ctrl.Selected)
+                    {
+                        result = DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                            (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_TEMPERATURE);
+                    }
+                }
+
+                if (result == ERROR_CODES.NO_ERROR)
+                {
+                    if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                    result = DraveFenIO.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                        loggers[ctrl.Text].ProductInfo);
+                    if (loggers == null || loggers.Count == 0) return;
+                    if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                    // A failed read is retried once, except for INVALID_PARAMETER; the second
+                    // result is final.
+                    if (result != ERROR_CODES.NO_ERROR && result != ERROR_CODES.INVALID_PARAMETER)
+                    {
+                        result = DraveFenIO.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                            loggers[ctrl.Text].ProductInfo);
+                    }
+                }
+
+                if (loggers == null || loggers.Count == 0) return;
+                // The error code is stored before ctrl.Update() so the control shows this
+                // attempt's outcome.
+                loggers[ctrl.Text].ErrorCode = result;
+                ctrl.Update();
+                if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+
+                if (result == ERROR_CODES.NO_ERROR)
+                {
+                    var result2 = DraveFenIO.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                        (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);
+                    result = DraveFenIO.ToggleLED(DraveFenIO.Interfaces[tt].Handle);
+                    DorveLiaDLL.SetLoggerInfo(loggers[ctrl.Text].ProductInfo, true, "");
+                }
+                else
+                {
+                    // On failure the LED is set to NONE rather than the default blink.
+                    var result3 = DraveFenIO.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                        (LED_MODE) Constants.DEFAULT_LED_STATE.NONE);
+                }
+
+                // UpdateInterface runs only for interfaces that are neither USB nor SD, and writes
+                // the mode back through the ref.
+                if (DraveFenIO.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.USB_INTERFACE)
+                {
+                    if (DraveFenIO.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
+                    {
+                        var result4 = DraveFenIO.UpdateInterface(DraveFenIO.Interfaces[tt].Handle,
+                            ref DraveFenIO.Interfaces[tt].Interface);
+                    }
+                }
+            }
+        }
+
+        protected override void WizardStep1()
+        {
+            if (this != null)
+            {
+                // Queued on the UI thread, so SoftwareUpdate runs after this step returns.
+                this.BeginInvoke(new Action(() => SoftwareUpdate()));
+            }
+
+            BaseForm.ConfigureInterfaces(loggers);
+
+            if (DraveFenIO.Interfaces.Count == 0)
+            {
+                // Row 0 column 3 shows whether interfaces were found; each failure enables
+                // ConfigureAgainButton for a retry.
+                ConfigWizardStepsGrid.Rows[0].Cells[3].Value = InternalConstants.RedCross;
+                ConfigureAgainButton.Enabled = true;
+                return;
+            }
+
+            ConfigWizardStepsGrid.Rows[0].Cells[3].Value = InternalConstants.GreenTick;
+            if (InterfaceScrollPanel.Controls.Count == 0)
+            {
+                ConfigWizardStepsGrid.Rows[1].Cells[3].Value = InternalConstants.RedCross;
+                ConfigureAgainButton.Enabled = true;
+                return;
+            }
+
+            if (bootmodefound)
+            {
+                RecoverButton.Visible = true;
+            }
+            else
+            {
+                RecoverButton.Visible = false;
+            }
+        }
+
+        protected override void WizardStep2()
+        {
+            RunWizardSetInfo(InterfaceScrollPanel);
+            // Operations are still pending: Next is disabled and row 1 shows loading until the
+            // info arrives.
+            if (BaseForm.operations > 0)
+            {
+                if (this != null)
+                {
+                    this.BeginInvoke(new Action(() => NextButtonEnabled(false)));
+                }
+
+                ConfigWizardStepsGrid.Rows[1].Cells[3].Value = InternalConstants.LoadingAnimation;
+                BaseForm.waitinginfo = true;
+                getinfostart = DateTime.Now;
+                return;
+            }
+
+            // Nothing is pending, so the user can retry and interface polling stops.
+            ConfigureAgainButton.Enabled = true;
+            BaseForm.waitinginfo = false;
+            BaseForm.pollinterfaces = false;
+        }
+    }
+}

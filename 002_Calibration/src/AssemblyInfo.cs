@@ -1,0 +1,15 @@
+#region Using directives
+
+using System;
+using System.Reflection;
+
+#endregion
+
+// Version information for an assembly consists of the following four values:
+//
+//      Major Version
+//      Minor Version 
+//      Build Number
+//      Revision
+
+[assembly: AssemblyVersion( "3.2.8.1" )]

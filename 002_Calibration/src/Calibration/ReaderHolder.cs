@@ -1,0 +1,12 @@
+using SDK = DraveFen.SDK;
+
+namespace Calibration
+{
+    internal sealed class ReaderHolder
+    {
+        /// <summary>
+        /// Shared static slot, null until assigned; all callers see the same instance.
+        /// </summary>
+        internal static KeyProvider Instance;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Calibration
+{
+    internal enum ResultKind
+    {
+        /// <summary>
+        /// Result0 is zero and therefore the default for an unassigned field.
+        /// </summary>
+        Result0 = 0,
+        Result1 = 1,
+        Result2 = 2,
+        Result3 = 3
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+
+namespace DraveFen.SDK.DraveFenIO
+{
+	/// <summary>Defines the extra features supported by a logger. Make sure to check for a flag before using it to make sure it isn't being emulated.<para>For example see SUPPORTS_CSV_OPTIONS</para></summary>
+	[global::System.Runtime.InteropServices.ComVisible(true)]
+	[global::System.Flags]
+	[global::System.Serializable]
+	public enum EXTRA_FLAGS
+	{
+		/// <summary>
+		/// Any bit may be set in combination; test with HasFlag or a mask, not equality.
+		/// </summary>
+		NONE = 0,
+		REPLACEABLE_CELL = 1,
+		FIXED_CELL = 2,
+		TRID_FW = 4,
+		EVEN_INTERVAL = 8,
+		SLTD = 16,
+		LEASE_EXPIRED_PRESET = 32,
+		LEASE_EXPIRED_ANALYZER = 64,
+		CAN_BUTTON_STOP = 128,
+		TRID_FW_SLEEP_START = 256,
+		/// <summary>
+		/// Shares 512 with DEMO_UNIT, so a set bit 512 reads as both names and its meaning depends
+		/// on the logger type.
+		/// </summary>
+		TRID_CAN_FORMAT_UPGRADE_2 = 512,
+		DEMO_UNIT = 512,
+		BATTERY_WARNING = 1024,
+		HAXO_CAN_FORMAT_UPGRADE_2 = 2048,
+		SRIC_CAN_FORMAT_UPGRADE_3 = 4096,
+		SRIC_CAN_ADVANCED_ALERT = 8192,
+		USBLT_CAN_GENERATE_FILES = 16384,
+		USBLT_ADV_OPTIONS_1 = 32768,
+		USBLT_CAN_12HR_DISPLAY = 65536,
+		FW_UPDATE_AVAILABLE = 131072,
+		EXPANDED_DELAY_VALUES = 262144,
+		CAN_HOLDOFF = 524288,
+		CAN_QUICKSTART = 1048576,
+		IN_VERIFICATION_MODE = 2097152,
+		IN_VERIFICATION_MODE_LOCKED = 4194304,
+		HAS_EXTRA_FEATURES = 8388608,
+		SUPPORTS_MINMAX_RESET = 16777216,
+		CAN_FORMAT_UPGRADE = 33554432,
+		SUPPORTS_DISPLAY_POWERSAVE = 67108864,
+		MULTI_SENSOR = 134217728,
+		SUPPORTS_SMART_PROBE = 268435456,
+		SUPPORTS_CSV_OPTIONS = 536870912,
+		/// <summary>
+		/// Bit 30 is the highest bit used here; bit 31 would make the int value negative.
+		/// </summary>
+		SUPPORTS_BT_PROBE = 1073741824,
+	}
+}

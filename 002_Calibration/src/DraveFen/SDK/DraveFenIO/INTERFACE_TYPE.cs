@@ -1,0 +1,20 @@
+namespace DraveFen.SDK.DraveFenIO
+{
+	/// <summary>Defines the type of port.</summary>
+	[global::System.Runtime.InteropServices.ComVisible(true)]
+	[global::System.Serializable]
+	public enum INTERFACE_TYPE
+	{
+		/// <summary>
+		/// UNDEFINED (zero) is also the value of an uninitialised field.
+		/// </summary>
+		UNDEFINED = 0,
+		SERIALRS232 = 1,
+		USB = 2,
+		BLUETOOTH = 3,
+		USBTIC = 4,
+		HID = 5,
+		VIRTUAL = 6,
+		LTIHID = 7,
+	}
+}

@@ -1,0 +1,25 @@
+namespace DraveFen.SDK.DraveFenIO
+{
+	[global::System.Runtime.InteropServices.ComVisible(true)]
+	[global::System.Serializable]
+	public enum LED_MODE
+	{
+		/// <summary>
+		/// Plain sequential codes, not bits; the colours cannot be combined by OR.
+		/// </summary>
+		OFF = 0,
+		GREEN = 1,
+		RED = 2,
+		BLINK_GREEN = 3,
+		BLINK_RED = 4,
+		SLOW_RED = 5,
+		GREEN_RED_ALT = 6,
+		BLUE = 7,
+		RED_WIFI = 8,
+		BLUE_REDW = 9,
+		ALL_LEDS = 10,
+		REDS = 11,
+		GREEN_BLUE = 12,
+		BLINK_RED_GR = 13,
+	}
+}

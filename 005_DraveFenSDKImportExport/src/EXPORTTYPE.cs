@@ -1,0 +1,16 @@
+namespace DraveFen.SDK.ImportExport
+{
+    /// <summary>
+    /// Values are distinct bits, so several export formats can be requested together by OR, for
+    /// example CSV | PDF = 0x11.
+    /// </summary>
+    public enum EXPORTTYPE
+    {
+        NONE = 0,
+        CSV = 0x1,
+        TAB = 0x2,
+        MAC = 0x4,
+        HTML = 0x8,
+        PDF = 0x10
+    }
+}
