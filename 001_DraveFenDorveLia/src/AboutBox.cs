@@ -46,14 +46,14 @@ namespace DraveFen.DorveLia
             // TimerExpired invokes this delegate, so it must be set before the first Elapsed.
             closedelegate = new CloseFormDelegate(CloseForm);
 
-            if (InternalConstants.Branding == InternalConstants.BrandingTypes.ONSET)
+            if (InternalConstants.Branding == BRANDING.ONSET)
             {
                 LogoImage.InitialImage = Resource.OnsetLogoIconAbout;
                 LogoImage.Image = Resource.OnsetLogoIconAbout;
                 PrivacyPolicyLabel.Visible = false;
                 PrivacyPolicyLink.Visible = false;
             }
-            else if (InternalConstants.Branding == InternalConstants.BrandingTypes.BRAVOTRO)
+            else if (InternalConstants.Branding == BRANDING.BRAVOTRO)
             {
                 LogoImage.InitialImage = Resource.bravotro_logov2;
                 LogoImage.Image = Resource.bravotro_logov2;
@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
                 {
                     // ONSET and FENNOVIA share the Onset blurb, which also includes the assembly
                     // title.
-                    if((InternalConstants.Branding == InternalConstants.BrandingTypes.ONSET) || (InternalConstants.Branding == InternalConstants.BrandingTypes.FENNOVIA))
+                    if((InternalConstants.Branding == BRANDING.ONSET) || (InternalConstants.Branding == BRANDING.FENNOVIA))
                     {
                         // The format arguments are {0} for a line break and {1} for the fourth
                         // customised line.
@@ -119,7 +119,7 @@ namespace DraveFen.DorveLia
                             MainForm.m_Customisation.Customisation.AboutText[3]);
                     }
                 }
-                else if ((InternalConstants.Branding == InternalConstants.BrandingTypes.ONSET) || (InternalConstants.Branding == InternalConstants.BrandingTypes.FENNOVIA))
+                else if ((InternalConstants.Branding == BRANDING.ONSET) || (InternalConstants.Branding == BRANDING.FENNOVIA))
                 {
                     ApplicationBlurbLabel.Text = InternalConstants.ResM.GetString("ApplicationBlurbStringOnset") + " " + InternalConstants.ProductName +
                         " " + InternalConstants.AssemblyTitle;
@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
                     ApplicationBlurbLabel.Text = InternalConstants.ResM.GetString("ApplicationBlurbString") + " " + InternalConstants.ProductName;
                 }
             }
-            else if((InternalConstants.Branding == InternalConstants.BrandingTypes.ONSET) || (InternalConstants.Branding == InternalConstants.BrandingTypes.FENNOVIA))
+            else if((InternalConstants.Branding == BRANDING.ONSET) || (InternalConstants.Branding == BRANDING.FENNOVIA))
             {
                 ApplicationBlurbLabel.Text = InternalConstants.ResM.GetString("ApplicationBlurbStringOnset") + " " + InternalConstants.ProductName +
                     " " + InternalConstants.AssemblyTitle;
@@ -188,7 +188,7 @@ namespace DraveFen.DorveLia
 
         private void AboutHelp_Click(object sender, EventArgs e)
         {
-            if (InternalConstants.Branding == InternalConstants.BrandingTypes.ONSET) { RadHelpManager.ShowHelp(HELP_TOPICS.ABOUT_ONSET); }
+            if (InternalConstants.Branding == BRANDING.ONSET) { RadHelpManager.ShowHelp(HELP_TOPICS.ABOUT_ONSET); }
             else { RadHelpManager.ShowHelp(HELP_TOPICS.ABOUT); }
         }
 

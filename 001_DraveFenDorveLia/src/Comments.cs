@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DraveFen.SDK.ImportExport;
 
 namespace DraveFen.DorveLia
 {
@@ -36,24 +37,5 @@ namespace DraveFen.DorveLia
 
             return Result;
         }
-    }
-
-    [Serializable]
-    public class Comment
-    {
-        public Comment()
-        {
-            Index = 0;
-            Text = "";
-        }
-
-        public Comment(int Reading, string Comment)
-        {
-            Index = Reading;
-            Text = Comment;
-        }
-
-        public int Index { get; set; }
-        public string Text { get; set; }
     }
 }

@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
             Export = new Export();
             Options = new Options();
             // Options takes the document scale before it is handed to Export.
-            Options.ScaleValue = DocumentScale;
+            Options.Scale = DocumentScale;
             Export.Options = Options;
             DocTTControl.AutoPopDelay = 6000;
             DocTTControl.ShowAlways = true;

@@ -1,4 +1,5 @@
 using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
 using System;
 using System.Data;
 using System.Drawing.Drawing2D;

@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                 // With DRAVEFEN branding the help icon inverts its current visibility on each call,
                 // apart from the certificate icon; other brandings show the help icon only when no
                 // certificate is available.
-                if (InternalConstants.Branding == Branding.DRAVEFEN)
+                if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
                 {
                     /* alternate between traceable calibration certificate and calibration help */
 

@@ -25,7 +25,7 @@ namespace DraveFen.DorveLia
             // Separator, decimals and the Fahrenheit unit come from the app configuration and
             // apply to every format written below.
             Options exportOptions = new Options();
-            exportOptions.Separator = App.Config.DefaultSeparator;
+            exportOptions.CSVSeparator = App.Config.DefaultSeparator;
             exportOptions.Decimals = App.Config.ChartOptions.Decimals;
             exportOptions.Fahrenheit = App.Config.ChartOptions.Fahrenheit;
 
@@ -78,19 +78,19 @@ namespace DraveFen.DorveLia
 
             // CSV
             if (App.Config.ExportImport.CSV)
-                ok &= ExportImport.OK(filename, Info, EXPORTTYPE.CSV, format, exportOptions, SensorIndex);
+                ok &= Export.ExportFile(filename, Info, EXPORTTYPE.CSV, format, exportOptions, SensorIndex);
 
             // Excel
             if (App.Config.ExportImport.Excel)
-                ok &= ExportImport.OK(filename, Info, EXPORTTYPE.EXCEL, format, exportOptions, SensorIndex);
+                ok &= Export.ExportFile(filename, Info, EXPORTTYPE.EXCEL, format, exportOptions, SensorIndex);
 
             // XML
             if (App.Config.ExportImport.XML)
-                ok &= ExportImport.OK(filename, Info, EXPORTTYPE.XML, format, exportOptions, SensorIndex);
+                ok &= Export.ExportFile(filename, Info, EXPORTTYPE.XML, format, exportOptions, SensorIndex);
 
             // PDF
             if (App.Config.ExportImport.PDF)
-                ok &= ExportImport.OK(filename, Info, EXPORTTYPE.PDF, format, exportOptions, SensorIndex);
+                ok &= Export.ExportFile(filename, Info, EXPORTTYPE.PDF, format, exportOptions, SensorIndex);
 
             return ok;
         }

@@ -6,6 +6,7 @@ using Telerik.WinControls.UI;
 using Q = DraveFen.Strings.Resources;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
+using DraveFen.SDK.ImportExport;
 
 namespace DraveFen.DorveLia
 {
@@ -63,7 +64,7 @@ namespace DraveFen.DorveLia
             switch (etype)
             {
                 // Export population based on export type
-                case EXPORTTYPE.POINTS:
+                case EXPORTTYPE.CSV:
                     Text = Text + InternalConstants.ResM.GetString(Q.MonitoringImage);
                     StandardSeparator.Visible = true;
                     CustomSeparator.Visible = true;
@@ -184,7 +185,7 @@ namespace DraveFen.DorveLia
             switch (etype)
             {
                 // Save Fields appropriate to Export Type
-                case EXPORTTYPE.POINTS:
+                case EXPORTTYPE.CSV:
                     ProgramSettings.AppSettings.ExportImport.ExportIncludePreStart = IncludePreStartCheck.Checked;
                     ProgramSettings.AppSettings.ExportImport.ExportIncludeHeadings = IncludeHeadingsCheck.Checked;
                     ProgramSettings.AppSettings.ExportImport.ExportIncludeSummary = ShowSummaryCheck.Checked;

@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
 			bool isMultiDocument = false;
 			bool saved = false;
 			bool modified = false;
-			EXPORTTYPE exportType = EXPORTTYPE.EXPORTTYPE_NONE;
+			EXPORTTYPE exportType = EXPORTTYPE.NONE;
 			short sensorIndex = 0;
 			string folder;
 			string fileName;
@@ -149,29 +149,29 @@ namespace DraveFen.DorveLia
 						// These FilterIndex values must match the order of the entries in
 						// "filter_save_document". Positions 1 and 2 are the document and raw
 						// formats, as lines 170 and 246 show.
-						if (Properties.Settings.Default.RememberLastSaveAs && this.LastSaveAsType != EXPORTTYPE.EXPORTTYPE_NONE)
+						if (Properties.Settings.Default.RememberLastSaveAs && this.LastSaveAsType != EXPORTTYPE.NONE)
 						{
-							if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_CSV)
+							if (this.LastSaveAsType == EXPORTTYPE.CSV)
 							{
 								saveFileDialog.FilterIndex = 3;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_PDF)
+							else if (this.LastSaveAsType == EXPORTTYPE.PDF)
 							{
 								saveFileDialog.FilterIndex = 4;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_EXCEL)
+							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL)
 							{
 								saveFileDialog.FilterIndex = 5;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_EXCEL_XML)
+							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL_XML)
 							{
 								saveFileDialog.FilterIndex = 6;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_EXCEL2007)
+							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL2007)
 							{
 								saveFileDialog.FilterIndex = 7;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXPORTTYPE_HTML)
+							else if (this.LastSaveAsType == EXPORTTYPE.HTML)
 							{
 								saveFileDialog.FilterIndex = 8;
 							}
@@ -234,27 +234,27 @@ namespace DraveFen.DorveLia
 					// path below.
 					if (extension == ".csv")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_CSV;
+						exportType = EXPORTTYPE.CSV;
 					}
 					if (extension == ".pdf")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_PDF;
+						exportType = EXPORTTYPE.PDF;
 					}
 					if (extension == ".xls")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_EXCEL;
+						exportType = EXPORTTYPE.EXCEL;
 					}
 					if (extension == ".xml")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_EXCEL_XML;
+						exportType = EXPORTTYPE.EXCEL_XML;
 					}
 					if (extension == ".xlsx")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_EXCEL2007;
+						exportType = EXPORTTYPE.EXCEL2007;
 					}
 					if (extension == ".html")
 					{
-						exportType = EXPORTTYPE.EXPORTTYPE_HTML;
+						exportType = EXPORTTYPE.HTML;
 					}
 					// Stores the detected type so the next Save As can preselect the same filter
 					// entry through the FilterIndex mapping above. That mapping assumes the
@@ -315,7 +315,7 @@ namespace DraveFen.DorveLia
 				}
 				else
 				{
-					if (exportType == EXPORTTYPE.EXPORTTYPE_NONE && !isMultiDocument)
+					if (exportType == EXPORTTYPE.NONE && !isMultiDocument)
 					{
 						// A modified raw .ltd file is saved as a document next to it rather than
 						// over it. For example, "run.ltd" becomes "run.ltd.iTRic".
@@ -467,7 +467,7 @@ namespace DraveFen.DorveLia
 			DraveFen.SDK.DraveFenIO.ERROR_CODES errorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_FAILURE;
 			bool result = false;
 			this.Cursor = Cursors.WaitCursor;
-			if (exportType == EXPORTTYPE.EXPORTTYPE_NONE)
+			if (exportType == EXPORTTYPE.NONE)
 			{
 				if (fileType == FILE_TYPE.FILE_TYPE_RAW)
 				{
@@ -486,70 +486,70 @@ namespace DraveFen.DorveLia
 			{
 				Export export = new Export();
 				Options exportOptions = new Options();
-				exportOptions.ToFahrenheit = Properties.Settings.Default.ToFahrenheit;
+				exportOptions.Fahrenheit = Properties.Settings.Default.ToFahrenheit;
 				if (fileType != FILE_TYPE.FILE_TYPE_GRAPH)
 				{
-					exportOptions.StartDate = ((DocumentForm)hostWindow.Content).GraphOptions.StartDate;
-					exportOptions.EndDate = ((DocumentForm)hostWindow.Content).GraphOptions.EndDate;
+					exportOptions.FirstReading = ((DocumentForm)hostWindow.Content).GraphOptions.StartDate;
+					exportOptions.LastReading = ((DocumentForm)hostWindow.Content).GraphOptions.EndDate;
 				}
 				else
 				{
-					exportOptions.StartDate = ((MultiDocumentForm)hostWindow.Content).GraphOptions.StartDate;
-					exportOptions.EndDate = ((MultiDocumentForm)hostWindow.Content).GraphOptions.EndDate;
+					exportOptions.FirstReading = ((MultiDocumentForm)hostWindow.Content).GraphOptions.StartDate;
+					exportOptions.LastReading = ((MultiDocumentForm)hostWindow.Content).GraphOptions.EndDate;
 				}
 				// Reading comments are gathered for the spreadsheet and text exports only. Row
 				// numbers are 1-based, so the first row is sent as 1, and empty comments are
 				// skipped.
-				if (exportType != EXPORTTYPE.EXPORTTYPE_PDF && exportType != EXPORTTYPE.EXPORTTYPE_HTML)
+				if (exportType != EXPORTTYPE.PDF && exportType != EXPORTTYPE.HTML)
 				{
-					exportOptions.ReadingComments = new List<KeyValuePair<int, string>>();
+					exportOptions.Comments = new List<Comment>();
 					for (int row = 0; row < ((DocumentForm)hostWindow.Content).Readings.Rows.Count; row++)
 					{
 						if (((string)((DocumentForm)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]).Length > 0)
 						{
-							exportOptions.ReadingComments.Add(new KeyValuePair<int, string>(row + 1, (string)((DocumentForm)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]));
+							exportOptions.Comments.Add(new Comment(row + 1, (string)((DocumentForm)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]));
 						}
 					}
 				}
-				export.SetAllIsoTriDocumentDaySummariesSettings(exportOptions);
+				export.Options = exportOptions;
 				// The day summaries are passed only for single documents and not for CSV. Each is
 				// passed only when it is not null.
-				if (exportType != EXPORTTYPE.EXPORTTYPE_CSV && !isMultiDocument)
+				if (exportType != EXPORTTYPE.CSV && !isMultiDocument)
 				{
 					if (((DocumentForm)hostWindow.Content).IsoTagDaySummary != null)
 					{
-						export.SetIsoTagDayLogTotals(((DocumentForm)hostWindow.Content).IsoTagDaySummary);
+						export.IsoTagDaySummary = ((DocumentForm)hostWindow.Content).IsoTagDaySummary;
 					}
 					if (((DocumentForm)hostWindow.Content).TicDaySummary != null)
 					{
-						export.SetIceTagDayLogTotals(((DocumentForm)hostWindow.Content).TicDaySummary);
+						export.TicDaySummary = ((DocumentForm)hostWindow.Content).TicDaySummary;
 					}
 					if (((DocumentForm)hostWindow.Content).TridDaySummary != null)
 					{
-						export.SetTriDayLogTotals(((DocumentForm)hostWindow.Content).TridDaySummary);
+						export.TridDaySummary = ((DocumentForm)hostWindow.Content).TridDaySummary;
 					}
 				}
 				if (!isMultiDocument)
 				{
 					sensorIndex = ((DocumentForm)hostWindow.Content).SensorIndex;
 				}
-				if (exportType == EXPORTTYPE.EXPORTTYPE_CSV)
+				if (exportType == EXPORTTYPE.CSV)
 				{
-					result = Save_LTTOOLS_data(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXPORTTYPE_CSV, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.CSV, export, exportOptions, sensorIndex);
 				}
-				else if (exportType == EXPORTTYPE.EXPORTTYPE_EXCEL)
+				else if (exportType == EXPORTTYPE.EXCEL)
 				{
-					result = Save_LTTOOLS_data(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXPORTTYPE_EXCEL, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL, export, exportOptions, sensorIndex);
 				}
-				else if (exportType == EXPORTTYPE.EXPORTTYPE_EXCEL_XML)
+				else if (exportType == EXPORTTYPE.EXCEL_XML)
 				{
-					result = Save_LTTOOLS_data(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXPORTTYPE_EXCEL_XML, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL_XML, export, exportOptions, sensorIndex);
 				}
-				else if (exportType == EXPORTTYPE.EXPORTTYPE_EXCEL2007)
+				else if (exportType == EXPORTTYPE.EXCEL2007)
 				{
-					result = Save_LTTOOLS_data(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXPORTTYPE_EXCEL2007, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL2007, export, exportOptions, sensorIndex);
 				}
-				else if (exportType == EXPORTTYPE.EXPORTTYPE_PDF)
+				else if (exportType == EXPORTTYPE.PDF)
 				{
 					if (!isMultiDocument)
 					{
@@ -585,7 +585,7 @@ namespace DraveFen.DorveLia
 						}
 					}
 				}
-				else if (exportType == EXPORTTYPE.EXPORTTYPE_HTML)
+				else if (exportType == EXPORTTYPE.HTML)
 				{
 					if (!isMultiDocument)
 					{

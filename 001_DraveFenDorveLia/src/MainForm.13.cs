@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                 Options Options = new Options();
                 Options.ProductInfo = MainApp.Settings.ProductInfo;
                 Options.Language = Document.GraphOptions.Language;
-                Options.MeasurementUnit = Document.GraphOptions.MeasurementUnit;
+                Options.Scale = Document.GraphOptions.MeasurementUnit;
                 DraveFenFileExport.Options = Options;
 
                 // Only summaries that exist are copied onto the export.
@@ -145,7 +145,7 @@ namespace DraveFen.DorveLia
                     string str = FileName + Resources.FileExtensionDraveFenFileZ;
                     if (!File.Exists(str))
                     {
-                        Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.TEXT, DraveFenFileExport, Options, SensorIndex);
+                        Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.TAB, DraveFenFileExport, Options, SensorIndex);
                     }
                 }
             }

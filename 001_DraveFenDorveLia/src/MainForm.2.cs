@@ -28,24 +28,6 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal static bool ProgramClosing = false;
 
-        private RadMenuItem MainMenuDigitalSignatures;
-        private RadMenuItem MainMenuZoomOut;
-        private RadMenuItem MainMenuRealTime;
-        private RadMenuItem MainMenuElapsedTime;
-        private RadMenuItem MainMenuZoomMarks;
-        private RadMenuItem MainMenuPreviousMarks;
-        private RadMenuItem MainMenuNextMarks;
-        private CommandBarButton MenuStripDigitalSignatures;
-        private CommandBarButton MenuStripCopy;
-        private CommandBarButton MenuStripZoomOut;
-        private CommandBarButton MenuStripRealTime;
-        private CommandBarButton MenuStripElapsedTime;
-        private CommandBarButton MenuStripZoomMarks;
-        private CommandBarButton MenuStripZoomPrevious;
-        private CommandBarButton MenuStripZoomNext;
-        private CommandBarButton MenuStripAverage;
-        private CommandBarButton MenuStripMultiChart;
-        private CommandBarButton MenuStripSingleChart;
 
         /// <summary>
         /// Runs when the active chart window changes. For its current page it sets the title, size

@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
         {
 
             // Customisation based on Brand
-            if (InternalConstants.Branding == MainBranding.ADL_TAG)
+            if (InternalConstants.Branding == BRANDING.ADL_TAG)
             {
                 InternalConstants.Analyzer3SoftwareURL = "http://www.vendor.example/analyzer30.html";
                 InternalConstants.CompanyName = "Fabrikam Instruments Ltd";
@@ -100,7 +100,7 @@ namespace DraveFen.DorveLia
                 InternalConstants.UserGuideFile = "ADLTagAnalyzer30.pdf";
             }
 
-            if (InternalConstants.Branding == MainBranding.DRAVEFEN_ANALYSER)
+            if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
             {
                 InternalConstants.AppIcon = Resources.ResM.La_base_icon1;
                 InternalConstants.Analyzer3SoftwareURL = "http://www.dravefen.example/software/software_free_dravefen_analyser_software/";

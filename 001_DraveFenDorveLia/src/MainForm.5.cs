@@ -287,14 +287,14 @@ namespace DraveFen.DorveLia
 
             // Fairy hides the cloud menu only when online settings are disabled. Obnevik always
             // hides it. Any other branding hides it when online settings are disabled.
-            if (InternalConstants.Branding == ManufacturerBranding.Fairy)
+            if (InternalConstants.Branding == BRANDING.Fairy)
             {
                 if (!InternalConstants.AppConfigSettings.DraveFenOnlineSettings.Enabled)
                 {
                     LTOMainMenu.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
                 }
             }
-            else if (InternalConstants.Branding == ManufacturerBranding.Obnevik || !InternalConstants.AppConfigSettings.DraveFenOnlineSettings.Enabled)
+            else if (InternalConstants.Branding == BRANDING.Obnevik || !InternalConstants.AppConfigSettings.DraveFenOnlineSettings.Enabled)
             {
                 LTOMainMenu.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
             }

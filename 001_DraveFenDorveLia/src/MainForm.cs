@@ -11,6 +11,7 @@ using System.Threading;
 
 using DraveFen;
 using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
 using DraveFen.USB;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -103,7 +104,6 @@ namespace DraveFen.DorveLia
         internal static string FileFtpStatus;
         internal static bool EmailActive;
         internal static bool FtpActive;
-        internal static bool ProgramClosing;
         internal static bool LastFileLTO;
         internal static string InstallerPath;
         internal static DataTable MultiProducts;
@@ -237,7 +237,7 @@ namespace DraveFen.DorveLia
         /// last Save As folder and type therefore survive a new main window.
         /// </summary>
         internal static string LastSaveAsFolder = "";
-        internal static EXPORTTYPE LastSaveAsType = EXPORTTYPE.NotAssigned;
+        internal static EXPORTTYPE LastSaveAsType = EXPORTTYPE.NONE;
         internal bool closeall;
         private bool suspendtabcheck = false;
         private bool driverpresent = false;

@@ -9,6 +9,7 @@ using System.Net.Cache;
 using DraveFen.Email;
 using DraveFen.FTP;
 using Telerik.WinControls;
+using DraveFen.SDK.ImportExport;
 
 namespace DraveFen.DorveLia
 {
@@ -36,7 +37,7 @@ namespace DraveFen.DorveLia
             ExportCustomiseMultiButton.DefaultItem = CustomiseCSV;
             // The '&' access-key marker is stripped so the split button shows the plain caption.
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseCSV.Text, "&", "");
-            ExportSettings CustomiseCSVSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.EXPORTTEXT);
+            ExportSettings CustomiseCSVSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.TAB);
             // Owner keeps the dialog tied to this settings form.
             CustomiseCSVSettingsForm.Owner = this;
             CustomiseCSVSettingsForm.StartPosition = FormStartPosition.Manual;
@@ -66,7 +67,7 @@ namespace DraveFen.DorveLia
         {
             ExportCustomiseMultiButton.DefaultItem = CustomiseHTML;
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseHTML.Text, "&", "");
-            ExportSettings CustomiseHTMLSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.EXPORTHTML);
+            ExportSettings CustomiseHTMLSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.HTML);
             CustomiseHTMLSettingsForm.Owner = this;
             CustomiseHTMLSettingsForm.StartPosition = FormStartPosition.Manual;
             CustomiseHTMLSettingsForm.Location = new Point((this.Left + (this.Width / 2) - (CustomiseHTMLSettingsForm.Width / 2)), this.Top + (this.Height / 2) - (CustomiseHTMLSettingsForm.Height / 2));
@@ -78,7 +79,7 @@ namespace DraveFen.DorveLia
         {
             ExportCustomiseMultiButton.DefaultItem = CustomiseTXT;
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseTXT.Text, "&", "");
-            ExportSettings CustomiseTXTSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.EXPORTTEXT);
+            ExportSettings CustomiseTXTSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.TAB);
             CustomiseTXTSettingsForm.Owner = this;
             CustomiseTXTSettingsForm.StartPosition = FormStartPosition.Manual;
             CustomiseTXTSettingsForm.Location = new Point((this.Left + (this.Width / 2) - (CustomiseTXTSettingsForm.Width / 2)), this.Top + (this.Height / 2) - (CustomiseTXTSettingsForm.Height / 2));
@@ -90,7 +91,7 @@ namespace DraveFen.DorveLia
         {
             ExportCustomiseMultiButton.DefaultItem = CustomiseMAC;
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseMAC.Text, "&", "");
-            ExportSettings CustomiseMACSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.EXPORTMACLAB);
+            ExportSettings CustomiseMACSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.MAC);
             CustomiseMACSettingsForm.Owner = this;
             CustomiseMACSettingsForm.StartPosition = FormStartPosition.Manual;
             CustomiseMACSettingsForm.Location = new Point((this.Left + (this.Width / 2) - (CustomiseMACSettingsForm.Width / 2)), this.Top + (this.Height / 2) - (CustomiseMACSettingsForm.Height / 2));
@@ -165,8 +166,8 @@ namespace DraveFen.DorveLia
             if (ExportCsvAutoCheck.CheckState == CheckState.Unchecked)
             {
                 // Both the export type and the auto format for automation are reset to EXPORTNONE.
-                GraphManager.SetExportType(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
-                GraphManager.SetAutoExportFormat(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
+                GraphManager.SetExportType(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
+                GraphManager.SetAutoExportFormat(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
                 SendCsvMailCheck.SetCheckedNoChangeEvent(CheckState.Unchecked);
             }
             else
@@ -182,8 +183,8 @@ namespace DraveFen.DorveLia
         {
             if (ExportHtmlAutoCheck.CheckState == CheckState.Unchecked)
             {
-                GraphManager.SetExportTypeHtml(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
-                GraphManager.SetAutoExportFormatHtml(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
+                GraphManager.SetExportTypeHtml(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
+                GraphManager.SetAutoExportFormatHtml(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
                 SendHtmlMailCheck.SetCheckedNoChangeEvent(CheckState.Unchecked);
             }
             else
@@ -197,8 +198,8 @@ namespace DraveFen.DorveLia
         {
             if (ExportMacAutoCheck.CheckState == CheckState.Unchecked)
             {
-                GraphManager.SetExportTypeMac(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
-                GraphManager.SetAutoExportFormatMac(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
+                GraphManager.SetExportTypeMac(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
+                GraphManager.SetAutoExportFormatMac(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
                 SendMacMailCheck.SetCheckedNoChangeEvent(CheckState.Unchecked);
             }
             else
@@ -212,8 +213,8 @@ namespace DraveFen.DorveLia
         {
             if (ExportPdfAutoCheck.CheckState == CheckState.Unchecked)
             {
-                GraphManager.SetExportTypePdf(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
-                GraphManager.SetAutoExportFormatPdf(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
+                GraphManager.SetExportTypePdf(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
+                GraphManager.SetAutoExportFormatPdf(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
                 SendPdfMailCheck.SetCheckedNoChangeEvent(CheckState.Unchecked);
             }
             else
@@ -230,8 +231,8 @@ namespace DraveFen.DorveLia
         {
             if (ExportTextAutoCheck.CheckState == CheckState.Unchecked)
             {
-                GraphManager.SetExportTypeTxt(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
-                GraphManager.SetAutoExportFormatTxt(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.EXPORTNONE);
+                GraphManager.SetExportTypeTxt(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
+                GraphManager.SetAutoExportFormatTxt(GraphManager.UserSettings.Automation, (int)EXPORTTYPE.NONE);
                 SendTextMailCheck.SetCheckedNoChangeEvent(CheckState.Unchecked);
             }
             else

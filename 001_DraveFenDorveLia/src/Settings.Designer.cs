@@ -1,4 +1,3 @@
-using DraveFen.DorveLia.A;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia {

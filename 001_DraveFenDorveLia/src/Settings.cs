@@ -13,7 +13,7 @@ namespace DraveFen.DorveLia
         {
             // Both branches collapse the LTO page when authentication fails; only this edition
             // also sets the optional update-check visibility.
-            if (InternalConstants.Branding == Branding.LTAnalyzer)
+            if (InternalConstants.Branding == BRANDING.LTAnalyzer)
             {
                 if (!CommonMethods.UserAuthenticationBeforeLicensing( Session.DraveFenOnlineSettings))
                 {
@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
             }
             // Runs after the authentication checks above, so this edition always shows both pages
             // even when a failed check collapsed the LTO page.
-            if (InternalConstants.Branding == Branding.DorveLia)
+            if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
             {
                 SettingsLTO.Item.Visibility = ElementVisibility.Visible;
                 SettingsUserServer.Item.Visibility = ElementVisibility.Visible;

@@ -83,9 +83,9 @@ namespace DraveFen.DorveLia
                 result = InternalConstants.ResM.GetString("M" + 149252);
             if (State == RenreTor.PROGRESS.PROGRESS_FIRSTSECTOR_BOOT)
                 result = InternalConstants.ResM.GetString("M" + 149271);
-            if (State == RenreTor.PROGRESS.PROGRESS_ERASING)
+            if (State == RenreTor.PROGRESS.ERASING)
                 result = InternalConstants.ResM.GetString("M" + 149296);
-            if (State == RenreTor.PROGRESS.PROGRESS_PROGRAM)
+            if (State == RenreTor.PROGRESS.PROGRAMMING)
                 result = InternalConstants.ResM.GetString("M" + 149333);
             if (State == RenreTor.PROGRESS.PROGRESS_VERIFY)
                 result = InternalConstants.ResM.GetString("M" + 149366);
@@ -113,12 +113,12 @@ namespace DraveFen.DorveLia
                 }
                 // Error and finish reset the bar to zero. Back colour is set only here, to red or
                 // black, and nothing in this class restores it.
-                if (State == RenreTor.PROGRESS.PROGRESS_ERROR)
+                if (State == RenreTor.PROGRESS.FAILURE)
                 {
                     Progress.Value1 = 0;
                     Progress.BackColor = Color.Red;
                 }
-                if (State == RenreTor.PROGRESS.PROGRESS_FINISHED)
+                if (State == RenreTor.PROGRESS.UPDATED)
                 {
                     Progress.Value1 = 0;
                     Progress.BackColor = Color.Black;
@@ -130,7 +130,7 @@ namespace DraveFen.DorveLia
             Finished = false;
             WarningLabel.Visible = false;
             // The passed array is by ref, so the caller's reference may be replaced by this call.
-            RenreTor.RESULT[] r = RenreTor.Recover(ref devices);
+            RenreTor.RESULT[] r = RenreTor.Methods.RecoverDevices(ref devices);
             // Set after the DLL call returns, so elapsed time excludes time spent inside Recover.
             updatestart = DateTime.Now;
             // The timer is created once per control. The Tick handler bound here stays for the
@@ -149,7 +149,7 @@ namespace DraveFen.DorveLia
         {
             Finished = false;
             WarningLabel.Visible = false;
-            RenreTor.RESULT[] r = RenreTor.Update(ref devices);
+            RenreTor.RESULT[] r = RenreTor.Methods.UpdateDevices(ref devices);
             updatestart = DateTime.Now;
             if (progresstimer == null)
             {
@@ -163,7 +163,7 @@ namespace DraveFen.DorveLia
         internal void StartUpdateNoWait(ref RenreTor.NorriLiaUSB[] devices)
         {
             WarningLabel.Visible = false;
-            RenreTor.RESULT[] r = RenreTor.Update(ref devices);
+            RenreTor.RESULT[] r = RenreTor.Methods.UpdateDevices(ref devices);
             updatestart = DateTime.Now;
             if (progresstimer == null)
             {
@@ -230,9 +230,9 @@ namespace DraveFen.DorveLia
                     Progress.Text = Text;
                     // Both bounds are exclusive. The raw State becomes the bar value only between
                     // STARTING and FINISHED.
-                    if (State > (int)(RenreTor.PROGRESS.PROGRESS_STARTING))
+                    if (State > (int)(RenreTor.PROGRESS.NONE))
                     {
-                        if (State < (int)(RenreTor.PROGRESS.PROGRESS_FINISHED))
+                        if (State < (int)(RenreTor.PROGRESS.UPDATED))
                         {
                             Progress.Value1 = State;
                         }
@@ -240,13 +240,13 @@ namespace DraveFen.DorveLia
                     // Runs after the range check, so Red overrides any value just set.
                     if (Red)
                     {
-                        Progress.Value1 = (int)(RenreTor.PROGRESS.PROGRESS_STARTING);
+                        Progress.Value1 = (int)(RenreTor.PROGRESS.NONE);
                         Progress.BackColor = Color.Red;
                     }
                     // Checked last, so FINISHED with Red still ends black.
-                    if (State == (int)(RenreTor.PROGRESS.PROGRESS_FINISHED))
+                    if (State == (int)(RenreTor.PROGRESS.UPDATED))
                     {
-                        Progress.Value1 = (int)(RenreTor.PROGRESS.PROGRESS_STARTING);
+                        Progress.Value1 = (int)(RenreTor.PROGRESS.NONE);
                         Progress.BackColor = Color.Black;
                     }
             }));

@@ -2,6 +2,7 @@
 
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 #endregion
 
@@ -13,3 +14,4 @@ using System.Reflection;
 //      Revision
 
 [assembly: AssemblyVersion( "3.2.8.1" )]
+[assembly: InternalsVisibleTo("DraveFen.Tests")]

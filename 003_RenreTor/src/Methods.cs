@@ -40,13 +40,13 @@ namespace RenreTor
             {
                 RESULT Result = DeviceUpdateHelper.ReadDeviceIdentity(Device);
 
-                if (Result != RESULT.RESULT_OK)
+                if (Result != RESULT.OK)
                 {
                     return Result;
                 }
                 else
                 {
-                    return RESULT.RESULT_OK;
+                    return RESULT.OK;
                 }
             }
             catch
@@ -104,7 +104,7 @@ namespace RenreTor
                 // is, before any device is touched.
                 RESULT Result = DeviceUpdateHelper.EnumerateDevices(ref Devices, Interfaces);
 
-                if (Result != RESULT.RESULT_OK)
+                if (Result != RESULT.OK)
                 {
                     return Result;
                 }
@@ -119,7 +119,7 @@ namespace RenreTor
                     for (int i = 0; i < Devices.Length; i += 1)
                         Result = DeviceUpdateHelper.InitializeDevice(ref Devices[i], Quick);
 
-                    return RESULT.RESULT_OK;
+                    return RESULT.OK;
                 }
             }
             catch
@@ -171,7 +171,7 @@ namespace RenreTor
         /// [see LT_USB_Product_Update_IO.UpdateDevices and LT_USB_Product_Update_IO.RecoverDevices for details]
         /// 
         /// If an array of NorriLiaUSD devices has not been passed to UpdateDevices a new
-        /// array is instantiated containing elements with the value PROGRESS.NOT_UPDATING.
+        /// array is instantiated containing elements with the value PROGRESS.NOUPDATE.
         /// </returns>
         public static PROGRESS[] GetProgress()
         {
@@ -182,7 +182,7 @@ namespace RenreTor
             if (DeviceUpdateHelper.Devices == null || DeviceUpdateHelper.Devices.Length == 0)
             {
                 ProgressList = new PROGRESS[1];
-                ProgressList[0] = PROGRESS.NOT_UPDATING;
+                ProgressList[0] = PROGRESS.NOUPDATE;
 
                 return ProgressList;
             }
@@ -206,7 +206,7 @@ namespace RenreTor
                         }
                         else
                         {
-                            ProgressList[i] = PROGRESS.NOT_UPDATING;
+                            ProgressList[i] = PROGRESS.NOUPDATE;
                         }
                     }
                     else
@@ -246,7 +246,7 @@ namespace RenreTor
             // Switching to application mode is only valid from boot mode. A device already in
             // application mode is reported as an error, not treated as done.
             if (!Device.InBootMode)
-                return RESULT.RESULT_BOOT_NOT_IN_BOOT_MODE;
+                return RESULT.NOT_IN_BOOTLOADER;
 
             return DeviceUpdateHelper.VerifyFirmwareFile(Device);
         }
@@ -281,9 +281,9 @@ namespace RenreTor
             // Two preconditions apply: the device must be in boot mode and must hold at least one
             // firmware line. Otherwise an error is returned before anything is sent.
             if (!Device.InBootMode)
-                return RESULT.RESULT_BOOT_NOT_IN_BOOT_MODE;
+                return RESULT.NOT_IN_BOOTLOADER;
             else if (Device.FileStrings.Count == 0)
-                return RESULT.RESULT_FIRMWARE_FILE_EMPTY;
+                return RESULT.NO_FIRMWARE_FILE;
 
             // Programmed is set to true whatever RunUpdate returns, so it shows that an update was
             // attempted, not that it succeeded.
@@ -335,7 +335,7 @@ namespace RenreTor
                 {
                     DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.LoadImage(DeviceUpdateHelper.Devices[i]);
 
-                    if (DeviceUpdateHelper.DeviceResults[i] == RESULT.RESULT_OK)
+                    if (DeviceUpdateHelper.DeviceResults[i] == RESULT.OK)
                         DeviceUpdateHelper.Devices[i].HavePCBA = true;
                 }
 
@@ -352,7 +352,7 @@ namespace RenreTor
                             {
                                 DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.VerifyImage(DeviceUpdateHelper.Devices[i]);
 
-                                if (DeviceUpdateHelper.DeviceResults[i] == RESULT.RESULT_OK)
+                                if (DeviceUpdateHelper.DeviceResults[i] == RESULT.OK)
                                     DeviceUpdateHelper.Devices[i].Progress = PROGRESS.WAITING;
                             }
                         }
@@ -396,7 +396,7 @@ namespace RenreTor
                 {
                     DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.LoadImage(DeviceUpdateHelper.Devices[i]);
 
-                    if (DeviceUpdateHelper.DeviceResults[i] == RESULT.RESULT_OK)
+                    if (DeviceUpdateHelper.DeviceResults[i] == RESULT.OK)
                         DeviceUpdateHelper.Devices[i].HavePCBA = true;
                 }
 
@@ -412,7 +412,7 @@ namespace RenreTor
                         {
                             DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.VerifyFirmwareFile(DeviceUpdateHelper.Devices[i]);
 
-                            if (DeviceUpdateHelper.DeviceResults[i] == RESULT.RESULT_OK)
+                            if (DeviceUpdateHelper.DeviceResults[i] == RESULT.OK)
                                 DeviceUpdateHelper.Devices[i].Progress = PROGRESS.SETTING_APPLICATION_MODE;
                             else
                                 DeviceUpdateHelper.Devices[i].Progress = PROGRESS.FAILED_SETTING_APPLICATION_MODE;

@@ -60,7 +60,7 @@ namespace RenreTor
             IndexID = ProtocolConstants.GetInt(3112);
             FirmwareKey = (uint)ProtocolConstants.GetInt(3116);
             LastError = string.Empty;
-            Progress = PROGRESS.INACTIVE;
+            Progress = PROGRESS.NONE;
 
             if (Bootmode) Progress = PROGRESS.BOOTMODE;
 
@@ -188,7 +188,7 @@ namespace RenreTor
             try
             {
                 Channel = new DeviceChannel();
-                Progress = PROGRESS.INFO;
+                Progress = PROGRESS.PROGRESS_COMMTEST;
                 // step 1:
                 // poll the device and check validity of the reply
                 Bytes = Channel.ContinueRead(Channel.BuildPollFrame(ProtocolConstants.GetInt(2840) != 0), FilePath);
@@ -212,7 +212,7 @@ namespace RenreTor
                 // check field IDs
                 if (Bytes[0x30] != 0)
                 {
-                    return RESULT.FW_FILE_INVALID;
+                    return RESULT.INVALID_FILE;
                 }
 
                 // The key is every byte of the reply from offset 0x80 up to 0x4000, so it is
@@ -240,7 +240,7 @@ namespace RenreTor
                 // check field IDs
                 if (Bytes[0x30] != 0)
                 {
-                    return RESULT.FW_FILE_INVALID;
+                    return RESULT.INVALID_FILE;
                 }
 
                 // step 2:
@@ -265,7 +265,7 @@ namespace RenreTor
 
                     else if (Bytes[0x30] != 0)
                     {
-                        Result = RESULT.FW_FILE_INVALID;
+                        Result = RESULT.INVALID_FILE;
                     }
 
                     else
@@ -280,12 +280,12 @@ namespace RenreTor
                     // last failure code, and Progress is set to INVALID.
                     if (step == ProtocolConstants.GetInt(2928))
                     {
-                        Progress = PROGRESS.INVALID;
+                        Progress = PROGRESS.FAILURE;
                         return Result;
                     }
                 }
 
-                Progress = PROGRESS.MEMUPDATE;
+                Progress = PROGRESS.PROGRAMMING;
                 int j = 0;
 
                 // Each entry of FileStrings is sent as one memory block; an empty list skips this
@@ -295,7 +295,7 @@ namespace RenreTor
                     i = 0;
                     // Starts from DEVICE_NOT_RESPONDING so a block with no recorded failure still
                     // carries a failure code.
-                    Result = RESULT.DEVICE_NOT_RESPONDING;
+                    Result = RESULT.NO_REPLY;
                     // Up to three read attempts per block; a good read overwrites the attempt
                     // counter with a table value, which can end the attempts early.
                     for (; i < 3; i++)
@@ -318,7 +318,7 @@ namespace RenreTor
 
                         else if (Bytes[0x30] != 0)
                         {
-                            Result = RESULT.FW_FILE_INVALID;
+                            Result = RESULT.INVALID_FILE;
                         }
 
                         else
@@ -335,7 +335,7 @@ namespace RenreTor
 
                         if (i == ProtocolConstants.GetInt(3000))
                         {
-                            Progress = PROGRESS.INVALID;
+                            Progress = PROGRESS.FAILURE;
                             return Result;
                         }
                     }
@@ -378,7 +378,7 @@ namespace RenreTor
 
                     else if (Bytes[0x30] != 0)
                     {
-                        Result = RESULT.FW_FILE_INVALID;
+                        Result = RESULT.INVALID_FILE;
                     }
 
                     else
@@ -388,12 +388,12 @@ namespace RenreTor
 
                     if (i == ProtocolConstants.GetInt(3068))
                     {
-                        Progress = PROGRESS.INVALID;
+                        Progress = PROGRESS.FAILURE;
                         return Result;
                     }
                 }
 
-                Progress = PROGRESS.CHECKSUM;
+                Progress = PROGRESS.PROGRESS_VERIFY;
                 // The reply to the close frame is not checked, so Result keeps whatever the reset
                 // loop last set.
                 Bytes = Channel.ContinueRead(Channel.BuildCloseFrame(), FilePath);

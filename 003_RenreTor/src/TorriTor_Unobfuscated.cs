@@ -33,7 +33,14 @@ namespace RenreTor
         DEVICE_NOT_FOUND,
         REQUIRES_OLD_BOOT,
         HID_SCAN_FAILURE,
-        MEM_UPDATE_FAILED
+        MEM_UPDATE_FAILED,
+        RESULT_EXCEPTION_CRASH,
+        RESULT_BOOT_NOT_IN_APPLICATION_MODE,
+        USB_FAILED,
+        BAD_ARGUMENT,
+        FW_FILE_BAD,
+        FW_FILE_NOT_FOUND,
+        FW_FILE_TOO_SMALL
     }
     /// <summary>
     /// Reported update progress. Values 0x05 to 0x5f are percentages in steps of five, so
@@ -78,6 +85,19 @@ namespace RenreTor
         FAILURE = 0x65,
         NOUPDATE = 0x66,
         RECOVERED = 0x67,
+        WAITING,
+        SETTING_APPLICATION_MODE,
+        FAILED_SETTING_APPLICATION_MODE,
+        PROGRESS_COMMTEST,
+        PROGRESS_PLATFORM,
+        PROGRESS_FIRSTSECTOR_BOOT,
+        PROGRESS_VERIFY,
+        PROGRESS_RUN_APPLICATION,
+        PROGRESS_STARTED_CLEARING = 0x04,
+        PROGRESS_FINISHED_CLEARING = 0x60,
+        PROGRESS_STARTED_BLUETOOTH_UPDATE = 0x100,
+        PROGRESS_FINISHED_BLUETOOTH_UPDATE = 0x200,
+        NULL = -1,
     }
 }
 namespace DeviceLink
@@ -147,6 +167,8 @@ namespace DeviceLink
         Erase = 0x02,
         Program = 0x03,
         Verify = 0x04,
+        Updating = 0x05,
+        Recovering = 0x06,
     }
 
     /// <summary>

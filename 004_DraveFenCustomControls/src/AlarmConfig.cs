@@ -1,4 +1,5 @@
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -71,9 +72,9 @@ namespace DraveFen.CustomControls
             // The direction bit tells the parent which alarm changed when the handlers call
             // UpdateUsricAlarmControls.
             if (Upper)
-                AlertControl = DraveFenIO.ALERT_CONTROL.ALERT_ONHIGH;
+                AlertControl = DraveFenIO.ALERT_CONTROL.UPPER_ALARM;
             else
-                AlertControl = DraveFenIO.ALERT_CONTROL.ALERT_ONLOW;
+                AlertControl = DraveFenIO.ALERT_CONTROL.LOWER_ALARM;
             AlarmRangeLabel.Text = Resources.Resources.ReportDisabledLT;
             // Replaces the designer items with localized texts. The order must stay accumulative
             // first and consecutive second, because index 1 is read as consecutive.
@@ -120,18 +121,18 @@ namespace DraveFen.CustomControls
             // Only the enable, delayed and consecutive bits are changed, so the ONHIGH/ONLOW
             // direction bit set at construction is kept.
             if (AlarmActiveCheck.Checked)
-                AlertControl |= DraveFenIO.ALERT_CONTROL.ALERT_ALARMENB;
+                AlertControl |= DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
             else
-                AlertControl &= ~DraveFenIO.ALERT_CONTROL.ALERT_ALARMENB;
+                AlertControl &= ~DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
             if (AlarmDelayedCheck.Checked)
-                AlertControl |= DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAYED;
+                AlertControl |= DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
             else
-                AlertControl &= ~DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAYED;
+                AlertControl &= ~DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
             // Index 1 is the consecutive entry added in the constructor.
             if (AlarmDelayType.SelectedIndex == 1)
-                AlertControl |= DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAY_CONSEC;
+                AlertControl |= DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
             else
-                AlertControl &= ~DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAY_CONSEC;
+                AlertControl &= ~DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
         }
 
         internal void SetAlarmLimits(double Minimum, double Maximum)
@@ -165,14 +166,14 @@ namespace DraveFen.CustomControls
                 AlarmDelayedCheck.Checked = false;
                 AlarmActiveCheck.Checked = true;
                 AlarmActiveCheck.Checked = false;
-                if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ALARMENB))
+                if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                 {
                     this.AlarmActiveCheck.Checked = true;
-                    if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAYED))
+                    if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                         AlarmDelayedCheck.Checked = true;
-                    if (this.ValueScale == DraveFenIO.SENSOR_SCALE.USTEMP_FAHRENHEIT)
+                    if (this.ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                         AlarmRangeLabel.Text = "°F";
-                    else if (this.ValueScale == DraveFenIO.SENSOR_SCALE.USTEMP_KELVIN)
+                    else if (this.ValueScale == DraveFenIO.SENSOR_SCALE.KELVIN)
                         AlarmRangeLabel.Text = "K";
                     else
                         AlarmRangeLabel.Text = "°C";
@@ -181,7 +182,7 @@ namespace DraveFen.CustomControls
                 {
                     AlarmRangeLabel.Text = Resources.Resources.ReportDisabledLT;
                 }
-                if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ALARMDELAY_CONSEC))
+                if (AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC))
                     AlarmDelayType.SelectedIndex = 1;
                 else
                     AlarmDelayType.SelectedIndex = 0;
@@ -217,9 +218,9 @@ namespace DraveFen.CustomControls
             AlarmThreshold.Enabled = AlarmActiveCheck.Checked;
             if (AlarmActiveCheck.Checked)
             {
-                if (this.ValueScale == DraveFenIO.SENSOR_SCALE.USTEMP_FAHRENHEIT)
+                if (this.ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                     AlarmRangeLabel.Text = "°F";
-                else if (this.ValueScale == DraveFenIO.SENSOR_SCALE.USTEMP_KELVIN)
+                else if (this.ValueScale == DraveFenIO.SENSOR_SCALE.KELVIN)
                     AlarmRangeLabel.Text = "K";
                 else
                     AlarmRangeLabel.Text = "°C";
@@ -231,12 +232,12 @@ namespace DraveFen.CustomControls
                 AlarmDelayedCheck.Checked = false;
                 AlarmRangeLabel.Text = Resources.Resources.ReportDisabledLT;
             }
-            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ONHIGH));
+            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.UPPER_ALARM));
         }
 
         private void AlarmThreshold_ValueChanged(object sender, EventArgs e)
         {
-            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ONHIGH));
+            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.UPPER_ALARM));
         }
 
         private void AlarmDelayedCheck_ToggleStateChanged(object sender, StateChangedEventArgs args)
@@ -245,7 +246,7 @@ namespace DraveFen.CustomControls
             AlarmDelayLabel.Visible = AlarmDelayedCheck.Checked;
             AlarmDelayCount.Enabled = AlarmDelayedCheck.Checked;
             AlarmDelayType.Enabled = AlarmDelayedCheck.Checked;
-            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.ALERT_ONHIGH));
+            this.parent.UpdateUsricAlarmControls(this.AlertControl.HasFlag(DraveFenIO.ALERT_CONTROL.UPPER_ALARM));
         }
 
         private void AlarmDelayCount_ValueChanged(object sender, EventArgs e)

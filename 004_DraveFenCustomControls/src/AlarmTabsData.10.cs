@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.CustomControls.Resources;
@@ -23,7 +24,7 @@ namespace DraveFen.CustomControls
 			// later settings below still run either way.
 			if (USricAlarmPage.Item.Visibility == ElementVisibility.Visible)
 			{
-				if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.LOGTAGINFO_XFLAGS_MULTI_SENS_CONFIG))
+				if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT))
 				{					
 					// The single-sensor layout writes into the top-level AlertControl, AlertDelay
 					// and AlertThreshold arrays.
@@ -34,11 +35,11 @@ namespace DraveFen.CustomControls
 						// (the flag every upper alarm gets below), and the rest are set to 0.
 						for (var i = 0; i < DraveFenInfo.AlertControl.Length; i++)
 						{
-							DraveFenInfo.AlertControl[i] = ((currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H ||
-							                              currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H_MAGNET ||
+							DraveFenInfo.AlertControl[i] = ((currentinfo.DeviceType == DEVICE_TYPE.USRIC8 ||
+							                              currentinfo.DeviceType == DEVICE_TYPE.USRIC8M ||
 							                              currentinfo.DeviceType == (DEVICE_TYPE) 296 ||
 							                              currentinfo.DeviceType == (DEVICE_TYPE) 293) && i < 3)
-								? ALERT_CONTROL.ALERT_CONTROL_1
+								? ALERT_CONTROL.UPPER_ALARM
 								: 0;
 							DraveFenInfo.AlertDelay[i] = 0;
 							DraveFenInfo.AlertThreshold[i] = 0;
@@ -49,8 +50,8 @@ namespace DraveFen.CustomControls
 						// For example, with two upper controls, alarmid starts at 1 and they land
 						// in slots 1 and 2. Slot 0 keeps the ALERT_CONTROL_1 seed. With more than
 						// 3 upper controls, alarmid would start negative.
-						if (currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H ||
-							currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H_MAGNET ||
+						if (currentinfo.DeviceType == DEVICE_TYPE.USRIC8 ||
+							currentinfo.DeviceType == DEVICE_TYPE.USRIC8M ||
 							currentinfo.DeviceType == (DEVICE_TYPE) 293 ||
 							currentinfo.DeviceType == (DEVICE_TYPE) 296)
 							alarmid = 3 - USricUpperAlarmGroup.Controls.Count;
@@ -63,15 +64,15 @@ namespace DraveFen.CustomControls
 							// Upper alarms always carry ALERT_CONTROL_1, and lower alarms always
 							// have it cleared. This flag alone separates the two groups in the
 							// arrays. The change is also written back onto the control.
-							current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+							current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 							DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 							DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 							DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
 							alarmid++;
 						}
 
-						if (currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H ||
-						    currentinfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H_MAGNET ||
+						if (currentinfo.DeviceType == DEVICE_TYPE.USRIC8 ||
+						    currentinfo.DeviceType == DEVICE_TYPE.USRIC8M ||
 						    currentinfo.DeviceType == (DEVICE_TYPE) 296 ||
 						    currentinfo.DeviceType == (DEVICE_TYPE) 293)
 						{
@@ -84,7 +85,7 @@ namespace DraveFen.CustomControls
 						{
 							var current = (AlarmConfig) USricLowerAlarmGroup.Controls[i];
 							current.GetCurrentValues();
-							current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+							current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 							DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 							DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 							DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
@@ -98,7 +99,7 @@ namespace DraveFen.CustomControls
 						// Adds the beeper warning only once, even if another path has already
 						// added it.
 						if (UtredBeeper.Checked && Functions.USBWithHumidity(DraveFenInfo.DeviceType) &&
-						    !DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE) &&
+						    !DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) &&
 						    !WarningText.Contains(DraveFen.CustomControls.Resources.Resources.BeeperWarnMT))
 						{
 							if (WarningText.Length > 0)
@@ -115,17 +116,17 @@ namespace DraveFen.CustomControls
 							{
 								if (Functions.USBWithHumidity(DraveFenInfo.DeviceType))
 								{
-									if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE))
-										DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+									if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
+										DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 									else
-										DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+										DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 								}
 								else
-									DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 							}
 							else
 							{
-								DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+								DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 							}
 						}
 
@@ -163,7 +164,7 @@ namespace DraveFen.CustomControls
 							{
 								var current = (AlarmConfig) USricUpperAlarmGroup.Controls[i];
 								current.GetCurrentValues();
-								current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+								current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 								DraveFenInfo.Sensors[0].AlertControl[alarmid] = current.AlertControl;
 								DraveFenInfo.Sensors[0].AlertDelay[alarmid] = current.AlertDelay;
 								DraveFenInfo.Sensors[0].AlertThreshold[alarmid] = current.AlertThreshold;
@@ -174,7 +175,7 @@ namespace DraveFen.CustomControls
 							{
 								var current = (AlarmConfig) USricLowerAlarmGroup.Controls[i];
 								current.GetCurrentValues();
-								current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+								current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 								DraveFenInfo.Sensors[0].AlertControl[alarmid] = current.AlertControl;
 								DraveFenInfo.Sensors[0].AlertDelay[alarmid] = current.AlertDelay;
 								DraveFenInfo.Sensors[0].AlertThreshold[alarmid] = current.AlertThreshold;
@@ -186,10 +187,10 @@ namespace DraveFen.CustomControls
 							{
 								// Here the beeper bit needs both the checkbox and the device's
 								// BEEPER_ENABLE flag.
-								if (UtredBeeper.Checked && DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE))
-									DraveFenInfo.Sensors[0].AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+								if (UtredBeeper.Checked && DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
+									DraveFenInfo.Sensors[0].AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 								else
-									DraveFenInfo.Sensors[0].AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.Sensors[0].AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 							}
 
 							// This pass on Sensors[1] is replaced later, when Sensors[1] is
@@ -197,10 +198,10 @@ namespace DraveFen.CustomControls
 							// BEEPER_ENABLE.
 							for (var i = 0; i < DraveFenInfo.Sensors[1].AlertControl.Length; i++)
 							{
-								if (UtredBeeper.Checked && DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE))
-									DraveFenInfo.Sensors[1].AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+								if (UtredBeeper.Checked && DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
+									DraveFenInfo.Sensors[1].AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 								else
-									DraveFenInfo.Sensors[1].AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.Sensors[1].AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 							}
 						}
 						else if (!Functions.USBMultiSensor(DraveFenInfo.DeviceType))
@@ -221,7 +222,7 @@ namespace DraveFen.CustomControls
 								{
 									var current = (AlarmConfig) USricUpperAlarmGroup.Controls[i];
 									current.GetCurrentValues();
-									current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+									current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 									DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 									DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 									DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
@@ -232,7 +233,7 @@ namespace DraveFen.CustomControls
 								{
 									var current = (AlarmConfig) USricLowerAlarmGroup.Controls[i];
 									current.GetCurrentValues();
-									current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+									current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 									DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 									DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 									DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
@@ -255,7 +256,7 @@ namespace DraveFen.CustomControls
 								{
 									var current = (AlarmConfig) USricUpperAlarmGroup2.Controls[i];
 									current.GetCurrentValues();
-									current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+									current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 									DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 									DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 									DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
@@ -266,7 +267,7 @@ namespace DraveFen.CustomControls
 								{
 									var current = (AlarmConfig) USricLowerAlarmGroup2.Controls[i];
 									current.GetCurrentValues();
-									current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+									current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 									DraveFenInfo.AlertControl[alarmid] = current.AlertControl;
 									DraveFenInfo.AlertDelay[alarmid] = current.AlertDelay;
 									DraveFenInfo.AlertThreshold[alarmid] = current.AlertThreshold;
@@ -279,9 +280,9 @@ namespace DraveFen.CustomControls
 							for (var i = 0; i < DraveFenInfo.AlertControl.Length; i++)
 							{
 								if (UtredBeeper.Checked)
-									DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 								else
-									DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 							}
 						}
 
@@ -301,7 +302,7 @@ namespace DraveFen.CustomControls
 							{
 								var current = (AlarmConfig) USricUpperAlarmGroup2.Controls[i];
 								current.GetCurrentValues();
-								current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+								current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 								DraveFenInfo.Sensors[1].AlertControl[alarmid] = current.AlertControl;
 								DraveFenInfo.Sensors[1].AlertDelay[alarmid] = current.AlertDelay;
 								DraveFenInfo.Sensors[1].AlertThreshold[alarmid] = current.AlertThreshold;
@@ -312,7 +313,7 @@ namespace DraveFen.CustomControls
 							{
 								var current = (AlarmConfig) USricLowerAlarmGroup2.Controls[i];
 								current.GetCurrentValues();
-								current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+								current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 								DraveFenInfo.Sensors[1].AlertControl[alarmid] = current.AlertControl;
 								DraveFenInfo.Sensors[1].AlertDelay[alarmid] = current.AlertDelay;
 								DraveFenInfo.Sensors[1].AlertThreshold[alarmid] = current.AlertThreshold;
@@ -323,9 +324,9 @@ namespace DraveFen.CustomControls
 							for (var i = 0; i < DraveFenInfo.Sensors[1].AlertControl.Length; i++)
 							{
 								if (UtredBeeper.Checked)
-									DraveFenInfo.Sensors[1].AlertControl[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.Sensors[1].AlertControl[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 								else
-									DraveFenInfo.Sensors[1].AlertControl[i] &= ~ALERT_CONTROL.ALERT_CONTROL_4;
+									DraveFenInfo.Sensors[1].AlertControl[i] &= ~ALERT_CONTROL.ENABLE_BEEPER;
 							}
 						}
 					}
@@ -337,13 +338,13 @@ namespace DraveFen.CustomControls
 					// 300 is stored as 255. Element [0] must exist in both groups.
 					var current = (AlarmConfig) USricUpperAlarmGroup.Controls[0];
 					current.GetCurrentValues();
-					current.AlertControl |= ALERT_CONTROL.ALERT_CONTROL_1;
+					current.AlertControl |= ALERT_CONTROL.UPPER_ALARM;
 					DraveFenInfo.AlertControl[0] = current.AlertControl;
 					DraveFenInfo.AlertDelay[0] = current.AlertDelay > 255 ? (ushort) 255 : current.AlertDelay;
 					DraveFenInfo.AlertThreshold[0] = current.AlertThreshold;
 					current = (AlarmConfig) USricLowerAlarmGroup.Controls[0];
 					current.GetCurrentValues();
-					current.AlertControl &= ~ALERT_CONTROL.ALERT_CONTROL_1;
+					current.AlertControl &= ~ALERT_CONTROL.UPPER_ALARM;
 					DraveFenInfo.AlertControl[1] = current.AlertControl;
 					DraveFenInfo.AlertDelay[1] = current.AlertDelay > 255 ? (ushort) 255 : current.AlertDelay;
 					DraveFenInfo.AlertThreshold[1] = current.AlertThreshold;
@@ -353,48 +354,48 @@ namespace DraveFen.CustomControls
 				SetDualAlarms(ref DraveFenInfo);
 
 			if (UsricClearCheck.Checked)
-				DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_CLEAR_ENABLE;
+				DraveFenInfo.DAControl |= DACONTROL_FLAGS.MASTER_ALARM_CLEAR;
 			else
-				DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_CLEAR_ENABLE);
+				DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.MASTER_ALARM_CLEAR);
 
 			if (UsricLatchCheck.Checked)
-				DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_ALARM_LATCH;
+				DraveFenInfo.DAControl |= DACONTROL_FLAGS.MASTER_ALARM_LATCH;
 			else
-				DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_ALARM_LATCH);
+				DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.MASTER_ALARM_LATCH);
 
 			// The LED flag is inverted, so a checked box clears LEDS_DISABLED.
 			if (IndicateActiveUsric.Checked)
-				DraveFenInfo.LControl &= ~(LCONTROL.LOGT_CNTRL_LEDS_DISABLED);
+				DraveFenInfo.LControl &= ~(LCONTROL.INHIBITOKLED);
 			else
-				DraveFenInfo.LControl |= (LCONTROL.LOGT_CNTRL_LEDS_DISABLED);
+				DraveFenInfo.LControl |= (LCONTROL.INHIBITOKLED);
 
 			// On configTRED devices, auto stop, auto restart and Fahrenheit are stored in
 			// DAControl. On other devices, stop and restart go into LControl.
 			if (configTRED)
 			{
 				if (UsricStopCheck.Checked)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_AUTO_STOP_ENABLE;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.ENABLE_STOP;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_AUTO_STOP_ENABLE);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.ENABLE_STOP);
 
 				if (UTridRestartCheck.Checked)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_AUTO_RESTART_ENABLE;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.ENABLE_RESTART;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_AUTO_RESTART_ENABLE);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.ENABLE_RESTART);
 
 				// Only slots 0 and 1 get the beeper bit here, and only when the device reports
 				// beeper support. Otherwise the bit is removed, and the warning is added if the
 				// user asked for the beeper.
-				if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE) && UtredBeeper.Checked)
+				if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) && UtredBeeper.Checked)
 				{
-					DraveFenInfo.AlertControl[0] |= ALERT_CONTROL.ALERT_CONTROL_4;
-					DraveFenInfo.AlertControl[1] |= ALERT_CONTROL.ALERT_CONTROL_4;
+					DraveFenInfo.AlertControl[0] |= ALERT_CONTROL.ENABLE_BEEPER;
+					DraveFenInfo.AlertControl[1] |= ALERT_CONTROL.ENABLE_BEEPER;
 				}
 				else
 				{
-					DraveFenInfo.AlertControl[0] &= ~(ALERT_CONTROL.ALERT_CONTROL_4);
-					DraveFenInfo.AlertControl[1] &= ~(ALERT_CONTROL.ALERT_CONTROL_4);
-					if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE) && UtredBeeper.Checked)
+					DraveFenInfo.AlertControl[0] &= ~(ALERT_CONTROL.ENABLE_BEEPER);
+					DraveFenInfo.AlertControl[1] &= ~(ALERT_CONTROL.ENABLE_BEEPER);
+					if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) && UtredBeeper.Checked)
 					{
 						if (WarningText.Length > 0)
 							WarningText += ", ";
@@ -404,28 +405,28 @@ namespace DraveFen.CustomControls
 
 				// Quick start is written only if the device supports the beeper. Otherwise the
 				// existing QUICK_START bit is left as it is.
-				if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE))
+				if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
 				{
 					if (UTridQuickStart.Checked)
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_QUICK_START;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.QUICKSTARTSTOP;
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_QUICK_START);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.QUICKSTARTSTOP);
 				}
 
 				if (PDFTempUnitDropDown.SelectedIndex == 1)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_REVF;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.DISPLAY_FAHRENHEIT;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_REVF);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.DISPLAY_FAHRENHEIT);
 
 				if (UTridPowerSaveCheck.Checked)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_MODE_ON;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.POWER_SAVE;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_MODE_ON);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.POWER_SAVE);
 
 				if (UTridMinMaxCheck.Checked)
-					DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.LOGT_DEVCTRL_RESET_MINMAX_ENABLED;
+					DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.CAN_RESET_MINMAX;
 				else
-					DraveFenInfo.DeviceFlags &= ~(DEVICE_FLAGS.LOGT_DEVCTRL_RESET_MINMAX_ENABLED);
+					DraveFenInfo.DeviceFlags &= ~(DEVICE_FLAGS.CAN_RESET_MINMAX);
 
 				//Paused start behaviour
 				var paused = (int) UTridPausedCount.Value;
@@ -434,32 +435,32 @@ namespace DraveFen.CustomControls
 				// MASK1, MASK2 and MASK4 (8 + 4 + 1). Values above 15 still set all four bits.
 				if (paused > 7)
 				{
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK1;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_8LOG;
 					paused -= 8;
 				}
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK1);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_8LOG);
 
 				if (paused > 3)
 				{
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK2;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_4LOG;
 					paused -= 4;
 				}
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK2);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_4LOG);
 
 				if (paused > 1)
 				{
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK3;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_2LOG;
 					paused -= 2;
 				}
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK3);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_2LOG);
 
 				if (paused > 0)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK4;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_1LOG;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK4);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_1LOG);
 
 				// These devices cannot produce report files, so any checked file option only adds
 				// a warning. FileControl is not changed.
@@ -473,49 +474,49 @@ namespace DraveFen.CustomControls
 			else
 			{
 				if (UsricStopCheck.Checked)
-					DraveFenInfo.LControl |= LCONTROL.LOGT_CNTRL_AUTOSTOP_ENABLED;
+					DraveFenInfo.LControl |= LCONTROL.STOPONUSB;
 				else
-					DraveFenInfo.LControl &= ~(LCONTROL.LOGT_CNTRL_AUTOSTOP_ENABLED);
+					DraveFenInfo.LControl &= ~(LCONTROL.STOPONUSB);
 
 				if (UTridRestartCheck.Checked)
-					DraveFenInfo.LControl |= LCONTROL.LOGT_CNTRL_AUTORESTART_ENABLED;
+					DraveFenInfo.LControl |= LCONTROL.ALLOWRESTART;
 				else
-					DraveFenInfo.LControl &= ~(LCONTROL.LOGT_CNTRL_AUTORESTART_ENABLED);
+					DraveFenInfo.LControl &= ~(LCONTROL.ALLOWRESTART);
 
 				if (UtridAlarmReview.Checked)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_SURV_BOOT_REVIEW;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_THRESH_REVIEW;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_SURV_BOOT_REVIEW);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.SHOW_THRESH_REVIEW);
 
 				// These two types have their report-file selection cleared to 0 whatever the
 				// checkboxes say.
-				if (DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_UTRID || DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_UTRID_PDF)
+				if (DraveFenInfo.DeviceType == DEVICE_TYPE.UTRID16 || DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_UTRID_PDF)
 				{
 					DraveFenInfo.PDFInfo.FileControl = 0;
 				}
-				else if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.LOGTAGINFO_XFLAGS_PDF_ENABLED))
+				else if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES))
 				{
 					// Profiles keep the brand name they already have.
 					if (!profile)
 						DraveFenInfo.PDFInfo.Brandname = UsricBrandnameTextBox.Text;
 					if (PDFTempUnitDropDown.SelectedIndex == 1) //Display in Fahrenheit
-						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.PDF_OPTIONS_DISPLAY_AS_F;
+						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.FAHRENHEIT;
 					else
-						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.PDF_OPTIONS_DISPLAY_AS_F);
+						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.FAHRENHEIT);
 
 					// Resets scaling to 0 before applying a choice, so if neither radio is checked
 					// the value is 0.
 					DraveFenInfo.PDFInfo.ChartYAxisScaling = 0;
 					if (SensorScaleYRadio.CheckState == CheckState.Checked)
-						DraveFenInfo.PDFInfo.ChartYAxisScaling = PDF_CHART_SCALING.PDF_CHART_FIXED_YAXIS;
+						DraveFenInfo.PDFInfo.ChartYAxisScaling = PDF_CHART_SCALING.SENSORRANGE;
 					if (CustomScaleYRadio.CheckState == CheckState.Checked)
 					{
-						DraveFenInfo.PDFInfo.ChartYAxisScaling = PDF_CHART_SCALING.PDF_CHART_CUSTOM_YAXIS;
+						DraveFenInfo.PDFInfo.ChartYAxisScaling = PDF_CHART_SCALING.CUSTOMRANGE;
 						// When the second sensor measures CO2, the limits are stored as entered.
 						// Otherwise they are converted from the display unit (F when index 1 is
 						// selected, C otherwise) into Sensors[0]'s unit.
 						if (currentinfo.Sensors.Count > 1 &&
-							currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.SENSOR_SCALE_CO2)
+							currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.USERDEFINED)
 						{
 							DraveFenInfo.PDFInfo.ChartYAxisMin = (double) LowerYScaleValue.Value;
 							DraveFenInfo.PDFInfo.ChartYAxisMax = (double) UpperYScaleValue.Value;
@@ -524,76 +525,76 @@ namespace DraveFen.CustomControls
 						{
 							DraveFenInfo.PDFInfo.ChartYAxisMin =
 								Functions.UpdateTemperature((double) LowerYScaleValue.Value,
-										   PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.SENSOR_SCALE_F : SENSOR_SCALE.SENSOR_SCALE_C,
+										   PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS,
 										   DraveFenInfo.Sensors[0].MeasurementUnits);
 							DraveFenInfo.PDFInfo.ChartYAxisMax =
 								Functions.UpdateTemperature((double) UpperYScaleValue.Value,
-										   PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.SENSOR_SCALE_F : SENSOR_SCALE.SENSOR_SCALE_C,
+										   PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS,
 										   DraveFenInfo.Sensors[0].MeasurementUnits);
 						}
 					}
 
 					if (GeneratePDFCheckbox.Checked)
-						DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.USB_FILE_PDF;
+						DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.PDF;
 					else
-						DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.USB_FILE_PDF);
+						DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.PDF);
 
 					if (GenerateLTDCheckbox.Checked)
-						DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.USB_FILE_LTD;
+						DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.LTD;
 					else
-						DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.USB_FILE_LTD);
+						DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.LTD);
 
 					if (PDFShowUpperLine.Checked)
-						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_UPPER;
+						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.UPPER_ALARM_LINE;
 					else
-						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_UPPER);
+						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.UPPER_ALARM_LINE);
 
 					if (PDFShowLowerLine.Checked)
-						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_LOWER;
+						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.LOWER_ALARM_LINE;
 					else
-						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_LOWER);
+						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.LOWER_ALARM_LINE);
 
 					if (DataListCheckBox.Checked)
-						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.PDF_OPTIONS_SHOW_RAW_DATA;
+						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.DATALIST;
 					else
-						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.PDF_OPTIONS_SHOW_RAW_DATA);
+						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.DATALIST);
 
 					if (PDFYAxisGrid.Checked)
-						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_YAXIS;
+						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.YGRIDLINES;
 					else
-						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_YAXIS);
+						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.YGRIDLINES);
 
 					if (PDFXAxisGrid.Checked)
-						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_XAXIS;
+						DraveFenInfo.PDFInfo.ChartOptions |= PDF_CHART_OPTIONS.XGRIDLINES;
 					else
-						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.PDF_CHART_OPTIONS_SHOW_XAXIS);
+						DraveFenInfo.PDFInfo.ChartOptions &= ~(PDF_CHART_OPTIONS.XGRIDLINES);
 
 					if (TimeFormat24Hour.CheckState == CheckState.Checked)
-						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.PDF_OPTIONS_24HR_CLOCK;
+						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.CLOCK24HOUR;
 					else
-						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.PDF_OPTIONS_24HR_CLOCK);
+						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.CLOCK24HOUR);
 
 					if (DateFormatMonth.CheckState == CheckState.Checked)
-						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.PDF_OPTIONS_MMDD;
+						DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.MONTHFIRST;
 					else
-						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.PDF_OPTIONS_MMDD);
+						DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.MONTHFIRST);
 
 					// The dropdown value is stored with its sign flipped and rounded to an int.
 					// For example, 5.5 becomes -6 (Convert.ToInt32 rounds half to even), and -3
 					// becomes 3.
 					DraveFenInfo.PDFInfo.TimeZone = Convert.ToInt32((double) PDFTimeZoneDropDown.SelectedItem.Value * -1);
 					if (PDFLocalTZCheck.Checked)
-						DraveFenInfo.PDFInfo.PDFExtraFlags |= PDF_EXTRA_FLAGS.PDF_EXTRA_XFLAG_LANDTZ;
+						DraveFenInfo.PDFInfo.PDFExtraFlags |= PDF_EXTRA_FLAGS.PDF_IS_CONFIG_TZ;
 					else
-						DraveFenInfo.PDFInfo.PDFExtraFlags &= ~(PDF_EXTRA_FLAGS.PDF_EXTRA_XFLAG_LANDTZ);
+						DraveFenInfo.PDFInfo.PDFExtraFlags &= ~(PDF_EXTRA_FLAGS.PDF_IS_CONFIG_TZ);
 
 					DraveFenInfo.PDFInfo.PDFLanguage = Convert.ToUInt32(PDFLangDropDown.SelectedItem.Value);
 
-					if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.LOGTAGINFO_XFLAGS_ADVANCED_OPTIONS))
+					if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_ADV_OPTIONS_1))
 					{
 						if (PDFShowMKT.CheckState == CheckState.Checked)
 						{
-							DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.PDF_OPTIONS_MKT;
+							DraveFenInfo.PDFInfo.PDFOptions |= PDF_OPTIONS.CALCULATEMKT;
 							if (PDFMKTValue.Text.Length > 0)
 							{
 								try
@@ -614,20 +615,20 @@ namespace DraveFen.CustomControls
 						}
 						else
 						{
-							DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.PDF_OPTIONS_MKT);
+							DraveFenInfo.PDFInfo.PDFOptions &= ~(PDF_OPTIONS.CALCULATEMKT);
 							DraveFenInfo.PDFInfo.MKTDeltaH = 0;
 						}
 
 						if (GenerateCSVCheckbox.Checked)
 						{
-							DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.USB_FILE_CSV;
+							DraveFenInfo.PDFInfo.FileControl |= USB_FILE_CONTROL.CSV;
 							// The CSV options are copied from the connected device's current
 							// settings, not from this panel.
 							DraveFenInfo.PDFInfo.CSVOptions = currentinfo.PDFInfo.CSVOptions;
 						}
 						else
 						{
-							DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.USB_FILE_CSV);
+							DraveFenInfo.PDFInfo.FileControl &= ~(USB_FILE_CONTROL.CSV);
 						}
 					}
 
@@ -635,9 +636,9 @@ namespace DraveFen.CustomControls
 					DraveFenInfo.PDFInfo.PDFExtraFlags |= PDF_EXTRA_FLAGS.PDF_EXTRA_XFLAG_SET;
 				}
 				else if (PDFTempUnitDropDown.SelectedIndex == 1) //Display in Fahrenheit
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_REVF;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.DISPLAY_FAHRENHEIT;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_REVF);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.DISPLAY_FAHRENHEIT);
 			}
 
 			if (Functions.USBWithDisplay(DraveFenInfo.DeviceType) && !configTRED)
@@ -646,8 +647,8 @@ namespace DraveFen.CustomControls
 				// says. Types 301 and 302 are forced only outside profile editing, or while a
 				// profile is being applied.
 				if (UTridQuickStart.Checked ||
-				    DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H || DraveFenInfo.DeviceType == (DEVICE_TYPE) 293 ||
-				    DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC_H_MAGNET || DraveFenInfo.DeviceType == (DEVICE_TYPE) 296 ||
+				    DraveFenInfo.DeviceType == DEVICE_TYPE.USRIC8 || DraveFenInfo.DeviceType == (DEVICE_TYPE) 293 ||
+				    DraveFenInfo.DeviceType == DEVICE_TYPE.USRIC8M || DraveFenInfo.DeviceType == (DEVICE_TYPE) 296 ||
 				    DraveFenInfo.DeviceType == (DEVICE_TYPE) 22 || DraveFenInfo.DeviceType == (DEVICE_TYPE) 295 ||
 				    DraveFenInfo.DeviceType == (DEVICE_TYPE) 21 ||
 				    DraveFenInfo.DeviceType == (DEVICE_TYPE) 297 || DraveFenInfo.DeviceType == (DEVICE_TYPE) 168 ||
@@ -657,15 +658,15 @@ namespace DraveFen.CustomControls
 				     (DraveFenInfo.DeviceType == (DEVICE_TYPE) 301 ||
 				      DraveFenInfo.DeviceType == (DEVICE_TYPE) 302))
 				)
-					DraveFenInfo.LControl |= LCONTROL.LOGT_CNTRL_START_ON_CONNECT;
+					DraveFenInfo.LControl |= LCONTROL.QUICKSTARTENABLE;
 				else
-					DraveFenInfo.LControl &= ~(LCONTROL.LOGT_CNTRL_START_ON_CONNECT);
+					DraveFenInfo.LControl &= ~(LCONTROL.QUICKSTARTENABLE);
 
 				//Power saving
 				if (UTridPowerSaveCheck.Checked)
-					DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_MODE_ON;
+					DraveFenInfo.DAControl |= DACONTROL_FLAGS.POWER_SAVE;
 				else
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_MODE_ON);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.POWER_SAVE);
 
 				var paused = (int) UTridPausedCount.Value;
 				// If the device cannot pause, a non-zero count only adds a warning, and the
@@ -681,46 +682,46 @@ namespace DraveFen.CustomControls
 					// Uses the same 8/4/2/1 bit split as the configTRED path above.
 					if (paused > 7)
 					{
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK1;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_8LOG;
 						paused -= 8;
 					}
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK1);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_8LOG);
 
 					if (paused > 3)
 					{
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK2;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_4LOG;
 						paused -= 4;
 					}
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK2);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_4LOG);
 
 					if (paused > 1)
 					{
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK3;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_2LOG;
 						paused -= 2;
 					}
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK3);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_2LOG);
 
 					if (paused > 0)
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK4;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_1LOG;
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_PAIR_DELAY_PULLMASK4);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.PAUSE_1LOG);
 				}
 
-				if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.LOGTAGINFO_XFLAGS_RESET_MINMAX))
+				if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MINMAX_RESET))
 				{
 					if (UTridMinMaxCheck.Checked)
-						DraveFenInfo.DAControl |= DACONTROL_FLAGS.LOGT_DACTRL_RESET_MINMAX;
+						DraveFenInfo.DAControl |= DACONTROL_FLAGS.CLEAR_MIN_MAX;
 					else
-						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_RESET_MINMAX);
+						DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.CLEAR_MIN_MAX);
 				}
 				else
 				{
 					// Devices without RESET_MINMAX support always have the bit cleared. A checked
 					// box only adds a warning.
-					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.LOGT_DACTRL_RESET_MINMAX);
+					DraveFenInfo.DAControl &= ~(DACONTROL_FLAGS.CLEAR_MIN_MAX);
 					if (UTridMinMaxCheck.Checked)
 					{
 						if (WarningText.Length > 0)
@@ -757,14 +758,14 @@ namespace DraveFen.CustomControls
 							var setting = new WPASetting();
 							setting.SSID = "";
 							setting.Password = "";
-							setting.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_WPA2PSK;
+							setting.AuthMethod = WIFI_AUTH_METHOD.WPA_PSK;
 							DraveFenInfo.NetworkInfo.WPASettings.Add(setting);
 						}
 						else if (WifiSSID.Text.Length > 0 || WifiPasswordBox.Text.Length > 0)
 						{
 							// Only settings version 2 and later, and profiles, warn when an SSID
 							// is given without a real password.
-							if (profile || DraveFenInfo.NetworkInfo.WifiSettingsVersion >= 2)
+							if (profile || DraveFenInfo.NetworkInfo.WifiSettingsVersion >= WIFI_SETTINGS_VERSION.V2)
 							{
 								if (WifiSSID.Text.Length > 0)
 								{
@@ -785,11 +786,11 @@ namespace DraveFen.CustomControls
 							// WpaPskBytes.
 							setting.Password = WifiPasswordBox.Text == "**********" ? "" : WifiPasswordBox.Text;
 							setting.WpaPsk = WpaPskBytes;
-							setting.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_WPA2PSK;
+							setting.AuthMethod = WIFI_AUTH_METHOD.WPA_PSK;
 							DraveFenInfo.NetworkInfo.WPASettings.Add(setting);
 						}
 					}
-					else if (DraveFenInfo.NetworkInfo.WifiSettingsVersion < 2 && AuthMethodDD.SelectedIndex <= 2)
+					else if (DraveFenInfo.NetworkInfo.WifiSettingsVersion < WIFI_SETTINGS_VERSION.V2 && AuthMethodDD.SelectedIndex <= 2)
 					{
 						if (WarningText.Length > 0)
 							WarningText += ", ";
@@ -802,7 +803,7 @@ namespace DraveFen.CustomControls
 						setting.SSID = WifiSSID.Text;
 						setting.Username = EnterpriseUsernameBox.Text;
 						setting.Password = EnterprisePasswordBox.Text;
-						setting.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_EAP_PEAP_MSCHAPv2_WPA2;
+						setting.AuthMethod = WIFI_AUTH_METHOD.WPA_EAP_PEAP;
 						DraveFenInfo.NetworkInfo.WPASettings.Add(setting);
 					}
 					else if (AuthMethodDD.SelectedIndex == 2) //No Auth
@@ -810,7 +811,7 @@ namespace DraveFen.CustomControls
 						DraveFenInfo.NetworkInfo.WPASettings.Clear();
 						var setting = new WPASetting();
 						setting.SSID = WifiSSID.Text;
-						setting.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_OPEN;
+						setting.AuthMethod = WIFI_AUTH_METHOD.OPEN;
 						DraveFenInfo.NetworkInfo.WPASettings.Add(setting);
 					}
 					else if (AuthMethodDD.SelectedIndex > 2) //Remove
@@ -837,7 +838,7 @@ namespace DraveFen.CustomControls
 
 			// These device types get a Wi-Fi warning when an SSID would otherwise be applied. This
 			// runs even though their credentials may already have been written above.
-			if (DraveFenInfo.DeviceType == DEVICE_TYPE.USB_DEVICE_USRIC || DraveFenInfo.DeviceType == (DEVICE_TYPE) 295 ||
+			if (DraveFenInfo.DeviceType == DEVICE_TYPE.USRIC || DraveFenInfo.DeviceType == (DEVICE_TYPE) 295 ||
 			    DraveFenInfo.DeviceType == (DEVICE_TYPE) 168 || DraveFenInfo.DeviceType == (DEVICE_TYPE) 169)
 			{
 				if (WifiSettingsPage.Item.Visibility == ElementVisibility.Visible && WifiSSID.Text.Length > 0)
@@ -859,7 +860,7 @@ namespace DraveFen.CustomControls
 				// which marks an upper alarm, as above.
 				for (var i = 0; i < DraveFenInfo.AlertControl2.Length; i++)
 				{
-					DraveFenInfo.AlertControl2[i] = (i == 0) ? ALERT_CONTROL.ALERT_CONTROL_1 : 0;
+					DraveFenInfo.AlertControl2[i] = (i == 0) ? ALERT_CONTROL.UPPER_ALARM : 0;
 					DraveFenInfo.AlertDelay2[i] = 0;
 					DraveFenInfo.AlertThreshold2[i] = 0;
 				}
@@ -885,10 +886,10 @@ namespace DraveFen.CustomControls
 					else
 					{
 						alarmid = 1;
-						DraveFenInfo.AlertControl2[0] = ALERT_CONTROL.ALERT_CONTROL_1 | ALERT_CONTROL.ALERT_CONTROL_7;
+						DraveFenInfo.AlertControl2[0] = ALERT_CONTROL.UPPER_ALARM | ALERT_CONTROL.ENABLE_ALERT;
 						if (UhadoUpperAccumCheck.Checked)
 						{
-							DraveFenInfo.AlertControl2[0] |= ALERT_CONTROL.ALERT_CONTROL_6;
+							DraveFenInfo.AlertControl2[0] |= ALERT_CONTROL.ENABLE_DELAY;
 							DraveFenInfo.AlertDelay2[0] = (ushort) (UhadoUpperAccumCount.Value - 1);
 						}
 
@@ -896,7 +897,7 @@ namespace DraveFen.CustomControls
 						{
 							// If both boxes end up here, consecutive wins. Its count replaces the
 							// accumulated delay, and ALERT_CONTROL_5 is added.
-							DraveFenInfo.AlertControl2[0] |= (ALERT_CONTROL.ALERT_CONTROL_6 | ALERT_CONTROL.ALERT_CONTROL_5);
+							DraveFenInfo.AlertControl2[0] |= (ALERT_CONTROL.ENABLE_DELAY | ALERT_CONTROL.DELAY_TYPE_CONSEC);
 							DraveFenInfo.AlertDelay2[0] = (ushort) (UhadoUpperConsecCount.Value - 1);
 						}
 					}
@@ -918,16 +919,16 @@ namespace DraveFen.CustomControls
 					}
 					else
 					{
-						DraveFenInfo.AlertControl2[alarmid] = ALERT_CONTROL.ALERT_CONTROL_7;
+						DraveFenInfo.AlertControl2[alarmid] = ALERT_CONTROL.ENABLE_ALERT;
 						if (UhadoLowerAccumCheck.Checked)
 						{
-							DraveFenInfo.AlertControl2[alarmid] |= ALERT_CONTROL.ALERT_CONTROL_6;
+							DraveFenInfo.AlertControl2[alarmid] |= ALERT_CONTROL.ENABLE_DELAY;
 							DraveFenInfo.AlertDelay2[alarmid] = (ushort) (UhadoLowerAccumCount.Value - 1);
 						}
 
 						if (UhadoLowerConsecCheck.Checked)
 						{
-							DraveFenInfo.AlertControl2[alarmid] |= (ALERT_CONTROL.ALERT_CONTROL_6 | ALERT_CONTROL.ALERT_CONTROL_5);
+							DraveFenInfo.AlertControl2[alarmid] |= (ALERT_CONTROL.ENABLE_DELAY | ALERT_CONTROL.DELAY_TYPE_CONSEC);
 							DraveFenInfo.AlertDelay2[alarmid] = (ushort) (UhadoLowerConsecCount.Value - 1);
 						}
 					}
@@ -937,10 +938,10 @@ namespace DraveFen.CustomControls
 				// is added once.
 				if (UtredBeeper.Checked)
 				{
-					if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.LOGT_DACTRL_BEEPER_ENABLE))
+					if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
 					{
 						for (var i = 0; i < DraveFenInfo.AlertControl2.Length; i++)
-							DraveFenInfo.AlertControl2[i] |= ALERT_CONTROL.ALERT_CONTROL_4;
+							DraveFenInfo.AlertControl2[i] |= ALERT_CONTROL.ENABLE_BEEPER;
 					}
 					else if (!WarningText.Contains(DraveFen.CustomControls.Resources.Resources.BeeperWarnMT))
 					{

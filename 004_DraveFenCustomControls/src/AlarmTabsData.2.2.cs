@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using DraveFen.CustomControls.Resources;
@@ -61,12 +62,12 @@ namespace DraveFen.CustomControls
 
         private void AdvancedAlarmSettings()
         {
-            if (ValueScale == DraveFenIO.SENSOR_SCALE.Fahrenheit)
+            if (ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
             {
                 AdvRangeLabel1.Text = "°F";
                 AdvRangeLabel2.Text = "°F";
             }
-            else if (ValueScale == DraveFenIO.SENSOR_SCALE.Kelvin)
+            else if (ValueScale == DraveFenIO.SENSOR_SCALE.KELVIN)
             {
                 AdvRangeLabel1.Text = "K";
                 AdvRangeLabel2.Text = "K";
@@ -161,10 +162,10 @@ namespace DraveFen.CustomControls
         private void SetAdvancedAlarms()
         {
             advancedactive = true;
-            if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.LowAlarmReport))
+            if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.LO_ALERT_TRIGGER))
             {
                 InstantAdvLowAlarm.Checked = true;
-                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.ConsecutiveLow))
+                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.CONSEC_ALERT_LOWER))
                 {
                     ConsecutiveLowCheck.Checked = true;
                 }
@@ -172,7 +173,7 @@ namespace DraveFen.CustomControls
                 {
                     ConsecutiveLowCheck.Checked = false;
                 }
-                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.AccumulativeLow))
+                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.ACCUM_ALERT_LOWER))
                 {
                     AccumulativeLowCheck.Checked = true;
                 }
@@ -188,10 +189,10 @@ namespace DraveFen.CustomControls
                 AccumulativeLowCheck.Checked = false;
             };
 
-            if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.HighAlarmReport))
+            if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.HI_ALERT_TRIGGER))
             {
                 InstantAdvHighAlarm.Checked = true;
-                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.ConsecutiveHigh))
+                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.CONSEC_ALERT_UPPER))
                 {
                     ConsecutiveHighCheck.Checked = true;
                 }
@@ -199,7 +200,7 @@ namespace DraveFen.CustomControls
                 {
                     ConsecutiveHighCheck.Checked = false;
                 }
-                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.AccumulativeHigh))
+                if (currentinfo.Sensors[0].SensorFlags.HasFlag(DraveFenIO.SENSOR_FLAGS.ACCUM_ALERT_UPPER))
                 {
                     AccumulativeHighCheck.Checked = true;
                 }

@@ -13,7 +13,7 @@ namespace DraveFen.CustomControls
         {
             // Configuration is locked in two cases: a profile targets device type 294, or the
             // device's PDF settings carry the CONFIG_LOCKED extra flag. Either one is enough.
-            if ((profile && (int)Info.DeviceType == 294 /* URED30 */) || (Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CONFIG_LOCKED)))
+            if ((profile && (int)Info.DeviceType == 294 /* URED30 */) || (Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CONFIGURATION_LOCKED)))
             {
                 // Later calls to EnableCH1Controls and EnableCH2Controls read this flag, so a
                 // locked panel stays disabled even when a channel is switched back on.
@@ -51,7 +51,7 @@ namespace DraveFen.CustomControls
                 GeneratePDFCheckbox.Enabled = true;
                 // This reads currentinfo rather than Info, so LoadAlarmSettings must set
                 // currentinfo before it calls this method.
-                if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TIMEZONE_SELECTION))
+                if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_ADV_OPTIONS_1))
                 {
                     // The time zone drop-down only applies when the local time zone option is
                     // unchecked.
@@ -130,14 +130,14 @@ namespace DraveFen.CustomControls
                     // The control's UI values are pulled into its fields first; otherwise
                     // AlertControl could still reflect the values from the last load.
                     config.GetCurrentValues();
-                    if (config.AlertControl.HasFlag(ALERT_CONTROL.ENABLED))
+                    if (config.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                         ch1upper++;
                 }
                 for (int i = 0; i < USricLowerAlarmGroup.Controls.Count; i++)
                 {
                     AlarmConfig config = USricLowerAlarmGroup.Controls[i] as AlarmConfig;
                     config.GetCurrentValues();
-                    if (config.AlertControl.HasFlag(ALERT_CONTROL.ENABLED))
+                    if (config.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                         ch1lower++;
                 }
                 // Only the first channel is checked. Two enabled upper alarms, or two enabled
@@ -242,7 +242,7 @@ namespace DraveFen.CustomControls
                 WifiSettingsPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
                 USBHumidityAlarmPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
 
-                if (Info.DeviceModel == DEVICE_TYPE.TEMP400)
+                if (Info.DeviceModel == DEVICE_TYPE.HAXO8)
                 {
                     SetHumidity(Info.Sensors[1].LowerAlert, Info.Sensors[1].UpperAlert);
                     AlarmTypePageView.SelectedPage = HumidityAlarmPage;
@@ -266,15 +266,15 @@ namespace DraveFen.CustomControls
 
                 // The lower and upper advanced checks share one rule. Any one of the two flags, or
                 // the TEMP400 model, shows them.
-                AlarmLowerAdvCheck.Visible = (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.UPPER_LOWER_ALARM_SELECT) ||
-                    Info.ExtraFlags.HasFlag(EXTRA_FLAGS.INVERT_DISPLAY_5H3J) ||
-                    Info.DeviceModel == DEVICE_TYPE.TEMP400);
-                AlarmUpperAdvCheck.Visible = (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.UPPER_LOWER_ALARM_SELECT) ||
-                    Info.ExtraFlags.HasFlag(EXTRA_FLAGS.INVERT_DISPLAY_5H3J) ||
-                    Info.DeviceModel == DEVICE_TYPE.TEMP400);
+                AlarmLowerAdvCheck.Visible = (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT) ||
+                    Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT) ||
+                    Info.DeviceModel == DEVICE_TYPE.HAXO8);
+                AlarmUpperAdvCheck.Visible = (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT) ||
+                    Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT) ||
+                    Info.DeviceModel == DEVICE_TYPE.HAXO8);
 
-                AlarmUpperHumCheck.Visible = (Info.DeviceModel == DEVICE_TYPE.TEMP400);
-                AlarmLowerHumCheck.Visible = (Info.DeviceModel == DEVICE_TYPE.TEMP400);
+                AlarmUpperHumCheck.Visible = (Info.DeviceModel == DEVICE_TYPE.HAXO8);
+                AlarmLowerHumCheck.Visible = (Info.DeviceModel == DEVICE_TYPE.HAXO8);
 
                 ActivateAdvancedTab(Info);
             }
@@ -312,11 +312,11 @@ namespace DraveFen.CustomControls
 
                     AlarmTypePageView.SelectedPage = TridAlarmPage;
 
-                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HACCP_UNITS) || Info.ExtraFlags.HasFlag(EXTRA_FLAGS.INVENTORY))
+                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES) || Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_SMART_PROBE))
                     {
                         AdditionalFeaturesPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Visible;
                         TridSummaryCheck.Visible = false;
-                        if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HACCP_UNITS))
+                        if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
                         {
                             InspectionAlarmsGroup.Visible = true;
                             DisplaySettingsGroup.Visible = true;
@@ -336,14 +336,14 @@ namespace DraveFen.CustomControls
                         AdditionalFeaturesPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
                         // Inside this else branch HACCP_UNITS is never set, so this condition
                         // always holds.
-                        if (!Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HACCP_UNITS))
+                        if (!Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
                         {
                             TridSummaryCheck.Visible = true;
                         }
                     }
 
                     EnableTridControls(true);
-                    EnableTridOptions(true, Info.ExtraFlags.HasFlag(EXTRA_FLAGS.LOGICOMMANDER));
+                    EnableTridOptions(true, Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_DISPLAY_POWERSAVE));
 
                     // Alarm Limits
                     SetDualMaxMin(Info.Sensors[0].UpperRated, Info.Sensors[0].LowerRated);
@@ -357,15 +357,15 @@ namespace DraveFen.CustomControls
                     SetClearLatchDual();
 
                     // Quick-start & buzzer
-                    TridBeeper.Visible = Info.DAControl.HasFlag(DACONTROL_FLAGS.BUZZER_FLAG);
-                    TridQuickStart.Visible = Info.DAControl.HasFlag(DACONTROL_FLAGS.BUZZER_FLAG);
+                    TridBeeper.Visible = Info.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED);
+                    TridQuickStart.Visible = Info.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED);
                     // The beeper shows as on if either alert slot has the buzzer bit set.
-                    TridBeeper.Checked = (Info.AlertControl[0].HasFlag(ALERT_CONTROL.BUZZER) || Info.AlertControl[1].HasFlag(ALERT_CONTROL.BUZZER));
-                    TridQuickStart.Checked = Info.DAControl.HasFlag(DACONTROL_FLAGS.JUMP_SLEEP);
+                    TridBeeper.Checked = (Info.AlertControl[0].HasFlag(ALERT_CONTROL.ENABLE_BEEPER) || Info.AlertControl[1].HasFlag(ALERT_CONTROL.ENABLE_BEEPER));
+                    TridQuickStart.Checked = Info.DAControl.HasFlag(DACONTROL_FLAGS.QUICKSTARTSTOP);
 
                     // Min Max
-                    TridMinMaxCheck.Visible = Info.ExtraFlags.HasFlag(EXTRA_FLAGS.MINMAX_UNITS);
-                    TridMinMaxCheck.Checked = Info.DeviceFlags.HasFlag(DEVICE_FLAGS.RESET_MIN_MAX);
+                    TridMinMaxCheck.Visible = Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MINMAX_RESET);
+                    TridMinMaxCheck.Checked = Info.DeviceFlags.HasFlag(DEVICE_FLAGS.CAN_RESET_MINMAX);
 
                     // This check comes after the enable calls above so that device type 273 always
                     // ends up with its Trid controls and options disabled.
@@ -377,7 +377,7 @@ namespace DraveFen.CustomControls
                 }
                 else
                 {
-                    if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULT_SENSOR_USB))
+                    if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR))
                     {
                         // Set Up Multi Sensor for US-RIC
                         USricAlarmPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Visible;
@@ -414,7 +414,7 @@ namespace DraveFen.CustomControls
                         SetDualCurrent(Info.AlertThreshold[1], Info.AlertThreshold[0]);
                     }
 
-                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HACCP_UNITS))
+                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
                     {
                         AdditionalFeaturesPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Visible;
                         ReadAdditionalFeatures();
@@ -451,7 +451,7 @@ namespace DraveFen.CustomControls
                         Telerik.WinControls.ElementVisibility.Visible : Telerik.WinControls.ElementVisibility.Collapsed;
 
                     if (Functions.USBWithDisplay(currentinfo.DeviceType) ||
-                        (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.PDFGEN) && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.DISABLE_INDIVIDUAL_USB_PDF)))
+                        (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES) && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.DISABLE_INDIVIDUAL_USB_PDF)))
                         USricPDFPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Visible;
                     else
                         USricPDFPage.Item.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
@@ -459,10 +459,10 @@ namespace DraveFen.CustomControls
                     // The page is selected only after the visibility of every page is settled
                     // above.
                     AlarmTypePageView.SelectedPage =
-                        (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULT_SENSOR_USB)) ?
+                        (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR)) ?
                             USricAlarmPage : TridAlarmPage;
 
-                    if (!currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULT_SENSOR_USB))
+                    if (!currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR))
                     {
                         // The thresholds are passed by reference, so SetUSricCurrent can write
                         // back into Info.
@@ -471,7 +471,7 @@ namespace DraveFen.CustomControls
 
                     // UsricCurrentFlags
                     UsricCurrentFlags();
-                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.PDFGEN))
+                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES))
                     {
                         UsricStopCheck.Visible = true;
                         USricPDFSettings();
@@ -485,7 +485,7 @@ namespace DraveFen.CustomControls
 
                     // This is from EXTRA_FLAGS.DELAY_SETTINGS_AT_4HR_INTERVAL. We need to make it compatible with new work flow
                     // And hide it from user until the feature can be requested to be enabled
-                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.ADVANCED_DELAYED))
+                    if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_HOLDOFF))
                     {
                         // The check stays hidden either way, but its checked state mirrors
                         // ADVANCED_DELAYED so the setting is still carried.
@@ -504,7 +504,7 @@ namespace DraveFen.CustomControls
                         if (Functions.IsTRIDTRED(Info.DeviceType) && profile)
                         {
                             UTridQuickStart.Visible = true;
-                            UTridQuickStart.Checked = Info.LControl.HasFlag(LCONTROL.QUICK_START);
+                            UTridQuickStart.Checked = Info.LControl.HasFlag(LCONTROL.QUICKSTARTENABLE);
                         }
                         else
                             UTridQuickStart.Visible = false;
@@ -535,7 +535,7 @@ namespace DraveFen.CustomControls
                         // buzzer bit. The second sensor is only searched when the first has none.
                         for (int i = 0; i < Info.Sensors[0].AlertControl.Length; i++)
                         {
-                            if (Info.Sensors[0].AlertControl[i].HasFlag(ALERT_CONTROL.BUZZER))
+                            if (Info.Sensors[0].AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_BEEPER))
                             {
                                 UtredBeeper.Checked = true;
                                 break;
@@ -545,7 +545,7 @@ namespace DraveFen.CustomControls
                         {
                             for (int i = 0; i < Info.Sensors[1].AlertControl.Length; i++)
                             {
-                                if (Info.Sensors[1].AlertControl[i].HasFlag(ALERT_CONTROL.BUZZER))
+                                if (Info.Sensors[1].AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_BEEPER))
                                 {
                                     UtredBeeper.Checked = true;
                                     break;
@@ -554,7 +554,7 @@ namespace DraveFen.CustomControls
                         }
                     }
                     else
-                        UtredBeeper.Checked = (Info.AlertControl[0].HasFlag(ALERT_CONTROL.BUZZER) || Info.AlertControl[1].HasFlag(ALERT_CONTROL.BUZZER));
+                        UtredBeeper.Checked = (Info.AlertControl[0].HasFlag(ALERT_CONTROL.ENABLE_BEEPER) || Info.AlertControl[1].HasFlag(ALERT_CONTROL.ENABLE_BEEPER));
 
                     UTridPowerSaveCheck.Visible = Functions.USBWithDisplay(Info.DeviceType);
                     UTridPauseCheck.Visible = Functions.USBSupportsPaused(Info.DeviceType);
@@ -572,14 +572,14 @@ namespace DraveFen.CustomControls
                         Info.DeviceType == DEVICE_TYPE.UT330 ||
                         (int)Info.DeviceType == 301 /* URT-CEL30 */ ||
                         (int)Info.DeviceType == 302 /* UFH30 */ ||
-                        ((int)Info.DeviceType == 299 /* UBRT30 */ && Info.DAControl.HasFlag(DACONTROL_FLAGS.BUZZER_FLAG) && !configLocked));
+                        ((int)Info.DeviceType == 299 /* UBRT30 */ && Info.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) && !configLocked));
                     if ((int)Info.DeviceType == 299 /* UBRT30 */ && configLocked)
                     {
                         UtredBeeper.Visible = false;
                         UtredBeeper.Checked = false;
                     }
-                    UTridMinMaxCheck.Visible = Info.ExtraFlags.HasFlag(EXTRA_FLAGS.MINMAX_UNITS);
-                    UTridMinMaxCheck.Checked = Info.DAControl.HasFlag(DACONTROL_FLAGS.RESET_MIN_MAX);
+                    UTridMinMaxCheck.Visible = Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MINMAX_RESET);
+                    UTridMinMaxCheck.Checked = Info.DAControl.HasFlag(DACONTROL_FLAGS.CLEAR_MIN_MAX);
 
                     if (Functions.WifiProduct(Info.DeviceType))
                     {

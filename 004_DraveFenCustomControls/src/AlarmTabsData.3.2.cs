@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using DraveFen.CustomControls.Resources;
@@ -87,17 +88,17 @@ namespace DraveFen.CustomControls
         {
             if (Start == End)
             {
-                if (ValueScale == DraveFenIO.SENSOR_SCALE.Celsius)
+                if (ValueScale == DraveFenIO.SENSOR_SCALE.CELSIUS)
                 {
                     Start = -10;
                     End = 40;
                 }
-                if (ValueScale == DraveFenIO.SENSOR_SCALE.Fahrenheit)
+                if (ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
                     Start = 10;
                     End = 110;
                 }
-                if (ValueScale == DraveFenIO.SENSOR_SCALE.Kelvin)
+                if (ValueScale == DraveFenIO.SENSOR_SCALE.KELVIN)
                 {
                     Start = 260;
                     End = 320;
@@ -153,7 +154,7 @@ namespace DraveFen.CustomControls
         {
             if (!profile && (currentinfo.NumberOfStarts == 0))
             {
-                if (ValueScale == DraveFenIO.SENSOR_SCALE.Fahrenheit)
+                if (ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
                     DisplayUnitSelect.SelectedIndex = 1;
                 }
@@ -162,7 +163,7 @@ namespace DraveFen.CustomControls
                     DisplayUnitSelect.SelectedIndex = 0;
                 }
             }
-            else if (currentinfo.DAControl.HasFlag(DraveFenIO.DACONTROL_FLAGS.LogData))
+            else if (currentinfo.DAControl.HasFlag(DraveFenIO.DACONTROL_FLAGS.DISPLAY_FAHRENHEIT))
             {
                 DisplayUnitSelect.SelectedIndex = 1;
             }
@@ -177,12 +178,12 @@ namespace DraveFen.CustomControls
 
         private void GetDualAlarms()
         {
-            if (ValueScale == DraveFenIO.SENSOR_SCALE.Fahrenheit)
+            if (ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
             {
                 TridRangeLabel1.Text = "°F";
                 TridRangeLabel2.Text = "°F";
             }
-            else if (ValueScale == DraveFenIO.SENSOR_SCALE.Kelvin)
+            else if (ValueScale == DraveFenIO.SENSOR_SCALE.KELVIN)
             {
                 TridRangeLabel1.Text = "K";
                 TridRangeLabel2.Text = "K";
@@ -212,10 +213,10 @@ namespace DraveFen.CustomControls
                 LowDelayedCount.Value = LowDelayedCount.Minimum;
             };
 
-            if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.AlertEnable))
+            if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
             {
                 TridHighAlarmCheck.Checked = true;
-                if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.DelayedAlert))
+                if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                 {
                     TridHighDelayedCheck.Checked = true;
                 }
@@ -230,7 +231,7 @@ namespace DraveFen.CustomControls
             };
             // The delay type is read even when the alarm is off, so the selector still shows the
             // stored choice.
-            if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.DelayedType))
+            if (currentinfo.AlertControl[0].HasFlag(DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC))
             {
                 HighDelayType.SelectedIndex = 1;
             }
@@ -239,10 +240,10 @@ namespace DraveFen.CustomControls
                 HighDelayType.SelectedIndex = 0;
             };
 
-            if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.AlertEnable))
+            if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
             {
                 TridLowAlarmCheck.Checked = true;
-                if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.DelayedAlert))
+                if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                 {
                     TridLowDelayedCheck.Checked = true;
                 }
@@ -255,7 +256,7 @@ namespace DraveFen.CustomControls
             {
                 TridLowAlarmCheck.Checked = false;
             };
-            if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.DelayedType))
+            if (currentinfo.AlertControl[1].HasFlag(DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC))
             {
                 LowDelayType.SelectedIndex = 1;
             }

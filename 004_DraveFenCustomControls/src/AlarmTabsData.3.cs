@@ -15,7 +15,7 @@ namespace DraveFen.CustomControls
 
         public void LoadSmartProbeSettings(ProductInfo Info)
         {
-            if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SMART_PROBE_STATUS))
+            if (Info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_SMART_PROBE))
             {
                 //Before allowing smart probe selection, we must check that the device has not 
                 //been set to profile mode as this will render the status bit useless
@@ -60,7 +60,7 @@ namespace DraveFen.CustomControls
                     // For BrateriaDataOnly the extra-features page is collapsed only when
                     // temperature compensation is also unsupported, so the page never ends up
                     // empty but visible.
-                    if (!Info.ExtraFlags.HasFlag(EXTRA_FLAGS.TEMPERATURE_COMPENSATION_ENABLE))
+                    if (!Info.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
                     {
                         AdditionalFeaturesPage.Item.Visibility = ElementVisibility.Collapsed;
                     }
@@ -100,8 +100,8 @@ namespace DraveFen.CustomControls
             AccumulativeCountTemp.Value = 2;
             AccumulativeCountTemp.Minimum = 2;
             AccumulativeCountTemp.Maximum = currentinfo.Sensors[0].MaxNonConsecAlertDelay + 1;
-            IndicateActiveCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_INDICATE_ACTIVE));
-            AlarmIndicateCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_ALARM));
+            IndicateActiveCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.SHOW_ACTIVE));
+            AlarmIndicateCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.SHOW_ALERT));
 
             // Both guards stay raised while the stored flags are loaded, so the toggle handlers do
             // not copy the master alarm box back onto the upper and lower boxes or push values
@@ -114,12 +114,12 @@ namespace DraveFen.CustomControls
             // The master alarm box is cleared here and then set again if either the upper or lower
             // flag is present. This replaces the value read from OUTPUT_ALARM a few lines above.
             AlarmIndicateCheckTemp.Checked = false;
-            if (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_ALARM_UPPER_ENABLED))
+            if (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.HI_ALERT_TRIGGER))
             {
                 AlarmUpperAdvCheck.Checked = true;
                 AlarmIndicateCheckTemp.Checked = true;
             }
-            if (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_ALARM_LOWER_ENABLED))
+            if (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.LO_ALERT_TRIGGER))
             {
                 AlarmLowerAdvCheck.Checked = true;
                 AlarmIndicateCheckTemp.Checked = true;
@@ -180,20 +180,20 @@ namespace DraveFen.CustomControls
                 // device therefore never indexes past the list.
                 if (currentinfo.Sensors.Count > 1)
                 {
-                    LeaveEnabledCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_RESET_EXTENDED));
+                    LeaveEnabledCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.ALERT_LATCHED));
                 }
-                LeaveEnabledCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_RESET_EXTENDED));
+                LeaveEnabledCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.ALERT_LATCHED));
             }
 
             // Only the multi-sensor model loads the humidity page. SetAlertStatesHum reads
             // Sensors[1] and needs that second sensor to exist.
-            if (currentinfo.DeviceModel == DEVICE_TYPE.MultiSensor)
+            if (currentinfo.DeviceModel == DEVICE_TYPE.HAXO8)
             {
                 HumTrackBar.ThumbSize = new Size(14, 16);
                 SetAlertStatesHum();
             }
 
-            ClearAlertCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_CLEAR_ALARMS));
+            ClearAlertCheckTemp.Checked = (currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.ALERT_CLEAR));
             // This runs last so the enabled state of every dependent box follows the final master
             // alarm value.
             AlarmIndicateSetting();
@@ -213,11 +213,11 @@ namespace DraveFen.CustomControls
         }
         private void SetAlarmScale()
         {
-            if (ValueScale == SENSOR_SCALE.TEMP_FAHRENHEIT)
+            if (ValueScale == SENSOR_SCALE.FAHRENHEIT)
             {
                 TempRangeLabel.Text = "°F";
             }
-            else if (ValueScale == SENSOR_SCALE.TEMP_KELVIN)
+            else if (ValueScale == SENSOR_SCALE.KELVIN)
             {
                 TempRangeLabel.Text = "K";
             }
@@ -264,17 +264,17 @@ namespace DraveFen.CustomControls
             // scale, such as -20 to 30 in Celsius.
             if (Start == End)
             {
-                if (ValueScale == SENSOR_SCALE.TEMP_CELSIUS)
+                if (ValueScale == SENSOR_SCALE.CELSIUS)
                 {
                     Start = -20;
                     End = 30;
                 }
-                if (ValueScale == SENSOR_SCALE.TEMP_FAHRENHEIT)
+                if (ValueScale == SENSOR_SCALE.FAHRENHEIT)
                 {
                     Start = -4;
                     End = 90;
                 }
-                if (ValueScale == SENSOR_SCALE.TEMP_KELVIN)
+                if (ValueScale == SENSOR_SCALE.KELVIN)
                 {
                     Start = 250;
                     End = 300;
@@ -345,7 +345,7 @@ namespace DraveFen.CustomControls
             // supports it. Its visibility then follows Upgrade.
             if (TridAdvancedPage.Item.Visibility == ElementVisibility.Visible)
             {
-                if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TRID_SUPPORTS_MIN_MAX))
+                if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MINMAX_RESET))
                 {
                     TridMinMaxCheck.Visible = Upgrade;
                 }
@@ -577,7 +577,7 @@ namespace DraveFen.CustomControls
             // The indicate-active setting is shared: it mirrors to the humidity page on
             // multi-sensor devices and to the advanced page otherwise. The mirrored box writes
             // back, which stops once the values are equal.
-            if (currentinfo.DeviceModel == DEVICE_TYPE.MultiSensor)
+            if (currentinfo.DeviceModel == DEVICE_TYPE.HAXO8)
             {
                 IndicateActiveCheckHum.Checked = IndicateActiveCheckTemp.Checked;
             }
@@ -589,7 +589,7 @@ namespace DraveFen.CustomControls
 
         private void ClearAlertCheckTemp_ToggleStateChanged(object sender, StateChangedEventArgs args)
         {
-            if (currentinfo.DeviceModel == DEVICE_TYPE.MultiSensor)
+            if (currentinfo.DeviceModel == DEVICE_TYPE.HAXO8)
             {
                 ClearAlertCheckHum.Checked = ClearAlertCheckTemp.Checked;
             }
@@ -710,7 +710,7 @@ namespace DraveFen.CustomControls
         private void AlarmIndicateSetting()
         {
             SetCulture(culture);
-            if (currentinfo.DeviceModel != DEVICE_TYPE.MultiSensor)
+            if (currentinfo.DeviceModel != DEVICE_TYPE.HAXO8)
             {
                 ConsecutiveCheckTemp.Enabled = AlarmIndicateCheckTemp.Checked;
                 AccumulativeCheckTemp.Enabled = AlarmIndicateCheckTemp.Checked;
@@ -869,7 +869,7 @@ namespace DraveFen.CustomControls
                 AccumulativeCheckHum.Checked = false;
             }
 
-            IndicateActiveCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_INDICATE_ACTIVE));
+            IndicateActiveCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.SHOW_ACTIVE));
 
             if (ConsecutiveCheckHum.Checked || AccumulativeCheckHum.Checked)
             {
@@ -878,15 +878,15 @@ namespace DraveFen.CustomControls
             }
             else
             {
-                LeaveEnabledCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_RESET_EXTENDED));
+                LeaveEnabledCheckHum.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.ALERT_LATCHED));
             }
 
             // The guards are held so the humidity upper/lower boxes and master box can be loaded
             // from flags without their handlers rewriting each other.
             individualactive = true;
             spinactive = true;
-            AlarmUpperHumCheck.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_ALARM_UPPER_ENABLED));
-            AlarmLowerHumCheck.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.OUTPUT_ALARM_LOWER_ENABLED));
+            AlarmUpperHumCheck.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.HI_ALERT_TRIGGER));
+            AlarmLowerHumCheck.Checked = (currentinfo.Sensors[1].SensorFlags.HasFlag(SENSOR_FLAGS.LO_ALERT_TRIGGER));
             // The humidity master alarm is derived from the two limit flags rather than from a
             // separate flag.
             AlarmIndicateCheckHum.Checked = AlarmUpperHumCheck.Checked || AlarmLowerHumCheck.Checked;

@@ -28,7 +28,7 @@ namespace DraveFen.CustomControls
             {
                 // A control without the DISABLEALERT flag is the spare (red) slot. If there is
                 // more than one, the last index wins.
-                if (!((AlarmConfig)USricUpperAlarmGroup2.Controls[i]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                if (!((AlarmConfig)USricUpperAlarmGroup2.Controls[i]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                 {
                     foundred = i;
                 }
@@ -65,7 +65,7 @@ namespace DraveFen.CustomControls
 
             for (int i = 0; i < USricLowerAlarmGroup2.Controls.Count; i++)
             {
-                if (!((AlarmConfig)USricLowerAlarmGroup2.Controls[i]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                if (!((AlarmConfig)USricLowerAlarmGroup2.Controls[i]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                 {
                     foundred = i;
                 }
@@ -102,10 +102,10 @@ namespace DraveFen.CustomControls
             {
                 return;
             }
-            UsricLowerAlarmLabel.Visible = (currentinfo.DeviceType != DEVICE_TYPE.TRID) && (currentinfo.DeviceType != DEVICE_TYPE.USRIC_RED) && ((int)currentinfo.DeviceType != 296);
-            UsricLowerAlarmLabel.Visible = (currentinfo.DeviceType != DEVICE_TYPE.TRID) && (currentinfo.DeviceType != DEVICE_TYPE.USRIC_RED) && ((int)currentinfo.DeviceType != 296);
-            UtridUpperAlarmsImage.Visible = (currentinfo.DeviceType == DEVICE_TYPE.TRID) || (currentinfo.DeviceType == DEVICE_TYPE.USRIC_RED) || ((int)currentinfo.DeviceType == 296);
-            UtridLowerAlarmsImage.Visible = (currentinfo.DeviceType == DEVICE_TYPE.TRID) || (currentinfo.DeviceType == DEVICE_TYPE.USRIC_RED) || ((int)currentinfo.DeviceType == 296);
+            UsricLowerAlarmLabel.Visible = (currentinfo.DeviceType != DEVICE_TYPE.TRID) && (currentinfo.DeviceType != DEVICE_TYPE.USRID16W) && ((int)currentinfo.DeviceType != 296);
+            UsricLowerAlarmLabel.Visible = (currentinfo.DeviceType != DEVICE_TYPE.TRID) && (currentinfo.DeviceType != DEVICE_TYPE.USRID16W) && ((int)currentinfo.DeviceType != 296);
+            UtridUpperAlarmsImage.Visible = (currentinfo.DeviceType == DEVICE_TYPE.TRID) || (currentinfo.DeviceType == DEVICE_TYPE.USRID16W) || ((int)currentinfo.DeviceType == 296);
+            UtridLowerAlarmsImage.Visible = (currentinfo.DeviceType == DEVICE_TYPE.TRID) || (currentinfo.DeviceType == DEVICE_TYPE.USRID16W) || ((int)currentinfo.DeviceType == 296);
             // Groups with fewer than four controls keep a fixed height of 3.5 rows. With a row
             // height of 30 that is 5 + 105 = 110. Controls[0] requires each group to hold at least
             // one control.
@@ -156,7 +156,7 @@ namespace DraveFen.CustomControls
                     }
                     // A slot is enabled only while the slot after it carries DISABLEALERT, that
                     // is, while the next slot is configured.
-                    if (((AlarmConfig)USricUpperAlarmGroup.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                    if (((AlarmConfig)USricUpperAlarmGroup.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                     {
                         AC.UpdateActiveEnabling(false);
                     }
@@ -194,7 +194,7 @@ namespace DraveFen.CustomControls
                         ((AlarmConfig)USricLowerAlarmGroup.Controls[i + 1]).AlertThreshold = AC.AlertThreshold;
                         ((AlarmConfig)USricLowerAlarmGroup.Controls[i + 1]).SetCurrentValues();
                     }
-                    if (((AlarmConfig)USricLowerAlarmGroup.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                    if (((AlarmConfig)USricLowerAlarmGroup.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                     {
                         AC.UpdateActiveEnabling(false);
                     }
@@ -244,7 +244,7 @@ namespace DraveFen.CustomControls
                             ((AlarmConfig)USricUpperAlarmGroup2.Controls[i + 1]).AlertThreshold = AC.AlertThreshold;
                             ((AlarmConfig)USricUpperAlarmGroup2.Controls[i + 1]).SetCurrentValues();
                         }
-                        if (((AlarmConfig)USricUpperAlarmGroup2.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                        if (((AlarmConfig)USricUpperAlarmGroup2.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                         {
                             AC.UpdateActiveEnabling(false);
                         }
@@ -277,7 +277,7 @@ namespace DraveFen.CustomControls
                             ((AlarmConfig)USricLowerAlarmGroup2.Controls[i + 1]).AlertThreshold = AC.AlertThreshold;
                             ((AlarmConfig)USricLowerAlarmGroup2.Controls[i + 1]).SetCurrentValues();
                         }
-                        if (((AlarmConfig)USricLowerAlarmGroup2.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                        if (((AlarmConfig)USricLowerAlarmGroup2.Controls[i + 1]).AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                         {
                             AC.UpdateActiveEnabling(false);
                         }
@@ -313,11 +313,11 @@ namespace DraveFen.CustomControls
                 AlarmConfig AC = (AlarmConfig)USricUpperAlarmGroup.Controls[i];
                 // Values are read back from each control before its flags are tested.
                 AC.GetCurrentValues();
-                if (AC.AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                 {
                     alarmsexist = true;
                     upperalarms++;
-                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.IMMEDIATE))
+                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_DELAY))
                     {
                         LatchNeeded = true;
                     }
@@ -346,11 +346,11 @@ namespace DraveFen.CustomControls
             {
                 AlarmConfig AC = (AlarmConfig)USricLowerAlarmGroup.Controls[i];
                 AC.GetCurrentValues();
-                if (AC.AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                 {
                     alarmsexist = true;
                     loweralarms++;
-                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.IMMEDIATE))
+                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_DELAY))
                     {
                         LatchNeeded = true;
                     }
@@ -406,11 +406,11 @@ namespace DraveFen.CustomControls
                 {
                     AlarmConfig AC = (AlarmConfig)USricUpperAlarmGroup2.Controls[i];
                     AC.GetCurrentValues();
-                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                     {
                         alarmsexist = true;
                         upperalarms++;
-                        if (AC.AlertControl.HasFlag(ALERT_CONTROL.IMMEDIATE))
+                        if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_DELAY))
                         {
                             LatchNeeded = true;
                         }
@@ -435,11 +435,11 @@ namespace DraveFen.CustomControls
                 {
                     AlarmConfig AC = (AlarmConfig)USricLowerAlarmGroup2.Controls[i];
                     AC.GetCurrentValues();
-                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.DISABLEALERT))
+                    if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_ALERT))
                     {
                         alarmsexist = true;
                         loweralarms++;
-                        if (AC.AlertControl.HasFlag(ALERT_CONTROL.IMMEDIATE))
+                        if (AC.AlertControl.HasFlag(ALERT_CONTROL.ENABLE_DELAY))
                         {
                             LatchNeeded = true;
                         }
@@ -469,17 +469,17 @@ namespace DraveFen.CustomControls
             UsricRedrawGroups(Upper);
             // Clearing alerts is offered only when some alarm is configured and sensor 0 reports
             // the reset-alerts flag.
-            UsricClearCheck.Enabled = alarmsexist && currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.SENSORFLAGS_RESETALERTS);
+            UsricClearCheck.Enabled = alarmsexist && currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.CAN_CLEAR_ALERT);
             if (!alarmsexist)
             {
                 UsricClearCheck.Enabled = false;
             }
             else
             {
-                UsricClearCheck.Enabled = currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.SENSORFLAGS_RESETALERTS);
+                UsricClearCheck.Enabled = currentinfo.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.CAN_CLEAR_ALERT);
             }
             // In demonstration mode the latch option is left as it is.
-            if (!currentinfo.DAControl.HasFlag(DACONTROL_FLAGS.DEMONSTRATION))
+            if (!currentinfo.DAControl.HasFlag(DACONTROL_FLAGS.DIAGNOSTIC_MODE))
             {
                 // With no alarm needing a latch, the option is available only while some alarm
                 // exists.

@@ -24,7 +24,7 @@ namespace DraveFen.CustomControls
 			// configLocked is read again by SetFileControls and
 			// PDFLocalTZCheck_ToggleStateChanged, so it must be set here, before any of the enable
 			// logic below runs.
-			configLocked = currentinfo.PDFInfo != null && currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.PDF_CONFIG_LOCKED);
+			configLocked = currentinfo.PDFInfo != null && currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CONFIGURATION_LOCKED);
 
 			// Outside profile mode, an unlocked device that has never been started and has no
 			// calibration date takes its unit from ValueScale. The unit stored in the PDF options
@@ -32,7 +32,7 @@ namespace DraveFen.CustomControls
 			if (!profile && !configLocked && currentinfo.NumberOfStarts == 0 && currentinfo.Sensors[0] != null &&
 				currentinfo.Sensors[0].CalibratedOn == DateTime.MinValue)
 			{
-				if(ValueScale == SENSOR_SCALE.USER_SCALE_C)
+				if(ValueScale == SENSOR_SCALE.CELSIUS)
 				{
 					PDFTempUnitDropDown.SelectedIndex = 1;
 				}
@@ -41,7 +41,7 @@ namespace DraveFen.CustomControls
                     PDFTempUnitDropDown.SelectedIndex = 0;
                 }
 			}
-			else if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.USE_F))
+			else if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.FAHRENHEIT))
 			{
 				PDFTempUnitDropDown.SelectedIndex = 1;
 			}
@@ -52,7 +52,7 @@ namespace DraveFen.CustomControls
 
 			// A second sensor with NO_SCALE has no temperature unit. Its rated range is used as it
 			// is, with no unit conversion.
-			if(currentinfo.Sensors.Count > 1 && currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.NO_SCALE)
+			if(currentinfo.Sensors.Count > 1 && currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.USERDEFINED)
 			{
 				LowerYScaleValue.Minimum = (decimal)currentinfo.Sensors[1].LowerRated;
 				LowerYScaleValue.Maximum = (decimal)(currentinfo.Sensors[1].UpperRated - 1);
@@ -70,36 +70,36 @@ namespace DraveFen.CustomControls
 				// point.
 				LowerYScaleValue.Minimum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].LowerRated,
 					currentinfo.Sensors[0].MeasurementUnits, PDFTempUnitDropDown.SelectedIndex == 1
-					? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				LowerYScaleValue.Maximum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].UpperRated - 1,
 					currentinfo.Sensors[0].MeasurementUnits, PDFTempUnitDropDown.SelectedIndex == 1
-					? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				LowerYScaleValue.Value = 0M;
 				UpperYScaleValue.Minimum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].LowerRated + 1,
 					currentinfo.Sensors[0].MeasurementUnits, PDFTempUnitDropDown.SelectedIndex == 1
-					? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				UpperYScaleValue.Maximum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].UpperRated,
 					currentinfo.Sensors[0].MeasurementUnits, PDFTempUnitDropDown.SelectedIndex == 1
-					? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				UpperYScaleValue.Value = 1M;
 			}
 			#endregion
 			#region Scale Y Settings
-			if (currentinfo.PDFInfo.ChartYAxisScaling.HasFlag(PDF_CHART_SCALING.SCALE_BY_SENSOR))
+			if (currentinfo.PDFInfo.ChartYAxisScaling.HasFlag(PDF_CHART_SCALING.SENSORRANGE))
 			{
 				SensorScaleYRadio.CheckState = System.Windows.Forms.CheckState.Checked;
 			}
-			else if (currentinfo.PDFInfo.ChartYAxisScaling.HasFlag(PDF_CHART_SCALING.SCALE_BY_CUSTOM))
+			else if (currentinfo.PDFInfo.ChartYAxisScaling.HasFlag(PDF_CHART_SCALING.CUSTOMRANGE))
 			{
 				CustomScaleYRadio.CheckState = System.Windows.Forms.CheckState.Checked;
 				double UpperScaleValue = Functions.UpdateTemperature(currentinfo.PDFInfo.ChartYAxisMax, currentinfo.Sensors[0].MeasurementUnits,
-						PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+						PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				double LowerScaleValue = Functions.UpdateTemperature(currentinfo.PDFInfo.ChartYAxisMin, currentinfo.Sensors[0].MeasurementUnits,
-								PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+								PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 
                 // For a unitless second sensor, the stored axis limits are taken raw and the
                 // converted values above are discarded.
-                if(currentinfo.Sensors.Count > 1 && currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.NO_SCALE)
+                if(currentinfo.Sensors.Count > 1 && currentinfo.Sensors[1].MeasurementUnits == SENSOR_SCALE.USERDEFINED)
                 {
 					UpperScaleValue = currentinfo.PDFInfo.ChartYAxisMax;
 					LowerScaleValue = currentinfo.PDFInfo.ChartYAxisMin;
@@ -141,8 +141,8 @@ namespace DraveFen.CustomControls
 			#endregion
 
 			#region File Control
-			GeneratePDFCheckbox.Checked = currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.FILE_AUTO_GEN_PDF);
-			GenerateLTDCheckbox.Checked = currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.ALLOW_Q_LINK_DOWNLOAD);
+			GeneratePDFCheckbox.Checked = currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.PDF);
+			GenerateLTDCheckbox.Checked = currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.LTD);
 			
             //LT-801 readers can always generate LTD files
             if(currentinfo.DeviceType == DEVICE_TYPE.LT_801 && currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LTEXCEL_READER))
@@ -152,14 +152,14 @@ namespace DraveFen.CustomControls
             }
 			#endregion
 			#region File Content
-			PDFShowUpperLine.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.SHOW_UPPER_LINE);
-			PDFShowLowerLine.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.SHOW_LOWER_LINE);
-			DataListCheckBox.Checked = currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.DATA_LIST);
-			PDFYAxisGrid.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.SHOW_VAXIS_GRID);
-			PDFXAxisGrid.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.SHOW_HAXIS_GRID);
+			PDFShowUpperLine.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.UPPER_ALARM_LINE);
+			PDFShowLowerLine.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.LOWER_ALARM_LINE);
+			DataListCheckBox.Checked = currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.DATALIST);
+			PDFYAxisGrid.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.YGRIDLINES);
+			PDFXAxisGrid.Checked = currentinfo.PDFInfo.ChartOptions.HasFlag(PDF_CHART_OPTIONS.XGRIDLINES);
 			#endregion
 			#region Date and Time Formatting
-			if(currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.USE_24H_FORMAT))
+			if(currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.CLOCK24HOUR))
 			{
 				TimeFormat24Hour.CheckState = System.Windows.Forms.CheckState.Checked;
 			}
@@ -167,7 +167,7 @@ namespace DraveFen.CustomControls
 			{
 				TimeFormat12Hour.CheckState = System.Windows.Forms.CheckState.Checked;
 			}
-			if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.USE_MMDD_FORMAT))
+			if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.MONTHFIRST))
 			{
 				DateFormatMonth.CheckState = System.Windows.Forms.CheckState.Checked;
 			}
@@ -261,7 +261,7 @@ namespace DraveFen.CustomControls
 
 			// Outside profile mode, the language can be changed only if the device reports
 			// SET_PDF_LANGUAGE.
-			if (!profile && !currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.SET_PDF_LANGUAGE))
+			if (!profile && !currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CAN_PDF_LANGUAGE))
 			{
 				PDFLangDropDown.Enabled = false;
 			}
@@ -272,13 +272,13 @@ namespace DraveFen.CustomControls
 			#endregion
 			#endregion
 			#region Time Zone
-			if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.IS_USRIC_PROFILE))
+			if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.USBLT_ADV_OPTIONS_1))
 			{
 				// An LT_835 keeps its time zone controls editable even when the configuration is
 				// locked. Other locked devices fall through to the else branch.
 				if (!configLocked || currentinfo.DeviceType == DEVICE_TYPE.LT_835)
 				{
-					if (currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.ALLOW_LOCAL_TIME_ZONE))
+					if (currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.PDF_IS_CONFIG_TZ))
 					{
 						// With the local time zone flag set, the zone comes from the PC, so the
 						// manual drop-down is disabled.
@@ -302,7 +302,7 @@ namespace DraveFen.CustomControls
 				PDFMKTValue.Visible = true;
 				PDFShowMKT.Visible = true;
 				
-				if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.SHOW_MKT_VALUE))
+				if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.CALCULATEMKT))
 				{
 					PDFShowMKT.Checked = true;
 				}
@@ -323,7 +323,7 @@ namespace DraveFen.CustomControls
 					PDFMKTValue.Text = ((double)currentinfo.PDFInfo.MKTDeltaH / 1000).ToString();
 				}
 
-				if (currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.FILE_AUTO_GEN_CSV))
+				if (currentinfo.PDFInfo.FileControl.HasFlag(USB_FILE_CONTROL.CSV))
 				{
 					GenerateCSVCheckbox.Checked = true;
 				}
@@ -349,7 +349,7 @@ namespace DraveFen.CustomControls
 		{
 			// The code page is changed only when a language is selected and the device accepts a
 			// PDF language.
-			if (currentinfo != null && PDFLangDropDown.SelectedIndex >= 0 && currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.SET_PDF_LANGUAGE))
+			if (currentinfo != null && PDFLangDropDown.SelectedIndex >= 0 && currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CAN_PDF_LANGUAGE))
 			{
 				if ((PDF_LANGUAGE)PDFLangDropDown.SelectedItem.Value == PDF_LANGUAGE.RUSSIAN)
 				{
@@ -373,36 +373,36 @@ namespace DraveFen.CustomControls
 				return;
 			// Unit changes do nothing to the scale when the second sensor is unitless, because
 			// those limits carry no temperature unit.
-			if(currentinfo.Sensors.Count < 2 || currentinfo.Sensors[1].MeasurementUnits != SENSOR_SCALE.NO_SCALE)
+			if(currentinfo.Sensors.Count < 2 || currentinfo.Sensors[1].MeasurementUnits != SENSOR_SCALE.USERDEFINED)
 			{ 
 				// SelectedIndex already holds the new unit, so the old unit is the other one.
 				// Switching to index 1 converts the shown limits from the index 0 unit into the
 				// index 1 unit.
 				decimal CurrentUpperLimit = (decimal)Functions.UpdateTemperature((double)UpperYScaleValue.Value,
-						PDFTempUnitDropDown.SelectedIndex == 0 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C,
-						PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+						PDFTempUnitDropDown.SelectedIndex == 0 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS,
+						PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 
 				decimal CurrentLowerLimit = (decimal)Functions.UpdateTemperature((double)LowerYScaleValue.Value,
-					PDFTempUnitDropDown.SelectedIndex == 0 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C,
-					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					PDFTempUnitDropDown.SelectedIndex == 0 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS,
+					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 
 				// The values are parked at 0 and 1 before Minimum and Maximum change. The
 				// converted limits are then clamped to the new range and written back.
 				LowerYScaleValue.Value = 0;
 				LowerYScaleValue.Minimum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].LowerRated,
 							currentinfo.Sensors[0].MeasurementUnits,
-							PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+							PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				LowerYScaleValue.Maximum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].UpperRated - 1,
 					currentinfo.Sensors[0].MeasurementUnits,
-					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 
 				UpperYScaleValue.Value = 1;
 				UpperYScaleValue.Minimum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].LowerRated + 1,
 							currentinfo.Sensors[0].MeasurementUnits,
-							PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+							PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 				UpperYScaleValue.Maximum = (decimal)Functions.UpdateTemperature(currentinfo.Sensors[0].UpperRated,
 					currentinfo.Sensors[0].MeasurementUnits,
-					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.USER_SCALE_F : SENSOR_SCALE.USER_SCALE_C);
+					PDFTempUnitDropDown.SelectedIndex == 1 ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
 
 				if (CurrentLowerLimit < LowerYScaleValue.Minimum)
 				{
@@ -502,7 +502,7 @@ namespace DraveFen.CustomControls
 					ScaleYGroupBox.Enabled = true;
 
 					PDFLocalTZCheck.Enabled = (!configLocked || currentinfo.DeviceType == DEVICE_TYPE.LT_835);
-					if (!profile && currentinfo.PDFInfo != null && !currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.SET_PDF_LANGUAGE))
+					if (!profile && currentinfo.PDFInfo != null && !currentinfo.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CAN_PDF_LANGUAGE))
 					{
 						PDFLangDropDown.Enabled = false;
 					}
@@ -528,7 +528,7 @@ namespace DraveFen.CustomControls
                     PDFLangDropDown.Enabled = false;
 				}
 
-				if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_ENABLE_CSV_EXPORT))
+				if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_CSV_OPTIONS))
 				{
 					// A CSV and a PDF data list are exclusive. Turning on the CSV clears and
 					// disables the data list.

@@ -189,11 +189,11 @@ namespace DraveFen.CustomControls
                     inupdate = true;
                     if (profile)
                     {
-                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK);
+                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK);
                     }
                     else
                     {
-                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_OPEN);
+                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.OPEN);
                     }
 
                     inupdate = false;
@@ -230,9 +230,9 @@ namespace DraveFen.CustomControls
 
                 // Devices whose settings are not version 2 only get WPA-PSK. The method is locked
                 // to it and the password field is hidden.
-                if (currentinfo.NetworkInfo.WifiSettingsVersion != DraveFen.SDK.DraveFenIO.WIFI_SETTINGS_VERSION.LTWIFI_SETTINGS_VERSION_2)
+                if (currentinfo.NetworkInfo.WifiSettingsVersion != DraveFen.SDK.DraveFenIO.WIFI_SETTINGS_VERSION.V2)
                 {
-                    SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK);
+                    SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK);
                     AuthMethodDD.Enabled = false;
                     WifiPasswordLabel.Visible = false;
                     WifiPasswordBox.Visible = false;
@@ -263,15 +263,15 @@ namespace DraveFen.CustomControls
             // Dropdown index order: 0 is WPA-PSK, 1 is WPA2 Enterprise, 2 is EAP, and 3 is used
             // for every other method. The selection handler and WifiSettigsEmpty depend on this
             // order.
-            if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_EAP)
+            if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.OPEN)
             {
                 AuthMethodDD.SelectedIndex = 2;
             }
-            else if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK)
+            else if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK)
             {
                 AuthMethodDD.SelectedIndex = 0;
             }
-            else if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA2_ENT)
+            else if (AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_EAP_PEAP)
             {
                 AuthMethodDD.SelectedIndex = 1;
             }
@@ -288,7 +288,7 @@ namespace DraveFen.CustomControls
             {
                 SetAuthMethodDropdown(currentinfo.NetworkInfo.WPASettings[0].AuthMethod);
                 WifiSSID.Text = currentinfo.NetworkInfo.WPASettings[0].SSID;
-                if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK)
+                if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK)
                 {
                     AuthMethodDD.SelectedIndex = 0;
                     WifiPasswordLabel.Visible = true;
@@ -315,13 +315,13 @@ namespace DraveFen.CustomControls
                         WpaPskBytes = new byte[32];
                     }
                 }
-                else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA2_ENT)
+                else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_EAP_PEAP)
                 {
                     AuthMethodDD.SelectedIndex = 1;
                     EnterpriseUsernameBox.Text = currentinfo.NetworkInfo.WPASettings[0].Username;
                     EnterprisePasswordBox.Text = currentinfo.NetworkInfo.WPASettings[0].Password;
                 }
-                else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_EAP)
+                else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.OPEN)
                 {
                     AuthMethodDD.SelectedIndex = 2;
                 }
@@ -332,7 +332,7 @@ namespace DraveFen.CustomControls
             }
             else
             {
-                SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK);
+                SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK);
                 WifiPasswordLabel.Visible = true;
                 WifiPasswordBox.Visible = true;
             }
@@ -362,7 +362,7 @@ namespace DraveFen.CustomControls
                         WifiSelectDD.Items.Add(new Telerik.WinControls.UI.RadListDataItem(wpasetting.SSID));
                     }
                     WifiSSID.Text = selectpreload;
-                    if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK)
+                    if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK)
                     {
                         if (currentinfo.NetworkInfo.PasswordEmpty() && currentinfo.NetworkInfo.WpaPskEmpty())
                         {
@@ -382,7 +382,7 @@ namespace DraveFen.CustomControls
                             WifiPasswordBox.Text = "**********";
                         }
                     }
-                    else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA2_ENT)
+                    else if (currentinfo.NetworkInfo.WPASettings[0].AuthMethod == DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_EAP_PEAP)
                     {
                         EnterpriseUsernameBox.Text = currentinfo.NetworkInfo.WPASettings[0].Username;
                         EnterprisePasswordBox.Text = currentinfo.NetworkInfo.WPASettings[0].Password;
@@ -490,7 +490,7 @@ namespace DraveFen.CustomControls
                         }
                         else
                         {
-                            SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK);
+                            SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK);
                             WifiPasswordBox.Text = "";
                             WpaPskBytes = new byte[32];
                             EnterpriseUsernameBox.Text = "";
@@ -499,7 +499,7 @@ namespace DraveFen.CustomControls
                     }
                     else if (WifiSelectDD.Items[WifiSelectDD.SelectedIndex].ToString() == DraveFen.CustomControls.Resources.Resources.WifiUnchangedDD && !scanssids)
                     {
-                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.LTI_WIFI_WPA_PSK);
+                        SetAuthMethodDropdown(DraveFen.SDK.DraveFenIO.WIFI_AUTH_METHOD.WPA_PSK);
                         WifiSSID.Text = "";
                         WifiPasswordBox.Text = "";
                         WpaPskBytes = new byte[32];
@@ -542,9 +542,9 @@ namespace DraveFen.CustomControls
 
             for (int i = 0; i < currentinfo.AlertControl2.Length; i++)
             {
-                if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.ENABLED))
+                if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                 {
-                    if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.UPPER_LIMIT))
+                    if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                     {
                         // Only thresholds strictly between 0.05 and 99.95 are taken, and only
                         // while the box still holds its default. This means the first matching
@@ -554,9 +554,9 @@ namespace DraveFen.CustomControls
                             UhadoUpperValue.Value = Functions.BoundValues(UhadoUpperValue, currentinfo.AlertThreshold2[i]);
                         }
                         UhadoUpperCheck.Checked = true;
-                        if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.USE_DURATION))
+                        if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                         {
-                            if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.CONSECUTIVE))
+                            if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC))
                             {
                                 UhadoUpperConsecCheck.Checked = true;
                                 // The stored delay is one less than the count shown. For example,
@@ -577,9 +577,9 @@ namespace DraveFen.CustomControls
                             UhadoLowerValue.Value = Functions.BoundValues(UhadoLowerValue, currentinfo.AlertThreshold2[i]);
                         }
                         UhadoLowerCheck.Checked = true;
-                        if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.USE_DURATION))
+                        if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                         {
-                            if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.CONSECUTIVE))
+                            if (currentinfo.AlertControl2[i].HasFlag(DraveFen.SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC))
                             {
                                 UhadoLowerConsecCheck.Checked = true;
                                 UhadoLowerConsecCount.Value = Functions.BoundValues(UhadoLowerConsecCount, currentinfo.AlertDelay2[i] + 1);

@@ -16,19 +16,19 @@ public partial class AlarmTabsData : UserControl
            // SetAdvancedAlarms and SetBasicAlarms both write Sensors[0]: its flags, alert limits
            // and delays. Whichever runs last determines the stored values.
            if (this.IndicateActiveCheckAdv.Checked)
-           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED; }
+           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.SHOW_ACTIVE; }
            else
-           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERTED; }
+           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.SHOW_ACTIVE; }
 
            if (this.LeaveEnabledCheckAdv.Checked)
-           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_LATCHED; }
            else
-           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERT_LATCHED; }
 
            if (this.ClearAlertCheckAdv.Checked)
-           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED_CLEARED; }
+           { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_CLEAR; }
            else
-           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERTED_CLEARED; }
+           { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERT_CLEAR; }
 
            DraveFenInfo.Sensors[0].UpperAlert = (double)this.HighAdvancedAlarm.Value;
 
@@ -70,76 +70,76 @@ public partial class AlarmTabsData : UserControl
            // their previous state.
            if (!this.InstantAdvLowAlarm.Checked)
            {
-               DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.EXTENDED_ALERTED;
+               DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.LO_ALERT_TRIGGER;
            }
            else
            {
-               DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.EXTENDED_ALERTED;
+               DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.LO_ALERT_TRIGGER;
 
                if (this.ConsecutiveLowCheck.Checked)
-               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.EXTENDED_ALERTED_CONSECUTIVE; }
+               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.CONSEC_ALERT_LOWER; }
                else
-               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.EXTENDED_ALERTED_CONSECUTIVE; }
+               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.CONSEC_ALERT_LOWER; }
 
                if (this.AccumulativeLowCheck.Checked)
-               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.EXTENDED_ALERTED_CUMULATIVE; }
+               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ACCUM_ALERT_LOWER; }
                else
-               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.EXTENDED_ALERTED_CUMULATIVE; }
+               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ACCUM_ALERT_LOWER; }
            }
 
            // This follows the same pattern for the high side: the consecutive and non-consecutive
            // sub-flags change only while ALERT_DELAY_EXTENDED is being set.
            if (!this.InstantAdvHighAlarm.Checked)
            {
-               DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERT_DELAY_EXTENDED;
+               DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.HI_ALERT_TRIGGER;
            }
            else
            {
-               DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_DELAY_EXTENDED;
+               DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.HI_ALERT_TRIGGER;
 
                if (this.ConsecutiveHighCheck.Checked)
-               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.CONSECUTIVE_DELAYED_ALERT; }
+               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.CONSEC_ALERT_UPPER; }
                else
-               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.CONSECUTIVE_DELAYED_ALERT; }
+               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.CONSEC_ALERT_UPPER; }
 
                if (this.AccumulativeHighCheck.Checked)
-               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.NON_CONSECUTIVE_ALERT_DELAY; }
+               { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ACCUM_ALERT_UPPER; }
                else
-               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.NON_CONSECUTIVE_ALERT_DELAY; }
+               { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ACCUM_ALERT_UPPER; }
            }
        }
 
     private void SetBasicAlarms(ref ProductInfo DraveFenInfo)
     {
       if (this.IndicateActiveCheckTemp.Checked)
-      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED; }
+      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.SHOW_ACTIVE; }
       else
-      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED; }
+      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.SHOW_ACTIVE; }
 
       if (this.AlarmIndicateCheckTemp.Checked)
-      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.LOG_ALERTED; }
+      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.SHOW_ALERT; }
       else
-      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.LOG_ALERTED; }
+      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.SHOW_ALERT; }
 
       // Two-sensor products, and the humidity model, take separate upper and lower checkboxes.
       // Every other product sets or clears both directions together based on the log-alert
       // checkbox.
-      if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.BULB_HYGRO_TEMP) || DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TEMP_HUM) || DraveFenInfo.DeviceModel == DEVICE_TYPE.HumidityData)
+      if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR) || DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR) || DraveFenInfo.DeviceModel == DEVICE_TYPE.HAXO8)
       {
         if (this.AlarmUpperAdvCheck.Checked)
-        { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_UPPER_SENSOR; }
+        { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.HI_ALERT_TRIGGER; }
         else
-        { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_UPPER_SENSOR; }
+        { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.HI_ALERT_TRIGGER; }
 
         if (this.AlarmLowerAdvCheck.Checked)
-        { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_LOWER_SENSOR; }
+        { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.LO_ALERT_TRIGGER; }
         else
-        { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.ALERT_LOWER_SENSOR; }
+        { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS)~(int)SENSOR_FLAGS.LO_ALERT_TRIGGER; }
       }
       else if (this.AlarmIndicateCheckTemp.Checked)
-      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_UPPER_SENSOR | SENSOR_FLAGS.ALERT_LOWER_SENSOR; }
+      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.HI_ALERT_TRIGGER | SENSOR_FLAGS.LO_ALERT_TRIGGER; }
       else
-      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(SENSOR_FLAGS.ALERT_UPPER_SENSOR | SENSOR_FLAGS.ALERT_LOWER_SENSOR); }
+      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(SENSOR_FLAGS.HI_ALERT_TRIGGER | SENSOR_FLAGS.LO_ALERT_TRIGGER); }
 
       if (this.ConsecutiveCheckTemp.Checked)
       { DraveFenInfo.Sensors[0].ConsecutiveAlertDelay = (ushort) (this.ConsecutiveCountTemp.Value - 1M); }
@@ -152,14 +152,14 @@ public partial class AlarmTabsData : UserControl
       { DraveFenInfo.Sensors[0].NonConsecutiveAlertDelay = 0; }
 
       if (this.LeaveEnabledCheckTemp.Checked)
-      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_LATCHED; }
       else
-      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_LATCHED; }
 
       if (this.ClearAlertCheckTemp.Checked)
-      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERTED_CLEARED; }
+      { DraveFenInfo.Sensors[0].SensorFlags |= SENSOR_FLAGS.ALERT_CLEAR; }
       else
-      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED_CLEARED; }
+      { DraveFenInfo.Sensors[0].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_CLEAR; }
 
       DraveFenInfo.Sensors[0].UpperAlert = (double) this.HighTempAlarm.Value;
 
@@ -189,19 +189,19 @@ public partial class AlarmTabsData : UserControl
     private void SetHumidityAlarms(ref ProductInfo DraveFenInfo)
     {
       if (this.IndicateActiveCheckHum.Checked)
-      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERTED; }
+      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.SHOW_ACTIVE; }
       else
-      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED; }
+      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.SHOW_ACTIVE; }
 
       if (this.AlarmUpperHumCheck.Checked)
-      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERT_UPPER_SENSOR; }
+      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.HI_ALERT_TRIGGER; }
       else
-      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_UPPER_SENSOR; }
+      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.HI_ALERT_TRIGGER; }
 
       if (this.AlarmLowerHumCheck.Checked)
-      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERT_LOWER_SENSOR; }
+      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.LO_ALERT_TRIGGER; }
       else
-      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_LOWER_SENSOR; }
+      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.LO_ALERT_TRIGGER; }
 
       if (this.ConsecutiveCheckHum.Checked)
       { DraveFenInfo.Sensors[1].ConsecutiveAlertDelay = (ushort) (this.ConsecutiveCountHum.Value - 1M); }
@@ -214,14 +214,14 @@ public partial class AlarmTabsData : UserControl
       { DraveFenInfo.Sensors[1].NonConsecutiveAlertDelay = 0; }
 
       if (this.LeaveEnabledCheckHum.Checked)
-      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERT_LATCHED; }
       else
-      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED_LEAVE_ENABLED; }
+      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_LATCHED; }
 
       if (this.ClearAlertCheckHum.Checked)
-      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERTED_CLEARED; }
+      { DraveFenInfo.Sensors[1].SensorFlags |= SENSOR_FLAGS.ALERT_CLEAR; }
       else
-      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERTED_CLEARED; }
+      { DraveFenInfo.Sensors[1].SensorFlags &= (SENSOR_FLAGS) ~(int) SENSOR_FLAGS.ALERT_CLEAR; }
 
       DraveFenInfo.Sensors[1].UpperAlert = (double) this.HighHumAlarm.Value;
       DraveFenInfo.Sensors[1].LowerAlert = (double) this.LowHumAlarm.Value;
@@ -237,19 +237,19 @@ public partial class AlarmTabsData : UserControl
 
                 // Set or clear beeper depending on whether the product supports it
                 // and its checked state.
-                if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.CONFIG) && this.TridBeeper.Checked)
+                if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) && this.TridBeeper.Checked)
         {
           // The beeper bit is kept the same in both alert-control entries.
-          DraveFenInfo.AlertControl[0] |= ALERT_CONTROL.BEEPER;
-          DraveFenInfo.AlertControl[1] |= ALERT_CONTROL.BEEPER;
+          DraveFenInfo.AlertControl[0] |= ALERT_CONTROL.ENABLE_BEEPER;
+          DraveFenInfo.AlertControl[1] |= ALERT_CONTROL.ENABLE_BEEPER;
         }
         else
         {
-          DraveFenInfo.AlertControl[0] &= ~ALERT_CONTROL.BEEPER;
-          DraveFenInfo.AlertControl[1] &= ~ALERT_CONTROL.BEEPER;
+          DraveFenInfo.AlertControl[0] &= ~ALERT_CONTROL.ENABLE_BEEPER;
+          DraveFenInfo.AlertControl[1] &= ~ALERT_CONTROL.ENABLE_BEEPER;
           // The beeper is cleared either because it is unchecked or because the product lacks
           // CONFIG. A warning is added only in the second case, when the user asked for it.
-          if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.CONFIG) && this.TridBeeper.Checked)
+          if (!DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED) && this.TridBeeper.Checked)
           {
             // Warnings are joined into one comma-separated string. A separator is added only when
             // earlier text exists.
@@ -263,82 +263,82 @@ public partial class AlarmTabsData : UserControl
 
         // Set or clear QuickStart depending on whether the product supports it
         // and its checked state
-        if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.CONFIG))
+        if (DraveFenInfo.DAControl.HasFlag(DACONTROL_FLAGS.BEEPER_INSTALLED))
         {
           if (this.TridQuickStart.Checked)
-          { DraveFenInfo.DAControl |= DACONTROL_FLAGS.QUICKSTART; }
+          { DraveFenInfo.DAControl |= DACONTROL_FLAGS.QUICKSTARTSTOP; }
           else
-          { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.QUICKSTART; }
+          { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.QUICKSTARTSTOP; }
         }
 
         if (this.DisplayUnitSelect.SelectedIndex == 1)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.UNITS_FAHRENHEIT; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.DISPLAY_FAHRENHEIT; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.UNITS_FAHRENHEIT; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.DISPLAY_FAHRENHEIT; }
 
         if (this.TridClearCheck.Checked)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.STURDYMARK_CLEARED; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.MASTER_ALARM_CLEAR; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.STURDYMARK_CLEARED; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.MASTER_ALARM_CLEAR; }
 
         if (this.TridLatchCheck.Checked)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.STURDYMARK_LATCHED; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.MASTER_ALARM_LATCH; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.STURDYMARK_LATCHED; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.MASTER_ALARM_LATCH; }
 
         if (this.TridPowerSaveCheck.Checked)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.POWERSAVE; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.POWER_SAVE; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.POWERSAVE; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.POWER_SAVE; }
 
         // Here && binds tighter than ||. Summary mode is left as it is only when a profile is
         // being applied, the current device type is one of the four Ht4000 conversion variants,
         // and the product has TOTAL_SUM_TIME. In every other case the checkbox is written.
-        if (!this.profile || this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000CToF && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000FToC && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000Percent && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000PercentT || !DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TOTAL_SUM_TIME))
+        if (!this.profile || this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000CToF && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000FToC && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000Percent && this.currentinfo.DeviceType != DEVICE_TYPE.Ht4000PercentT || !DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
         {
           if (this.TridSummaryCheck.Checked)
-          { DraveFenInfo.DAControl |= DACONTROL_FLAGS.SUMMARY_MODE; }
+          { DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS; }
           else
-          { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SUMMARY_MODE; }
+          { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS; }
         }
 
         if (this.TridStartCheck.Checked)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.STARTMODE_AUTO; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.ENABLE_RESTART; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.STARTMODE_AUTO; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.ENABLE_RESTART; }
 
         if (this.TridStopCheck.Checked)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.REALSTOP_NORMAL; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.ENABLE_STOP; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.REALSTOP_NORMAL; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.ENABLE_STOP; }
 
         if (this.TridMinMaxCheck.Checked)
-        { DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.MIN_MAX_RESET_BUTTON; }
+        { DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.CAN_RESET_MINMAX; }
         else
-        { DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.MIN_MAX_RESET_BUTTON; }
+        { DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.CAN_RESET_MINMAX; }
 
         // The paused count is split into the four PAUSED_COUNT_STORED bits as a binary number,
         // highest bit first, and each step subtracts what it stored. For example, 13 sets the 8, 4
         // and 1 bits (13 - 8 = 5, 5 - 4 = 1, 1 - 0 = 1) and clears the 2 bit.
         int num = (int) this.TridPausedCount.Value;
         if (num > 7)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSED_COUNT_STORED_8; num -= 8; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_8LOG; num -= 8; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSED_COUNT_STORED_8; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSE_8LOG; }
 
         if (num > 3)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSED_COUNT_STORED_4; num -= 4; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_4LOG; num -= 4; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSED_COUNT_STORED_4; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSE_4LOG; }
 
         if (num > 1)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSED_COUNT_STORED_2; num -= 2; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_2LOG; num -= 2; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSED_COUNT_STORED_2; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSE_2LOG; }
         if (num > 0)
-        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSED_COUNT_STORED_1; }
+        { DraveFenInfo.DAControl |= DACONTROL_FLAGS.PAUSE_1LOG; }
         else
-        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSED_COUNT_STORED_1; }
+        { DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.PAUSE_1LOG; }
 
                 // Probe settings are saved only on the non-HT4000 path, after all control flags
                 // have been written.
@@ -351,7 +351,7 @@ public partial class AlarmTabsData : UserControl
       // This clears bit 0 and sets bit 7 of ProbeStatus. It runs when the probe is left unchanged,
       // under branding 1, or when the product has no smart sensor. The smart and standard branches
       // below can still overwrite it when branding is not 1.
-      if (ProbeLeaveUnchangedRadioButton.IsChecked || this.branding == 1 || !DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SMART_SENSOR))
+      if (ProbeLeaveUnchangedRadioButton.IsChecked || this.branding == 1 || !DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_SMART_PROBE))
       {
         DraveFenInfo.ProbeStatus &= 254;
         DraveFenInfo.ProbeStatus |= 128;
@@ -360,7 +360,7 @@ public partial class AlarmTabsData : UserControl
       {
         if (SmartProbeRadioButton.IsChecked)
         {
-          if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SMART_SENSOR))
+          if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_SMART_PROBE))
           {
             // This clears bit 7 and sets bit 0, which is the opposite state of the block above.
             DraveFenInfo.ProbeStatus &= 127;
@@ -387,7 +387,7 @@ public partial class AlarmTabsData : UserControl
 
     private void SetAdditionalFeatures(ref ProductInfo DraveFenInfo, ref string WarningText)
     {
-      if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.DAY_ALARM))
+      if (DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.HAS_EXTRA_FEATURES))
       {
         // The hour and minute are taken from the picker as two-digit 24-hour strings and converted
         // to bytes.
@@ -421,9 +421,9 @@ public partial class AlarmTabsData : UserControl
             // configTRED chooses which one of the two display flags this path drives. The other
             // flag is left untouched.
             if (this.configTRED)
-              DraveFenInfo.DAControl |= DACONTROL_FLAGS.TOTAL_ROLLING_ENABLED;
+              DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS_USB;
             else
-              DraveFenInfo.DAControl |= DACONTROL_FLAGS.TARGET_AREA;
+              DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS;
             // This warning applies only while a profile is being applied and the device type
             // cannot show summed days.
             if (this.applyProfile && !Functions.CanTotalSumDays(DraveFenInfo.DeviceType) && this.ShowDaysRadio.CheckState == CheckState.Checked)
@@ -455,9 +455,9 @@ public partial class AlarmTabsData : UserControl
           else
           {
                         if (this.configTRED)
-                            DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.TOTAL_ROLLING_ENABLED;
+                            DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS_USB;
             else
-              DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.TARGET_AREA;
+              DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS;
             DraveFenInfo.LCDCustomChars[0] = byte.MaxValue;
             DraveFenInfo.LCDCustomChars[1] = byte.MaxValue;
           }
@@ -466,13 +466,13 @@ public partial class AlarmTabsData : UserControl
       {
         if (this.TextDisplayCheck.Checked)
         {
-          DraveFenInfo.DAControl |= DACONTROL_FLAGS.TOTAL_ROLLING_ENABLED;
-          DraveFenInfo.DAControl |= DACONTROL_FLAGS.TARGET_AREA;
+          DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS_USB;
+          DraveFenInfo.DAControl |= DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS;
         }
         else
         {
-          DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.TOTAL_ROLLING_ENABLED;
-          DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.TARGET_AREA;
+          DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS_USB;
+          DraveFenInfo.DAControl &= ~DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS;
         }
         if (this.ShowFreezerRadio.CheckState == CheckState.Checked || this.ShowFridgeRadio.CheckState == CheckState.Checked)
         {

@@ -33,54 +33,54 @@ namespace DraveFen.CustomControls
             DraveFenInfo.AlertThreshold[1] = DraveFenInfo.Sensors[0].LowerAlert;
 
             // high temperature alarm
-            DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.AlarmMode0;
+            DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM;
             if (TridHighAlarmCheck.Checked == false)
-                DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled;
+                DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
             else
             {
-                DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled;
+                DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
                 if (TridHighDelayedCheck.Checked)
-                    DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled;
+                    DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
                 else
-                    DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled;
+                    DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
 
                 // make sure switch is on for multisample logging
                 if (DraveFenInfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTRIDMULTISAMPLE)
                 {
                     // On multisample devices DelayWhenBelow is always the inverse of
                     // DelayedAlarmEnabled for an enabled alarm.
-                    if (DraveFenInfo.AlertControl[0].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled))
-                        DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.DelayWhenBelow;
+                    if (DraveFenInfo.AlertControl[0].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
+                        DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_INSTANT;
                     else
-                        DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.DelayWhenBelow;
+                        DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_INSTANT;
                 }
             }
             // The delay type is applied whether or not the alarm is enabled, so it is kept even
             // while the alarm is off.
             if (HighDelayType.SelectedIndex == 1)
-                DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.CumulativeDelay;
+                DraveFenInfo.AlertControl[0] |= SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
             else
-                DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.CumulativeDelay;
+                DraveFenInfo.AlertControl[0] &= ~SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
 
             // low temperature alarm
-            DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.AlarmMode0;
+            DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM;
             if (TridLowAlarmCheck.Checked == false)
-                DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled;
+                DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
             else
             {
-                DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled;
+                DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT;
                 if (TridLowDelayedCheck.Checked)
-                    DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled;
+                    DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
                 else
-                    DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled;
+                    DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY;
 
                 // make sure switch is on for multisample logging
                 if (DraveFenInfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTRIDMULTISAMPLE)
                 {
-                    if (DraveFenInfo.AlertControl[1].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.DelayedAlarmEnabled))
-                        DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.DelayWhenBelow;
+                    if (DraveFenInfo.AlertControl[1].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
+                        DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.ENABLE_INSTANT;
                     else
-                        DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.DelayWhenBelow;
+                        DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.ENABLE_INSTANT;
                 }
             }
 
@@ -94,9 +94,9 @@ namespace DraveFen.CustomControls
             // This runs after the clearing loop, which only touches slots from index 2, so slot 1
             // is unaffected by it.
             if (LowDelayType.SelectedIndex == 1)
-                DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.CumulativeDelay;
+                DraveFenInfo.AlertControl[1] |= SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
             else
-                DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.CumulativeDelay;
+                DraveFenInfo.AlertControl[1] &= ~SDK.DraveFenIO.ALERT_CONTROL.DELAY_TYPE_CONSEC;
             // The counters hold a count starting at 1 and the device stores it one lower, so a
             // count of 5 is written as 4; a count of 0 would wrap to 65535 in the ushort.
             DraveFenInfo.AlertDelay[0] = (ushort)(HighDelayedCount.Value - 1);

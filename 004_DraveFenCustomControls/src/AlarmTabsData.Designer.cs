@@ -11,21 +11,21 @@ namespace DraveFen.CustomControls
         private int GetPauseDuration()
         {
             int PauseDuration = 0;
-            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DeviceButtonSelect)) PauseDuration++;
-            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DeviceButtonStop)) PauseDuration += 2;
-            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DeviceButtonStart)) PauseDuration += 4;
-            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DeviceButtonHold)) PauseDuration += 8;
+            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.PAUSE_1LOG)) PauseDuration++;
+            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.PAUSE_2LOG)) PauseDuration += 2;
+            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.PAUSE_4LOG)) PauseDuration += 4;
+            if (currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.PAUSE_8LOG)) PauseDuration += 8;
             return PauseDuration;
         }
         private void SetAdvancedFlags()
         {
-            TridClearCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.ClearFlags);
-            TridLatchCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.AlarmLatch);
-            TridPowerSaveCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.LowPowerMode);
-            TridSummaryCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SummaryRequired);
-            TridStopCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.EnhancedButtonStart);
+            TridClearCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.MASTER_ALARM_CLEAR);
+            TridLatchCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.MASTER_ALARM_LATCH);
+            TridPowerSaveCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.POWER_SAVE);
+            TridSummaryCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS);
+            TridStopCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.ENABLE_STOP);
             usricresetactive = true;
-            TridStartCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.InstantDelayReset);
+            TridStartCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.ENABLE_RESTART);
             usricresetactive = false;
             TridPausedCount.Value = GetPauseDuration();
             TridPausedCount_ValueChanged(null, null);
@@ -51,13 +51,13 @@ namespace DraveFen.CustomControls
             SundayTrigger.Checked = (currentinfo.DayAlarmControl & 0x80) > 0;
             if (Functions.USBWithDisplay(currentinfo.DeviceType))
             {
-                TextDisplayCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DualProgramOverride);
+                TextDisplayCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS_USB);
                 TridSummaryCheck.Checked = TextDisplayCheck.Checked;
             }
             else
             {
-                TextDisplayCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SummaryRequired);
-                TridSummaryCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SummaryRequired);
+                TextDisplayCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS);
+                TridSummaryCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS);
             }
             if (currentinfo.LCDCustomChars[0] == 'q')
             {
@@ -153,9 +153,9 @@ namespace DraveFen.CustomControls
         {
             if (Start == End)
             {
-                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.Celcius) { Start = -10; End = 40; }
-                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.Fahrenheit) { Start = 10; End = 110; }
-                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.Kelvin) { Start = 260; End = 320; }
+                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.CELSIUS) { Start = -10; End = 40; }
+                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT) { Start = 10; End = 110; }
+                if (ValueScale == SDK.DraveFenIO.SENSOR_SCALE.KELVIN) { Start = 260; End = 320; }
             }
             if (Start < currentinfo.Sensors[0].LowerRated) Start = currentinfo.Sensors[0].LowerRated;
             if (Start > currentinfo.Sensors[0].UpperRated) Start = currentinfo.Sensors[0].UpperRated;
@@ -177,7 +177,7 @@ namespace DraveFen.CustomControls
             USricLowerAlarmGroup.Controls.Clear();
             USricUpperAlarmGroup2.Controls.Clear();
             USricLowerAlarmGroup2.Controls.Clear();
-            if (currentinfo.ExtraFlags.HasFlag(SDK.DraveFenIO.EXTRA_FLAGS.USBFirmwareFeatures0604))
+            if (currentinfo.ExtraFlags.HasFlag(SDK.DraveFenIO.EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT))
             {
                 simpleusric = false;
                 int activeupper = 0;
@@ -191,9 +191,9 @@ namespace DraveFen.CustomControls
                 {
                     for (int i = 0; i < currentinfo.AlertControl.Length; i++)
                     { //for any flags actually used
-                        if (currentinfo.AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled))
+                        if (currentinfo.AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                         {
-                            if (currentinfo.AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                            if (currentinfo.AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                                 activeupper++;
                             else
                                 activelower++;
@@ -202,14 +202,14 @@ namespace DraveFen.CustomControls
                     }
                     for (int i = 0; i < currentinfo.AlertControl.Length; i++)
                     {
-                        if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.LT4000
-                            || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.Ao || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23 || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23AD)
+                        if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8
+                            || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8M || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRID16 || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTREL16)
                         {
                             if (i < 3) actualflag = 2 - i; else actualflag = i;
                         }
                         else
                             actualflag = i;
-                        if (currentinfo.AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.CumulativeOnMinimumTime))
+                        if (currentinfo.AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                             secondalarmsfound = true;
                         AlarmConfig newalarm = new AlarmConfig(this, false, (int)currentinfo.MaxReadings);
                         newalarm.LogInterval = loginterval;
@@ -219,7 +219,7 @@ namespace DraveFen.CustomControls
                         newalarm.SetCurrentValues();
                         newalarm.SetAlarmLimits(currentinfo.Sensors[0].LowerRated, currentinfo.Sensors[0].UpperRated);
 
-                        if (currentinfo.AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                        if (currentinfo.AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                         {
                             newalarm.SetAlarmLimits(currentinfo.Sensors[0].LowerRated + 0.1, currentinfo.Sensors[0].UpperRated);
                             if (higheralarms.Count <= activeupper) higheralarms.Add(newalarm);
@@ -231,8 +231,8 @@ namespace DraveFen.CustomControls
                         }
                     }
                     if ((activeupper + activelower) > 0) firstalarmsfound = true;
-                    if (!(currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.LT4000
-                        || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.Ao || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23AD))
+                    if (!(currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8
+                        || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8M || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTREL16))
                         higheralarms.Reverse();
                     foreach (AlarmConfig alarmconfig in higheralarms)
                     {
@@ -244,9 +244,9 @@ namespace DraveFen.CustomControls
                     List<AlarmConfig> higheralarms2 = new List<AlarmConfig>();
                     for (int i = 0; i < currentinfo.Sensors[0].AlertControl.Length; i++)
                     { //for any flags actually used
-                        if (currentinfo.Sensors[0].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled))
+                        if (currentinfo.Sensors[0].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                         {
-                            if (currentinfo.Sensors[0].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                            if (currentinfo.Sensors[0].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                                 activeupper++;
                             else
                                 activelower++;
@@ -255,7 +255,7 @@ namespace DraveFen.CustomControls
                     for (int i = 0; i < currentinfo.Sensors[0].AlertControl.Length; i++)
                     {
                         actualflag = i;
-                        if (currentinfo.Sensors[0].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.CumulativeOnMinimumTime))
+                        if (currentinfo.Sensors[0].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                             secondalarmsfound = true;
                         AlarmConfig newalarm = new AlarmConfig(this, false, (int)currentinfo.MaxReadings);
                         newalarm.LogInterval = loginterval;
@@ -265,7 +265,7 @@ namespace DraveFen.CustomControls
                         newalarm.SetCurrentValues();
                         newalarm.SetAlarmLimits(currentinfo.Sensors[0].LowerRated, currentinfo.Sensors[0].UpperRated);
 
-                        if (currentinfo.Sensors[0].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                        if (currentinfo.Sensors[0].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                         {
                             newalarm.SetAlarmLimits(currentinfo.Sensors[0].LowerRated + 0.1, currentinfo.Sensors[0].UpperRated);
                             if (higheralarms.Count <= activeupper) higheralarms.Add(newalarm);
@@ -284,9 +284,9 @@ namespace DraveFen.CustomControls
                     }
                     for (int i = 0; i < currentinfo.Sensors[1].AlertControl.Length; i++)
                     { //for any flags actually used
-                        if (currentinfo.Sensors[1].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled))
+                        if (currentinfo.Sensors[1].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                         {
-                            if (currentinfo.Sensors[1].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                            if (currentinfo.Sensors[1].AlertControl[i].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                                 activeupper2++;
                             else
                                 activelower2++;
@@ -295,7 +295,7 @@ namespace DraveFen.CustomControls
                     for (int i = 0; i < currentinfo.Sensors[1].AlertControl.Length; i++)
                     {
                         actualflag = i;
-                        if (currentinfo.Sensors[1].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.CumulativeOnMinimumTime))
+                        if (currentinfo.Sensors[1].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_DELAY))
                             secondalarmsfound = true;
                         AlarmConfig newalarm = new AlarmConfig(this, false, (int)currentinfo.MaxReadings);
                         newalarm.LogInterval = loginterval;
@@ -305,7 +305,7 @@ namespace DraveFen.CustomControls
                         newalarm.SetCurrentValues();
                         newalarm.SetAlarmLimits(currentinfo.Sensors[1].LowerRated, currentinfo.Sensors[1].UpperRated);
 
-                        if (currentinfo.Sensors[1].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AboveAlarm))
+                        if (currentinfo.Sensors[1].AlertControl[actualflag].HasFlag(SDK.DraveFenIO.ALERT_CONTROL.UPPER_ALARM))
                         {
                             newalarm.SetAlarmLimits(currentinfo.Sensors[1].LowerRated + 0.1, currentinfo.Sensors[1].UpperRated);
                             if (higheralarms2.Count <= activeupper2) higheralarms2.Add(newalarm);
@@ -350,25 +350,25 @@ namespace DraveFen.CustomControls
 
             //some settings can be shown we need but not set automatically or on a 
             //device incapable of alarm firmware 6 or above
-            UsricClearCheck.Enabled = firstalarmsfound || currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SummaryRequired);
-            UsricLatchCheck.Enabled = firstalarmsfound && !secondalarmsfound || currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SummaryRequired);
-            UsricLatchCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.AlarmLatch);
+            UsricClearCheck.Enabled = firstalarmsfound || currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS);
+            UsricLatchCheck.Enabled = firstalarmsfound && !secondalarmsfound || currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_COUNT_SUMDAYS);
+            UsricLatchCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.MASTER_ALARM_LATCH);
 
-            UsricStopCheck.Checked = currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.StopOnAlarm);
-            UtridAlarmReview.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.AlarmReview);
-            IndicateActiveUsric.Checked = !currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.DontIndicateStatusLED);
+            UsricStopCheck.Checked = currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.STOPONUSB);
+            UtridAlarmReview.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.SHOW_THRESH_REVIEW);
+            IndicateActiveUsric.Checked = !currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.INHIBITOKLED);
             if (Functions.USBWithDisplay(currentinfo.DeviceType))
             {
                 IndicateActiveUsric.Checked = true;
             }
             usricresetactive = true;
-            UTridRestartCheck.Checked = currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.DontIndicateBatteryStatus);
+            UTridRestartCheck.Checked = currentinfo.LControl.HasFlag(SDK.DraveFenIO.LCONTROL.ALLOWRESTART);
             usricresetactive = false;
-            UsricClearCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.ClearFlags);
-            if (!currentinfo.ExtraFlags.HasFlag(SDK.DraveFenIO.EXTRA_FLAGS.USBFirmwareFeatures0604))
+            UsricClearCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.MASTER_ALARM_CLEAR);
+            if (!currentinfo.ExtraFlags.HasFlag(SDK.DraveFenIO.EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT))
             //These 2 should be left alone for 6.4 devices, boolean allow us to jump out the function that is coded for this
             { SetClearLatchDual(); }
-            UTridPowerSaveCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.LowPowerMode);
+            UTridPowerSaveCheck.Checked = currentinfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.POWER_SAVE);
             UTridPausedCount.Value = GetPauseDuration();
             UTridPauseCheck.Checked = (UTridPausedCount.Value > 0);
             UTridPausedCount_ValueChanged(null, null);
@@ -395,7 +395,7 @@ namespace DraveFen.CustomControls
             if (USricUpperAlarmGroup.Controls.Count == 1 && USricLowerAlarmGroup.Controls.Count < 4 && simpleusric == true)
             {
                 UsricUpperAlarmEnableLabel.Visible = true;
-                UsricUpperAlarmDelayLabel.Visible = ((AlarmConfig)USricUpperAlarmGroup.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled);
+                UsricUpperAlarmDelayLabel.Visible = ((AlarmConfig)USricUpperAlarmGroup.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT);
             }
             else
             {
@@ -405,7 +405,7 @@ namespace DraveFen.CustomControls
             if (USricLowerAlarmGroup.Controls.Count == 1 && USricUpperAlarmGroup.Controls.Count < 4 && simpleusric == true)
             {
                 UsricLowerAlarmEnableLabel.Visible = true;
-                UsricLowerAlarmDelayLabel.Visible = ((AlarmConfig)USricLowerAlarmGroup.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled);
+                UsricLowerAlarmDelayLabel.Visible = ((AlarmConfig)USricLowerAlarmGroup.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT);
             }
             else
             {
@@ -417,7 +417,7 @@ namespace DraveFen.CustomControls
                 if (USricUpperAlarmGroup2.Controls.Count == 1 && USricLowerAlarmGroup2.Controls.Count < 4 && simpleusric == true)
                 {
                     UsricUpperAlarmEnableLabel2.Visible = true;
-                    UsricUpperAlarmDelayLabel2.Visible = ((AlarmConfig)USricUpperAlarmGroup2.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled);
+                    UsricUpperAlarmDelayLabel2.Visible = ((AlarmConfig)USricUpperAlarmGroup2.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT);
                 }
                 else
                 {
@@ -427,7 +427,7 @@ namespace DraveFen.CustomControls
                 if (USricLowerAlarmGroup2.Controls.Count == 1 && USricUpperAlarmGroup2.Controls.Count < 4 && simpleusric == true)
                 {
                     UsricLowerAlarmEnableLabel2.Visible = true;
-                    UsricLowerAlarmDelayLabel2.Visible = ((AlarmConfig)USricLowerAlarmGroup2.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled);
+                    UsricLowerAlarmDelayLabel2.Visible = ((AlarmConfig)USricLowerAlarmGroup2.Controls[0]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT);
                 }
                 else
                 {
@@ -445,8 +445,8 @@ namespace DraveFen.CustomControls
             int unusedalarm = -1;
             bool addenabled = UpperCount + LowerCount < 6 && USricUpperAlarmGroup.Controls.Count < 5
                             && USricUpperAlarmGroup.Controls.Count + USricLowerAlarmGroup.Controls.Count < 7;
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.LT4000
-                            || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.Ao || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23AD)
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8
+                            || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8M || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTREL16)
             {
                 addenabled = USricUpperAlarmGroup.Controls.Count < 3;
             }
@@ -454,13 +454,13 @@ namespace DraveFen.CustomControls
             {
                 addenabled = USricUpperAlarmGroup.Controls.Count < 2;
             }
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23)
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRID16)
             {
                 addenabled = false;
             }
             for (int i = 0; i < USricUpperAlarmGroup.Controls.Count; i++)
             {
-                if (!((AlarmConfig)USricUpperAlarmGroup.Controls[i]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled))
+                if (!((AlarmConfig)USricUpperAlarmGroup.Controls[i]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                 {
                     unusedalarm = i;
                 }
@@ -484,8 +484,8 @@ namespace DraveFen.CustomControls
             unusedalarm = -1;
             addenabled = UpperCount + LowerCount < 6 && USricLowerAlarmGroup.Controls.Count < 5
                             && USricUpperAlarmGroup.Controls.Count + USricLowerAlarmGroup.Controls.Count < 7;
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.LT4000
-                        || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.Ao || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23AD)
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8
+                        || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRIC8M || currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.UTREL16)
             {
                 addenabled = USricLowerAlarmGroup.Controls.Count < 3;
             }
@@ -493,13 +493,13 @@ namespace DraveFen.CustomControls
             {
                 addenabled = USricLowerAlarmGroup.Controls.Count < 2;
             }
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23)
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRID16)
             {
                 addenabled = false;
             }
             for (int i = 0; i < USricLowerAlarmGroup.Controls.Count; i++)
             {
-                if (!((AlarmConfig)USricLowerAlarmGroup.Controls[i]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.AlarmEnabled))
+                if (!((AlarmConfig)USricLowerAlarmGroup.Controls[i]).AlertControl.HasFlag(SDK.DraveFenIO.ALERT_CONTROL.ENABLE_ALERT))
                 {
                     unusedalarm = i;
                 }
@@ -521,7 +521,7 @@ namespace DraveFen.CustomControls
                 }
             }
             int max;
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23) max = 2;
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRID16) max = 2;
             else
                 if (Functions.USBWithHumidity(currentinfo.DeviceType)) max = 4;
             else max = 6;
@@ -529,7 +529,7 @@ namespace DraveFen.CustomControls
             {
                 USricLowerAlarmGroup.Controls.RemoveAt(USricLowerAlarmGroup.Controls.Count - 1);
             }// It is no room for another alarm, remove the fake one
-            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.EM23)
+            if (currentinfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.USRID16)
             {
                 if (USricUpperAlarmGroup.Controls.Count > 1)
                 {

@@ -13,7 +13,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Windows.Forms;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Utils;
 using DraveFen.CustomControls.Properties;
 
 namespace DraveFen.CustomControls
@@ -509,7 +508,7 @@ namespace DraveFen.CustomControls
         {
             this.inupdate = true;
 
-            if (TempUnit == SENSOR_SCALE.ScaleFahrenheit)
+            if (TempUnit == SENSOR_SCALE.FAHRENHEIT)
             {
                 // Index 1 exists only when Fahrenheit was not hidden in the constructor. With
                 // HideFahrenheit set, each list holds just the Celsius item, so index 1 has no

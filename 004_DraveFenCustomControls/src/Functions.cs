@@ -111,7 +111,7 @@ namespace DraveFen.CustomControls
                 CurrentInfo.DeviceType == DEVICE_TYPE.LT_OCEAN_TEMP_PRESSURE_L ||
                 CurrentInfo.DeviceType == DEVICE_TYPE.LTAV ||
                 CurrentInfo.DeviceType == (DEVICE_TYPE)293 || CurrentInfo.DeviceType == (DEVICE_TYPE)294 || CurrentInfo.DeviceType == (DEVICE_TYPE)303 || CurrentInfo.DeviceType == (DEVICE_TYPE)304 ||
-                (CurrentInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LT_FLAGS_SLEEPWAKE) && CurrentInfo.MaxStartsConfig == 1)
+                (CurrentInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.CAN_HIBERNATE) && CurrentInfo.MaxStartsConfig == 1)
             );
         }
 
@@ -192,7 +192,7 @@ namespace DraveFen.CustomControls
 
         internal static bool IsUTRED30(DEVICE_TYPE Type)
         {
-            return (Type == DEVICE_TYPE.LT_UTREDR_TEMP || Type == DEVICE_TYPE.LT_UTRED30_TEMP ||
+            return (Type == DEVICE_TYPE.UTRED30WIFI || Type == DEVICE_TYPE.UTRED3016R ||
                 Type == (DEVICE_TYPE)295 || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)168 || Type == (DEVICE_TYPE)169 || Type == (DEVICE_TYPE)298);
         }
 
@@ -299,13 +299,13 @@ namespace DraveFen.CustomControls
         internal static double UpdateTemperature(double Value, SENSOR_SCALE From, SENSOR_SCALE To)
         {
 
-            if (From == SENSOR_SCALE.LT_CELSIUS)
+            if (From == SENSOR_SCALE.CELSIUS)
             {
-                if (To == SENSOR_SCALE.LT_FAHRENHEIT)
+                if (To == SENSOR_SCALE.FAHRENHEIT)
                 {
                     return Math.Round((Value * 1.8) + 32, 1);
                 }
-                else if (To == SENSOR_SCALE.LT_KELVIN)
+                else if (To == SENSOR_SCALE.KELVIN)
                 {
                     return Math.Round(Value + 273.15, 1);
                 }
@@ -314,13 +314,13 @@ namespace DraveFen.CustomControls
                     return Math.Round(Value, 1);
                 }
             }
-            else if (From == SENSOR_SCALE.LT_FAHRENHEIT)
+            else if (From == SENSOR_SCALE.FAHRENHEIT)
             {
-                if (To == SENSOR_SCALE.LT_CELSIUS)
+                if (To == SENSOR_SCALE.CELSIUS)
                 {
                     return Math.Round((Value - 32) / 1.8, 1);
                 }
-                else if (To == SENSOR_SCALE.LT_KELVIN)
+                else if (To == SENSOR_SCALE.KELVIN)
                 {
                     return Math.Round(((Value - 32) / 1.8) + 273.15, 1);
                 }
@@ -329,13 +329,13 @@ namespace DraveFen.CustomControls
                     return Math.Round(Value, 1);
                 }
             }
-            else if (From == SENSOR_SCALE.LT_KELVIN)
+            else if (From == SENSOR_SCALE.KELVIN)
             {
-                if (To == SENSOR_SCALE.LT_CELSIUS)
+                if (To == SENSOR_SCALE.CELSIUS)
                 {
                     return Math.Round(Value - 273.15, 1);
                 }
-                else if (To == SENSOR_SCALE.LT_FAHRENHEIT)
+                else if (To == SENSOR_SCALE.FAHRENHEIT)
                 {
                     return Math.Round(((Value - 273.15) * 1.8) + 32, 1);
                 }
@@ -350,17 +350,17 @@ namespace DraveFen.CustomControls
         internal static bool USBMultiAlarm(DEVICE_TYPE Type)
         {
 
-            return (Type == DEVICE_TYPE.LT_UTEMP || Type == (DEVICE_TYPE)293 || Type == (DEVICE_TYPE)294 || Type == DEVICE_TYPE.LT_USERIES ||
-                Type == DEVICE_TYPE.LT_OCEAN_TEMP_PRESSURE || Type == DEVICE_TYPE.LTAV || Type == DEVICE_TYPE.LT_UTRED30_TEMP || Type == DEVICE_TYPE.LT_USERIES_LCD || Type == DEVICE_TYPE.LT_RTH_LCD || Type == DEVICE_TYPE.LT_USERIES_RH ||
-                Type == (DEVICE_TYPE)295 || Type == (DEVICE_TYPE)296 || Type == DEVICE_TYPE.LT_UTREDR_TEMP || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)298 ||
+            return (Type == DEVICE_TYPE.UTRED16 || Type == (DEVICE_TYPE)293 || Type == (DEVICE_TYPE)294 || Type == DEVICE_TYPE.UTRIX16 ||
+                Type == DEVICE_TYPE.LT_OCEAN_TEMP_PRESSURE || Type == DEVICE_TYPE.LTAV || Type == DEVICE_TYPE.UTRED3016R || Type == DEVICE_TYPE.UTRID16 || Type == DEVICE_TYPE.UHADO16 || Type == DEVICE_TYPE.UHAXO16 ||
+                Type == (DEVICE_TYPE)295 || Type == (DEVICE_TYPE)296 || Type == DEVICE_TYPE.UTRED30WIFI || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)298 ||
                 Type == (DEVICE_TYPE)168 || Type == (DEVICE_TYPE)169 || Type == (DEVICE_TYPE)299 || Type == (DEVICE_TYPE)300 || Type == (DEVICE_TYPE)302 || Type == (DEVICE_TYPE)301 || Type == (DEVICE_TYPE)303 || Type == (DEVICE_TYPE)304 || Type == (DEVICE_TYPE)305 || Type == (DEVICE_TYPE)306);
         }
 
         internal static bool USBWithDisplay(DEVICE_TYPE Type)
         {
 
-            return (Type == DEVICE_TYPE.LT_UTEMP || Type == (DEVICE_TYPE)293 || Type == (DEVICE_TYPE)294 ||
-                Type == DEVICE_TYPE.LT_UTREDR_TEMP || Type == DEVICE_TYPE.LT_UTRED30_TEMP || Type == DEVICE_TYPE.LT_USERIES_LCD || Type == DEVICE_TYPE.LT_RTH_LCD ||
+            return (Type == DEVICE_TYPE.UTRED16 || Type == (DEVICE_TYPE)293 || Type == (DEVICE_TYPE)294 ||
+                Type == DEVICE_TYPE.UTRED30WIFI || Type == DEVICE_TYPE.UTRED3016R || Type == DEVICE_TYPE.UTRID16 || Type == DEVICE_TYPE.UHADO16 ||
                 Type == (DEVICE_TYPE)295 || Type == (DEVICE_TYPE)296 || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)298 || Type == (DEVICE_TYPE)168 || Type == (DEVICE_TYPE)169 || Type == (DEVICE_TYPE)299 || Type == (DEVICE_TYPE)300 || Type == (DEVICE_TYPE)302 || Type == (DEVICE_TYPE)301 || Type == (DEVICE_TYPE)305 || Type == (DEVICE_TYPE)306);
         }
 
@@ -380,12 +380,12 @@ namespace DraveFen.CustomControls
 
         internal static bool USBWithHumidity(DEVICE_TYPE Type)
         {
-            return (Type == DEVICE_TYPE.LT_RTH_LCD || Type == DEVICE_TYPE.LT_USERIES_RH || Type == (DEVICE_TYPE)305 || Type == (DEVICE_TYPE)306);
+            return (Type == DEVICE_TYPE.UHADO16 || Type == DEVICE_TYPE.UHAXO16 || Type == (DEVICE_TYPE)305 || Type == (DEVICE_TYPE)306);
         }
 
         internal static bool WifiProduct(DEVICE_TYPE Type)
         {
-            return Type == DEVICE_TYPE.LT_UTREDR_TEMP || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)298;
+            return Type == DEVICE_TYPE.UTRED30WIFI || Type == (DEVICE_TYPE)297 || Type == (DEVICE_TYPE)170 || Type == (DEVICE_TYPE)298;
 
         }
 

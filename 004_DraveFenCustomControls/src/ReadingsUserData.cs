@@ -29,6 +29,14 @@ namespace DraveFen.CustomControls
             HIBERNATION = 2
         }
 
+        private enum TIME_UNIT
+        {
+            SECONDS = 0,
+            MINUTES = 1,
+            HOURS = 2,
+            DAYS = 3
+        }
+
         internal static ResourceManager resm;
         private const string FWPassword = "FIRMWARE_PASSWORD";
         private readonly DateTime start = DateTime.ParseExact("20170101000000", dateformat, provider);
@@ -255,6 +263,8 @@ namespace DraveFen.CustomControls
         {
             return ConfigWrapRadioButton.IsChecked;
         }
+
+        public int ReadingCount => (int)ConfigReadingsCount.Value;
 
         public bool IsCH1Only()
         {
@@ -489,7 +499,7 @@ namespace DraveFen.CustomControls
             DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PASSWORD_DOWNLOAD;
             // Password settings are written unless the device has PASSWORD_UPGRADE and the upgrade
             // box is not checked.
-            if (!DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.PASSWORD_UPGRADE) || UpgradeCheckBox.Checked) // Password screen
+            if (!DraveFenInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_FORMAT_UPGRADE) || UpgradeCheckBox.Checked) // Password screen
             {
                 if (!PreserveDescription)
                 {
@@ -506,20 +516,20 @@ namespace DraveFen.CustomControls
                     PasswordOK = DraveFenInfo.Password.Length != 0;
                     if (PasswordConfigureCheckBox.Checked && PasswordOK)
                     {
-                        DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.PASSWORD;
+                        DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.PASSWORD_ENABLED;
                     }
                     else
                     {
-                        DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PASSWORD;
+                        DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PASSWORD_ENABLED;
                     }
                     // PASSWORD_ONLY also needs the device to have PASSWORD_SHOW.
-                    if (PasswordDownloadCheckBox.Checked && DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_SHOW) && PasswordOK)
+                    if (PasswordDownloadCheckBox.Checked && DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.CAN_PASSWORD_DOWNLOAD) && PasswordOK)
                     {
-                        DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.PASSWORD_ONLY;
+                        DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.PASSWORD_DOWNLOAD;
                     }
                     else
                     {
-                        DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PASSWORD_ONLY;
+                        DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PASSWORD_DOWNLOAD;
                     }
                 }
             }
@@ -528,11 +538,11 @@ namespace DraveFen.CustomControls
             {
                 if ((int)StartMethodDropDown.SelectedValue == (int)START_SELECTION.HIBERNATION)
                 {
-                    DraveFenInfo.StartMethod = START_METHOD.DELAYED;
+                    DraveFenInfo.StartMethod = START_METHOD.BUTTON_SLEEP;
                 }
                 else if ((int)StartMethodDropDown.SelectedValue == (int)START_SELECTION.DATE_TIME)
                 {
-                    DraveFenInfo.StartMethod = START_METHOD.SPECIFIC_TIME;
+                    DraveFenInfo.StartMethod = START_METHOD.DATE_TIME;
                     DateTime TempTime;
                     DateTime MinTime;
                     // The reference time is UTC only when a profile is applied and the profile
@@ -572,18 +582,18 @@ namespace DraveFen.CustomControls
                 }
                 else
                 {
-                    DraveFenInfo.StartMethod = START_METHOD.PUSH_BUTTON;
+                    DraveFenInfo.StartMethod = START_METHOD.BUTTON;
                     if (!IsProfile)
                     {
                         // The version string is read as a number, so "4.02" falls inside the range
                         // and "4.03" does not.
-                        double versiondotnet = SDK.DraveFenIO.Functions.GetDouble(DraveFenInfo.Version.Trim());
+                        double versiondotnet = Functions.GetDouble(DraveFenInfo.Version.Trim());
                         if (versiondotnet >= 4.0 && versiondotnet < 4.03)
                         {
                             // for 4.0 to 4.02 firmware, default is hibernation, now is delayed.
                             if ((uint)GetTimeSpan(DelayIntervalValue, DelayIntervalUnit).TotalMilliseconds > 0)
                             {
-                                DraveFenInfo.StartMethod = START_METHOD.DELAYED;
+                                DraveFenInfo.StartMethod = START_METHOD.BUTTON_SLEEP;
                                 // Switching the drop-down runs its handler, which unchecks
                                 // pre-start for hibernation. The PRESTART test just below then
                                 // reads the updated state, so this order matters.
@@ -595,18 +605,18 @@ namespace DraveFen.CustomControls
                 // A date/time start always clears PRESTART, whatever the check box shows.
                 if ((int)StartMethodDropDown.SelectedValue == (int)START_SELECTION.DATE_TIME || !ConfigPreStartCheckBox.Checked)
                 {
-                    DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.PRESTART;
+                    DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.ENABLED_PRESTART;
                 }
                 else
                 {
-                    DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.PRESTART;
+                    DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.ENABLED_PRESTART;
                 }
 
                 // When a profile is applied, a hibernation start on LT_HIBERNATE is written as a
                 // push-button start and reported in the warnings.
                 if (ApplyingProfile && (int)StartMethodDropDown.SelectedValue == (int)START_SELECTION.HIBERNATION && DraveFenInfo.DeviceType == DEVICE_TYPE.LT_HIBERNATE)
                 {
-                    DraveFenInfo.StartMethod = START_METHOD.PUSH_BUTTON;
+                    DraveFenInfo.StartMethod = START_METHOD.BUTTON;
                     if (WarningText.Length > 0)
                     {
                         WarningText = WarningText + ", ";
@@ -617,12 +627,12 @@ namespace DraveFen.CustomControls
                 if (ConfigWrapRadioButton.IsChecked)
                 {
                     // record until stopped (wraparound)
-                    DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.WRAPAROUND;
+                    DraveFenInfo.DeviceFlags |= DEVICE_FLAGS.LOGGING_CONTINUOUS;
                 }
                 else
                 {
                     // record to memory full (no wraparound)
-                    DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.WRAPAROUND;
+                    DraveFenInfo.DeviceFlags &= ~DEVICE_FLAGS.LOGGING_CONTINUOUS;
                     // The maximum-readings option is visible only in profile mode, and it takes
                     // the target device's own MaxReadings.
                     if (MaxReadingsRadioButton.IsChecked)
@@ -674,20 +684,20 @@ namespace DraveFen.CustomControls
                 {
                     if (ConfigChannel1RadioButton.CheckState == CheckState.Checked)
                     {
-                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CHANNEL1;
+                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CH1;
                     }
                     else if (ConfigChannel2RadioButton.CheckState == CheckState.Checked)
                     {
-                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CHANNEL2;
+                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CH2;
                     }
                     else
                     {
-                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CHANNEL1_CHANNEL2;
+                        DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.ALL;
                     }
                 }
                 else
                 {
-                    DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CHANNEL1;
+                    DraveFenInfo.DisplayChannels = DISPLAY_CHANNELS.CH1;
                 }
             }
 
@@ -696,8 +706,8 @@ namespace DraveFen.CustomControls
             {
                 // When the password is locked, any change to either password flag or to the text
                 // adds a warning. The new values are still written.
-                if (oldflags.HasFlag(DEVICE_FLAGS.PASSWORD) != DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD)
-                    || oldflags.HasFlag(DEVICE_FLAGS.PASSWORD_ONLY) != DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ONLY)
+                if (oldflags.HasFlag(DEVICE_FLAGS.PASSWORD_ENABLED) != DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ENABLED)
+                    || oldflags.HasFlag(DEVICE_FLAGS.PASSWORD_DOWNLOAD) != DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_DOWNLOAD)
                     || oldpass != DraveFenInfo.Password)
                 {
                     if (WarningText.Length > 0)
@@ -731,7 +741,7 @@ namespace DraveFen.CustomControls
                     int y;
                     x = this.Left + (this.Width / 2);
                     y = this.Top;
-                    using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.DateTimePastM), Resources.Resources.DateTimePastMT, RadMessageIcon.Exclamation, X: x, Y: y))
+                    using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.DateTimePastM), Resources.Resources.DateTimePastMT, RadMessageIcon.Exclamation, Xposition: x, Yposition: y))
                     {
                         dialogResult = ConfirmBox.ShowDialog(this);
                     }
@@ -760,7 +770,7 @@ namespace DraveFen.CustomControls
                 x = this.Left + (this.Width / 2);
                 y = this.Top;
 
-                using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.NoConfigPasswordM), Resources.Resources.ConfirmationMT, RadMessageIcon.Exclamation, X: x, Y: y))
+                using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.NoConfigPasswordM), Resources.Resources.ConfirmationMT, RadMessageIcon.Exclamation, Xposition: x, Yposition: y))
                 {
                     dialogResult = ConfirmBox.ShowDialog(this);
                 }
@@ -1028,7 +1038,7 @@ namespace DraveFen.CustomControls
         /// </summary>
         private void LeaseCheck()
         {
-            if (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LOCKED) && currentinfo.StartsRemaining > 0 && !IsProfile)
+            if (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LEASE_CONTROL) && currentinfo.StartsRemaining > 0 && !IsProfile)
             {
                 StartsRemainLabel.Text = Resources.Resources.StartsRemainingLT.Replace("%d", currentinfo.StartsRemaining.ToString());
                 StartsRemainLabel.Visible = true;
@@ -1075,7 +1085,7 @@ namespace DraveFen.CustomControls
             LoadUserSettings();
             LoadTripSettings();
 
-            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.PASSWORD_UPGRADE) || currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.PRESERVE_FORMAT) || currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.UPGRADE_TAKES_LONGER))
+            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_FORMAT_UPGRADE) || currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TRID_CAN_FORMAT_UPGRADE_2) || currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_FORMAT_UPGRADE_3))
             {
                 UpgradeCheckBox.Visible = true;
             }
@@ -1113,9 +1123,9 @@ namespace DraveFen.CustomControls
             TempVisible = IsProfile && (currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOUB || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOBRDUSB
                                         || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOU13 || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOU13B || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOU13BRDUSB
                                         || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOU30B || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMOU30BRDUSB || currentinfo.DeviceType == DEVICE_TYPE.LT_THERMORB);
-            TempVisible = TempVisible || (!IsProfile && currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTICHANNEL));
+            TempVisible = TempVisible || (!IsProfile && currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR));
             bool TempEnabled;
-            TempEnabled = TempVisible && (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTICHANNEL));
+            TempEnabled = TempVisible && (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.MULTI_SENSOR));
 
             RecorderID2TextBox.Visible = TempVisible;
             RecorderID2TextBox.NullText = ChannelNullText.Replace("%S", "2");
@@ -1136,11 +1146,11 @@ namespace DraveFen.CustomControls
             if (TempEnabled)
             {
                 RecorderIDTextBox.NullText = ChannelNullText.Replace("%S", "1");
-                if (currentinfo.DisplayChannels == DISPLAY_CHANNELS.CHANNEL1)
+                if (currentinfo.DisplayChannels == DISPLAY_CHANNELS.CH1)
                 {
                     ConfigChannel1RadioButton.CheckState = CheckState.Checked;
                 }
-                else if (currentinfo.DisplayChannels == DISPLAY_CHANNELS.CHANNEL2)
+                else if (currentinfo.DisplayChannels == DISPLAY_CHANNELS.CH2)
                 {
                     ConfigChannel2RadioButton.CheckState = CheckState.Checked;
                 }
@@ -1166,7 +1176,7 @@ namespace DraveFen.CustomControls
         {
             bool Enable;
             Enable = true;
-            if ((IsProfile && Info.DeviceType == DEVICE_TYPE.LT_PDF_BASIC) || (Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.UPDATE_BASIC_READINGS)))
+            if ((IsProfile && Info.DeviceType == DEVICE_TYPE.LT_PDF_BASIC) || (Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CONFIGURATION_LOCKED)))
             {
                 Enable = false;
             }
@@ -1174,27 +1184,27 @@ namespace DraveFen.CustomControls
             this.PasswordDownloadCheckBox.Visible = Enable;
             this.PasswordConfigureCheckBox.Visible = Enable;
             this.ConfigPasswordLabel.Visible = Enable;
-            this.PasswordTextBox.Visible = Enable && (Info.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD) || Info.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ONLY));
+            this.PasswordTextBox.Visible = Enable && (Info.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ENABLED) || Info.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_DOWNLOAD));
             // Pre-start is offered only for a push-button start.
-            this.ConfigPreStartCheckBox.Visible = Enable && Info.StartMethod != START_METHOD.SPECIFIC_TIME && !(Info.StartMethod == START_METHOD.DELAYED);
+            this.ConfigPreStartCheckBox.Visible = Enable && Info.StartMethod != START_METHOD.DATE_TIME && !(Info.StartMethod == START_METHOD.BUTTON_SLEEP);
             this.StartMethodDropDown.Enabled = Enable;
 
             this.MaxReadingsRadioButton.Enabled = Enable;
             // Wraparound stays disabled where CanWraparound reports the device cannot do it.
-            this.ConfigWrapRadioButton.Enabled = Enable && SDK.DraveFenIO.Functions.CanWraparound(currentinfo);
+            this.ConfigWrapRadioButton.Enabled = Enable && Functions.CanWraparound(currentinfo);
             this.ConfigNoWrapRadioButton.Enabled = Enable;
             // A device already in wraparound mode starts with days and readings disabled. The wrap
             // radio handlers re-enable them.
-            this.ConfigDaysRecording.Enabled = Enable && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.WRAPAROUND);
-            this.ConfigReadingsCount.Enabled = Enable && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.WRAPAROUND);
+            this.ConfigDaysRecording.Enabled = Enable && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.LOGGING_CONTINUOUS);
+            this.ConfigReadingsCount.Enabled = Enable && !Info.DeviceFlags.HasFlag(DEVICE_FLAGS.LOGGING_CONTINUOUS);
 
             this.LogIntervalValue.Enabled = Enable;
             this.LogIntervalUnit.Enabled = Enable;
 
             // The delay controls are disabled for a date/time start, because ChangeConfiguration
             // never uses a delay with one.
-            this.DelayIntervalValue.Enabled = (Enable && !(Info.StartMethod == START_METHOD.SPECIFIC_TIME));
-            this.DelayIntervalUnit.Enabled = (Enable && !(Info.StartMethod == START_METHOD.SPECIFIC_TIME));
+            this.DelayIntervalValue.Enabled = (Enable && !(Info.StartMethod == START_METHOD.DATE_TIME));
+            this.DelayIntervalUnit.Enabled = (Enable && !(Info.StartMethod == START_METHOD.DATE_TIME));
         }
 
         /// <summary>
@@ -1229,26 +1239,26 @@ namespace DraveFen.CustomControls
         private void LoadStartMethods()
         {
             StartMethodDropDown.Items.Clear();
-            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.PUSH_BUTTON))
+            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.BUTTON))
             {
                 StartMethodDropDown.Items.Add(new RadListDataItem(Resources.Resources.ConfigPushButtonDD, (int)START_SELECTION.PUSH_BUTTON));
             }
-            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.SPECIFIC_TIME))
+            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.DATE_TIME))
             {
                 StartMethodDropDown.Items.Add(new RadListDataItem(Resources.Resources.ConfigDateTimeDD, (int)START_SELECTION.DATE_TIME));
             }
-            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.DELAYED))
+            if (currentinfo.StartMethodSupported.HasFlag(START_METHOD.BUTTON_SLEEP))
             {
                 StartMethodDropDown.Items.Add(new RadListDataItem(Resources.Resources.ConfigHibernationDD, (int)START_SELECTION.HIBERNATION));
             }
             // The first supported method is the default. Date/time and hibernation replace it when
             // the device was set that way, with hibernation only if supported.
             StartMethodDropDown.SelectedIndex = 0;
-            if (currentinfo.StartMethod == START_METHOD.SPECIFIC_TIME)
+            if (currentinfo.StartMethod == START_METHOD.DATE_TIME)
             {
                 StartMethodDropDown.SelectedValue = (int)START_SELECTION.DATE_TIME;
             }
-            if (currentinfo.StartMethod == START_METHOD.DELAYED && currentinfo.StartMethodSupported.HasFlag(START_METHOD.DELAYED))
+            if (currentinfo.StartMethod == START_METHOD.BUTTON_SLEEP && currentinfo.StartMethodSupported.HasFlag(START_METHOD.BUTTON_SLEEP))
             {
                 // use hibernation for start delay
                 StartMethodDropDown.SelectedValue = (int)START_SELECTION.HIBERNATION;
@@ -1264,7 +1274,7 @@ namespace DraveFen.CustomControls
             // start here so user can download data if there's a load problem
             EnableControls(true);
 
-            evenseconds = currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.INTERVAL_EVEN_SECONDS);
+            evenseconds = currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.EVEN_INTERVAL);
             mininterval = TimeSpan.FromMilliseconds(currentinfo.MinLogInterval);
             SetTimeSpan(TimeSpan.FromMilliseconds(currentinfo.LogInterval), LogIntervalValue, LogIntervalUnit);
             LoadStartDelayDD(currentinfo.DeviceModel);
@@ -1292,7 +1302,7 @@ namespace DraveFen.CustomControls
             {
                 SetTimeSpan(TimeSpan.FromMilliseconds(currentinfo.StartDelay), DelayIntervalValue, DelayIntervalUnit);
             }
-            if (!SDK.DraveFenIO.Functions.CanWraparound(currentinfo))
+            if (!Functions.CanWraparound(currentinfo))
             {
                 // disable wraparound for products without wraparound feature
                 WrapLoggingState(false);
@@ -1345,7 +1355,7 @@ namespace DraveFen.CustomControls
             RecorderIDTextBox.MaxLength = (int)currentinfo.MaxUserInfo;
             RecorderID2TextBox.Text = currentinfo.UserInfo2.Length <= currentinfo.MaxUserInfo ? currentinfo.UserInfo2 : currentinfo.UserInfo2.Substring(0, (int)currentinfo.MaxUserInfo);
             RecorderID2TextBox.MaxLength = (int)currentinfo.MaxUserInfo;
-            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.PASSWORD_UPGRADE))
+            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_FORMAT_UPGRADE))
             {
                 PasswordState(false);
                 UpgradeCheckBox.Visible = true;
@@ -1364,11 +1374,11 @@ namespace DraveFen.CustomControls
                 PasswordTextBox.Text = String.Empty;
             }
             isinupdate = false;
-            if (!currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.PASSWORD_UPGRADE))
+            if (!currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.CAN_FORMAT_UPGRADE))
             {
-                PasswordDownloadCheckBox.Checked = currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ONLY);
-                PasswordConfigureCheckBox.Checked = currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD);
-                if (!currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_SHOW))
+                PasswordDownloadCheckBox.Checked = currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_DOWNLOAD);
+                PasswordConfigureCheckBox.Checked = currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_ENABLED);
+                if (!currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.CAN_PASSWORD_DOWNLOAD))
                 {
                     PasswordDownloadCheckBox.Visible = false;
                 }
@@ -1427,7 +1437,7 @@ namespace DraveFen.CustomControls
         {
             PasswordTextBox.Enabled = Enable;
             PasswordConfigureCheckBox.Enabled = Enable;
-            PasswordDownloadCheckBox.Enabled = (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PASSWORD_SHOW) & Enable);
+            PasswordDownloadCheckBox.Enabled = (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.CAN_PASSWORD_DOWNLOAD) & Enable);
         }
 
         /// <summary>
@@ -1446,7 +1456,7 @@ namespace DraveFen.CustomControls
             {
                 currentinfo.NumReadingsConfig = 1;
             }
-            if (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.WRAPAROUND))
+            if (currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LOGGING_CONTINUOUS))
             {
                 // wraparound
                 ConfigWrapRadioButton.IsChecked = true;
@@ -1496,9 +1506,9 @@ namespace DraveFen.CustomControls
         /// </summary>
         private void SetPrestartCheck()
         {
-            if ((currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.PRESTART)) || (currentinfo.NumPrestartReadings > 0))
+            if ((currentinfo.DeviceFlags.HasFlag(DEVICE_FLAGS.ENABLED_PRESTART)) || (currentinfo.NumPrestartReadings > 0))
             {
-                if (currentinfo.StartMethod != START_METHOD.SPECIFIC_TIME)
+                if (currentinfo.StartMethod != START_METHOD.DATE_TIME)
                 {
                     // date time start can not have valid pre-start readings in 3.xx
                     ConfigPreStartCheckBox.Checked = true;
@@ -1739,6 +1749,10 @@ namespace DraveFen.CustomControls
         {
         }
 
+        private void StartTimePicker_Enter(object sender, EventArgs e)
+        {
+        }
+
         /// <summary>
         /// Switches the visible controls between a date/time start and the push-button or
         /// hibernation starts. It also runs when ChangeConfiguration sets SelectedValue.
@@ -1781,7 +1795,7 @@ namespace DraveFen.CustomControls
                         {
                             // Firmware 4.0 to 4.02 hides and zeroes the delay for a push-button
                             // start. ChangeConfiguration applies the same version range.
-                            double versiondotnet = SDK.DraveFenIO.Functions.GetDouble(currentinfo.Version.Trim());
+                            double versiondotnet = Functions.GetDouble(currentinfo.Version.Trim());
                             if (versiondotnet >= 4.0 && versiondotnet < 4.03)
                             {
                                 // for 4.0 to 4.02 firmware, default is hibernation, now is delayed.
@@ -2060,7 +2074,7 @@ namespace DraveFen.CustomControls
             }
             // Re-runs the interval handler to re-check the interval and raise LogIntervalChanged
             // for the host.
-            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.UPGRADE_TAKES_LONGER))
+            if (currentinfo.ExtraFlags.HasFlag(EXTRA_FLAGS.SRIC_CAN_FORMAT_UPGRADE_3))
             {
                 LogIntervalTime_ValueChanged(null, null);
             }
@@ -2114,7 +2128,7 @@ namespace DraveFen.CustomControls
                     int y;
                     x = this.Left + (this.Width / 2);
                     y = this.Top;
-                    using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.UsricDownloadPassM.Replace("%P", currentinfo.ProductID)), Resources.Resources.WarningMessageMT, RadMessageIcon.Exclamation, X: x, Y: y))
+                    using (DecisionBox ConfirmBox = new DecisionBox(MessageString(Resources.Resources.UsricDownloadPassM.Replace("%P", currentinfo.ProductID)), Resources.Resources.WarningMessageMT, RadMessageIcon.Exclamation, Xposition: x, Yposition: y))
                     {
                         dialogResult = ConfirmBox.ShowDialog(this);
                     }

@@ -11,6 +11,10 @@ namespace DraveFen.SDK.ImportExport
         TAB = 0x2,
         MAC = 0x4,
         HTML = 0x8,
-        PDF = 0x10
+        PDF = 0x10,
+        EXCEL = 0x20,
+        XML = 0x40,
+        EXCEL_XML = 0x80,
+        EXCEL2007 = 0x100
     }
 }

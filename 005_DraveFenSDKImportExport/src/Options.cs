@@ -93,6 +93,10 @@ namespace DraveFen.SDK.ImportExport
         public List<Comment> Comments { get; set; }
         public Boolean IndexColumn { get; set; }
         public bool ProbeSerial { get; set; }
+        public DraveFenIO.ProductInfo ProductInfo { get; set; }
+        public string Language { get; set; }
+        public int Decimals { get; set; } = 1;
+        public bool Fahrenheit { get; set; }
 
         public Options()
         {

@@ -86,11 +86,13 @@ namespace Singletons
 	internal sealed class LegendItemCellsOps
 	{
 		protected internal static readonly LegendItemCellsOps Shared = new LegendItemCellsOps();
+		internal static void Invoke(global::System.Windows.Forms.DataVisualization.Charting.LegendItem item, global::System.Drawing.Color color) => item.Color = color;
 	}
 
 	internal sealed class StatisticsIndexer
 	{
 		protected internal static readonly StatisticsIndexer Shared = new StatisticsIndexer();
+		internal static global::DraveFen.SDK.DraveFenIO.Statistics Invoke(global::System.Collections.Generic.List<global::DraveFen.SDK.DraveFenIO.Statistics> statistics, int index) => statistics[index];
 	}
 
 	internal sealed class ProfileDateReader
@@ -150,6 +152,7 @@ namespace Singletons
 	internal sealed class EncodingSource
 	{
 		internal static readonly EncodingSource Instance = new EncodingSource();
+		internal static global::System.Text.Encoding Format() => global::System.Text.Encoding.UTF8;
 	}
 
 	internal sealed class HandleEndTimeReader
@@ -199,6 +202,7 @@ namespace Singletons
 	internal sealed class AxisLabelStyles
 	{
 		protected internal static readonly AxisLabelStyles Shared = new AxisLabelStyles();
+		internal static global::System.Windows.Forms.DataVisualization.Charting.Grid GetGrid(global::System.Windows.Forms.DataVisualization.Charting.Axis axis) => axis.MajorGrid;
 	}
 
 	internal sealed class ResourceApplier

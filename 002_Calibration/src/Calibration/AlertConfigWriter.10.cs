@@ -60,7 +60,7 @@ namespace Calibration
             return (value > ConstantTable.Get(0x644C) ? 1 : 0) == ConstantTable.Get(0x6450);
         }
 
-        protected override bool IsReadingDue(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo productInfo)
+        protected virtual bool IsReadingDue(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo productInfo)
         {
             var retVal = ConstantTable.Get(0x6454) != 0;
             if ((!LTStatus.HasFlag((ModuleFlags)ConstantTable.Get(0x6458))) && (!LTStatus.HasFlag((ModuleFlags)ConstantTable.Get(0x645C))))
@@ -110,7 +110,7 @@ namespace Calibration
                 var readPowerReg_Status = SendCommandWithRetry((byte)ConstantTable.Get(0x6494), ref rxBuffer, session, handle, bw);
                 if (readPowerReg_Status == 0)
                 {
-                    CalibrationBytes = handle.Channel.GetFileData((byte)ConstantTable.Get(0x6498), (ushort)ConstantTable.Get(0x649C));
+                    CalibrationBytes = handle.Channel.ReadBytes((byte)ConstantTable.Get(0x6498), (ushort)ConstantTable.Get(0x649C));
                     CalibrationBytes = ArrayHelper2.Slice<byte>(CalibrationBytes, ConstantTable.Get(0x64A0), ConstantTable.Get(0x64A4));
                     productInfo.BatteryVoltage = CalibrateValue(session);
                     if (productInfo.BatteryVoltage < ConstantTable.Get(0x64A8))

@@ -173,10 +173,10 @@ namespace Calibration
 					// The bytes are reversed before conversion. The value is read as seconds past
 					// BaseTimestamp.
 					TimeSpan value = TimeSpan.FromSeconds((double)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(this.ByteTable.GetRange(Convert.ToInt32(tables.LastReadingOffsets[ConstantTable.GetInt32(26324)]), Convert.ToInt32(tables.LastReadingOffsets[ConstantTable.GetInt32(26328)])).ToArray())));
-					lastReading = DateMath.Evaluate(ProtocolTimings.BaseTimestamp, value);
+					lastReading = DateMath.Invoke(ProtocolTimings.BaseTimestamp, value);
 					if (productInfo.NumStartedReadings > (uint)ConstantTable.GetInt32(26332))
 					{
-						firstReading = DateMath.Evaluate(ProtocolTimings.BaseTimestamp, TimeSpan.FromSeconds((double)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(this.SliceBuffer(tables.StartReadingOffsets[ConstantTable.GetInt32(26336)], tables.StartReadingOffsets[ConstantTable.GetInt32(26340)], this.ChannelTable)))));
+						firstReading = DateMath.Invoke(ProtocolTimings.BaseTimestamp, TimeSpan.FromSeconds((double)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(this.SliceBuffer(tables.StartReadingOffsets[ConstantTable.GetInt32(26336)], tables.StartReadingOffsets[ConstantTable.GetInt32(26340)], this.ChannelTable)))));
 					}
 				}
 				else
@@ -189,35 +189,35 @@ namespace Calibration
 				}
 				// firstReading stays DateTime.MinValue when no started readings exist, so this
 				// check then passes.
-				if (DateBefore.Evaluate(firstReading, DateMath.Evaluate(ProtocolTimings.BaseTimestamp, TimeSpan.FromHours(ConstantTable.GetDouble(26364)))))
+				if (DateBefore.Invoke(firstReading, DateMath.Invoke(ProtocolTimings.BaseTimestamp, TimeSpan.FromHours(ConstantTable.GetDouble(26364)))))
 				{
 					if (!this.LTStatus.HasFlag((ModuleFlags)ConstantTable.GetInt32(26372)))
 					{
-						if (DateBefore.Evaluate(firstReading, DateMath.Evaluate(lastReading, TimeSpan.FromDays(ConstantTable.GetDouble(26376)))) || TimeComparer.Evaluate(firstReading, DateTimeAdder.Evaluate(lastReading, TimeSpan.FromDays(ConstantTable.GetDouble(26384)))))
+						if (DateBefore.Invoke(firstReading, DateMath.Invoke(lastReading, TimeSpan.FromDays(ConstantTable.GetDouble(26376)))) || TimeComparer.Invoke(firstReading, DateTimeAdder.Invoke(lastReading, TimeSpan.FromDays(ConstantTable.GetDouble(26384)))))
 						{
-							if (TimeComparer.Evaluate(firstReading, DateMath.Evaluate(DateTime.UtcNow, TimeSpan.FromHours(ConstantTable.GetDouble(26392)))))
+							if (TimeComparer.Invoke(firstReading, DateMath.Invoke(DateTime.UtcNow, TimeSpan.FromHours(ConstantTable.GetDouble(26392)))))
 							{
 								// The span is (count - constant) times LogInterval divided by the
 								// constant, in integer arithmetic. The uint product goes through
 								// Convert.ToInt32, which throws OverflowException above
 								// int.MaxValue.
-								lastReading = DateMath.Evaluate(firstReading, TimeSpan.FromSeconds((double)Convert.ToInt32((uint)((int)productInfo.NumStartedReadings - ConstantTable.GetInt32(26400)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26404)))));
+								lastReading = DateMath.Invoke(firstReading, TimeSpan.FromSeconds((double)Convert.ToInt32((uint)((int)productInfo.NumStartedReadings - ConstantTable.GetInt32(26400)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26404)))));
 							}
 						}
 					}
 				}
 				// MinValue means no last timestamp was read, so the base timestamp is used
 				// instead.
-				if (DateEquality.Evaluate(lastReading, DateTime.MinValue))
+				if (DateEquality.Invoke(lastReading, DateTime.MinValue))
 				{
 					lastReading = ProtocolTimings.BaseTimestamp;
 				}
 				else if (this.FirmwareVersion != ConstantTable.GetInt32(26408))
 				{
 					// This applies the time zone, minus an amount that depends on a device flag.
-					lastReading = DateTimeAdder.Evaluate(lastReading, TimeSpan.FromMinutes((double)(productInfo.TimeZone - (productInfo.DeviceFlags.HasFlag((DraveFen.SDK.DraveFenIO.DEVICE_FLAGS)ConstantTable.GetInt32(26412)) ? ConstantTable.GetInt32(26420) : ConstantTable.GetInt32(26416)))));
+					lastReading = DateTimeAdder.Invoke(lastReading, TimeSpan.FromMinutes((double)(productInfo.TimeZone - (productInfo.DeviceFlags.HasFlag((DraveFen.SDK.DraveFenIO.DEVICE_FLAGS)ConstantTable.GetInt32(26412)) ? ConstantTable.GetInt32(26420) : ConstantTable.GetInt32(26416)))));
 				}
-				lastReading = DateMath.Evaluate(lastReading, new TimeSpan(ConstantTable.GetInt32(26424), ConstantTable.GetInt32(26428), this.SecondsOffset));
+				lastReading = DateMath.Invoke(lastReading, new TimeSpan(ConstantTable.GetInt32(26424), ConstantTable.GetInt32(26428), this.SecondsOffset));
 				// LastReading is stored first, because the first reading and the record start are
 				// both counted from it.
 				productInfo.LastReading = lastReading;
@@ -225,7 +225,7 @@ namespace Calibration
 				{
 					// The timestamp read above only feeds the checks at 166 to 172. The stored
 					// first reading comes from lastReading and the reading count.
-					firstReading = DateTimeAdder.Evaluate(lastReading, new TimeSpan(ConstantTable.GetInt32(26436), ConstantTable.GetInt32(26440), Convert.ToInt32((uint)((int)productInfo.NumOfReadings - ConstantTable.GetInt32(26444)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26448)))));
+					firstReading = DateTimeAdder.Invoke(lastReading, new TimeSpan(ConstantTable.GetInt32(26436), ConstantTable.GetInt32(26440), Convert.ToInt32((uint)((int)productInfo.NumOfReadings - ConstantTable.GetInt32(26444)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26448)))));
 				}
 				else
 				{
@@ -235,7 +235,7 @@ namespace Calibration
 				if (productInfo.NumStartedReadings > (uint)ConstantTable.GetInt32(26452))
 				{
 					// RecordStart stays unchanged when no started readings exist.
-					productInfo.RecordStart = DateTimeAdder.Evaluate(lastReading, new TimeSpan(ConstantTable.GetInt32(26456), ConstantTable.GetInt32(26460), Convert.ToInt32((uint)((int)productInfo.NumStartedReadings - ConstantTable.GetInt32(26464)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26468)))));
+					productInfo.RecordStart = DateTimeAdder.Invoke(lastReading, new TimeSpan(ConstantTable.GetInt32(26456), ConstantTable.GetInt32(26460), Convert.ToInt32((uint)((int)productInfo.NumStartedReadings - ConstantTable.GetInt32(26464)) * (productInfo.LogInterval / (uint)ConstantTable.GetInt32(26468)))));
 				}
 				this.OnDisconnected(tables);
 				productInfo.DisplayClockOffset = this.DisplayClockOffset * ConstantTable.GetInt32(26472);

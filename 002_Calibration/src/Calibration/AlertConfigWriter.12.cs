@@ -27,10 +27,10 @@ namespace Calibration
 
             DateTime Last = DecodeDate(ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(BaseDevice.TimeAddresses[ConstantTable.GetInt(26552)], BaseDevice.TimeAddresses[ConstantTable.GetInt(26556)], RawData))));
 
-            if (DateEquality.Apply(Last, DateTime.MinValue) || (DateBefore.Apply(Last, DateMath.Apply(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(26560)))) || TimeComparer.Apply(Last, ProtocolTimings.BaseTimestamp)))
+            if (DateEquality.Invoke(Last, DateTime.MinValue) || (DateBefore.Invoke(Last, DateMath.Invoke(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(26560)))) || TimeComparer.Invoke(Last, ProtocolTimings.BaseTimestamp)))
                 Last = DecodeDate(ByteUtilities.BytesToUInt32(SliceBuffer(BaseDevice.TimeAddresses[ConstantTable.GetInt(26568)], BaseDevice.TimeAddresses[ConstantTable.GetInt(26572)], RawData)));
 
-            if (DateEquality.Apply(Last, DateTime.MinValue) || (DateBefore.Apply(Last, DateMath.Apply(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(26576)))) || TimeComparer.Apply(Last, ProtocolTimings.BaseTimestamp)))
+            if (DateEquality.Invoke(Last, DateTime.MinValue) || (DateBefore.Invoke(Last, DateMath.Invoke(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(26576)))) || TimeComparer.Invoke(Last, ProtocolTimings.BaseTimestamp)))
                 return;
 
             double TempFactor = ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(BaseDevice.FactorAddresses[ConstantTable.GetInt(26584)], BaseDevice.FactorAddresses[ConstantTable.GetInt(26588)], RawData)));
@@ -41,18 +41,18 @@ namespace Calibration
                 TempFactor /= ConstantTable.GetDouble(26616);
 
             DateTime LastMissionTime = GetBaseTime(BaseDevice);
-            if (DateTimeComparer.Apply(Last, DateTime.MinValue) && DateTimeComparer.Apply(LastMissionTime, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(Last, DateTime.MinValue) && DateTimeComparer.NotEqual(LastMissionTime, DateTime.MinValue))
             {
-                if (TimeComparer.Apply(LastMissionTime, Last))
+                if (TimeComparer.Invoke(LastMissionTime, Last))
                     LastMissionTime = Last;
             }
-            double BatteryPower = TimeSpanCalculator.Apply(DateTime.UtcNow, LastMissionTime).TotalDays * TempFactor;
+            double BatteryPower = TimeSpanCalculator.Invoke(DateTime.UtcNow, LastMissionTime).TotalDays * TempFactor;
 
             byte BatteryReading = (byte)ConstantTable.GetInt(26632);
             double BatteryPercent = ConstantTable.GetDouble(26636);
             if (VIbat != 0)
             {
-                if (DateBefore.Apply(LastMissionTime, DateTime.MinValue))
+                if (DateBefore.Invoke(LastMissionTime, DateTime.MinValue))
                 {
                     BatteryPercent = (VIbat - BatteryPower);
                     if (BatteryPercent < ConstantTable.GetDouble(26644))
@@ -87,14 +87,14 @@ namespace Calibration
             bool acknowledged = (byte)ConstantTable.GetInt(26788) != 0;
             short attempts = (short)ConstantTable.GetInt(26792);
 
-            DraveFen.SDK.DraveFenIO.ERROR_CODES result = handle.Channel.SendCommand(session.Values[ConstantTable.GetInt(26796)], request, (RecordKind)ConstantTable.GetInt(26800), (ushort)ConstantTable.GetInt(26804));
+            DraveFen.SDK.DraveFenIO.ERROR_CODES result = handle.Channel.WriteData(session.Values[ConstantTable.GetInt(26796)], request, (RecordKind)ConstantTable.GetInt(26800), (ushort)ConstantTable.GetInt(26804));
             if (result != default(DraveFen.SDK.DraveFenIO.ERROR_CODES))
                 return result;
 
             while (!acknowledged && attempts < ConstantTable.GetInt(26864))
             {
                 Thread.Sleep(retryDelay);
-                List<byte> response = handle.Channel.ReadResponse(session.Values[ConstantTable.GetInt(26808)], (uint)ConstantTable.GetInt(26812), (StepCode)ConstantTable.GetInt(26816), (byte)ConstantTable.GetInt(26820), (ushort)ConstantTable.GetInt(26824));
+                List<byte> response = handle.Channel.ReadData(session.Values[ConstantTable.GetInt(26808)], (uint)ConstantTable.GetInt(26812), (StepCode)ConstantTable.GetInt(26816), (byte)ConstantTable.GetInt(26820), (ushort)ConstantTable.GetInt(26824));
 
                 if (response.Count > ConstantTable.GetInt(26828))
                 {

@@ -17,7 +17,7 @@ namespace Calibration
             // the flags being written. Bits outside it come only from productInfo.
             ALERT_CONTROL controlMask = (ALERT_CONTROL)ConstantTable.GetInt32(27476);
             int index = ConstantTable.GetInt32(27480);
-            while (index < (int)AlertControlArrayLength.Get(productInfo.AlertControl))
+            while (index < (int)AlertControlArrayLength.GetLength(productInfo.AlertControl))
             {
                 // The delay limit comes from MaxReadings minus a table offset. The comparison is
                 // unsigned, so a delay over the limit is cut down to it. The ushort cast keeps
@@ -51,7 +51,7 @@ namespace Calibration
             // slots. A zero byte selects the shorter two-slot layout in the else branch.
             if (tables.Table020[ConstantTable.GetInt32(27528)] != 0x00)
             {
-                for (int controlIndex = ConstantTable.GetInt32(27532); controlIndex < (int)AlertControlArrayLength.Get(productInfo.AlertControl); controlIndex += ConstantTable.GetInt32(27536))
+                for (int controlIndex = ConstantTable.GetInt32(27532); controlIndex < (int)AlertControlArrayLength.GetLength(productInfo.AlertControl); controlIndex += ConstantTable.GetInt32(27536))
                 {
                     // The OR only adds masked device bits to the stored flags. It never clears a
                     // flag already set in productInfo. In this layout the merge happens before any
@@ -206,7 +206,7 @@ namespace Calibration
                 int lowerLimit = (int)(((int)productInfo.Sensors[ConstantTable.GetInt32(27948)].MeasurementUnits == ConstantTable.GetInt32(27952)) ? (TEMP_LIMITS)ConstantTable.GetInt32(27956) : LowerTempLimit);
                 // Unlike sensor 1, the device flags are merged inside the clamping loop. Each slot
                 // is updated before any sensor 2 byte is written.
-                for (int sensorIndex = ConstantTable.GetInt32(27960); sensorIndex < (int)AlertControlArrayLength.Get(productInfo.AlertControl2); sensorIndex += ConstantTable.GetInt32(28028))
+                for (int sensorIndex = ConstantTable.GetInt32(27960); sensorIndex < (int)AlertControlArrayLength.GetLength(productInfo.AlertControl2); sensorIndex += ConstantTable.GetInt32(28028))
                 {
                     productInfo.AlertControl2[sensorIndex] |= (ALERT_CONTROL)(handle.Product.AlertControl2[sensorIndex] & controlMask);
                     // Uses the same MaxReadings-based limit as sensor 1. Delays above it are cut

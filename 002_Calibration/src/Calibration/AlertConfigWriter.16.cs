@@ -25,7 +25,7 @@ namespace Calibration
                     // success control falls through to the final return below, not to a value
                     // taken from this write.
                     ERROR_CODES error_codes = driver.WriteData(table.Values[ConstantTable.Get(28356)], list, (RecordKind)ConstantTable.Get(28360), (ushort)ConstantTable.Get(28364));
-                    if (error_codes != ERROR_CODES.NONE)
+                    if (error_codes != ERROR_CODES.SUCCESS)
                     {
                         return error_codes;
                     }
@@ -45,7 +45,7 @@ namespace Calibration
                     // The status byte must be written before the control write below, so a failure
                     // here returns before the control byte is touched.
                     ERROR_CODES error_codes2 = driver.WriteConfigByte(table.StatusAddresses[ConstantTable.Get(28388)], (byte)flags, (ushort)ConstantTable.Get(28392));
-                    if (error_codes2 != ERROR_CODES.NONE)
+                    if (error_codes2 != ERROR_CODES.SUCCESS)
                     {
                         return error_codes2;
                     }
@@ -57,7 +57,7 @@ namespace Calibration
                         // The value written depends on clearAll, so the control byte matches the
                         // masking chosen above.
                         error_codes2 = driver.WriteConfigByte(table.ControlAddresses[ConstantTable.Get(28400)], (byte)(clearAll ? ConstantTable.Get(28408) : ConstantTable.Get(28404)), (ushort)ConstantTable.Get(28412));
-                        if (error_codes2 != ERROR_CODES.NONE)
+                        if (error_codes2 != ERROR_CODES.SUCCESS)
                         {
                             return error_codes2;
                         }

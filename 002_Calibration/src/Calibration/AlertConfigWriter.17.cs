@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 
 namespace Calibration

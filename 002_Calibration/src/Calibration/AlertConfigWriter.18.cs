@@ -16,7 +16,7 @@ namespace Calibration
 
 		internal ERROR_CODES VerifyActivation(TableInitializer session, DraveFenHandle LTHandle, ProductInfo deviceProductInfo)
 		{
-			ERROR_CODES returnValue = ERROR_CODES.NoError;
+			ERROR_CODES returnValue = ERROR_CODES.SUCCESS;
 			uint pdfLanguage = deviceProductInfo.PDFInfo.PDFLanguage;
 			bool bFinished = false;
 			short countRepeat = 0;
@@ -58,8 +58,8 @@ namespace Calibration
 						// The single byte 0x52 is sent before the document; the document is sent
 						// and checked only after the device accepts it.
 						PDFDataAll.Add(0x52);
-						returnValue = LTHandle.Channel.SendCommand(session.Values[ConstantTable.GetInt32(29584)], PDFDataAll, (RecordKind)ConstantTable.GetInt32(29588), (ushort)ConstantTable.GetInt32(29592));
-						if (returnValue != ERROR_CODES.NoError)
+						returnValue = LTHandle.Channel.WriteData(session.Values[ConstantTable.GetInt32(29584)], PDFDataAll, (RecordKind)ConstantTable.GetInt32(29588), (ushort)ConstantTable.GetInt32(29592));
+						if (returnValue != ERROR_CODES.SUCCESS)
 						{
 							return returnValue;
 						}
@@ -69,8 +69,8 @@ namespace Calibration
 						// The document is written at address 0 and read back from that same
 						// address.
 						List<byte> PDFData = new List<byte>(rcpBytes);
-						returnValue = LTHandle.Channel.SendCommand(iOutAddr, PDFData, (RecordKind)ConstantTable.GetInt32(29600), (ushort)ConstantTable.GetInt32(29604));
-						if (returnValue != ERROR_CODES.NoError)
+						returnValue = LTHandle.Channel.WriteData(iOutAddr, PDFData, (RecordKind)ConstantTable.GetInt32(29600), (ushort)ConstantTable.GetInt32(29604));
+						if (returnValue != ERROR_CODES.SUCCESS)
 						{
 							return returnValue;
 						}
@@ -79,11 +79,11 @@ namespace Calibration
 						uint iRlen = (uint)rcpBytes.Length;
 						int nbBytesRead = rcpBytes.Length;
 						List<byte> byteValue1 = new List<byte>(rcpBytes.Length);
-						byteValue1 = LTHandle.Channel.ReadMemory(iOutAddr, iRlen, (StepCode)ConstantTable.GetInt32(29608), (byte)ConstantTable.GetInt32(29612), (ushort)ConstantTable.GetInt32(29616));
+						byteValue1 = LTHandle.Channel.ReadData(iOutAddr, iRlen, (StepCode)ConstantTable.GetInt32(29608), (byte)ConstantTable.GetInt32(29612), (ushort)ConstantTable.GetInt32(29616));
 
 						// Same here: returnValue still holds the PDF send result, so this branch
 						// cannot see a ReadMemory failure.
-						if (returnValue != ERROR_CODES.NoError)
+						if (returnValue != ERROR_CODES.SUCCESS)
 						{
 							return returnValue;
 						}
@@ -140,8 +140,8 @@ namespace Calibration
 											(byte)ConstantTable.GetInt32(29684)
 										};
 
-										returnValue = LTHandle.Channel.SendCommand(session.Values[ConstantTable.GetInt32(29688)], byteValue, (RecordKind)ConstantTable.GetInt32(29692), (ushort)ConstantTable.GetInt32(29696));
-										if (returnValue != ERROR_CODES.NoError)
+										returnValue = LTHandle.Channel.WriteData(session.Values[ConstantTable.GetInt32(29688)], byteValue, (RecordKind)ConstantTable.GetInt32(29692), (ushort)ConstantTable.GetInt32(29696));
+										if (returnValue != ERROR_CODES.SUCCESS)
 										{
 											return returnValue;
 										}
@@ -162,8 +162,8 @@ namespace Calibration
 											(byte)ConstantTable.GetInt32(29732)
 										};
 
-										returnValue = LTHandle.Channel.SendCommand(session.Values[ConstantTable.GetInt32(29736)], byteValue2, (RecordKind)ConstantTable.GetInt32(29740), (ushort)ConstantTable.GetInt32(29744));
-										if (returnValue != ERROR_CODES.NoError)
+										returnValue = LTHandle.Channel.WriteData(session.Values[ConstantTable.GetInt32(29736)], byteValue2, (RecordKind)ConstantTable.GetInt32(29740), (ushort)ConstantTable.GetInt32(29744));
+										if (returnValue != ERROR_CODES.SUCCESS)
 										{
 											return returnValue;
 										}
@@ -179,12 +179,12 @@ namespace Calibration
 									{
 										Thread.Sleep(0x64);
 
-										List<byte> byteStatus = LTHandle.Channel.ReadMemory(session.Values[ConstantTable.GetInt32(29760)], (uint)ConstantTable.GetInt32(29764), (StepCode)ConstantTable.GetInt32(29768), (byte)ConstantTable.GetInt32(29772), (ushort)ConstantTable.GetInt32(29776));
+										List<byte> byteStatus = LTHandle.Channel.ReadData(session.Values[ConstantTable.GetInt32(29760)], (uint)ConstantTable.GetInt32(29764), (StepCode)ConstantTable.GetInt32(29768), (byte)ConstantTable.GetInt32(29772), (ushort)ConstantTable.GetInt32(29776));
 										// returnValue is not changed by ReadMemory, so this check
 										// only repeats the result of the last SendCommand; a
 										// failed read is caught only through the exception
 										// handler.
-										if (returnValue != ERROR_CODES.NoError)
+										if (returnValue != ERROR_CODES.SUCCESS)
 										{
 											return returnValue;
 										}
@@ -207,8 +207,8 @@ namespace Calibration
 
 									if (SupportsExtendedTiming())
 									{
-										returnValue = LTHandle.Channel.SendCommand((uint)ConstantTable.GetInt32(29804), descriptorData, (RecordKind)ConstantTable.GetInt32(29808), (ushort)ConstantTable.GetInt32(29812));
-										if (returnValue != ERROR_CODES.NoError)
+										returnValue = LTHandle.Channel.WriteData((uint)ConstantTable.GetInt32(29804), descriptorData, (RecordKind)ConstantTable.GetInt32(29808), (ushort)ConstantTable.GetInt32(29812));
+										if (returnValue != ERROR_CODES.SUCCESS)
 										{
 											return returnValue;
 										}
@@ -218,8 +218,8 @@ namespace Calibration
 										// The descriptor address depends on the device's
 										// MaxReadings when extended timing is not supported.
 										uint descriptorAddr = (uint)(deviceProductInfo.MaxReadings <= (uint)ConstantTable.GetInt32(29816) ? ConstantTable.GetInt32(29824) : ConstantTable.GetInt32(29820));
-										returnValue = LTHandle.Channel.SendCommand(descriptorAddr, descriptorData, (RecordKind)ConstantTable.GetInt32(29828), (ushort)ConstantTable.GetInt32(29832));
-										if (returnValue != ERROR_CODES.NoError)
+										returnValue = LTHandle.Channel.WriteData(descriptorAddr, descriptorData, (RecordKind)ConstantTable.GetInt32(29828), (ushort)ConstantTable.GetInt32(29832));
+										if (returnValue != ERROR_CODES.SUCCESS)
 										{
 											return returnValue;
 										}
@@ -229,8 +229,8 @@ namespace Calibration
 						}
 
 						List<byte> startData = new List<byte>() { (byte)ConstantTable.GetInt32(29836) };
-						returnValue = LTHandle.Channel.SendCommand(session.Values[ConstantTable.GetInt32(29840)], startData, (RecordKind)ConstantTable.GetInt32(29844), (ushort)ConstantTable.GetInt32(29848));
-						if (returnValue != ERROR_CODES.NoError)
+						returnValue = LTHandle.Channel.WriteData(session.Values[ConstantTable.GetInt32(29840)], startData, (RecordKind)ConstantTable.GetInt32(29844), (ushort)ConstantTable.GetInt32(29848));
+						if (returnValue != ERROR_CODES.SUCCESS)
 						{
 							return returnValue;
 						}
@@ -243,8 +243,8 @@ namespace Calibration
 						{
 							Thread.Sleep(ConstantTable.GetInt32(29852));
 
-							List<byte> PDFStatusData = LTHandle.Channel.ReadMemory(session.Values[ConstantTable.GetInt32(29856)], (uint)ConstantTable.GetInt32(29860), (StepCode)ConstantTable.GetInt32(29864), (byte)ConstantTable.GetInt32(29868), (ushort)ConstantTable.GetInt32(29872));
-							if (returnValue != ERROR_CODES.NoError)
+							List<byte> PDFStatusData = LTHandle.Channel.ReadData(session.Values[ConstantTable.GetInt32(29856)], (uint)ConstantTable.GetInt32(29860), (StepCode)ConstantTable.GetInt32(29864), (byte)ConstantTable.GetInt32(29868), (ushort)ConstantTable.GetInt32(29872));
+							if (returnValue != ERROR_CODES.SUCCESS)
 							{
 								return returnValue;
 							}

@@ -232,7 +232,7 @@ namespace Calibration
 			// Validation runs after all the flags above are set, and any error returns early,
 			// before alert and sensor settings are loaded.
 			result = Validate(table);
-			if (result != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERR_NONE)
+			if (result != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
 			{
 				return result;
 			}

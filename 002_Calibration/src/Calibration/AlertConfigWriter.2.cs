@@ -77,7 +77,7 @@ namespace Calibration
             if (((Enum)info.DAControl).HasFlag((DACONTROL_FLAGS)ConstantTable.Get(20652)))
             {
                 List<byte> tmp = new List<byte> { (byte)ConstantTable.Get(20656) };
-                return handle.Channel.SendCommand(table.Values[ConstantTable.Get(20660)], tmp, (RecordKind)ConstantTable.Get(20664), (ushort)ConstantTable.Get(20668));
+                return handle.Channel.WriteData(table.Values[ConstantTable.Get(20660)], tmp, (RecordKind)ConstantTable.Get(20664), (ushort)ConstantTable.Get(20668));
             }
             return (ERROR_CODES)ConstantTable.Get(20672);
         }

@@ -49,7 +49,7 @@ namespace Calibration
                 // steps run against the newly written settings.
                 result = WriteDelta(handle.Channel, session, ConstantTable.GetValue(30924) != 0);
 
-                if (result != ERROR_CODES.NO_ERROR)
+                if (result != ERROR_CODES.SUCCESS)
                 {
                     ErrorDetails = StringTable.GetString(4569);
                     return result;
@@ -78,9 +78,9 @@ namespace Calibration
 
                             // Each step below depends on the previous one, so the sequence stops
                             // at the first error, keeping that step's error code and message.
-                            result = handle.Channel.SendCommand(session.Values[ConstantTable.GetValue(30980)], commandBytes, (RecordKind)ConstantTable.GetValue(30984), (ushort)ConstantTable.GetValue(30988));
+                            result = handle.Channel.WriteData(session.Values[ConstantTable.GetValue(30980)], commandBytes, (RecordKind)ConstantTable.GetValue(30984), (ushort)ConstantTable.GetValue(30988));
 
-                            if (result != ERROR_CODES.NO_ERROR)
+                            if (result != ERROR_CODES.SUCCESS)
                             {
                                 ErrorDetails = StringTable.GetString(4638);
                                 return result;
@@ -98,7 +98,7 @@ namespace Calibration
 
                             result = SendCommandWithRetry((byte)ConstantTable.GetValue(31012), ref retryBytes, session, handle, retryCount);
 
-                            if (result != ERROR_CODES.NO_ERROR)
+                            if (result != ERROR_CODES.SUCCESS)
                             {
                                 ErrorDetails = StringTable.GetString(4638);
                                 return result;
@@ -106,9 +106,9 @@ namespace Calibration
 
                             // The certificate goes to a fixed address rather than one taken from
                             // the session.
-                            result = handle.Channel.SendCommand((uint)ConstantTable.GetValue(31016), certificate, (RecordKind)ConstantTable.GetValue(31020), (ushort)ConstantTable.GetValue(31024));
+                            result = handle.Channel.WriteData((uint)ConstantTable.GetValue(31016), certificate, (RecordKind)ConstantTable.GetValue(31020), (ushort)ConstantTable.GetValue(31024));
 
-                            if (result != ERROR_CODES.NO_ERROR)
+                            if (result != ERROR_CODES.SUCCESS)
                             {
                                 ErrorDetails = StringTable.GetString(4725);
                                 return result;
@@ -129,9 +129,9 @@ namespace Calibration
                                 (byte)ConstantTable.GetValue(31060)
                             };
 
-                            result = handle.Channel.SendCommand(session.Values[ConstantTable.GetValue(31064)], commandBytes, (RecordKind)ConstantTable.GetValue(31068), (ushort)ConstantTable.GetValue(31072));
+                            result = handle.Channel.WriteData(session.Values[ConstantTable.GetValue(31064)], commandBytes, (RecordKind)ConstantTable.GetValue(31068), (ushort)ConstantTable.GetValue(31072));
 
-                            if (result != ERROR_CODES.NO_ERROR)
+                            if (result != ERROR_CODES.SUCCESS)
                             {
                                 ErrorDetails = StringTable.GetString(4798);
                                 return result;

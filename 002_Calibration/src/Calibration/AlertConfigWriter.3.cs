@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.DraveFenIO.Log;
 using Microsoft.Win32.SafeHandles;
 using FTD2XX_NET;
 
@@ -29,21 +28,21 @@ namespace Calibration
             }
             // A start requested less than a second after the stored time is refused as already in
             // progress.
-            if (TimeSpanCalculator.Difference(DateTime.Now, DateTime.Parse(StringTable.GetString(3748))).TotalSeconds < 1)
+            if (TimeSpanCalculator.Invoke(DateTime.Now, DateTime.Parse(StringTable.GetString(3748))).TotalSeconds < 1)
             {
                 ErrorCode = ERROR_CODES.ERROR_OPERATION_IN_PROGRESS;
                 return ErrorCode;
             }
 
             ErrorCode = CheckStartLimit(session, productInfo, handle);
-            if (ErrorCode != ERROR_CODES.ERROR_SUCCESS)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
 
             if (validate)
             {
                 ErrorCode = ValidateStart(session, productInfo,
                     handle);
-                if (ErrorCode != ERROR_CODES.ERROR_SUCCESS)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                     return ErrorCode;
             }
 
@@ -67,12 +66,12 @@ namespace Calibration
                 handle.Product.DeviceFlags.HasFlag(
                     DEVICE_FLAGS.DEVICE_PART_ID) && !simulate)
             {
-                if (ErrorCode == ERROR_CODES.ERROR_SUCCESS)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     if (FirmwareVersion == (ushort)FIRMWARE_VERSIONS.FIRMWARE_V34)
                     {
                         var data = (byte) 0;
-                        ErrorCode = handle.Channel.WriteMemoryByte
+                        ErrorCode = handle.Channel.WriteConfigByte
                             (session.Values[0], data, 294);
                     }
                 }
@@ -84,7 +83,7 @@ namespace Calibration
                     (session.StartControlAddress[0],
                         batteryOverride, 880);
 
-                if (ErrorCode == ERROR_CODES.ERROR_SUCCESS)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     if (FirmwareVersion == (ushort)FIRMWARE_VERSIONS.FIRMWARE_V50)
                     {
@@ -101,7 +100,7 @@ namespace Calibration
 
             // This catches failures from any of the direct register and memory writes above before
             // the image is modified.
-            if (ErrorCode != ERROR_CODES.ERROR_SUCCESS)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 handle.ErrorDetails = StringTable.GetString(3769);
                 return ErrorCode;
@@ -396,9 +395,9 @@ namespace Calibration
                     // A scheduled start is never written earlier than two minutes before now, UTC.
                     // An older NextStart is pulled forward to that bound and also changes the
                     // caller's productInfo.
-                    if (productInfo.NextStart < DateMath.Add(DateTime.UtcNow, new TimeSpan(0, -2, 0)))
+                    if (productInfo.NextStart < DateMath.Invoke(DateTime.UtcNow, new TimeSpan(0, -2, 0)))
                     {
-                        productInfo.NextStart = DateMath.Add(DateTime.UtcNow, new TimeSpan(0, -2, 0));
+                        productInfo.NextStart = DateMath.Invoke(DateTime.UtcNow, new TimeSpan(0, -2, 0));
                     }
 
                     // Dates are stored as six bytes, year minus 1900 followed by month, day, hour,
@@ -468,7 +467,7 @@ namespace Calibration
 
             if (!simulate)
             {
-                handle.Channel.Prepare(1 != 0);
+                handle.Channel.SetEnabled(1 != 0);
 
                 // Basic devices whose first WPA setting is not enterprise upload only the changed
                 // bytes. All other devices upload the whole image.
@@ -486,7 +485,7 @@ namespace Calibration
                 }
 
                 ErrorCode = WriteDelta(handle.Channel, session, writeAll);
-                if (ErrorCode != ERROR_CODES.ERROR_SUCCESS)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     handle.ErrorDetails = StringTable.GetString(3832);
                     return ErrorCode;
@@ -502,7 +501,7 @@ namespace Calibration
                         {
                             ErrorCode = VerifyActivation(session, handle, productInfo);
 
-                            if (ErrorCode != ERROR_CODES.ERROR_SUCCESS)
+                            if (ErrorCode != ERROR_CODES.SUCCESS)
                             {
                                 handle.ErrorDetails = StringTable.GetString(3915);
                                 return ErrorCode;

@@ -28,9 +28,9 @@ namespace Calibration
 
             if (!RetunSettingsOnly)
             {
-                ErrorCode = handle.Channel.ProductWrite(DeviceInfo.DateTimeRegister[ConstantTable.GetInt32(21440)], regs, (RecordKind)ConstantTable.GetInt32(21444), (ushort)ConstantTable.GetInt32(21448));
+                ErrorCode = handle.Channel.WriteData(DeviceInfo.DateTimeRegister[ConstantTable.GetInt32(21440)], regs, (RecordKind)ConstantTable.GetInt32(21444), (ushort)ConstantTable.GetInt32(21448));
 
-                if (ErrorCode == ERROR_CODES.FT_OK)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     if (FirmwareVersion == ConstantTable.GetInt32(21452))
                     {
@@ -46,15 +46,15 @@ namespace Calibration
                             dayofweek = ConstantTable.GetInt32(21456);
                         }
                         regs.Add((byte)dayofweek);
-                        ErrorCode = handle.Channel.ProductWrite(DeviceInfo.DayOfWeekRegister[ConstantTable.GetInt32(21460)], regs, (RecordKind)ConstantTable.GetInt32(21464), (ushort)ConstantTable.GetInt32(21468));
+                        ErrorCode = handle.Channel.WriteData(DeviceInfo.DayOfWeekRegister[ConstantTable.GetInt32(21460)], regs, (RecordKind)ConstantTable.GetInt32(21464), (ushort)ConstantTable.GetInt32(21468));
                     }
                     // Also reached when the weekday write was skipped. Each write runs only if
                     // every earlier one returned FT_OK.
-                    if (ErrorCode == ERROR_CODES.FT_OK)
+                    if (ErrorCode == ERROR_CODES.SUCCESS)
                     {
                         regs.Clear();
                         regs.Add((byte)ConstantTable.GetInt32(21472));
-                        ErrorCode = handle.Channel.ProductWrite(DeviceInfo.Values[ConstantTable.GetInt32(21476)], regs, (RecordKind)ConstantTable.GetInt32(21480), (ushort)ConstantTable.GetInt32(21484));
+                        ErrorCode = handle.Channel.WriteData(DeviceInfo.Values[ConstantTable.GetInt32(21476)], regs, (RecordKind)ConstantTable.GetInt32(21480), (ushort)ConstantTable.GetInt32(21484));
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace Calibration
                 sensor.UpperAlert = sensor.UpperLimit;
                 sensor.LowerAlert = sensor.LowerLimit;
 
-                for (int i = ConstantTable.GetInt32(21696); i < (int)AlertControlArrayLength.Invoke(V.AlertControl); i += ConstantTable.GetInt32(21740))
+                for (int i = ConstantTable.GetInt32(21696); i < (int)AlertControlArrayLength.GetLength(V.AlertControl); i += ConstantTable.GetInt32(21740))
                 {
                     if (V.AlertControl[i].HasFlag((ALERT_CONTROL)ConstantTable.GetInt32(21700)))
                     {
@@ -254,7 +254,7 @@ namespace Calibration
             sensor.UpperAlert = sensor.UpperLimit;
             sensor.LowerAlert = sensor.LowerLimit;
 
-            for (int i = ConstantTable.GetInt32(21824); i < (int)AlertControlArrayLength.Invoke(V.AlertControl2); i += ConstantTable.GetInt32(21880))
+            for (int i = ConstantTable.GetInt32(21824); i < (int)AlertControlArrayLength.GetLength(V.AlertControl2); i += ConstantTable.GetInt32(21880))
             {
                 if (V.AlertControl2[i].HasFlag((ALERT_CONTROL)ConstantTable.GetInt32(21828)))
                 {

@@ -99,10 +99,10 @@ namespace Calibration
                     firstProbe.CalibratedOn = DateTime.MinValue;
                 }
                 // If the date lies too far in the future OR
-                else if (DateBefore.Compare(firstProbe.CalibratedOn.Date,
+                else if (DateBefore.Invoke(firstProbe.CalibratedOn.Date,
                     DateTime.Today.Date.AddDays(ConstantTable.GetDouble(24920))) || 
                     // too far before the baseline date
-                    TimeComparer.Compare(firstProbe.CalibratedOn.Date.AddDays(ConstantTable.GetDouble(24928)), baselineDate.Date))
+                    TimeComparer.Invoke(firstProbe.CalibratedOn.Date.AddDays(ConstantTable.GetDouble(24928)), baselineDate.Date))
                 {
                     // Place a minimum date
                     firstProbe.CalibratedOn = DateTime.MinValue;
@@ -201,10 +201,10 @@ namespace Calibration
                     secondProbe.CalibratedOn = DateTime.MinValue;
                 }
                 // If the date lies too far in the future OR
-                else if (DateBefore.Compare(secondProbe.CalibratedOn.Date,
+                else if (DateBefore.Invoke(secondProbe.CalibratedOn.Date,
                     DateTime.Today.Date.AddDays(ConstantTable.GetDouble(25084))) ||
                     // too far before the baseline date
-                    TimeComparer.Compare(secondProbe.CalibratedOn.Date.AddDays(ConstantTable.GetDouble(25092)), baselineDate.Date))
+                    TimeComparer.Invoke(secondProbe.CalibratedOn.Date.AddDays(ConstantTable.GetDouble(25092)), baselineDate.Date))
                 {
                     // Place a minimum date
                     secondProbe.CalibratedOn = DateTime.MinValue;

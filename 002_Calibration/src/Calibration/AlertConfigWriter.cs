@@ -65,13 +65,13 @@ DateTime startDate = DecodeDate(ByteUtilities.BytesToUInt32(ByteUtilities.Revers
 
 // The start date is first read with its bytes reversed; if that gives no date or one older than
 // the allowed window, the same bytes are read again in stored order.
-if (DateEquality.Apply(startDate, DateTime.MinValue) || DateBefore.Apply(startDate, DateMath.Apply(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(20196)))))
+if (DateEquality.Invoke(startDate, DateTime.MinValue) || DateBefore.Invoke(startDate, DateMath.Invoke(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(20196)))))
 {
 startDate = DecodeDate(ByteUtilities.BytesToUInt32(SliceBuffer(table.StartDateAddress[ConstantTable.GetInt32(20204)], table.StartDateAddress[ConstantTable.GetInt32(20208)], RawData)));
 }
 // When neither byte order yields a usable start date, elapsed-time loss cannot be computed and the
 // result is chosen from battery voltage alone, highest threshold first.
-if (DateEquality.Apply(startDate, DateTime.MinValue) || DateBefore.Apply(startDate, DateMath.Apply(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(20212)))))
+if (DateEquality.Invoke(startDate, DateTime.MinValue) || DateBefore.Invoke(startDate, DateMath.Invoke(DateTime.UtcNow, TimeSpan.FromDays(ConstantTable.GetDouble(20212)))))
 {
 if (productInfo.BatteryVoltage > ConstantTable.GetInt32(20220))
 {
@@ -113,20 +113,20 @@ secondaryRate /= ConstantTable.GetDouble(20336);
 }
 // Primary loss is days since the start date, up to the download time, multiplied by the primary
 // rate.
-double primaryLoss = TimeSpanCalculator.Apply(productInfo.Downloaded, startDate).TotalDays * primaryRate;
+double primaryLoss = TimeSpanCalculator.Invoke(productInfo.Downloaded, startDate).TotalDays * primaryRate;
 DateTime baseTime = GetBaseTime(table);
 // A missing base time is taken as local now, while the start-date check above uses UtcNow.
-if (DateEquality.Apply(baseTime, DateTime.MinValue))
+if (DateEquality.Invoke(baseTime, DateTime.MinValue))
 {
 baseTime = DateTime.Now;
 }
 // The base time is moved to the start date only when both dates are set and the comparer orders
 // them that way, so secondary loss never counts time the start date rules out.
-if (DateTimeComparer.Apply(startDate, DateTime.MinValue))
+if (DateTimeComparer.NotEqual(startDate, DateTime.MinValue))
 {
-if (DateTimeComparer.Apply(baseTime, DateTime.MinValue))
+if (DateTimeComparer.NotEqual(baseTime, DateTime.MinValue))
 {
-if (TimeComparer.Apply(baseTime, startDate))
+if (TimeComparer.Invoke(baseTime, startDate))
 {
 baseTime = startDate;
 }
@@ -134,7 +134,7 @@ baseTime = startDate;
 }
 // This initial value is always replaced by the next line.
 double secondaryLoss = ConstantTable.GetDouble(20344);
-secondaryLoss = TimeSpanCalculator.Apply(productInfo.Downloaded, baseTime).TotalDays * secondaryRate;
+secondaryLoss = TimeSpanCalculator.Invoke(productInfo.Downloaded, baseTime).TotalDays * secondaryRate;
 // Remaining capacity is the primary capacity less both losses, divided by the secondary capacity
 // and scaled by a table factor. For example, with a factor of 100, capacities 100 and 100, and
 // losses 20 and 10, the result is 70.

@@ -407,7 +407,7 @@ namespace Calibration
                 header[ConstantTable.Get(24532)] = ByteUtilities.GetDefaultString();
                 header[ConstantTable.Get(24536)] = StringTable.Get(3092);
                 header[ConstantTable.Get(24540)] = ByteUtilities.GetDefaultString();
-                log.Append(StringJoiner.Invoke(header));
+                log.Append(StringJoiner.Concat(header));
 
                 for (int blockIndex = ConstantTable.Get(24544); blockIndex < blockResults.Count; blockIndex += ConstantTable.Get(24576))
                 {
@@ -417,21 +417,21 @@ namespace Calibration
                     line[ConstantTable.Get(24564)] = StringTable.Get(4104);
                     line[ConstantTable.Get(24568)] = blockResults[blockIndex].ToString();
                     line[ConstantTable.Get(24572)] = ByteUtilities.GetDefaultString();
-                    log.Append(StringJoiner.Invoke(line));
+                    log.Append(StringJoiner.Concat(line));
                 }
 
                 for (int readingIndex = ConstantTable.Get(24580);
                      readingIndex < productInfo.Readings.Count;
                      readingIndex += ConstantTable.Get(24596))
                 {
-                    log.Append(StringJoiner4.Invoke(
+                    log.Append(StringJoiner4.Join(
                                    ByteUtilities.GetDefaultString(),
                                    (readingIndex + ConstantTable.Get(24584)).ToString(StringTable.Get(3123)),
                                    StringTable.Get(3134),
                                    string.Format(
                                        StringTable.Get(3141),
                                        productInfo.Readings[readingIndex].Reading[ConstantTable.Get(24588)])));
-                    log.Append(StringJoiner4.Invoke(
+                    log.Append(StringJoiner4.Join(
                                    StringTable.Get(3162),
                                    productInfo.Readings[readingIndex].TimeStamp.ToString(StringTable.Get(3167)),
                                    StringTable.Get(3202),

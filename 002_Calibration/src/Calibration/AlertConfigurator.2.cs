@@ -11,7 +11,7 @@ namespace Calibration
         /// </summary>
         protected override DraveFen.SDK.DraveFenIO.ERROR_CODES ResolveHandle(TableInitializer tables, DraveFen.SDK.DraveFenIO.DraveFenHandle handle)
         {
-            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_OK;
+            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
             bool formatOk = true;
 
             try
@@ -26,7 +26,7 @@ namespace Calibration
                 System.Threading.Thread.Sleep(ConstantTable.Get(69716));
                 ErrorCode = ParseFrame(tables, handle, ref deviceInfo, ref formatOk, ref lightSensorFitted);
 
-                if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_OK) return ErrorCode;
+                if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS) return ErrorCode;
                 else
                 {
                     // Configuration is written only when the identity block parsed as formatted;
@@ -43,7 +43,7 @@ namespace Calibration
                             ErrorCode = Authenticate
                                 (handle.Channel, tables, true);
 
-                            if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_OK)
+                            if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                             {
                                 attempts++;
                             }
@@ -275,7 +275,7 @@ namespace Calibration
                         // All register writes above are only staged until this call; an error here
                         // returns before the calibration read and lock flags below.
                         ErrorCode = WriteDelta(handle.Channel, tables, ConstantTable.Get(70388) != 0);
-                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_OK) return ErrorCode;
+                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS) return ErrorCode;
 
                         ErrorCode = ReadSingle(handle.Channel, (byte)0xFF, tables.CalibrationRegisters[ConstantTable.Get(70396)]);
 
@@ -284,7 +284,7 @@ namespace Calibration
                         IsLocked = ConstantTable.Get(70400) != 0;
                         CalibrationApplied = ConstantTable.Get(70404) != 0;
 
-                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_OK) return ErrorCode;
+                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS) return ErrorCode;
                     }
                 }
             }

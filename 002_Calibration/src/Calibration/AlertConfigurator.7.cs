@@ -14,7 +14,7 @@ namespace Calibration
         /// </summary>
         protected override DraveFen.SDK.DraveFenIO.ERROR_CODES ParseProductInfo(TableInitializer table, ref DraveFen.SDK.DraveFenIO.ProductInfo productInfo, System.Collections.Generic.List<byte> statusBytes)
         {
-            DraveFen.SDK.DraveFenIO.ERROR_CODES errorCode = ERROR_CODES.Success;
+            DraveFen.SDK.DraveFenIO.ERROR_CODES errorCode = ERROR_CODES.SUCCESS;
             switch (DeviceID)
             {
                 case DEVICE_TYPE.DraveFenRadioTempHumidity:
@@ -218,7 +218,7 @@ namespace Calibration
                 productInfo.ExtraFlags = productInfo.ExtraFlags | EXTRA_FLAGS.StatusOnly;
             }
             errorCode = Validate(table);
-            if (errorCode == ERROR_CODES.Success)
+            if (errorCode == ERROR_CODES.SUCCESS)
             {
                 // Alert settings, table load and sensor read happen only after validation
                 // succeeds.

@@ -55,7 +55,7 @@ namespace Calibration
 
             // The status flags are refreshed before they are tested, so the test uses the current
             // interface state.
-            handle.Channel.ReadInterfaceInfo(handle.interfaceInfo, (ushort)ConstantTable.Get(69436));
+            handle.Channel.GetInterfaceInfo(handle.interfaceInfo, (ushort)ConstantTable.Get(69436));
             if (handle.interfaceInfo.StatusFlags.HasFlag((INTERFACE_STATUS)ConstantTable.Get(69440)))
 			{
                 return (ERROR_CODES)ConstantTable.Get(69444);
@@ -141,7 +141,7 @@ namespace Calibration
 					// address is tried whenever the record is still not valid.
 					if (RevisionMinor < ConstantTable.Get(69660))
 					{
-						record = handle.Channel.ReadBlock(blockAddress, 
+						record = handle.Channel.ReadData(blockAddress, 
 							blockLength, (StepCode)ConstantTable.Get(69664), (byte)ConstantTable.Get(69668), (ushort)ConstantTable.Get(69672));
 						if (ErrorCode == ERROR_CODES.SUCCESS)
 						{
@@ -155,7 +155,7 @@ namespace Calibration
                     if (isValid == false)
 					{
                         blockAddress = (uint)ConstantTable.Get(69676);
-                        record = handle.Channel.ReadBlock(blockAddress,  
+                        record = handle.Channel.ReadData(blockAddress,  
 							blockLength, (StepCode)ConstantTable.Get(69680), (byte)ConstantTable.Get(69684), (ushort)ConstantTable.Get(69688));
                         if (ErrorCode == ERROR_CODES.SUCCESS)
 						{

@@ -9,7 +9,7 @@ namespace Calibration
   /// enumeration in progress so WaitUntilIdle can wait for it. While syncPaused is set, both return
   /// false without touching the device.
   /// </summary>
-  internal sealed class ArrivalMonitor
+  internal sealed class ArrivalMonitor : IDisposable
   {
     internal static int ErrorCodeOne;
     internal static int ErrorCodeTwo;
@@ -287,6 +287,10 @@ namespace Calibration
           Marshal.FreeHGlobal(pBroadcastInterface);
         }
       }
+    }
+
+    public void Dispose()
+    {
     }
 
     internal void UnregisterNotification(IntPtr IntPtr)

@@ -77,27 +77,27 @@ namespace Calibration
                 }
 
                 // by default, the sensor scale in the structure and external are same...
-                storedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native;
-                displayScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native;
+                storedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE;
+                displayScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE;
 
                 // Firmware 8 with a format below 8 takes the stored scale from a data flag. A
                 // display unit other than Celsius, Fahrenheit or native falls back to the stored
                 // scale here, but to native in the other branch.
                 if (FirmwareVersion == 8u && FormatVersion < 8)
                 {
-                    storedScale = (DataFlags.HasFlag((DraveFen.SDK.DraveFenIO.DATA_FLAGS)ConstantTable.GetValue(57568)) ? DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native : DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_External);
+                    storedScale = (DataFlags.HasFlag((DraveFen.SDK.DraveFenIO.DATA_FLAGS)ConstantTable.GetValue(57568)) ? DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE : DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_External);
                     // If the reading scale is in external mode, then use the measurement unit specified (probably Celcius or Farenheit, but might be native).
                     displayScale = productInfo.Sensors[0].MeasurementUnits;
-                    if (displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Celsius && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Fahrenheit && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native)
+                    if (displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE)
                         displayScale = storedScale;
                 }
                 else
                 {
                     displayScale = productInfo.Sensors[0].MeasurementUnits;
-                    if (displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Celsius && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Fahrenheit && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native)
-                        displayScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native;
+                    if (displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT && displayScale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE)
+                        displayScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE;
                     if (FirmwareVersion == 8u)
-                        storedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_Native;
+                        storedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INTERNAL_SCALE;
                     else
                         storedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.Scale_External;
                 }

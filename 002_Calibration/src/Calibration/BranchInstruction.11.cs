@@ -1,3 +1,4 @@
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 namespace Calibration
 {
   using DraveFen.SDK;

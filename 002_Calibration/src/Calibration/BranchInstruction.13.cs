@@ -126,7 +126,7 @@ namespace Calibration
                     }
                     else
                     {
-                        value = LogEntries[ConstantTable.GetInt32(59240)].ConvertAdcLegacy(adc, SelectedScale);
+                        value = LogEntries[ConstantTable.GetInt32(59240)].DecodeRounded(adc, SelectedScale);
                     }
                 }
                 else if (FirmwareVersion == ConstantTable.GetInt32(59244) || (FirmwareVersion == ConstantTable.GetInt32(59248) || (FirmwareVersion == ConstantTable.GetInt32(59252) || (FirmwareVersion == ConstantTable.GetInt32(59256) || (FirmwareVersion == ConstantTable.GetInt32(59260) || FirmwareVersion == ConstantTable.GetInt32(59264))))))
@@ -144,15 +144,15 @@ namespace Calibration
                     }
                     else if (!ExtendedFlag)
                     {
-                        value = LogEntries[ConstantTable.GetInt32(59308)].ConvertAdcCompensated(adc, SelectedScale, ConstantTable.GetInt32(59312) != 0);
+                        value = LogEntries[ConstantTable.GetInt32(59308)].DecodeFiltered(adc, SelectedScale, ConstantTable.GetInt32(59312) != 0);
                     }
                     else
                     {
-                        value = LogEntries[ConstantTable.GetInt32(59316)].ConvertAdc(adc, SelectedScale);
+                        value = LogEntries[ConstantTable.GetInt32(59316)].DecodeValue(adc, SelectedScale);
                     }
                     // The compensated conversion is always recorded here, even when value came
                     // from the fixed constant or the uncompensated ConvertAdc.
-                    reading.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(59320)].ConvertAdcCompensated(adc, SelectedScale, ConstantTable.GetInt32(59324) != 0)));
+                    reading.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(59320)].DecodeFiltered(adc, SelectedScale, ConstantTable.GetInt32(59324) != 0)));
                 }
                 else if (FirmwareVersion == ConstantTable.GetInt32(59328))
                 {
@@ -163,12 +163,12 @@ namespace Calibration
                     }
                     else
                     {
-                        value = LogEntries[ConstantTable.GetInt32(59356)].ConvertAdc(adc, SelectedScale);
+                        value = LogEntries[ConstantTable.GetInt32(59356)].DecodeValue(adc, SelectedScale);
                     }
                 }
                 else
                 {
-                    value = LogEntries[ConstantTable.GetInt32(59360)].ConvertAdc(adc, SelectedScale);
+                    value = LogEntries[ConstantTable.GetInt32(59360)].DecodeValue(adc, SelectedScale);
                 }
                 // Live values on this path return before the status-bit and alert evaluation
                 // below. Live values on the extended-status path do not return early and receive

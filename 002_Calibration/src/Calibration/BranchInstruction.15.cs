@@ -28,13 +28,13 @@ namespace Calibration
             // The second reading is taken from the same base timestamp and acts as a reference for
             // judging whether the first stored value is plausible.
             TimeSpan _unix_from_1900 = TimeSpan.FromSeconds((double)ByteUtilities.BytesToUInt32(data.GetRange(Convert.ToInt32(Cmd.Timestamp_Dec_Place[ConstantTable.GetInt32(60220)]), Convert.ToInt32(Cmd.Timestamp_Dec_Place[ConstantTable.GetInt32(60224)])).ToArray()));
-            DateTime _date_1970 = DateMath.Add(ProtocolTimings.BaseTimestamp, _unix_from_1900);
+            DateTime _date_1970 = DateMath.Invoke(ProtocolTimings.BaseTimestamp, _unix_from_1900);
             DateTime _local = DateTime.Now;
             // When the reference lies too far from the local clock, the stored value is discarded
             // and the current time is used instead.
-            if (TimeSpanCalculator.Difference(_local, _date_1970).TotalMinutes < ConstantTable.GetDouble(60228))
+            if (TimeSpanCalculator.Invoke(_local, _date_1970).TotalMinutes < ConstantTable.GetDouble(60228))
             {
-                if (TimeComparer.Evaluate(_date_1900, _date_1970) && DataOffsetA == 0u)
+                if (TimeComparer.Invoke(_date_1900, _date_1970) && DataOffsetA == 0u)
                 {
                     _date_1900 = _date_1900.AddSeconds(ConstantTable.GetDouble(60236));
                 }
@@ -46,7 +46,7 @@ namespace Calibration
             TimeSpan _unix_min = new TimeSpan(ConstantTable.GetInt32(60244), ConstantTable.GetInt32(60248), ConstantTable.GetInt32(60252));
             // A value earlier than the local time plus this minimum span also falls back to the
             // current time, so the result is never earlier than now.
-            if (DateBefore.Evaluate(_date_1900, DateMath.Add(_local, _unix_min)))
+            if (DateBefore.Invoke(_date_1900, DateMath.Invoke(_local, _unix_min)))
             {
                 _date_1900 = _local;
             }

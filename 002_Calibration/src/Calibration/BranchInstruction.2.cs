@@ -12,7 +12,7 @@ namespace Calibration
         /// </summary>
         protected sealed override void PreInitialize()
         {
-            ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.NoError;
+            ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
             ErrorDetails = "";
             IgnoreUserExit = false;
             IsFeedback = false;
@@ -22,7 +22,7 @@ namespace Calibration
             RevisionMinor = 0;
             MaxTransmit = 0;
             MaxReceive = 0;
-            DeviceID = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.NONE;
+            DeviceID = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNDEFINED;
             ProductName = "";
             MemorySource = SampleState.FLASH;
             MemorySize = 0;
@@ -44,10 +44,10 @@ namespace Calibration
             FileVersion = 0;
             Downloaded = System.DateTime.MinValue;
             DownloadClockOffset = 0;
-            LTStatus = ModuleFlags.INVALID;
-            AlertControl = OptionFlags.NONE;
-            AlertStatus = global::Calibration.ControlFlags.INVALID;
-            UStatus = PermissionFlags.NONE;
+            LTStatus = ModuleFlags.None;
+            AlertControl = OptionFlags.None;
+            AlertStatus = global::Calibration.ControlFlags.None;
+            UStatus = PermissionFlags.None;
             LControl = DraveFen.SDK.DraveFenIO.LCONTROL.NONE;
             DataFlags = DraveFen.SDK.DraveFenIO.DATA_FLAGS.DATA_AVAILABLE;
             MinLogInterval = 0;
@@ -66,10 +66,10 @@ namespace Calibration
             MaxBuffer = 0;
             ChipType = AlarmSource.STM32F100;
             RegRetrievalTime = System.DateTime.MinValue;
-            DeviceModel = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.NONE;
+            DeviceModel = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNDEFINED;
             BlockByteSize = 0;
             ProductID = 0;
-            SelectedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.INVALID;
+            SelectedScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.SCALE_NONE;
             FixCalibration = false;
             MultiSensor = false;
             NewRegisters = ByteBufferHolder.Instance;
@@ -88,7 +88,7 @@ namespace Calibration
             DataOffsetC = 0;
             DataOffsetD = 0;
             DataOffsetE = 0;
-            ControlFlags = SwitchFlags.NONE;
+            ControlFlags = SwitchFlags.None;
             SecondsOffset = 0;
             ReadRepeat = false;
             TICProfile = 0;
@@ -138,11 +138,11 @@ namespace Calibration
             if (SleepStart)
             {
                 System.DateTime PendingTime = LoggerDate;
-                int Zone = DataFlags.HasFlag(DraveFen.SDK.DraveFenIO.DATA_FLAGS.HAS_TZ_INFO) ? deviceInfo.TimeZone : 0;
+                int Zone = DataFlags.HasFlag(DraveFen.SDK.DraveFenIO.DATA_FLAGS.TIMEZONE_SET) ? deviceInfo.TimeZone : 0;
                 // The TimeSpan is built from minutes, so the zone and the daylight value are both
                 // treated as minute counts. The daylight value used depends on whether the device
                 // reports time zone info.
-                PendingTime = PendingTime.Add(new System.TimeSpan(0, Zone - (DataFlags.HasFlag(DraveFen.SDK.DraveFenIO.DATA_FLAGS.HAS_TZ_INFO) ? SDKHelpers.DaylightSavings : SDKHelpers.Daylight), 0));
+                PendingTime = PendingTime.Add(new System.TimeSpan(0, Zone - (DataFlags.HasFlag(DraveFen.SDK.DraveFenIO.DATA_FLAGS.TIMEZONE_SET) ? SDKHelpers.DaylightSavings : SDKHelpers.Daylight), 0));
                 System.DateTime stopTime = deviceInfo.Downloaded;
                 if (stopTime.Subtract(PendingTime).TotalMinutes > Convert.ToDouble(10))
                 {

@@ -63,7 +63,7 @@ namespace Calibration
                             ErrorCode = device.WriteData(szMemory, PrimaryMemory.ByteData, (RecordKind)ConstantTable.GetInt32(63212), (ushort)ConstantTable.GetInt32(63216));
 
                             // A failed rewrite returns before any header byte is changed.
-                            if (ErrorCode != ERROR_CODES.ELT_SDK_SUCCESS)
+                            if (ErrorCode != ERROR_CODES.SUCCESS)
                                 return ErrorCode;
                         }
 
@@ -179,7 +179,7 @@ namespace Calibration
 
                         // Send data
                         result = device.WriteData(szBlock, todevice, (RecordKind)ConstantTable.GetInt32(63364), (ushort)ConstantTable.GetInt32(63368));
-                        if (result != ERROR_CODES.ELT_SDK_SUCCESS)
+                        if (result != ERROR_CODES.SUCCESS)
                             return result;
 
                         nInc += nStart;
@@ -250,7 +250,7 @@ namespace Calibration
                 // The region snapshot is replaced only after the settings write succeeds. On
                 // failure the previous Primary/Secondary state is left unchanged, and the caller's
                 // structmemory is not kept.
-                if (ErrorCode == ERROR_CODES.ELT_SDK_SUCCESS)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     if (throwWrapping)
                     {

@@ -110,7 +110,7 @@ internal abstract partial class BranchInstruction : AbstractDeviceSession
 					while (!flag && num < ConstantTable.GetValue(63672))
 					{
 						byte[] array = port.ReadBytes((byte)ConstantTable.GetValue(63592), (ushort)ConstantTable.GetValue(63596));
-						if ((int)ArrayHelper.CountValid(array) > ConstantTable.GetValue(63600))
+						if ((int)ArrayHelper.GetLength(array) > ConstantTable.GetValue(63600))
 						{
 							flag = (byte)ConstantTable.GetValue(63604) != 0;
 							// Compares two counters read from the device to see whether readings

@@ -143,8 +143,8 @@ namespace Calibration
                         // threshold, because it does not say which limit was crossed.
                         if (ByteUtilities.CheckStatusBit(statuses, i))
                         {
-                            trd_stats.MinAttributes |= READING_ATTRIBUTES.IS_BELOW_LOW_TEMPERATURE_THRESHOLD;
-                            trd_stats.MaxAttributes |= READING_ATTRIBUTES.IS_ABOVE_HIGH_TEMPERATURE_THRESHOLD;
+                            trd_stats.MinAttributes |= READING_ATTRIBUTES.BELOWALERT;
+                            trd_stats.MaxAttributes |= READING_ATTRIBUTES.ABOVEALERT;
                         }
                     }
 
@@ -157,8 +157,8 @@ namespace Calibration
                             // at least one probe exists.
                             if (ByteUtilities.CheckStatusBit(product_info.SmartProbes[0].SwapSummary, i))
                             {
-                                trd_stats.MinAttributes |= READING_ATTRIBUTES.IS_BELOW_LOW_TEMPERATURE_THRESHOLD;
-                                trd_stats.MaxAttributes |= READING_ATTRIBUTES.IS_ABOVE_HIGH_TEMPERATURE_THRESHOLD;
+                                trd_stats.MinAttributes |= READING_ATTRIBUTES.BELOWALERT;
+                                trd_stats.MaxAttributes |= READING_ATTRIBUTES.ABOVEALERT;
                             }
                         }
                     }

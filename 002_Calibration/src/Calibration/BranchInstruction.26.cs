@@ -104,7 +104,7 @@ namespace Calibration
 
         internal virtual DraveFen.SDK.DraveFenIO.ERROR_CODES ReadLogData(TableInitializer session, ref DraveFen.SDK.DraveFenIO.ProductInfo info, DraveFen.SDK.DraveFenIO.DraveFenHandle hDraveFen)
         {
-            return DraveFen.SDK.DraveFenIO.ERROR_CODES.OK;
+            return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
         }
 
         private DraveFen.SDK.DraveFenIO.ERROR_CODES ReadProductStatus(PortDriver port)
@@ -124,7 +124,7 @@ namespace Calibration
             if (crc_part_1_2[0] != status[6] || crc_part_1_2[1] != status[7])
             {
                 ErrorDetails = StringTable.Get(10826);
-                ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.NOK;
+                ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.FAILURE;
                 return ErrorCode;
             }
 
@@ -140,7 +140,7 @@ namespace Calibration
 
         internal virtual DraveFen.SDK.DraveFenIO.ERROR_CODES EncodeConfig(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo info, DraveFen.SDK.DraveFenIO.DraveFenHandle hDraveFen, List<byte> confData)
         {
-            return DraveFen.SDK.DraveFenIO.ERROR_CODES.OK;
+            return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
         }
     }
 }

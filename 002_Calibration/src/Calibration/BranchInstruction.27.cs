@@ -60,7 +60,7 @@ namespace Calibration
                                         short headerLength = 7;
                                         // Seven bytes starting at ClockAddresses[1] in the pending
                                         // buffer are written to device address 0.
-                                        result = port.WriteData(0, AccumulatedData.GetRange((int)layout.ClockAddresses[1], (int)headerLength));
+                                        result = port.SendCommand(0, AccumulatedData.GetRange((int)layout.ClockAddresses[1], (int)headerLength));
                                         if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                                         {
                                             return result;
@@ -109,7 +109,7 @@ namespace Calibration
                         {
                             firstDiff = 4;
                         }
-                        result = port.WriteData((uint)firstDiff, AccumulatedData.GetRange(firstDiff, (int)(255 - (long)firstDiff)));
+                        result = port.SendCommand((uint)firstDiff, AccumulatedData.GetRange(firstDiff, (int)(255 - (long)firstDiff)));
                         if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                         {
                             // On any failed write the pending image is discarded. The caller must
@@ -132,7 +132,7 @@ namespace Calibration
                                     // StatusAddresses[2] is sent.
                                     if (headerRewritten)
                                     {
-                                        result = port.WriteData(layout.ConfigAddresses[1], AccumulatedData.GetRange((int)layout.ConfigAddresses[2], (int)((long)layout.ClockAddresses[1] - (int)layout.ConfigAddresses[2])));
+                                        result = port.SendCommand(layout.ConfigAddresses[1], AccumulatedData.GetRange((int)layout.ConfigAddresses[2], (int)((long)layout.ClockAddresses[1] - (int)layout.ConfigAddresses[2])));
                                         if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                                         {
                                             AccumulatedData.Clear();
@@ -141,7 +141,7 @@ namespace Calibration
                                     }
                                     else
                                     {
-                                        result = port.WriteData(layout.StatusAddresses[2], AccumulatedData.GetRange((int)layout.StatusAddresses[2], 1));
+                                        result = port.SendCommand(layout.StatusAddresses[2], AccumulatedData.GetRange((int)layout.StatusAddresses[2], 1));
                                         if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                                         {
                                             AccumulatedData.Clear();
@@ -150,7 +150,7 @@ namespace Calibration
                                     }
                                     // The result of this write is checked after the next block,
                                     // together with the config-range write.
-                                    result = port.WriteData(layout.UserAddresses[0], AccumulatedData.GetRange((int)layout.UserAddresses[0], (int)(endAddress - layout.UserAddresses[0])));
+                                    result = port.SendCommand(layout.UserAddresses[0], AccumulatedData.GetRange((int)layout.UserAddresses[0], (int)(endAddress - layout.UserAddresses[0])));
                                     userAreaWritten = true;
                                 }
                             }
@@ -161,7 +161,7 @@ namespace Calibration
                     // ConfigAddresses[0] 64 and endAddress 400 give a 336-byte write.
                     if (!userAreaWritten && (long)(ulong)endAddress - (int)layout.ConfigAddresses[0] > 255)
                     {
-                        result = port.WriteData(layout.ConfigAddresses[0], AccumulatedData.GetRange((int)layout.ConfigAddresses[0], (int)((long)(ulong)endAddress - (int)layout.ConfigAddresses[0])));
+                        result = port.SendCommand(layout.ConfigAddresses[0], AccumulatedData.GetRange((int)layout.ConfigAddresses[0], (int)((long)(ulong)endAddress - (int)layout.ConfigAddresses[0])));
                     }
                     if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                     {
@@ -199,7 +199,7 @@ namespace Calibration
                     }
                     // One contiguous write spans the first through the last changed byte,
                     // including the unchanged bytes between them.
-                    result = port.WriteData((uint)firstChanged, AccumulatedData.GetRange(firstChanged, lastChanged + 1 - firstChanged));
+                    result = port.SendCommand((uint)firstChanged, AccumulatedData.GetRange(firstChanged, lastChanged + 1 - firstChanged));
                     if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                     {
                         AccumulatedData.Clear();
@@ -239,7 +239,7 @@ namespace Calibration
                                         trimming = false;
                                     }
                                 }
-                                result = port.WriteData(startAddress, chunk);
+                                result = port.SendCommand(startAddress, chunk);
                                 chunk.Clear();
                             }
                             if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
@@ -293,7 +293,7 @@ namespace Calibration
                                 // keeps its previous value for them.
                                 if (chunk.Count > 2)
                                 {
-                                    result = port.WriteData(startAddress, chunk);
+                                    result = port.SendCommand(startAddress, chunk);
                                 }
                                 chunk.Clear();
                             }
@@ -335,7 +335,7 @@ namespace Calibration
                                 chunk.Add(AccumulatedData[System.Convert.ToInt32(position)]);
                                 if (chunk.Count + 1 == MaxTransmit || (chunk.Count == port.MaxDataBytes || position == (block + 1) * 255 - 1))
                                 {
-                                    result = port.WriteData(startAddress, chunk);
+                                    result = port.SendCommand(startAddress, chunk);
                                     chunk.Clear();
                                 }
                                 if (result != global::DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)

@@ -79,7 +79,7 @@ namespace Calibration
                 productInfo.DeviceFlags = (SDK.DraveFenIO.DEVICE_FLAGS)((int)productInfo.DeviceFlags & ConstantTable.GetInt(53988));
             }
             SDK.DraveFenIO.ERROR_CODES returned = ValidateUserInfo(listCustomUserInfoEncoding, productInfo);
-            if (returned != SDK.DraveFenIO.ERROR_CODES.OK)
+            if (returned != SDK.DraveFenIO.ERROR_CODES.SUCCESS)
             {
                 handle.ErrorDetails = "The logger information is too large for this DraveFen";
                 return returned;

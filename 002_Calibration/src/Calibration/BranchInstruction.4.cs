@@ -18,7 +18,7 @@ namespace Calibration
 			}
 			// Stops with an error when the local clock is too close to a fixed parsed timestamp,
 			// so a wrong system clock never reaches the device start time.
-			if (TimeSpanCalculator.Difference(System.DateTime.Now, System.DateTime.Parse(StringTable.GetString(10154))).TotalSeconds < ConstantTable.GetDouble(54208))
+			if (TimeSpanCalculator.Invoke(System.DateTime.Now, System.DateTime.Parse(StringTable.GetString(10154))).TotalSeconds < ConstantTable.GetDouble(54208))
 			{
 				ErrorCode = (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(54216);
 				return ErrorCode;
@@ -142,7 +142,7 @@ namespace Calibration
 				// The start time counts seconds since the protocol base timestamp plus a fraction
 				// of the log interval, cast to uint. A value that ByteUtilities reports as
 				// reserved is moved on by a fixed step so the device never reads it as a marker.
-				uint startTime = (uint)TimeSpanCalculator.Difference(System.DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds + productInfo.LogInterval / (uint)ConstantTable.GetInt32(54424);
+				uint startTime = (uint)TimeSpanCalculator.Invoke(System.DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds + productInfo.LogInterval / (uint)ConstantTable.GetInt32(54424);
 				if (ByteUtilities.IsReservedValue(startTime))
 				{
 					startTime += (uint)ConstantTable.GetInt32(54428);
@@ -208,7 +208,7 @@ namespace Calibration
 			{
 				return ErrorCode;
 			}
-			handle.Channel.ReadInterfaceInfo(handle.interfaceInfo, (ushort)ConstantTable.GetInt32(54600));
+			handle.Channel.GetInterfaceInfo(handle.interfaceInfo, (ushort)ConstantTable.GetInt32(54600));
 			if (((System.Enum)handle.interfaceInfo.StatusFlags).HasFlag((System.Enum)(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS)ConstantTable.GetInt32(54604)))
 			{
 				return (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(54608);

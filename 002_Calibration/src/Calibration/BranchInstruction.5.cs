@@ -20,7 +20,7 @@ namespace Calibration
             ErrorCode = CheckDeviceSupport(session, productInfo, handle);
 
             // If any errors, return error
-            if (ErrorCode != (ERROR_CODES.EC_NOERROR)) return ErrorCode;
+            if (ErrorCode != (ERROR_CODES.SUCCESS)) return ErrorCode;
 
             // Get value of internal rtc
             System.Collections.Generic.List<byte> newRegisters = new System.Collections.Generic.List<byte>(ConstantTable.GetValue(54624));
@@ -28,7 +28,7 @@ namespace Calibration
             // extra flag into it.
             SwitchFlags curState = ((SwitchFlags)ConstantTable.GetValue(54628));
             // The cast to uint drops any fractional seconds since the base timestamp.
-            uint secs = (uint)(TimeSpanCalculator.Subtract(DateTime.Now, ProtocolTimings.BaseTimestamp)).TotalSeconds;
+            uint secs = (uint)(TimeSpanCalculator.Invoke(DateTime.Now, ProtocolTimings.BaseTimestamp)).TotalSeconds;
 
             // if we have overflowed, add one 136 year period to our start date
             if (ByteUtilities.IsOverflowed(secs))
@@ -46,12 +46,12 @@ namespace Calibration
                 ConstantTable.GetValue(54640))
             {
                 // Calculate the next start
-                if (TimeComparer.IsBefore(productInfo.NextStart, DateMath.Add(DateTime.Now, new TimeSpan(ConstantTable.GetValue(54644), ConstantTable.GetValue(54648), ConstantTable.GetValue(54652)))))
+                if (TimeComparer.Invoke(productInfo.NextStart, DateMath.Invoke(DateTime.Now, new TimeSpan(ConstantTable.GetValue(54644), ConstantTable.GetValue(54648), ConstantTable.GetValue(54652)))))
                 {
                     // will start immediately
-                    productInfo.NextStart = DateMath.Add(DateTime.Now, new TimeSpan(ConstantTable.GetValue(54656), ConstantTable.GetValue(54660), ConstantTable.GetValue(54664)));
+                    productInfo.NextStart = DateMath.Invoke(DateTime.Now, new TimeSpan(ConstantTable.GetValue(54656), ConstantTable.GetValue(54660), ConstantTable.GetValue(54664)));
                 }
-                UInt32 startSecs = (uint)(TimeSpanCalculator.Subtract(productInfo.NextStart, ProtocolTimings.BaseTimestamp)).TotalSeconds;
+                UInt32 startSecs = (uint)(TimeSpanCalculator.Invoke(productInfo.NextStart, ProtocolTimings.BaseTimestamp)).TotalSeconds;
 
                 // if we have overflowd, add one 136 year period to our start date
                 if (ByteUtilities.IsOverflowed(startSecs))
@@ -96,7 +96,7 @@ namespace Calibration
                 // This workaround write goes to the device even when buildOnly is true. It happens
                 // before the register block, and a failure stops everything that follows.
                 ErrorCode = ReadSingle(handle.Channel,(Byte)ConstantTable.GetValue(54736), (uint)ConstantTable.GetValue(54740));
-                if (ErrorCode != (ERROR_CODES.EC_NOERROR)) return ErrorCode;
+                if (ErrorCode != (ERROR_CODES.SUCCESS)) return ErrorCode;
             }
 
             // With buildOnly set, nothing further is written to the device and the bytes are only
@@ -105,11 +105,11 @@ namespace Calibration
             {
                 // Send registers to device
                 ErrorCode = ReadBlock(handle.Channel,newRegisters,session.BlockAddresses[ConstantTable.GetValue(54744)]);
-                if (ErrorCode != (ERROR_CODES.EC_NOERROR)) return ErrorCode;
+                if (ErrorCode != (ERROR_CODES.SUCCESS)) return ErrorCode;
 
                 // The state byte is written only after the block has been written successfully.
                 ErrorCode = ReadSingle(handle.Channel, (Byte)(Int32)curState, session.RegisterAddresses[ConstantTable.GetValue(54748)]);
-                if (ErrorCode != (ERROR_CODES.EC_NOERROR)) return ErrorCode;
+                if (ErrorCode != (ERROR_CODES.SUCCESS)) return ErrorCode;
 
                 // Edge case, what if FW version is less than or equal to 1.2 -- writing to state reg won't set delay
                 if (FirmwareVersion == ConstantTable.GetValue(54752))
@@ -124,7 +124,7 @@ namespace Calibration
 
                         // Send registers to device
                         ErrorCode = ReadSingle(handle.Channel,(Byte)(Int32)curState, session.RegisterAddresses[ConstantTable.GetValue(54764)]);
-                        if (ErrorCode != (ERROR_CODES.EC_NOERROR)) return ErrorCode;
+                        if (ErrorCode != (ERROR_CODES.SUCCESS)) return ErrorCode;
                     }
                 }
 

@@ -196,7 +196,7 @@ namespace Calibration
                         RawData))));
             }
 
-            if (DateTimeComparer.Invoke(firstDate, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(firstDate, DateTime.MinValue))
             {
                 if (TimeComparer.Invoke(firstDate, DateTime.UtcNow))
                 {
@@ -221,7 +221,7 @@ namespace Calibration
                         RawData))));
             }
 
-            if (DateTimeComparer.Invoke(secondDate, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(secondDate, DateTime.MinValue))
             {
                 if (TimeComparer.Invoke(secondDate, DateTime.UtcNow))
                 {

@@ -5,7 +5,6 @@ using DraveFen.SDK.DraveFenIO;
 
 using UInt16 = System.UInt16;
 using UInt32 = System.UInt32;
-using DraveFen.SDK.Resources.Translations;
 namespace Calibration
 {
     internal abstract partial class BranchInstruction : AbstractDeviceSession

@@ -15,6 +15,7 @@ namespace Calibration
         Secondary,
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Browsable(false)]
-        Tertiary
+        Tertiary,
+        Sha512
     }
 }

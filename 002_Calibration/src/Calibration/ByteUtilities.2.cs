@@ -40,12 +40,12 @@ namespace Calibration
                 }
             }
 
-            return ERROR_CODES.OPERATION_SUCCESSFUL;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal static ERROR_CODES ValidateProductInfo(ProductInfo Prod)
         {
-            ERROR_CODES error = ERROR_CODES.OPERATION_SUCCESSFUL;
+            ERROR_CODES error = ERROR_CODES.SUCCESS;
 
             try
             {

@@ -74,7 +74,7 @@ namespace Calibration
             }
             catch (Exception ex)
             {
-                AppendSessionLog(ErrorFormatter.Format(DateTime.UtcNow.ToString(), StringTable.GetString(0x416A), ex.ToString()));
+                AppendSessionLog(ErrorFormatter.Concat(DateTime.UtcNow.ToString(), StringTable.GetString(0x416A), ex.ToString()));
             }
 
             return resistance;
@@ -87,7 +87,7 @@ namespace Calibration
         /// </summary>
         internal static void WriteLogRecord(List<byte> data, string prefix = "")
         {
-            string[] parts = ArrayFactory2.CreateStringArray(ConstantTable.GetInt32(99440));
+            string[] parts = ArrayFactory2.Create(ConstantTable.GetInt32(99440));
             parts[ConstantTable.GetInt32(99444)] = prefix;
             parts[ConstantTable.GetInt32(99448)] = GetDefaultString();
             parts[ConstantTable.GetInt32(99452)] = GetDefaultString();
@@ -97,13 +97,13 @@ namespace Calibration
             parts[ConstantTable.GetInt32(99468)] = EncodeNibbles(data.ToArray(), ConstantTable.GetInt32(99472) != 0);
             parts[ConstantTable.GetInt32(99476)] = GetDefaultString();
 
-            string record = StringJoiner.Join(parts);
+            string record = StringJoiner.Concat(parts);
             AppendSessionLog(record);
         }
 
         internal static void WriteLogRecord(byte[] data, string prefix = "")
         {
-            string[] parts = ArrayFactory2.CreateStringArray(ConstantTable.GetInt32(99480));
+            string[] parts = ArrayFactory2.Create(ConstantTable.GetInt32(99480));
             parts[ConstantTable.GetInt32(99484)] = prefix;
             parts[ConstantTable.GetInt32(99488)] = GetDefaultString();
             parts[ConstantTable.GetInt32(99492)] = GetDefaultString();
@@ -113,7 +113,7 @@ namespace Calibration
             parts[ConstantTable.GetInt32(99508)] = EncodeNibbles(data, ConstantTable.GetInt32(99512) != 0);
             parts[ConstantTable.GetInt32(99516)] = GetDefaultString();
 
-            string record = StringJoiner.Join(parts);
+            string record = StringJoiner.Concat(parts);
             AppendSessionLog(record);
         }
 

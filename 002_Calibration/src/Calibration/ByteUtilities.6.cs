@@ -1,4 +1,5 @@
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,14 +92,14 @@ namespace Calibration
             DeviceSettings2.Instance.AllowRestricted = false;
             DeviceSettings2.Instance.SuperUser = false;
             message = StringTable.GetString(16952);
-            if (result == PhaseCode.Valid)
+            if (result == PhaseCode.Success)
             {
                 DateTime expiry = new DateTime((int)key.Year, (int)key.Month, (int)key.Day, ConstantTable.GetInt32(101672), ConstantTable.GetInt32(101676), ConstantTable.GetInt32(101680));
                 if (key.DaysElapsed > (uint)ConstantTable.GetInt32(101684))
                 {
                     expiry = expiry.AddDays(-(long)(key.DaysElapsed - (uint)ConstantTable.GetInt32(101688)));
                 }
-                if (DateBefore.Evaluate(DateTime.Now, expiry))
+                if (DateBefore.Invoke(DateTime.Now, expiry))
                 {
                     message = PhaseCode.Expired.ToString(StringTable.GetString(2976));
                     return DraveFenIO.ERROR_CODES.LICENSE_EXPIRED;
@@ -116,13 +117,13 @@ namespace Calibration
                 }
                 if ((int)key.Edition == ConstantTable.GetInt32(101720))
                 {
-                    if (key.Tier.HasFlag(ToggleState.Enabled))
+                    if (key.Tier.HasFlag(ToggleState.On))
                     {
                         DeviceSettings2.Instance.SuperUser = true;
                     }
                 }
                 DeviceSettings2.Instance.ResellerID = (byte)(key.Revision & ConstantTable.GetInt32(101732));
-                return DraveFenIO.ERROR_CODES.OK;
+                return DraveFenIO.ERROR_CODES.SUCCESS;
             }
             message = result.ToString(StringTable.GetString(2976));
             return DraveFenIO.ERROR_CODES.INVALID_LICENSE;
@@ -151,7 +152,7 @@ namespace Calibration
                 AppendSessionLog(GetDefaultString() + ex.ToString());
                 return DraveFenIO.ERROR_CODES.FILE_WRITE_ERROR;
             }
-            return DraveFenIO.ERROR_CODES.OK;
+            return DraveFenIO.ERROR_CODES.SUCCESS;
         }
         internal static byte[] RebuildPayload(TableInitializer table, List<byte> key)
         {
@@ -185,7 +186,7 @@ namespace Calibration
                 {
                     DeviceSettings2.Instance.SupportLT5GEO = false;
                 }
-                if (options.HasFlag(DraveFenIO.SDK_OPTIONS.LOG_MESSAGES))
+                if (options.HasFlag(DraveFenIO.SDK_OPTIONS.LOGMESSAGES))
                 {
                     DeviceSettings2.Instance.LogMessages = true;
                 }
@@ -193,7 +194,7 @@ namespace Calibration
                 {
                     DeviceSettings2.Instance.LogMessages = false;
                 }
-                if (options.HasFlag(DraveFenIO.SDK_OPTIONS.LOG_READINGS))
+                if (options.HasFlag(DraveFenIO.SDK_OPTIONS.LOGREADINGS))
                 {
                     DeviceSettings2.Instance.LogReadings = true;
                 }
@@ -205,11 +206,11 @@ namespace Calibration
                 {
                     return DraveFenIO.ERROR_CODES.INVALID_PARAMETER;
                 }
-                return DraveFenIO.ERROR_CODES.OK;
+                return DraveFenIO.ERROR_CODES.SUCCESS;
             }
             catch
             {
-                return DraveFenIO.ERROR_CODES.FAILED;
+                return DraveFenIO.ERROR_CODES.FAILURE;
             }
         }
         internal static MemoryStream SerializeToStream(object obj)

@@ -225,7 +225,7 @@ namespace Calibration
 					array[ConstantTable.Get(102172)] = data[ConstantTable.Get(102176)].ToString();
 					array[ConstantTable.Get(102180)] = StringTable.Get(476);
 					array[ConstantTable.Get(102184)] = data[ConstantTable.Get(102188)].ToString();
-					string s = StringJoiner.Join(array);
+					string s = StringJoiner.Concat(array);
 					result = DateTime.Parse(s);
 				}
 				catch
@@ -302,24 +302,24 @@ namespace Calibration
 		internal static void AppendSessionLog(string message)
 		{
 			// The per-user session log is kept under a folder named by the default label.
-			string folder = ErrorFormatter.Join(Environment.GetFolderPath((Environment.SpecialFolder)ConstantTable.Get(102272)), StringTable.Get(308), RuntimeConfiguration.DefaultLabel);
+			string folder = ErrorFormatter.Concat(Environment.GetFolderPath((Environment.SpecialFolder)ConstantTable.Get(102272)), StringTable.Get(308), RuntimeConfiguration.DefaultLabel);
 			string fileName = StringTable.Get(17028);
 			string content = StringJoiner2.Join(GetDefaultString(), message);
 			bool append = ConstantTable.Get(102276) != 0;
-			if (File.Exists(ErrorFormatter.Join(folder, StringTable.Get(308), fileName)))
+			if (File.Exists(ErrorFormatter.Concat(folder, StringTable.Get(308), fileName)))
 			{
 				try
 				{
 					// Once the file passes the size limit, only its second half is kept and the
 					// new message is added. The file is then rewritten instead of appended, which
 					// keeps its size bounded.
-					if (new FileInfo(ErrorFormatter.Join(folder, StringTable.Get(308), fileName)).Length > (long)ConstantTable.Get(102280))
+					if (new FileInfo(ErrorFormatter.Concat(folder, StringTable.Get(308), fileName)).Length > (long)ConstantTable.Get(102280))
 					{
 						append = (ConstantTable.Get(102284) != 0);
-						string text = File.ReadAllText(ErrorFormatter.Join(folder, StringTable.Get(308), fileName));
+						string text = File.ReadAllText(ErrorFormatter.Concat(folder, StringTable.Get(308), fileName));
 						int startIndex = text.Length / ConstantTable.Get(102288);
 						content = text.Substring(startIndex, text.Length - startIndex);
-						content = ErrorFormatter.Join(content, GetDefaultString(), message);
+						content = ErrorFormatter.Concat(content, GetDefaultString(), message);
 					}
 				}
 				catch
@@ -338,7 +338,7 @@ namespace Calibration
 				folder = StringJoiner4.Join(Environment.GetFolderPath((Environment.SpecialFolder)ConstantTable.Get(102296)), StringTable.Get(9524), RuntimeConfiguration.DefaultLabel, StringTable.Get(9533));
 				string prefix = StringTable.Get(17069);
 				DateTime dateTime = DateTime.Now;
-				fileName = ErrorFormatter.Join(prefix, dateTime.ToString(StringTable.Get(9594)), StringTable.Get(9611));
+				fileName = ErrorFormatter.Concat(prefix, dateTime.ToString(StringTable.Get(9594)), StringTable.Get(9611));
 				content = StringJoiner2.Join(GetDefaultString(), message);
 				WriteLogFile(folder, content, fileName, ConstantTable.Get(102300) != 0);
 			}

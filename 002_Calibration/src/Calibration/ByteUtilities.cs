@@ -1,4 +1,5 @@
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -129,7 +130,7 @@ namespace Calibration
                 handle.ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.LT_COMM_PORT_ERROR;
                 return handle.ErrorCode;
             }
-            return DraveFen.SDK.DraveFenIO.ERROR_CODES.LT_NO_ERROR;
+            return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
         }
         /// <summary>
         /// Details are written to the port, not to a handle, and no error is returned when
@@ -137,7 +138,7 @@ namespace Calibration
         /// </summary>
         internal static DraveFen.SDK.DraveFenIO.ERROR_CODES ResolveErrorCode(PortDriver port, List<byte> packet)
         {
-            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.LT_NO_ERROR;
+            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
             // With an I/O error but seven or fewer bytes in the packet, there is no status byte to
             // read, so this falls through to the comm-port branch below.
             if ((int)port.LastCommError == (int)FTD2XX_NET.FTDI.FT_STATUS.FT_IO_ERROR && packet.Count > 6)

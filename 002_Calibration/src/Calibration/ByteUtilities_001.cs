@@ -152,7 +152,7 @@ namespace Calibration
 			{
 				// Any exception stops the conversion part way, so the product may be left partly
 				// converted when the error code is returned.
-				AppendSessionLog(StringJoiner4.Concat(StringTable.GetString(16326), DateTime.Now.ToString(), StringTable.GetString(16403), p.ToString()));
+				AppendSessionLog(StringJoiner4.Join(StringTable.GetString(16326), DateTime.Now.ToString(), StringTable.GetString(16403), p.ToString()));
 				return (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(98092);
 			}
 			return (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(98096);
@@ -226,7 +226,7 @@ namespace Calibration
 				num3 += ConstantTable.GetInt32(98172);
 			}
 			char c = (char)num3;
-			text = StringJoiner2.Concat(text, c.ToString());
+			text = StringJoiner2.Join(text, c.ToString());
 			num = ConstantTable.GetInt32(98176);
 			// The second check value is computed over text that already ends with the first check
 			// character, so the two characters depend on each other and must be produced in this
@@ -247,7 +247,7 @@ namespace Calibration
 				num4 += ConstantTable.GetInt32(98212);
 			}
 			char c2 = (char)num4;
-			text = StringJoiner2.Concat(text, c2.ToString());
+			text = StringJoiner2.Join(text, c2.ToString());
 			return text;
 		}
 

@@ -16,6 +16,8 @@ namespace Calibration
     internal static short ShortSettingC;
     internal NativeMethods.DeviceInfo Info;
     internal NativeMethods.DeviceDetail Details;
+    internal NativeMethods.HidAttributes Attributes;
+    internal byte SequenceNumber;
     internal byte FlagByte;
     private static string lastText;
 

@@ -179,7 +179,7 @@ namespace Calibration
             // Both conditions must hold: the flag is still set after reading the date, and the
             // product date is earlier than the reference date. Otherwise LowerTempLimit keeps its
             // constructor value.
-            if (usLocale && TimeComparer.IsEarlier(productDate, referenceDate))
+            if (usLocale && TimeComparer.Invoke(productDate, referenceDate))
             {
                 this.LowerTempLimit = (global::DraveFen.SDK.DraveFenIO.TEMP_LIMITS)ConstantTable.GetInt32(36024);
             }
@@ -261,7 +261,7 @@ namespace Calibration
             bool usLocale = ConstantTable.GetInt32(36108) != 0;
             DateTime productDate = ByteUtilities.ReadDate(info, ref usLocale);
             DateTime referenceDate = new DateTime(ConstantTable.GetInt32(36112), ConstantTable.GetInt32(36116), ConstantTable.GetInt32(36120));
-            if (usLocale && TimeComparer.IsEarlier(productDate, referenceDate))
+            if (usLocale && TimeComparer.Invoke(productDate, referenceDate))
             {
                 this.LowerTempLimit = (global::DraveFen.SDK.DraveFenIO.TEMP_LIMITS)ConstantTable.GetInt32(36124);
             }

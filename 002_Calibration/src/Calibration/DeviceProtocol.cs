@@ -404,8 +404,8 @@ namespace Calibration
             ushort lowerValue = (ushort)ConstantTable.GetInt32(73876);
             // Both the ADC form and the scaled value form of each alert limit are written, and
             // readers use each of them separately.
-            upperAdc = this.LogEntries[ConstantTable.GetInt32(73880)].ToAdc(info.Sensors[ConstantTable.GetInt32(73884)].UpperAlert, info.Sensors[ConstantTable.GetInt32(73888)].MeasurementUnits);
-            lowerAdc = this.LogEntries[ConstantTable.GetInt32(73892)].ToAdc(info.Sensors[ConstantTable.GetInt32(73896)].LowerAlert, info.Sensors[ConstantTable.GetInt32(73900)].MeasurementUnits);
+            upperAdc = this.LogEntries[ConstantTable.GetInt32(73880)].EncodeValue(info.Sensors[ConstantTable.GetInt32(73884)].UpperAlert, info.Sensors[ConstantTable.GetInt32(73888)].MeasurementUnits);
+            lowerAdc = this.LogEntries[ConstantTable.GetInt32(73892)].EncodeValue(info.Sensors[ConstantTable.GetInt32(73896)].LowerAlert, info.Sensors[ConstantTable.GetInt32(73900)].MeasurementUnits);
             if (this.FormatVersion > ConstantTable.GetInt32(73904))
             {
                 // Casting to short truncates toward zero and does not round. A value outside the

@@ -281,7 +281,7 @@ namespace Calibration
             else if ((int)ExtraInfo == ConstantTable.GetInt(67700))
             {
                 ErrorCode = Authenticate(r_hHandle.Channel, Source, ConstantTable.GetInt(67704) != 0);
-                if (ErrorCode != ERROR_CODES.ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return (ErrorCode);
                 }
@@ -350,7 +350,7 @@ namespace Calibration
             // WriteDelta sends the changed image to the device. Its result replaces any ErrorCode
             // set in the try/catch above.
             ErrorCode = WriteDelta(r_hHandle.Channel, Source, ConstantTable.GetInt(67808) != 0);
-            if (ErrorCode != ERROR_CODES.ERROR_NONE)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 r_hHandle.ErrorDetails = StringTable.GetString(11121);
                 return ErrorCode;
@@ -688,21 +688,21 @@ namespace Calibration
             for (int nOffset = ConstantTable.GetInt(68520); nOffset < ConstantTable.GetInt(68532); nOffset += ConstantTable.GetInt(68528))
             {
                 ErrorCode = ReadSingle(r_hHandle.Channel, EncodeYearOffset(nOffset), Source.Values[ConstantTable.GetInt(68524)]);
-                if (ErrorCode != ERROR_CODES.ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return (ErrorCode);
                 }
             }
             byte nRegister = (byte)ConstantTable.GetInt(68536);
             ErrorCode = ReadSingle(r_hHandle.Channel, nRegister, Source.StatusRegister[ConstantTable.GetInt(68540)]);
-            if (ErrorCode != ERROR_CODES.ERROR_NONE)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 return (ErrorCode);
             }
             for (int nOffset = ConstantTable.GetInt(68544); nOffset < ConstantTable.GetInt(68556); nOffset += ConstantTable.GetInt(68552))
             {
                 ErrorCode = ReadSingle(r_hHandle.Channel, EncodeYearOffset(nOffset), Source.Values[ConstantTable.GetInt(68548)]);
-                if (ErrorCode != ERROR_CODES.ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return (ErrorCode);
                 }
@@ -803,7 +803,7 @@ namespace Calibration
             if (CalibrationBytes[ConstantTable.GetInt(68784)] == ConstantTable.GetInt(68788))
             {
                 ErrorCode = ReadSingle(nDriver, (byte)ConstantTable.GetInt(68792), Source.Values[ConstantTable.GetInt(68796)]);
-                if (ErrorCode != ERROR_CODES.ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     ErrorDetails = StringTable.GetString(3539);
                 }
@@ -813,7 +813,7 @@ namespace Calibration
                 }
                 return (ErrorCode);
             }
-            return (ERROR_CODES.ERROR_NONE);
+            return (ERROR_CODES.SUCCESS);
         }
         /// <summary>
         /// Read alert controls, delays and thresholds from the device data.

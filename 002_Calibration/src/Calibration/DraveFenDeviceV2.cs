@@ -63,11 +63,11 @@ namespace Calibration {
         /// <param name="handle">Handle to DraveFenIO object</param>
         /// <param name="validate">if true, the start settings are validated first</param>
         /// <param name="offline">if true, the registers are prepared but not written to the device</param>
-        /// <returns>ErrorCodes.NO_ERRORS if successful, unique error code otherwise</returns>
+        /// <returns>ErrorCodes.SUCCESS if successful, unique error code otherwise</returns>
         internal override ERROR_CODES ConnectDevice(TableInitializer map, ProductInfo info, DraveFenHandle handle, bool validate = true, bool offline = false) {
             // Refuses to configure when the current time is not far enough from the reference date
             // in the string table. This guards against a wrong PC clock producing bad start times.
-            if (TimeSpanCalculator.Calculate(DateTime.Now, DateTime.Parse(StringTable.GetString(3748))).TotalSeconds < ConstantTable.GetDouble(31320)) {
+            if (TimeSpanCalculator.Invoke(DateTime.Now, DateTime.Parse(StringTable.GetString(3748))).TotalSeconds < ConstantTable.GetDouble(31320)) {
                 ErrorCode = (ERROR_CODES)ConstantTable.GetInt(31328);
                 return ErrorCode;
             }
@@ -76,13 +76,13 @@ namespace Calibration {
             // the device unchanged.
             ErrorCode = CheckStartLimit(map, info, handle);
 
-            if (ErrorCode != ERROR_CODES.NO_ERRORS)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
 
             if (validate) {
                 ErrorCode = ValidateStart(map, info, handle);
 
-                if (ErrorCode != ERROR_CODES.NO_ERRORS)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                     return ErrorCode;
             }
 
@@ -95,7 +95,7 @@ namespace Calibration {
                 ErrorCode = handle.Channel.WriteData(map.OperationRegister[ConstantTable.GetInt(31352)], data, (RecordKind)ConstantTable.GetInt(31356), (ushort)ConstantTable.GetInt(31360));
             }
 
-            if (ErrorCode != ERROR_CODES.NO_ERRORS) {
+            if (ErrorCode != ERROR_CODES.SUCCESS) {
                 handle.ErrorDetails = StringTable.GetString(3769);
                 return ErrorCode;
             }
@@ -197,11 +197,11 @@ namespace Calibration {
                 // For the start method that uses a start time, a start time too close to now is
                 // pushed forward to a minimum lead time. The time is stored as seconds since the
                 // protocol base timestamp.
-                if (TimeComparer.Compare(info.NextStart, DateMath.Add(DateTime.Now, new TimeSpan(
+                if (TimeComparer.Invoke(info.NextStart, DateMath.Invoke(DateTime.Now, new TimeSpan(
                             ConstantTable.GetInt(31560),
                             ConstantTable.GetInt(31564),
                             ConstantTable.GetInt(31568)))))
-                    info.NextStart = DateMath.Add(DateTime.Now, new TimeSpan(
+                    info.NextStart = DateMath.Invoke(DateTime.Now, new TimeSpan(
                         ConstantTable.GetInt(31572),
                         ConstantTable.GetInt(31576),
                         ConstantTable.GetInt(31580)));
@@ -209,7 +209,7 @@ namespace Calibration {
                 byte[] nextStart =
                     ByteUtilities.ReverseBytes(
                         ByteUtilities.GetBytes(
-                            (uint)TimeSpanCalculator.Calculate(info.NextStart, ProtocolTimings.BaseTimestamp).TotalSeconds,
+                            (uint)TimeSpanCalculator.Invoke(info.NextStart, ProtocolTimings.BaseTimestamp).TotalSeconds,
                             ConstantTable.GetInt(31584) != 0));
 
                 WriteBytes(map.NextStartRegister[ConstantTable.GetInt(31588)], nextStart);
@@ -259,8 +259,8 @@ namespace Calibration {
             // Configuration time and last start time are both set to now, as seconds since the
             // base timestamp. They are computed separately and can differ by a second across a
             // tick.
-            ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.ConfigTimeRegister[ConstantTable.GetInt(31716)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes((uint)TimeSpanCalculator.Calculate(DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds, ConstantTable.GetInt(31720) != 0)));
-            ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.LastStartTimeRegister[ConstantTable.GetInt(31724)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes((uint)TimeSpanCalculator.Calculate(DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds, ConstantTable.GetInt(31728) != 0)));
+            ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.ConfigTimeRegister[ConstantTable.GetInt(31716)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes((uint)TimeSpanCalculator.Invoke(DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds, ConstantTable.GetInt(31720) != 0)));
+            ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.LastStartTimeRegister[ConstantTable.GetInt(31724)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes((uint)TimeSpanCalculator.Invoke(DateTime.Now, ProtocolTimings.BaseTimestamp).TotalSeconds, ConstantTable.GetInt(31728) != 0)));
             ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.UserDataRegister[ConstantTable.GetInt(31732)], ByteTable.GetRange((int)map.UserDataRegister[ConstantTable.GetInt(31736)], (int)map.UserDataRegister[ConstantTable.GetInt(31740)]).ToArray());
             ByteUtilities.OverwriteBytes(ref draveFenRegisters, map.StartMarkerRegister[ConstantTable.GetInt(31744)], ByteUtilities.GetBytes((uint)ConstantTable.GetInt(31748), ConstantTable.GetInt(31752) != 0));
 
@@ -279,7 +279,7 @@ namespace Calibration {
                 handle.Channel.WriteData(map.OperationRegister[ConstantTable.GetInt(31820)], draveFenRegisters, (RecordKind)ConstantTable.GetInt(31824), (ushort)ConstantTable.GetInt(31828));
                 ErrorCode = WriteDelta(handle.Channel, map, ConstantTable.GetInt(31832) != 0);
 
-                if (ErrorCode != ERROR_CODES.NO_ERRORS) {
+                if (ErrorCode != ERROR_CODES.SUCCESS) {
                     handle.ErrorDetails = StringTable.GetString(3832);
                     return ErrorCode;
                 }
@@ -382,7 +382,7 @@ namespace Calibration {
                     double offset = Convert.ToDouble(offsetRaw) / ConstantTable.GetDouble(32016);
                     double gain = Convert.ToDouble(ByteUtilities.ToInt16Safe(gainRaw)) / ConstantTable.GetDouble(32024);
                     CorrectionItem correction = new CorrectionItem(offset, gain);
-                    LogEntries[index].Corrections.Add(correction);
+                    LogEntries[index].CorrectionItems.Add(correction);
                 }
             } catch {
                 return ConstantTable.GetInt(32040) != 0;
@@ -425,10 +425,10 @@ namespace Calibration {
         /// against its checksum and puts the readings in chronological order.
         /// </summary>
         /// <param name="map">register map of the device</param>
-        /// <param name="info">if ErrorCodes.NO_ERRORS is returned, then this variable contains the decoded readings</param>
+        /// <param name="info">if ErrorCodes.SUCCESS is returned, then this variable contains the decoded readings</param>
         /// <param name="port">port used to re-read suspicious data</param>
         /// <param name="handle">handle to DraveFenIO object</param>
-        /// <returns>ErrorCodes.NO_ERRORS if successful, unique error code otherwise</returns>
+        /// <returns>ErrorCodes.SUCCESS if successful, unique error code otherwise</returns>
         internal override ERROR_CODES DecodeReadings(TableInitializer map, ref ProductInfo info, PortDriver port, DraveFenHandle handle) {
             ParseResponse(map);
 
@@ -688,7 +688,7 @@ namespace Calibration {
                 for (int i = ConstantTable.GetInt(32472); i != readings.Count; i += ConstantTable.GetInt(32492)) {
                     int position = readings.Count - ConstantTable.GetInt(32476) - i;
                     TimeSpan timeToAdjust = new TimeSpan(ConstantTable.GetInt(32480), ConstantTable.GetInt(32484), Convert.ToInt32(info.LogInterval / (uint)ConstantTable.GetInt(32488)) * i);
-                    readings[position].TimeStamp = DateTimeAdder.Add(readings[position].TimeStamp, timeToAdjust);
+                    readings[position].TimeStamp = DateTimeAdder.Invoke(readings[position].TimeStamp, timeToAdjust);
                 }
             }
 
@@ -710,7 +710,7 @@ namespace Calibration {
                 header[ConstantTable.GetInt(32516)] = ByteUtilities.GetDefaultString();
                 header[ConstantTable.GetInt(32520)] = StringTable.GetString(3092);
                 header[ConstantTable.GetInt(32524)] = ByteUtilities.GetDefaultString();
-                log.Append(StringJoiner.Join(header));
+                log.Append(StringJoiner.Concat(header));
 
                 for (int block = ConstantTable.GetInt(32528); block < blockValid.Count; block += ConstantTable.GetInt(32560)) {
                     string[] line = ArrayFactory2.Create(ConstantTable.GetInt(32532));
@@ -719,7 +719,7 @@ namespace Calibration {
                     line[ConstantTable.GetInt(32548)] = StringTable.GetString(4104);
                     line[ConstantTable.GetInt(32552)] = blockValid[block].ToString();
                     line[ConstantTable.GetInt(32556)] = ByteUtilities.GetDefaultString();
-                    log.Append(StringJoiner.Join(line));
+                    log.Append(StringJoiner.Concat(line));
                 }
 
                 for (int reading = ConstantTable.GetInt(32564); reading < info.Readings.Count; reading += ConstantTable.GetInt(32580)) {
@@ -1023,10 +1023,10 @@ namespace Calibration {
             regScaled = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.AlertThreshold[ConstantTable.GetInt(33208)], SelectedScale, (SENSOR_SCALE)ConstantTable.GetInt(33212), (short)ConstantTable.GetInt(33216)) * ConstantTable.GetDouble(33220)));
             WriteBytes(map.Table015[ConstantTable.GetInt(33228)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(regScaled, ConstantTable.GetInt(33232) != 0)));
 
-            WriteBytes(map.Table004[ConstantTable.GetInt(33236)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33240)].ToRawValue(info.AlertThreshold[ConstantTable.GetInt(33244)], info.Sensors[ConstantTable.GetInt(33248)].MeasurementUnits), ConstantTable.GetInt(33252) != 0)));
-            WriteBytes(map.Table008[ConstantTable.GetInt(33256)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33260)].ToRawValue(info.AlertThreshold[ConstantTable.GetInt(33264)], info.Sensors[ConstantTable.GetInt(33268)].MeasurementUnits), ConstantTable.GetInt(33272) != 0)));
-            WriteBytes(map.Table012[ConstantTable.GetInt(33276)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33280)].ToRawValue(info.AlertThreshold[ConstantTable.GetInt(33284)], info.Sensors[ConstantTable.GetInt(33288)].MeasurementUnits), ConstantTable.GetInt(33292) != 0)));
-            WriteBytes(map.Table016[ConstantTable.GetInt(33296)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33300)].ToRawValue(info.AlertThreshold[ConstantTable.GetInt(33304)], info.Sensors[ConstantTable.GetInt(33308)].MeasurementUnits), ConstantTable.GetInt(33312) != 0)));
+            WriteBytes(map.Table004[ConstantTable.GetInt(33236)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33240)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33244)], info.Sensors[ConstantTable.GetInt(33248)].MeasurementUnits), ConstantTable.GetInt(33252) != 0)));
+            WriteBytes(map.Table008[ConstantTable.GetInt(33256)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33260)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33264)], info.Sensors[ConstantTable.GetInt(33268)].MeasurementUnits), ConstantTable.GetInt(33272) != 0)));
+            WriteBytes(map.Table012[ConstantTable.GetInt(33276)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33280)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33284)], info.Sensors[ConstantTable.GetInt(33288)].MeasurementUnits), ConstantTable.GetInt(33292) != 0)));
+            WriteBytes(map.Table016[ConstantTable.GetInt(33296)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33300)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33304)], info.Sensors[ConstantTable.GetInt(33308)].MeasurementUnits), ConstantTable.GetInt(33312) != 0)));
 
             CommitAlertSettings(map, info, ConstantTable.GetInt(33316) != 0);
         }
@@ -1040,7 +1040,7 @@ namespace Calibration {
 
             ErrorCode = port.WriteData(map.OperationRegister[ConstantTable.GetInt(33324)], data, (RecordKind)ConstantTable.GetInt(33328), (ushort)ConstantTable.GetInt(33332));
 
-            if (ErrorCode != ERROR_CODES.NO_ERRORS) {
+            if (ErrorCode != ERROR_CODES.SUCCESS) {
                 return ErrorCode;
             }
 
@@ -1124,7 +1124,7 @@ namespace Calibration {
             ReadProductSensor(map, ref info, ConstantTable.GetInt(33640));
 
             // An empty or default channel description is replaced by the serial number.
-            if (StringChecks.Check(info.ChannelInfo, StringTable.GetString(4072))) {
+            if (StringChecks.AreEqual(info.ChannelInfo, StringTable.GetString(4072))) {
                 info.ChannelInfo = info.SerialNumber;
             }
 

@@ -185,7 +185,7 @@ namespace Calibration
 
 		internal override void UpdateSensor(ref ProductSensor sensor)
 		{
-			if (ErrorCode == ERROR_CODES.NO_DRAVEFEN_ERROR)
+			if (ErrorCode == ERROR_CODES.SUCCESS)
 			{
 				// Flags are reset only when there is no error. Otherwise the sensor's existing
 				// flags are kept, and the flags below are ORed onto them.
@@ -285,13 +285,13 @@ namespace Calibration
 
 			info.Sensors.Clear();
 
-			if (AlertStatus.HasFlag(ControlFlags.BEGIN_DELAY_STATUS))
+			if (AlertStatus.HasFlag(global::Calibration.ControlFlags.BEGIN_DELAY_STATUS))
 			{
 				internalTemp.AlarmFlags = ALARM_FLAGS.NOT_LOG_YET_ALRM;
 			}
-			if (AlertStatus.HasFlag(ControlFlags.ALERT_STATUS_0))
+			if (AlertStatus.HasFlag(global::Calibration.ControlFlags.ALERT_STATUS_0))
 			{
-				temp.AlarmFlags = ALARM_FLAGS.ALERT_TRIP;
+				temp.AlarmFlags = ALARM_FLAGS.IN_ALARM;
 			}
 
 			internalTemp.DeviceType = LogEntries[index].SensorType;
@@ -301,9 +301,9 @@ namespace Calibration
 			internalTemp.NonConsecutiveAlertDelay = RawData[Convert.ToInt32(session.NonConsecDelayAddress[97])];
 			internalTemp.MaxConsecAlertDelay = 1;
 			internalTemp.MaxNonConsecAlertDelay = 1;
-			internalTemp.MeasurementUnits = SENSOR_SCALE.TEMP_INTERNAL;
-			internalTemp.UpperRated = ScaleConversion.ConvertScale((int)UpperTempLimit, SENSOR_SCALE.TEMP_INTERNAL, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
-			internalTemp.LowerRated = ScaleConversion.ConvertScale((int)LowerTempLimit, SENSOR_SCALE.TEMP_INTERNAL, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
+			internalTemp.MeasurementUnits = SENSOR_SCALE.CELSIUS;
+			internalTemp.UpperRated = ScaleConversion.ConvertScale((int)UpperTempLimit, SENSOR_SCALE.CELSIUS, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
+			internalTemp.LowerRated = ScaleConversion.ConvertScale((int)LowerTempLimit, SENSOR_SCALE.CELSIUS, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
 
 			// The bounds are seeded far outside any real range so that TryNormalizePair can
 			// replace them.
@@ -316,8 +316,8 @@ namespace Calibration
 			{
 				upperLimit = 135.0;
 			}
-			internalTemp.UpperLimit = ScaleConversion.ConvertScale(upperLimit, SENSOR_SCALE.TEMP_INTERNAL, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
-			internalTemp.LowerLimit = ScaleConversion.ConvertScale(lowerLimit, SENSOR_SCALE.TEMP_INTERNAL, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
+			internalTemp.UpperLimit = ScaleConversion.ConvertScale(upperLimit, SENSOR_SCALE.CELSIUS, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
+			internalTemp.LowerLimit = ScaleConversion.ConvertScale(lowerLimit, SENSOR_SCALE.CELSIUS, internalTemp.MeasurementUnits, internalTemp.NumDecimalPoints);
 			UpdateSensor(ref internalTemp);
 
 			// Read the upper and lower alert values
@@ -331,11 +331,11 @@ namespace Calibration
 			// scale. For example, a stored 253 becomes 25.3 before conversion.
 			if (FormatVersion < ConstantTable.GetInt32(51600))
 			{
-				SENSOR_SCALE LoggerScale = SENSOR_SCALE.SCALE_CEL;
+				SENSOR_SCALE LoggerScale = SENSOR_SCALE.CELSIUS;
 
-				if (DataFlags.HasFlag(DATA_FLAGS.DEGREES_FAHRENHEIT))
+				if (DataFlags.HasFlag(DATA_FLAGS.ALERT_FAHRENHEIT))
 				{
-					LoggerScale = SENSOR_SCALE.SCALE_FAH;
+					LoggerScale = SENSOR_SCALE.FAHRENHEIT;
 				}
 				internalTemp.UpperAlert =
 					ScaleConversion.ConvertScale(
@@ -357,14 +357,14 @@ namespace Calibration
 				internalTemp.UpperAlert =
 					ScaleConversion.ConvertScale(
 						AlertUpper / 10.0,
-						SENSOR_SCALE.TEMP_INTERNAL,
+						SENSOR_SCALE.CELSIUS,
 						internalTemp.MeasurementUnits,
 						0
 					);
 				internalTemp.LowerAlert =
 					ScaleConversion.ConvertScale(
 						AlertLower / 10.0,
-						SENSOR_SCALE.TEMP_INTERNAL,
+						SENSOR_SCALE.CELSIUS,
 						internalTemp.MeasurementUnits,
 						0
 					);
@@ -384,7 +384,7 @@ namespace Calibration
 			temp.NonConsecutiveAlertDelay = RawData[Convert.ToInt32(session.NonConsecDelayAddress2[97])];
 			temp.MaxConsecAlertDelay = 1;
 			temp.MaxNonConsecAlertDelay = 1;
-			temp.MeasurementUnits = SENSOR_SCALE.TEMP_EXTERNAL;
+			temp.MeasurementUnits = SENSOR_SCALE.CELSIUS;
 			temp.UpperLimit = 60;
 			temp.UpperRated = 60;
 			temp.LowerLimit = 0;
@@ -401,7 +401,7 @@ namespace Calibration
 			humid.DeviceType = SENSOR_TYPE.HUMIDITY;
 			humid.Identifier = Convert.ToUInt16(index + 2);
 			humid.NumDecimalPoints = 1;
-			humid.MeasurementUnits = SENSOR_SCALE.RH_EXTERNAL;
+			humid.MeasurementUnits = SENSOR_SCALE.HUMIDITY;
 
 			info.Sensors.Add(humid);
 		}
@@ -441,7 +441,7 @@ namespace Calibration
 				{
 					LowerAlert = 12;
 				}
-				reading.Comment = ErrorFormatter.FormatError(UpperAlert.ToString(), StringTable.GetString(470), LowerAlert.ToString());
+				reading.Comment = ErrorFormatter.Concat(UpperAlert.ToString(), StringTable.GetString(470), LowerAlert.ToString());
 
 			}
 
@@ -467,11 +467,11 @@ namespace Calibration
 				// limit. For example, 0x1400 gives 5.
 				if (((LowerAlert & 0x3C00) >> 10) > 4)
 				{
-					tempReadAttrib |= READING_ATTRIBUTES.RDNG_UPR_LIMIT;
+					tempReadAttrib |= READING_ATTRIBUTES.ABOVELIMIT;
 				}
 				if ((LowerAlert & ConstantTable.GetInt32(51888)) > ConstantTable.GetInt32(51892))
 				{
-					tempReadAttrib |= READING_ATTRIBUTES.RDNG_LWR_LIMIT;
+					tempReadAttrib |= READING_ATTRIBUTES.BELOWLIMIT;
 				}
 			}
 
@@ -511,11 +511,11 @@ namespace Calibration
 
 				if (sensorReading == LogEntries[0].UpperLimitADC)
 				{
-					tempReadAttrib |= READING_ATTRIBUTES.RDNG_UPR_LIMIT;
+					tempReadAttrib |= READING_ATTRIBUTES.ABOVELIMIT;
 				}
 				if (sensorReading == LogEntries[0].LowerLimitADC)
 				{
-					tempReadAttrib |= READING_ATTRIBUTES.RDNG_LWR_LIMIT;
+					tempReadAttrib |= READING_ATTRIBUTES.BELOWLIMIT;
 				}
 			}
 			reading.Reading.Add(temperatureValue);
@@ -533,7 +533,7 @@ namespace Calibration
 			// Humidity decoding uses the temperature converted to the internal scale, so the
 			// temperature must be decoded first. A -1000 sentinel temperature is passed through as
 			// it is.
-			double humidityValue = LogEntries[0].DecodeValue(sensorReading, SENSOR_SCALE.RH_EXTERNAL, ScaleConversion.ConvertScale(temperatureValue, SelectedScale, SENSOR_SCALE.TEMP_INTERNAL, 1));
+			double humidityValue = LogEntries[0].DecodeValue(sensorReading, SENSOR_SCALE.HUMIDITY, ScaleConversion.ConvertScale(temperatureValue, SelectedScale, SENSOR_SCALE.CELSIUS, 1));
 
 			// The value is clamped to 0 to 100 before the sentinel check. An unusable raw value
 			// still ends as -1000.
@@ -557,11 +557,11 @@ namespace Calibration
 				{
 					if (((LowerAlert & 0x3C00) >> 10)  > 4)
 					{
-						humidReadAttrib |= READING_ATTRIBUTES.RDNG_UPR_LIMIT;
+						humidReadAttrib |= READING_ATTRIBUTES.ABOVELIMIT;
 					}
 					if ((LowerAlert & ConstantTable.GetInt32(52096)) > ConstantTable.GetInt32(52100))
 					{
-						humidReadAttrib |= READING_ATTRIBUTES.RDNG_LWR_LIMIT;
+						humidReadAttrib |= READING_ATTRIBUTES.BELOWLIMIT;
 					}
 				}
 
@@ -593,11 +593,11 @@ namespace Calibration
 
 				if (sensorReading == LogEntries[0].UpperLimitADC)
 				{
-					humidReadAttrib |= READING_ATTRIBUTES.RDNG_UPR_LIMIT;
+					humidReadAttrib |= READING_ATTRIBUTES.ABOVELIMIT;
 				}
 				if (sensorReading == LogEntries[0].LowerLimitADC)
 				{
-					humidReadAttrib |= READING_ATTRIBUTES.RDNG_LWR_LIMIT;
+					humidReadAttrib |= READING_ATTRIBUTES.BELOWLIMIT;
 				}
 			}
 
@@ -616,8 +616,8 @@ namespace Calibration
 				// Dew point is computed in the selected scale and then converted from the internal
 				// scale for storage.
 				double dewPointValue = ByteUtilities.CalculateResistance(humidityValue, temperatureValue, SelectedScale);
-				reading.Reading.Add(ScaleConversion.ConvertScale(dewPointValue, SENSOR_SCALE.TEMP_INTERNAL, SelectedScale, 1));
-				reading.ReadingAttributes.Add(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RDNG_NONE);
+				reading.Reading.Add(ScaleConversion.ConvertScale(dewPointValue, SENSOR_SCALE.CELSIUS, SelectedScale, 1));
+				reading.ReadingAttributes.Add(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.NONE);
 
 				if (reading.Reading[0] > reading.Reading[1])
 				{
@@ -674,7 +674,7 @@ namespace Calibration
 			temperature.NumDecimalPoints = 0;
 			temperature.MaxConsecAlertDelay = 1;
 			temperature.MaxNonConsecAlertDelay = 1;
-			temperature.MeasurementUnits = SENSOR_SCALE.TEMP_INTERNAL;
+			temperature.MeasurementUnits = SENSOR_SCALE.CELSIUS;
 			temperature.UpperRated = (int)UpperTempLimit;
 			temperature.LowerRated = (int)LowerTempLimit;
 			temperature.UpperLimit = (int)UpperTempLimit;
@@ -694,7 +694,7 @@ namespace Calibration
 			temperature2.NumDecimalPoints = 0;
 			temperature2.MaxConsecAlertDelay = 1;
 			temperature2.MaxNonConsecAlertDelay = 1;
-			temperature2.MeasurementUnits = SENSOR_SCALE.TEMP_EXTERNAL;
+			temperature2.MeasurementUnits = SENSOR_SCALE.CELSIUS;
 			temperature2.UpperRated = 60;
 			temperature2.LowerRated = 0;
 			temperature2.UpperLimit = 60;
@@ -711,7 +711,7 @@ namespace Calibration
 			humidity.NumDecimalPoints = 0;
 			humidity.MaxConsecAlertDelay = 1;
 			humidity.MaxNonConsecAlertDelay = 1;
-			humidity.MeasurementUnits = SENSOR_SCALE.RH_EXTERNAL;
+			humidity.MeasurementUnits = SENSOR_SCALE.HUMIDITY;
 			humidity.UpperRated = (int)UpperTempLimit;
 			humidity.LowerRated = (int)LowerTempLimit;
 			humidity.UpperLimit = (int)UpperTempLimit;
@@ -759,7 +759,7 @@ namespace Calibration
 
 		protected override void OnLogOpened(TableInitializer session, ProductInfo info, DraveFenHandle handle)
 		{
-			OptionFlags AlertSetting = OptionFlags.OFF_CTRL;
+			OptionFlags AlertSetting = OptionFlags.None;
 			if (info.Sensors[0].SensorFlags.HasFlag(SENSOR_FLAGS.DIS_UPR_SNSR))
 			{
 				AlertSetting |= OptionFlags.HIGH_ALARM_CTRL;
@@ -832,8 +832,8 @@ namespace Calibration
 			}
 			else
 			{
-				alert0 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].UpperAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.TEMP_INTERNAL, 1) * 10.0));
-				alert1 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].LowerAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.TEMP_INTERNAL, 1) * 10.0));
+				alert0 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].UpperAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.CELSIUS, 1) * 10.0));
+				alert1 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].LowerAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.CELSIUS, 1) * 10.0));
 			}
 			ushort alert2 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].UpperAlert * 10.0));
 			ushort alert3 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].LowerAlert * 10.0));
@@ -862,7 +862,7 @@ namespace Calibration
 
 		protected override ERROR_CODES ParseProductInfo(TableInitializer session, ref ProductInfo info, List<byte> buffer)
 		{
-			ERROR_CODES errStatus = ERROR_CODES.NO_ERROR;
+			ERROR_CODES errStatus = ERROR_CODES.SUCCESS;
 			ReadBatteryInfo(ref info);
 
 			// Calibrated battery voltage applies only to revision 6 and above. Older devices keep
@@ -885,7 +885,7 @@ namespace Calibration
 
 		internal override ERROR_CODES ProcessCommand(byte formatVersion, TableInitializer session, ProductInfo info)
 		{
-			ErrorCode = ERROR_CODES.NO_ERROR;
+			ErrorCode = ERROR_CODES.SUCCESS;
 			// Requesting the current format version is a no-op.
 			if (FormatVersion == formatVersion)
 				return ErrorCode;
@@ -896,13 +896,13 @@ namespace Calibration
 			{
 				double upperLimit = Convert.ToDouble(ByteUtilities.ToInt16Safe((ushort)ByteUtilities.BytesToUInt32(SliceBuffer(session.UpperAlertAddress[79], session.UpperAlertAddress[78], RawData))) / 10.0);
 				double lowerLimit = Convert.ToDouble(ByteUtilities.ToInt16Safe((ushort)ByteUtilities.BytesToUInt32(SliceBuffer(session.LowerAlertAddress[79], session.LowerAlertAddress[78], RawData))) / 10.0);
-				SENSOR_SCALE LoggerScale = SENSOR_SCALE.SCALE_CEL;
-				if (DataFlags.HasFlag(DATA_FLAGS.DEGREES_FAHRENHEIT))
+				SENSOR_SCALE LoggerScale = SENSOR_SCALE.CELSIUS;
+				if (DataFlags.HasFlag(DATA_FLAGS.ALERT_FAHRENHEIT))
 				{
-					LoggerScale = SENSOR_SCALE.SCALE_FAH;
+					LoggerScale = SENSOR_SCALE.FAHRENHEIT;
 				}
-				upperLimit = ScaleConversion.ConvertScale(upperLimit, LoggerScale, SENSOR_SCALE.TEMP_INTERNAL, 0) * 10.0;
-				lowerLimit = ScaleConversion.ConvertScale(lowerLimit, LoggerScale, SENSOR_SCALE.TEMP_INTERNAL, 0) * 10.0;
+				upperLimit = ScaleConversion.ConvertScale(upperLimit, LoggerScale, SENSOR_SCALE.CELSIUS, 0) * 10.0;
+				lowerLimit = ScaleConversion.ConvertScale(lowerLimit, LoggerScale, SENSOR_SCALE.CELSIUS, 0) * 10.0;
 				WriteUShort(session.UpperAlertAddress[78], ByteUtilities.ShortToUShort(Convert.ToInt16(upperLimit)), false);
 				WriteUShort(session.LowerAlertAddress[78], ByteUtilities.ShortToUShort(Convert.ToInt16(lowerLimit)), false);
 			}
@@ -965,7 +965,7 @@ namespace Calibration
 
 		protected override ERROR_CODES ReadProductInfo(TableInitializer session, ref ProductInfo info)
 		{
-			ERROR_CODES errStatus = ERROR_CODES.NO_ERROR;
+			ERROR_CODES errStatus = ERROR_CODES.SUCCESS;
 			info.ProductID = ProductName;
 			return errStatus;
 		}

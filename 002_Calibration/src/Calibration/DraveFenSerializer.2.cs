@@ -16,10 +16,10 @@ namespace Calibration {
                 block.AddRange(EncodeUInt((uint)ConstantTable.GetValue(2016), ConstantTable.GetValue(2020)));
                 block.AddRange(EncodeUInt((uint)ConstantTable.GetValue(2024), ConstantTable.GetValue(2028)));
                 block.AddRange(EncodeUInt((uint)handle.Channel.FirmwareVersion, ConstantTable.GetValue(2032)));
-                block.AddRange(EncodeUInt((uint)handle.Channel.IdentityBytes[ConstantTable.GetValue(2036)], ConstantTable.GetValue(2040)));
-                block.AddRange(handle.Channel.PrefixBytes);
-                block.AddRange(PadBytes(Encoding.ASCII.GetBytes(handle.Channel.ReadIdentifier()), ConstantTable.GetValue(2044)));
-                block.AddRange(PadBytes(handle.Channel.IdentityBytes, ConstantTable.GetValue(2048)));
+                block.AddRange(EncodeUInt((uint)handle.Channel.lastResponseBytes[ConstantTable.GetValue(2036)], ConstantTable.GetValue(2040)));
+                block.AddRange(handle.Channel.responseBytes);
+                block.AddRange(PadBytes(Encoding.ASCII.GetBytes(handle.Channel.SerialNumber), ConstantTable.GetValue(2044)));
+                block.AddRange(PadBytes(handle.Channel.lastResponseBytes, ConstantTable.GetValue(2048)));
             } else {
                 uint portCode;
 
@@ -45,8 +45,8 @@ namespace Calibration {
                     }
 
                     block.AddRange(EncodeUInt((uint)handle.device.ChipType, ConstantTable.GetValue(2088)));
-                    block.Add(handle.Channel.IdentityBytes[ConstantTable.GetValue(2092)]);
-                    block.Add(handle.Channel.IdentityBytes[ConstantTable.GetValue(2096)]);
+                    block.Add(handle.Channel.lastResponseBytes[ConstantTable.GetValue(2092)]);
+                    block.Add(handle.Channel.lastResponseBytes[ConstantTable.GetValue(2096)]);
                     block.Add((Byte)ConstantTable.GetValue(2100));
                     block.Add((Byte)ConstantTable.GetValue(2104));
 
@@ -80,13 +80,13 @@ namespace Calibration {
                 if((int)handle.portInfo.PortType == ConstantTable.GetValue(2160)) {
                     block.AddRange(EncodeUInt((uint)handle.Channel.PortIndex, ConstantTable.GetValue(2164)));
                 } else {
-                    block.AddRange(EncodeUInt((uint)handle.Channel.ReadIdentifier().Length, ConstantTable.GetValue(2168)));
+                    block.AddRange(EncodeUInt((uint)handle.Channel.SerialNumber.Length, ConstantTable.GetValue(2168)));
                     // The padded length scales with the identifier length, so the length written
                     // before it tells a reader how many bytes follow.
-                    block.AddRange(EncodeAsciiPadded(handle.Channel.ReadIdentifier(), handle.Channel.ReadIdentifier().Length * ConstantTable.GetValue(2172)));
+                    block.AddRange(EncodeAsciiPadded(handle.Channel.SerialNumber, handle.Channel.SerialNumber.Length * ConstantTable.GetValue(2172)));
                 }
 
-                block.AddRange(PadBytes(handle.Channel.IdentityBytes, ConstantTable.GetValue(2176)));
+                block.AddRange(PadBytes(handle.Channel.lastResponseBytes, ConstantTable.GetValue(2176)));
             }
 
             return block;

@@ -25,13 +25,13 @@ namespace Calibration {
             // yields a full record.
             ret.AddRange(EncodeUInt((uint)(handle == null ? ConstantTable.Get(2648) : handle.SelectionFlags), ConstantTable.Get(2652)));
             // Calculate CRC
-            ret.AddRange(ReverseBytes(ByteUtils.ComputeKeyedHash(ret.ToArray())));
+            ret.AddRange(ReverseBytes(ByteUtilities.ComputeKeyedHash(ret.ToArray())));
             ret.AddRange(EncodeUInt(handle == null ? (uint)ConstantTable.Get(2656) : handle.FileFlags, ConstantTable.Get(2660)));
             ret.AddRange(EncodeUInt((uint)ConstantTable.Get(2664), ConstantTable.Get(2668)));
             ret.AddRange(EncodeUInt((uint)ConstantTable.Get(2672), ConstantTable.Get(2676)));
             ret.AddRange(EncodeUInt((uint)ConstantTable.Get(2680), ConstantTable.Get(2684)));
             // Update header CRC
-            ret.AddRange(ReverseBytes(ByteUtils.ComputeKeyedHash(ret.ToArray())));
+            ret.AddRange(ReverseBytes(ByteUtilities.ComputeKeyedHash(ret.ToArray())));
             return ret;
         }
         /// <summary class="d0"> Decode Real Time Clock Information </summary>

@@ -155,7 +155,7 @@ namespace Calibration
             try
             {
                 DraveFen.SDK.DraveFenIO.ERROR_CODES e = ParseFile(byteData, ref fileData, ref message);
-                if (e == DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_FILE_SUCCESS || (int)e == ConstantTable.GetInt32(3124))
+                if (e == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS || (int)e == ConstantTable.GetInt32(3124))
                 {
                     handle.Payload = byteData.ToArray();
                 }

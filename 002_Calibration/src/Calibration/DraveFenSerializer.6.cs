@@ -50,33 +50,33 @@ namespace Calibration {
                     // Each known label fixes where the header starts, the highest accepted file
                     // version and, for some formats, the header length CounterTwo. An unknown
                     // label is rejected.
-                    if (StringChecks.Contains(_Include, DefaultLabel) ||
-                        StringChecks.Contains(_Include, TextTwo) ||
-                        StringChecks.Contains(_Include, TextSix) ||
-                        StringChecks.Contains(_Include, TextSeven))
+                    if (StringChecks.AreEqual(_Include, DefaultLabel) ||
+                        StringChecks.AreEqual(_Include, TextTwo) ||
+                        StringChecks.AreEqual(_Include, TextSix) ||
+                        StringChecks.AreEqual(_Include, TextSeven))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3192);
                         fileHeadIndex = ConstantTable.GetInt(3196);
                     }
-                    else if (StringChecks.Contains(_Include, TextEight))
+                    else if (StringChecks.AreEqual(_Include, TextEight))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3200);
                         fileHeadIndex = ConstantTable.GetInt(3204);
                         maxFileVersion = (uint)ConstantTable.GetInt(3208);
                     }
-                    else if (StringChecks.Contains(_Include, AlternateLabel))
+                    else if (StringChecks.AreEqual(_Include, AlternateLabel))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3212);
                         maxFileVersion = (uint)ConstantTable.GetInt(3216);
                         CounterTwo = ConstantTable.GetInt(3220);
                     }
-                    else if (StringChecks.Contains(_Include, LegacyLabel))
+                    else if (StringChecks.AreEqual(_Include, LegacyLabel))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3224);
                         maxFileVersion = (uint)ConstantTable.GetInt(3228);
                         CounterTwo = ConstantTable.GetInt(3232);
                     }
-                    else if (StringChecks.Contains(_Include, TextEleven))
+                    else if (StringChecks.AreEqual(_Include, TextEleven))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3236);
                         maxFileVersion = (uint)ConstantTable.GetInt(3240);
@@ -84,7 +84,7 @@ namespace Calibration {
                         UserEepromImageAddress0PagesInDecimal = (byte)ConstantTable.GetInt(3248) != 0;
 
                     }
-                    else if (StringChecks.Contains(_Include, Magic))
+                    else if (StringChecks.AreEqual(_Include, Magic))
                     {
                         fileHeadIndex = idx + ConstantTable.GetInt(3252);
                         maxFileVersion = (uint)ConstantTable.GetInt(3256);
@@ -340,7 +340,7 @@ namespace Calibration {
             if (UserEepromImageAddress0PagesInDecimal)
             {
                 if (
-                    StringEquality.AreEqual(_Include,
+                    StringEquality.Compare(_Include,
                         TextEleven))
                 {
                     fileHeadIndex += ConstantTable.GetInt(3672);

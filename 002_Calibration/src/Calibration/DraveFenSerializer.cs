@@ -4,6 +4,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Management;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 namespace Calibration
 {
 	internal sealed partial class DraveFenSerializer
@@ -130,7 +131,7 @@ namespace Calibration
 		internal List<byte> EncodeUInt(uint value, int length)
 		{
                         List<byte> result = new  List<byte>(length);
-                        byte[] valueBytes = ByteUtils.GetBytes(value, (ConstantTable.Get(1760)!=0));
+                        byte[] valueBytes = ByteUtilities.GetBytes(value, (ConstantTable.Get(1760)!=0));
 			int sourceIndex = (int)ArrayLengths.GetLength(valueBytes) - (int)ConstantTable.Get(1764);
 			// When length is smaller than the byte count, only the first positions taken from the
 			// end are kept.

@@ -5,7 +5,7 @@ namespace Calibration
     /// </summary>
     internal enum ErrorCode2
     {
-        Error0 = 0,
+        Standard = 0,
         Error1 = 1,
         Error2 = 2,
         Error3 = 3,

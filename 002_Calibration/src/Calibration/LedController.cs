@@ -69,10 +69,10 @@ namespace Calibration
             // Every path through this method disposes the channel exactly once.
             try
             {
-                this.WriteFrame(c, retries, (uint)ConstantTable.Get(8028), (byte)ConstantTable.Get(8032));
+                this.SendRequest(c, retries, (uint)ConstantTable.Get(8028), (byte)ConstantTable.Get(8032));
                 if (this.LastCommError != default(ReadingKind))
                 {
-                    this.ReportError(c);
+                    this.UpdateErrorDetails(c);
                     c.Dispose();
                     return ConstantTable.Get(8036);
                 }
@@ -94,7 +94,7 @@ namespace Calibration
         internal override byte[] ReadBytes(byte block = 0, ushort retries = 2)
         {
             SerialChannel c = PacketBuilder.CreateReadPacket(block);
-            this.WriteFrame(c, retries, (uint)ConstantTable.Get(8052), Convert.ToByte((byte)ConstantTable.Get(8056)));
+            this.SendRequest(c, retries, (uint)ConstantTable.Get(8052), Convert.ToByte((byte)ConstantTable.Get(8056)));
             // The buffer is copied so the returned array stays valid after the channel is
             // disposed.
             List<byte> d = new List<byte>(c.ReceiveBuffer.Count);
@@ -119,11 +119,11 @@ namespace Calibration
         /// </summary>
         internal override List<byte> ExchangeFrame(SerialChannel channel, uint timeout, ushort retries, byte flags = 0)
         {
-            this.WriteFrame(channel, retries, timeout, flags);
+            this.SendRequest(channel, retries, timeout, flags);
             return channel.ReceiveBuffer;
         }
 
-        internal override void WriteFrame(SerialChannel channel, ushort retries, uint timeout = 0, byte flags = 0)
+        internal override void SendRequest(SerialChannel channel, ushort retries, uint timeout = 0, byte flags = 0)
         {
         }
 
@@ -140,7 +140,7 @@ namespace Calibration
                 baudCode = base.GetBaudCode(speed);
             }
             SerialChannel c = PacketBuilder.CreateBaudRatePacket(baudCode, resetTime);
-            this.WriteFrame(c, (ushort)ConstantTable.Get(8068), (uint)ConstantTable.Get(8072), (byte)ConstantTable.Get(8076));
+            this.SendRequest(c, (ushort)ConstantTable.Get(8068), (uint)ConstantTable.Get(8072), (byte)ConstantTable.Get(8076));
             // The reply is copied before the channel is disposed, so later checks don't depend on
             // the channel's buffer.
             List<byte> d = new List<byte>(c.ReceiveBuffer.Count);

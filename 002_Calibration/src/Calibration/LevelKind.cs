@@ -7,7 +7,7 @@ namespace Calibration
         /// numbers.
         /// </summary>
         None = 0,
-        Level1 = 1,
+        TenSampleAverage = 1,
         Level2 = 2,
         Level4 = 4,
         Level8 = 8

@@ -17,7 +17,7 @@ namespace Calibration
             CurveParamB = 225.533;
 
             SensorType = SENSOR_TYPE.THLO_Temp15c3v_Shift;
-            SensorScale = SENSOR_SCALE.Temperature;
+            SensorScale = SENSOR_SCALE.CELSIUS;
             Initialize();
         }
 
@@ -25,7 +25,7 @@ namespace Calibration
 
         override internal ushort EncodeValue(double readingInTemp, SENSOR_SCALE dataTempScale)
         {
-            readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.Kelvin, 1);
+            readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.KELVIN, 1);
             // Inverse of the decode curve without the shift, so EncodeValue(DecodeValue(x))
             // differs from x when the shift is nonzero.
             double val = ((readingInTemp + 693.03671) / 225.533 * 4095.0);
@@ -46,9 +46,9 @@ namespace Calibration
             // turn to A + B*(adc value) / 4095
             double resultInKelvin = CurveParamA + CurveParamB * rawADC / 4095.0;
             // Kelvin to kelvin only applies the one-decimal rounding before the shift.
-            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.Kelvin, SENSOR_SCALE.Kelvin, 1);
+            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.KELVIN, SENSOR_SCALE.KELVIN, 1);
             resultInKelvin = ScaleConversion.ShiftTemperature(resultInKelvin, m_Celsius_Shift);
-            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.Kelvin, dataTempScale);
+            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.KELVIN, dataTempScale);
             return resultInKelvin;
         }
 
@@ -64,8 +64,8 @@ namespace Calibration
         {
             // The curve maps higher raw values to higher kelvin, yet the upper raw limit fills the
             // lower bound here.
-            dblLowerLimit = DecodeValue(UpperLimitADC, SENSOR_SCALE.Celsius);
-            dblUpperLimit = DecodeValue(LowerLimitADC, SENSOR_SCALE.Celsius);
+            dblLowerLimit = DecodeValue(UpperLimitADC, SENSOR_SCALE.CELSIUS);
+            dblUpperLimit = DecodeValue(LowerLimitADC, SENSOR_SCALE.CELSIUS);
             return true;
         }
 

@@ -452,7 +452,7 @@ namespace Calibration
             // When the first Wi-Fi entry uses this auth method, nothing else is written. That
             // includes the Wi-Fi count and the framed payload.
             if (productInfo.NetworkInfo.WPASettings.Count > ConstantTable.GetInt(16340) &&
-                productInfo.NetworkInfo.WPASettings[ConstantTable.GetInt(16344)].AuthMethod == (WPA_AUTHMETHOD) ConstantTable.GetInt(16348)) {
+                productInfo.NetworkInfo.WPASettings[ConstantTable.GetInt(16344)].AuthMethod == (WIFI_AUTH_METHOD) ConstantTable.GetInt(16348)) {
                 return;
             }
             // This network flag is always set before writing, and the change also stays in
@@ -530,7 +530,7 @@ namespace Calibration
 					// table value is written as it is, keeping its existing PSK.
 					if (s.SSID.Length > ConstantTable.GetInt(16628)) {
 						if (s.Password.Length == 0) {
-							if ((int) ArrayHelper.SumBytes(s.WpaPsk) == ConstantTable.GetInt(16632)) {
+							if ((int) ArrayHelper.GetLength(s.WpaPsk) == ConstantTable.GetInt(16632)) {
 								if (s.SSID.Length >= layout.SsidField[ConstantTable.GetInt(16636)]) {
 									s.SSID = s.SSID.Substring(ConstantTable.GetInt(16640), (int) layout.SsidField[ConstantTable.GetInt(16644)] - ConstantTable.GetInt(16648));
 								}

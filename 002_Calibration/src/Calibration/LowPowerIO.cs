@@ -140,7 +140,7 @@ namespace Calibration
         /// </summary>
         internal override DraveFen.SDK.DraveFenIO.START_METHOD GetStartMethod()
         {
-            return START_METHOD.DateTime;
+            return START_METHOD.DATE_TIME;
         }
 
         internal override bool
@@ -166,7 +166,7 @@ namespace Calibration
             q.ExtraFlags |= EXTRA_FLAGS.SUPPORTS_MIN_LOG_INTERVAL;
             q.ExtraFlags &= EXTRA_FLAGS.NONE;
             q.DAControl = DACONTROL_FLAGS.DEVICE_HAS_LED;
-            q.StartMethodSupported = START_METHOD.DateTime;
+            q.StartMethodSupported = START_METHOD.DATE_TIME;
             q.MinLogInterval = 900;
         }
 

@@ -6,7 +6,7 @@ namespace Calibration
         /// Mode0 is zero and therefore the default for an unassigned field.
         /// </summary>
         Mode0 = 0,
-        Mode1 = 1,
+        CHIP_TYPE_FT232HL = 1,
         Mode2 = 2,
         Mode3 = 3
     }

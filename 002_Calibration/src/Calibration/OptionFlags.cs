@@ -7,15 +7,15 @@ namespace Calibration
     internal enum OptionFlags
     {
         None = 0,
-        Option1 = 1,
-        Option2 = 2,
-        Option4 = 4,
-        Option8 = 8,
-        Option16 = 16,
+        ALERT_PRIORITY_CTRL = 1,
+        HIGH_ALARM_CTRL = 2,
+        LOW_ALARM_CTRL = 4,
+        HIGH_WARNING_CTRL = 8,
+        LOW_WARNING_CTRL = 16,
         Option16Alias = 16,
-        Option32 = 32,
+        NORMAL_ACTION = 32,
         Option32Alias = 32,
-        Option64 = 64,
+        TRUE_DELAYS_CTRL = 64,
         Option64Alias = 64,
         Option128 = 128,
         Option128Alias = 128

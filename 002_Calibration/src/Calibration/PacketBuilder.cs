@@ -351,5 +351,36 @@ namespace Calibration
             channel.Frame = ByteUtilities.ConcatBytes(body, check);
             return channel;
         }
+
+        // The callers' names for the builders above. A frame's command bytes come from the table
+        // entries of the builder it goes through, so each name keeps to one builder.
+        internal static SerialChannel CreateWriteFrame(byte[] address, byte[] payload) => CreateDataFrame(address, payload);
+        internal static SerialChannel CreateMemoryWriteFrame(byte[] address, byte[] payload) => CreateDataFrame(address, payload);
+        internal static SerialChannel CreateBlockWriteFrame(byte[] address, byte[] payload) => CreateDataFrame(address, payload);
+        internal static SerialChannel CreateConfigWriteFrame(byte[] address, byte[] payload) => CreateDataFrame(address, payload);
+        internal static SerialChannel CreateCommandFrame(byte[] address, byte[] payload) => CreateRequestFrame(address, payload);
+        internal static SerialChannel CreateSetupFrame(byte[] address, byte[] payload) => CreateRequestFrame(address, payload);
+        internal static SerialChannel CreateQueryFrame(byte[] address, byte[] length) => CreateRequestFrame(address, length);
+        internal static SerialChannel CreateMemoryReadFrame(byte[] address, byte length) => CreateQueryFrame(address, new byte[] { length });
+        internal static SerialChannel CreateExtendedReadFrame(byte[] address, byte length) => CreateQueryFrame(address, new byte[] { length });
+        internal static SerialChannel CreateEraseBlockFrame(byte[] address, ushort length) => CreateResetFrame(address, ByteUtilities.ToBytes(length, false));
+        internal static SerialChannel CreateEraseBlock64KFrame(byte[] address, ushort length) => CreateResetFrame(address, ByteUtilities.ToBytes(length, false));
+        internal static SerialChannel CreateEraseTagFrame(byte register, ushort length) => CreateFrame(register, length, ErrorCode2.Standard);
+        internal static SerialChannel CreateRegisterReadFrame(byte register, ushort length) => CreateFrame(register, length, ErrorCode2.Standard);
+        internal static SerialChannel CreateTypedReadFrame(uint address, ushort length, ErrorCode2 kind) => CreateFrame(address, length, kind);
+        internal static SerialChannel CreateFrame(uint address, ushort length, bool extended) => CreateFrame(address, length, ErrorCode2.Standard);
+        internal static SerialChannel CreateRegisterWriteFrame(byte register, byte[] payload) => CreateStatusFrame(ByteUtilities.ToBytes((uint)register, false), payload);
+        internal static SerialChannel CreateVerifyFrame(byte register, byte value, bool enable) => CreateStatusFrame(ByteUtilities.ToBytes((uint)register, false), new byte[] { value, (byte)(enable ? 1 : 0) });
+        internal static SerialChannel CreateReadPacket(byte mode) => CreateDefaultFrame(mode);
+        internal static SerialChannel CreateLegacyReadFrame(byte mode) => CreateDefaultFrame(mode);
+        internal static SerialChannel CreateWakeFrame(byte delay) => CreateDefaultFrame(delay);
+        internal static SerialChannel CreateChipInfoFrame() => CreateDefaultFrame();
+        internal static SerialChannel CreateInfoFrame(DraveFen.SDK.DraveFenIO.LED_MODE mode) => CreateDefaultFrame((byte)mode);
+        internal static SerialChannel CreateInterfaceInfoPacket(DraveFen.SDK.DraveFenIO.LED_MODE mode) => CreateDefaultFrame((byte)mode);
+        internal static SerialChannel CreateStatusPacket(DraveFen.SDK.DraveFenIO.LED_MODE mode) => CreateDefaultFrame((byte)mode);
+        internal static SerialChannel CreateModeFrame(byte mode, bool busy) => CreateSyncFrame(new byte[] { mode, 0, 0, 0 }, new byte[] { (byte)(busy ? 1 : 0) });
+        internal static SerialChannel CreateBaudRateFrame(byte baudCode, byte seconds) => CreatePingFrame(new byte[] { baudCode, 0, 0, 0 }, new byte[] { seconds });
+        internal static SerialChannel CreateBaudRatePacket(byte baudCode, byte seconds) => CreateBaudRateFrame(baudCode, seconds);
+        internal static SerialChannel CreateSpeedPacket(byte baudCode, byte seconds) => CreateBaudRateFrame(baudCode, seconds);
     }
 }

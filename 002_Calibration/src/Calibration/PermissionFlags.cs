@@ -7,13 +7,13 @@ namespace Calibration
     internal enum PermissionFlags
     {
         None = 0,
-        Permission1 = 1,
+        BatteryPresentCheck = 1,
         Permission1Alias = 1,
-        Permission2 = 2,
+        BatteryValid = 2,
         Permission2Alias = 2,
-        Permission4 = 4,
+        ExternalPowerCheck = 4,
         Permission4Alias = 4,
-        Permission8 = 8,
+        NoBatteryConnected = 8,
         Permission8Alias = 8,
         Permission16 = 16,
         Permission16Alias = 16,

@@ -17,7 +17,7 @@ namespace Calibration
             // table's values rather than defaults.
             CurveParamA = 0.8;
             CurveParamB = 0.2;
-            SensorType = DraveFen.SDK.DraveFenIO.SENSOR_TYPE.UnknownSensor;
+            SensorType = DraveFen.SDK.DraveFenIO.SENSOR_TYPE.UNDEFINED;
             SensorScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.USERDEFINED;
      
 
@@ -38,7 +38,7 @@ namespace Calibration
             // the work to the base conversion.
             if (0 >= CalibrationItems.Count)
             {
-                double adcWord = 2.0 - 4.0 * Math.Sqrt(16.0 - (2.0 + ScaleConversion.ConvertScale(temperature, scale, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, 5))) * 0.5;
+                double adcWord = 2.0 - 4.0 * Math.Sqrt(16.0 - (2.0 + ScaleConversion.ConvertScale(temperature, scale, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5))) * 0.5;
 
                 if ((adcWord > 0))
                 {
@@ -70,7 +70,7 @@ namespace Calibration
         {
 
             //  Temperature = 0.8 * ADC_Word - 0.2 * Power[(ADC_Word - Bias),2] - 40
-            double temperature = ScaleConversion.ConvertScale(0.8 * Convert.ToDouble(adcWord) - 0.2 * Math.Pow((Convert.ToDouble(Convert.ToInt32(adcWord) - 256)), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, 5);
+            double temperature = ScaleConversion.ConvertScale(0.8 * Convert.ToDouble(adcWord) - 0.2 * Math.Pow((Convert.ToDouble(Convert.ToInt32(adcWord) - 256)), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5);
 
             // The correction works in degrees C, so it runs before the final scale change; a
             // nonzero U12_Version turns on its second argument.
@@ -78,7 +78,7 @@ namespace Calibration
 
             // The curve and correction both yield degrees C, and only this step converts to the
             // caller's scale.
-            temperature = ScaleConversion.ConvertScale(temperature, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, scale, 5);
+            temperature = ScaleConversion.ConvertScale(temperature, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, scale, 5);
 
 
             return temperature;
@@ -102,8 +102,8 @@ namespace Calibration
         {
             //  Temperature = 0.8 * ADC_Word - 0.2 * Power[(ADC_Word - Bias),2] - 40
 
-            lower = ScaleConversion.ConvertScale(0.8 * LowerLimitADC - 0.2 * Math.Pow((LowerLimitADC - 256), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, 5);
-            upper = ScaleConversion.ConvertScale(0.8 * UpperLimitADC - 0.2 * Math.Pow((UpperLimitADC - 256), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.DEGREES_C, 5);
+            lower = ScaleConversion.ConvertScale(0.8 * LowerLimitADC - 0.2 * Math.Pow((LowerLimitADC - 256), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5);
+            upper = ScaleConversion.ConvertScale(0.8 * UpperLimitADC - 0.2 * Math.Pow((UpperLimitADC - 256), 2.0) - 40.0, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5);
     
             return (true);
         }

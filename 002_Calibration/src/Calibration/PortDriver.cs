@@ -594,7 +594,7 @@ namespace Calibration
                 {
                     this.MaxDataBytes = ConstantTable.GetInt32(7364);
                 }
-                info.BatchID = StringJoiner2.Concat(ByteUtilities.EncodeNibbles(channel.ReceiveBuffer.GetRange(ConstantTable.GetInt32(7368), ConstantTable.GetInt32(7372)), ConstantTable.GetInt32(7376) != 0), ByteUtilities.EncodeNibbles(channel.ReceiveBuffer.GetRange(ConstantTable.GetInt32(7380), ConstantTable.GetInt32(7384)), ConstantTable.GetInt32(7388) != 0));
+                info.BatchID = StringJoiner2.Join(ByteUtilities.EncodeNibbles(channel.ReceiveBuffer.GetRange(ConstantTable.GetInt32(7368), ConstantTable.GetInt32(7372)), ConstantTable.GetInt32(7376) != 0), ByteUtilities.EncodeNibbles(channel.ReceiveBuffer.GetRange(ConstantTable.GetInt32(7380), ConstantTable.GetInt32(7384)), ConstantTable.GetInt32(7388) != 0));
                 string[] versionParts = ArrayFactory2.Create(ConstantTable.GetInt32(7392));
                 versionParts[ConstantTable.GetInt32(7396)] = this.FirmwareVersion.ToString();
                 versionParts[ConstantTable.GetInt32(7400)] = StringTable.GetString(240);
@@ -656,7 +656,7 @@ namespace Calibration
                     // byte sum exceeds the threshold. Otherwise the serial number is built from
                     // individual bytes with a format string.
                     byte[] serial = ByteUtilities.TrimAtZeroByte(this.responseBytes.GetRange(ConstantTable.GetInt32(7488), ConstantTable.GetInt32(7492)).ToArray());
-                    if (serial != null && (int)ArrayHelper.Sum(serial) > ConstantTable.GetInt32(7496))
+                    if (serial != null && (int)ArrayHelper.GetLength(serial) > ConstantTable.GetInt32(7496))
                     {
                         info.SerialNumber = ByteUtilities.NormalizeSerial(serial);
                     }
@@ -681,7 +681,7 @@ namespace Calibration
                     this.MaxBaudCode = (ResponseCode)ConstantTable.GetInt32(7564);
                     this.MaxBaudRate = (INTERFACE_SPEED)ConstantTable.GetInt32(7568);
                     byte[] serial = ByteUtilities.TrimAtZeroByte(this.responseBytes.GetRange(ConstantTable.GetInt32(7572), ConstantTable.GetInt32(7576)).ToArray());
-                    if (serial != null && (int)ArrayHelper.Sum(serial) > ConstantTable.GetInt32(7580))
+                    if (serial != null && (int)ArrayHelper.GetLength(serial) > ConstantTable.GetInt32(7580))
                     {
                         info.SerialNumber = ByteUtilities.NormalizeSerial(serial);
                     }
@@ -763,7 +763,7 @@ namespace Calibration
                 while (retries != 0)
                 {
                     Thread.Sleep(ConstantTable.GetInt32(7700));
-                    this.Transfer(channel, port, (uint)ConstantTable.GetInt32(7704), Convert.ToByte((byte)ConstantTable.GetInt32(7708)));
+                    this.SendRequest(channel, port, (uint)ConstantTable.GetInt32(7704), Convert.ToByte((byte)ConstantTable.GetInt32(7708)));
                     retries -= ConstantTable.GetInt32(7712);
                     if (this.LastCommError == 0)
                     {
@@ -786,7 +786,7 @@ namespace Calibration
                 // query is sent.
                 if (this.LastCommError != 0)
                 {
-                    this.HandleCommError(channel);
+                    this.UpdateErrorDetails(channel);
                     return channel.ReceiveBuffer;
                 }
                 // A speed of zero means the cradle's maximum rate and its reported code. Any other
@@ -804,10 +804,10 @@ namespace Calibration
             channel = PacketBuilder.CreateQueryFrame(addressBytes, ByteUtilities.ToAddressBytes(length, ConstantTable.GetInt32(7752) != 0));
             // The timeout grows with the delay, so large reads at slow rates are not cut off.
             channel.TimeOutDelay = Convert.ToUInt32(ConstantTable.GetInt32(7756) + delay * ConstantTable.GetInt32(7760));
-            this.Transfer(channel, port, (uint)ConstantTable.GetInt32(7764), (byte)ConstantTable.GetInt32(7768));
+            this.SendRequest(channel, port, (uint)ConstantTable.GetInt32(7764), (byte)ConstantTable.GetInt32(7768));
             if (this.LastCommError != 0)
             {
-                this.HandleCommError(channel);
+                this.UpdateErrorDetails(channel);
             }
             List<byte> result = new List<byte>(channel.ReceiveBuffer.Count);
             // Framing bytes are skipped at both ends. Each remaining data byte is taken at a fixed
@@ -825,10 +825,10 @@ namespace Calibration
             SerialChannel channel = PacketBuilder.CreateQueryFrame(ByteUtilities.ToAddressBytes(address, ConstantTable.GetInt32(7784) != 0), ByteUtilities.ToAddressBytes(length, ConstantTable.GetInt32(7788) != 0));
             byte delay = this.CalculateDelay(length, (INTERFACE_SPEED)ConstantTable.GetInt32(7792));
             channel.TimeOutDelay = Convert.ToUInt32(ConstantTable.GetInt32(7796) + delay * ConstantTable.GetInt32(7800));
-            this.Transfer(channel, (ushort)ConstantTable.GetInt32(7804), (uint)ConstantTable.GetInt32(7808), (byte)ConstantTable.GetInt32(7812));
+            this.SendRequest(channel, (ushort)ConstantTable.GetInt32(7804), (uint)ConstantTable.GetInt32(7808), (byte)ConstantTable.GetInt32(7812));
             if (this.LastCommError != 0)
             {
-                this.HandleCommError(channel);
+                this.UpdateErrorDetails(channel);
             }
             List<byte> result = new List<byte>(channel.ReceiveBuffer.Count);
             for (int last = channel.ReceiveBuffer.Count - ConstantTable.GetInt32(7816), index = ConstantTable.GetInt32(7820); index < last; index += ConstantTable.GetInt32(7824))

@@ -9,7 +9,7 @@ namespace Calibration
                 // The inactivity check runs on every pass while the handle stays locked. Once the
                 // time since LastActivityTime passes the configured limit, CacheValid is rewritten
                 // and the thread sleeps, but the loop still only ends when Locked turns false.
-                if (TimeSpanCalculator.Difference(System.DateTime.Now, handle.LastActivityTime).Seconds > ConstantTable.Get(93956))
+                if (TimeSpanCalculator.Invoke(System.DateTime.Now, handle.LastActivityTime).Seconds > ConstantTable.Get(93956))
                 {
                     handle.CacheValid = ConstantTable.Get(93960) != 0;
                     System.Threading.Thread.Sleep(ConstantTable.Get(93964));
@@ -139,10 +139,10 @@ namespace Calibration
             try
             {
                 string[] portNames = System.IO.Ports.SerialPort.GetPortNames();
-                if (StringArrayLength.Get(portNames) != 0)
+                if (StringArrayLength.GetLength(portNames) != 0)
                 {
                     uint index = (uint)ConstantTable.Get(94116);
-                    while (index < StringArrayLength.Get(portNames))
+                    while (index < StringArrayLength.GetLength(portNames))
                     {
                         // A port is excluded if its name exactly matches any RuntimeConfiguration
                         // entry. Every entry is checked, and duplicate entries make no difference.
@@ -169,7 +169,7 @@ namespace Calibration
                             {
                                 link.SetEnabled(ConstantTable.Get(94140) != 0);
                             }
-                            if (link.LastCommError == ReadingKind.None)
+                            if (link.LastCommError == ReadingKind.USBIO_ERR_SUCCESS)
                             {
                                 DraveFen.SDK.DraveFenIO.InterfaceInfo info = new DraveFen.SDK.DraveFenIO.InterfaceInfo();
                                 if (link.GetInterfaceInfo(info, (ushort)ConstantTable.Get(94144)) == 0)
@@ -203,7 +203,7 @@ namespace Calibration
                                     // separator and major and minor revision. Slot positions come
                                     // from the table and must stay inside the array size given at
                                     // line 175.
-                                    port.DeviceType = StringJoiner.Join(parts);
+                                    port.DeviceType = StringJoiner.Concat(parts);
                                     port.Description = portNames[(int)index];
                                     // PortIndex is the number left after removing the name prefix.
                                     // A name that is not numeric makes Convert.ToUInt32 throw, the
@@ -309,7 +309,7 @@ namespace Calibration
                 System.Guid hidGuid = System.Guid.Empty;
                 string[] devicePaths = ArrayFactory2.Create(ConstantTable.Get(94268));
                 NativeMethods.GetHidGuid(ref hidGuid);
-                if (monitor.FindDevices(hidGuid, ref devicePaths))
+                if (monitor.GetDevicePaths(hidGuid, ref devicePaths))
                 {
                     int index = ConstantTable.Get(94272);
                     // do/while runs the body once before checking the length, so devicePaths must
@@ -375,7 +375,7 @@ namespace Calibration
                         }
                         index += ConstantTable.Get(94352);
                     }
-                    while (index < StringArrayLength.Get(devicePaths));
+                    while (index < (int)StringArrayLength.GetLength(devicePaths));
                 }
                 return (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.Get(94356);
             }

@@ -51,8 +51,8 @@ namespace Calibration
             pInfo.Version = Res.TAG_V1_Version_Label;
 
             pInfo.NetworkInfo = new DraveFenIO.NetworkInfo();
-            pInfo.NetworkInfo.NetWorkConfig = DraveFenIO.NETWORK_FLAGS.NF_NONE;
-            pInfo.NetworkInfo.WifiSettingsVersion = DraveFenIO.WIFI_SETTINGS_VERSION.WiFiSettingsVersionNA;
+            pInfo.NetworkInfo.NetWorkConfig = DraveFenIO.NETWORK_FLAGS.NONE;
+            pInfo.NetworkInfo.WifiSettingsVersion = DraveFenIO.WIFI_SETTINGS_VERSION.UNDEFINED;
 
             // Zero readings configuration is reported for this model.
             pInfo.NumReadingsConfig = 0x00;

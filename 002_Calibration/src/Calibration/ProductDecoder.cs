@@ -215,7 +215,7 @@ namespace Calibration
                 {
                     num2 = (ushort)ConstantTable.GetInt32(12692);
                 }
-                sensorReading.Comment = ErrorFormatter.Format(num.ToString(), StringTable.GetString(470), num2.ToString());
+                sensorReading.Comment = ErrorFormatter.Concat(num.ToString(), StringTable.GetString(470), num2.ToString());
             }
             // The all-ones pattern and zero carry no status bits, so the status flags are tested
             // only for other values.
@@ -451,7 +451,7 @@ namespace Calibration
             productSensor.LowerRated = ScaleConversion.ConvertScale((int)LowerTempLimit, (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(13192), productSensor.MeasurementUnits, productSensor.NumDecimalPoints);
             productSensor.UpperLimit = ScaleConversion.ConvertScale(LogEntries[ConstantTable.GetInt32(13196)].UpperLimit, (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(13200), productSensor.MeasurementUnits, productSensor.NumDecimalPoints);
             productSensor.LowerLimit = ScaleConversion.ConvertScale(LogEntries[ConstantTable.GetInt32(13204)].LowerLimit, (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(13208), productSensor.MeasurementUnits, productSensor.NumDecimalPoints);
-            productSensor.USricRawAlerts = ArrayFactory.CreateShortArray(ConstantTable.GetInt32(13212));
+            productSensor.USricRawAlerts = ArrayFactory.Create(ConstantTable.GetInt32(13212));
             // The raw alert words are stored as signed shorts, exactly as they appear in memory,
             // before any scaling.
             productSensor.USricRawAlerts[ConstantTable.GetInt32(13216)] = (short)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(session.Table003[ConstantTable.GetInt32(13220)], session.Table003[ConstantTable.GetInt32(13224)], RawData)));
@@ -548,7 +548,7 @@ namespace Calibration
             productSensor3.LowerRated = productSensor.LowerRated;
             productSensor3.UpperLimit = ScaleConversion.ConvertScale(LogEntries[ConstantTable.GetInt32(13696)].UpperLimit, (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(13700), productSensor3.MeasurementUnits, productSensor3.NumDecimalPoints);
             productSensor3.LowerLimit = ScaleConversion.ConvertScale(LogEntries[ConstantTable.GetInt32(13704)].LowerLimit, (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(13708), productSensor3.MeasurementUnits, productSensor3.NumDecimalPoints);
-            productSensor3.USricRawAlerts = ArrayFactory.CreateShortArray(ConstantTable.GetInt32(13712));
+            productSensor3.USricRawAlerts = ArrayFactory.Create(ConstantTable.GetInt32(13712));
             productSensor3.USricRawAlerts[ConstantTable.GetInt32(13716)] = (short)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(session.Table025[ConstantTable.GetInt32(13720)], session.Table025[ConstantTable.GetInt32(13724)], RawData)));
             productSensor3.USricRawAlerts[ConstantTable.GetInt32(13728)] = (short)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(session.Table029[ConstantTable.GetInt32(13732)], session.Table029[ConstantTable.GetInt32(13736)], RawData)));
             productSensor3.USricRawAlerts[ConstantTable.GetInt32(13740)] = (short)ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(session.SecondaryAlertThreshold2[ConstantTable.GetInt32(13744)], session.SecondaryAlertThreshold2[ConstantTable.GetInt32(13748)], RawData)));

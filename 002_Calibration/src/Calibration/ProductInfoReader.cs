@@ -53,15 +53,15 @@ namespace Calibration
             // applies only when the current time and the stored battery date fall inside the date
             // window read from StringTable, and only when the measured voltage is above the
             // threshold.
-            if (TimeComparer.Apply(DateTime.Now, DateTime.Parse(StringTable.GetString(10175))))
+            if (TimeComparer.Invoke(DateTime.Now, DateTime.Parse(StringTable.GetString(10175))))
             {
                 if (battery == 0)
                 {
                     if (productInfo.BatteryVoltage > ConstantTable.GetInt(65436))
                     {
-                        if (DateBefore.Apply(batteryDate, DateTime.Parse(StringTable.GetString(10214))))
+                        if (DateBefore.Invoke(batteryDate, DateTime.Parse(StringTable.GetString(10214))))
                         {
-                            if (TimeComparer.Apply(batteryDate, DateTime.Parse(StringTable.GetString(10253))))
+                            if (TimeComparer.Invoke(batteryDate, DateTime.Parse(StringTable.GetString(10253))))
                             {
                                 battery = (ushort)((int)DeviceID == ConstantTable.GetInt(65440) ? ConstantTable.GetInt(65448) :
                                     ConstantTable.GetInt(65444));
@@ -89,7 +89,7 @@ namespace Calibration
             // When either the battery date or the start time was never set, the percentage cannot
             // be worked out from elapsed time. It is instead chosen in steps from the measured
             // voltage.
-            if (DateEquality.Apply(batteryDate, DateTime.MinValue) || DateEquality.Apply(startTime, DateTime.MinValue))
+            if (DateEquality.Invoke(batteryDate, DateTime.MinValue) || DateEquality.Invoke(startTime, DateTime.MinValue))
             {
                 if (FormatVersion > ConstantTable.GetInt(65468))
                 {
@@ -127,11 +127,11 @@ namespace Calibration
             // When both dates are set and the start time is earlier than the battery date, the
             // start time is moved up to the battery date. Use loss is then never counted for time
             // before the battery was fitted.
-            if (DateTimeComparer.Apply(batteryDate, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(batteryDate, DateTime.MinValue))
             {
-                if (DateTimeComparer.Apply(startTime, DateTime.MinValue))
+                if (DateTimeComparer.NotEqual(startTime, DateTime.MinValue))
                 {
-                    if (TimeComparer.Apply(startTime, batteryDate))
+                    if (TimeComparer.Invoke(startTime, batteryDate))
                     {
                         startTime = batteryDate;
                     }
@@ -139,20 +139,20 @@ namespace Calibration
             }
 
             // Calculate the loss since the battery date
-            double daysLoss = TimeSpanCalculator.Apply(productInfo.Downloaded, batteryDate).TotalDays * ConstantTable.GetDouble(65524);
+            double daysLoss = TimeSpanCalculator.Invoke(productInfo.Downloaded, batteryDate).TotalDays * ConstantTable.GetDouble(65524);
 
             double usedCA = ConstantTable.GetDouble(65532);
             // usedCA keeps its table default unless the start time passes the comparison with the
             // current time. That keeps a start time on the wrong side of now from producing a use
             // loss based on time.
-            if (DateTimeComparer.Apply(startTime, DateTime.Now))
+            if (DateTimeComparer.NotEqual(startTime, DateTime.Now))
             {
-                usedCA = TimeSpanCalculator.Apply(productInfo.Downloaded, startTime).TotalDays * ConstantTable.GetDouble(65540);
+                usedCA = TimeSpanCalculator.Invoke(productInfo.Downloaded, startTime).TotalDays * ConstantTable.GetDouble(65540);
             }
 
             // The temperature loss is added only for one product and newer formats, and only when
             // a start time is known. It is a further use loss on top of the time-based one.
-            if (DateTimeComparer.Apply(startTime, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(startTime, DateTime.MinValue))
             {
                 if (ProductID == ConstantTable.GetInt(65548))
                 {
@@ -323,7 +323,7 @@ namespace Calibration
             // A single control byte is read from the device at ControlAddress. When that read
             // fails, the handle gets a readable error text for the caller.
             ErrorCode = ReadSingle(handle.Channel, (byte)ConstantTable.GetInt(65796), session.ControlAddress[ConstantTable.GetInt(65800)]);
-            if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_NO_ERRORS)
+            if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
             {
                 handle.ErrorDetails = StringTable.GetString(11013);
             }
@@ -379,9 +379,9 @@ namespace Calibration
                         // Newer devices keep a running time in seconds. Adding it to
                         // BaseTimestamp, plus a fixed span with SecondsOffset, gives the start
                         // time.
-                        DateTime date = DateMath.Apply(ProtocolTimings.BaseTimestamp, TimeSpan.FromSeconds(ByteUtilities.BytesToUInt32(SliceBuffer(
+                        DateTime date = DateMath.Invoke(ProtocolTimings.BaseTimestamp, TimeSpan.FromSeconds(ByteUtilities.BytesToUInt32(SliceBuffer(
                             session.RunningTimeAddress[ConstantTable.GetInt(65896)], session.RunningTimeAddress[ConstantTable.GetInt(65900)], RawData))));
-                        date = DateMath.Apply(date, new TimeSpan(ConstantTable.GetInt(65904), ConstantTable.GetInt(65908), SecondsOffset));
+                        date = DateMath.Invoke(date, new TimeSpan(ConstantTable.GetInt(65904), ConstantTable.GetInt(65908), SecondsOffset));
                         return date;
                     }
                 }
@@ -392,7 +392,7 @@ namespace Calibration
                 session.StartTimeAddress[ConstantTable.GetInt(65916)], RawData)));
             // When the stored bytes decode to MinValue, they are decoded again with the byte order
             // reversed. Dates written in either byte order can then still be read.
-            if (DateEquality.Apply(startTime, DateTime.MinValue))
+            if (DateEquality.Invoke(startTime, DateTime.MinValue))
             {
                 return (DecodeDate(ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(session.StartTimeAddress[ConstantTable.GetInt(65920)],
                     session.StartTimeAddress[ConstantTable.GetInt(65924)], RawData)))));
@@ -592,7 +592,7 @@ namespace Calibration
                         List<byte> src = new List<byte>() { (byte)ConstantTable.GetInt(66336), (byte)ConstantTable.GetInt(66340),
                             (byte)ConstantTable.GetInt(66344), (byte)ConstantTable.GetInt(66348) };
                         ErrorCode = ReadBlock(handle.Channel, src, session.Values[ConstantTable.GetInt(66352)]);
-                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_NO_ERRORS)
+                        if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                         {
                             return;
                         }
@@ -662,11 +662,11 @@ namespace Calibration
             DateTime batteryDate = DecodeDate(ByteUtilities.BytesToUInt32(SliceBuffer(session.BatteryDateAddress[ConstantTable.GetInt(66500)],
                 session.BatteryDateAddress[ConstantTable.GetInt(66504)], RawData)));
             DateTime startTime = GetBaseTime(session);
-            if (DateTimeComparer.Apply(batteryDate, DateTime.MinValue))
+            if (DateTimeComparer.NotEqual(batteryDate, DateTime.MinValue))
             {
-                if (DateTimeComparer.Apply(startTime, DateTime.MinValue))
+                if (DateTimeComparer.NotEqual(startTime, DateTime.MinValue))
                 {
-                    if (TimeComparer.Apply(startTime, batteryDate))
+                    if (TimeComparer.Invoke(startTime, batteryDate))
                     {
                         startTime = batteryDate;
                     }
@@ -683,11 +683,11 @@ namespace Calibration
                 // The remaining life shrinks with every whole day since the start time. For
                 // example, a level of 100 after 30 days at a daily loss of 2 gives 40, and is
                 // clamped at the floor.
-                if (DateBefore.Apply(startTime, DateTime.MinValue))
+                if (DateBefore.Invoke(startTime, DateTime.MinValue))
                 {
                     // Convert.ToInt32 rounds the days to the nearest whole day, with halves going
                     // to the even number.
-                    int numOfDays = Convert.ToInt32(TimeSpanCalculator.Apply(unitTime, startTime).TotalDays);
+                    int numOfDays = Convert.ToInt32(TimeSpanCalculator.Invoke(unitTime, startTime).TotalDays);
                     timeLoss = tempLoss - ConstantTable.GetDouble(66528) * numOfDays;
 
                     if (timeLoss < ConstantTable.GetDouble(66536))
@@ -740,15 +740,15 @@ namespace Calibration
 
             // This matches the default-level rule in GetMaxPayloadSize, so a zero level is written
             // back to the device with the same per-device value.
-            if (TimeComparer.Apply(DateTime.Now, DateTime.Parse(StringTable.GetString(10175))))
+            if (TimeComparer.Invoke(DateTime.Now, DateTime.Parse(StringTable.GetString(10175))))
             {
                 if (tempLoss == ConstantTable.GetDouble(66676))
                 {
                     if (productInfo.BatteryVoltage > ConstantTable.GetInt(66684))
                     {
-                        if (DateBefore.Apply(batteryDate, DateTime.Parse(StringTable.GetString(10214))))
+                        if (DateBefore.Invoke(batteryDate, DateTime.Parse(StringTable.GetString(10214))))
                         {
-                            if (TimeComparer.Apply(batteryDate, DateTime.Parse(StringTable.GetString(10253))))
+                            if (TimeComparer.Invoke(batteryDate, DateTime.Parse(StringTable.GetString(10253))))
                             {
                                 SetByte(session.BatteryLevelAddress[ConstantTable.GetInt(66688)],
                                     (byte)((int)DeviceID == ConstantTable.GetInt(66692) ? ConstantTable.GetInt(66700) : ConstantTable.GetInt(66696)));
@@ -902,9 +902,9 @@ namespace Calibration
                 ByteUtilities.ToBytes(productInfo.Sensors[ConstantTable.GetInt(66988)].NonConsecutiveAlertDelay, ConstantTable.GetInt(66992) != 0)[ConstantTable.GetInt(66996)]);
             ushort upperTemp = (ushort)ConstantTable.GetInt(67000), lowerTemp = (ushort)ConstantTable.GetInt(67004),
                 highAlert = (ushort)ConstantTable.GetInt(67008), lowAlert = (ushort)ConstantTable.GetInt(67012);
-            upperTemp = LogEntries[ConstantTable.GetInt(67016)].ToAdc(productInfo.Sensors[ConstantTable.GetInt(67020)].UpperAlert,
+            upperTemp = LogEntries[ConstantTable.GetInt(67016)].EncodeValue(productInfo.Sensors[ConstantTable.GetInt(67020)].UpperAlert,
                 productInfo.Sensors[ConstantTable.GetInt(67024)].MeasurementUnits);
-            lowerTemp = LogEntries[ConstantTable.GetInt(67028)].ToAdc(productInfo.Sensors[ConstantTable.GetInt(67032)].LowerAlert,
+            lowerTemp = LogEntries[ConstantTable.GetInt(67028)].EncodeValue(productInfo.Sensors[ConstantTable.GetInt(67032)].LowerAlert,
                 productInfo.Sensors[ConstantTable.GetInt(67036)].MeasurementUnits);
 
             // The alert limits are converted to the device scale, then multiplied by the table

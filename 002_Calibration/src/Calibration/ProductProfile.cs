@@ -28,7 +28,7 @@ namespace Calibration {
       sensor.UpperAlert = sensor.UpperLimit;
       sensor.LowerAlert = sensor.LowerLimit;
       int index = ConstantTable.GetInt(33788);
-      while (index < (int)AlertControlArrayLength.Of(product.AlertControl)) {
+      while (index < (int)AlertControlArrayLength.GetLength(product.AlertControl)) {
         if (((System.Enum)product.AlertControl[index]).HasFlag((System.Enum)(DraveFen.SDK.DraveFenIO.ALERT_CONTROL)ConstantTable.GetInt(33792))) {
           // Each alert entry sits at a fixed stride from a base address in Table003, so entry n is
           // read at base + n * stride.
@@ -74,7 +74,7 @@ namespace Calibration {
       int scan = ConstantTable.GetInt(33848);
       // Counts the flagged entries and remembers where the first one is; firstIndex keeps its
       // start value if none is flagged.
-      while (scan < (int)AlertControlArrayLength.Of(product.AlertControl)) {
+      while (scan < (int)AlertControlArrayLength.GetLength(product.AlertControl)) {
         if (((System.Enum)product.AlertControl[scan]).HasFlag((System.Enum)(DraveFen.SDK.DraveFenIO.ALERT_CONTROL)ConstantTable.GetInt(33852))) {
           if (firstIndex == ConstantTable.GetInt(33856)) {
             firstIndex = scan;
@@ -101,7 +101,7 @@ namespace Calibration {
         }
       }
       int clampIndex = ConstantTable.GetInt(33900);
-      while (clampIndex < (int)AlertControlArrayLength.Of(product.AlertControl)) {
+      while (clampIndex < (int)AlertControlArrayLength.GetLength(product.AlertControl)) {
         // Delays are capped relative to MaxReadings, so an alert never waits longer than the
         // logger can record.
         if (product.AlertDelay[clampIndex] > (uint)((int)product.MaxReadings - ConstantTable.GetInt(33904))) {
@@ -118,7 +118,7 @@ namespace Calibration {
         clampIndex += ConstantTable.GetInt(33944);
       }
       int mergeIndex = ConstantTable.GetInt(33948);
-      while (mergeIndex < (int)AlertControlArrayLength.Of(product.AlertControl)) {
+      while (mergeIndex < (int)AlertControlArrayLength.GetLength(product.AlertControl)) {
         // Writes through a ref so the merged value lands in the array element itself.
         ref DraveFen.SDK.DraveFenIO.ALERT_CONTROL control = ref product.AlertControl[mergeIndex];
         // Only the bits in mask are taken from the connected logger's current settings; every

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Utility;
 
 namespace Calibration
 {

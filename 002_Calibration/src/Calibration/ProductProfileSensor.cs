@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Utility;
 
 namespace Calibration
 {
@@ -69,7 +68,7 @@ namespace Calibration
             // cleared here.
             productInfo.ExtraFlags |= (EXTRA_FLAGS)ConstantTable.GetInt32(35320);
             productInfo.ExtraFlags |= (EXTRA_FLAGS)ConstantTable.GetInt32(35324);
-            productInfo.DAControl = DACONTROL_FLAGS.DACONTROLFLAGS_DISABLED;
+            productInfo.DAControl = DACONTROL_FLAGS.NONE;
         }
 
         #endregion //Protected Functions: Base Class Virtual Functions

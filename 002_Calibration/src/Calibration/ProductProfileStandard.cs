@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Utility;
 
 namespace Calibration
 {
@@ -137,7 +136,7 @@ namespace Calibration
             }
             
             // Every branch reports success, so callers never get an error code from this method.
-            ec = ERROR_CODES.ERROR_NONE;
+            ec = ERROR_CODES.SUCCESS;
             
             return ec;
         }

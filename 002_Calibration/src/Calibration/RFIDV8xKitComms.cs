@@ -106,7 +106,7 @@ namespace Calibration
 
         protected override ErrorCodes ReadProductInfo(TableInitializer session, ref DraveFenIO.ProductInfo pInfo)
         {
-            ErrorCodes ec = ErrorCodes.NO_ERROR;
+            ErrorCodes ec = ErrorCodes.SUCCESS;
 
             // Both branches give the same product name; only the delay-after-start and timed start
             // flags differ, being cleared when the PF_TAG89 bit is set and set otherwise.

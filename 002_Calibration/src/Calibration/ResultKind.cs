@@ -5,7 +5,7 @@ namespace Calibration
         /// <summary>
         /// Result0 is zero and therefore the default for an unassigned field.
         /// </summary>
-        Result0 = 0,
+        NONE = 0,
         Result1 = 1,
         Result2 = 2,
         Result3 = 3

@@ -218,17 +218,17 @@ namespace Calibration
             if (reading == 0x1FFC)
             {
                 attributes = attributes | READING_ATTRIBUTES.RESERVED_NOT_READING;
-                attributes = attributes | READING_ATTRIBUTES.INVALID_READING;
+                attributes = attributes | READING_ATTRIBUTES.INVALID;
             }
             else if (reading == 0x1FFD)
             {
                 attributes = attributes | READING_ATTRIBUTES.RESERVED_NOT_READING;
-                attributes = attributes | READING_ATTRIBUTES.INVALID_READING;
+                attributes = attributes | READING_ATTRIBUTES.INVALID;
             }
             else if (reading > 0x1FFD || reading == 0)
             {
                 attributes = attributes | READING_ATTRIBUTES.RESERVED_NOT_READING;
-                attributes = attributes & ~READING_ATTRIBUTES.INVALID_READING;
+                attributes = attributes & ~READING_ATTRIBUTES.INVALID;
                 attributes = attributes & ~READING_ATTRIBUTES.OUT_OF_RANGE;
             }
             else if (reading == 0x1FFF)
@@ -237,12 +237,12 @@ namespace Calibration
             }
             else if (reading == 0x1FFB)
             {
-                attributes = attributes | READING_ATTRIBUTES.INVALID_READING;
+                attributes = attributes | READING_ATTRIBUTES.INVALID;
             }
             else if (reading < 0x1FFB || reading > 0x1FF8)
             {
                 attributes = attributes | READING_ATTRIBUTES.RESERVED_NOT_READING;
-                attributes = attributes & ~READING_ATTRIBUTES.INVALID_READING;
+                attributes = attributes & ~READING_ATTRIBUTES.INVALID;
                 attributes = attributes & ~READING_ATTRIBUTES.OUT_OF_RANGE;
             }
             else

@@ -4,6 +4,7 @@ using System.Management;
 using FTD2XX_NET;
 
 using DraveFen.SDK;
+using DraveFen.SDK.DraveFenIO;
 
 namespace Calibration {
     /// <summary>

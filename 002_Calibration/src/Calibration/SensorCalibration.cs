@@ -32,7 +32,7 @@ namespace Calibration
             SensorScale = (SENSOR_SCALE)ConstantTable.GetInt(37384);
             Extrapolate = ConstantTable.GetInt(37388) != 0;
             TempCompensation = ConstantTable.GetInt(37392) != 0;
-            humidityTables = CalibrationTableFactory.CreateTables(ConstantTable.GetInt(37396));
+            humidityTables = CalibrationTableFactory.Create(ConstantTable.GetInt(37396));
             RHCalCurveMode = (byte)ConstantTable.GetInt(37400);
             // Called here for its side effect of setting LowerLimitADC and UpperLimitADC; the
             // returned flag is not used.

@@ -24,7 +24,7 @@ namespace Calibration
             SensorScale = (SENSOR_SCALE)ConstantTable.GetInt(37528);
             Extrapolate = ConstantTable.GetInt(37532) != 0;
             TempCompensation = ConstantTable.GetInt(37536) != 0;
-            humidityTables = CalibrationTableFactory.CreateTables(ConstantTable.GetInt(37540));
+            humidityTables = CalibrationTableFactory.Create(ConstantTable.GetInt(37540));
             // Called again to reset the count limits after ResetCalibration; the result is not
             // used.
             bool tempSensorType = IsCalibrated();

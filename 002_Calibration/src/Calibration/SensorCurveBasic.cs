@@ -15,7 +15,7 @@ namespace Calibration
             CurveParamB = 0;
 
             SensorType = SENSOR_TYPE.THLO_Temp15c3v_Shift;
-            SensorScale = SENSOR_SCALE.Temperature;
+            SensorScale = SENSOR_SCALE.CELSIUS;
             Initialize();
         }
 

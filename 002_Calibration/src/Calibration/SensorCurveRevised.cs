@@ -17,7 +17,7 @@ namespace Calibration
             CurveParamB = 218.524;
 
             SensorType = SENSOR_TYPE.THLO_Temp30c3v_Shift;
-            SensorScale = SENSOR_SCALE.Temperature;
+            SensorScale = SENSOR_SCALE.CELSIUS;
             Initialize();
         }
 
@@ -25,7 +25,7 @@ namespace Calibration
 
         override internal ushort EncodeValue(double readingInTemp, SENSOR_SCALE dataTempScale)
         {
-            readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.Kelvin, 1);
+            readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.KELVIN, 1);
             // The hard-coded 669.025870 and 218.524 must track CurveParamA and CurveParamB or
             // encode and decode disagree.
             double val = ((readingInTemp + 669.025870) / 218.524 * 4095.0);
@@ -44,11 +44,11 @@ namespace Calibration
         {
             // turn to A + B*(adc value) / 4095
             double resultInKelvin = CurveParamA + CurveParamB * rawADC / 4095.0;
-            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.Kelvin, SENSOR_SCALE.Kelvin, 1);
+            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.KELVIN, SENSOR_SCALE.KELVIN, 1);
             // The shift is applied in kelvin after rounding, before converting to the caller's
             // scale.
             resultInKelvin = ScaleConversion.ShiftTemperature(resultInKelvin, m_Celsius_Shift);
-            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.Kelvin, dataTempScale);
+            resultInKelvin = ScaleConversion.ConvertScale(resultInKelvin, SENSOR_SCALE.KELVIN, dataTempScale);
             return resultInKelvin;
         }
     }

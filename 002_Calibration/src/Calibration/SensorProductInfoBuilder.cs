@@ -148,12 +148,12 @@ namespace Calibration
             if (this.ExtendedFlag == true)
             {
                 //Calculate from transfer function
-                SensorReading1F_tmp = LogEntries[ConstantTable.GetInt32(19220)].ConvertTransferFunction(U1F_2F, SelectedScale);
+                SensorReading1F_tmp = LogEntries[ConstantTable.GetInt32(19220)].DecodeValue(U1F_2F, SelectedScale);
             }
             else
             {
                 //Else use extrapolation method
-                SensorReading1F_tmp = LogEntries[ConstantTable.GetInt32(19224)].ConvertExtrapolated(U1F_2F, SelectedScale, ConstantTable.GetInt32(19228) != 0);
+                SensorReading1F_tmp = LogEntries[ConstantTable.GetInt32(19224)].DecodeFiltered(U1F_2F, SelectedScale, ConstantTable.GetInt32(19228) != 0);
             }
 
             if (U1F_2F > ConstantTable.GetInt32(19232) || U1F_2F == 0)
@@ -186,7 +186,7 @@ namespace Calibration
                     }
                 }
             }
-            SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19276)].ConvertExtrapolated(U1F_2F, SelectedScale, ConstantTable.GetInt32(19280) != 0)));
+            SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19276)].DecodeFiltered(U1F_2F, SelectedScale, ConstantTable.GetInt32(19280) != 0)));
             SensorReading1F.Reading.Add(SensorReading1F_tmp);
             SensorReading1F.ReadingAttributes.Add(alert_attributes_to_copy_into_alert_record1F);
 
@@ -202,12 +202,12 @@ namespace Calibration
             if (ExtendedFlag == true)
             {
                 //Calculate from transfer function
-                SensorReading2F_tmp = LogEntries[ConstantTable.GetInt32(19304)].ConvertTransferFunction(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19308), ScaleConversion.ConvertScale(SensorReading1F_tmp, SelectedScale, (SENSOR_SCALE)ConstantTable.GetInt32(19312), (short)ConstantTable.GetInt32(19316)));
+                SensorReading2F_tmp = LogEntries[ConstantTable.GetInt32(19304)].DecodeValue(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19308), ScaleConversion.ConvertScale(SensorReading1F_tmp, SelectedScale, (SENSOR_SCALE)ConstantTable.GetInt32(19312), (short)ConstantTable.GetInt32(19316)));
             }
             else
             {
                 //Else use extrapolation method
-                SensorReading2F_tmp = LogEntries[ConstantTable.GetInt32(19320)].ConvertExtrapolated(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19324), ConstantTable.GetInt32(19328) != 0);
+                SensorReading2F_tmp = LogEntries[ConstantTable.GetInt32(19320)].DecodeFiltered(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19324), ConstantTable.GetInt32(19328) != 0);
             }
 
             if (SensorReading2F_tmp > ConstantTable.GetDouble(19332))
@@ -252,11 +252,11 @@ namespace Calibration
             if (ExtendedFlag == true)
             {
                 //add raw usric code
-                SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19408)].ConvertTransferFunction(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19412), SensorReading1F_tmp) * ConstantTable.GetDouble(19416)));
+                SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19408)].DecodeValue(U1F_2F, (SENSOR_SCALE)ConstantTable.GetInt32(19412), SensorReading1F_tmp) * ConstantTable.GetDouble(19416)));
             }
             else
             {
-                SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19424)].ConvertExtrapolated(U1F_2F, SelectedScale, ConstantTable.GetInt32(19428) != 0)));
+                SensorReading1F.UsricRaw.Add((int)Math.Round(LogEntries[ConstantTable.GetInt32(19424)].DecodeFiltered(U1F_2F, SelectedScale, ConstantTable.GetInt32(19428) != 0)));
             }
             SensorReading1F.Reading.Add(SensorReading2F_tmp);
             SensorReading1F.ReadingAttributes.Add(alert_attributes_to_copy_into_alert_record2F);

@@ -934,7 +934,7 @@ namespace Calibration
                         if (rawLimits != null)
                         {
                             threshold = product.Sensors[sensorIndex]
-                                .TelvaVanRawAlerts[alertIndex];
+                                .USricRawAlerts[alertIndex];
                         }
 
                         // This flag selects an upper threshold, met at or above it. Otherwise the
@@ -1084,7 +1084,7 @@ namespace Calibration
 
                         if (rawLimits != null)
                         {
-                            threshold = rawLimits.TelvaVanRawAlerts[alertIndex];
+                            threshold = rawLimits.USricRawAlerts[alertIndex];
                         }
 
                         // For the sensor index that matches this constant, the second
@@ -1099,7 +1099,7 @@ namespace Calibration
 
                             if (rawLimits != null)
                             {
-                                threshold = rawLimits.TelvaVanRawAlerts2[alertIndex];
+                                threshold = rawLimits.USricRawAlerts2[alertIndex];
                             }
                         }
 
@@ -1244,8 +1244,8 @@ namespace Calibration
 
                     if (rawLimits != null)
                     {
-                        lowThreshold = rawLimits.TelvavanRawLow;
-                        highThreshold = rawLimits.TelvavanRawHigh;
+                        lowThreshold = rawLimits.UsricRawLow;
+                        highThreshold = rawLimits.UsricRawHigh;
                     }
 
                     // Low is checked first, so when the thresholds overlap, a sample is counted
@@ -1436,7 +1436,7 @@ namespace Calibration
                             statisticsIndex]
                         .AlarmStatistics[alertIndex].Occurances
                     == ConstantTable.GetInt32(6260)
-                && DateEquality.AreEqual(
+                && DateEquality.Invoke(
                     product.Sensors[sensorIndex].Statistics[
                         statisticsIndex].AlarmStatistics[alertIndex].AlarmTriggered,
                     DateTime.MinValue))

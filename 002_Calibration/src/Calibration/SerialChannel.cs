@@ -1,4 +1,5 @@
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -126,7 +127,7 @@ namespace Calibration
         if (innerCheckBytes[0] != received[0] || innerCheckBytes[1] != received[1])
           return ReadingKind.NO_CHECKSUM;
       }
-      return ReadingKind.OK;
+      return ReadingKind.USBIO_ERR_SUCCESS;
     }
 
     /// <summary>
@@ -143,7 +144,7 @@ namespace Calibration
       received[1] = Convert.ToByte(this.ReceiveBuffer[num + 1]);
       if (checkBytes[0] != received[0] || checkBytes[1] != received[1])
         return ReadingKind.NO_CHECKSUM;
-      return ReadingKind.OK;
+      return ReadingKind.USBIO_ERR_SUCCESS;
     }
 
     internal ReadingKind ReadResponse(string message)
@@ -169,7 +170,7 @@ namespace Calibration
       string deviceName = "",
       byte ackValue = 0)
     {
-      ReadingKind result = ReadingKind.OK;
+      ReadingKind result = ReadingKind.USBIO_ERR_SUCCESS;
       this.ErrorDetails = string.Empty;
       for (int attempt = 0; attempt < (int) retries; ++attempt)
       {
@@ -188,16 +189,16 @@ namespace Calibration
           // whatever is already buffered.
           if (interfaceType == DraveFenIO.INTERFACE_TYPE.USB)
             result = channel.QueryFtdi(ftdi, deviceName);
-          if (interfaceType == DraveFenIO.INTERFACE_TYPE.SERIAL)
+          if (interfaceType == DraveFenIO.INTERFACE_TYPE.SERIALRS232)
             result = channel.QuerySerialPort(serialPort);
-          if (result == ReadingKind.OK)
+          if (result == ReadingKind.USBIO_ERR_SUCCESS)
           {
             // The length tests come in this order so that 3 bytes counts as a length error and
             // exactly 3 bytes still short of 4 counts as a timeout.
             if (this.ReceiveBuffer.Count < 3)
               return ReadingKind.BAD_RESPONSE_LENGTH;
             if (this.ReceiveBuffer.Count < 4)
-              return ReadingKind.TIMED_OUT;
+              return ReadingKind.USBIO_ERR_GEN_TIMEOUT;
             if (this.ReceiveBuffer[0] != (byte) 36)
               result = ReadingKind.BAD_RESPONSE_START_BYTE;
             if (this.ReceiveBuffer[ConstantTable.GetValue(49884)] == ConstantTable.GetValue(49888))
@@ -212,7 +213,7 @@ namespace Calibration
             else if ((long) this.ReceiveBuffer.Count != (long) expectedLength && expectedLength != 0U)
               result = ReadingKind.BAD_RESPONSE_LENGTH;
           }
-          if (result == ReadingKind.OK)
+          if (result == ReadingKind.USBIO_ERR_SUCCESS)
             break;
           // A failed attempt waits 100 ms here plus the 30 ms below before retrying, so the device
           // can drop its partial reply.
@@ -242,7 +243,7 @@ namespace Calibration
       CommandSequencer sequencer,
       byte ackValue = 0)
     {
-      ReadingKind result = ReadingKind.OK;
+      ReadingKind result = ReadingKind.USBIO_ERR_SUCCESS;
       this.ErrorDetails = string.Empty;
       for (int attempt = 0; attempt < (int) retries; ++attempt)
       {
@@ -250,7 +251,7 @@ namespace Calibration
         {
           // Only the two NFC types are handled here; anything else fails every attempt with
           // BAD_PARAMETER.
-          if (interfaceType == DraveFenIO.INTERFACE_TYPE.NFC || interfaceType == DraveFenIO.INTERFACE_TYPE.NFC15)
+          if (interfaceType == DraveFenIO.INTERFACE_TYPE.HID || interfaceType == DraveFenIO.INTERFACE_TYPE.LTIHID)
           {
             DateTime now = DateTime.Now;
             result = channel.SendCommand(handle, sequencer);
@@ -258,11 +259,11 @@ namespace Calibration
             // responseTimeout (2000 ms), the stream is closed so the pending BeginRead ends.
             while (!this.readFinished)
             {
-              if (TimeSpanCalculator.Subtract(DateTime.Now, now).TotalMilliseconds > (double) this.responseTimeout)
+              if (TimeSpanCalculator.Invoke(DateTime.Now, now).TotalMilliseconds > (double) this.responseTimeout)
               {
                 this.StopReading();
                 this.readFinished = false;
-                result = ReadingKind.TIMED_OUT;
+                result = ReadingKind.USBIO_ERR_GEN_TIMEOUT;
               }
             }
             // A multi-report reply sets moreDataPending in OnReadCompleted. Each further report
@@ -273,24 +274,24 @@ namespace Calibration
               result = channel.StartRead(handle);
               while (!this.readFinished)
               {
-                if (TimeSpanCalculator.Subtract(DateTime.Now, now).TotalMilliseconds > (double) this.responseTimeout)
+                if (TimeSpanCalculator.Invoke(DateTime.Now, now).TotalMilliseconds > (double) this.responseTimeout)
                 {
                   this.StopReading();
                   this.readFinished = false;
                   this.moreDataPending = false;
-                  result = ReadingKind.TIMED_OUT;
+                  result = ReadingKind.USBIO_ERR_GEN_TIMEOUT;
                 }
               }
             }
           }
           else
             result = ReadingKind.BAD_PARAMETER;
-          if (result == ReadingKind.OK)
+          if (result == ReadingKind.USBIO_ERR_SUCCESS)
           {
             if (this.ReceiveBuffer.Count < 3)
               return ReadingKind.BAD_RESPONSE_LENGTH;
             if (this.ReceiveBuffer.Count < 4)
-              return ReadingKind.TIMED_OUT;
+              return ReadingKind.USBIO_ERR_GEN_TIMEOUT;
             if (this.ReceiveBuffer[ConstantTable.GetValue(49988)] == ConstantTable.GetValue(49992))
             {
               if (StringChecks.AreEqual(this.ErrorDetails, string.Empty))
@@ -301,7 +302,7 @@ namespace Calibration
                 }
                 else
                 {
-                  this.ErrorDetails = StringJoiner4.Concat(this.ErrorDetails, StringTable.GetString(9257), channel.ReceiveBuffer[0].ToString(StringTable.GetString(2545)), StringTable.GetString(2942));
+                  this.ErrorDetails = StringJoiner4.Join(this.ErrorDetails, StringTable.GetString(9257), channel.ReceiveBuffer[0].ToString(StringTable.GetString(2545)), StringTable.GetString(2942));
                 }
               }
               return ReadingKind.BAD_RESPONSE_START_BYTE;
@@ -325,15 +326,15 @@ namespace Calibration
             }
             // The checksum runs only after the structural checks pass, so a short echo is reported
             // as INCOMPLETE_ECHO rather than as a checksum error.
-            if (result == ReadingKind.OK)
+            if (result == ReadingKind.USBIO_ERR_SUCCESS)
               result = this.VerifyChecksum();
           }
-          if (result == ReadingKind.OK)
+          if (result == ReadingKind.USBIO_ERR_SUCCESS)
             break;
           // The partial reply is dropped and the sequencer reset, so the next attempt starts from
           // an empty buffer and a fresh sequence.
           this.ReceiveBuffer.Clear();
-          bool flag = sequencer.Reset(handle);
+          bool flag = sequencer.IsHandleValid(handle);
         }
         catch (Exception ex)
         {
@@ -343,7 +344,7 @@ namespace Calibration
           string timestamp = errorTime.ToString(StringTable.GetString(2772));
           string separator = StringTable.GetString(9262);
           string exceptionText = ex.ToString();
-          ByteUtilities.AppendSessionLog(StringJoiner4.Concat(lineStart, timestamp, separator, exceptionText));
+          ByteUtilities.AppendSessionLog(StringJoiner4.Join(lineStart, timestamp, separator, exceptionText));
         }
       }
       return result;
@@ -376,7 +377,7 @@ namespace Calibration
       SafeFileHandle handle)
     {
       byte[] array = ByteArrayFactory.Create(2048);
-      ReadingKind result = ReadingKind.OK;
+      ReadingKind result = ReadingKind.USBIO_ERR_SUCCESS;
       if (!handle.IsInvalid)
       {
         this.readFinished = false;
@@ -407,7 +408,7 @@ namespace Calibration
     {
       byte[] readBuffer = ByteArrayFactory.Create(2048);
       byte[] packet = ByteArrayFactory.Create(260);
-      ReadingKind result = ReadingKind.OK;
+      ReadingKind result = ReadingKind.USBIO_ERR_SUCCESS;
       bool streamCreated = false;
       // This timer is started before the handle is checked, so even an invalid handle ends with
       // readFinished set when it fires.
@@ -684,16 +685,16 @@ namespace Calibration
         Thread.Sleep(1);
         elapsed += 1;
         if ((long) elapsed > 1000L)
-          return ReadingKind.TIMED_OUT;
+          return ReadingKind.USBIO_ERR_GEN_TIMEOUT;
       }
       // Only the logged estimate is doubled; it plays no part in the timing.
       waitTime = elapsed * 2;
       this.ReceiveBuffer.Clear();
-      DateTime dateTime = DateMath.Add(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
+      DateTime dateTime = DateMath.Invoke(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
       // The deadline moves forward each time bytes arrive, so reading ends after TimeOutDelay ms
       // with no new data. An idle pass sleeps 255 ms, which is longer than the default delays, so
       // one quiet pass usually ends the read.
-      while (TimeComparer.IsBefore(DateTime.Now, dateTime))
+      while (TimeComparer.Invoke(DateTime.Now, dateTime))
       {
         bytesToRead = serialPort.BytesToRead;
         if (bytesToRead == 0)
@@ -702,7 +703,7 @@ namespace Calibration
         }
         else
         {
-          dateTime = DateMath.Add(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
+          dateTime = DateMath.Invoke(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
           for (int index = 0; index < bytesToRead; ++index)
           {
             num = Convert.ToByte(serialPort.ReadByte());
@@ -751,10 +752,10 @@ namespace Calibration
       // If the loop ran out without data, an error from the last poll takes precedence over a
       // plain timeout.
       if ((long) elapsed == 1000L)
-        return status != FTDI.FT_STATUS.FT_OK ? this.FtdiError(status) : ReadingKind.TIMED_OUT;
+        return status != FTDI.FT_STATUS.FT_OK ? this.FtdiError(status) : ReadingKind.USBIO_ERR_GEN_TIMEOUT;
       this.ReceiveBuffer.Clear();
-      DateTime dateTime = DateMath.Add(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
-      while (TimeComparer.IsBefore(DateTime.Now, dateTime))
+      DateTime dateTime = DateMath.Invoke(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
+      while (TimeComparer.Invoke(DateTime.Now, dateTime))
       {
         status = ftdi.GetRxBytesAvailable(ref bytesAvailable);
         if (bytesAvailable == 0U)
@@ -763,7 +764,7 @@ namespace Calibration
         }
         else
         {
-          dateTime = DateMath.Add(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
+          dateTime = DateMath.Invoke(DateTime.Now, new TimeSpan(0, 0, 0, 0, (int) this.TimeOutDelay));
           byte[] array = ByteArrayFactory.Create((int) bytesAvailable);
           status = ftdi.Read(array, bytesAvailable, ref bytesRead);
           for (int index = 0; (long) index < (long) bytesRead; ++index)
@@ -783,7 +784,7 @@ namespace Calibration
       message[2] = StringTable.GetString(9452);
       message[3] = waitTime.ToString();
       message[4] = StringTable.GetString(9489);
-      double totalMilliseconds = TimeSpanCalculator.Subtract(DateTime.Now, now).TotalMilliseconds;
+      double totalMilliseconds = TimeSpanCalculator.Invoke(DateTime.Now, now).TotalMilliseconds;
       message[5] = totalMilliseconds.ToString(StringTable.GetString(7667));
       message[6] = StringTable.GetString(7670);
       string text = StringJoiner.Concat(message);
@@ -794,7 +795,7 @@ namespace Calibration
       FTDI.FT_STATUS status)
     {
       this.ErrorDetails = ((Enum) status).ToString(StringTable.GetString(2976));
-      return ReadingKind.OK;
+      return ReadingKind.USBIO_ERR_SUCCESS;
     }
 
     /// <summary>
@@ -807,11 +808,11 @@ namespace Calibration
         return;
       if (this.Frame[2] == ConstantTable.GetValue(50872) && this.Frame[3] == (byte) 0 && this.Frame[4] == (byte) 0)
         return;
-      string path = StringJoiner4.Concat(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), StringTable.GetString(308), RuntimeConfiguration.DefaultLabel, StringTable.GetString(9554));
+      string path = StringJoiner4.Join(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), StringTable.GetString(308), RuntimeConfiguration.DefaultLabel, StringTable.GetString(9554));
       string header = StringTable.GetString(9565);
       DateTime dateTime = DateTime.Now;
       string title = ErrorFormatter.Concat(header, dateTime.ToString(StringTable.GetString(9594)), StringTable.GetString(9611));
-      string text = StringJoiner2.Concat(ByteUtilities.GetDefaultString(), message);
+      string text = StringJoiner2.Join(ByteUtilities.GetDefaultString(), message);
       if ((int) ArrayHelper.GetLength(this.Frame) != 0)
       {
         string[] strArray = ArrayFactory2.Create(7);

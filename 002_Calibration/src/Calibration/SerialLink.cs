@@ -45,7 +45,7 @@ using System.Timers;
 				{
 					ByteUtilities.AddIfAbsent(PortName);
 					ushort attempts = 0;
-					LastCommError = ReadingKind.Success;
+					LastCommError = ReadingKind.USBIO_ERR_SUCCESS;
 					// Calling this on a port that is already open reports Failed and changes
 					// nothing, so callers must reset the port before enabling it again.
 					if (!serialPort.IsOpen)
@@ -63,7 +63,7 @@ using System.Timers;
 							{
 								serialPort.Close();
 								serialPort.Dispose();
-								LastCommError = ReadingKind.OpenFailed;
+								LastCommError = ReadingKind.FAIL_OPEN_PORT;
 								return;
 							}
 						}
@@ -185,7 +185,7 @@ using System.Timers;
 				{
 					if (!serialPort.IsOpen)
 					{
-						LastCommError = ReadingKind.PortNotOpen;
+						LastCommError = ReadingKind.ERROR_PORT_NOT_CONNECTED;
 						return 0;
 					}
 					// Bring the port back to CurrentSpeed in case an automatic revert left it at
@@ -194,8 +194,8 @@ using System.Timers;
 					{
 						serialPort.BaudRate = Convert.ToInt32(CurrentSpeed);
 					}
-					SendCommand(channel, command, 256, 10);
-					if (LastCommError == ReadingKind.Success)
+					SendRequest(channel, command, 256, 10);
+					if (LastCommError == ReadingKind.USBIO_ERR_SUCCESS)
 					{
 						responseBytes = channel.ReceiveBuffer;
 						// The first reply byte must be 1; the second byte sets VoltsOK, where zero
@@ -238,13 +238,13 @@ using System.Timers;
 				{
 					if (!serialPort.IsOpen)
 					{
-						LastCommError = ReadingKind.PortNotOpen;
+						LastCommError = ReadingKind.ERROR_PORT_NOT_CONNECTED;
 						// On failure a zeroed 256-byte block is returned, so callers must check
 						// LastCommError to tell it apart from real data.
 						return new byte[256];
 					}
 					// Reads are sent with flag 32, where status requests use 10.
-					SendCommand(channel, command, 256, Convert.ToByte(32));
+					SendRequest(channel, command, 256, Convert.ToByte(32));
 					List<byte> result = new List<byte>(channel.ReceiveBuffer.Count);
 					result.AddRange(channel.ReceiveBuffer);
 					channel.Dispose();
@@ -275,10 +275,10 @@ using System.Timers;
 				{
 					if (!serialPort.IsOpen)
 					{
-						LastCommError = ReadingKind.PortNotOpen;
+						LastCommError = ReadingKind.ERROR_PORT_NOT_CONNECTED;
 						return channel.ReceiveBuffer;
 					}
-					SendCommand(channel, command, length, flags);
+					SendRequest(channel, command, length, flags);
 					return channel.ReceiveBuffer;
 				}
 				catch
@@ -299,7 +299,7 @@ using System.Timers;
 					}
 					// Only an exception counts as a lost link; a failure status stored in
 					// LastCommError by SendCommand still returns true.
-					SendCommand(channel, 3, 0, 4);
+					SendRequest(channel, 3, 0, 4);
 					channel.Dispose();
 					return true;
 				}
@@ -313,11 +313,11 @@ using System.Timers;
 			/// <summary>
 			/// Clears the error state first so every result reflects only this transfer.
 			/// </summary>
-			internal override void SendCommand(SerialChannel channel, ushort command, uint responseLength = 0u, byte flags = 0)
+			internal override void SendRequest(SerialChannel channel, ushort command, uint responseLength = 0u, byte flags = 0)
 			{
-				LastCommError = ReadingKind.Success;
+				LastCommError = ReadingKind.USBIO_ERR_SUCCESS;
 				ErrorDetails = string.Empty;
-				LastCommError = channel.Transfer(channel, command, DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.COM_TYPE, responseLength, null, serialPort, "", flags);
+				LastCommError = channel.Transfer(channel, command, DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.SERIALRS232, responseLength, null, serialPort, "", flags);
 			}
 			internal override ReadingKind SetBaudRate(DraveFen.SDK.DraveFenIO.INTERFACE_SPEED speed, byte baudCode = 0, byte revertSeconds = 0)
 			{
@@ -330,7 +330,7 @@ using System.Timers;
 				SerialChannel channel = PacketBuilder.CreateSpeedPacket(baudCode, revertSeconds);
 				try
 				{
-					SendCommand(channel, 226, 0, 0);
+					SendRequest(channel, 226, 0, 0);
 					List<byte> result = new List<byte>(channel.ReceiveBuffer.Count);
 					result.AddRange(channel.ReceiveBuffer);
 					channel.Dispose();
@@ -366,7 +366,7 @@ using System.Timers;
 				{
 					ResetSpeed = DateTime.MinValue;
 				}
-				return ReadingKind.Success;
+				return ReadingKind.USBIO_ERR_SUCCESS;
 			}
 			/// <summary>
 			/// Runs on a timer thread. It swaps CurrentSpeed and PreviousSpeed, so a second call

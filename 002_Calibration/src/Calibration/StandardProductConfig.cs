@@ -96,7 +96,7 @@ namespace Calibration
                 }
             }
 
-            return ERROR_CODES.NO_ERROR;
+            return ERROR_CODES.SUCCESS;
         }
 
         #endregion

@@ -545,7 +545,7 @@ namespace Calibration
 					// The interval is divided by a table constant before being multiplied by the
 					// step number. Integer division drops any remainder.
 					System.TimeSpan offset = new System.TimeSpan(ConstantTable.GetValue(17868), ConstantTable.GetValue(17872), System.Convert.ToInt32((productInfo.LogInterval / (uint)ConstantTable.GetValue(17876)))*(i + ConstantTable.GetValue(17880)));
-					readings[index].TimeStamp = DateTimeAdder.Shift(readings[index].TimeStamp, offset);
+					readings[index].TimeStamp = DateTimeAdder.Invoke(readings[index].TimeStamp, offset);
 					i += ConstantTable.GetValue(17884);
 				}
 
@@ -692,7 +692,7 @@ namespace Calibration
 			
 				// The end time is the download time shifted by the downloaded time zone, so
 				// TimeZone is set to that same zone just above.
-				logEnd = DateTimeAdder.Shift(productInfo.Downloaded, 
+				logEnd = DateTimeAdder.Invoke(productInfo.Downloaded, 
 					new System.TimeSpan(ConstantTable.GetValue(18028), productInfo.DownloadedTimeZone, 
 					ConstantTable.GetValue(18032)));
 
@@ -706,13 +706,13 @@ namespace Calibration
 					//makes this recording last differently than the expected recording time...
 					//set recording end from here BACK, leaving delay as left at the end of recording
 					productInfo.RecordStart =
-						DateTimeAdder.Shift(logEnd, System.TimeSpan.FromMinutes(secsToRecord)); 
-					logEnd = DateTimeAdder.Shift(logEnd, System.TimeSpan.FromMinutes(secsToRecord - startDelay));
+						DateTimeAdder.Invoke(logEnd, System.TimeSpan.FromMinutes(secsToRecord)); 
+					logEnd = DateTimeAdder.Invoke(logEnd, System.TimeSpan.FromMinutes(secsToRecord - startDelay));
 				}
 				else
 				{
 					productInfo.RecordStart =
-						DateTimeAdder.Shift(logEnd, System.TimeSpan.FromMinutes(startDelay));
+						DateTimeAdder.Invoke(logEnd, System.TimeSpan.FromMinutes(startDelay));
 				}
 
 				// The first reading is (count - k) intervals before the end time, where k is a
@@ -720,7 +720,7 @@ namespace Calibration
 				// unchanged.
 				if (productInfo.NumOfReadings > (uint)ConstantTable.GetValue(18040))
 				{
-					logStart = DateTimeAdder.Shift(logEnd, new System.TimeSpan(ConstantTable.GetValue(18044), ConstantTable.GetValue(18048), System.Convert.ToInt32((uint)((int)productInfo.NumOfReadings - ConstantTable.GetValue(18052)) * 
+					logStart = DateTimeAdder.Invoke(logEnd, new System.TimeSpan(ConstantTable.GetValue(18044), ConstantTable.GetValue(18048), System.Convert.ToInt32((uint)((int)productInfo.NumOfReadings - ConstantTable.GetValue(18052)) * 
 						(productInfo.LogInterval / (uint)ConstantTable.GetValue(18056)))));
 
 					productInfo.LastReading = logEnd;
@@ -986,7 +986,7 @@ namespace Calibration
 				//do stopped logging, which includes CONFIG!
 				ErrorCode = driver.WriteRegister(session.Values[ConstantTable.GetValue(18560)], (byte)ConstantTable.GetValue(18564), (ushort)ConstantTable.GetValue(18568));
 
-				if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.E_ERROR_NONE)
+				if (ErrorCode != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
 				{
 					ErrorDetails = StringTable.GetString(3539);
 				}

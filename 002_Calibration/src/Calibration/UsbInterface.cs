@@ -51,7 +51,7 @@ namespace Calibration
             ChipID = ModeKind.CHIP_TYPE_FT232HL;
             MaxDataBytes = ConstantTable.GetInt(9004);
             Settings = new CommandSequencer();
-            Settings.ReportId = (byte)ConstantTable.GetInt(9008);
+            Settings.FlagByte = (byte)ConstantTable.GetInt(9008);
             DevicePath = portInfo.Description;
             if (!skipWatcher)
             {
@@ -115,13 +115,13 @@ namespace Calibration
         {
             Guid deviceGuid = Guid.Empty;
             string[] devicePaths = ArrayFactory2.Create(ConstantTable.GetInt(8132));
-            NativeMethods.GetDeviceGuid(ref deviceGuid);
+            NativeMethods.GetHidGuid(ref deviceGuid);
             bool found = false;
             try
             {
                 // FindDevicePaths may throw when the device list changes under it; the catch
                 // substitutes a configured fallback instead of letting the WMI event thread fail.
-                found = this.Monitor.FindDevicePaths(deviceGuid, ref devicePaths);
+                found = this.Monitor.GetDevicePaths(deviceGuid, ref devicePaths);
             }
             catch
             {
@@ -164,9 +164,9 @@ namespace Calibration
             if (!DeviceHandle.IsInvalid)
             {
                 ValidHandle = ConstantTable.GetInt(8176) != 0;
-                NativeMethods.GetDeviceGuid(ref InterfaceGuid);
-                Settings.Capabilities = Settings.ReadCapabilities(DeviceHandle);
-                bool flushed = Settings.FlushBuffers(DeviceHandle);
+                NativeMethods.GetHidGuid(ref InterfaceGuid);
+                Settings.Info = Settings.ReadHandleInfo(DeviceHandle);
+                bool flushed = Settings.IsHandleValid(DeviceHandle);
             }
             // Close is called even when the handle is invalid.
             DeviceHandle.Close();
@@ -464,7 +464,7 @@ namespace Calibration
                         // reply. When it reports success, the chunk is skipped and the address
                         // still advances, leaving a gap in the result.
                         ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, result);
-                        if (error != ERROR_CODES.USBIO_ERR_SUCCESS)
+                        if (error != ERROR_CODES.SUCCESS)
                         {
                             return result;
                         }
@@ -520,9 +520,9 @@ namespace Calibration
                     DeviceHandle.Close();
                     return;
                 }
-                bool flushed = Settings.FlushBuffers(DeviceHandle);
+                bool flushed = Settings.IsHandleValid(DeviceHandle);
                 channel.DeviceAddress = DeviceAddress;
-                LastCommError = channel.Transfer(channel, timeout, DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.IT_USB2, expectedLength, DeviceHandle, Settings, command);
+                LastCommError = channel.Transfer(channel, timeout, DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.HID, expectedLength, DeviceHandle, Settings, command);
                 // The response code is read and not used; only the Transfer result sets
                 // LastCommError.
                 ReadingKind responseCode = channel.ReadResponse(StringJoiner2.Join(StringTable.GetString(2912), DevicePath));
@@ -555,7 +555,7 @@ namespace Calibration
                             byte code = channel.ReceiveBuffer[ConstantTable.GetInt(8548)];
                             // The configured byte of the reply is shown in the format from the
                             // string table to explain an incorrect-device reply.
-                            ErrorDetails = ErrorFormatter.Format(prefix, code.ToString(StringTable.GetString(2545)), StringTable.GetString(2942));
+                            ErrorDetails = ErrorFormatter.Concat(prefix, code.ToString(StringTable.GetString(2545)), StringTable.GetString(2942));
                         }
                         else
                         {
@@ -870,12 +870,12 @@ namespace Calibration
                 response = ExchangeFrame(frame, expectedLength, timeout, command);
                 frame.Dispose();
                 ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, response);
-                if (error != ERROR_CODES.USBIO_ERR_SUCCESS)
+                if (error != ERROR_CODES.SUCCESS)
                 {
                     return error;
                 }
             }
-            return ERROR_CODES.USBIO_ERR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal override ERROR_CODES WriteConfigByte(uint address, byte value, ushort timeout = 2)

@@ -221,7 +221,7 @@ namespace Calibration
 				{
 					// An entry that has an SSID and no password keeps the key it already carries,
 					// without deriving a new one.
-					if (wPASetting.SSID.Length > ConstantTable.Get(34916) && wPASetting.Password.Length == 0 && (int)ArrayHelper.Sum(wPASetting.WpaPsk) == ConstantTable.Get(34920))
+					if (wPASetting.SSID.Length > ConstantTable.Get(34916) && wPASetting.Password.Length == 0 && (int)ArrayHelper.GetLength(wPASetting.WpaPsk) == ConstantTable.Get(34920))
 					{
 						if (wPASetting.SSID.Length >= (long)(ulong)table.SsidField[ConstantTable.Get(34924)])
 						{

@@ -4,7 +4,7 @@ namespace Calibration {
     
     internal enum SampleState : int {
         
-        Idle = 0,
+        FLASH = 0,
         
         Sampling = 1,
         
@@ -24,7 +24,7 @@ namespace Calibration {
     
     internal enum AlarmSource : int {
         
-        Primary = 0,
+        STM32F100 = 0,
         
         Secondary = 1,
         
@@ -37,29 +37,29 @@ namespace Calibration {
     
     internal enum RecordKind : int {
         
-        Header = 0,
+        FULLSPEED = 0,
         
-        Reading = 1,
+        Notify = 1,
         
-        Event = 2,
+        Ping = 2,
         
-        Marker = 3,
+        Login = 3,
         
-        Summary = 4,
+        Sync = 4,
         
-        Alarm = 5,
+        Reset = 5,
         
-        Calibration = 6,
+        Data = 6,
         
-        Timestamp = 11,
+        Pong = 11,
         
-        Diagnostic = 12,
+        Request = 12,
         
-        Config = 13,
+        Reply = 13,
         
         Status = 14,
         
-        Checksum = 15,
+        Ack = 15,
         
         Footer = 16,
     }
@@ -85,13 +85,13 @@ namespace Calibration {
         
         None = 0,
         
-        Option1 = 1,
+        ALERT_STATUS_0 = 1,
         
         Mode1 = 1,
         
         Alias1 = 1,
         
-        Option2 = 2,
+        BEGIN_DELAY_STATUS = 2,
         
         Mode2 = 2,
         
@@ -211,53 +211,53 @@ namespace Calibration {
     
     internal enum ReadingKind : int {
         
-        Slot0 = 0,
+        USBIO_ERR_SUCCESS = 0,
         
-        Slot1 = 1,
+        Failed = 1,
         
-        Slot2 = 2,
+        USBIO_ERR_GEN_TIMEOUT = 2,
         
-        Slot3 = 3,
+        BAD_RESPONSE_LENGTH = 3,
         
-        Slot4 = 4,
+        CommError = 4,
         
-        Slot5 = 5,
+        ERROR_PORT_NOT_CONNECTED = 5,
         
-        Slot6 = 6,
+        FAIL_OPEN_PORT = 6,
         
-        Slot7 = 7,
+        USBIO_ERR_BRIDGE_WRONG_STICK = 7,
         
-        Slot8 = 8,
+        UNKNOWN_RESPONSE_LENGTH = 8,
         
-        Slot9 = 9,
+        NO_CHECKSUM = 9,
         
-        Slot10 = 10,
+        BAD_RESPONSE_START_BYTE = 10,
         
-        Slot11 = 11,
+        USBIO_ERR_GEN_NON_READ = 11,
         
-        Slot12 = 12,
+        USBIO_ERR_GEN_INCORRECT_DEVICE_IO30 = 12,
         
-        Slot13 = 13,
+        USBIO_ERR_GEN_DRIVER = 13,
         
-        Slot14 = 14,
+        RES_ERR_DATA_SIZE = 14,
         
-        Slot15 = 15,
+        INCOMPLETE_ECHO = 15,
         
-        Slot16 = 16,
+        BAD_ACK_VALUE = 16,
         
-        Slot17 = 17,
+        eERROR_SYNCSIZEPACKETNOTCORRECT = 17,
         
-        Slot18 = 18,
+        USBIO_ERR_GEN_READFILE_FAILED = 18,
         
-        Slot19 = 19,
+        USBIO_ERR_GEN_PORT_USED = 19,
         
-        Slot20 = 20,
+        USBIO_ERR_COMMAND_NOT_SUPPORTED = 20,
         
-        Slot21 = 21,
+        ERR_BUFFER_OVERFLOW = 21,
         
-        Slot22 = 22,
+        ERROR_PORT_UNAVAILABLE = 22,
         
-        Slot23 = 23,
+        BAD_PARAMETER = 23,
     }
     
     internal sealed class DataSelectionHolder {
@@ -409,6 +409,7 @@ namespace Calibration {
         ReadAlias = 1,
         
         Write = 2,
+        Restricted = 4,
     }
     
     internal sealed class ByteListHolder {

@@ -10,9 +10,7 @@ using System.Diagnostics;
 
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO.D;
-using DraveFen.SDK.DraveFenIO.B;
 using System.Xml.Schema;
-using DraveFen.SDK.DraveFenIO.G;
 using Calibration;
 
 namespace DraveFen.SDK

@@ -28,7 +28,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal ERROR_CODES GetLastError()
         {
             Channel.SetEnabled(ConstantTable.GetInt32(45396) != 0);
-            if (Channel.LastCommError == ReadingKind.None)
+            if (Channel.LastCommError == ReadingKind.USBIO_ERR_SUCCESS)
             {
                 return (ERROR_CODES)ConstantTable.GetInt32(45400);
             }
@@ -56,12 +56,12 @@ namespace DraveFen.SDK.DraveFenIO
                 // Details are copied even on failure, so the serializer's reason stays available
                 // to the caller.
                 ErrorDetails = Details;
-                if (ErrorCode != ERROR_CODES.LT_ERROR_NONE) return ErrorCode;
+                if (ErrorCode != ERROR_CODES.SUCCESS) return ErrorCode;
 
                 ErrorCode = ParseFileData(ffile, Scale, Image);
                 // One non-zero parse code is accepted like success, but ValidateUser then replaces
                 // ErrorCode, so that parse code is not returned.
-                if (ErrorCode == ERROR_CODES.LT_ERROR_NONE || (int)ErrorCode == ConstantTable.GetInt32(45412))
+                if (ErrorCode == ERROR_CODES.SUCCESS || (int)ErrorCode == ConstantTable.GetInt32(45412))
                 {
                     filePath = FileName;
                     ErrorCode = UserServer.ValidateUser(FileName);
@@ -117,7 +117,7 @@ namespace DraveFen.SDK.DraveFenIO
                 else
                 {
                     ErrorCode = ParseFileBlock(ref Product, File, Image);
-                    if (ErrorCode != ERROR_CODES.LT_ERROR_NONE) return ErrorCode;
+                    if (ErrorCode != ERROR_CODES.SUCCESS) return ErrorCode;
                     // FromFile is set before ReadLoggerData so the read works on the loaded block
                     // rather than a connected logger.
                     device.FromFile = ConstantTable.GetInt32(45440) != 0;
@@ -154,14 +154,14 @@ namespace DraveFen.SDK.DraveFenIO
                 DraveFenSerializer Image = new DraveFenSerializer();
                 ErrorCode = Image.ParseFile(c, ref ffile, ref Details);
                 ErrorDetails = Details;
-                if (ErrorCode != ERROR_CODES.LT_ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
 
                 ErrorCode = ParseFileData(ffile, Scale, Image);
 
-                if (ErrorCode == ERROR_CODES.LT_ERROR_NONE || (int)ErrorCode == ConstantTable.GetInt32(45468))
+                if (ErrorCode == ERROR_CODES.SUCCESS || (int)ErrorCode == ConstantTable.GetInt32(45468))
                 {
                     Payload = ChunkData.ToArray();
                     // User validation runs only when this comparison holds, and its result
@@ -221,7 +221,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 ErrorCode = ConnectDevice(ref productInfo, ConstantTable.GetInt32(45492) != 0, ConfigRef);
                 SkipShutDown = ConstantTable.GetInt32(45496) != 0;
-                if (ErrorCode != ERROR_CODES.LT_ERROR_NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     UpdateCommError();
                     return ErrorCode;
@@ -326,9 +326,9 @@ namespace DraveFen.SDK.DraveFenIO
 
             // A recorded comm fault turns a successful read into an error, except when a file is
             // loaded.
-            if (Channel.LastCommError != ReadingKind.None)
+            if (Channel.LastCommError != ReadingKind.USBIO_ERR_SUCCESS)
             {
-                if (ErrorCode == ERROR_CODES.LT_ERROR_NONE)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     if (!HasFile)
                     {

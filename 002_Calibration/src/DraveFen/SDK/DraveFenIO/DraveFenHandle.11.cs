@@ -15,7 +15,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             ErrorCode = CheckAccess(Constants.USE_LOW_DELAY_CODE);
             
-            if (ERROR_CODES.NO_ERROR != ErrorCode)
+            if (ERROR_CODES.SUCCESS != ErrorCode)
             {
                 return null;
             }
@@ -72,7 +72,7 @@ namespace DraveFen.SDK.DraveFenIO
                         }
                     }
 
-                    responseCode = ArrayHelper2.SubArray<byte>(responseCode, Constants.PRODUCTINFO_OFFSET, Constants.PRODUCTINFO_LENGTH);
+                    responseCode = ArrayHelper2.Slice<byte>(responseCode, Constants.PRODUCTINFO_OFFSET, Constants.PRODUCTINFO_LENGTH);
                 }
                     
                 DeviceStatusRecord tempinfo = new DeviceStatusRecord(responseCode);
@@ -180,7 +180,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal ERROR_CODES ReadLogText(ref string ret){
             ErrorCode = CheckAccess(Constants.USE_LOW_DELAY_CODE);
             
-            if (ERROR_CODES.NO_ERROR != ErrorCode)
+            if (ERROR_CODES.SUCCESS != ErrorCode)
             {
                 return ErrorCode;
             }
@@ -210,7 +210,7 @@ namespace DraveFen.SDK.DraveFenIO
                         }
                     }
 
-                    responseCode = ArrayHelper2.SubArray<byte>(responseCode, Constants.PRODUCTINFO_OFFSET, Constants.PRODUCTINFO_LENGTH);
+                    responseCode = ArrayHelper2.Slice<byte>(responseCode, Constants.PRODUCTINFO_OFFSET, Constants.PRODUCTINFO_LENGTH);
                 }
 
                 DeviceStatusRecord tempInfo = new DeviceStatusRecord(responseCode);
@@ -247,7 +247,7 @@ namespace DraveFen.SDK.DraveFenIO
                         // filename length; otherwise the whole reply is encoded at 232.
                         if (response.Length == Constants.UDRAG_LOGENTRY_FILENAME)
                         {
-                            ret = ByteUtilities.EncodeNibbles(ArrayHelper2.SubArray<byte>(response, Constants.UDRAG_LOGENTRY_0, 9), Constants.FILENAME_SWAP_NIBBLES);
+                            ret = ByteUtilities.EncodeNibbles(ArrayHelper2.Slice<byte>(response, Constants.UDRAG_LOGENTRY_0, 9), Constants.FILENAME_SWAP_NIBBLES);
 
                             string StringSensor = Convert.ToInt32(response[Constants.LOGFILE_HEADER_CYVONO_SENSORTYPE]).ToString();
                             // A sensor number of the listed short length gets a leading zero, so
@@ -273,7 +273,7 @@ namespace DraveFen.SDK.DraveFenIO
                 byte[] response = device.RawData.GetRange(Convert.ToInt32(Session.raw[0]), Convert.ToInt32(Session.raw[1])).ToArray();
                 if (Constants.CHIP_K2 == Session.raw[Constants.LOGFILE_HEADER_VERSION])
                 {
-                    ret = ByteUtilities.EncodeNibbles(ArrayHelper2.SubArray<byte>(response, Constants.UDRAG_LOGENTRY_0, 9), Constants.FILENAME_SWAP_NIBBLES);
+                    ret = ByteUtilities.EncodeNibbles(ArrayHelper2.Slice<byte>(response, Constants.UDRAG_LOGENTRY_0, 9), Constants.FILENAME_SWAP_NIBBLES);
 
                     string StringSensor = Convert.ToInt32(response[Constants.LOGFILE_HEADER_CYVONO_SENSORTYPE]).ToString();
                     if (StringSensor.Length == Constants.LOSTLOGFILE_SENSORTYPE_LENGTH)

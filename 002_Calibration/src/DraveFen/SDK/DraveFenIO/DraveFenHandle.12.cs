@@ -34,7 +34,7 @@ namespace DraveFen.SDK.DraveFenIO
             if ((int)this.ErrorCode != ConstantTable.Get(46164))
                 if (this.Channel.Disposed == false)
                     if ((this.Channel.FirmwareVersion != ConstantTable.Get(46168)) && (this.Channel.FirmwareVersion != ConstantTable.Get(46172)))
-                        if (this.ErrorCode != ERROR_CODES.ERR_NONE)
+                        if (this.ErrorCode != ERROR_CODES.SUCCESS)
                             return (null);
             // Only the two device types allowed by the table are served; every other type gets
             // null back, not an empty array.
@@ -251,7 +251,7 @@ namespace DraveFen.SDK.DraveFenIO
                         // Stops after the first failing packet and returns only the bytes gathered
                         // so far. The caller has to check ErrorCode to tell a partial result from
                         // a complete one.
-                        if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.ERR_NONE)
+                        if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.SUCCESS)
                             return memoryData.ToArray();
                     }
                 }
@@ -300,7 +300,7 @@ namespace DraveFen.SDK.DraveFenIO
                 ERROR_CODES ERROR_CODES_CONSTANTS = ReadProductInfo();
                 this.ErrorCode = ByteUtilities.ValidateHandle(this);
 
-                if (this.ErrorCode != ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     // Two error codes from the table are tolerated and fall through to the save.
                     // All others are logged to the session log and returned.
@@ -330,7 +330,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 // filePath is recorded only after a successful write, so a failed save leaves the
                 // previous path in place.
-                if (this.ErrorCode == ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode == ERROR_CODES.SUCCESS)
                     filePath = fileName;
 
                 return this.ErrorCode;
@@ -354,7 +354,7 @@ namespace DraveFen.SDK.DraveFenIO
             try
             {
                 this.ErrorCode = ByteUtilities.ValidateHandle(this);
-                if (this.ErrorCode != ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     // If validation fails while the device is unlocked, a fixed code is returned
                     // in place of the validation error.
@@ -386,7 +386,7 @@ namespace DraveFen.SDK.DraveFenIO
                     this.ErrorCode = serializer.ExportToFile(this, fileName, null, ConstantTable.Get(46516) != 0);
                 }
 
-                if (this.ErrorCode == ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     // When there is no payload, the record source is validated, with one retry
                     // after a delay. The result of the second try is not checked, so a failure
@@ -394,7 +394,7 @@ namespace DraveFen.SDK.DraveFenIO
                     if (Payload == null)
                     {
                         ERROR_CODES readInstallationData = this.device.ValidateRecordSource(this.Session, this.Product, this);
-                        if (readInstallationData != ERROR_CODES.ERR_NONE)
+                        if (readInstallationData != ERROR_CODES.SUCCESS)
                         {
                             System.Threading.Thread.Sleep(ConstantTable.Get(46520));
                             readInstallationData = this.device.ValidateRecordSource(this.Session, this.Product, this);
@@ -429,7 +429,7 @@ namespace DraveFen.SDK.DraveFenIO
             try
             {
                 this.ErrorCode = ByteUtilities.ValidateProductInfo(Product);
-                if (this.ErrorCode != ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                     return this.ErrorCode;
 
                 List<Byte> DeviceInstallationData = new List<Byte>();
@@ -438,7 +438,7 @@ namespace DraveFen.SDK.DraveFenIO
                 // BuildFileImage fills DeviceInstallationData through ref; nothing is written
                 // unless it returns ERR_NONE.
                 this.ErrorCode = serializer.BuildFileImage(ref DeviceInstallationData, Product, this);
-                if (this.ErrorCode != ERROR_CODES.ERR_NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                     return this.ErrorCode;
 
                 this.ErrorCode = ByteUtilities.WriteBytesToFile(FilePath, DeviceInstallationData.ToArray());

@@ -18,7 +18,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 ErrorCode = CheckAccess(true);
 
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
@@ -27,13 +27,13 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ErrorCode = ConnectDevice(ref aProductInformation, false, false);
 
-                ErrorCode = device.ReadProductDetails(Session, ref aProductInformation, Channel, this);
+                ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
 
                 // Same repeat read as in SaveDataFile. The flag is cleared only after the second
                 // read.
                 if (device.ReadRepeat)
                 {
-                    ErrorCode = device.ReadProductDetails(Session, ref aProductInformation, Channel, this);
+                    ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
                     device.ReadRepeat = false;
                 }
 
@@ -57,7 +57,7 @@ namespace DraveFen.SDK.DraveFenIO
             try
             {
                 ErrorCode = CheckAccess(true);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
@@ -111,18 +111,18 @@ namespace DraveFen.SDK.DraveFenIO
                 // The imported records are passed here with the device records, and this call
                 // fills the calibration bytes that go into the user data block below.
                 ErrorCode = device.ReadDataRecords(Session, Channel, this, ref aProductCalibration, anImportedData);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
 
-                ErrorCode = device.ReadProductDetails(Session, ref aProductInformation, Channel, this);
+                ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
 
                 // When the device asks for a repeat, the product details are read a second time,
                 // and the flag is cleared so the next call starts fresh.
                 if (device.ReadRepeat)
                 {
-                    ErrorCode = device.ReadProductDetails(Session, ref aProductInformation, Channel, this);
+                    ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
                     device.ReadRepeat = false;
                 }
 
@@ -135,7 +135,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 var aDevice = new DraveFenSerializer();
                 ErrorCode = aDevice.BuildFileData(this, ref aFileData, null, true);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
@@ -164,7 +164,7 @@ namespace DraveFen.SDK.DraveFenIO
                 }
 
                 ErrorCode = ByteUtilities.ValidateHandle(this);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return ErrorCode;
                 }
@@ -173,7 +173,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ErrorCode = aDevice.ExportToFile(this, aFilePath, aDataSelection);
 
-                if (ErrorCode == ERROR_CODES.NONE)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     // The stored path changes only when the export succeeds, so a failed export
                     // keeps the earlier file.
@@ -206,10 +206,10 @@ namespace DraveFen.SDK.DraveFenIO
             ErrorCode = aDevice.ParseFile(aExportDevice, ref aFileData, ref aMessage);
             ErrorDetails = aMessage;
 
-            if (ErrorCode == ERROR_CODES.NONE)
+            if (ErrorCode == ERROR_CODES.SUCCESS)
             {
                 ErrorCode = aDevice.UpdateSignature(ref aFileData, aType);
-                if (ErrorCode == ERROR_CODES.NONE)
+                if (ErrorCode == ERROR_CODES.SUCCESS)
                 {
                     aExportDevice.Clear();
                     // Sections are written back in file order: header, raw data, user data,
@@ -246,7 +246,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             ErrorCode = CheckAccess(true);
 
-            if (ErrorCode != ERROR_CODES.NONE)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 return ErrorCode;
             }
@@ -269,7 +269,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ErrorCode = ConfigureProduct(ref aProductInformation, CurrentScale, true);
 
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     // SENSOR_SCALE_NOT_SUPPORTED is accepted here, so calibration can still be
                     // written when the current scale is not supported.
@@ -285,7 +285,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ErrorCode = ConfigureProduct(ref aProductInformation, CurrentScale, true);
 
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.SENSOR_SCALE_NOT_SUPPORTED)
                     {
@@ -332,7 +332,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             ErrorCode = CheckAccess(true);
 
-            if (ErrorCode != ERROR_CODES.NONE)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 return ErrorCode;
             }
@@ -344,7 +344,7 @@ namespace DraveFen.SDK.DraveFenIO
 
             if (device == null)
             {
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.SENSOR_SCALE_NOT_SUPPORTED)
                     {
@@ -354,7 +354,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
             if (Product.DeviceType == LTD.FridgeTag2)
             {
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.SENSOR_SCALE_NOT_SUPPORTED)
                     {
@@ -379,7 +379,7 @@ namespace DraveFen.SDK.DraveFenIO
                 else
                 {
                     ErrorCode = device.ProcessCommand(aLED, Session, Product);
-                    if (ErrorCode != ERROR_CODES.NONE)
+                    if (ErrorCode != ERROR_CODES.SUCCESS)
                     {
                         ErrorDetails = device.ErrorDetails;
                     }
@@ -401,7 +401,7 @@ namespace DraveFen.SDK.DraveFenIO
                 else
                 {
                     ErrorCode = device.ProcessCommand(aLED, Session, Product);
-                    if (ErrorCode != ERROR_CODES.NONE)
+                    if (ErrorCode != ERROR_CODES.SUCCESS)
                     {
                         ErrorDetails = device.ErrorDetails;
                     }
@@ -421,7 +421,7 @@ namespace DraveFen.SDK.DraveFenIO
                 else
                 {
                     ErrorCode = device.ProcessCommand(aLED, Session, Product);
-                    if (ErrorCode != ERROR_CODES.NONE)
+                    if (ErrorCode != ERROR_CODES.SUCCESS)
                     {
                         ErrorDetails = device.ErrorDetails;
                     }

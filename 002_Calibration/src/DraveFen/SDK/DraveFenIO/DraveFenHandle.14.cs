@@ -29,7 +29,7 @@ namespace DraveFen.SDK.DraveFenIO
 
             #region Check Communications
             ErrorCode = CheckAccess(ConstantTable.GetValue(46756) != 0);
-            if (ErrorCode != ERROR_CODES.NO_ERRORS)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
             #endregion
 
@@ -48,7 +48,7 @@ namespace DraveFen.SDK.DraveFenIO
             // the table.
             if (device == null)
                 if (
-                    ErrorCode != ERROR_CODES.NO_ERRORS &&
+                    ErrorCode != ERROR_CODES.SUCCESS &&
                     (int)ErrorCode != ConstantTable.GetValue(46764))
                     return ErrorCode;
                 else
@@ -58,7 +58,7 @@ namespace DraveFen.SDK.DraveFenIO
             // check above pass, this one sets the skip flag last.
             if (Product.DeviceType == DEVICE_TYPE.ERROR)
                 if (
-                    ErrorCode != ERROR_CODES.NO_ERRORS &&
+                    ErrorCode != ERROR_CODES.SUCCESS &&
                     (int)ErrorCode != ConstantTable.GetValue(46772))
                     return ErrorCode;
                 else
@@ -75,7 +75,7 @@ namespace DraveFen.SDK.DraveFenIO
                     BranchInstruction tmpInfo = ReadingSummaryHolder.Current;
 
                     ErrorCode = LoadDevice(ref tmpInfo);
-                    if (ErrorCode != ERROR_CODES.NO_ERRORS)
+                    if (ErrorCode != ERROR_CODES.SUCCESS)
                         return ErrorCode;
 
                     // A super user only needs the loaded device ID to match. Other users are
@@ -148,7 +148,7 @@ namespace DraveFen.SDK.DraveFenIO
 
             // The account is registered only after a clean connect, and its result replaces
             // ErrorCode.
-            if (ErrorCode == ERROR_CODES.NO_ERRORS)
+            if (ErrorCode == ERROR_CODES.SUCCESS)
             {
                 ErrorCode = UserServer.RegisterAccount(devSelObject.ChannelInfo, devSelObject.UserInfo);
             }
@@ -173,12 +173,12 @@ namespace DraveFen.SDK.DraveFenIO
         {
             #region     Check Device Used
             if (device == null)
-                if (ErrorCode != ERROR_CODES.NO_ERRORS && (int)ErrorCode != ConstantTable.GetValue(46880))
+                if (ErrorCode != ERROR_CODES.SUCCESS && (int)ErrorCode != ConstantTable.GetValue(46880))
                     return ErrorCode;
 
 
             if (Product.DeviceType == DEVICE_TYPE.ERROR)
-                if (ErrorCode != ERROR_CODES.NO_ERRORS && (int)ErrorCode != ConstantTable.GetValue(46884))
+                if (ErrorCode != ERROR_CODES.SUCCESS && (int)ErrorCode != ConstantTable.GetValue(46884))
                     return ErrorCode;
 
             #endregion
@@ -190,7 +190,7 @@ namespace DraveFen.SDK.DraveFenIO
                 // Registers are also read back when ConnectDevice returns the one configured
                 // non-zero code, not only on NO_ERRORS; any other code leaves both arrays as the
                 // caller passed them.
-                if ((ErrorCode == ERROR_CODES.NO_ERRORS)||((int)ErrorCode == ConstantTable.GetValue(46896)))
+                if ((ErrorCode == ERROR_CODES.SUCCESS)||((int)ErrorCode == ConstantTable.GetValue(46896)))
                 {
                     // AccumulatedData is copied out before RefreshBuffers runs, so oldRegisters
                     // holds the values read before the refresh and is not altered by it.
@@ -227,7 +227,7 @@ namespace DraveFen.SDK.DraveFenIO
 
             // Any result other than NO_ERROR_STOP updates the communication error before the
             // failure code is returned.
-            if (retValue != ReadingKind.NO_ERROR_STOP)
+            if (retValue != ReadingKind.USBIO_ERR_SUCCESS)
             {
                 UpdateCommError();
 

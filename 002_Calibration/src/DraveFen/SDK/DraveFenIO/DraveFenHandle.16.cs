@@ -24,7 +24,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal ERROR_CODES OpenDevice()
         {
             this.ErrorCode = this.CheckAccess(true);
-            if (this.ErrorCode != ERROR_CODES.NONE)
+            if (this.ErrorCode != ERROR_CODES.SUCCESS)
             {
                 return this.ErrorCode;
             }
@@ -32,7 +32,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 // This condition can only see NONE here, because any other code already returned
                 // above.
-                if (this.ErrorCode != ERROR_CODES.NONE && this.ErrorCode != ERROR_CODES.NOT_ON_USB)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS && this.ErrorCode != ERROR_CODES.NOT_ON_USB)
                 {
                     return this.ErrorCode;
                 }
@@ -44,7 +44,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
             if (this.Product.DeviceType == DEVICE_TYPE.SLT_30)
             {
-                if (this.ErrorCode != ERROR_CODES.NONE
+                if (this.ErrorCode != ERROR_CODES.SUCCESS
                      && this.ErrorCode != ERROR_CODES.FEATURE_NOT_SUPPORTED_ON_PC)
                 {
                     return this.ErrorCode;
@@ -68,7 +68,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             try
             {
-                INTERFACE_SPEED speed = INTERFACE_SPEED.HIGHEST;
+                INTERFACE_SPEED speed = INTERFACE_SPEED.Automatic;
                 // Passing the channel's maximum baud rate selects HIGHEST, and any other speed is
                 // used as given.
                 if (Speed != this.Channel.MaxBaudRate)
@@ -107,7 +107,7 @@ namespace DraveFen.SDK.DraveFenIO
                 dateTimeTimer1 = DateTime.Now;
                 // The length is cast to ushort, so a prefix above 65535 bytes wraps around.
                 buffer = this.Channel.QueryResponse((uint)BlockConstants.LogDataStart, (ushort)((byteCtr + 1) * 256), this, (ushort)BlockConstants.CommandSetOffset,
-                (byte)BlockConstants.CommandRead, INTERFACE_SPEED.HIGHEST, false);
+                (byte)BlockConstants.CommandRead, INTERFACE_SPEED.Automatic, false);
 
                 string timing = string.Format("{0}ms,[NumBytes]={1},[Timer Interval]={2}\n",
                 Convert.ToString(DateTime.Now.Subtract(dateTimeTimer1).TotalMilliseconds.ToString()), buffer.Count, PollTimer.Interval);
@@ -159,14 +159,14 @@ namespace DraveFen.SDK.DraveFenIO
         {
             if (this.device == null)
             {
-                if (this.ErrorCode != ERROR_CODES.NONE && this.ErrorCode != ERROR_CODES.NOT_ON_USB)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS && this.ErrorCode != ERROR_CODES.NOT_ON_USB)
                 {
                     return this.ErrorCode;
                 }
             }
             if (this.Product.DeviceType == DEVICE_TYPE.SLT_30)
             {
-                if (this.ErrorCode != ERROR_CODES.NONE && this.ErrorCode != ERROR_CODES.FEATURE_NOT_SUPPORTED_ON_PC)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS && this.ErrorCode != ERROR_CODES.FEATURE_NOT_SUPPORTED_ON_PC)
                 {
                     return this.ErrorCode;
                 }
@@ -176,9 +176,9 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 // The settings are staged in the session first, and WriteDelta then pushes only
                 // the changed bytes.
-                this.device.SetProductInfo(this.Session, pi, false);
+                this.device.SendProductInfo(this.Session, pi, false);
                 this.ErrorCode = this.device.WriteDelta(this.Channel, this.Session, false);
-                if (this.ErrorCode != ERROR_CODES.NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     // Error details are set on the device object here, whereas the ReadData
                     // overloads set them on the handle.
@@ -209,7 +209,7 @@ namespace DraveFen.SDK.DraveFenIO
             try
             {
                 this.ErrorCode = ByteUtilities.ValidateHandle(this);
-                if (this.ErrorCode != ERROR_CODES.NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return this.ErrorCode;
                 }
@@ -239,7 +239,7 @@ namespace DraveFen.SDK.DraveFenIO
             try
             {
                 this.ErrorCode = ByteUtilities.ValidateProductInfo(pi);
-                if (this.ErrorCode != ERROR_CODES.NONE)
+                if (this.ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     return this.ErrorCode;
                 }
@@ -284,7 +284,7 @@ namespace DraveFen.SDK.DraveFenIO
                         // 272 bytes from address 0.
                         ushort length = Convert.ToUInt16((long)DataAddress + lstBytesToSendOut.Count);
                         this.device.RawData = this.Channel.QueryResponse(0, length, this, (ushort)BlockConstants.CommandSetOffset,
-                        (byte)BlockConstants.CommandRead, INTERFACE_SPEED.HIGHEST, false);
+                        (byte)BlockConstants.CommandRead, INTERFACE_SPEED.Automatic, false);
                     }
                     // On firmware below 5 this pause follows every write request, whether or not
                     // the buffer was re-read.
@@ -332,7 +332,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
             // Only a clean state or a corrupt-data state is eligible for repair; any other earlier
             // error is returned unchanged.
-            if (this.ErrorCode == ERROR_CODES.NONE || this.ErrorCode == ERROR_CODES.CALIBRATION_MEM_DATA_CORRUPT || this.ErrorCode == ERROR_CODES.CORRUPT_DATA)
+            if (this.ErrorCode == ERROR_CODES.SUCCESS || this.ErrorCode == ERROR_CODES.CALIBRATION_MEM_DATA_CORRUPT || this.ErrorCode == ERROR_CODES.CORRUPT_DATA)
             {
                 if (this.device.FixCalibration)
                 {
@@ -342,9 +342,9 @@ namespace DraveFen.SDK.DraveFenIO
                     // FAILED_TO_CALIBRATE_DEVICE when nothing was wrong before.
                     if (this.device.CheckCalibration(this, this.Session))
                     {
-                        this.ErrorCode = ERROR_CODES.NONE;
+                        this.ErrorCode = ERROR_CODES.SUCCESS;
                     }
-                    else if (this.ErrorCode == ERROR_CODES.NONE)
+                    else if (this.ErrorCode == ERROR_CODES.SUCCESS)
                     {
                         this.ErrorCode = ERROR_CODES.FAILED_TO_CALIBRATE_DEVICE;
                     }

@@ -100,7 +100,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 status = Calibration.ArrayHelper2.Slice<byte>(status, Calibration.ConstantTable.GetValue(39796), Calibration.ConstantTable.GetValue(39800));
             }
-            else if ((int)Calibration.ArrayHelper.Sum(status) < Calibration.ConstantTable.GetValue(39804))
+            else if ((int)Calibration.ArrayHelper.GetLength(status) < Calibration.ConstantTable.GetValue(39804))
             {
                 ErrorCode = (ERROR_CODES)Calibration.ConstantTable.GetValue(39808);
                 ErrorDetails = ((Calibration.ReadingKind)Calibration.ConstantTable.GetValue(39812)).ToString();
@@ -220,11 +220,11 @@ namespace DraveFen.SDK.DraveFenIO
                     // a set width.
                     if (suffix.Length == Calibration.ConstantTable.GetValue(40064))
                     {
-                        suffix = Calibration.StringJoiner2.Concat(Calibration.StringTable.GetString(4048), suffix);
+                        suffix = Calibration.StringJoiner2.Join(Calibration.StringTable.GetString(4048), suffix);
                     }
                     // Only a fixed slice of the nibble-encoded serial is kept before the suffix is
                     // added; Substring throws if the encoded text is shorter than that slice.
-                    loadedDevice.SerialNumber = Calibration.StringJoiner2.Concat(loadedDevice.SerialNumber.Substring(Calibration.ConstantTable.GetValue(40068), Calibration.ConstantTable.GetValue(40072)), suffix);
+                    loadedDevice.SerialNumber = Calibration.StringJoiner2.Join(loadedDevice.SerialNumber.Substring(Calibration.ConstantTable.GetValue(40068), Calibration.ConstantTable.GetValue(40072)), suffix);
                 }
                 else
                 {

@@ -19,7 +19,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal string BuildDeviceReport()
         {
             ErrorCode = CheckAccess(false);
-            if (ErrorCode != ERROR_CODES.NONE)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
             {
                 return (ErrorCode.ToString());
             }
@@ -31,7 +31,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 ProductInfo product_info = new ProductInfo();
                 ErrorCode = ConfigureProduct(ref product_info, CurrentScale, false);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.ERR_INVALID_PRODUCT_INFO)
                     {
@@ -46,7 +46,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 ProductInfo product_info = new ProductInfo();
                 ErrorCode = ConfigureProduct(ref product_info, CurrentScale, false);
-                if (ErrorCode != ERROR_CODES.NONE)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.ERR_INVALID_PRODUCT_INFO)
                     {
@@ -67,7 +67,7 @@ namespace DraveFen.SDK.DraveFenIO
                 }
             }
 
-            List<byte> cmnd = device.GetTagStartEvent(Session, false, ByteListHolder.Current);
+            List<byte> cmnd = device.ParseResponse(Session, false, ByteListHolder.Current);
             byte[] byteArray = ByteUtilities.ComputeCheckBytes(cmnd.ToArray());
             // The two-byte header shown in the log is looked up in secondaryTagSetupData, indexed
             // by bytes of the session's command. It is only logged and never sent.
@@ -91,35 +91,35 @@ namespace DraveFen.SDK.DraveFenIO
             // built so far with the failure text appended, and no later steps run.
             if ((device.FirmwareVersion < 2) || (device.FirmwareVersion > 5))
             {
-                ERROR_CODES er = Channel.SendCommand(Session.StartEventCommand[ConstantTable.GetInt32(41300)], val, RecordKind.FULLSPEED, 57600);
-                if (er != ERROR_CODES.NONE)
+                ERROR_CODES er = Channel.WriteData(Session.StartEventCommand[ConstantTable.GetInt32(41300)], val, RecordKind.FULLSPEED, 57600);
+                if (er != ERROR_CODES.SUCCESS)
                 {
                     return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                 }
             }
             else
             {
-                device.SetDeviceParam(Session.StartEventCommand[ConstantTable.GetInt32(41312)], val.ToArray());
+                device.WriteBytes(Session.StartEventCommand[ConstantTable.GetInt32(41312)], val.ToArray());
             }
 
             // val is reused for the delayed-start data. Its first 18 bytes always form the
             // delayed-start command, so GetRange(0, 18) throws if fewer than 18 bytes are
             // returned.
-            val = device.GetTagDelayStartEvent(Session);
+            val = device.BuildStatusCommand(Session, false);
 
             str = str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6022) + ByteUtilities.EncodeNibbles(val.GetRange(ConstantTable.GetInt32(41340), ConstantTable.GetInt32(41344)).ToArray(), false) + ByteUtilities.GetDefaultString() + StringTable.GetString(6085) + ByteUtilities.EncodeNibbles(val.GetRange(ConstantTable.GetInt32(41364), ConstantTable.GetInt32(41368)).ToArray(), false);
 
             if (device.FirmwareVersion < 2 || device.FirmwareVersion > 5)
             {
-                ERROR_CODES ec = Channel.SendCommand(Session.DelayStartCommand[ConstantTable.GetInt32(41384)], val.GetRange(0, 18), RecordKind.FULLSPEED, 57600);
-                if (ec != ERROR_CODES.NONE)
+                ERROR_CODES ec = Channel.WriteData(Session.DelayStartCommand[ConstantTable.GetInt32(41384)], val.GetRange(0, 18), RecordKind.FULLSPEED, 57600);
+                if (ec != ERROR_CODES.SUCCESS)
                 {
                     return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                 }
             }
             else
             {
-                device.SetDeviceParam(Session.DelayStartCommand[ConstantTable.GetInt32(41404)], val.GetRange(0, 18).ToArray());
+                device.WriteBytes(Session.DelayStartCommand[ConstantTable.GetInt32(41404)], val.GetRange(0, 18).ToArray());
             }
 
             // Extra bytes past the first 18 hold extended settings. For example, a TBI buffer
@@ -133,8 +133,8 @@ namespace DraveFen.SDK.DraveFenIO
                 {
                     str = str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6138) + ByteUtilities.EncodeNibbles(val.GetRange(ConstantTable.GetInt32(41448), ConstantTable.GetInt32(41452)).ToArray(), false) + ByteUtilities.GetDefaultString() + StringTable.GetString(6201) + ByteUtilities.EncodeNibbles(val.GetRange(ConstantTable.GetInt32(41472), ConstantTable.GetInt32(41476)).ToArray(), false);
 
-                    ERROR_CODES e = Channel.SendCommand(Session.ExtendedTbiCommand[ConstantTable.GetInt32(41484)], val.GetRange(18, 9), RecordKind.FULLSPEED, 57600);
-                    if (e != ERROR_CODES.NONE)
+                    ERROR_CODES e = Channel.WriteData(Session.ExtendedTbiCommand[ConstantTable.GetInt32(41484)], val.GetRange(18, 9), RecordKind.FULLSPEED, 57600);
+                    if (e != ERROR_CODES.SUCCESS)
                     {
                         return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                     }
@@ -148,15 +148,15 @@ namespace DraveFen.SDK.DraveFenIO
                     // used above.
                     if (device.FirmwareVersion < 6 || device.FirmwareVersion > 9)
                     {
-                        ERROR_CODES e1 = Channel.SendCommand(Session.ExtendedCommand[ConstantTable.GetInt32(41572)], val.GetRange(18, 19), RecordKind.FULLSPEED, 57600);
-                        if (e1 != ERROR_CODES.NONE)
+                        ERROR_CODES e1 = Channel.WriteData(Session.ExtendedCommand[ConstantTable.GetInt32(41572)], val.GetRange(18, 19), RecordKind.FULLSPEED, 57600);
+                        if (e1 != ERROR_CODES.SUCCESS)
                         {
                             return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                         }
                     }
                     else
                     {
-                        device.SetDeviceParam(Session.ExtendedCommand[ConstantTable.GetInt32(41592)], val.GetRange(18, 19).ToArray());
+                        device.WriteBytes(Session.ExtendedCommand[ConstantTable.GetInt32(41592)], val.GetRange(18, 19).ToArray());
                     }
                 }
 
@@ -168,14 +168,14 @@ namespace DraveFen.SDK.DraveFenIO
                     // Firmware 6 sends the raw config without check bytes, unlike firmware 7 and 8
                     // below.
                     val.Clear();
-                    val.AddRange(device.GetDeviceConfig(Session, false));
+                    val.AddRange(device.BuildEraseCommand(Session, false));
                     buffer[0] = device.secondaryTagSetupData[Convert.ToInt32(Session.ConfigCommand[ConstantTable.GetInt32(41616)])];
                     buffer[1] = device.secondaryTagSetupData[Convert.ToInt32(Session.ConfigCommand[ConstantTable.GetInt32(41624)] + ConstantTable.GetInt32(41628))];
 
                     str = str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6374) + ByteUtilities.EncodeNibbles(buffer, false) + ByteUtilities.GetDefaultString() + StringTable.GetString(6437) + ByteUtilities.EncodeNibbles(val.ToArray(), false);
 
-                    ERROR_CODES er1 = Channel.SendCommand(Session.ConfigCommand[ConstantTable.GetInt32(41676)], val, RecordKind.FULLSPEED, 57600);
-                    if (er1 != ERROR_CODES.NONE)
+                    ERROR_CODES er1 = Channel.WriteData(Session.ConfigCommand[ConstantTable.GetInt32(41676)], val, RecordKind.FULLSPEED, 57600);
+                    if (er1 != ERROR_CODES.SUCCESS)
                     {
                         return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                     }
@@ -186,27 +186,27 @@ namespace DraveFen.SDK.DraveFenIO
                 if (device.FirmwareVersion == 7 || device.FirmwareVersion == 8)
                 {
                     val.Clear();
-                    val.AddRange(ByteUtilities.ComputeCheckBytes(device.GetDeviceConfig1(Session, false).ToArray()));
+                    val.AddRange(ByteUtilities.ComputeCheckBytes(device.BuildReadCommand(Session, false).ToArray()));
                     buffer[0] = device.secondaryTagSetupData[Convert.ToInt32(Session.Config1Command[ConstantTable.GetInt32(41704)])];
                     buffer[1] = device.secondaryTagSetupData[Convert.ToInt32(Session.Config1Command[ConstantTable.GetInt32(41712)] + ConstantTable.GetInt32(41716))];
 
                     str = str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6490) + ByteUtilities.EncodeNibbles(buffer, false) + ByteUtilities.GetDefaultString() + StringTable.GetString(6555) + ByteUtilities.EncodeNibbles(val.ToArray(), false);
 
-                    ERROR_CODES er2 = Channel.SendCommand(Session.Config1Command[ConstantTable.GetInt32(41764)], val, RecordKind.FULLSPEED, 57600);
-                    if (er2 != ERROR_CODES.NONE)
+                    ERROR_CODES er2 = Channel.WriteData(Session.Config1Command[ConstantTable.GetInt32(41764)], val, RecordKind.FULLSPEED, 57600);
+                    if (er2 != ERROR_CODES.SUCCESS)
                     {
                         return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                     }
 
                     val.Clear();
-                    val.AddRange(ByteUtilities.ComputeCheckBytes(device.GetDeviceConfig2(Session, false).ToArray()));
+                    val.AddRange(ByteUtilities.ComputeCheckBytes(device.BuildWriteCommand(Session, false).ToArray()));
                     buffer[0] = device.secondaryTagSetupData[Convert.ToInt32(Session.Config2Command[ConstantTable.GetInt32(41784)])];
                     buffer[1] = device.secondaryTagSetupData[Convert.ToInt32(Session.Config2Command[ConstantTable.GetInt32(41792)] + ConstantTable.GetInt32(41796))];
 
                     str = str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6610) + ByteUtilities.EncodeNibbles(buffer, false) + ByteUtilities.GetDefaultString() + StringTable.GetString(6673) + ByteUtilities.EncodeNibbles(val.ToArray(), false);
 
-                    ERROR_CODES err = Channel.SendCommand(Session.Config2Command[ConstantTable.GetInt32(41844)], val, RecordKind.FULLSPEED, 57600);
-                    if (err != ERROR_CODES.NONE)
+                    ERROR_CODES err = Channel.WriteData(Session.Config2Command[ConstantTable.GetInt32(41844)], val, RecordKind.FULLSPEED, 57600);
+                    if (err != ERROR_CODES.SUCCESS)
                     {
                         return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(5977));
                     }
@@ -219,7 +219,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 if (device.FirmwareVersion < 11)
                 {
-                    return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6726) + device.SetDeviceConfig(Channel, Session, false).ToString());
+                    return (str + ByteUtilities.GetDefaultString() + ByteUtilities.GetDefaultString() + StringTable.GetString(6726) + device.Authenticate(Channel, Session, false).ToString());
                 }
             }
 

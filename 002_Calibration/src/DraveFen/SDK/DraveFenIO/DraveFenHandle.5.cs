@@ -15,7 +15,7 @@ namespace DraveFen.SDK.DraveFenIO
                 return ERROR_CODES.LTH_ERR_UNKNOWN;
 
             ErrorCode = CheckAccess(true);
-            if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
 
             // With no firmware known, the refreshed error state is returned instead of testing
@@ -38,7 +38,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ProductInfo pInfo = new ProductInfo();
                 ErrorCode = ReadProductInfo(ref pInfo, CurrentScale, false);
-                if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                     return ErrorCode;
             }
 
@@ -55,7 +55,7 @@ namespace DraveFen.SDK.DraveFenIO
                 return ERROR_CODES.LTH_ERR_UNKNOWN;
 
             ErrorCode = CheckAccess(true);
-            if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
 
             if(device.FirmwareVersion == 0)
@@ -78,7 +78,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ProductInfo pInfo = new ProductInfo();
                 ErrorCode = ReadProductInfo(ref pInfo, CurrentScale, false);
-                if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                     return ErrorCode;
             }
 
@@ -92,7 +92,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 ProductInfo pInfo = new ProductInfo();
                 ErrorCode = ReadProductInfo(ref pInfo, CurrentScale, false);
-                if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+                if (ErrorCode != ERROR_CODES.SUCCESS)
                     return ErrorCode;
             }
 
@@ -122,7 +122,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal ERROR_CODES TransferData(ref UInt32 delaySinceStart, ref DATA_FLAGS dataFlags, ref byte firmware, ref bool wasLoggerStarted)
         {
             ErrorCode = CheckAccess(true);
-            if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK)
+            if (ErrorCode != ERROR_CODES.SUCCESS)
                 return ErrorCode;
 
             // Both outputs are reset first, so any early return leaves the logger reported as not
@@ -148,7 +148,7 @@ namespace DraveFen.SDK.DraveFenIO
                 else if ((int)ArrayHelper.GetLength(data) < Marshal.SizeOf(typeof(DeviceStatusRecord)))
                 {
                     ErrorCode = ERROR_CODES.LTH_ERR_UNKNOWN;
-                    ErrorDetails = ReadingKind.InvalidLength.ToString();
+                    ErrorDetails = ReadingKind.BAD_RESPONSE_LENGTH.ToString();
                 }
 
                 DeviceStatusRecord APICfgs = new DeviceStatusRecord(data);
@@ -250,7 +250,7 @@ namespace DraveFen.SDK.DraveFenIO
                 // ComputeReadLength may adjust delaySinceStart, so it runs after the
                 // firmware-specific delay logic above.
                 ErrorCode = ComputeReadLength(ref delaySinceStart);
-                if (ErrorCode != ERROR_CODES.DRAVEFEN_STATUS_OK) return ErrorCode;
+                if (ErrorCode != ERROR_CODES.SUCCESS) return ErrorCode;
 
                 // read flags if available
                 if (APICfgs.Firmware < FIRMWARE.FIRMWARE_11 || APICfgs.Firmware > FIRMWARE.FIRMWARE_19)
@@ -275,7 +275,7 @@ namespace DraveFen.SDK.DraveFenIO
                         List<byte> flagBytes = Channel.ReadData(Session.AlarmFlagLocations[Scales.SENSOR_TEMP], (ushort)Session.AlarmFlagLocations[Scales.SENSOR_TEMP], step, (byte)EepromValues.DRAVEFEN_SETTINGS_PAGE, (ushort)EepromValues.DRAVEFEN_LOG_BASE);
                         byte[] flagData = flagBytes.ToArray();
                         ERROR_CODES readError = ByteUtilities.ResolveErrorCode(Channel, flagBytes);
-                        if (readError != ERROR_CODES.DRAVEFEN_STATUS_OK)
+                        if (readError != ERROR_CODES.SUCCESS)
                         {
                             ErrorCode = readError;
                             return ErrorCode;
@@ -327,7 +327,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             // isInitialized is set only when no step above has left an error code.
-            if (ErrorCode == ERROR_CODES.DRAVEFEN_STATUS_OK)
+            if (ErrorCode == ERROR_CODES.SUCCESS)
                 isInitialized = true;
 
             return ErrorCode;

@@ -29,11 +29,11 @@ namespace DraveFen.SDK.DraveFenIO
 				m = Channel.ReadBytes((byte)ConstantTable.GetInt32(42984), (ushort)ConstantTable.GetInt32(42988));
 				// A failed or empty first read gets one retry after a pause; only a second failure
 				// is reported, as the mapped communication error.
-				if (Channel.LastCommError != ReadingKind.kCommNoError || m == null)
+				if (Channel.LastCommError != ReadingKind.USBIO_ERR_SUCCESS || m == null)
 				{
 					System.Threading.Thread.Sleep(ConstantTable.GetInt32(42992));
 					m = Channel.ReadBytes((byte)ConstantTable.GetInt32(42996), (ushort)ConstantTable.GetInt32(43000));
-					if (Channel.LastCommError != ReadingKind.kCommNoError || m == null)
+					if (Channel.LastCommError != ReadingKind.USBIO_ERR_SUCCESS || m == null)
 					{
 						UpdateCommError();
 						this.ErrorCode = MapCommError(Channel.LastCommError);
@@ -51,7 +51,7 @@ namespace DraveFen.SDK.DraveFenIO
 				// cut out of the raw block, the other must meet a minimum length before it is used
 				// unchanged.
 				if ((int)Channel.ChipID != ConstantTable.GetInt32(43008))
-					m = ArrayHelper2.SubArray<byte>(m, ConstantTable.GetInt32(43012), ConstantTable.GetInt32(43016));
+					m = ArrayHelper2.Slice<byte>(m, ConstantTable.GetInt32(43012), ConstantTable.GetInt32(43016));
 				else if (ArrayHelper.GetLength(m) < ConstantTable.GetInt32(43020))
 				{
 					this.ErrorCode = (ERROR_CODES)ConstantTable.GetInt32(43024);
@@ -109,7 +109,7 @@ namespace DraveFen.SDK.DraveFenIO
 						while (attempts > ConstantTable.GetInt32(43100))
 						{
 							byte[] probe = Channel.ReadBytes((byte)ConstantTable.GetInt32(43080), (ushort)ConstantTable.GetInt32(43084));
-							if (Channel.LastCommError == ReadingKind.kCommNoError)
+							if (Channel.LastCommError == ReadingKind.USBIO_ERR_SUCCESS)
 								attempts = ConstantTable.GetInt32(43088);
 							else
 							{
@@ -123,7 +123,7 @@ namespace DraveFen.SDK.DraveFenIO
 					{
 						buf = Channel.ReadData(Session.ExtendedAddresses[ConstantTable.GetInt32(43108)], (uint)ConstantTable.GetInt32(43112),
 							(StepCode)ConstantTable.GetInt32(43116), (byte)ConstantTable.GetInt32(43120), (ushort)ConstantTable.GetInt32(43124));
-						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.COMM_ERROR_NOERROR)
+						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.SUCCESS)
 							return this.ErrorCode;
 						// The product id is two bytes combined, high byte shifted above low, then
 						// masked, so bits outside the mask are dropped.
@@ -136,7 +136,7 @@ namespace DraveFen.SDK.DraveFenIO
 					{
 						buf = Channel.ReadData(Session.LegacyAddresses[ConstantTable.GetInt32(43152)], (uint)ConstantTable.GetInt32(43156),
 							(StepCode)ConstantTable.GetInt32(43160), (byte)ConstantTable.GetInt32(43164), (ushort)ConstantTable.GetInt32(43168));
-						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.COMM_ERROR_NOERROR)
+						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.SUCCESS)
 							return this.ErrorCode;
 
 						prod_id = buf[ConstantTable.GetInt32(43172)];
@@ -169,7 +169,7 @@ namespace DraveFen.SDK.DraveFenIO
 							buf.AddRange(FallbackData);
 						}
 
-						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.COMM_ERROR_NOERROR)
+						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.SUCCESS)
 							return this.ErrorCode;
 
 						if (Session.ProductAddresses[ConstantTable.GetInt32(43236)] != 0)
@@ -288,7 +288,7 @@ namespace DraveFen.SDK.DraveFenIO
 			// prodInfo is left unchanged.
 			res = Open(type, null, null, (byte)ConstantTable.GetInt32(43416), (byte)ConstantTable.GetInt32(43420));
 
-			if (res == ERROR_CODES.COMM_ERROR_NOERROR)
+			if (res == ERROR_CODES.SUCCESS)
 			{
 				prodInfo = new ProductInfo();
 				device.RefreshProductInfo(ref prodInfo);

@@ -42,7 +42,7 @@ namespace DraveFen.SDK.DraveFenIO
                     // is used.
                     if (ParseRawData(Data, Serializer, PIDType) != 0)
                     {
-                        ByteUtilities.AppendSessionLog(StringJoiner2.Invoke(ByteUtilities.GetDefaultString(), StringTable.GetString(7336)));
+                        ByteUtilities.AppendSessionLog(StringJoiner2.Join(ByteUtilities.GetDefaultString(), StringTable.GetString(7336)));
                         ErrorCode = (ERROR_CODES)ConstantTable.GetInt(44676);
                         return ErrorCode;
                     }
@@ -129,7 +129,7 @@ namespace DraveFen.SDK.DraveFenIO
                     // fixed-width field.
                     if (ParseRawData(Data, Serializer, PIDType) != 0)
                     {
-                        ByteUtilities.AppendSessionLog(StringJoiner2.Invoke(ByteUtilities.GetDefaultString(), StringTable.GetString(7336)));
+                        ByteUtilities.AppendSessionLog(StringJoiner2.Join(ByteUtilities.GetDefaultString(), StringTable.GetString(7336)));
                         ErrorCode = (ERROR_CODES)ConstantTable.GetInt(44816);
                         return ErrorCode;
                     }
@@ -176,7 +176,7 @@ namespace DraveFen.SDK.DraveFenIO
 
                 // The version text joins firmware and major and minor revision with a separator,
                 // each formatted the same way.
-                Info.Version = StringJoiner4.Invoke(status.Firmware.ToString(StringTable.GetString(2545)),
+                Info.Version = StringJoiner4.Join(status.Firmware.ToString(StringTable.GetString(2545)),
                                                     StringTable.GetString(240),
                                                     status.MajorRev.ToString(StringTable.GetString(2545)),
                                                     status.MinorRev.ToString(StringTable.GetString(2545)));
@@ -377,7 +377,7 @@ namespace DraveFen.SDK.DraveFenIO
                         start += ConstantTable.GetInt(45244);
                         // A stored time equal to DateTime.MinValue, as judged by the comparer, is
                         // treated as unset, and the current time is used instead.
-                        if (DateTimeComparer.Invoke(downloaded, DateTime.MinValue))
+                        if (DateTimeComparer.NotEqual(downloaded, DateTime.MinValue))
                         {
                             Product.Downloaded = downloaded;
                         }
@@ -417,12 +417,12 @@ namespace DraveFen.SDK.DraveFenIO
                                 // is derived from how far the stored time lies from
                                 // device.Downloaded. The minutes are divided by a step, rounded,
                                 // then scaled back, so the zone snaps to that step.
-                                if (istimezone != 0 && DateTimeComparer.Invoke(Tdateconverted, Product.Downloaded))
+                                if (istimezone != 0 && DateTimeComparer.NotEqual(Tdateconverted, Product.Downloaded))
                                 {
                                     Product.Downloaded = Tdateconverted;
                                     Product.DownloadedTimeZone = istimezone;
                                 }
-                                else if (istimezone == 0 && DateTimeComparer.Invoke(Tdateconverted, Product.Downloaded))
+                                else if (istimezone == 0 && DateTimeComparer.NotEqual(Tdateconverted, Product.Downloaded))
                                 {
                                     int minsdifferent = (int)TimeSpanCalculator.Invoke(Tdateconverted, device.Downloaded).TotalMinutes;
                                     if (minsdifferent < ConstantTable.GetInt(45276))
@@ -531,7 +531,7 @@ namespace DraveFen.SDK.DraveFenIO
             catch (Exception ex)
             {
 
-                ByteUtilities.AppendSessionLog(StringJoiner4.Invoke(ByteUtilities.GetDefaultString(), StringTable.GetString(7407), ByteUtilities.GetDefaultString(), ex.ToString()));
+                ByteUtilities.AppendSessionLog(StringJoiner4.Join(ByteUtilities.GetDefaultString(), StringTable.GetString(7407), ByteUtilities.GetDefaultString(), ex.ToString()));
                 ErrorCode = (ERROR_CODES)ConstantTable.GetInt(45384);
                 return ErrorCode;
             }

@@ -156,7 +156,7 @@ namespace DraveFen.SDK.DraveFenIO
 
         private void InitializeDefaults()
         {
-            ErrorCode = ERROR_CODES.NO_ERROR;
+            ErrorCode = ERROR_CODES.SUCCESS;
             ErrorDetails = string.Empty;
             IgnoreUserExit = false;
             IsFeedback = false;
@@ -189,7 +189,7 @@ namespace DraveFen.SDK.DraveFenIO
             HandleID = 0;
             // The static SystemEvents event is subscribed for every handle created, and nothing
             // shown here unsubscribes it.
-            SystemEvents.TimeChanged += new EventHandler(BitRotator.Instance.HandleStateChanged);
+            SystemEvents.TimeChanged += new EventHandler(HandleStateChanged);
         }
 
         private ERROR_CODES ReadProductInfo()
@@ -226,7 +226,7 @@ namespace DraveFen.SDK.DraveFenIO
                                         // ERROR_INVALID_DATA is accepted as well as NO_ERROR, so a
                                         // partly readable flash image can still be signed and
                                         // reserialized.
-                                        if (SignatureError == ERROR_CODES.NO_ERROR || SignatureError == ERROR_CODES.ERROR_INVALID_DATA)
+                                        if (SignatureError == ERROR_CODES.SUCCESS || SignatureError == ERROR_CODES.ERROR_INVALID_DATA)
                                         {
                                             // The signature is added to the list before
                                             // serializing, so the output includes it. On a later
@@ -243,7 +243,7 @@ namespace DraveFen.SDK.DraveFenIO
                                             // ERROR_INSUFFICIENT_DATA from serialization still
                                             // yields a result, while any other error falls through
                                             // to null.
-                                            if (SignatureError == ERROR_CODES.NO_ERROR || SignatureError == ERROR_CODES.ERROR_INSUFFICIENT_DATA)
+                                            if (SignatureError == ERROR_CODES.SUCCESS || SignatureError == ERROR_CODES.ERROR_INSUFFICIENT_DATA)
                                             {
                                                 return SignatureData.ToArray();
                                             }
@@ -300,7 +300,7 @@ namespace DraveFen.SDK.DraveFenIO
                                         // The server is sent the channel info when it is set, and
                                         // otherwise the serial number.
                                         ERROR_CODES ServerError = UserServer.SubmitSignature(ds, FilePath, (Product.ChannelInfo != string.Empty ? Product.ChannelInfo : Product.SerialNumber), Product.UserInfo, ErrorCode == ERROR_CODES.FILE_OPEN);
-                                        if (ErrorCode != ERROR_CODES.NO_ERROR)
+                                        if (ErrorCode != ERROR_CODES.SUCCESS)
                                         {
                                             return ErrorCode;
                                         }
@@ -358,7 +358,7 @@ namespace DraveFen.SDK.DraveFenIO
                 return ERROR_CODES.ERROR_INVALID_PARAMETERS;
             }
             alternateFilePath = FileName;
-            return ERROR_CODES.NO_ERROR;
+            return ERROR_CODES.SUCCESS;
         }
 
         /// <summary>
@@ -411,9 +411,9 @@ namespace DraveFen.SDK.DraveFenIO
             portInfo = EnumeratedPort;
             switch (EnumeratedPort.PortType)
             {
-                case INTERFACE_TYPE.SERIAL:
+                case INTERFACE_TYPE.SERIALRS232:
                     Channel = new SerialLink(EnumeratedPort.Description, Convert.ToUInt16(EnumeratedPort.PortIndex));
-                    interfaceInfo.DeviceType = INTERFACE_TYPE.SERIAL;
+                    interfaceInfo.DeviceType = INTERFACE_TYPE.SERIALRS232;
                     break;
 
                 case INTERFACE_TYPE.USB:
@@ -433,7 +433,7 @@ namespace DraveFen.SDK.DraveFenIO
                     break;
 
                 default:
-                    interfaceInfo.DeviceType = INTERFACE_TYPE.NONE;
+                    interfaceInfo.DeviceType = INTERFACE_TYPE.UNDEFINED;
                     CacheValid = false;
                     ErrorCode = ERROR_CODES.ERROR_NOT_SUPPORTED;
                     return ErrorCode;
@@ -441,7 +441,7 @@ namespace DraveFen.SDK.DraveFenIO
             // Each channel call is followed by a LastCommError check. The first failure is mapped
             // to an ERROR_CODES value and returned.
             Channel.SetEnabled(false);
-            if (Channel.LastCommError != ReadingKind.ERROR_NO_ERROR)
+            if (Channel.LastCommError != ReadingKind.USBIO_ERR_SUCCESS)
             {
                 UpdateCommError();
                 ErrorCode = MapCommError(Channel.LastCommError);
@@ -449,7 +449,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
             // Asks for the interface details with a timeout of 1000.
             Channel.GetInterfaceInfo(interfaceInfo, (ushort)1000);
-            if (Channel.LastCommError != ReadingKind.ERROR_NO_ERROR)
+            if (Channel.LastCommError != ReadingKind.USBIO_ERR_SUCCESS)
             {
                 UpdateCommError();
                 ErrorCode = MapCommError(Channel.LastCommError);
@@ -458,13 +458,13 @@ namespace DraveFen.SDK.DraveFenIO
             // The cache stays invalid after a successful open, so data must be read again before
             // the handle counts as locked.
             CacheValid = false;
-            return ERROR_CODES.NO_ERROR;
+            return ERROR_CODES.SUCCESS;
         }
 
         private ERROR_CODES SetAuthorityError(AUTHORITY_FLAGS RequiredAccess)
         {
             ErrorCode = ERROR_CODES.ERROR_ACCESS_DENIED;
-            ErrorDetails = Resources.ERROR_PERMISSION + RequiredAccess.ToString();
+            ErrorDetails = Properties.Resources.ERROR_PERMISSION + RequiredAccess.ToString();
             return ErrorCode;
         }
 

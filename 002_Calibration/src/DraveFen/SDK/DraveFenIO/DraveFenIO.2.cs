@@ -37,6 +37,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///The account is a reserved admin account</summary>
         RESERVED_ADMIN = 32,
+        ACCOUNT_DISABLED = 64,
     }
     
     /// <summary>
@@ -129,6 +130,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Alarm 4 High</summary>
         ALARM4_HIGH = 512,
+        NOT_LOG_YET_ALRM = 1024,
     }
     
     /// <summary>
@@ -177,6 +179,8 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Alert is enabled</summary>
         ENABLE_ALERT = 128,
+        Both = 256,
+        Dual = 512,
     }
     
     /// <summary>
@@ -277,6 +281,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///There is a user timestamp recorded</summary>
         HAS_USER_TIMESTAMP = 8,
+        AUDIT_FLAGS_SERVERAPPROVED = 16,
     }
     
     /// <summary>
@@ -349,6 +354,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Options updates</summary>
         OPTIONS_UPDATES = 32768,
+        AUTHORITY_SUPER = 65536,
     }
     
     /// <summary>
@@ -369,6 +375,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Update the calibration anyway</summary>
         UPDATE_ANYWAY = 2,
+        CAL_CALIBRATED = 4,
     }
     
     /// <summary>
@@ -459,6 +466,7 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Human-interface device</summary>
         HID = 8,
+        ALL = 9,
     }
     
     /// <summary>
@@ -665,6 +673,13 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Display day min max statistics</summary>
         DISP_DAY_MINMAX = 8388608,
+        NONE = 0,
+        DAC_CYCLIC = 16777216,
+        DAC_TIMEDSTART = 33554432,
+        DEVICE_HAS_LED = 67108864,
+        StatusFlagsMask1 = 134217728,
+        TEMPERATURE_BASED_HIGHLIGHTING = 268435456,
+        USE_SUMMARY_PAGE_2 = 536870912,
     }
     
     /// <summary>
@@ -715,6 +730,9 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Download stop</summary>
         DOWNLOAD_STOP = 128,
+        DATA_AVAILABLE = 256,
+        DataPackInformationMask = 512,
+        TIMEZONE_ADJUST_FLAG = 1024,
     }
     
     /// <summary>
@@ -783,6 +801,25 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///A download password can be set</summary>
         CAN_PASSWORD_DOWNLOAD = 8192,
+        
+        LTEXCEL_READER = 16384,
+        
+        DISABLE_INDIVIDUAL_USB_PDF = 32768,
+        Basic10SecondTiming = 65536,
+        CONFIGURED = 131072,
+        DEVICEFLAGS_OVERRUN_STOP = 262144,
+        DEVICE_PART_ID = 524288,
+        DF_DELAY = 1048576,
+        DF_USBBATTC = 2097152,
+        HAS_EXT_EEPROM_1M_DEVICE = 4194304,
+        INTERNAL_SENSOR = 8388608,
+        IN_RANGE_POSSIBLE = 16777216,
+        IS_LDA = 33554432,
+        MANUAL_START_STOP = 67108864,
+        NO_EOD = 134217728,
+        NO_PDF = 268435456,
+        OOL_POSSIBLE_24H = 536870912,
+        START_NOW = 1073741824,
     }
     
     /// <summary>
@@ -948,6 +985,67 @@ namespace DraveFen.SDK.DraveFenIO {
         /// higher numbers without changing the enum's base type.
         /// </summary>
         HASO16U = 306,
+        
+        // Models named by the custom controls that match no member above (numbers kept apart from the list).
+        USB_DEVICE_UTRID_PDF = 2001, LT_TEMP_BLE_50 = 2002, LT_TEMP_BLE_20 = 2003, LT_CO2 = 2004, LT_HUMIDITY_CO2 = 2005,
+        LT_OCEAN_TEMP_PRESSURE = 2006, LT_OCEAN_TEMP_PRESSURE_L = 2007, LTAV = 2008, UTRIDMULTISAMPLE = 2009, LT_THERMOU = 2010,
+        LT_THERMOC = 2011, LT_THERMOL = 2012, LT_TRI = 2013, LT_THERMOUSB = 2014, LT_THERMOR = 2015, LT_THERMO20 = 2016,
+        LT_THERMOUX20 = 2017, LT_TRIPLE_DL = 2018, LT_USB = 2019, LT_PDF = 2020, LT_HIBERNATE = 2021, LT_THERMOUB = 2022,
+        LT_THERMOBRDUSB = 2023, LT_THERMOU13 = 2024, LT_THERMOU13B = 2025, LT_THERMOU13BRDUSB = 2026, LT_THERMOU30B = 2027,
+        LT_THERMOU30BRDUSB = 2028, LT_THERMORB = 2029, LT_PDF_BASIC = 2030, LT_TRIPLE = 2031, LT_THERMOU30 = 2032,
+        LT_THERMOU30USB = 2033, LT_THERMOR13 = 2034, LT_THERMOU20 = 2035, LT_U14 = 2036, LT_U14REUSE = 2037,
+        LT_THERMOBRD128 = 2038, LT_THERMORBRDUSB = 2039, USREC = 2040, LT_801 = 2041, LT_835 = 2042, HM_UTRID = 2043,
+        UTRID_CAN = 2044, UT330 = 2045, HT4000 = 2046, Ht4000CToF = 2047, Ht4000FToC = 2048, Ht4000Percent = 2049,
+        Ht4000PercentT = 2050,
+        ERROR = 2051,
+        CM1K = 2052,
+        CT30 = 2053,
+        DEVICE_LT30S = 2054,
+        DLOGM = 2055,
+        DLOGM_SW = 2056,
+        DT_DETECT = 2057,
+        DT_DUAL_TEMP = 2058,
+        DT_LT4000P = 2059,
+        DT_PHT = 2060,
+        DT_TEMPERATURE = 2061,
+        DT_TEMPSCAN = 2062,
+        DT_VOC = 2063,
+        DraveFenRadioTempHumidity = 2064,
+        DraveFenRadioTempHumidityLight = 2065,
+        DraveFenRadioThermo = 2066,
+        FS2 = 2067,
+        FS2_2 = 2068,
+        FS2_2D = 2069,
+        FS2_2D_SOURCE = 2070,
+        FS2_2D_SW = 2071,
+        FSH = 2072,
+        LDA = 2073,
+        LDAID = 2074,
+        OS1_1 = 2075,
+        OS1_2 = 2076,
+        PDF = 2077,
+        PDFID = 2078,
+        SLT_30 = 2079,
+        Sm7F3DraveFenRadioHandyTemp = 2080,
+        Sm7F3DraveFenRadioSoilTemp = 2081,
+        Sm7F3DraveFenRadioTempHumidity = 2082,
+        Sm7F3DraveFenRadioTempHumidityLight = 2083,
+        Sm7F3DraveFenRadioThermo = 2084,
+        SytaVan30 = 2085,
+        SytaVanTM362CUsb30 = 2086,
+        SytaVanUsb30 = 2087,
+        SytaVanWL30 = 2088,
+        SytaVanWLExt30 = 2089,
+        TGDA = 2090,
+        TGDAID = 2091,
+        TGP = 2092,
+        TGPID = 2093,
+        TLOGMC_2 = 2094,
+        TLOG_2 = 2095,
+        TLOG_2A = 2096,
+        TRIX30_CT30 = 2097,
+        TX30 = 2098,
+        Tag76 = 2099,
     }
     
     /// <summary>
@@ -968,5 +1066,6 @@ namespace DraveFen.SDK.DraveFenIO {
         /// <summary>
         ///Channel 2</summary>
         CH2 = 2,
+        NotFenretor = 4,
     }
 }

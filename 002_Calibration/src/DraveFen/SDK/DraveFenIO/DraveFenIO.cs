@@ -238,7 +238,7 @@ namespace DraveFen.SDK.DraveFenIO
             if (Handle == null)
                 return ERROR_CODES.NO_DRAVEFEN_ATTACHED; 
             // SensorID defaults to 0 when the caller does not name a sensor.
-            return Handle.GetDaySummaryTRID(ref DaySummary, SensorID);
+            return Handle.GetTridDaySummary(ref DaySummary, SensorID);
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             if (Handle == null)
                 return ERROR_CODES.NO_DRAVEFEN_ATTACHED; 
-            return Handle.GetDaySummaryTIC(ref DaySummary);
+            return Handle.GetTicDaySummary(ref DaySummary);
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace DraveFen.SDK.DraveFenIO
             if (Handle == null)
                 return ERROR_CODES.NO_DRAVEFEN_ATTACHED;  
 
-            return Handle.GetErrorInfo(ref ErrorInfo); 
+            return Handle.GetErrorDetails(ref ErrorInfo); 
          }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace DraveFen.SDK.DraveFenIO
 	[global::System.Runtime.InteropServices.ComVisible(true)]
 	[global::System.Flags]
 	[global::System.Serializable]
-	public enum EXTRA_FLAGS
+	public enum EXTRA_FLAGS : long
 	{
 		/// <summary>
 		/// Any bit may be set in combination; test with HasFlag or a mask, not equality.
@@ -51,5 +51,27 @@ namespace DraveFen.SDK.DraveFenIO
 		/// Bit 30 is the highest bit used here; bit 31 would make the int value negative.
 		/// </summary>
 		SUPPORTS_BT_PROBE = 1073741824,
+		EXTRA_FLAGS_MASK = -1,
+		CAN_SET_LOG_INTERVAL = 2147483648,
+		ExternalReader = 4294967296,
+		INEXACT_TIME = 8589934592,
+		LCD_CONFIG_OPTIONS = 17179869184,
+		MeasurementInfoFlags = 34359738368,
+		NoBattery = 68719476736,
+		PDF_EXTRA_FLAGS = 137438953472,
+		ReverseToSingleTemp = 274877906944,
+		SELF_TEST_ENABLED = 549755813888,
+		SUPPORTS_MIN_LOG_INTERVAL = 1099511627776,
+		Saved6Flags = 2199023255552,
+		Saved9Flags = 4398046511104,
+		Sm7ExtraControls = 8796093022208,
+		Sm7F3 = 17592186044416,
+		SourceFromMemInfo = 35184372088832,
+		SourceFromMemory = 70368744177664,
+		StatusOnly = 140737488355328,
+		StatusValid = 281474976710656,
+		XF_CONFIRMATIONBUTTON = 562949953421312,
+		XF_LOWPWR = 1125899906842624,
+		XF_XDEL = 2251799813685248,
 	}
 }

@@ -12,5 +12,6 @@ namespace DraveFen.SDK.DraveFenIO
 		RETRY = 1,
 		UPLOAD = 2,
 		DOWNLOAD = 4,
+		FEEDBACK_PROCESSSTARTED = 8,
 	}
 }

@@ -87,16 +87,16 @@ namespace DraveFen.SDK.DraveFenIO {
             // Count is reset before each port type so that a count from the USB query cannot carry
             // over into the serial query.
             int Count = 0;
-            ERROR_CODES ReturnCode = DraveFenIO.LT_GetPortInfo(USBResult, ref Count, COMMPORT_TYPE.COMMPORT_TYPE_USB);
+            ERROR_CODES ReturnCode = DraveFenIO.LT_GetPortInfo(USBResult, ref Count, COMMPORT_TYPE.USB);
             // A port type contributes only when its query succeeds and reports at least one port.
             // A failing port type is skipped without aborting the search.
-            if (ReturnCode == ERROR_CODES.LT_NO_ERROR && Count > 0) {
+            if (ReturnCode == ERROR_CODES.SUCCESS && Count > 0) {
                 this.searchResult.AddRange(USBResult);
             }
 
             Count = 0;
-            ReturnCode = DraveFenIO.LT_GetPortInfo(CommResults, ref Count, COMMPORT_TYPE.COMMPORT_TYPE_COMM);
-            if (ReturnCode == ERROR_CODES.LT_NO_ERROR && Count > 0) {
+            ReturnCode = DraveFenIO.LT_GetPortInfo(CommResults, ref Count, COMMPORT_TYPE.SERIAL);
+            if (ReturnCode == ERROR_CODES.SUCCESS && Count > 0) {
                 // Serial ports are added after USB ports, so USB loggers always take the lowest
                 // indexes.
                 this.searchResult.AddRange(CommResults);
@@ -119,7 +119,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 return (ushort)ActiveX_Results.FILE_IS_NULL;
             }
 
-            ERROR_CODES ReturnCode = ERROR_CODES.LT_NO_ERROR;
+            ERROR_CODES ReturnCode = ERROR_CODES.SUCCESS;
             short index = (short)ActiveX_Results.NO_DRAVEFEN;
 
             // GetElementById finds an element only when its attribute is typed as an ID, for
@@ -143,14 +143,14 @@ namespace DraveFen.SDK.DraveFenIO {
 
             // Every early return after a successful attach closes the handle with LT_CloseIO.
             ReturnCode = DraveFenIO.LT_AttachIO(handle, this.searchResult[index]);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
 
             // Config the Interface
             InterfaceInfo CurrentInterface = new InterfaceInfo();
             ReturnCode = DraveFenIO.LT_GetInterface(handle, ref CurrentInterface);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
@@ -167,7 +167,7 @@ namespace DraveFen.SDK.DraveFenIO {
             // The current info is read first, so Deserialize only overwrites the fields held in
             // the document and keeps the others as the device reported them.
             ReturnCode = DraveFenIO.LT_GetInfo(handle, ref CurrentDraveFen, SENSOR_SCALE.INTERNAL_SCALE);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.NO_INFO;
             }
@@ -191,7 +191,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 return (ushort)ActiveX_Results.DESERIALIZE_ERROR;
             }
 
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.CONFIGURATION_ERROR;
             }
@@ -214,7 +214,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 return (ushort)ActiveX_Results.FILE_IS_NULL;
             }
 
-            ERROR_CODES ReturnCode = ERROR_CODES.LT_NO_ERROR;
+            ERROR_CODES ReturnCode = ERROR_CODES.SUCCESS;
             short iIndex = (short)ActiveX_Results.NO_DRAVEFEN;
 
             XmlElement hdr = doc.GetElementById("DraveFenHeader");
@@ -231,14 +231,14 @@ namespace DraveFen.SDK.DraveFenIO {
             }
 
             ReturnCode = DraveFenIO.LT_AttachIO(handle, this.searchResult[iIndex]);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
 
             // Config the Interface
             InterfaceInfo CurrentInterface = new InterfaceInfo();
             ReturnCode = DraveFenIO.LT_GetInterface(handle, ref CurrentInterface);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
@@ -251,7 +251,7 @@ namespace DraveFen.SDK.DraveFenIO {
             // Read the info
             ProductInfo CurrentDraveFen = new ProductInfo();
             ReturnCode = DraveFenIO.LT_GetData(handle, ref CurrentDraveFen, SENSOR_SCALE.INTERNAL_SCALE);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.NO_INFO;
             }
@@ -275,7 +275,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 // The raw file bytes are collected after the XML fields have been serialized. A
                 // failure here leaves the document already filled in.
                 ReturnCode = DraveFenIO.LT_WriteFileData(handle, ref DownloadBytes);
-                if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+                if (ReturnCode != ERROR_CODES.SUCCESS) {
                     DraveFenIO.LT_CloseIO(handle);
                     return (ushort)ActiveX_Results.INTERFACE_ERROR;
                 }
@@ -328,14 +328,14 @@ namespace DraveFen.SDK.DraveFenIO {
             }
 
             ERROR_CODES ReturnCode = DraveFenIO.LT_AttachIO(handle, this.searchResult[index]);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
 
             // Config the Interface
             InterfaceInfo CurrentInterface = new InterfaceInfo();
             ReturnCode = DraveFenIO.LT_GetInterface(handle, ref CurrentInterface);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.INTERFACE_ERROR;
             }
@@ -348,7 +348,7 @@ namespace DraveFen.SDK.DraveFenIO {
             // Read the info
             ProductInfo CurrentDraveFen = new ProductInfo();
             ReturnCode = DraveFenIO.LT_GetData(handle, ref CurrentDraveFen, SENSOR_SCALE.INTERNAL_SCALE);
-            if (ReturnCode != ERROR_CODES.LT_NO_ERROR) {
+            if (ReturnCode != ERROR_CODES.SUCCESS) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.NO_INFO;
             }

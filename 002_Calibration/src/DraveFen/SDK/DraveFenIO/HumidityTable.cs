@@ -61,7 +61,7 @@ namespace DraveFen.SDK.DraveFenIO
         /// </summary>
         internal HumidityTable(double Temp, double Count1, double Count2, double Count3)
         {
-            this.CalTemp = ScaleConversion.ConvertScale(Temp, SENSOR_SCALE.Celsius, SENSOR_SCALE.Celsius, 0);
+            this.CalTemp = ScaleConversion.ConvertScale(Temp, SENSOR_SCALE.CELSIUS, SENSOR_SCALE.CELSIUS, 0);
             this.HumidityA = Count1;
             this.HumidityB = Count2;
             this.HumidityC = Count3;

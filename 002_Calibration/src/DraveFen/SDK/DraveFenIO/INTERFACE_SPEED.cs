@@ -15,5 +15,6 @@ namespace DraveFen.SDK.DraveFenIO
 		BAUD_38400 = 38400,
 		BAUD_19200 = 19200,
 		BAUD_9600 = 9600,
+		Automatic = 0,
 	}
 }

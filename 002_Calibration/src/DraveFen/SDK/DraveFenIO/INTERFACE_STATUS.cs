@@ -14,5 +14,6 @@ namespace DraveFen.SDK.DraveFenIO
 		NONE = 0,
 		PRESENT = 1,
 		CHANGED = 2,
+		INTERFACE_BOOTLOADED = 4,
 	}
 }

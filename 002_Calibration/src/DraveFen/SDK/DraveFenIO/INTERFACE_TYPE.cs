@@ -16,5 +16,7 @@ namespace DraveFen.SDK.DraveFenIO
 		HID = 5,
 		VIRTUAL = 6,
 		LTIHID = 7,
+		FTDI = 8,
+		ETHERNET = 9,
 	}
 }

@@ -22,5 +22,9 @@ namespace DraveFen.SDK.DraveFenIO
 		PMF_ALWAYS = 16,
 		/// <summary>USe this flag to obtain an IP address using DHCP - IP, Gateway, Network and DNS settings will be ignored and the settings obtained from the dhcp server used instead</summary>
 		DHCP = 256,
+		NETWORKFLAGS_SUPPORT_NETWORK = 512,
+		NET_STATIC_IP = 1024,
+		SKIP_IP = 2048,
+		USE_WIFI = 4096,
 	}
 }

@@ -59,7 +59,7 @@ namespace DraveFen.SDK.DraveFenIO
             ReportInterval = 0;
             // Capacity 4 only pre-sizes the list. Parse and write both use entry 0 alone.
             WPASettings = new List<WPASetting>(4);
-            WifiSettingsVersion = WIFI_SETTINGS_VERSION.WIFI_CONFIG_CURRENT;
+            WifiSettingsVersion = WIFI_SETTINGS_VERSION.V3;
         }
 
         /// <summary>
@@ -312,10 +312,10 @@ namespace DraveFen.SDK.DraveFenIO
         {
             try
             {
-                WIFI_AUTH_METHOD methodWhenNotStored = WIFI_AUTH_METHOD.WPA1_EAP_TLS;
+                WIFI_AUTH_METHOD methodWhenNotStored = WIFI_AUTH_METHOD.TLS;
                 WPASettings.Clear();
                 // Initialize assuming current value is legacy type
-                WifiSettingsVersion = WIFI_SETTINGS_VERSION.WIFI_CONFIG_LEGACY;
+                WifiSettingsVersion = WIFI_SETTINGS_VERSION.V2;
                 // Frames start at this offset, which is the length taken from tlvWPEAE rather than
                 // a count of entries.
                 int entryCount = (int)tlvWPEAE.Length;
@@ -335,7 +335,7 @@ namespace DraveFen.SDK.DraveFenIO
                         continue;
                     }
                     // This insures that the LKVParser is backwards compatible
-                    if (methodWhenNotStored == WIFI_AUTH_METHOD.WPA1_EAP_TLS && lkv.TypeCode == (int)NETWORK_LKV_TYPE.AUTH_TYPE_1)
+                    if (methodWhenNotStored == WIFI_AUTH_METHOD.TLS && lkv.TypeCode == (int)NETWORK_LKV_TYPE.AUTH_TYPE_1)
                     {
                         try
                         {
@@ -349,7 +349,7 @@ namespace DraveFen.SDK.DraveFenIO
                         catch (Exception ex)
                         {
                             ByteUtilities.AppendSessionLog(ByteUtilities.GetDefaultString() + ex.ToString());
-                            methodWhenNotStored = WIFI_AUTH_METHOD.WPA1_EAP_TLS;
+                            methodWhenNotStored = WIFI_AUTH_METHOD.TLS;
                         }
                     }
                 }
@@ -360,7 +360,7 @@ namespace DraveFen.SDK.DraveFenIO
                     newSetting.SSID = ssid;
 
                     // Current value is defined as a legacy type
-                    if(methodWhenNotStored == WIFI_AUTH_METHOD.WPA1_EAP_TLS)
+                    if(methodWhenNotStored == WIFI_AUTH_METHOD.TLS)
                     {
                         // Read password
                         foreach (Frame lkv in lkvList)
@@ -378,7 +378,7 @@ namespace DraveFen.SDK.DraveFenIO
                         WPASettings.Add(newSetting);
                     }
                     // Current value is defined as normal
-                    else if(methodWhenNotStored == WIFI_AUTH_METHOD.WPA1_PSK || methodWhenNotStored == WIFI_AUTH_METHOD.WPA2_PSK || methodWhenNotStored == WIFI_AUTH_METHOD.RAW_PSK)
+                    else if(methodWhenNotStored == WIFI_AUTH_METHOD.WPA_PSK || methodWhenNotStored == WIFI_AUTH_METHOD.WPA2_PSK || methodWhenNotStored == WIFI_AUTH_METHOD.RAW_PSK)
                     {
                         // Read username
                         foreach (Frame lkv in lkvList)
@@ -415,14 +415,14 @@ namespace DraveFen.SDK.DraveFenIO
                         newSetting.AuthMethod = methodWhenNotStored;
                         WPASettings.Add(newSetting);
                     }
-                    else if (methodWhenNotStored == WIFI_AUTH_METHOD.DISABLED)
+                    else if (methodWhenNotStored == WIFI_AUTH_METHOD.OPEN)
                     {
                         newSetting.AuthMethod = methodWhenNotStored;
                         WPASettings.Add(newSetting);
                     }
                     else
                     {
-                        newSetting.AuthMethod = WIFI_AUTH_METHOD.DISABLED;
+                        newSetting.AuthMethod = WIFI_AUTH_METHOD.OPEN;
                         WPASettings.Add(newSetting);
                     }
                 }
@@ -447,7 +447,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             try
             {
-                WifiSettingsVersion = WIFI_SETTINGS_VERSION.WIFI_CONFIG_CURRENT;
+                WifiSettingsVersion = WIFI_SETTINGS_VERSION.V3;
                 int dataOffset = (int)tlvWPEAE.Length;
                 Frame aLKV = new Frame();
                 FrameList lkvList = new FrameList();
@@ -455,7 +455,7 @@ namespace DraveFen.SDK.DraveFenIO
                 if (WPASettings.Count > 0)
                 {
                         WPASetting aSetting = WPASettings[0];
-                        if (aSetting.AuthMethod == WIFI_AUTH_METHOD.WPA1_EAP_TLS)
+                        if (aSetting.AuthMethod == WIFI_AUTH_METHOD.TLS)
                         {
                             // Each frame's Length is the payload length plus 3, meaning the header
                             // bytes plus the payload. For example, an 8-character SSID gives a
@@ -485,7 +485,7 @@ namespace DraveFen.SDK.DraveFenIO
                             aLKV.Payload.Add((byte)aSetting.AuthMethod);
                             lkvList.Add(aLKV);
                         }
-                        else if (aSetting.AuthMethod == WIFI_AUTH_METHOD.DISABLED)
+                        else if (aSetting.AuthMethod == WIFI_AUTH_METHOD.OPEN)
                         {
                             aLKV.Length = (short)(aSetting.SSID.Length + 3);
                             aLKV.TypeCode = (short)NETWORK_LKV_TYPE.SSID_1;
@@ -500,7 +500,7 @@ namespace DraveFen.SDK.DraveFenIO
                             aLKV.Payload.Add((byte)(int)aSetting.AuthMethod);
                             lkvList.Add(aLKV);
                         }
-                        else if(aSetting.AuthMethod == WIFI_AUTH_METHOD.WPA1_PSK || aSetting.AuthMethod == WIFI_AUTH_METHOD.WPA2_PSK || aSetting.AuthMethod == WIFI_AUTH_METHOD.RAW_PSK)
+                        else if(aSetting.AuthMethod == WIFI_AUTH_METHOD.WPA_PSK || aSetting.AuthMethod == WIFI_AUTH_METHOD.WPA2_PSK || aSetting.AuthMethod == WIFI_AUTH_METHOD.RAW_PSK)
                         {
                             aLKV.Length = (short)(aSetting.SSID.Length + 3);
                             aLKV.TypeCode = (short)NETWORK_LKV_TYPE.SSID_1;

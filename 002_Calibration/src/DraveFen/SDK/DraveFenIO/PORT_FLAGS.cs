@@ -15,5 +15,6 @@ namespace DraveFen.SDK.DraveFenIO
 		USB_RESCAN = 1,
 		DRIVER_RELOAD = 2,
 		NO_MODEM_CHECK = 4,
+		PORT_AVAILABLE = 8,
 	}
 }

@@ -12,5 +12,9 @@ namespace DraveFen.SDK.DraveFenIO
 		SWAPPED_TO_DUMB = 1,
 		SWAPPED_TO_SMART = 2,
 		SWAPPED_TO_BT = 3,
+		PROBE_UNKNOWN = 4,
+		PROBE_CONNECT = 5,
+		PROBE_READ = 6,
+		PROBE_ECG = 7,
 	}
 }

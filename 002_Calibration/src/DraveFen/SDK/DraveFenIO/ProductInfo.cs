@@ -93,15 +93,15 @@ namespace DraveFen.SDK.DraveFenIO
         /// </summary>
         public ProductInfo()
         {
-            this.devicetype = DEVICE_TYPE.UNKNOWN;
-            this.deviceflags = DEVICE_FLAGS.None;
+            this.devicetype = DEVICE_TYPE.UNDEFINED;
+            this.deviceflags = DEVICE_FLAGS.NONE;
             // 0xFFFF is ushort.MaxValue, the same unset value used for the other ushort fields.
             this.battery = 0xFFFF;
             this.batteryvoltage = 0xFFFF;
             this.clockoffset = int.MaxValue;
             this.timezone = int.MaxValue;
-            this.startmethod = START_METHOD.None;
-            this.startmethodsupported = START_METHOD.None;
+            this.startmethod = START_METHOD.UNDEFINED;
+            this.startmethodsupported = START_METHOD.UNDEFINED;
             this.numberofstarts = UInt32.MaxValue;
             this.maxstartsconfig = UInt32.MaxValue;
             // StartsRemaining is signed, so its unset value is int.MaxValue rather than
@@ -124,7 +124,7 @@ namespace DraveFen.SDK.DraveFenIO
             this.firstreading = DateTime.MinValue;
             this.recordstart = DateTime.MinValue;
             this.lastreading = DateTime.MinValue;
-            this.readingsflag = READING_FLAGS.None;
+            this.readingsflag = READING_FLAGS.NONE;
             this.numreadingsconfig = UInt32.MaxValue;
             this.numprestartreadings = UInt32.MaxValue;
             this.numstartedreadings = UInt32.MaxValue;
@@ -136,8 +136,8 @@ namespace DraveFen.SDK.DraveFenIO
             this.maxdurationlimit = UInt32.MaxValue;
             this.maxstartdelay = UInt32.MaxValue;
             this.daysremainlife = int.MaxValue;
-            this.dacontrol = DACONTROL_FLAGS.None;
-            this.extraflags = EXTRA_FLAGS.None;
+            this.dacontrol = DACONTROL_FLAGS.NONE;
+            this.extraflags = EXTRA_FLAGS.NONE;
             this.displayclockoffset = int.MaxValue;
             this.password = "";
             this.productid = "";
@@ -147,9 +147,9 @@ namespace DraveFen.SDK.DraveFenIO
             this.version = "";
             this.channelinfo = "";
             this.codepage = UInt32.MaxValue;
-            this.devicemodel = DEVICE_TYPE.UNKNOWN;
+            this.devicemodel = DEVICE_TYPE.UNDEFINED;
             this.profilenumber = ushort.MaxValue;
-            this.lcontrol = LCONTROL.None;
+            this.lcontrol = LCONTROL.NONE;
             // Zero validity means the property was never set, as distinct from the MaxValue unset
             // values used by the numeric fields.
             this.calCertValidity = new TimeSpan(

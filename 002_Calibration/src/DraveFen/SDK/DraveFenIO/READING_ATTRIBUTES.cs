@@ -6,7 +6,7 @@ namespace DraveFen.SDK.DraveFenIO
 	[global::System.Runtime.InteropServices.ComVisible(true)]
 	[global::System.Flags]
 	[global::System.Serializable]
-	public enum READING_ATTRIBUTES
+	public enum READING_ATTRIBUTES : uint
 	{
 		/// <summary>
 		/// One reading can carry many attributes, e.g. 5 means above the limit and above the alert.
@@ -36,5 +36,17 @@ namespace DraveFen.SDK.DraveFenIO
 		DEWPOINT = 131072,
 		EVENT_PROBE_CHANGED = 262144,
 		LIGHT_ON = 524288,
+		OUT_OF_RANGE = 1048576,
+		RDNG_NO_DATA = 2097152,
+		RDNG_RETURN_ALM = 4194304,
+		RDNG_RET_RETURN_ALM = 8388608,
+		RDNG_USED = 16777216,
+		RECORDING_ENDED_BY_BUTTON = 33554432,
+		RECORDING_ENDED_BY_DELAYED_START = 67108864,
+		RECORDING_ENDED_BY_FILTERS = 134217728,
+		RECORD_TYPE_LIVE_READING = 268435456,
+		RESERVED_NOT_READING = 536870912,
+		SENSOR_GLITCH = 1073741824,
+		UNRECOGNIZED_SENSOR_READING = 2147483648,
 	}
 }

@@ -16,5 +16,7 @@ namespace DraveFen.SDK.DraveFenIO
 		WRAPPED_MAIN_LOG = 2,
 		/// <summary>The readings in this result have been recalibrated and therefore do not reflect the readings stored in the logger.</summary>
 		RECALIBRATED_READINGS = 4,
+		HAS_VELOCITY_READINGS = 8,
+		TIMESHIFTED = 16,
 	}
 }

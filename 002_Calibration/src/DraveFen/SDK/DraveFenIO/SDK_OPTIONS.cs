@@ -19,5 +19,6 @@ namespace DraveFen.SDK.DraveFenIO
 		ALLOW_RESTRICTED = 16,
 		SUPERUSER = 32,
 		BLOCK_LT5GEO = 64,
+		SUPPORT_LT5GEO = 128,
 	}
 }

@@ -15,5 +15,8 @@ namespace DraveFen.SDK.DraveFenIO
 		HUMIDITY = 8,
 		LUX = 16,
 		GRAVITIES = 32,
+		SCALE_NONE = 64,
+		INTERNAL_SCALE = 128,
+		Scale_External = 256,
 	}
 }

@@ -15,5 +15,8 @@ namespace DraveFen.SDK.DraveFenIO
 		DEWPOINT = 4,
 		LUX_LIGHT = 8,
 		MEMS_SHOCK = 16,
+		INTERNAL_SENSOR = 32,
+		THLO_Temp15c3v_Shift = 64,
+		THLO_Temp30c3v_Shift = 128,
 	}
 }

@@ -15,5 +15,6 @@ namespace DraveFen.SDK.DraveFenIO
 		VALID = 1,
 		DAYLIGHT_SAVINGS = 2,
 		HAS_USER_TIMESTAMP = 8,
+		SIGN_AUTOREADACTION = 16,
 	}
 }

@@ -15,5 +15,6 @@ namespace DraveFen.SDK.DraveFenIO
 		DATE_TIME = 2,
 		BUTTON_SLEEP = 4,
 		FAST_START = 8,
+		LOGGER_START = 16,
 	}
 }

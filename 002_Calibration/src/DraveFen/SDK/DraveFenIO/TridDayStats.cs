@@ -10,6 +10,8 @@ namespace DraveFen.SDK.DraveFenIO
     [ComVisible(true)]
     public class TridDayStats
     {
+        internal const double MAGIC_VALUE_WHEN_MIN_MAX_UNAVAILABLE = 0;
+
         /// <summary>
         /// Specifies the Maximum daily temperature
         /// </summary>

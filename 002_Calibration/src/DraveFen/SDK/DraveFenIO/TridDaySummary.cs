@@ -11,6 +11,9 @@ namespace DraveFen.SDK.DraveFenIO
     [ComVisible(true)]
     public class TridDaySummary
     {
+        // One day record per step; its size is not in the project.
+        internal const int NUMBER_COLUMNS = 1, NUMBER_BYTES = 0;
+
         /// <summary>
         /// Specifies the number of day statistics
         /// </summary>

@@ -69,7 +69,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal static ERROR_CODES TestTcpConnection(ushort Port, String IPAddress)
         {
             TcpClient socket = null;
-            ERROR_CODES ec = ERROR_CODES.ERROR_SUCCESS;
+            ERROR_CODES ec = ERROR_CODES.SUCCESS;
 
             try
             {
@@ -109,7 +109,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal static ERROR_CODES TestTcpConnectionAddress(ushort Port, System.Net.IPAddress IPAddress)
         {
             TcpClient socket = null;
-            ERROR_CODES ec = ERROR_CODES.ERROR_SUCCESS;
+            ERROR_CODES ec = ERROR_CODES.SUCCESS;
 
             try
             {
@@ -152,7 +152,7 @@ namespace DraveFen.SDK.DraveFenIO
                 return ERROR_CODES.ERROR_SERVICE_RUNNING;
 
 
-            ERROR_CODES ec = ERROR_CODES.ERROR_SUCCESS;
+            ERROR_CODES ec = ERROR_CODES.SUCCESS;
             Instance.Locked = true;
             Session.Instance.RequiredLogOn = false;
             RegistryKey hklm;
@@ -240,7 +240,7 @@ namespace DraveFen.SDK.DraveFenIO
             if (Instance.Locked)
                 return ERROR_CODES.ERROR_SERVICE_RUNNING;
 
-            ERROR_CODES ec = ERROR_CODES.ERROR_SUCCESS;
+            ERROR_CODES ec = ERROR_CODES.SUCCESS;
             Instance.Locked = true;
 
             Instance.VersionMajor = Defaults.MAJOR_VERSION_CODE;
@@ -605,7 +605,7 @@ namespace DraveFen.SDK.DraveFenIO
 
             Session.Instance.LoggedOn = true;
             Session.Instance.Authority = ClientUser.AuthorityFlags;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal static ERROR_CODES LogOnWithToken(string Username)
@@ -617,7 +617,7 @@ namespace DraveFen.SDK.DraveFenIO
             bytes.Add(userLength);
             bytes.AddRange(Encoding.Unicode.GetBytes(Username));
 
-            ERROR_CODES ec = ERROR_CODES.ERROR_SUCCESS;
+            ERROR_CODES ec = ERROR_CODES.SUCCESS;
             if (!ConnectTcp(Constants.REQUEST_CODE_LOGOUT, (ushort)bytes.Count, bytes.ToArray()))
                 ec = ERROR_CODES.ERROR_ESTABLISH_TCP;
 
@@ -625,7 +625,7 @@ namespace DraveFen.SDK.DraveFenIO
             mCurrentUser.Reset();
 
             Session.Instance.LoggedOn = false;
-            Session.Instance.Authority = AUTHORITY_FLAGS.AUTHORITY_GUEST;
+            Session.Instance.Authority = AUTHORITY_FLAGS.NONE;
 
             Instance.Locked = false;
             return ec;
@@ -651,7 +651,7 @@ namespace DraveFen.SDK.DraveFenIO
                     mCurrentUser.Password = Password;
 
             Instance.Locked = false;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal static ERROR_CODES SubmitSignature(DigitalSignature nds, String Signature, String Email, String Issuer, bool Confirmed)
@@ -689,7 +689,7 @@ namespace DraveFen.SDK.DraveFenIO
                 return ERROR_CODES.ERROR_ESTABLISH_TCP;
             }
             Instance.Locked = false;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal static ERROR_CODES RegisterAccount(String Password, String ProposedPassword)
@@ -722,7 +722,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             Instance.Locked = false;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
 
@@ -756,7 +756,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             Instance.Locked = false;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         internal static ERROR_CODES ValidateUser(String Signature)
@@ -783,7 +783,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             Instance.Locked = false;
-            return ERROR_CODES.ERROR_SUCCESS;
+            return ERROR_CODES.SUCCESS;
         }
 
         #endregion

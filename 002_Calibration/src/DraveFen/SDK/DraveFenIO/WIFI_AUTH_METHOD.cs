@@ -21,5 +21,7 @@ namespace DraveFen.SDK.DraveFenIO
 		WPA_EAP_TTLS = 5,
 		WPA_EAP_TTLS_CER = 6,
 		UNCHANGED = 255,
+		RAW_PSK = 65536,
+		WPA2_PSK = 65537,
 	}
 }

@@ -442,7 +442,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             // A new port defaults to USB with index 0. A caller that forgets to set PortType gets
             // a USB port, not an unset value.
-            porttype = COMMPORT_TYPE.PORTINFO_USB;
+            porttype = COMMPORT_TYPE.USB;
             portindex = 0;
             deviceid = 0;
             // Strings start empty instead of null, so callers and COM clients can read them
@@ -547,7 +547,7 @@ namespace DraveFen.SDK.DraveFenIO
            sizeinbytes = 0;
            // Defaults to a device configuration change event and to server-approved flags. A
            // caller building another kind of entry must overwrite both.
-           eventid = AUDIT_EVENT_ID.AUDIT_EVENT_ID_DEVICECONFIGCHANGE;
+           eventid = AUDIT_EVENT_ID.USER_DRAVEFEN_CONFIGURE;
            signaturetimestamp = DateTime.MinValue;
            timezonebias = 0;
            auditflags = AUDIT_FLAGS.AUDIT_FLAGS_SERVERAPPROVED;
@@ -880,7 +880,7 @@ namespace DraveFen.SDK.DraveFenIO
         /// </summary>
         public FeedBack()
         {
-            feedbackflags = FEEDBACK_FLAGS.FEEDBACK_NONE;
+            feedbackflags = FEEDBACK_FLAGS.OK;
             eventflags = FEEDBACK_EVENT.FEEDBACK_PROCESSSTARTED;
             param = 0;
             progress = 0;

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>
+    /// The start of the program: sets what MainForm expects before it is built (paths, resources,
+    /// culture, branding, scaling), reads the command line and runs the main window.
+    /// Command line: data files to open; "-ap path" sets the profile folder.
+    /// </summary>
+    internal static partial class Program
+    {
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            List<string> files = new List<string>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "-ap" && i + 1 < args.Length) SessionData.Instance.UserProfilesPath = args[++i];
+                else files.Add(args[i]);
+            }
+            InternalConstants.InitialDocs = files.ToArray();
+
+            InternalConstants.ResM = Resources.Resources.ResourceManager;
+            InternalConstants.Culture = CultureInfo.CurrentCulture;
+            InternalConstants.Branding = BRANDING.DRAVEFEN_ANALYSER;
+            InternalConstants.AppName = Application.ProductName;
+            InternalConstants.AppPath = Application.StartupPath;
+            InternalConstants.RoamingPath = SessionData.Instance.UserProfilesPath != ""
+                ? SessionData.Instance.UserProfilesPath
+                : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DraveFen", "DorveLia");
+            InternalConstants.DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "DraveFen");
+            Directory.CreateDirectory(InternalConstants.RoamingPath);
+            Directory.CreateDirectory(InternalConstants.DataPath);
+            using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                MainForm.DpiScale = g.DpiX / 96f;
+            }
+            MainForm.ScaleValue = MainForm.DpiScale;
+            InternalConstants.UserScaling = MainForm.DpiScale;
+
+            Application.Run(new MainForm());
+        }
+
+        /// <summary>The user's settings, as the document code reads them.</summary>
+        internal static UserProfile Settings => UserProfile.Instance;
+        internal static UserProfile PC => UserProfile.Instance;
+
+        internal static bool isClosing() => MainForm.ProgramClosing;
+
+        internal static void DisplayError(string message) => System.Diagnostics.Trace.WriteLine(message);
+
+        /// <summary>
+        /// The licence check for the modified analyzer. No licence is installed with this build,
+        /// so none is found.
+        /// </summary>
+        internal static bool ModifiedAnalyzerLicence() => false;
+    }
+
+    /// <summary>What this run was started with: the profile folder given by "-ap", or "".</summary>
+    internal sealed class SessionData
+    {
+        internal static readonly SessionData Instance = new SessionData();
+        internal string UserProfilesPath = "";
+    }
+}

@@ -1,0 +1,133 @@
+using Telerik.Reporting;
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>FullIsotagReport: the items the program sets, each on its own line of its section.</summary>
+    public partial class FullIsotagReport : BaseReport
+    {
+        internal PictureBox ChartImage;
+        internal GroupHeaderSection ChartsSection;
+        internal TextBox ConfigDataText;
+        internal TextBox ConfigLabelText;
+        internal Table ConfigTable;
+        internal Table DataListTable;
+        internal Table DataListTable2;
+        internal Table DataListTable3;
+        internal PictureBox DayChartImage;
+        internal PictureBox DayImage;
+        internal PictureBox DaySummaryAbove;
+        internal PictureBox DaySummaryBelow;
+        internal GroupFooterSection DaySummarySection;
+        internal Table DaySummaryTable;
+        internal TextBox DownloadedTextBox;
+        internal TextBox EventsDataText1;
+        internal TextBox EventsDataText2;
+        internal TextBox EventsInfoLabel;
+        internal TextBox EventsLegendText;
+        internal Table EventsTable;
+        internal TextBox EventsTimeText1;
+        internal TextBox EventsTimeText2;
+        internal TextBox HighAlarmDataText;
+        internal TextBox HighAlarmLabel;
+        internal Table HighAlarmTable;
+        internal TextBox ListDateLabel;
+        internal TextBox ListDateLabel2;
+        internal TextBox ListDateLabel3;
+        internal TextBox ListDateText;
+        internal TextBox ListDateText2;
+        internal TextBox ListDateText3;
+        internal TextBox ListTimeLabel;
+        internal TextBox ListTimeLabel2;
+        internal TextBox ListTimeLabel3;
+        internal TextBox ListTimeText;
+        internal TextBox ListTimeText2;
+        internal TextBox ListTimeText3;
+        internal PictureBox LoggerChartImage;
+        internal TextBox LowAlarmDataText;
+        internal TextBox LowAlarmLabel;
+        internal Table LowAlarmTable;
+        internal TextBox PageNumberLabel;
+        internal TextBox PathTextBox;
+        internal TextBox ReadingsTimeZone;
+        internal HtmlTextBox ReceiverNotesBox;
+        internal TextBox RecorderConfigLabel;
+        internal TextBox RecorderInfoText;
+        internal Table RecordingsTable;
+        internal TextBox RecordsDataText;
+        internal TextBox RecordsLabelText;
+        internal TextBox SourceTextBox;
+        internal TextBox Spacer1;
+        internal TextBox Spacer2;
+        internal TextBox Spacer3;
+        internal TextBox Spacer4;
+        internal TextBox Spacer5;
+        internal GroupFooterSection SummaryFooter;
+        internal Table SummaryStatisticsTable;
+        internal TextBox SummaryStats1;
+        internal TextBox SummaryStats2;
+        internal TextBox TempAlarmText;
+        internal TextBox TempDataText;
+        internal TextBox TempLabelText;
+        internal DetailSection detail;
+        internal ReportHeaderSection reportHeader;
+        internal TextBox spacer7;
+        private PageHeaderSection pageHeader;
+        private PageFooterSection pageFooter;
+
+        public FullIsotagReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            pageHeader = Section<PageHeaderSection>();
+            reportHeader = Section<ReportHeaderSection>();
+            ChartsSection = Section<GroupHeaderSection>();
+            detail = Section<DetailSection>();
+            DaySummarySection = Section<GroupFooterSection>();
+            SummaryFooter = Section<GroupFooterSection>();
+            pageFooter = Section<PageFooterSection>();
+            DownloadedTextBox = Text(reportHeader);
+            ReadingsTimeZone = Text(reportHeader);
+            RecorderConfigLabel = Text(reportHeader);
+            RecorderInfoText = Text(reportHeader);
+            ConfigTable = Grid<Table>(reportHeader, 8, NoHeaders, ConfigLabelText = new TextBox(), ConfigDataText = new TextBox());
+            RecordingsTable = Grid<Table>(reportHeader, 11, NoHeaders, RecordsLabelText = new TextBox(), RecordsDataText = new TextBox(), TempLabelText = new TextBox(), TempDataText = new TextBox());
+            TempAlarmText = Text(reportHeader);
+            LowAlarmLabel = Text(reportHeader);
+            LowAlarmTable = Grid<Table>(reportHeader, 2, NoHeaders, LowAlarmDataText = new TextBox());
+            Bind(LowAlarmTable, "LowAlarmData");
+            LowAlarmDataText.Value = "=Fields.AlarmInfoData";
+            HighAlarmLabel = Text(reportHeader);
+            HighAlarmTable = Grid<Table>(reportHeader, 2, NoHeaders, HighAlarmDataText = new TextBox());
+            Bind(HighAlarmTable, "HighAlarmData");
+            HighAlarmDataText.Value = "=Fields.AlarmInfoData";
+            LoggerChartImage = Picture(reportHeader);
+            ChartImage = Picture(ChartsSection);
+            DayChartImage = Picture(DaySummarySection);
+            DayImage = Picture(DaySummarySection);
+            EventsInfoLabel = Text(reportHeader);
+            EventsTable = Grid<Table>(reportHeader, 4, NoHeaders, EventsTimeText1 = new TextBox(), EventsDataText1 = new TextBox(), EventsTimeText2 = new TextBox(), EventsDataText2 = new TextBox());
+            Bind(EventsTable, "EventsData");
+            EventsTimeText1.Value = "=Fields.Date + \" \" + Fields.Time";
+            EventsDataText1.Value = "=Fields.Event";
+            EventsLegendText = Text(reportHeader);
+            ReceiverNotesBox = Line(reportHeader, new HtmlTextBox());
+            Spacer1 = Text(reportHeader);
+            Spacer2 = Text(reportHeader);
+            Spacer3 = Text(reportHeader);
+            Spacer4 = Text(reportHeader);
+            Spacer5 = Text(reportHeader);
+            spacer7 = Text(reportHeader);
+            DataListTable = Grid<Table>(detail, 7, new ReportItem[] { ListDateLabel = new TextBox(), ListTimeLabel = new TextBox() }, ListDateText = new TextBox(), ListTimeText = new TextBox());
+            DataListTable2 = Grid<Table>(detail, 7, new ReportItem[] { ListDateLabel2 = new TextBox(), ListTimeLabel2 = new TextBox() }, ListDateText2 = new TextBox(), ListTimeText2 = new TextBox());
+            DataListTable3 = Grid<Table>(detail, 7, new ReportItem[] { ListDateLabel3 = new TextBox(), ListTimeLabel3 = new TextBox() }, ListDateText3 = new TextBox(), ListTimeText3 = new TextBox());
+            DaySummaryTable = Grid<Table>(DaySummarySection, 8, NoHeaders, DaySummaryAbove = new PictureBox(), DaySummaryBelow = new PictureBox());
+            SummaryStatisticsTable = Grid<Table>(SummaryFooter, 3, NoHeaders, SummaryStats1 = new TextBox(), SummaryStats2 = new TextBox());
+            PageNumberLabel = Text(pageFooter);
+            PathTextBox = Text(pageFooter);
+            SourceTextBox = Text(pageFooter);
+        }
+    }
+}

@@ -1,0 +1,823 @@
+// Call proxies of the obfuscated code: each stands for one call of the framework, Telerik or the project.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using DraveFen.DorveLia;
+using DraveFen.SDK.DraveFenIO;
+
+namespace Singletons
+{
+	internal static class InstanceHolder1298
+	{
+		internal static object Invoke(GridViewCellInfo cell) => cell.Value;
+	}
+	internal static class CellValueSetter
+	{
+		internal static void Invoke(GridViewCellInfo cell, object value) => cell.Value = value;
+		internal static void SetValue(GridViewCellInfo cell, object value) => cell.Value = value;
+	}
+	internal static class InstanceHolder0375
+	{
+		internal static GridViewCellInfo GetCell(GridViewCellInfoCollection cells, int index) => cells[index];
+		internal static GridViewCellInfo Invoke(GridViewCellInfoCollection cells, int index) => cells[index];
+	}
+	internal static class InstanceHolder1048
+	{
+		internal static GridViewCellInfoCollection GetCells(GridViewRowInfo row) => row.Cells;
+		internal static GridViewCellInfoCollection Invoke(GridViewRowInfo row) => row.Cells;
+	}
+	internal static class ProtectedHolder33
+	{
+		internal static GridViewRowCollection GetRows(RadGridView grid) => grid.Rows;
+		internal static GridViewRowCollection Invoke(RadGridView grid) => grid.Rows;
+	}
+	internal static class SingletonHolder008
+	{
+		internal static GridViewRowInfo GetRow(GridViewRowCollection rows, int index) => rows[index];
+		internal static GridViewRowInfo Invoke(GridViewRowCollection rows, int index) => rows[index];
+	}
+	internal static class RowCountReader
+	{
+		internal static int Invoke(GridViewRowCollection rows) => rows.Count;
+	}
+	internal static class SingletonHolder144
+	{
+		internal static GridCellElement GetCellElement(CellFormattingEventArgs e) => e.CellElement;
+		internal static GridCellElement Invoke(CellFormattingEventArgs e) => e.CellElement;
+	}
+	internal static class HolderDM
+	{
+		internal static string GetText(GridCellElement cell) => cell.Text;
+		internal static string Invoke(GridCellElement cell) => cell.Text;
+	}
+	internal static class SingletonHolder64
+	{
+		internal static void Invoke(GridCellElement cell, string text) => cell.Text = text;
+		internal static void SetText(GridCellElement cell, string text) => cell.Text = text;
+	}
+	internal static class EventCellSource
+	{
+		internal static GridViewColumn GetRowInfo(CellFormattingEventArgs e) => e.Column;
+		internal static GridViewColumn Invoke(CellFormattingEventArgs e) => e.Column;
+	}
+	internal static class StaticHolder1162
+	{
+		internal static string GetRowElementTypeName(GridViewColumn column) => column.Name;
+		internal static string Invoke(GridViewColumn column) => column.Name;
+	}
+	internal static class SingletonHolder234
+	{
+		internal static int FindIndex(string text, string value) => text.IndexOf(value);
+		internal static int Invoke(string text, string value) => text.IndexOf(value);
+	}
+	internal static class SingletonHolder812
+	{
+		internal static string Invoke(string text, int index, string value) => text.Insert(index, value);
+	}
+	internal static class StringCaster
+	{
+		internal static string Cast(object value) => (string)value;
+	}
+	internal static class InstanceHolder1185
+	{
+		internal static string Call(ref double value) => value.ToString();
+		internal static string Format(ref double value) => value.ToString();
+	}
+	internal static class DegreeFormatter
+	{
+		internal static string Call(ref double value, string format) => value.ToString(format);
+		internal static string Format(ref double value, string format) => value.ToString(format);
+	}
+	internal static class SingletonHolder0992
+	{
+		internal static void SetControlProperty(Control control, bool enabled) => control.Enabled = enabled;
+	}
+	internal static class SingletonHolder91
+	{
+		internal static void SetVisible(Control control, bool visible) => control.Visible = visible;
+	}
+	internal static class SentinelHolder107
+	{
+		internal static void SetText(Control control, string text) => control.Text = text;
+	}
+	internal static class SingletonHolder1325
+	{
+		internal static int GetHeight(Control control) => control.Height;
+		internal static int Invoke(Control control) => control.Height;
+	}
+	internal static class GoldenOrchard
+	{
+		internal static int GetTop(Control control) => control.Top;
+		internal static int Invoke(Control control) => control.Top;
+		internal static int ReadTop(Control control) => control.Top;
+	}
+	internal static class FormLocationSetter
+	{
+		internal static void Invoke(Control control, int top) => control.Top = top;
+		internal static void SetTop(Control control, int top) => control.Top = top;
+	}
+	internal static class SingletonHolder0052
+	{
+		internal static int GetValue(Control control) => control.Bottom;
+		internal static int Invoke(Control control) => control.Bottom;
+	}
+	internal static class SingletonHolder1115
+	{
+		internal static void Invoke(Control control, int top) => control.Top = top;
+	}
+	internal static class SingletonHolder072
+	{
+		internal static void Apply(Control control, Cursor cursor) => control.Cursor = cursor;
+		internal static void Invoke(Control control, Cursor cursor) => control.Cursor = cursor;
+	}
+	internal static class SingletonHolder063
+	{
+		internal static Cursor Invoke() => Cursors.Default;
+	}
+	internal static class ClearConfirmationProvider
+	{
+		internal static Cursor Get() => Cursors.WaitCursor;
+		internal static Cursor Invoke() => Cursors.WaitCursor;
+	}
+	internal static class InstanceHolder1274
+	{
+		internal static Control.ControlCollection GetChildren(Control control) => control.Controls;
+	}
+	internal static class StaticHolder0242
+	{
+		internal static Control GetControls(Control.ControlCollection controls, int index) => controls[index];
+	}
+	internal static class InstanceHolder0653
+	{
+		internal static int GetControlCount(Control.ControlCollection controls) => controls.Count;
+	}
+	internal static class ScrollPanelAccessor
+	{
+		internal static RadScrollablePanelContainer GetPanelControl(RadScrollablePanel panel) => panel.PanelContainer;
+	}
+	internal static class StaticHolder069
+	{
+		internal static int GetLoggerIndex(ConfigureControl control) => control.InterfaceProductIndex;
+	}
+	internal static class HollowCompass
+	{
+		internal static void SetLoggerIndex(ConfigureControl control, int index) => control.InterfaceProductIndex = index;
+	}
+	internal static class TulipHolder
+	{
+		internal static bool IsChecked(ConfigureControl control) => control.Selected;
+	}
+	internal static class InstanceHolder1176
+	{
+		internal static string GetSerialNumber(ConfigureControl control) => control.InterfaceSN;
+	}
+	internal static class HolderCY
+	{
+		internal static ProductSensor GetSensor(List<ProductSensor> sensors, int index) => sensors[index];
+		internal static ProductSensor Invoke(List<ProductSensor> sensors, int index) => sensors[index];
+	}
+	internal static class SingletonHolder682
+	{
+		internal static EXTRA_FLAGS GetExtraFlags(ProductInfo info) => info.ExtraFlags;
+		internal static EXTRA_FLAGS GetFlags(ProductInfo info) => info.ExtraFlags;
+	}
+	internal static class YonderMarker
+	{
+		internal static void SetExtraFlags(ProductInfo info, EXTRA_FLAGS flags) => info.ExtraFlags = flags;
+	}
+	internal static class EnumFlagChecker
+	{
+		internal static bool HasFlag(Enum value, Enum flag) => value.HasFlag(flag);
+		internal static bool IsSet(Enum value, Enum flag) => value.HasFlag(flag);
+	}
+	internal static class SingletonHolder015
+	{
+		internal static ProductInfo GetInfo(LoggerProfile profile) => profile.ProductInfo;
+	}
+	internal static class InstanceHolder1325
+	{
+		internal static DEVICE_TYPE Execute(ProductInfo info) => info.DeviceModel;
+		internal static DEVICE_TYPE Get(ProductInfo info) => info.DeviceModel;
+		internal static DEVICE_TYPE GetProductType(ProductInfo info) => info.DeviceModel;
+		internal static DEVICE_TYPE Invoke(ProductInfo info) => info.DeviceModel;
+	}
+	internal static class DeviceTypeReader
+	{
+		internal static DEVICE_TYPE GetDeviceType(ProductInfo info) => info.DeviceType;
+		internal static DEVICE_TYPE Invoke(ProductInfo info) => info.DeviceType;
+	}
+	internal static class SingletonHolder935
+	{
+		internal static double GetFirstLimit(ProductSensor sensor) => sensor.LowerLimit;
+		internal static double Invoke(ProductSensor sensor) => sensor.LowerLimit;
+	}
+	internal static class SingletonHolder0210
+	{
+		internal static double GetSecondLimit(ProductSensor sensor) => sensor.LowerRated;
+		internal static double Invoke(ProductSensor sensor) => sensor.LowerRated;
+	}
+	internal static class InstanceHolder0524
+	{
+		internal static double GetThirdLimit(ProductSensor sensor) => sensor.UpperLimit;
+		internal static double Invoke(ProductSensor sensor) => sensor.UpperLimit;
+	}
+	internal static class Holder0803
+	{
+		internal static double GetFourthLimit(ProductSensor sensor) => sensor.UpperRated;
+		internal static double Invoke(ProductSensor sensor) => sensor.UpperRated;
+	}
+	internal static class SingletonHolder54
+	{
+		internal static double GetMinimum(ProductSensor sensor) => sensor.LowerRated;
+	}
+	internal static class SingletonDZ
+	{
+		internal static bool Get(UserProfile profile) => profile.LimitToRated;
+		internal static bool Invoke(UserProfile profile) => profile.LimitToRated;
+		internal static bool IsEnabled(UserProfile profile) => profile.LimitToRated;
+	}
+	internal static class HolderEJ
+	{
+		internal static string ApplyStyle(string text) => text.Trim();
+	}
+	internal static class Marker025
+	{
+		internal static void ReportError(string message) => System.Diagnostics.Trace.WriteLine(message);
+	}
+	internal static class InstanceHolder522
+	{
+		internal static bool AreEqual(string a, string b) => a == b;
+	}
+	internal static class Marker078
+	{
+		internal static string GetName(System.Globalization.CultureInfo culture) => culture.Name;
+		internal static string Invoke(System.Globalization.CultureInfo culture) => culture.Name;
+	}
+	internal static class SingletonHolder443
+	{
+		internal static InterfaceController GetSettings() => InterfaceController.Instance;
+	}
+	internal static class InstanceHolder1296
+	{
+		internal static void SetStatusText(ConfigureControl control, string text) => control.LoggerToolTipText = text;
+		internal static void SetToolTip(ConfigureControl control, string text) => control.LoggerToolTipText = text;
+	}
+	internal static class SingletonBJ
+	{
+		internal static void SetMessage(ConfigureControl control, string text) => control.ImageToolTipText = text;
+	}
+	internal static class HolderDU
+	{
+		internal static InterfaceProduct GetLogger(List<InterfaceProduct> loggers, int index) => loggers[index];
+	}
+	internal static class Holder1293
+	{
+		internal static int Format(ref TimeSpan value) => value.Days;
+	}
+	internal static class LunarMeadow
+	{
+		internal static string Call(ref int value) => value.ToString();
+		internal static string Format(ref int value) => value.ToString();
+		internal static string FormatValue(ref int value) => value.ToString();
+	}
+	internal static class SingletonHolder865
+	{
+		internal static int GetResource(List<byte> list, byte value) => list.IndexOf(value);
+	}
+	internal static class InstanceHolder0095
+	{
+		internal static string GetProductName(ProductInfo info) => info.ProductID;
+	}
+	internal static class Holder0712
+	{
+		internal static uint Execute(ProductInfo info) => info.ProductCode;
+		internal static uint GetCount(ProductInfo info) => info.ProductCode;
+	}
+	internal static class SingletonHolder263
+	{
+		internal static uint Get(ProductInfo info) => info.NumberOfStarts;
+		internal static uint GetNumber(ProductInfo info) => info.NumberOfStarts;
+		internal static uint GetValue(ProductInfo info) => info.NumberOfStarts;
+	}
+	internal static class SingletonHolder1193
+	{
+		internal static uint Get(ProductInfo info) => info.LogInterval;
+		internal static uint GetValue(ProductInfo info) => info.LogInterval;
+	}
+	internal static class SingletonHolder0594
+	{
+		internal static ushort GetCapacity(ProductInfo info) => info.MaxUserInfo;
+	}
+	internal static class SingletonHolder0454
+	{
+		internal static void SetLControl(ProductInfo info, LCONTROL control) => info.LControl = control;
+	}
+	internal static class JadeRidge
+	{
+		internal static LCONTROL GetLControl(ProductInfo info) => info.LControl;
+	}
+	internal static class SingletonHolder002
+	{
+		internal static Keys GetKeyCode(KeyEventArgs e) => e.KeyCode;
+	}
+	internal static class SingletonHolder68
+	{
+		internal static string GetText(object value) => value.ToString();
+	}
+	internal static class Holder0692
+	{
+		internal static string Combine(string a, string b, string c, string d) => string.Concat(a, b, c, d);
+		internal static string Join(string a, string b, string c, string d) => string.Concat(a, b, c, d);
+	}
+	internal static class SingletonHolder692
+	{
+		internal static Color GetColor() => Color.Red;
+	}
+	internal static class Holder1033
+	{
+		internal static void SetColor(Control control, Color color) => control.ForeColor = color;
+	}
+	internal static class TextSetter
+	{
+		internal static void SetText(Control control, string text) => control.Text = text;
+	}
+	internal static class InstanceHolder1259
+	{
+		internal static short Get(ProductSensor sensor) => sensor.NumDecimalPoints;
+	}
+	internal static class SingletonHolder1155
+	{
+		internal static int Invoke(List<Statistics> statistics) => statistics.Count;
+	}
+	internal static class Holder1192
+	{
+		internal static int Invoke(List<ProductSensor> sensors) => sensors.Count;
+	}
+	internal static class ServiceHolder93
+	{
+		internal static void Invoke(RadGridView grid, BestFitColumnMode mode) => grid.BestFitColumns(mode);
+	}
+	internal static class SingletonHolder724
+	{
+		internal static void Invoke(RadGridView grid, ContextMenuOpeningEventHandler handler) => grid.ContextMenuOpening += handler;
+	}
+	internal static class InstanceHolder1159
+	{
+		internal static void Invoke(GridViewColumn column, bool visible) => column.IsVisible = visible;
+	}
+	internal static class ServiceHolder103
+	{
+		internal static void Invoke(Control control) => control.Dispose();
+		internal static void Release(Control control) => control.Dispose();
+	}
+	internal static class Marker055
+	{
+		internal static DEVICE_TYPE GetDeviceType(ConfigureControl control) => control.DeviceModel;
+		internal static DEVICE_TYPE GetMode(ConfigureControl control) => control.DeviceModel;
+	}
+	internal static class InstanceHolder0342
+	{
+		internal static void ShowError(ConfigureControl control) => control.FailedImage();
+	}
+	internal static class InstanceHolder60
+	{
+		internal static PDFInfo Create() => new PDFInfo();
+	}
+	internal static class InstanceHolder140
+	{
+		internal static void SetDeviceType(ProductInfo info, DEVICE_TYPE type) => info.DeviceType = type;
+	}
+	internal static class InstanceHolder1208
+	{
+		internal static DACONTROL_FLAGS GetDaControlFlags(ProductInfo info) => info.DAControl;
+	}
+	internal static class StackLayout
+	{
+		internal static void SetDaControlFlags(ProductInfo info, DACONTROL_FLAGS flags) => info.DAControl = flags;
+	}
+	internal static class InstanceHolder0615
+	{
+		internal static string Get(ProductInfo info) => info.SerialNumber;
+		internal static string GetText(ProductInfo info) => info.SerialNumber;
+	}
+	internal static class SingletonHolder0814
+	{
+		internal static bool Call(ProductInfo info) => Common.HasDaySummary(info);
+		internal static bool Invoke(ProductInfo info) => Common.HasDaySummary(info);
+	}
+	internal static class InstanceHolder1142
+	{
+		internal static int GetCount(List<InterfaceProduct> loggers) => loggers.Count;
+	}
+	internal static class InstanceHolder1132
+	{
+		internal static string GetFolderPath(Environment.SpecialFolder folder) => Environment.GetFolderPath(folder);
+	}
+	internal static class HolderCP
+	{
+		internal static void Refresh(Control control) => control.Refresh();
+	}
+	internal static class StaticHolder094
+	{
+		internal static void Close(Form form) => form.Close();
+	}
+	internal static class Holder1182
+	{
+		internal static Screen GetScreen() => Screen.PrimaryScreen;
+		internal static Screen Invoke() => Screen.PrimaryScreen;
+	}
+	internal static class JadeHolder
+	{
+		internal static Rectangle GetArea(Screen screen) => screen.WorkingArea;
+		internal static Rectangle Invoke(Screen screen) => screen.WorkingArea;
+	}
+	internal static class VersionComparer
+	{
+		internal static int GetHeight(Rectangle area) => area.Height;
+		internal static int Invoke(Rectangle area) => area.Height;
+	}
+	internal static class Holder0152
+	{
+		internal static void Clear(Control.ControlCollection controls) => controls.Clear();
+		internal static void Invoke(Control.ControlCollection controls) => controls.Clear();
+	}
+	internal static class SingletonHolder55
+	{
+		internal static InterfaceProduct Invoke(ref List<InterfaceProduct>.Enumerator enumerator) => enumerator.Current;
+	}
+	internal static class SingletonHolder303
+	{
+		internal static string Invoke(string text, char[] trimChars) => text.Trim(trimChars);
+	}
+	internal static class RadLabelCast
+	{
+		internal static RadLabel CastToRadLabel(Control control) => (RadLabel)control;
+	}
+	internal static class ConfigureControlCaster
+	{
+		internal static ConfigureControl Cast(Control control) => (ConfigureControl)control;
+	}
+	internal static class ControlCast
+	{
+		internal static Control CastToControl(object value) => (Control)value;
+	}
+	internal static class ControlEnabledSetter2
+	{
+		internal static void SetEnabled(ConfigureControl control, bool enabled) => control.Enabled = enabled;
+	}
+	internal static class ControlStateSetter
+	{
+		internal static void SetState(ConfigureControl control, bool disabled) => control.Disabled = disabled;
+	}
+	internal static class SensorMaximum
+	{
+		internal static double GetMaximum(ProductSensor sensor) => sensor.UpperRated;
+	}
+	internal static class IvoryQuarry
+	{
+		internal static SENSOR_FLAGS GetFlags(ProductSensor sensor) => sensor.SensorFlags;
+	}
+	internal static class FlagsFormatter
+	{
+		internal static string Format(ref uint value) => value.ToString();
+	}
+	internal static class ColorScheme
+	{
+		internal static int GetWidth(Control control) => control.Width;
+		internal static int GetHeight(Control control) => control.Height;
+	}
+	internal static class InstanceHolder1345
+	{
+		internal static Size Create(int width, int height) => new Size(width, height);
+	}
+	internal static class BrushHelper
+	{
+		internal static void SetSymbol(ToolStripItem item, Image image) => item.Image = image;
+	}
+	internal static class WorkerFactory
+	{
+		internal static System.ComponentModel.BackgroundWorker Invoke() => new System.ComponentModel.BackgroundWorker();
+	}
+	internal static class WeirMarker
+	{
+		internal static void SetFont(GridCellElement cell, Font font) => cell.Font = font;
+	}
+	internal static class TooltipSetter
+	{
+		internal static void SetToolTip(ToolTip toolTip, Control control, string text) => toolTip.SetToolTip(control, text);
+	}
+	internal static class RowChangingHandler
+	{
+		internal static void SetCancel(System.ComponentModel.CancelEventArgs e, bool cancel) => e.Cancel = cancel;
+	}
+	internal static class ResourceManagerFactory
+	{
+		internal static System.Resources.ResourceManager Create(string baseName, System.Reflection.Assembly assembly) => new System.Resources.ResourceManager(baseName, assembly);
+	}
+	internal static class Holder0763
+	{
+		internal static System.Reflection.Assembly Get() => System.Reflection.Assembly.GetExecutingAssembly();
+	}
+	internal static class GridEditingSetter
+	{
+		internal static void Invoke(RadGridView grid, bool readOnly) => grid.ReadOnly = readOnly;
+	}
+	internal static class PreferenceBag
+	{
+		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowAddNewRow = allow;
+	}
+	internal static class GridOptionSetter
+	{
+		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowDeleteRow = allow;
+	}
+	internal static class GridFlagSetter
+	{
+		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowEditRow = allow;
+	}
+	internal static class JadePool
+	{
+		internal static void Invoke(RadGridView grid, object dataSource) => grid.DataSource = dataSource;
+	}
+	internal static class SingletonHolder0483
+	{
+		internal static PDF_OPTIONS GetPdfOptions(PDFInfo info) => info.PDFOptions;
+	}
+	internal static class PdfOptionsSetter
+	{
+		internal static void SetPdfOptions(PDFInfo info, PDF_OPTIONS options) => info.PDFOptions = options;
+	}
+	internal static class MyInvoke
+	{
+		internal static object Invoke(Control control, Delegate method) => control.Invoke(method);
+	}
+	internal static class LayoutRunner
+	{
+		internal static void Invoke() => Application.DoEvents();
+	}
+	internal static class IconApplier
+	{
+		internal static void Invoke(Form form, Icon icon) => form.Icon = icon;
+	}
+	internal static class FernProvider
+	{
+		internal static List<InterfaceProduct>.Enumerator Invoke(List<InterfaceProduct> loggers) => loggers.GetEnumerator();
+	}
+	internal static class InstanceHolder1103
+	{
+		internal static System.Collections.IEnumerator Invoke(Control.ControlCollection controls) => controls.GetEnumerator();
+	}
+	internal static class EnumeratorMoveNext2
+	{
+		internal static bool MoveNext2(System.Collections.IEnumerator enumerator) => enumerator.MoveNext();
+	}
+	internal static class SingletonHolder353
+	{
+		internal static object Invoke(System.Collections.IEnumerator enumerator) => enumerator.Current;
+	}
+	internal static class DisposableCast
+	{
+		internal static IDisposable AsDisposable(System.Collections.IEnumerator enumerator) => enumerator as IDisposable;
+	}
+	internal static class LarkSlot
+	{
+		internal static void DisposeEnumerator(IDisposable disposable) => disposable.Dispose();
+	}
+	internal static class EnvironmentVariableSource
+	{
+		internal static System.Collections.IDictionary GetVariables() => Environment.GetEnvironmentVariables();
+	}
+	internal static class Encodings
+	{
+		internal static System.Text.Encoding Format() => System.Text.Encoding.ASCII;
+	}
+	internal static class Utf8
+	{
+		internal static byte[] GetResource(System.Text.Encoding encoding, string text) => encoding.GetBytes(text);
+	}
+	internal static class HeaderStyle
+	{
+		internal static void GetResource(List<byte> list, byte[] bytes) => list.AddRange(bytes);
+	}
+	internal static class ByteLists
+	{
+		internal static List<byte> Format() => new List<byte>();
+	}
+	internal static class ByteSetter
+	{
+		internal static void GetResource(List<byte> list, int index, byte value) => list.Insert(index, value);
+	}
+	internal static class DateToInt
+	{
+		internal static double Convert(ref DateTime date) => date.ToOADate();
+	}
+	internal static class SingletonHolder514
+	{
+		internal static System.Threading.Thread Invoke() => System.Threading.Thread.CurrentThread;
+	}
+	internal static class CultureSetter
+	{
+		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
+	}
+	internal static class ControlTextReader
+	{
+		internal static string GetLabelText(RadLabel label) => label.Text;
+	}
+	internal static class ClockProvider
+	{
+		internal static DateTime GetNow() => DateTime.Now;
+	}
+	internal static class CheckStateAssigner
+	{
+		internal static void Invoke(RadCheckBox checkBox, bool isChecked) => checkBox.Checked = isChecked;
+	}
+	internal static class CharArrayCreate
+	{
+		internal static char[] CreateArray(int length) => new char[length];
+	}
+	internal static class AppBaseDirectory
+	{
+		internal static string GetConfig() => Application.StartupPath;
+	}
+	internal static class StringArrayFactory
+	{
+		internal static string[] CreateArray(int length) => new string[length];
+	}
+	internal static class AshenQuarry
+	{
+		internal static double Call(double value, int digits) => Math.Round(value, digits);
+		internal static double Round(double value, int digits) => Math.Round(value, digits);
+	}
+	internal static class AxisRangeValidator
+	{
+		internal static bool Call(double value) => double.IsNaN(value);
+		internal static bool Check(double value) => double.IsNaN(value);
+		internal static bool IsInvalid(double value) => double.IsNaN(value);
+	}
+	internal static class NumberParser
+	{
+		internal static double Call(string text) => double.Parse(text);
+		internal static double Parse(string text) => double.Parse(text);
+	}
+	internal static class JadeSummit
+	{
+		internal static bool Contains(string text, string value) => text.Contains(value);
+	}
+	internal static class ClickHandlerBinder
+	{
+		internal static void Invoke(Control control, EventHandler handler) => control.Click -= handler;
+		internal static void Unbind(Control control, EventHandler handler) => control.Click -= handler;
+	}
+	internal static class ControlLocationSetter
+	{
+		internal static void Invoke(Control.ControlCollection controls, int index) => controls.RemoveAt(index);
+		internal static void RemoveAt(Control.ControlCollection controls, int index) => controls.RemoveAt(index);
+	}
+	internal static class ButtonVisibleChecker
+	{
+		internal static bool IsVisible(Control control) => control.Visible;
+	}
+	internal static class StatisticsArrayFactory
+	{
+		internal static Statistics[] CreateStatisticsArray(int length) => new Statistics[length];
+	}
+	internal static class LoggerItemAccessor
+	{
+		internal static string GetSerialNumber(InterfaceProduct logger) => logger.ProductInfo.SerialNumber;
+	}
+	internal static class ElmBox
+	{
+		internal static Color Create(int argb) => Color.FromArgb(argb);
+		internal static Color Invoke(int argb) => Color.FromArgb(argb);
+	}
+	internal static class SingletonHolder1068
+	{
+		internal static void SetSize(Control control, Size size) => control.Size = size;
+	}
+	internal static class SingletonHolder0642
+	{
+		internal static void GetResource(List<byte> list, int index) => list.RemoveAt(index);
+	}
+	internal static class HolderAE
+	{
+		internal static byte[] GetResource(List<byte> list) => list.ToArray();
+	}
+	internal static class ServiceHolder57
+	{
+		internal static int GetValue(DateTime date) => date.DayOfYear;
+	}
+	internal static class InstanceHolder14
+	{
+		internal static string Format(ref int value, string format) => value.ToString(format);
+	}
+	internal static class SentinelHolder085
+	{
+		internal static string Format(ref TimeSpan value, string format) => value.ToString(format);
+	}
+	internal static class ProtectedHolder69
+	{
+		internal static string GetResource(string text, System.Text.Encoding encoding) => System.Web.HttpUtility.UrlEncode(text, encoding);
+	}
+	internal static class InstanceHolder70
+	{
+		internal static string Format(string format, object arg0) => string.Format(format, arg0);
+	}
+	internal static class Marker138
+	{
+		internal static DEVICE_FLAGS GetDeviceFlags(ProductInfo info) => info.DeviceFlags;
+		internal static DEVICE_FLAGS GetFlags(ProductInfo info) => info.DeviceFlags;
+	}
+	internal static class InstanceHolder0613
+	{
+		internal static void SetFlags(ProductInfo info, DEVICE_FLAGS flags) => info.DeviceFlags = flags;
+	}
+	internal static class InstanceHolder115
+	{
+		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentCulture = culture;
+	}
+	internal static class InstanceHolder1134
+	{
+		internal static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
+	}
+	internal static class InstanceHolder0983
+	{
+		internal static void Invoke(System.ComponentModel.BackgroundWorker worker, System.ComponentModel.DoWorkEventHandler handler) => worker.DoWork += handler;
+	}
+	internal static class Holder0073
+	{
+		internal static void Invoke(System.ComponentModel.BackgroundWorker worker) => worker.RunWorkerAsync();
+	}
+	internal static class InstanceHolder0643
+	{
+		internal static void SetPadding(GridCellElement cell, Padding padding) => cell.Padding = padding;
+	}
+	internal static class Holder0833
+	{
+		internal static bool Invoke(ref List<InterfaceProduct>.Enumerator enumerator) => enumerator.MoveNext();
+	}
+	internal static class DualHolder12
+	{
+		internal static int ReadLeft(Control control) => control.Left;
+	}
+	internal static class Holder0602
+	{
+		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachCSV;
+	}
+	internal static class Holder075
+	{
+		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachPDF;
+	}
+	internal static class FallowOrchard
+	{
+		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachText;
+	}
+	internal static class ExportXmlFlagCheck
+	{
+		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachHtml;
+	}
+	internal static class ExportPdfFlagCheck
+	{
+		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachMac;
+	}
+	internal static class AutomationGate
+	{
+		internal static bool Invoke(Automation automation) => automation.EmailCSVFile;
+	}
+	internal static class NutmegMarker
+	{
+		internal static bool Invoke(Automation automation) => automation.FTPCSVFile;
+	}
+	internal static class StaticHolder054
+	{
+		internal static bool Invoke(Automation automation) => automation.EmailPDFFile;
+	}
+	internal static class StaticHolder038
+	{
+		internal static bool Invoke(Automation automation) => automation.FTPPDFFile;
+	}
+	internal static class StaticHolder0012
+	{
+		internal static bool Invoke(Automation automation) => automation.EmailTextFile;
+	}
+	internal static class InstanceHolder0727
+	{
+		internal static bool Invoke(Automation automation) => automation.FTPTextFile;
+	}
+	internal static class Holder0503
+	{
+		internal static bool Invoke(Automation automation) => automation.EmailHtmlFile;
+	}
+	internal static class StaticHolder035
+	{
+		internal static bool Invoke(Automation automation) => automation.FTPHtmlFile;
+	}
+	internal static class Holder9277
+	{
+		internal static bool Invoke(Automation automation) => automation.EmailMacFile;
+	}
+	internal static class Holder2843
+	{
+		internal static bool Invoke(Automation automation) => automation.FTPMacFile;
+	}
+}
