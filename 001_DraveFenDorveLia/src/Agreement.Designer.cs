@@ -44,8 +44,8 @@ namespace DraveFen.DorveLia
 
         void Agreement_Load(object sender, EventArgs e)
         {
-            this.Top = (int)((Properties.Settings.Default.MainWindowSettings.Top + (Properties.Settings.Default.MainWindowSettings.Height / 2)) - (this.Height / 2));
-            this.Left = (int)((Properties.Settings.Default.MainWindowSettings.Left + (Properties.Settings.Default.MainWindowSettings.Width / 2)) - (this.Width / 2));
+            this.Top = (int)((Properties.Settings.Default.MainWindowSettings.TopY + (Properties.Settings.Default.MainWindowSettings.Height / 2)) - (this.Height / 2));
+            this.Left = (int)((Properties.Settings.Default.MainWindowSettings.LeftX + (Properties.Settings.Default.MainWindowSettings.Width / 2)) - (this.Width / 2));
         }
 
         void AgreementCheck_ToggleStateChanged(object sender, StateChangedEventArgs args)

@@ -8,8 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 
 using Telerik.WinControls.UI;
 using DraveFen.DorveLia;
-using DraveFen.DorveLia.Entities;
-using DraveFen.DorveLia.ActiveLine;
 using System.ComponentModel.Design;
 using System.Data.SqlTypes;
 

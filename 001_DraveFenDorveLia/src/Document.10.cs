@@ -16,12 +16,9 @@ using Telerik.ReportViewer.WinForms;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 
-using DraveFen.Utility;
 using DraveFen.SDK.DraveFenIO;
 
-using LTChart;
 
-using LTReports;
 
 #endregion
 

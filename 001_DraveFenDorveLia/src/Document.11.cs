@@ -3,7 +3,6 @@ using Telerik.Reporting.Drawing;
 using Telerik.Reporting.Processing;
 using System;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.DorveLia.Splash;
 using Telerik.WinControls.UI;
 using System.Windows.Forms;
 

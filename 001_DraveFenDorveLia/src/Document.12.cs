@@ -7,9 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using System.Runtime.CompilerServices;
-using DraveFen.Library;
-using DraveFen.Library.ApiService;
-using DraveFen.DorveLia.Singletons;
 using Telerik.Reporting.Drawing;
 using Telerik.WinControls.UI;
 

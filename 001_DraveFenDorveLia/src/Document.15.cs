@@ -1,9 +1,7 @@
 namespace DraveFen.DorveLia
 {
-    using DraveFen.Reports;
     using Telerik.Reporting;
     using Telerik.Reporting.Drawing;
-    using DraveFen.Report;
 
     /// <summary>
     /// Document.

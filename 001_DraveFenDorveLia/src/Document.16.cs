@@ -1,5 +1,4 @@
 using DraveFen;
-using DraveFen.Reporting;
 using Microsoft.Win32;
 using System.Data;
 using System.IO;
@@ -9,7 +8,6 @@ using Telerik.Reporting.Drawing;
 using Telerik.WinControls;
 using Telerik.WinControls.RichTextEditor.UI;
 using Telerik.WinControls.UI;
-using static DraveFen.DorveLia.LtaUtilities;
 
 namespace DraveFen.DorveLia
 {

@@ -15,31 +15,6 @@ namespace DraveFen.DorveLia
 {
     public partial class Document : DocumentBase
     {
-        internal SDK.DraveFenIO.ProductInfo ProductInfo;
-        internal DataTable Readings;
-        internal Export Export;
-        internal Options Options;
-        private Stack<PanZoomObject> zoomstack;
-        internal bool IsValid;
-        internal bool MultiSensor;
-        internal short SensorIndex;
-        private int lastpresetreading;
-        private int firstzoomedreading;
-        private int lastzoomedreading;
-        private RadPageView DocumentView;
-        private RadPageViewPage DocumentChart;
-        private RadPageViewPage DocumentData;
-        private RadPageViewPage DocumentSummary;
-        private CommandBarStripElement CommandBarChartControls;
-        private RadPageViewPage DocumentDay;
-        internal Chart LoggerChartView;
-        private RadPageViewPage DocumentDayChart;
-        internal Chart DayChartView;
-        private RadDropDownList ChartRangeSelect;
-        internal RadGridView LoggerDataGrid;
-        internal RadGridView LoggerStatisticsGrid;
-        internal RadGridView LoggerDaysGrid;
-        private ToolTip DocTTControl;
 
         /// <summary>
         /// INITIALIAZE THE DOCUMENT.

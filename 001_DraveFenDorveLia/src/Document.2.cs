@@ -13,10 +13,6 @@ using Telerik.ReportViewer.WinForms;
 
 using DraveFen;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.DorveLia.Common;
-using DraveFen.DorveLia.Communications;
-using DraveFen.DorveLia.Documents;
-using DraveFen.DorveLia.Reports;
 
 namespace DraveFen.DorveLia
 {
@@ -25,29 +21,11 @@ namespace DraveFen.DorveLia
     /// </summary>
     public partial class Document: DocumentBase
     {
-        private DateTime testdate;
-        internal ProductInfo ProductInfo;
 
-        private Stack<PanZoomObject> zoomstack;
-        internal bool HasHumidity = false;
-        internal Int16 SensorIndex = 0;
 
-        internal Boolean Indicator = false;
 
-        internal FILE_TYPE FileType;
-        private Boolean autosavepdf = false;
-        internal TridDaySummary TridDaySummary;
 
         // GUI
-        private RadPageView DocumentView;
-        private RadPageViewPage DocumentReport;
-        private RadPageViewPage DocumentChart;
-        private RadPageViewPage DocumentDay;
-        private ReportViewer LoggerReportView;
-        internal Chart LoggerChartView;
-        private RadPageViewPage DocumentDayChart;
-        private RadDropDownList ChartRangeSelect;
-        private Boolean legendinspect = false;
 
 
         #region Constructor

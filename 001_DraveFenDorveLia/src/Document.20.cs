@@ -1,7 +1,5 @@
 using Google.Apis.Gmail.v1;
-using DraveFen.ReportHelper;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Utility;
 using System;
 using System.Data;
 using System.Drawing;
@@ -16,7 +14,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
-using static DraveFen.SDK.DraveFenIO.DraveFenIOMgr;
 
 namespace DraveFen.DorveLia
 {
@@ -159,7 +156,6 @@ namespace DraveFen.DorveLia
 
       // Has dialog box marks.
 
-      return legendinspect;
     }
 
     // Attempts to close the document.

@@ -18,14 +18,8 @@ using Telerik.Reporting.Drawing;
 using Telerik.Reporting.Processing;
 using Telerik.ReportViewer.WinForms;
 using Telerik.WinControls.UI.Export.GridViewExport;
-using LT_USB_Product_Update;
-using LT_USB_Product_Update_IO;
-using LTCustomControls;
-using DraveFenIO;
-using LTExportData;
 
 
-using LTS.DraveFenIO30;
 
 namespace DraveFen.DorveLia
 {

@@ -28,15 +28,9 @@ using System.Net.Http;
 using Telerik.WinControls.UI.Data;
 using Telerik.WinControls.RichTextEditor.UI;
 
-using DataMarkers;
 using DraveFen.SDK.ImportExport;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.LtReports;
 
-using DraveFenLicensing;
-using DraveFenLicensing.Models;
-using DraveFen.LiveUpdate;
-using LayoutLibrary;
 
 #region Start Addition
 using System.Security.Cryptography.X509Certificates;

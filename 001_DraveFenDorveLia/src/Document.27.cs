@@ -5,15 +5,12 @@ using System.Dynamic;
 using System.Linq;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using DraveFen.Analyzer;
 using System.Data;
-using DraveFen.Analyzer.Controls;
 using System.Windows.Forms.DataVisualization.Charting;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Export;
 using System.Windows.Forms;
 using Telerik.WinControls.Primitives;
-using DraveFen.DorveLia.Singletons;
 using Singletons;
 
 namespace DraveFen.DorveLia

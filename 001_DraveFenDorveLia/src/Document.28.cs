@@ -4,26 +4,19 @@ using System.Windows.Forms.DataVisualization.Charting;
 using MimeKit;
 using Telerik.WinControls.UI.Docking;
 using Telerik.WinControls.UI;
-using DraveFen.Data;
-using DraveFen.Report;
 using Telerik.Licensing;
 using Telerik.WinControls;
-using DraveFen.Helper;
-using DraveFen.Responses;
 using Telerik.WinControls.Data;
-using DraveFen.Properties;
 using Google.Apis.Auth.OAuth2;
 using Google.Apis.Gmail.v1;
 using Google.Apis.Gmail.v1.Data;
 using Google.Apis.Util.Store;
 using Google.Apis.Services;
-using DraveFen.Gmail;
 using System.Web;
 using Telerik.WinControls.RichTextEditor.UI;
 using Google;
 using System.Data.OleDb;
 using System.ComponentModel.Design;
-using DraveFen.Actions;
 
 namespace DraveFen.DorveLia
 {

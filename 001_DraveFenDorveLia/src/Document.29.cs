@@ -1,6 +1,3 @@
-using DraveFen.DraveFen30;
-using DraveFen.DraveFenIO30;
-using DraveFen.DraveFenUSB30;
 using Singletons;
 using System;
 using System.Drawing.Design;

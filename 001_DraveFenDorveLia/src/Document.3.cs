@@ -6,7 +6,6 @@ using Telerik.WinControls;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using DraveFen.Report;
 using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia

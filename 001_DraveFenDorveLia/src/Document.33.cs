@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using DraveFen.Utility;
 using Singletons;
 
 
@@ -14,7 +13,6 @@ using Singletons;
 using Telerik.Reporting.Processing;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
-using DraveFen.SDK.Utility;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace DraveFen.DorveLia

@@ -1,10 +1,5 @@
-using DraveFen.Data;
-using DraveFen.DraveFenControls;
-using DraveFen.Analyzer.Utilities;
 using Microsoft.VisualBasic;
 using System;
-using DraveFen.ExportData;
-using DraveFen.DateTimeExtensions;
 
 
 
@@ -21,16 +16,11 @@ using Telerik.WinControls;
 
 namespace DraveFen.DorveLia
 {
-    public class Document : DocumentBase
+    public partial class Document : DocumentBase
     {
-        internal DraveFen.SDK.DraveFenIO.ProductInfo ProductInfo;
 
-        internal DataTable Readings;
 
-        private uint loginterval;
 
-        internal Chart LoggerChartView;
-        private bool mousedowned = false;
 
 
 

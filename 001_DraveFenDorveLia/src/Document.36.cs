@@ -10,10 +10,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Data.Odbc;
 using Microsoft.Win32;
 
-using DraveFen.Utility;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.SDK;
-using LT_USB_Product_Update_IO;
 
 namespace DraveFen.DorveLia
 {

@@ -1,5 +1,4 @@
 using Singletons;
-using DraveFen.DorveLia.Singletons;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia

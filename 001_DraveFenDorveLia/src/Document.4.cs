@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen;
-using DraveFen.DraveFenIO30;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using Telerik.WinControls.UI.Export;
@@ -16,7 +15,6 @@ namespace DraveFen.DorveLia
 {
     public partial class Document : DocumentBase
     {
-        internal System.Windows.Forms.DataVisualization.Charting.Chart DayChartView;
 
         /// <summary>
         /// Time-axis grid count: one interval per 50 pixels times the display scale, never fewer

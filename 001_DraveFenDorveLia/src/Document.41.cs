@@ -5,12 +5,11 @@ using System.Windows;
 using System.Windows.Forms;
 namespace DraveFen.DorveLia
 {
-public class Document : DocumentBase
+public partial class Document : DocumentBase
 {
     internal SDK.DraveFenIO.ProductInfo ProductInfo = new SDK.DraveFenIO.ProductInfo();
     internal SDK.DraveFenIO.TicDaySummary TicDaySummary = new SDK.DraveFenIO.TicDaySummary();
 
-    uint loginterval;
 
     internal DataTable GetTICTable()
     {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using DraveFen;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.ExportData;
 using Telerik.WinControls.RichTextEditor.UI;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Export;

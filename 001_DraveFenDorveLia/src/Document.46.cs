@@ -11,16 +11,8 @@ using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia
 {
-    public class Document : DocumentBase
+    public partial class Document : DocumentBase
     {
-        internal ProductInfo ProductInfo;
-        internal DataTable Readings;
-        internal Comments Comments;
-        int roweditindex = 0;
-        bool gridediting = false;
-        RadGridView contextmenuinvoker;
-        internal Chart LoggerChartView;
-        RadDropDownList ChartRangeSelect;
 
         internal DataTable GetDataGridTable(int Selection, bool NeedEvents = false, bool FlagColumns = false, bool ForceZoom = false)
         {

@@ -6,7 +6,6 @@ namespace DraveFen.DorveLia
 {
     public partial class Document : DocumentBase
     {
-        internal ProductInfo ProductInfo;
 
         private void LoggerDataGrid_CellFormatting(object sender, CellFormattingEventArgs e)
         {

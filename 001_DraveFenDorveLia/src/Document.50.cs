@@ -9,15 +9,10 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 namespace DraveFen.DorveLia
 {
-    public class Document : DocumentBase
+    public partial class Document : DocumentBase
     {
-        internal ProductInfo ProductInfo;
 
-        internal DataTable Readings;
-        private double starty2;
 
-        private bool mousedowned;
-        private bool selectcolorset;
 
         /// <summary>
         /// Mouse-move handler for a chart: with the zoom button held it stretches the selection

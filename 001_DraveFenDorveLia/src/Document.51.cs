@@ -4,22 +4,10 @@ using Google.Apis.Download;
 using Google.Apis.Gmail.v1;
 using Google.Apis.Gmail.v1.Data;
 using Google.Apis.Upload;
-using DraveFen.AnalyzerHelpers;
-using DraveFen.AnalyzerHelpers.Reports;
-using DraveFen.DorveLia.Reports;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Utils;
-using DraveFen.Utils.Converters;
-using DraveFen.Utils.FileManagement;
-using DraveFen.Utils.Math;
-using DraveFen.WorkArounds;
-using DraveFen.WorkArounds.Analyzer;
 using Telerik.ReportViewer.WinForms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using Analyte = DraveFen.WorkArounds.Analyzer.Analyte;
-using ExpCalculatorView = DraveFen.AnalyzerHelpers.ExpCalculatorView;
-using static DraveFen.Utils.Constants;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace DraveFen.DorveLia

@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using System.Windows.Forms.DataVisualization.Charting;
-using DraveFen.Report;
-using DraveFen.Report.Word;
 using Telerik.WinControls.UI;
 using DraveFen.SDK.DraveFenIO;
 using System.Xml;
 using MainConfig = DraveFen.DorveLia.FormConfig.MainConfig;
-using DraveFen.SDK.HelperClasses;
 using Singletons;
 
 namespace DraveFen.DorveLia

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DraveFen.Report;
-using DraveFen.Utility;
 using Telerik.Reporting.Drawing;
 using Telerik.ReportViewer.WinForms;
 

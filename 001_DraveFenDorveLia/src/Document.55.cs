@@ -13,7 +13,6 @@ using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Version;
 
 namespace DraveFen.DorveLia
 {

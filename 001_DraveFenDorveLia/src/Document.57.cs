@@ -1,19 +1,7 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using DraveFen.USB;
-using DraveFen.Document;
-using DraveFen.Document.Chart8;
-using DraveFen.Document.DataGrid;
-using DraveFen.Drawing;
-using DraveFen.Communication;
 using System.IO.Ports;
-using DraveFen.Exporters;
-using DraveFen.OsMacros;
-using DraveFen.Resources;
-using DraveFen.Upload;
-using AnalyzerDesktop.Webservice;
-using Analyzer.Util;
 using System.Windows;
 
 namespace DraveFen.DorveLia

@@ -10,10 +10,7 @@ using Telerik.WinControls.UI;
 using DraveFen;
 using System.Drawing.Imaging;
 using System.Xml.Serialization;
-using DraveFen.Exporting;
-using DraveFen.Analysis;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Emailing;
 
 namespace DraveFen.DorveLia
 {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using Telerik.Reporting.Drawing;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Shared;
 
 namespace DraveFen.DorveLia
 {

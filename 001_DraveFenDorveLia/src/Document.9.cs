@@ -1,5 +1,4 @@
 using Telerik.Reporting;
-using DraveFen.DorveLia.Singletons;
 
 namespace DraveFen.DorveLia
 {

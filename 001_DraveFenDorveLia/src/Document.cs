@@ -10,19 +10,15 @@ using Telerik.WinControls.UI;
 using Telerik.Reporting;
 
 using DraveFen;
-using DraveFen.Rfl;
 using DraveFen.SDK;
-using DraveFen.SDK.Configuration;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.DorveLia;
 using DraveFen.SDK.ImportExport;
-using DraveFen.Common.AccountManager;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Themes;
 using Telerik.Reporting.Processing;
 using Telerik.Reporting.Drawing;
 using Telerik.ReportViewer.WinForms;
-using Stylesheet;
 
 namespace DraveFen.DorveLia {
   /// <summary>
@@ -49,11 +45,9 @@ namespace DraveFen.DorveLia {
     private bool pdfreport=false;
 
     internal DraveFenHandle LTHandle;
-    internal ProductInfo ProductInfo;
 
     internal DataTable Readings;
     internal TridDaySummary TridDaySummary;
-    internal TicDaySummary TicDaySummary;
     internal IsoTagDaySummary IsoTagDaySummary;
     internal CalCertificate CalCertificate;
     internal Comments Comments;

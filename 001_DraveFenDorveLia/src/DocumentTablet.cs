@@ -1,6 +1,4 @@
 using Singletons;
-using DraveFenU3;
-using DraveFenU3.Temperature;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 

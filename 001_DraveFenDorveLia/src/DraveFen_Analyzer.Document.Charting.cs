@@ -1,6 +1,5 @@
 namespace DraveFen.DorveLia
 {
-	using SDK.Utility;
 
 	using System;
 	using System.Drawing;

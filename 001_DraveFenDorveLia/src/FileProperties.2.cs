@@ -9,7 +9,6 @@ using Telerik.WinControls;
 using DraveFen;
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Logger;
 
 namespace DraveFen.DorveLia
 {

@@ -1,4 +1,3 @@
-using DraveFenIO30;
 using Singletons;
 using System;
 using System.Collections.Generic;

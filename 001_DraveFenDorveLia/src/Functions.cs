@@ -6,7 +6,7 @@ namespace DraveFen.DorveLia
 {
 	using Singletons;
 
-	internal sealed class Functions
+	internal sealed partial class Functions
 	{
 
 		/// <summary>

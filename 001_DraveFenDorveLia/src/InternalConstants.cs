@@ -19,7 +19,7 @@ namespace DraveFen.DorveLia
     /// CheckTime get values here; every other field stays 0, null or false until something assigns
     /// it, so reading one too early returns that default rather than a real setting.
     /// </summary>
-    internal static class InternalConstants
+    internal static partial class InternalConstants
     {
         internal static int WheelZoomRate;
         internal static int WheelPanRate;

@@ -4,16 +4,12 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using DraveFen;
-using DraveFen.Utility;
-using LTReports;
 using ST = Telerik.Reporting;
 
 using RVS = Telerik.ReportViewer.WinForms;
 
 using Telerik.WinControls.UI;
 
-using static DraveFen.Unit;
-using LTE = LTExportData;
 
 namespace DraveFen.DorveLia
 {

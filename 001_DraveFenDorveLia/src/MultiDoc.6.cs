@@ -4,15 +4,7 @@ using System.Windows.Forms;
 
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
-using ReportViewer;
 
-using LTCustomControls;
-using LTData;
-using LTData.Boost;
-using LTDataTransfer;
-using LTExportData;
-using LTFileAccess;
-using LTTempHumidity.Properties;
 
 using Telerik.WinControls.UI;
 

@@ -1,6 +1,5 @@
 using System.Data;
 using Telerik.WinControls.UI;
-using DraveFen.DB;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;

@@ -1,5 +1,3 @@
-using DraveFen.Document;
-using DraveFen.UI;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,8 +7,6 @@ using System.IO;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Telerik.WinControls.UI;
-using DraveFen.Drivers;
-using DraveFen.DriverUsbIo;
 
 namespace DraveFen.DorveLia
 {

@@ -129,3 +129,21 @@ namespace DraveFen.DorveLia
     /// <summary>The help browser window MainForm keeps (MainForm.HelpFile).</summary>
     internal sealed class Browser : Form { }
 }
+
+namespace DraveFen.DorveLia
+{
+    // Enumerations the shell files name and the first commit lacks: the members their callers use.
+    public enum DATE_FORMAT { Default, DDMMYY, DayFirst = DDMMYY, MonthFirst, YearFirst }
+    public enum IMAGE_FORMAT { JPEG, JPG = JPEG, BMP, BMP_FORMAT = BMP, FORMAT_BITMAP = BMP, PNG, FORMAT_PNG = PNG, FORMAT_WINMETAFILE }
+    public enum DISPLAY_TIMEZONE { COMPUTERTIME, LT_LOGGER, LT_PROGRAMMING_PC, LT_EXPORT_PC, GMT, TAGTIME, CUSTOM }
+    public enum CHART_RANGE { CHART_RANGE_DEPLOYING, CHART_RANGE_ROOM, DAILY_RANGE }
+    public enum UPDATE_DAY_FREQUENCY { Daily = 1, Weekly = 7, Fortnightly = 14, Monthly = 28, Never = 56 }
+    internal enum LOGTAGRESOURCE { SETTINGSFORM }
+    internal enum SETTINGSFORM { NOCHANGE, ENGLISH, GERMAN, FRENCH, FRENCH_CODE, SPANISH, SPANISH_CODE, ITALIAN, ITALIAN_CODE, AFRIKAAN, AFRIKAAN_CODE, INTEGRATED_LANGUAGE, INTEGRATED_LANGUAGE_CODE, LANGUAGE8, LANGUAGE9, LANGUAGE10, LANGUAGE10_CODE }
+    internal enum AppProduct { UNKNOWN, LT1000P }
+    internal enum FILE_TYPE
+    {
+        FILE_TYPE_NOT_FOUND, FILE_TYPE_RAW, FILE_TYPE_DOCUMENT, FILE_TYPE_GRAPH, ANALYZER, CSV, ELITE_EXP, LTF, LTTransparent, LT_FILE_TYPE_IO3,
+        LT_FILE_TYPE_PH, LT_FILE_TYPE_TEMP, Serial, Standard, TGZ, TLOG
+    }
+}

@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.MainWindowSettings.CreateDefaults();
+                instance.MainWindowSettings.LoadDefaults();
             }
 
             if (instance.ChartOptions == null)
@@ -252,7 +252,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.ChartOptions.CreateDefaults(NewFile);
+                instance.ChartOptions.LoadDefaults(NewFile);
             }
 
             if (instance.StatisticsOptions == null)
@@ -261,7 +261,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.StatisticsOptions.CreateDefaults(NewFile);
+                instance.StatisticsOptions.LoadDefaults(NewFile);
             }
 
             if (instance.PageSetup == null)
@@ -270,7 +270,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.PageSetup.CreateDefaults(NewFile);
+                instance.PageSetup.LoadDefaults(NewFile);
             }
 
             if (instance.Customisation == null)
@@ -279,7 +279,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.Customisation.CreateDefaults(NewFile);
+                instance.Customisation.LoadDefaults(NewFile);
             }
 
             if (instance.Automation == null)
@@ -288,7 +288,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.Automation.CreateDefaults(NewFile);
+                instance.Automation.LoadDefaults(NewFile);
             }
 
             if (instance.ExportImport == null)
@@ -297,7 +297,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                instance.ExportImport.CreateDefaults(NewFile);
+                instance.ExportImport.LoadDefaults(NewFile);
             }
 
             // Empty lists rather than null, so code that enumerates them, such as the loop over

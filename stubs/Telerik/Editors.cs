@@ -44,7 +44,7 @@ namespace Telerik.WinControls.UI
 
     public class RadLabel : Label, ISupportInitialize
     {
-        public RadLabel() { LabelElement = new RadLabelElement(); LabelElement.PropertyChanged += (s, e) => { if (LabelElement.Font != null) Font = LabelElement.Font; }; }
+        public RadLabel() { LabelElement = new RadLabelElement(this); }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public RadLabelElement LabelElement { get; }
         public ContentAlignment TextAlignment { get => TextAlign; set => TextAlign = value; }
@@ -65,11 +65,11 @@ namespace Telerik.WinControls.UI
         public bool IsChecked { get => Checked; set => Checked = value; }
         public ToggleState ToggleState { get => (ToggleState)(int)CheckState; set => CheckState = (CheckState)(int)value; }
         public event StateChangedEventHandler ToggleStateChanged;
-        protected override void OnCheckStateChanged(EventArgs e)
-        {
-            base.OnCheckStateChanged(e);
-            ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
-        }
+        ToggleState told;
+        void Notify() { if (ToggleState == told) return; told = ToggleState; ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(told)); }
+        // Mono's Checked setter calls only OnCheckedChanged, .NET's calls both: each change is told once.
+        protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); Notify(); }
+        protected override void OnCheckStateChanged(EventArgs e) { base.OnCheckStateChanged(e); Notify(); }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -102,7 +102,7 @@ namespace Telerik.WinControls.UI
 
     public class RadTextBox : TextBox, ISupportInitialize
     {
-        public RadTextBox() { RootElement.Children.Add(new RadTextBoxElement()); }
+        public RadTextBox() { RootElement.Children.Add(new RadTextBoxElement(this)); }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
         public string NullText { get; set; }
@@ -122,7 +122,7 @@ namespace Telerik.WinControls.UI
 
     public class RadSpinEditor : NumericUpDown
     {
-        public RadSpinEditor() { RootElement.Children.Add(new RadSpinEditorElement()); }
+        public RadSpinEditor() { RootElement.Children.Add(new RadSpinEditorElement(this)); }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
         public HorizontalAlignment TextAlignment { get => TextAlign; set => TextAlign = value; }
@@ -192,6 +192,8 @@ namespace Telerik.WinControls.UI
         public RadDropDownListElement DropDownListElement { get; }
         public event RadPopupClosingEventHandler PopupClosing;
         public event RadPopupClosedEventHandler PopupClosed;
+        public event EventHandler PopupOpened;
+        protected override void OnDropDown(EventArgs e) { base.OnDropDown(e); PopupOpened?.Invoke(this, e); }
         protected override void OnDropDownClosed(EventArgs e)
         {
             PopupClosing?.Invoke(this, new RadPopupClosingEventArgs(RadPopupCloseReason.Mouse));

@@ -11,6 +11,32 @@ namespace Telerik.WinControls.UI
 {
     public enum GridViewAutoSizeColumnsMode { None, Fill }
     public enum GridViewSelectionMode { FullRowSelect, CellSelect }
+    public enum BestFitColumnMode { None, AllCells, DisplayedCells, DisplayedDataCells, HeaderCells }
+    public enum ConditionTypes { None, Equal, NotEqual, StartsWith, EndsWith, Contains, Greater, GreaterOrEqual, Less, LessOrEqual, Between, NotBetween }
+
+    /// <summary>A formatting rule a column keeps.</summary>
+    public class BaseFormattingObject
+    {
+        public string Name { get; set; }
+        public bool ApplyToRow { get; set; }
+        public Color CellBackColor { get; set; }
+        public Color CellForeColor { get; set; }
+        public Color RowBackColor { get; set; }
+        public Color RowForeColor { get; set; }
+    }
+    public class ConditionalFormattingObject : BaseFormattingObject
+    {
+        public ConditionalFormattingObject(string name, ConditionTypes type, string tvalue1, string tvalue2, bool applyToRow)
+        { Name = name; ConditionType = type; TValue1 = tvalue1; TValue2 = tvalue2; ApplyToRow = applyToRow; }
+        public ConditionTypes ConditionType { get; set; }
+        public string TValue1 { get; set; }
+        public string TValue2 { get; set; }
+    }
+    public class ExpressionFormattingObject : BaseFormattingObject
+    {
+        public ExpressionFormattingObject(string name, string expression, bool applyToRow) { Name = name; Expression = expression; ApplyToRow = applyToRow; }
+        public string Expression { get; set; }
+    }
 
     public class GridViewColumn : DataGridViewTextBoxColumn
     {
@@ -18,6 +44,17 @@ namespace Telerik.WinControls.UI
         public GridViewColumn(string fieldName) { Name = fieldName; DataPropertyName = fieldName; HeaderText = fieldName; }
         public bool IsVisible { get => Visible; set => Visible = value; }
         public string FieldName { get => DataPropertyName; set => DataPropertyName = value; }
+        public new BestFitColumnMode AutoSizeMode
+        {
+            get => mode;
+            set
+            {
+                mode = value;
+                base.AutoSizeMode = value == BestFitColumnMode.AllCells ? DataGridViewAutoSizeColumnMode.AllCells : value == BestFitColumnMode.DisplayedCells ? DataGridViewAutoSizeColumnMode.DisplayedCells
+                    : value == BestFitColumnMode.DisplayedDataCells ? DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader : value == BestFitColumnMode.HeaderCells ? DataGridViewAutoSizeColumnMode.ColumnHeader : DataGridViewAutoSizeColumnMode.NotSet;
+            }
+        }
+        BestFitColumnMode mode;
     }
     public class GridViewDataColumn : GridViewColumn
     {
@@ -26,6 +63,9 @@ namespace Telerik.WinControls.UI
         public string FormatString { get; set; }
         public bool WrapText { get => DefaultCellStyle.WrapMode == DataGridViewTriState.True; set => DefaultCellStyle.WrapMode = value ? DataGridViewTriState.True : DataGridViewTriState.False; }
         public bool IsPinned { get => Frozen; set => Frozen = value; }
+        public int MinWidth { get => MinimumWidth; set => MinimumWidth = Math.Max(2, value); }
+        public ContentAlignment TextAlignment { get => (ContentAlignment)DefaultCellStyle.Alignment; set => DefaultCellStyle.Alignment = (DataGridViewContentAlignment)value; }
+        public List<BaseFormattingObject> ConditionalFormattingObjectList { get; } = new List<BaseFormattingObject>();
         public bool DisableHTMLRendering { get; set; }
     }
     public class GridViewTextBoxColumn : GridViewDataColumn
@@ -101,6 +141,7 @@ namespace Telerik.WinControls.UI
         public GridViewTemplate ViewTemplate => (DataGridView as RadGridView)?.MasterTemplate;
         public GridViewRowCollection ChildRows => childRows ?? (childRows = new GridViewRowCollection(new DataGridView()));
         public bool IsSelected { get => Selected; set => Selected = value; }
+        public bool IsExpanded { get; set; }
         public IEnumerable<GridViewCellInfo> VisibleCells { get { foreach (DataGridViewCell c in base.Cells) if (c.Visible) yield return new GridViewCellInfo(c); } }
     }
     public class GridViewDataRowInfo : GridViewRowInfo { }
@@ -146,7 +187,28 @@ namespace Telerik.WinControls.UI
 
     public class ViewDefinition { }
     public class TableViewDefinition : ViewDefinition { }
-    public class HtmlViewDefinition : ViewDefinition { }
+    public class CellDefinition
+    {
+        public CellDefinition(string uniqueName, int width, int colSpan, int rowSpan) { UniqueName = uniqueName; Width = width; ColSpan = colSpan; RowSpan = rowSpan; }
+        public string UniqueName { get; set; }
+        public int Width { get; set; }
+        public int ColSpan { get; set; }
+        public int RowSpan { get; set; }
+    }
+    public class RowDefinition
+    {
+        public int Height { get; set; }
+        public List<CellDefinition> Cells { get; } = new List<CellDefinition>();
+    }
+    public class RowTemplate
+    {
+        public List<RowDefinition> Rows { get; } = new List<RowDefinition>();
+    }
+    /// <summary>Keeps its row and cell layout; the stand-in grid shows rows as a table.</summary>
+    public class HtmlViewDefinition : ViewDefinition
+    {
+        public RowTemplate RowTemplate { get; } = new RowTemplate();
+    }
 
     public class GridViewRelation
     {
@@ -219,6 +281,7 @@ namespace Telerik.WinControls.UI
         ScrollState Get(ScrollBars bar) => (grid.ScrollBars & bar) != 0 ? ScrollState.AutoHide : ScrollState.AlwaysHide;
         void Set(ScrollBars bar, ScrollState s) => grid.ScrollBars = s == ScrollState.AlwaysHide ? grid.ScrollBars & ~bar : grid.ScrollBars | bar;
         public GridViewListSource ListSource => new GridViewListSource();
+        public void Reset() { grid.DataSource = null; grid.Rows.Clear(); grid.Columns.Clear(); Templates.Clear(); }
         public void BeginInit() { }
         public void EndInit() { }
         public void Dispose() { }
@@ -373,6 +436,9 @@ namespace Telerik.WinControls.UI
         public bool EnableKineticScrolling { get; set; }
         public bool AutoScroll { get; set; }
         public void BestFitColumns() => AutoResizeColumns();
+        public List<GridViewRelation> Relations { get; } = new List<GridViewRelation>();
+        sealed class Deferral : IDisposable { readonly Control c; internal Deferral(Control c) { this.c = c; c.SuspendLayout(); } public void Dispose() { c.ResumeLayout(); c.Invalidate(); } }
+        public IDisposable DeferRefresh() => new Deferral(this);
         public new GridViewColumnCollection Columns => MasterTemplate.Columns;
         public new GridViewRowCollection Rows => MasterTemplate.Rows;
         public new GridViewRowInfo CurrentRow { get => base.CurrentRow as GridViewRowInfo; set { if (value != null && value.Cells.Count > 0) CurrentCell = base.Rows[value.Index].Cells[0]; } }
@@ -484,7 +550,7 @@ namespace Telerik.WinControls.UI
             base.OnDataSourceChanged(e);
             base.AutoGenerateColumns = auto;
         }
-        public new void BeginInit() => ((ISupportInitialize)this).BeginInit();
-        public new void EndInit() => ((ISupportInitialize)this).EndInit();
+        public void BeginInit() => ((ISupportInitialize)this).BeginInit();
+        public void EndInit() => ((ISupportInitialize)this).EndInit();
     }
 }

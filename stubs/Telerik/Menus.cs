@@ -134,11 +134,11 @@ namespace Telerik.WinControls.UI
         public string ThemeName { get; set; }
         public ToggleState ToggleState { get => (ToggleState)(int)CheckState; set => CheckState = (CheckState)(int)value; }
         public event StateChangedEventHandler ToggleStateChanged;
-        protected override void OnCheckStateChanged(EventArgs e)
-        {
-            base.OnCheckStateChanged(e);
-            ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
-        }
+        ToggleState told;
+        void Notify() { if (ToggleState == told) return; told = ToggleState; ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(told)); }
+        // Mono's Checked setter calls only OnCheckedChanged, .NET's calls both: each change is told once.
+        protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); Notify(); }
+        protected override void OnCheckStateChanged(EventArgs e) { base.OnCheckStateChanged(e); Notify(); }
         public void BeginInit() { }
         public void EndInit() { }
     }

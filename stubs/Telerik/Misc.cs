@@ -15,11 +15,7 @@ namespace Telerik.WinControls
         public string Name { get; }
     }
 
-    public class ToolTipTextNeededEventArgs : EventArgs
-    {
-        public string ToolTipText { get; set; }
-    }
-    public delegate void ToolTipTextNeededEventHandler(object sender, ToolTipTextNeededEventArgs e);
+    public delegate void ToolTipTextNeededEventHandler(object sender, UI.ToolTipTextNeededEventArgs e);
 
     public class RadThemeManager : Component { }
 
@@ -52,6 +48,11 @@ namespace Telerik.WinControls.Primitives
 
 namespace Telerik.WinControls.UI
 {
+    public class ToolTipTextNeededEventArgs : EventArgs
+    {
+        public string ToolTipText { get; set; }
+    }
+
     public enum RadDirection { Left, Right, Up, Down }
     public enum CollapsiblePanelAnimationType { Reveal, Slide, SlideLeftRight, SlideRightLeft }
     public enum StripViewButtons { None, Scroll, Close, All }
@@ -64,22 +65,37 @@ namespace Telerik.WinControls.UI
         public Font Font { get; set; }
     }
 
+    /// <summary>The text box part of an editor; its settings go to the owner control.</summary>
     public class RadTextBoxItem : RadElement
     {
+        readonly Control owner;
+        internal RadTextBoxItem(Control owner) { this.owner = owner; }
         public bool AutoToolTip { get; set; }
         public string ToolTipText { get; set; }
-        public HorizontalAlignment TextAlignment { get; set; }
+        public Font Font { get => owner.Font; set => owner.Font = value; }
+        public bool Multiline { get => (owner as TextBox)?.Multiline ?? false; set { if (owner is TextBox t) t.Multiline = value; } }
+        public HorizontalAlignment TextAlignment
+        {
+            get => owner is TextBox t ? t.TextAlign : owner is UpDownBase u ? u.TextAlign : HorizontalAlignment.Left;
+            set { if (owner is TextBox t) t.TextAlign = value; else if (owner is UpDownBase u) u.TextAlign = value; }
+        }
     }
     public class RadTextBoxElement : RadElement
     {
-        public RadTextBoxItem TextBoxItem { get; } = new RadTextBoxItem();
+        internal RadTextBoxElement(Control owner) { TextBoxItem = new RadTextBoxItem(owner); Children.Add(TextBoxItem); }
+        public RadTextBoxItem TextBoxItem { get; }
     }
     public class RadSpinEditorElement : RadElement
     {
-        public RadSpinEditorElement() { Children.Add(new FillPrimitive()); }
-        public RadTextBoxItem TextBoxItem { get; } = new RadTextBoxItem();
+        internal RadSpinEditorElement(Control owner) { TextBoxItem = new RadTextBoxItem(owner); Children.Add(new FillPrimitive()); }
+        public RadTextBoxItem TextBoxItem { get; }
     }
-    public class RadLabelElement : LightVisualElement { }
+    public class RadLabelElement : LightVisualElement
+    {
+        readonly Control owner;
+        internal RadLabelElement(Control owner) { this.owner = owner; }
+        public new Font Font { get => owner.Font; set => owner.Font = value; }
+    }
     public class RadRadioButtonElement : RadElement
     {
         public bool IsChecked { get; set; }
@@ -194,6 +210,23 @@ namespace Telerik.WinControls.UI
     }
 
     public class RadQuickAccessToolBar : RadElement { }
+
+    public class RadListVisualItem : RadElement
+    {
+        public RadListDataItem Data { get; set; }
+    }
+    public class ComponentElementTree
+    {
+        public RadElement GetElementAtPoint(Point point) => null;
+    }
+    public class RadListElement : RadElement
+    {
+        public ComponentElementTree ElementTree { get; } = new ComponentElementTree();
+    }
+    public class DropDownPopupForm : Form
+    {
+        public RadListElement ListElement { get; } = new RadListElement();
+    }
     public class RadTabbedFormControlElement : RadElement
     {
         public RadTabbedFormControlElement() { Children.Add(new RadElement()); Children[0].Children.Add(new RadQuickAccessToolBar()); }
@@ -234,10 +267,7 @@ namespace Telerik.WinControls.UI.Localization
     }
 }
 
-namespace Telerik.WinControls.Themes
-{
-    public class TelerikMetroTheme : Component { }
-}
+namespace Telerik.WinControls.Themes { internal class Namespace { } }
 namespace Telerik.WinControls.Localization { internal class Namespace { } }
 namespace Telerik.WinControls.Layouts { internal class Namespace { } }
 namespace Telerik.WinControls.Export { internal class Namespace { } }
