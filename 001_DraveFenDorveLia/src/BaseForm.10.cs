@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using LTExportData;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
@@ -57,14 +56,14 @@ namespace DraveFen.DorveLia
                         // Ready check below sees the refreshed flags.
                         if (!doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Initialised))
                         {
-                            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.LT_GetDeviceStatus(doLTSDK.GetInterfaces().Interfaces[i].Handle, ref doLTSDK.GetInterfaces().Interfaces[i].Interface);
+                            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_GetDeviceStatus(doLTSDK.GetInterfaces().Interfaces[i].Handle, ref doLTSDK.GetInterfaces().Interfaces[i].Interface);
                         }
 
                         if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Ready))
                         {
                             if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Locked)) //Device locked
                             {
-                                DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.LT_UnLockDevice(doLTSDK.GetInterfaces().Interfaces[i].Handle);
+                                DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_UnLockDevice(doLTSDK.GetInterfaces().Interfaces[i].Handle);
                             }
 
                             #region Main code

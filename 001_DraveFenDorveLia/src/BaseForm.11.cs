@@ -8,6 +8,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.SDK.DraveFenIO.PublicStructures;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -94,17 +95,17 @@ namespace DraveFen.DorveLia
                         // Finds the open interface whose name matches the logger's COM port. If
                         // none matches, the handle stays null and the stored configuration is used
                         // unread.
-                        for (int i = 0; i < DraveFenIO.GetInstance().Interfaces.Count; i++)
+                        for (int i = 0; i < DraveFenIOService.GetInstance().Interfaces.Count; i++)
                         {
-                            if (loggers[selectedlogger].COMPort == DraveFenIO.GetInstance().Interfaces[i].Name)
+                            if (loggers[selectedlogger].COMPort == DraveFenIOService.GetInstance().Interfaces[i].Name)
                             {
-                                LoggerHandle = DraveFenIO.GetInstance().Interfaces[i].Handle;
+                                LoggerHandle = DraveFenIOService.GetInstance().Interfaces[i].Handle;
                                 break;
                             }
                         }
                         if (LoggerHandle != null)
                         {
-                            DraveFenIO.ReadMultiGradientConfiguration(LoggerHandle,ref loggers[selectedlogger].ProductInfo);
+                            DraveFenIOService.ReadMultiGradientConfiguration(LoggerHandle,ref loggers[selectedlogger].ProductInfo);
                         }
                         
                     }

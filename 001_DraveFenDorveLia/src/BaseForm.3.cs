@@ -62,13 +62,13 @@ namespace DraveFen.DorveLia
                 Cradle.Warning_Condition();
                 Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
             }
-            for (int i = 0; i < InternalConstants.Devices.Interfaces.Count; i++)
+            for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
-                if (Cradle.USBSerial == InternalConstants.Devices.Interfaces[i].SerialNumber)
+                if (Cradle.USBSerial == InterfaceController.Instance.Interfaces[i].SerialNumber)
                 {
                     // Every interface with a matching serial is updated, and each match adds 5 to
                     // refreshcount.
-                    LTLEDS.LEDsOnOff(InternalConstants.Devices.Interfaces[i].Handle, Cradle.Active ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
+                    LTLEDS.LEDsOnOff(InterfaceController.Instance.Interfaces[i].Handle, Cradle.Active ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
                     refreshcount += 5;
                 }
             }
@@ -86,11 +86,11 @@ namespace DraveFen.DorveLia
                 Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
                 Cradle.Label = InternalConstants.ResM.GetString("NAP") + " " + InternalConstants.ProductName;
             }
-            for (int i = 0; i < InternalConstants.Devices.Interfaces.Count; i++)
+            for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
-                if (Cradle.USBSerial == InternalConstants.Devices.Interfaces[i].SerialNumber)
+                if (Cradle.USBSerial == InterfaceController.Instance.Interfaces[i].SerialNumber)
                 {
-                    LTLEDS.LEDsOnOff(InternalConstants.Devices.Interfaces[i].Handle, LED_MODE.CONLED_IDLE);
+                    LTLEDS.LEDsOnOff(InterfaceController.Instance.Interfaces[i].Handle, LED_MODE.CONLED_IDLE);
                     refreshcount += 5;
                 }
             }

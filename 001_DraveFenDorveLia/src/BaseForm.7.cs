@@ -17,7 +17,6 @@ using MimeKit;
 using System.Net.Mail;
 using MimeKit.Text;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Shared;
 using Singletons;
 
 namespace DraveFen.DorveLia

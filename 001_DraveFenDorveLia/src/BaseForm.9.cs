@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using DraveFen.CustomControls.Controls;
 using DraveFen.CustomControls;
 using DraveFen.SDK;
-using DraveFen.SDK.Common;
 using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia

@@ -4,14 +4,10 @@ using System.Windows.Forms;
 using DraveFen;
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.DorveLia.Info;
-using DraveFen.DorveLia.Config;
 using DraveFen.DorveLia.Errors;
-using DraveFen.DorveLia.Classes.Utils; 
 
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using DraveFen.USB_Product_Update.Appsutility;
 namespace DraveFen.DorveLia
 {
   public partial class BaseForm : RadForm

@@ -1,4 +1,3 @@
-using DraveFen.AlarmsDll;
 using DraveFen.CustomControls;
 using System;
 using System.Collections.Generic;
@@ -6,13 +5,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using System.Resources;
-using DraveFen.USBUpdate;
 using static System.Net.Mime.MediaTypeNames;
 using System.Security.Cryptography.X509Certificates;
 using DraveFen.SDK;
 using System.Net.NetworkInformation;
 using System.Security.Policy;
 using RenreTor;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {

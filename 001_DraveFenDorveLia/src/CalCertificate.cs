@@ -1,6 +1,6 @@
 namespace DraveFen.DorveLia
 {
-    using LTCustomControls;
+    using DraveFen.CustomControls;
     using System;
     using System.ComponentModel;
     using System.Threading;
@@ -18,6 +18,8 @@ namespace DraveFen.DorveLia
         private RadButton ButtonClose;
         private RadTabbedFormControl radTabbedFormControl1;
         private RadTabbedFormControlTab radTabbedFormControlTab1;
+        internal Document DocView;
+        internal string CalCertText { get => Text; set => Text = value; }
 
         public CalCertificate()
         {

@@ -96,7 +96,7 @@ namespace DraveFen.DorveLia
             // CertificateDate is passed by ref and may be adjusted while the format string is
             // built. For the logger branch it is never assigned here, so it keeps whatever value
             // it already holds.
-            string dateFormat = Converters.AppDateFormatBuilder(ref CertificateDate, App.Instance().ChartOptions, culture);
+            string dateFormat = Converters.AppDateFormatBuilder(ref CertificateDate, App.Config.ChartOptions, culture);
 
             CalCertTitle.Value = InternalConstants.ResM.GetString("45092");
             CertNumberText.Value = (String.Format(InternalConstants.ResM.GetString("45121"), LoggerModel, "346", SerialNumber));

@@ -10,16 +10,6 @@ using Telerik.WinControls;
 
 using Telerik.Reporting.Processing;
 
-using DraveFenUSBLibrary;
-using DraveFenHID;
-using InterfaceFactory;
-using DraveFenRecordData;
-using LTDataTables;
-using LTEventArg;
-using LTVerUpdate30;
-using LTPlotArea;
-using LTDL30;
-using LTv2;
 
 
 namespace DraveFen.DorveLia

@@ -4,10 +4,8 @@ using System.Windows.Forms;
 
 using Telerik.WinControls.UI;
 
-using LTComms;
 using DraveFen.SDK;
-using DraveFen.Devices;
-using DraveFen.Data;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {

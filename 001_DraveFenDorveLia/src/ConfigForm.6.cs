@@ -6,16 +6,12 @@ using System.Windows.Forms;
 using DraveFen.SDK;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
-    public class ConfigForm : BaseForm
+    public partial class ConfigForm : BaseForm
     {
-        private RadGridView ConfigWizardStepsGrid;
-        private RadScrollablePanel InterfaceScrollPanel;
-        internal RadScrollablePanel MainScrollPanel;
-        private RadButton ConfigureAgainButton;
-        private RadButton RecoverButton;
 
         /// <summary>
         /// This returns false when the selection is negative or past the end of the list, so only a
@@ -102,14 +98,14 @@ namespace DraveFen.DorveLia
                 if ((loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.RAPID_USB) ||
                         (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.RAPID_UHF))
                 {
-                    result = DraveFenIO.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                    result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                 }
 
                 if (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.LOG32)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIO.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
 
@@ -117,14 +113,14 @@ namespace DraveFen.DorveLia
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIO.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
                 if (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.LOG200)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIO.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
                 if (result == DraveFenIO.ERROR_CODES.SUCCESS)
@@ -133,7 +129,7 @@ namespace DraveFen.DorveLia
                     {
                         return;
                     }
-                    result = DraveFenIO.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
+                    result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
                     if ((this.loggers == null) || (this.loggers.Count == 0))
                     {
                         return;
@@ -146,7 +142,7 @@ namespace DraveFen.DorveLia
                     // NOT_SUPPORTED or BOOTMODE_AT_STARTUP, and the retry's result is final.
                     if ((result != DraveFenIO.ERROR_CODES.SUCCESS) && (result != DraveFenIO.ERROR_CODES.NOT_SUPPORTED) && (result != DraveFenIO.ERROR_CODES.BOOTMODE_AT_STARTUP))
                     {//Try once more
-                        result = DraveFenIO.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
+                        result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
                     }
                 }
 
@@ -184,15 +180,15 @@ namespace DraveFen.DorveLia
                 }
                 if (result == DraveFenIO.ERROR_CODES.SUCCESS)
                 {
-                    result = DraveFenIO.ConnectLogger(Interfaces[ifcindex].Handle);
-                    DraveFenIO.StopLogger(loggers[control.logger].ProductInfo, false, "");
+                    result = DraveFenIOService.ConnectLogger(Interfaces[ifcindex].Handle);
+                    DraveFenIOService.StopLogger(loggers[control.logger].ProductInfo, false, "");
                 }
                 else
                 {
                     ledmode = DraveFenIO.LED_MODE.DISABLED;
                 }
 
-                DraveFenIO.ERROR_CODES end = DraveFenIO.FinishedConfiguration(ifcindex, ledmode, true);
+                DraveFenIO.ERROR_CODES end = DraveFenIOService.FinishedConfiguration(ifcindex, ledmode, true);
             }
         }
 

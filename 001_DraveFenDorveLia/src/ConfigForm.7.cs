@@ -12,7 +12,6 @@ using System.Web;
 using System.Runtime.CompilerServices;
 using System.Data.SqlClient;
 using System.Data.Common;
-using DraveFen.DorveLia.Singletons;
 
 namespace DraveFen.DorveLia
 {

@@ -5,9 +5,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.Primitives;
 using Telerik.WinControls.Themes;
 using Telerik.WinControls;
-using DraveFen.DorveLia.Documents;
 using DraveFen.SDK.DraveFenIO;
-using ProductUpdateIO;
 using System.Security.Policy;
 
 namespace DraveFen.DorveLia
@@ -16,8 +14,6 @@ namespace DraveFen.DorveLia
     {
         private System.ComponentModel.IContainer components = null;
 
-        internal RadScrollablePanel MainScrollPanel;
-        private RadCheckBox PreserveDescriptionCheck;
 
         private void PreserveDescriptionCheck_ToggleStateChanged(object sender, StateChangedEventArgs args)
         {

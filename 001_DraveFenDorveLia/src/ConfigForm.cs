@@ -15,7 +15,6 @@ namespace DraveFen.DorveLia
 {
     public partial class ConfigForm : BaseForm
     {
-        private System.ComponentModel.IContainer components;
         private Telerik.WinControls.UI.RadGridView ConfigWizardStepsGrid;
         private Telerik.WinControls.UI.RadScrollablePanel InterfaceScrollPanel;
         internal Telerik.WinControls.UI.RadScrollablePanel MainScrollPanel;

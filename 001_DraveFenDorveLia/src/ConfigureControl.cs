@@ -6,7 +6,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Color = System.Drawing.Color;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.DorveLia.Singletons;
 
 
 namespace DraveFen.DorveLia

@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             InitializeComponent();
             LoggerChartView.ChartAreas[InternalConstants.MainArea].CursorX.LineColor = InternalConstants.SelectionColor;
             LoggerChartView.ChartAreas[InternalConstants.MainArea].CursorY.LineColor = InternalConstants.SelectionColor;
-            DocumentScale = MainForm.ScaleValue;
+            DocumentScale = (SENSOR_SCALE)MainForm.ScaleValue;
             ProductInfo = new ProductInfo();
             Readings = new DataTable();
             lastpresetreading = 0;
@@ -138,15 +138,15 @@ namespace DraveFen.DorveLia
             }
             if ((object)DocumentView.SelectedPage == (object)DocumentData)
             {
-                this.DataGridtoClipboard(LoggerDataGrid);
+                this.CopyAllToClipboard(LoggerDataGrid);
             }
             if ((object)DocumentView.SelectedPage == (object)DocumentDay)
             {
-                this.DataGridtoClipboard(LoggerDaysGrid);
+                this.CopyAllToClipboard(LoggerDaysGrid);
             }
             if ((object)DocumentView.SelectedPage == (object)DocumentSummary)
             {
-                this.SummarytoClipboard(LoggerStatisticsGrid);
+                this.CopyAllRows(LoggerStatisticsGrid);
             }
             if ((object)DocumentView.SelectedPage == (object)DocumentDayChart)
             {

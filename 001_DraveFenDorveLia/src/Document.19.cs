@@ -26,11 +26,11 @@ namespace DraveFen.DorveLia
                 DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.Files.LTFFilesHandler.LoadFileContents(out xmldoc, DocumentName);
                 // ERROR_FILE_OPEN_FOR_READING is accepted like success, so a file that is already
                 // open elsewhere still loads.
-                if(result != SDK.DraveFenIO.ERROR_CODES.ERROR_NONE && result != SDK.DraveFenIO.ERROR_CODES.ERROR_FILE_OPEN_FOR_READING)
+                if(result != SDK.DraveFenIO.ERROR_CODES.SUCCESS && result != SDK.DraveFenIO.ERROR_CODES.FILE_OPEN)
                 {
                     // A parse error does not stop the load. It only sets mimiconly, which skips
                     // the closing dialog below; every other error is reported and ends the load.
-                    if(result == SDK.DraveFenIO.ERROR_CODES.ERROR_XML_PARSE)
+                    if(result == SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_INVALID_FILE_FORMAT)
                     {
                         mimiconly = true;
                     }
@@ -226,7 +226,7 @@ namespace DraveFen.DorveLia
                 }
             }
             // Data written by a newer application still counts as valid.
-            if(LTHandle.ErrorCode == SDK.DraveFenIO.ERROR_CODES.ERROR_NONE || LTHandle.ErrorCode == SDK.DraveFenIO.ERROR_CODES.ERROR_PLATFORM_DATA_FROM_NEWER_APPLICATION)
+            if(LTHandle.ErrorCode == SDK.DraveFenIO.ERROR_CODES.SUCCESS || LTHandle.ErrorCode == SDK.DraveFenIO.ERROR_CODES.UNSUPPORTED_FILE_NEWER)
             {
                 IsValid = HasData = true;
             }

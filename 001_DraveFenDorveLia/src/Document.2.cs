@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
             {
                 // IO3 documents start from a fresh deep copy of the saved chart options, so
                 // changes made in another document do not carry over.
-                GraphOptions = Settings.Default.ChartOptions.DeepClone<ChartOptions>();
+                GraphOptions = Functions.DeepClone<ChartOptions>(Settings.Default.ChartOptions);
             }
 
             // The cultures are set before the views are built, so everything they parse or format
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
             //Load Inspection Summary
             this.CreateInspectionSummary();
             this.CreateDayViewGrid(false);
-            this.InitializeChart(LoggerChartView, GraphOptions.ChartType, HasHumidity);
+            this.InitialiseChart();
 
             // Each document gets its own zoom history, which starts empty.
             zoomstack = new Stack<PanZoomObject>();

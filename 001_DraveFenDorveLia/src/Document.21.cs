@@ -37,14 +37,14 @@ namespace DraveFen.DorveLia
             if (DocumentView.SelectedPage == DocumentData)
             {
                 // Hide the chart grid lines
-                UpdateDataGridControl(this, Settings.Settings.Default.DataChartGrids, Settings.Settings.Default.ChartGrids);
+                UpdateDataGridControl(this, Properties.Settings.Default.DataChartGrids, Properties.Settings.Default.ChartGrids);
                 
                 // On the data page, both chart controls follow the user settings directly.
-                ChartRangeSelect.Visible = Settings.Settings.Default.DataChartDropdown;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.Data;
+                SelectedTab = SELECTEDTAB.DATA;
             }
 
             //Detemine whether the tab has changed from the Summary view to the Chart View
@@ -52,14 +52,14 @@ namespace DraveFen.DorveLia
             {
 
                 // Ensures that the chart has the correct dashed/solid styles set
-                if (LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
                 // The grid style is written only when it differs, so an unchanged setting causes
                 // no redundant property change.
-                if (LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
-                if (LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
 
                 // The chart takes the panel's position and back colour so it sits over the panel
                 // seamlessly.
@@ -73,21 +73,21 @@ namespace DraveFen.DorveLia
                 LoggerChartView.MouseLeave += new EventHandler(ChartControl_MouseLeave);
 
                 // Only offer the chart range dropdown where the logger supports it
-                ChartRangeSelect.Visible = (ProductInfo.ProductFamily <= (uint)ReaderProductType.UW99) ? Settings.Settings.Default.DataChartDropdown : ProductInfo.ProductSubType > (uint)ReaderProductType.UW270;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = (ProductInfo.ProductFamily <= (uint)ReaderProductType.UW99) ? Properties.Settings.Default.DataChartDropdown : ProductInfo.ProductSubType > (uint)ReaderProductType.UW270;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.Chart;
+                SelectedTab = SELECTEDTAB.CHART;
             }
             else
             {
                 // Ensure we are not currently adding an annotation if we have selected a tab other then the chart
-                if (LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
-                if (LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
-                if (LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Settings.Settings.Default.ChartGrids)
-                    LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Settings.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas[0].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas[0].AxisY.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
+                if (LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle != (ChartDashStyle)Properties.Settings.Default.ChartGrids)
+                    LoggerChartView.ChartAreas["Light"].AxisX.MajorGrid.LineDashStyle = (ChartDashStyle)Properties.Settings.Default.ChartGrids;
 
                 // A handler created from the same method and target compares equal, so this
                 // removes the one added on the chart page. Removing a handler that was never added
@@ -111,11 +111,11 @@ namespace DraveFen.DorveLia
                 UpdateSummaryAndOptions(this);
 
                 // Hide tho show chart range dropdown button
-                ChartRangeSelect.Visible = Settings.Settings.Default.DataChartDropdown;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.Summary;
+                SelectedTab = SELECTEDTAB.SUMMARY;
             }
 
             if (DocumentView.SelectedPage == DocumentDay)
@@ -124,31 +124,31 @@ namespace DraveFen.DorveLia
                 UpdateDayStatistics(this);
 
                 // Show the text range chart dropdown button
-                ChartRangeSelect.Visible = Settings.Settings.Default.DataChartDropdown;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.DayStats;
+                SelectedTab = SELECTEDTAB.DAYSUMMARY;
             }
 
             // Detemine whether the tab has changed from the Summary view to the Report View
             if (DocumentView.SelectedPage == DocumentReport)
             {
                 //code to decide what report we should show
-                GetLoggerReport(this, ref this.LoggerReportView, Settings.Settings.Default.ReportDisplayAlarmsAndEvents, Settings.Settings.Default.ReportMinMaxDisplay, Settings.Settings.Default.ReportKey, libReportDownload);
+                GetLoggerReport(this, ref this.LoggerReportView, Properties.Settings.Default.ReportDisplayAlarmsAndEvents, Properties.Settings.Default.ReportMinMaxDisplay, Properties.Settings.Default.ReportKey, libReportDownload);
 
                 // Hide tho show chart range dropdown button
-                ChartRangeSelect.Visible = Settings.Settings.Default.DataChartDropdown;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.Report;
+                SelectedTab = SELECTEDTAB.REPORT;
 
                 // An NTC 2000 needs the report generated a second time
                 if (ProductInfo.ProductType == (int)ReaderProductType.NTC2000)
                 {
                     // SelectedTab is already Report when the report is generated the second time.
-                    GetLoggerReport(this,ref this.LoggerReportView, Settings.Settings.Default.ReportDisplayAlarmsAndEvents, Settings.Settings.Default.ReportMinMaxDisplay, Settings.Settings.Default.ReportKey, libReportDownload);
+                    GetLoggerReport(this,ref this.LoggerReportView, Properties.Settings.Default.ReportDisplayAlarmsAndEvents, Properties.Settings.Default.ReportMinMaxDisplay, Properties.Settings.Default.ReportKey, libReportDownload);
                 }
             }
 
@@ -159,15 +159,15 @@ namespace DraveFen.DorveLia
                 LoadDayChart(this);
 
                 // Show the day report dropdown button
-                ChartRangeSelect.Visible = Settings.Settings.Default.DataChartDropdown;
-                ChartControlsToggle.Visible = Settings.Settings.Default.DataChartShowButton;
+                ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
+                ChartControlsToggle.Visible = Properties.Settings.Default.DataChartShowButton;
 
                 // Update the selected tab
-                SelectedTab = SELECTEDTAB.DayChart;
+                SelectedTab = SELECTEDTAB.DAYCHART;
             }
 
             // Let the main window know which tab is now selected
-            ((MainForm)Application.OpenForms[0]).UpdateSelectedTab(SelectedTab, (SelectedTab == SELECTEDTAB.DayReport) ? DayRealTime : RealTime);
+            ((MainForm)Application.OpenForms[0]).UpdateSelectedTab(SelectedTab, (SelectedTab == SELECTEDTAB.DAYSUMMARY) ? DayRealTime : RealTime);
         }
 
         /// <summary>

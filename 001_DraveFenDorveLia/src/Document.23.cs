@@ -245,11 +245,11 @@ namespace DraveFen.DorveLia
             {
                 PreviewGridView(ref LoggerDataGrid);
             }
-            if (SelectedTab == SELECTEDTAB.STATS)
+            if (SelectedTab == SELECTEDTAB.SUMMARY)
             {
                 PreviewGridView(ref LoggerStatisticsGrid);
             }
-            if (SelectedTab == SELECTEDTAB.DAYS)
+            if (SelectedTab == SELECTEDTAB.DAYSUMMARY)
             {
                 PreviewGridView(ref LoggerDaysGrid);
             }
@@ -348,12 +348,12 @@ namespace DraveFen.DorveLia
                             DocumentView.SelectedPage = DocumentReport;
                         }
                         else
-                            if (selected == SELECTEDTAB.STATS)
+                            if (selected == SELECTEDTAB.SUMMARY)
                             {
                                 DocumentView.SelectedPage = DocumentSummary;
                             }
                             else
-                                if (selected == SELECTEDTAB.DAYS)
+                                if (selected == SELECTEDTAB.DAYSUMMARY)
                                 {
                                     DocumentView.SelectedPage = DocumentDay;
                                 }

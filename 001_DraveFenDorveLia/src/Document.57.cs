@@ -15,7 +15,7 @@ namespace DraveFen.DorveLia
         private void AddMenuItems()
         {
             //Right Click menu to chart
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AnalyzerForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Document));
 
             ToolStripMenuItem chartCopy = new ToolStripMenuItem(InternalConstants.ResM.GetString("chartCopy"), null, new EventHandler(ChartCopy));
             // The Name is the key for looking the item up later through the collection's string
@@ -114,7 +114,7 @@ namespace DraveFen.DorveLia
             // so every item from here on sits three positions later in that case. For example, the
             // separator added next is at index 8 without the group and at 11 with it. Find these
             // items by Name, not by index.
-            if (ShowDeleteDownloadMark(true))
+            if (HasMarks(true))
             {
                 LoggerChartView.ContextMenuStrip.Items.Add("-");
                 LoggerChartView.ContextMenuStrip.Items.Add(chartZoomMarksMenuItem);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Drawing.Printing;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;

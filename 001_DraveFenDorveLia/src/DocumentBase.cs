@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen.SDK.DraveFenIO;
@@ -39,6 +40,28 @@ namespace DraveFen.DorveLia
 
         internal bool HasDocuments => HasData;
 
+        /// <summary>Lets the user write the receiver notes that the report prints under its tables.</summary>
+        protected void OpenNotesAnnotation(DocumentBase Document)
+        {
+            using (Form notes = new Form { Text = InternalConstants.ResM.GetString("ReportNotes"), StartPosition = FormStartPosition.CenterParent, Size = new System.Drawing.Size(420, 300), MinimizeBox = false, MaximizeBox = false })
+            {
+                TextBox text = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = Document.ReceiverNotes };
+                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+                Button cancel = new Button { Text = InternalConstants.ResM.GetString("Cancel"), DialogResult = DialogResult.Cancel };
+                Button ok = new Button { Text = InternalConstants.ResM.GetString("OK"), DialogResult = DialogResult.OK };
+                buttons.Controls.AddRange(new Control[] { cancel, ok });
+                notes.Controls.Add(text);
+                notes.Controls.Add(buttons);
+                notes.AcceptButton = ok;
+                notes.CancelButton = cancel;
+                if (notes.ShowDialog(this) == DialogResult.OK && text.Text != Document.ReceiverNotes)
+                {
+                    Document.ReceiverNotes = text.Text;
+                    Document.Modified = true;
+                }
+            }
+        }
+
         /// <summary>Writes the document's report as a PDF file.</summary>
         internal virtual bool GeneratePDF(string FileName) => false;
         internal bool ExportToPdf(string FileName) => GeneratePDF(FileName);
@@ -58,5 +81,56 @@ namespace DraveFen.DorveLia
         protected virtual void SelectAll(object Sender, EventArgs e) { }
         protected virtual void SelectAnnotation(object Sender, EventArgs e) { }
         protected virtual void DisplayError(ERROR_CODES Error, string Text) { }
+    }
+
+    /// <summary>A chart view saved on a document's zoom stack: the X range and both Y ranges.</summary>
+    public class PanZoomObject
+    {
+        internal double Xstart, Xend, YPrimaryStart, YPrimaryEnd, YSecondaryStart, YSecondaryEnd;
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    public partial class Document
+    {
+        // State the Document partials share and the first commit does not declare.
+        internal SENSOR_SCALE DocumentScale = SENSOR_SCALE.CELSIUS;
+        private SENSOR_SCALE savedscale = SENSOR_SCALE.CELSIUS;
+        private string readingsscale = "";
+        private string humidtyscale = "";
+        private System.Xml.XmlDocument xmlreport;
+        private System.Xml.XmlDocument xmlchartzoom;
+        private System.Xml.XmlDocument xmlannotations;
+        private string clipboard;
+        private double lastzoomx, lastzoomy;
+        private bool labelchange, zoomout, manualscale, resetchart, zoomedload, firstchart = true, markzoom, rangeselectactive, closing, clockdisplay = true;
+
+        /// <summary>A report length given in thousandths of an inch.</summary>
+        private static Telerik.Reporting.Drawing.Unit GetUnitFrommils(int Mils) => Telerik.Reporting.Drawing.Unit.Inch(Mils / 1000.0);
+
+        /// <summary>The obfuscator's wrapper of a string constant.</summary>
+        private static string _C(string Text) => Text;
+    }
+
+    public partial class MultiDoc
+    {
+        // State the MultiDoc partials share and the first commit does not declare.
+        private bool hashumidity, hasShifted, dataGridFirstLoad = true, showchartlegend = true, firstload = true, reportneedsrefresh;
+        private string pdfLegend = "";
+        private string subtitle = "";
+        private int chartsizeadjust;
+        private System.Data.DataTable statstable = new System.Data.DataTable();
+        private Telerik.Reporting.Drawing.Unit previouswidth;
+        private List<OldAnnotation> oldannotations;
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    internal static class Styles
+    {
+        /// <summary>A report length given in centimetres.</summary>
+        internal static Telerik.Reporting.Drawing.Unit UnitFromCM(double Cm) => Telerik.Reporting.Drawing.Unit.Cm(Cm);
     }
 }

@@ -12,7 +12,7 @@ namespace DraveFen.DorveLia
             try
             {
                 // Download failures are written as a critical-error report rather than passed on.
-                Downloader D = new Downloader((LTINTERFACE)LTInterface);
+                Downloader D = new Downloader((AttachedInterface)LTInterface);
             }
             catch (Exception e)
             {

@@ -1,11 +1,9 @@
-using DraveFen.Utility;
 using System;
 using System.Timers;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Windows.Forms;
 using System.Drawing;
-using DraveFen.Utility.Updater;
 
 namespace DraveFen.DorveLia
 {
@@ -79,7 +77,7 @@ namespace DraveFen.DorveLia
         private void CloseActions()
         {
             downloading.Enabled = false;                    //Diasable timer
-            FormList.RemovePosition(position);              //Remove position that this form was occupying from the list
+            InterfaceController.Instance.RemovePosition(position);              //Remove position that this form was occupying from the list
             downloader.DownLoadComplete = true;       //Set DownLoadComplete in downloader class to true. This means dowloading is succesfully ended.
             DownLoadDialogProgressBar.Dispose();      //Dispose all resources. We are not going to use this form again.
         }

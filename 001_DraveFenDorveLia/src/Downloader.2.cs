@@ -11,6 +11,7 @@ using Telerik.WinControls.UI;
 
 using DraveFen.SDK;
 using static DraveFen.SDK.DraveFenIO;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -58,7 +59,7 @@ namespace DraveFen.DorveLia
 			downloadWorker.RunWorkerAsync();
 
 			//get the number of sensors
-			Result = DraveFenIO.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
+			Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 			
 			// One retry after a one-second pause covers a logger that did not answer the first
 			// query. A second failure falls through to the no-comms branch at the end.
@@ -67,7 +68,7 @@ namespace DraveFen.DorveLia
 				//get the new number of sensors as the settings might not be correct
 				System.Threading.Thread.Sleep(1000);
 				ActiveIfaceSerial += ActiveInterface.Interface;
-				Result = DraveFenIO.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
+				Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 			}
 
 			if(Result == ERROR_CODES.ERR_NONE)
@@ -119,10 +120,10 @@ namespace DraveFen.DorveLia
                         // calls here.
                         if (DownloadAction == DialogResult.No)
                         {
-                            if (DraveFenIO.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22)
+                            if (DraveFenIOService.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22)
                             {
-                                ERROR_CODES LedResult = DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-                                ERROR_CODES EndResult = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+                                ERROR_CODES LedResult = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                                ERROR_CODES EndResult = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                             }
                             ActiveInterface.Displayed = false;
                             ActiveInterface.Downloaded = false;
@@ -136,7 +137,7 @@ namespace DraveFen.DorveLia
 
                     // Re-read after the user decision, because the logger state may have changed
                     // while the dialog was open.
-                    Result = DraveFenIO.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
+                    Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 
                     // The extended retry applies only to single-sensor V20 and USB22 interfaces
                     // whose query failed with command-failed or no-comms.
@@ -159,7 +160,7 @@ namespace DraveFen.DorveLia
                                     System.Threading.Thread.Sleep(100);
                                 }
 
-                                Result = DraveFenIO.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
+                                Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 
                                 if (Result == ERROR_CODES.ERR_NONE || Result == ERROR_CODES.ERR_COMMAND_FAILED || Result == ERROR_CODES.ERR_NO_COMMS)
                                 {
@@ -183,7 +184,7 @@ namespace DraveFen.DorveLia
                                 MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                                 return;    //we no longer have comms, so get out here
                             }
-							DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
 							ActiveInterface.Downloaded = false;
 							ActiveInterface.Displayed = false;
 							ActiveInterface.Backedup = false;
@@ -195,7 +196,7 @@ namespace DraveFen.DorveLia
                         // empty, so readings already held are not replaced.
                         if (Device.AllReadings(ActiveInterface).Count == 0)
                         {
-                            Device.ReadingsAdd(ActiveInterface, DraveFenIO.Get_Readings_From_Interface(Result, NumSensors));
+                            Device.ReadingsAdd(ActiveInterface, DraveFenIOService.Get_Readings_From_Interface(Result, NumSensors));
                         }
                         var ReadingsIn = Device.AllReadings(ActiveInterface);
                         short SensorNumber = 0;
@@ -212,10 +213,10 @@ namespace DraveFen.DorveLia
 								Device.DownloadedAdd(ActiveInterface, false);
 							}
 
-							if (DraveFenIO.Get_Logger_Type(Device.AllSerialNum(ActiveInterface)) != "USB")
+							if (DraveFenIOService.Get_Logger_Type(Device.AllSerialNum(ActiveInterface)) != "USB")
 							{
 								//check for password protection
-								if (DraveFenIO.Has_Device_Flag(DataFlags, DEVICE_FLAGS.DF_EXTRA_DATA_PRESENT))
+								if (DraveFenIOService.Has_Device_Flag(DataFlags, DEVICE_FLAGS.DF_EXTRA_DATA_PRESENT))
 								{
 									this.SetStatusTextThreadSafe(InternalConstants.ResM.GetString("CheckForPassword"));
 
@@ -227,8 +228,8 @@ namespace DraveFen.DorveLia
 
 									if (PasswordResult == RES_NONE)
 									{
-										Result = DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-										Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+										Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+										Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
 										Device.DisplayedAdd(ActiveInterface, false);
 										DownLoadComplete = false;
 										CloseTimer.Interval = 140;
@@ -240,16 +241,16 @@ namespace DraveFen.DorveLia
 
                             // Streaming is ended only interactively and never on SU22. In
                             // automation the logger is left in its current state.
-                            if ((DraveFenIO.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22) && (!InternalConstants.Automation))
+                            if ((DraveFenIOService.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22) && (!InternalConstants.Automation))
                             {
-                                Result = DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-                                Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+                                Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                                Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                             }
                                 
 							// The layout is saved when either the interface name or the
 							// serial-number name does not start with '*'. Only when both start
 							// with '*' is the save skipped.
-							if(DraveFenIO.GetNameFromSerialNum(ActiveInterface.Interface)[0] != '*' || DraveFenIO.GetNameFromSerialNum(ActiveInterface.SerialNum)[0] != '*')
+							if(DraveFenIOService.GetNameFromSerialNum(ActiveInterface.Interface)[0] != '*' || DraveFenIOService.GetNameFromSerialNum(ActiveInterface.SerialNum)[0] != '*')
                             {
                                 // More than 20 readings marks the device as backed up before the
                                 // layout is saved. Twenty or fewer leaves it unmarked.
@@ -261,13 +262,13 @@ namespace DraveFen.DorveLia
                                 string sStatOptions = Device.AllStatsOptions(ActiveInterface);
                                 string sReadingsDisplay = Device.AllReadingsDisplay(ActiveInterface);
                                 string sGraphDisplay = Device.AllGraphDisplay(ActiveInterface);
-                                DraveFenIO.SaveLayout(ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, true);
+                                DraveFenIOService.SaveLayout(ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, true);
                             }
 							List<string> ReadingList = SharedHelpers.CreateList();
                             List<string> UnitsList = SharedHelpers.CreateList();
 
                             string ActiveDocPath = "";
-                            if (DraveFenIO.Has_Device_Flag(DataFlags, DEVICE_FLAGS.DF_EXTRA_DATA_PRESENT))
+                            if (DraveFenIOService.Has_Device_Flag(DataFlags, DEVICE_FLAGS.DF_EXTRA_DATA_PRESENT))
                             {
                                 ushort StartBit = 1;
                                 // Sensors are walked from last to first. StartBit holds the select
@@ -276,16 +277,16 @@ namespace DraveFen.DorveLia
                                 // 1, trailing sensors whose bits equal 1 are skipped.
                                 for (short cnt = (short)(Device.AllSensors(ActiveInterface).Count - 1); cnt >= 0; cnt += -1)
                                 {
-                                    if (DraveFenIO.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]) != StartBit)
+                                    if (DraveFenIOService.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]) != StartBit)
                                     {
-                                        if ((byte)DraveFenIO.Get_Multi_Interface_State(ActiveInterface) > 0)
+                                        if ((byte)DraveFenIOService.Get_Multi_Interface_State(ActiveInterface) > 0)
                                         {
                                             // Sensor index cnt maps to bit cnt + 1 of the state
                                             // mask; for example, index 2 is tested against 0x08.
                                             // The test applies only when the mask is non-zero, and
                                             // the byte cast means indexes from 7 up always test as
                                             // inactive.
-                                            if (((byte)DraveFenIO.Get_Multi_Interface_State(ActiveInterface) & (1 << (cnt + 1))) == 0)
+                                            if (((byte)DraveFenIOService.Get_Multi_Interface_State(ActiveInterface) & (1 << (cnt + 1))) == 0)
                                             {
                                                 // sensor not Active in multi-interface mode
                                                 continue;
@@ -296,8 +297,8 @@ namespace DraveFen.DorveLia
                                         // comma-separated fields. Fields 0 to 3 are overwritten
                                         // with unit, type, label and the one-based sensor number.
                                         string[] StringArray = InternalConstants.ResInfSensors.Split(',');
-                                        StringArray[0] = DraveFenIO.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt);
-                                        StringArray[1] = DraveFenIO.Get_Sensor_Type_String(ActiveInterface, cnt);
+                                        StringArray[0] = DraveFenIOService.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt);
+                                        StringArray[1] = DraveFenIOService.Get_Sensor_Type_String(ActiveInterface, cnt);
                                         StringArray[2] = "" + InternalConstants.ResM.GetString("Html_Sensor");
                                         SensorNumber = (short)(cnt + 1);
                                         StringArray[3] = SensorNumber.ToString();
@@ -314,28 +315,28 @@ namespace DraveFen.DorveLia
                                             ReadingList.Add(SharedHelpers.ChangeTempCentigradeDegree(Place));
                                         }
 
-                                        StartBit = (ushort)DraveFenIO.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]);
+                                        StartBit = (ushort)DraveFenIOService.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]);
                                     }
                                 }
 
-                                ActiveDocPath = SharedHelpers.ReplaceNRemove(ReadingList, DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false), "");
+                                ActiveDocPath = SharedHelpers.ReplaceNRemove(ReadingList, DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false), "");
                             }
                             else
                             {
-                                ActiveDocPath = SharedHelpers.ReplaceNRemove(ReadingList, DraveFenIO.Get_Date_Time_String(DataFlags, 0, false), DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false));
+                                ActiveDocPath = SharedHelpers.ReplaceNRemove(ReadingList, DraveFenIOService.Get_Date_Time_String(DataFlags, 0, false), DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false));
                             }
 
                             string Path = "";
                             try
                             {
                                 //Create the path for the data
-                                Path = SharedHelpers.DirectoryCreateDirectory(MainForm.DataPath + DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, true) + InternalConstants.ResM.GetString("PdfUnder") + DraveFenIO.DT_Time_String(DateTime.Now)).FullName;
+                                Path = SharedHelpers.DirectoryCreateDirectory(MainForm.DataPath + DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, true) + InternalConstants.ResM.GetString("PdfUnder") + DraveFenIOService.DT_Time_String(DateTime.Now)).FullName;
                             }
                             catch (Exception ex)
                             {
 								DialogBox.ShowDialog(SharedHelpers.Concat(InternalConstants.ResM.GetString("CouldNotCreate"), InternalConstants.DataPath, ex.ToString()), InternalConstants.ResM.GetString("MessageTitle"),false);
 								Path = InternalConstants.DataPath;
-                                ActiveDocPath = MainForm.DataPath + DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, true);
+                                ActiveDocPath = MainForm.DataPath + DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, true);
                             }
 
                             MainForm.LastSavePath = Path;
@@ -399,7 +400,7 @@ namespace DraveFen.DorveLia
 	                            SharedHelpers.Add(PDFList, Path + SharedHelpers.ReadingListCntItem(UnitsList, cnt));
                             }
 
-                            if ((byte)DraveFenIO.Get_Extra_Flags(ActiveInterface) > 0)
+                            if ((byte)DraveFenIOService.Get_Extra_Flags(ActiveInterface) > 0)
                             {
                                 // Loggers with extra flags save under an HTML name. Any PDF
                                 // extension text is stripped from that name so the document is not
@@ -453,45 +454,45 @@ namespace DraveFen.DorveLia
                                 // are empty. Otherwise they are written with the document.
                                 if (SharedHelpers.IsNullOrEmpty(Device.AllSLED(ActiveInterface)) && SharedHelpers.IsNullOrEmpty(Device.AllRLED(ActiveInterface)))
                                 {
-                                    DraveFenIO.SaveFile(Wholefile, ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, MainForm.BitStatRestSettingsToDraveFenDocuments);
+                                    DraveFenIOService.SaveFile(Wholefile, ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, MainForm.BitStatRestSettingsToDraveFenDocuments);
                                 }
                                 else
                                 {
-                                    DraveFenIO.SaveFile(Wholefile, Device.AllRLED(ActiveInterface), Device.AllSLED(ActiveInterface), ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, MainForm.BitStatRestSettingsToDraveFenDocuments);
+                                    DraveFenIOService.SaveFile(Wholefile, Device.AllRLED(ActiveInterface), Device.AllSLED(ActiveInterface), ActiveInterface.Handle, ref ReadingsIn, sChartOptions, sStatOptions, sReadingsDisplay, sGraphDisplay, MainForm.BitStatRestSettingsToDraveFenDocuments);
                                 }
                                 // Extras are written only when a later step consumes them:
                                 // automation, opening documents, PDF conversion, or zip and
                                 // all-file upload or e-mail.
                                 if (InternalConstants.Automation || MainForm.OpenDocumentsOnDownload || MainForm.DocumentsToPDFOnDownload || MainForm.ExportUploadAction == Export_Upload_Action.UploadToZip || MainForm.ExportUploadAction == Export_Upload_Action.EmailAsZip || MainForm.ExportUploadAction == Export_Upload_Action.UploadAll || MainForm.ExportUploadAction == Export_Upload_Action.EmailAll)
                                 {
-                                    DraveFenIO.SaveFileExtras(ReadingsIn, ActiveInterface.Handle, Wholefile, SensorNumber, MainForm.BitStatOnDocDraveFenDocuments);
+                                    DraveFenIOService.SaveFileExtras(ReadingsIn, ActiveInterface.Handle, Wholefile, SensorNumber, MainForm.BitStatOnDocDraveFenDocuments);
                                 }
 
                                 List<string> FILEList = SharedHelpers.CreateList();
                                 List<string> FilenamesList = SharedHelpers.CreateList();
                                 string FileAddition = string.Empty;
 
-                                if ((byte)DraveFenIO.Get_Extra_Flags(ActiveInterface) > 0 )
+                                if ((byte)DraveFenIOService.Get_Extra_Flags(ActiveInterface) > 0 )
                                 {
                                     ushort StartBit = 1;
                                     for (short cnt = (short)(Device.AllSensors(ActiveInterface).Count - 1); cnt >= 0; cnt += -1)
                                     {
-                                        if (DraveFenIO.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]) != StartBit)
+                                        if (DraveFenIOService.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]) != StartBit)
                                         {
                                             // Unlike the header loop above, this test has no
                                             // zero-mask guard. With a zero mask, every listed
                                             // sensor takes the generic CSV file name instead of
                                             // its unit-specific name.
-                                            if (((int)DraveFenIO.Get_Multi_Interface_State(ActiveInterface) & (1 << (cnt + 1))) > 0)
+                                            if (((int)DraveFenIOService.Get_Multi_Interface_State(ActiveInterface) & (1 << (cnt + 1))) > 0)
                                             {
-                                                string tInfo = SharedHelpers.Concat(DraveFenIO.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt), ".csv");
-                                                FileAddition = Path + DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false) + tInfo;
+                                                string tInfo = SharedHelpers.Concat(DraveFenIOService.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt), ".csv");
+                                                FileAddition = Path + DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false) + tInfo;
                                             }
                                             else
                                             {
-                                                FileAddition = Path + DraveFenIO.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false) + InternalConstants.Exceptioncsv;
+                                                FileAddition = Path + DraveFenIOService.Get_Date_Time_String(ActiveInterface, DataFlags, 0, false) + InternalConstants.Exceptioncsv;
                                             }
-                                            string[] VarBIniValue = new string[] { InternalConstants.ResM.GetString("VariableIni"), InternalConstants.SensorDesId, DraveFenIO.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt), InternalConstants.NoteS, InternalConstants.ResM.GetString("Sensor"), InternalConstants.ResM.GetString("Id"), DraveFenIO.Get_Sensor_Type_String(ActiveInterface, cnt), InternalConstants.ResM.GetString("IdSensorType") };
+                                            string[] VarBIniValue = new string[] { InternalConstants.ResM.GetString("VariableIni"), InternalConstants.SensorDesId, DraveFenIOService.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)cnt), InternalConstants.NoteS, InternalConstants.ResM.GetString("Sensor"), InternalConstants.ResM.GetString("Id"), DraveFenIOService.Get_Sensor_Type_String(ActiveInterface, cnt), InternalConstants.ResM.GetString("IdSensorType") };
 
                                             // Called for the same sensor index just before
                                             // GettingVariable reads its value. Keep this order.
@@ -530,7 +531,7 @@ namespace DraveFen.DorveLia
                                                 FILEList.Add(SharedHelpers.AddStringQuotes(SharedHelpers.ChangeTempCentigradeDegree(tsInfo)));
                                             }
                                             FilenamesList.Add(FileAddition);
-                                            StartBit = (ushort)DraveFenIO.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]);
+                                            StartBit = (ushort)DraveFenIOService.Get_Select_Bits_From_Packed(Device.AllSensors(ActiveInterface)[cnt]);
 
                                             if (SharedHelpers.IsExportImportEnabled() || InternalConstants.Automation)
                                             {
@@ -546,11 +547,11 @@ namespace DraveFen.DorveLia
 	                                SharedHelpers.Add(FilenamesList, Wholefile.ToString());
                                     // In this branch the extra flags are zero, so every lookup
                                     // here addresses sensor index 0.
-                                    string tInfo = DraveFenIO.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)DraveFenIO.Get_Extra_Flags(ActiveInterface)) + DraveFenIO.Get_Units_String(ActiveInterface, DataFlags, (byte)DraveFenIO.Get_Extra_Flags(ActiveInterface));
+                                    string tInfo = DraveFenIOService.Get_Unit_Description(ActiveInterface, Device.AllSensors(ActiveInterface), (short)DraveFenIOService.Get_Extra_Flags(ActiveInterface)) + DraveFenIOService.Get_Units_String(ActiveInterface, DataFlags, (byte)DraveFenIOService.Get_Extra_Flags(ActiveInterface));
                                     string tsInfo = SharedHelpers.Concat(SharedHelpers.Concat(SharedHelpers.Concat(SharedHelpers.Concat(SharedHelpers.Concat(SharedHelpers.Concat(SharedHelpers.AddStringQuotes(InternalConstants.ResM.GetString("VariableIni")), ","), SharedHelpers.AddStringQuotes(InternalConstants.SensorDesId)), ","), SharedHelpers.AddStringQuotes(tInfo)), ","), InternalConstants.Noted);
 
-                                    string SensorTypeString = DraveFenIO.Get_Sensor_Type_String(ActiveInterface, DraveFenIO.Get_Extra_Flags(ActiveInterface));
-                                    String SensorId = DraveFenIO.Get_Sensor_Id_String(ActiveInterface, DraveFenIO.Get_Extra_Flags(ActiveInterface));
+                                    string SensorTypeString = DraveFenIOService.Get_Sensor_Type_String(ActiveInterface, DraveFenIOService.Get_Extra_Flags(ActiveInterface));
+                                    String SensorId = DraveFenIOService.Get_Sensor_Id_String(ActiveInterface, DraveFenIOService.Get_Extra_Flags(ActiveInterface));
 
                                     string VaraIniValue = SharedHelpers.AddStringQuotes(SensorId) + "," + SharedHelpers.AddStringQuotes(SensorTypeString);
 
@@ -581,7 +582,7 @@ namespace DraveFen.DorveLia
                                     if (!InternalConstants.AutomationSetting.DontUpload)
                                     {
                                         string SaveFile = SaveTypeSaveFilePath(InternalConstants.AutomationSetting.ExportType);
-                                        if (!((byte)DraveFenIO.Get_Extra_Flags(ActiveInterface) > 0))
+                                        if (!((byte)DraveFenIOService.Get_Extra_Flags(ActiveInterface) > 0))
                                         {
                                             SharedHelpers.Add(MainForm.Files2Email, SharedHelpers.Concat(Wholefile, InternalConstants.Exceptioncsv, SaveFile));
                                         }
@@ -602,7 +603,7 @@ namespace DraveFen.DorveLia
                                     // loggers queue each file.
                                     if (MainForm.DisableUploadButton || !InternalConstants.AutomationSetting.DisableUploadButton)
                                     {
-                                        if (!((byte)DraveFenIO.Get_Extra_Flags(ActiveInterface) > 0))
+                                        if (!((byte)DraveFenIOService.Get_Extra_Flags(ActiveInterface) > 0))
                                         {
                                             SharedHelpers.Add(MainForm.Files2Upload, Wholefile);
                                         }
@@ -649,8 +650,8 @@ namespace DraveFen.DorveLia
 							ActiveInterface.Displayed = false;
 							ActiveInterface.Downloaded = false;
 							ActiveInterface.Backedup = false;
-							DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-							Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+							Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
 						}
                         Time = DateTimeToTKDTString(DateTime.Now);
                         ActiveInterface.Displayed = false;
@@ -671,8 +672,8 @@ namespace DraveFen.DorveLia
                         ActiveInterface.Downloaded = false;
                         ActiveInterface.Displayed = false;
                         ActiveInterface.Backedup = false;
-                        DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-                        Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+                        DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                        Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                         MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                     }
                 }
@@ -683,8 +684,8 @@ namespace DraveFen.DorveLia
                     ActiveInterface.Displayed = false;
                     ActiveInterface.Downloaded = false;
                     ActiveInterface.Backedup = false;
-                    DraveFenIO.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
-                    Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+                    DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                    Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                     MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                 }
             }
@@ -697,7 +698,7 @@ namespace DraveFen.DorveLia
                 ActiveInterface.Displayed = false;
                 ActiveInterface.Downloaded = false;
                 ActiveInterface.Backedup = false;
-                Result = DraveFenIO.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
+                Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                 MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
             }
         }

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using CustomControls;
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO;
 

@@ -69,7 +69,7 @@ namespace DraveFen.DorveLia
     /// Represents main window settings.
     /// </summary>
     [Serializable]
-    public class MainWindowSettings
+    public partial class MainWindowSettings
     {
         /// <summary>
         /// The constructor is internal, so code outside this assembly cannot create instances
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
     /// Represents automation.
     /// </summary>
     [Serializable]
-    public class Automation
+    public partial class Automation
     {
         /// <summary>
         /// The constructor is internal and sets nothing. Every option keeps its type default until

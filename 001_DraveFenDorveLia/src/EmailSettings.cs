@@ -275,7 +275,7 @@ namespace DraveFen.DorveLia
         {
             if (EmailSettingsValid() == false)
             {
-                DialogBox dbox = new DialogBox(VerifyManager.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, DialogResult.None, false, HelpMessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
 
                 try
                 {
@@ -312,7 +312,7 @@ namespace DraveFen.DorveLia
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            MainForm.HelpBox(HELP_TOPICS.EmailSettings);
+            InternalConstants.ShowHelp(HELP_TOPICS.EmailSettings);
         }
 
         private void SetttingsTestEmail_Click(object sender, EventArgs e)
@@ -321,7 +321,7 @@ namespace DraveFen.DorveLia
             if (!EmailSettingsValid() ||
                 SMTPServer.Text.Length == 0)
             {
-                DialogBox dbox = new DialogBox(VerifyManager.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, DialogResult.None, false, HelpMessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
 
                 try
                 {
@@ -685,7 +685,7 @@ namespace DraveFen.DorveLia
             // RecipientsInvalid
             // 
             resources.ApplyResources(this.RecipientsInvalid, "RecipientsInvalid");
-            this.RecipientsInvalid.Image = global::DorveLiaDesktop.Resources.x27;
+            this.RecipientsInvalid.Image = global::DraveFen.DorveLia.Properties.Resources.x27;
             this.RecipientsInvalid.Name = "RecipientsInvalid";
             this.RecipientsInvalid.TabStop = false;
             // 
@@ -712,7 +712,7 @@ namespace DraveFen.DorveLia
             // 
             resources.ApplyResources(this.SubjectLineDropDown, "SubjectLineDropDown");
             this.SubjectLineDropDown.DisplayStyle = Telerik.WinControls.DisplayStyle.Image;
-            this.SubjectLineDropDown.Image = global::DorveLiaDesktop.Resources.insert;
+            this.SubjectLineDropDown.Image = global::DraveFen.DorveLia.Properties.Resources.insert;
             this.SubjectLineDropDown.Name = "SubjectLineDropDown";
             // 
             // EmailSubjecLabel
@@ -836,21 +836,21 @@ namespace DraveFen.DorveLia
             // HelpButton
             // 
             resources.ApplyResources(this.HelpButton, "HelpButton");
-            this.HelpButton.Image = global::DorveLiaDesktop.Resources.help;
+            this.HelpButton.Image = global::DraveFen.DorveLia.Properties.Resources.help;
             this.HelpButton.Name = "HelpButton";
             this.HelpButton.Click += new System.EventHandler(this.HelpButton_Click);
             // 
             // OKButton
             // 
             resources.ApplyResources(this.OKButton, "OKButton");
-            this.OKButton.Image = global::DorveLiaDesktop.Resources.ok;
+            this.OKButton.Image = global::DraveFen.DorveLia.Properties.Resources.ok;
             this.OKButton.Name = "OKButton";
             this.OKButton.Click += new System.EventHandler(this.OKButton_Click);
             // 
             // CancelButton
             // 
             resources.ApplyResources(this.CancelButton, "CancelButton");
-            this.CancelButton.Image = global::DorveLiaDesktop.Resources.cancel;
+            this.CancelButton.Image = global::DraveFen.DorveLia.Properties.Resources.cancel;
             this.CancelButton.Name = "CancelButton";
             this.CancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // 

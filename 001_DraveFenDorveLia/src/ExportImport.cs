@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DraveFen.Library;
 #if SYSTEM_WEB
 using System.Web;
 using System.Web.UI;
@@ -12,7 +11,7 @@ using Telerik.WinControls;
 namespace DraveFen.DorveLia
 {
 	[Serializable()]
-	public class ExportImport
+	public partial class ExportImport
 	{
 		internal ExportImport()
 		{
@@ -74,8 +73,15 @@ namespace DraveFen.DorveLia
 		public bool PDFDaySummary { get; set; }
 		public bool PDFPortrait { get; set; }
 		public bool PDFBlankOutRange { get; set; }
-		public LT_USB_Product_Update_IO.PAPERSIZE PDFPaperSize { get; set; }
+		public PAPERSIZE PDFPaperSize { get; set; }
 		public bool ShowNumberStarted { get; set; }
+		public bool PrintChart { get; set; } = true;
+		public bool PrintDataList { get; set; } = true;
+		public bool PrintSummary { get; set; } = true;
+		public bool PrintDaySummary { get; set; } = true;
+		public bool RotateChart { get; set; }
+		public bool CustomSize { get; set; }
+		public int PaperKind { get; set; } = (int)System.Drawing.Printing.PaperKind.A4;
 
 		internal void LoadDefaults(bool NewFile = false)
 		{
@@ -84,11 +90,11 @@ namespace DraveFen.DorveLia
 				LeftMargin = InternalConstants.ExportDataExportImportNewFileLeftMargin;
 				if (Country.CountryManager.CurrentCountryCode != "US")
 				{
-					PDFPaperSize = LT_USB_Product_Update_IO.PAPERSIZE.A4;
+					PDFPaperSize = PAPERSIZE.A4;
 				}
 				else
 				{
-					PDFPaperSize = LT_USB_Product_Update_IO.PAPERSIZE.Letter;
+					PDFPaperSize = PAPERSIZE.Letter;
 				}
 				RightMargin = InternalConstants.ExportDataExportImportNewFileRightMargin;
 				TopMargin = InternalConstants.ExportDataExportImportNewFileTopMargin;
@@ -152,7 +158,7 @@ namespace DraveFen.DorveLia
 			}
 			if (PDFPaperSize == 0)
 			{
-				PDFPaperSize = LT_USB_Product_Update_IO.PAPERSIZE.A4;
+				PDFPaperSize = PAPERSIZE.A4;
 			}
 			if ((!(CSVPrestart || CSVSummary || CSVHeadings
 				|| CSVCustom || CSVBlankOutRange

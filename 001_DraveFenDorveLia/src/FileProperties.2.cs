@@ -29,7 +29,7 @@ namespace DraveFen.DorveLia
             const string labelEnd = "</b></html>";
             const string numberFormat = "0.0";
 
-            ChartDocument document = (ChartDocument)window.Content;
+            Document document = (Document)window.Content;
             LTLogger ltl = document.ProductInfo;
             var mySensors = ltl.Sensors;
 

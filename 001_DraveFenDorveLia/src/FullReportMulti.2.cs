@@ -3,33 +3,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using DraveFen.DorveLia.Singletons;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Image = System.Drawing.Image;
 
 namespace DraveFen.DorveLia
 {
-    public class FullReportMulti : BaseReport
+    public partial class FullReportMulti : BaseReport
     {
-        private PictureBox ReportLogo;
-        private TextBox AlarmStatusLabel;
-        private TextBox RecorderInfoLabel;
-        internal TextBox PageNumberLabel;
-        internal TextBox CurrentTimeTextBox;
-        private TextBox RecordedDataLabel;
-        internal TextBox LowAlarmLabel;
-        internal TextBox HighAlarmLabel;
-        internal PictureBox LoggerChartImage;
-        internal TextBox EventsInfoLabel;
-        internal TextBox ReadingsTimeZone;
-        internal TextBox RecorderInfoText;
-        internal PictureBox ChartImage;
-        internal TextBox EventsLegendText;
-        internal TextBox SummaryLabel;
-        internal TextBox DaySummaryLabel;
-        internal TextBox DaySummaryLegendText;
-
         private void BindStaticFields()
         {
             AlarmStatusLabel.Value = string.Format(StringTable.GetString(19027), InternalConstants.ResM.GetString(StringTable.GetString(48092)));
@@ -87,10 +68,10 @@ namespace DraveFen.DorveLia
             EventsInfoLabel.Value = InternalConstants.ResM.GetString(StringTable.GetString(48274));
             ReadingsTimeZone.Value = GBase.GetTimeZoneString(InternalConstants.ResM.GetString(StringTable.GetString(48274)), StringTable.GetString(31157), timezone);
             SummaryLabel.Value = InternalConstants.ResM.GetString(StringTable.GetString(48303));
-            RecorderInfoText.Value = GBase.GetProductInfo(data);
+            RecorderInfoText.Value = data.GetRecorderInfo();
             // The print time is local DateTime.Now, formatted with the chart date format and time
             // format joined together.
-            CurrentTimeTextBox.Value = string.Format(InternalConstants.ResM.GetString(StringTable.GetString(48355)), DateTime.Now.ToString(PreferencesX.Instance.ChartOptions.DateFormat + StringTable.GetString(17924) + PreferencesX.Instance.ChartOptions.TimeFormat));
+            CurrentTimeTextBox.Value = string.Format(InternalConstants.ResM.GetString(StringTable.GetString(48355)), DateTime.Now.ToString(App.Config.ChartOptions.DateFormat + StringTable.GetString(17924) + App.Config.ChartOptions.TimeFormat));
             PageNumberLabel.Value = StringTable.GetString(48386)
                 + InternalConstants.ResM.GetString(StringTable.GetString(22417))
                 + StringTable.GetString(48391)
@@ -146,7 +127,7 @@ namespace DraveFen.DorveLia
                 // This rotation always runs. The second one below runs only when the RotateChart
                 // preference is off.
                 pdfimage.RotateFlip((RotateFlipType)IntTable.GetEnumValue(113828));
-                if (!PreferencesX.Instance.ExportImport.RotateChart)
+                if (!App.Config.ExportImport.RotateChart)
                 {
                     pdfimage.RotateFlip((RotateFlipType)IntTable.GetEnumValue(113832));
                 }

@@ -51,7 +51,7 @@ public class ImageReport : BaseReport
     internal void BindStaticFields()
     {
         CurrentTimeTextBox.Value = string.Format(InternalConstants.ResM.GetString("SPR14691"), 
-            DateTime.Now.ToString(LTR.Preferences.ChartOptions.DateFormat + "SPR17924" + LTR.Preferences.ChartOptions.TimeFormat));
+            DateTime.Now.ToString(App.Config.ChartOptions.DateFormat + "SPR17924" + App.Config.ChartOptions.TimeFormat));
         // A value starting with "=" is a Telerik expression, so the resource texts sit inside
         // quoted literals around PageCount and must not contain a double quote.
         PageNumberLabel.Value = "= \"" + InternalConstants.ResM.GetString("SPR22417") + " \" + " 
@@ -73,7 +73,7 @@ public class ImageReport : BaseReport
             ChartImage = Image.FromStream(PNGStream);
             // A 270° turn is a left turn; adding 180° below gives 450°, which is a 90° right turn.
             ChartImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            if (!LTR.Preferences.ExportImport.RotateImageLeft)
+            if (!App.Config.ExportImport.RotateChart)
             {
                 ChartImage.RotateFlip(RotateFlipType.Rotate180FlipNone);
             }

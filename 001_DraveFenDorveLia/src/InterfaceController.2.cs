@@ -2,6 +2,7 @@ using DraveFen.SDK.DraveFenIO;
 using System;
 using System.Threading;
 using System.Windows.Forms;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -16,68 +17,68 @@ namespace DraveFen.DorveLia
         if (!autodownloading)
         {
           lastautodownload = DateTime.Now;
-          if (Functions.InterfaceController.GetInterfaces())
+          if (InterfaceController.Instance.GetInterfaces())
           {
             autodownloading = true;
             // Walk backwards so RemoveAt on the current index does not shift entries not yet
             // visited; the Count check below guards against the list shrinking from another thread
             // during the loop.
-            for (int index = Functions.InterfaceController.Interfaces.Count - 1; index != -1; --index)
+            for (int index = InterfaceController.Instance.Interfaces.Count - 1; index != -1; --index)
             {
-              if (index >= Functions.InterfaceController.Interfaces.Count)
+              if (index >= InterfaceController.Instance.Interfaces.Count)
                 break;
-              if (!Functions.InterfaceController.Interfaces[index].Downloading && Functions.InterfaceController.Interfaces[index].Attached && Functions.InterfaceController.Interfaces[index].Interface.Interface != INTERFACE_VERSIONS.INTERFACE_VERSION_NONE)
+              if (!InterfaceController.Instance.Interfaces[index].Downloading && InterfaceController.Instance.Interfaces[index].Attached && InterfaceController.Instance.Interfaces[index].Interface.Interface != INTERFACE_VERSIONS.INTERFACE_VERSION_NONE)
               {
-                InterfaceInfo interfaceInfo = Functions.InterfaceController.Interfaces[index].Interface;
+                InterfaceInfo interfaceInfo = InterfaceController.Instance.Interfaces[index].Interface;
                 // A failed status read is taken to mean the cradle is gone: the code falls through
                 // to releasing its handle and removing it from the list.
-                if (DraveFenIO.LTIOGetInterfaceInformation(Functions.InterfaceController.Interfaces[index].Handle, ref interfaceInfo) == ERROR_CODES.ERROR_SUCCESS)
+                if (DraveFenIOService.LTIOGetInterfaceInformation(InterfaceController.Instance.Interfaces[index].Handle, ref interfaceInfo) == ERROR_CODES.ERROR_SUCCESS)
                 {
-                  Functions.InterfaceController.Interfaces[index].Interface = Functions.DeepClone<InterfaceInfo>(interfaceInfo);
-                  Functions.InterfaceController.Interfaces[index].LoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                  InterfaceController.Instance.Interfaces[index].Interface = Functions.DeepClone<InterfaceInfo>(interfaceInfo);
+                  InterfaceController.Instance.Interfaces[index].LoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
                   // On the first successful read, Previous is seeded with the current state so a
                   // logger already seated at startup does not count as a change.
-                  if (Functions.InterfaceController.Interfaces[index].FirstCheck)
+                  if (InterfaceController.Instance.Interfaces[index].FirstCheck)
                   {
-                    Functions.InterfaceController.Interfaces[index].FirstCheck = false;
-                    Functions.InterfaceController.Interfaces[index].PreviousLoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                    InterfaceController.Instance.Interfaces[index].FirstCheck = false;
+                    InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
                   }
                   if (interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT))
                   {
                     if (interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_CHANGED))
-                      Functions.InterfaceController.Interfaces[index].DownloadPending = true;
-                    else if (Functions.InterfaceController.Interfaces[index].LoggerPresent != Functions.InterfaceController.Interfaces[index].PreviousLoggerPresent)
-                      Functions.InterfaceController.Interfaces[index].DownloadPending = true;
-                    if (Functions.InterfaceController.Interfaces[index].DownloadPending)
+                      InterfaceController.Instance.Interfaces[index].DownloadPending = true;
+                    else if (InterfaceController.Instance.Interfaces[index].LoggerPresent != InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent)
+                      InterfaceController.Instance.Interfaces[index].DownloadPending = true;
+                    if (InterfaceController.Instance.Interfaces[index].DownloadPending)
                     {
-                      Functions.InterfaceController.Interfaces[index].DownloadPending = false;
+                      InterfaceController.Instance.Interfaces[index].DownloadPending = false;
                       // Holding Shift suppresses the automatic download; DownloadPending is
                       // already cleared, so that insertion is not retried later.
                       if (!Control.ModifierKeys.HasFlag(Keys.Shift))
                       {
                         // Downloading and LastAttach are set before the thread starts so the next
                         // pass neither starts a second download nor times this one out early.
-                        Functions.InterfaceController.Interfaces[index].Downloading = true;
-                        Functions.InterfaceController.Interfaces[index].LastAttach = DateTime.Now;
-                        ERROR_CODES errorCodes = DraveFenIO.LTIOSetWLP200Mode(Functions.InterfaceController.Interfaces[index].Handle, LED_MODE.LED_MODE_1HZ);
-                        ERROR_CODES checkPointResult = DraveFenIO.LTIOSetStatusCheckPoint(Functions.InterfaceController.Interfaces[index].Handle);
-                        Functions.InterfaceController.Interfaces[index].WaitAccess = true;
+                        InterfaceController.Instance.Interfaces[index].Downloading = true;
+                        InterfaceController.Instance.Interfaces[index].LastAttach = DateTime.Now;
+                        ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_1HZ);
+                        ERROR_CODES checkPointResult = DraveFenIOService.LTIOSetStatusCheckPoint(InterfaceController.Instance.Interfaces[index].Handle);
+                        InterfaceController.Instance.Interfaces[index].WaitAccess = true;
                         Thread thread = new Thread(new ParameterizedThreadStart(DownLoadCradle));
                         // STA apartment for the download thread, which runs DownLoadCradle with
                         // this cradle entry as its argument.
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.IsBackground = true;
-                        thread.Start(Functions.InterfaceController.Interfaces[index]);
+                        thread.Start(InterfaceController.Instance.Interfaces[index]);
                       }
                     }
                   }
                   else
                   {
-                    ERROR_CODES errorCodes = DraveFenIO.LTIOSetWLP200Mode(Functions.InterfaceController.Interfaces[index].Handle, LED_MODE.LED_MODE_OFF);
+                    ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_OFF);
                   }
                   // Stored after every successful read so the next pass compares against this
                   // state; a removal followed by reinsertion then counts as a change.
-                  Functions.InterfaceController.Interfaces[index].PreviousLoggerPresent = Functions.InterfaceController.Interfaces[index].LoggerPresent;
+                  InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = InterfaceController.Instance.Interfaces[index].LoggerPresent;
                   continue;
                 }
                 // If another release is in progress, wait briefly; if it is still running, leave
@@ -90,26 +91,26 @@ namespace DraveFen.DorveLia
                 // entry is being released; it is cleared right after, and also in the catch block
                 // so a failed removal cannot leave it stuck.
                 releasinginterfaces = true;
-                if (Functions.InterfaceController.Interfaces[index].Handle != null)
+                if (InterfaceController.Instance.Interfaces[index].Handle != null)
                 {
-                  if (!Functions.InterfaceController.Interfaces[index].Handle.Disposed)
+                  if (!InterfaceController.Instance.Interfaces[index].Handle.Disposed)
                   {
-                    DraveFenIO.LTIOReleaseDevice(Functions.InterfaceController.Interfaces[index].Handle);
-                    Functions.InterfaceController.Interfaces[index].Handle.Dispose();
+                    DraveFenIOService.LTIOReleaseDevice(InterfaceController.Instance.Interfaces[index].Handle);
+                    InterfaceController.Instance.Interfaces[index].Handle.Dispose();
                   }
                 }
-                Functions.InterfaceController.Interfaces.RemoveAt(index);
+                InterfaceController.Instance.Interfaces.RemoveAt(index);
                 releasinginterfaces = false;
                 continue;
               }
-              TimeSpan timeSpan = DateTime.Now - Functions.InterfaceController.Interfaces[index].LastAttach;
+              TimeSpan timeSpan = DateTime.Now - InterfaceController.Instance.Interfaces[index].LastAttach;
               // Timeout measured from LastAttach while the cradle is not in the normal polling
               // branch: 5 s for WLP200 cradles, 20 s for all others; on expiry Downloading is
               // cleared so a later pass can start again, and the LED goes to 2 Hz.
-              if (timeSpan.TotalMilliseconds > (Functions.InterfaceController.Interfaces[index].Interface.Interface == INTERFACE_VERSIONS.INTERFACE_VERSION_4_0_WLP200 ? 5000.0 : 20000.0))
+              if (timeSpan.TotalMilliseconds > (InterfaceController.Instance.Interfaces[index].Interface.Interface == INTERFACE_VERSIONS.INTERFACE_VERSION_4_0_WLP200 ? 5000.0 : 20000.0))
               {
-                Functions.InterfaceController.Interfaces[index].Downloading = false;
-                ERROR_CODES errorCodes = DraveFenIO.LTIOSetWLP200Mode(Functions.InterfaceController.Interfaces[index].Handle, LED_MODE.LED_MODE_2HZ);
+                InterfaceController.Instance.Interfaces[index].Downloading = false;
+                ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_2HZ);
               }
             }
           }
@@ -181,28 +182,28 @@ namespace DraveFen.DorveLia
       }
       try
       {
-        for (int index = Functions.InterfaceController.Interfaces.Count - 1; index != -1; --index)
+        for (int index = InterfaceController.Instance.Interfaces.Count - 1; index != -1; --index)
         {
-          if (index >= Functions.InterfaceController.Interfaces.Count)
+          if (index >= InterfaceController.Instance.Interfaces.Count)
             break;
-          if (Functions.InterfaceController.Interfaces[index] != null)
+          if (InterfaceController.Instance.Interfaces[index] != null)
           {
-            if (Functions.InterfaceController.Interfaces[index].Attached)
+            if (InterfaceController.Instance.Interfaces[index].Attached)
             {
               ERROR_CODES errorCodes = SetWLP200Mode(index, LED_MODE.LED_MODE_OFF, false);
             }
           }
-          if (Functions.InterfaceController.Interfaces[index].Handle != null && !Functions.InterfaceController.Interfaces[index].Handle.Disposed)
+          if (InterfaceController.Instance.Interfaces[index].Handle != null && !InterfaceController.Instance.Interfaces[index].Handle.Disposed)
           {
-            DraveFenIO.LTIOReleaseDevice(Functions.InterfaceController.Interfaces[index].Handle);
-            Functions.InterfaceController.Interfaces[index].Handle.Dispose();
+            DraveFenIOService.LTIOReleaseDevice(InterfaceController.Instance.Interfaces[index].Handle);
+            InterfaceController.Instance.Interfaces[index].Handle.Dispose();
           }
           // While AutoDownload is removing an entry, this one is released but left in the list
           // rather than removed concurrently.
           if (releasinginterfaces)
             Thread.Sleep(10);
-          if (Functions.InterfaceController.Interfaces.Count > index && !releasinginterfaces)
-            Functions.InterfaceController.Interfaces.RemoveAt(index);
+          if (InterfaceController.Instance.Interfaces.Count > index && !releasinginterfaces)
+            InterfaceController.Instance.Interfaces.RemoveAt(index);
         }
         if (Download != null)
         {

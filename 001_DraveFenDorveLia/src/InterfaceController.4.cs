@@ -1,4 +1,3 @@
-using DraveFen.SDK.DraveFen;
 using DraveFen.SDK.DraveFenIO;
 using System;
 using System.Linq;
@@ -44,9 +43,9 @@ namespace DraveFen.DorveLia
                                 // A detected port counts as known when any entry's PortName
                                 // converts to the same number. PortName must be a numeric string,
                                 // otherwise Convert throws and the catch ends this scan.
-                                for (int i = 0; i < Globals.uiController.Interfaces.Count; i++)
+                                for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                 {
-                                    if (Port.COMPort == Convert.ToInt32(Globals.uiController.Interfaces[i].PortName))
+                                    if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
                                     {
                                         pAlreadyOpen = true;
                                     }
@@ -57,15 +56,15 @@ namespace DraveFen.DorveLia
                                     // search can only match if the heartbeat call added an entry
                                     // for this port, since none matched above.
                                     Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.COMPort));
-                                    for (int i = 0; i < Globals.uiController.Interfaces.Count; i++)
+                                    for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                     {
-                                        if (Port.COMPort == Convert.ToInt32(Globals.uiController.Interfaces[i].PortName))
+                                        if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
                                         {
-                                            if (!Globals.uiController.Interfaces[i].InterfaceIsOpen)
+                                            if (!InterfaceController.Instance.Interfaces[i].InterfaceIsOpen)
                                             {
-                                                if (Globals.uiController.Interfaces[i].IsTLIInterface)
+                                                if (InterfaceController.Instance.Interfaces[i].IsTLIInterface)
                                                 {
-                                                    Globals.uiController.Interfaces[i].ReportHeartbeat = true;
+                                                    InterfaceController.Instance.Interfaces[i].ReportHeartbeat = true;
                                                 }
                                             }
                                         }
@@ -79,16 +78,16 @@ namespace DraveFen.DorveLia
                             // The loop walks backwards so that RemoveAt(i) never shifts an entry
                             // that has not been visited yet. The bound check stops the loop if the
                             // list shrank below i while it ran.
-                            for (int i = Globals.uiController.Interfaces.Count - 1; i > -1; i += -1)
+                            for (int i = InterfaceController.Instance.Interfaces.Count - 1; i > -1; i += -1)
                             {
-                                if (i >= Globals.uiController.Interfaces.Count)
+                                if (i >= InterfaceController.Instance.Interfaces.Count)
                                 {
                                     break;
                                 }
                                 var PortFound = false;
                                 foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                                 {
-                                    if (Convert.ToInt32(Globals.uiController.Interfaces[i].PortName) == Port.COMPort)
+                                    if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName) == Port.COMPort)
                                     {
                                         PortFound = true;
                                     }
@@ -98,7 +97,7 @@ namespace DraveFen.DorveLia
                                     // Only entries whose Port converts to 263 are dropped when
                                     // their COM port disappears. All other entries stay in the
                                     // list even when unplugged.
-                                    if (Convert.ToUInt32(Globals.uiController.Interfaces[i].Port) == 263u)
+                                    if (Convert.ToUInt32(InterfaceController.Instance.Interfaces[i].Port) == 263u)
                                     {
                                         var TimeNow = DateTime.Now;
                                         System.Diagnostics.Debug.Print(string.Concat(TimeNow.ToString("dd/MM/yyyy HH:mm:ss"), " Interface Removed"));
@@ -111,7 +110,7 @@ namespace DraveFen.DorveLia
                                         }
                                         if (!releasinginterfaces)
                                         {
-                                            Globals.uiController.Interfaces.RemoveAt(i);
+                                            InterfaceController.Instance.Interfaces.RemoveAt(i);
                                         }
                                     }
                                 }
@@ -164,9 +163,9 @@ namespace DraveFen.DorveLia
                         foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                         {
                             bool pAlreadyOpen = false;
-                            for (int i = 0; i < Globals.uiController.Interfaces.Count; i++)
+                            for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                             {
-                                if (Port.COMPort == Convert.ToInt32(Globals.uiController.Interfaces[i].PortName))
+                                if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
                                 {
                                     pAlreadyOpen = true;
                                 }
@@ -174,11 +173,11 @@ namespace DraveFen.DorveLia
                             if (!pAlreadyOpen)
                             {
                                 Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.COMPort));
-                                for (int i = 0; i < Globals.uiController.Interfaces.Count; i++)
+                                for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                 {
-                                    if (Port.COMPort == Convert.ToInt32(Globals.uiController.Interfaces[i].PortName))
+                                    if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
                                     {
-                                        if (!Globals.uiController.Interfaces[i].InterfaceIsOpen)
+                                        if (!InterfaceController.Instance.Interfaces[i].InterfaceIsOpen)
                                         {
                                             // The list index i is passed to SetLedMode as the
                                             // device index. The two must stay in the same order.
@@ -187,11 +186,11 @@ namespace DraveFen.DorveLia
                                             // completed scan, so cradles already plugged in at
                                             // startup never start one. Only entries with Port 0
                                             // qualify.
-                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success & !firstscan && Globals.uiController.Interfaces[i].Port == 0u)
+                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success & !firstscan && InterfaceController.Instance.Interfaces[i].Port == 0u)
                                             {
                                                 // Holding Shift while a cradle is connected
                                                 // suppresses the automatic download for that cradle.
-                                                if (Globals.uiController.AutoDownload && Globals.uiController.DownloadAllowed && !Control.ModifierKeys.HasFlag(Keys.Shift))
+                                                if (InterfaceController.Instance.AutoDownload && InterfaceController.Instance.DownloadAllowed && !Control.ModifierKeys.HasFlag(Keys.Shift))
                                                 {
                                                     // The download thread is STA and runs in the
                                                     // background, so it does not keep the process alive
@@ -199,29 +198,29 @@ namespace DraveFen.DorveLia
                                                     var DownLoadCradleThread = new Thread(new ParameterizedThreadStart(DownLoadCradle));
                                                     DownLoadCradleThread.SetApartmentState(ApartmentState.STA);
                                                     DownLoadCradleThread.IsBackground = true;
-                                                    DownLoadCradleThread.Start(Globals.uiController.Interfaces[i]);
+                                                    DownLoadCradleThread.Start(InterfaceController.Instance.Interfaces[i]);
                                                 }
                                             }
                                             else if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success)
                                             {
                                                 // This re-checks that index i still exists before
                                                 // the entry is read again.
-                                                if (Globals.uiController.Interfaces.Count > i)
+                                                if (InterfaceController.Instance.Interfaces.Count > i)
                                                 {
                                                     var LedResult = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF, false);
                                                     // Ports whose serial number is stored in the
                                                     // DisabledPorts setting are flagged so that their
                                                     // light is changed to the disabled state.
-                                                    if (Properties.Settings.Default.DisabledPorts.Contains(Globals.uiController.Interfaces[i].Interface.SerialNumber))
+                                                    if (Properties.Settings.Default.DisabledPorts.Contains(InterfaceController.Instance.Interfaces[i].Interface.SerialNumber))
                                                     {
-                                                        Globals.uiController.Interfaces[i].DisableUSBPortLED = true;
-                                                        Globals.uiController.Interfaces[i].ChangeUSBPortLED = true;
+                                                        InterfaceController.Instance.Interfaces[i].DisableUSBPortLED = true;
+                                                        InterfaceController.Instance.Interfaces[i].ChangeUSBPortLED = true;
                                                     }
                                                 }
                                             }
                                             // The heartbeat flag is set whatever SetLedMode
                                             // returned.
-                                            Globals.uiController.Interfaces[i].ReportHeartbeat = true;
+                                            InterfaceController.Instance.Interfaces[i].ReportHeartbeat = true;
                                         }
                                     }
                                 }
@@ -229,23 +228,23 @@ namespace DraveFen.DorveLia
                         }
                         // The removal pass runs backwards for the same index-shifting reason as in
                         // DetectUSBLoggers.
-                        for (int i = Globals.uiController.Interfaces.Count - 1; i > -1; i += -1)
+                        for (int i = InterfaceController.Instance.Interfaces.Count - 1; i > -1; i += -1)
                         {
-                            if (i >= Globals.uiController.Interfaces.Count)
+                            if (i >= InterfaceController.Instance.Interfaces.Count)
                             {
                                 break;
                             }
                             var PortFound = false;
                             foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                             {
-                                if (Convert.ToInt32(Globals.uiController.Interfaces[i].PortName) == Port.COMPort)
+                                if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName) == Port.COMPort)
                                 {
                                     PortFound = true;
                                 }
                             }
                             if (!PortFound)
                             {
-                                if (Convert.ToUInt32(Globals.uiController.Interfaces[i].Port) == 263u)
+                                if (Convert.ToUInt32(InterfaceController.Instance.Interfaces[i].Port) == 263u)
                                 {
                                     if (releasinginterfaces)
                                     {
@@ -255,7 +254,7 @@ namespace DraveFen.DorveLia
                                     // CloseDown is set.
                                     if (!releasinginterfaces && !CloseDown)
                                     {
-                                        Globals.uiController.Interfaces.RemoveAt(i);
+                                        InterfaceController.Instance.Interfaces.RemoveAt(i);
                                     }
                                 }
                             }

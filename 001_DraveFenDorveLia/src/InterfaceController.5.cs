@@ -95,13 +95,13 @@ namespace DraveFen.DorveLia
                                     if (!InterfaceController.Instance.Interfaces[i].Handle.Disposed)
                                     {
                                         // Release the interface handle
-                                        DraveFen.SDK.DraveFenIO.CloseInterface(InterfaceController.Instance.Interfaces[i].Handle);
+                                        DraveFenIOService.CloseInterface(InterfaceController.Instance.Interfaces[i].Handle);
                                         // The interface is closed before it is released. Both
                                         // calls are skipped for a disposed handle, but the entry
                                         // is still removed below. Removing at i shifts only the
                                         // later entries, and the reverse loop has already visited
                                         // those.
-                                        DraveFen.SDK.DraveFenIO.ReleaseInterface(InterfaceController.Instance.Interfaces[i].Handle);
+                                        DraveFenIOService.ReleaseInterface(InterfaceController.Instance.Interfaces[i].Handle);
                                     }
                                 }
                                 //Remove the cradle from the list of cradles
@@ -151,7 +151,7 @@ namespace DraveFen.DorveLia
                         {
                             // The SDK is addressed here by the list position i, not by the
                             // interface handle.
-                            err = DraveFen.SDK.DraveFenIO.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
+                            err = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
                         }
                         catch
                         {
@@ -172,7 +172,7 @@ namespace DraveFen.DorveLia
                         }
                         else if (InterfaceController.Instance.Interfaces[i].Interface.InterfaceStatus.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.BUILD))
                         {
-                            DraveFen.SDK.DraveFenIO.ERROR_CODES pluggedin = DraveFen.SDK.DraveFenIO.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[i].Handle);
+                            DraveFen.SDK.DraveFenIO.ERROR_CODES pluggedin = DraveFenIOService.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[i].Handle);
                         }
                         else if (InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG100C && InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG200CM)
                         {
@@ -182,7 +182,7 @@ namespace DraveFen.DorveLia
                                 // Reached only when AUTO was set successfully and the status has
                                 // no BUILD flag. TREMLOG100C and TREMLOG200CM cradles are left in
                                 // AUTO.
-                                err = DraveFen.SDK.DraveFenIO.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.DETECT, false);
+                                err = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.DETECT, false);
                             }
                         }
                     }
@@ -257,25 +257,25 @@ namespace DraveFen.DorveLia
             //Initialize a product info structure
             DraveFen.SDK.DraveFenIO.ProductInfo pro = new DraveFen.SDK.DraveFenIO.ProductInfo();
             //Check whether the interface is plugged in
-            DraveFen.SDK.DraveFenIO.ERROR_CODES err = DraveFen.SDK.DraveFenIO.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[intface].Handle);
+            DraveFen.SDK.DraveFenIO.ERROR_CODES err = DraveFenIOService.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[intface].Handle);
             //Check whether an instrument is plugged in
-            DraveFen.SDK.DraveFenIO.ERROR_CODES prodErr = DraveFen.SDK.DraveFenIO.IsPluggedIn(InterfaceController.Instance.Interfaces[intface].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO);
+            DraveFen.SDK.DraveFenIO.ERROR_CODES prodErr = DraveFenIOService.IsPluggedIn(InterfaceController.Instance.Interfaces[intface].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO);
             //Retrieve the interface info
-            err = DraveFen.SDK.DraveFenIO.ReadUSBInterfaceProductInfo(InterfaceController.Instance.Interfaces[intface].Handle, ref pro, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS);
+            err = DraveFenIOService.ReadUSBInterfaceProductInfo(InterfaceController.Instance.Interfaces[intface].Handle, ref pro, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS);
             //Set the info in the interface list
             InterfaceController.Instance.Interfaces[intface].Status = pro.ProductName;
             //If informational error, continue
             if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.OK || (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.NOT_INITIALIZED || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_COLD || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_HOT))
             {
                 //Unplug the instrument
-                err = DraveFen.SDK.DraveFenIO.UnplugInstrument(InterfaceController.Instance.Interfaces[intface].Handle);
+                err = DraveFenIOService.UnplugInstrument(InterfaceController.Instance.Interfaces[intface].Handle);
                 //If no error unplugging the instrument
                 if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.OK)
                 {
                     //Say that autodownload is running
                     InterfaceController.Instance.Interfaces[intface].Autodownloading(true);
                     //Revert the LED status back to what is was before
-                    prodErr = DraveFen.SDK.DraveFenIO.SetLEDMode(intface, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
+                    prodErr = DraveFenIOService.SetLEDMode(intface, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace DraveFen.DorveLia
                     //Say that autodownload is not running
                     InterfaceController.Instance.Interfaces[intface].Autodownloading(false);
                     //Revert the LED status back to what is was before
-                    prodErr = DraveFen.SDK.DraveFenIO.SetLEDMode(intface, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
+                    prodErr = DraveFenIOService.SetLEDMode(intface, DraveFen.SDK.DraveFenIO.LED_MODE.AUTO, true);
                 }
             }
             //The interface is no longer busy

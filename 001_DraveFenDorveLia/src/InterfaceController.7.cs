@@ -1,7 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Management;
-using DraveFen.UsbInterface;
 using System.Threading;
 using DraveFen.SDK;
 using System.Collections.Generic;
@@ -9,7 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 using DraveFen.CustomControls;
 using System.ComponentModel;
-using DraveFen.ExceptionLoggerDotNet2;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 
 namespace DraveFen.DorveLia
@@ -65,44 +64,44 @@ namespace DraveFen.DorveLia
 		{
 			DownloadInitialisation(false, false);
 			DraveFenIO.ERROR_CODES error;
-			for (Int32 i = InterfaceController.Instance().Interfaces.Count - 1; i >= 0; i--)
+			for (Int32 i = InterfaceController.Instance.Interfaces.Count - 1; i >= 0; i--)
 			{
-				if (i >= InterfaceController.Instance().Interfaces.Count) break;
-				TimeSpan delay = DateTime.Now.Subtract(InterfaceController.Instance().Interfaces[i].connectiontime);
+				if (i >= InterfaceController.Instance.Interfaces.Count) break;
+				TimeSpan delay = DateTime.Now.Subtract(InterfaceController.Instance.Interfaces[i].connectiontime);
 				// Only entries connected for longer than WAITTIME are flagged to clear the
 				// previous download and moved to AUDIT, and the LED call is skipped when already
 				// in AUDIT.
 				if (delay.TotalMilliseconds > INTERFACECONTROLLER.WAITTIME)
 				{
-					InterfaceController.Instance().Interfaces[i].clearpreviousdownload = true;
-					if (InterfaceController.Instance().Interfaces[i].Handle.ledmode != DraveFenIO.LED_MODE.AUDIT) error = DraveFen.SDK.DraveFenIO.LEDMode(InterfaceController.Instance().Interfaces[i].Handle, DraveFenIO.LED_MODE.AUDIT);
+					InterfaceController.Instance.Interfaces[i].clearpreviousdownload = true;
+					if (InterfaceController.Instance.Interfaces[i].Handle.ledmode != DraveFenIO.LED_MODE.AUDIT) error = DraveFenIOService.LEDMode(InterfaceController.Instance.Interfaces[i].Handle, DraveFenIO.LED_MODE.AUDIT);
 				}
-				if (InterfaceController.Instance().Interfaces[i].Interface > 0)
+				if (InterfaceController.Instance.Interfaces[i].Interface > 0)
 				{
 					// A NOT_DRAVEFEN result on an entry still marked DEVICE_DETECTED means a logger
 					// seen earlier is no longer there. The entry is reset to available, closed and
 					// its door powered off, and then a new cradle download thread is started.
-					if (DraveFen.SDK.DraveFenIO.DraveFenDetect(InterfaceController.Instance().Interfaces[i].Interface) == DraveFenIO.DRAVEFEN_DETECT.NOT_DRAVEFEN)
+					if (DraveFenIOService.DraveFenDetect(InterfaceController.Instance.Interfaces[i].Interface) == DraveFenIO.DRAVEFEN_DETECT.NOT_DRAVEFEN)
 					{
-						if (InterfaceController.Instance().Interfaces[i].Handle.status == DraveFenIO.INTERFACE_STATUS.DEVICE_DETECTED)
+						if (InterfaceController.Instance.Interfaces[i].Handle.status == DraveFenIO.INTERFACE_STATUS.DEVICE_DETECTED)
 						{
-							InterfaceController.Instance().Interfaces[i].Handle.status = DraveFenIO.INTERFACE_STATUS.AVAILABLE;
-							InterfaceController.Instance().Interfaces[i].DownloadStatus = DraveFenIO.DOWNLOAD_STATUS.IDLE;
-							error = DraveFen.SDK.DraveFenIO.CloseInterface(InterfaceController.Instance().Interfaces[i].Interface);
-							error = DraveFen.SDK.DraveFenIO.PowerSwitchOff(InterfaceController.Instance().Interfaces[i].Handle.Door);
+							InterfaceController.Instance.Interfaces[i].Handle.status = DraveFenIO.INTERFACE_STATUS.AVAILABLE;
+							InterfaceController.Instance.Interfaces[i].DownloadStatus = DraveFenIO.DOWNLOAD_STATUS.IDLE;
+							error = DraveFenIOService.CloseInterface(InterfaceController.Instance.Interfaces[i].Interface);
+							error = DraveFenIOService.PowerSwitchOff(InterfaceController.Instance.Interfaces[i].Handle.Door);
 							Thread download = new Thread(new ParameterizedThreadStart(InterfaceController.DownLoadCradle));
 							// The download thread runs as STA and as a background thread, so it
 							// never keeps the process alive on exit.
 							download.SetApartmentState(ApartmentState.STA);
 							download.IsBackground = true;
-							download.Start((Object)InterfaceController.Instance().Interfaces[i]);
+							download.Start((Object)InterfaceController.Instance.Interfaces[i]);
 						}
 						else
 						{
-							InterfaceController.Instance().Interfaces[i].Handle.status = DraveFenIO.INTERFACE_STATUS.AVAILABLE;
-							InterfaceController.Instance().Interfaces[i].DownloadStatus = DraveFenIO.DOWNLOAD_STATUS.IDLE;
-							InterfaceController.Instance().Interfaces[i].Handle.BatteryVoltageString = InternalConstants.ResM.GetString("InterfaceNA");
-							DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.CloseInterface(InterfaceController.Instance().Interfaces[i].Interface);
+							InterfaceController.Instance.Interfaces[i].Handle.status = DraveFenIO.INTERFACE_STATUS.AVAILABLE;
+							InterfaceController.Instance.Interfaces[i].DownloadStatus = DraveFenIO.DOWNLOAD_STATUS.IDLE;
+							InterfaceController.Instance.Interfaces[i].Handle.BatteryVoltageString = InternalConstants.ResM.GetString("InterfaceNA");
+							DraveFenIO.ERROR_CODES result = DraveFenIOService.CloseInterface(InterfaceController.Instance.Interfaces[i].Interface);
 						}
 					}
 				}
@@ -117,20 +116,20 @@ namespace DraveFen.DorveLia
 			if (!currentlydetecting)
 			{
 				currentlydetecting = true;
-				List<DraveFen.SDK.DraveFenIO.PortInfo> ports = DraveFenIO.CommPortNames();
+				List<DraveFen.SDK.DraveFenIO.PortInfo> ports = DraveFenIOService.CommPortNames();
 				Int32 ErrorCase = 0;
-				if (DraveFenIO.CheckDevices(ports, ref ErrorCase, DraveFenIO.COMMPORT_TYPE.SEARCH_ALL) == 0)
+				if (DraveFenIOService.CheckDevices(ports, ref ErrorCase, DraveFenIO.COMMPORT_TYPE.SEARCH_ALL) == 0)
 				{
 					foreach (DraveFen.SDK.DraveFenIO.PortInfo port in ports)
 					{
 						// LTSERIALPORT marks "no match". If several entries share the port, the
 						// last one with a nonzero Interface wins.
 						Int32 aviableposition = InterfaceController.LTSERIALPORT;
-						for (Int32 i = 0; i < InterfaceController.Instance().Interfaces.Count; i++)
+						for (Int32 i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
 						{
-							if (port.PortName.ToUpper().Equals(InterfaceController.Instance().Interfaces[i].ComPort.ToUpper()))
+							if (port.PortName.ToUpper().Equals(InterfaceController.Instance.Interfaces[i].ComPort.ToUpper()))
 							{
-								if (InterfaceController.Instance().Interfaces[i].Interface != 0)
+								if (InterfaceController.Instance.Interfaces[i].Interface != 0)
 								{
 									aviableposition = i;
 								}
@@ -148,37 +147,37 @@ namespace DraveFen.DorveLia
 							if (!InterfaceController.releasinginterfaces)
 							{
 								InterfaceController.releasinginterfaces = true;
-								if (InterfaceController.Instance().Interfaces[aviableposition].Handle != null)
+								if (InterfaceController.Instance.Interfaces[aviableposition].Handle != null)
 								{
-									if (!InterfaceController.Instance().Interfaces[aviableposition].Handle.Disposed)
+									if (!InterfaceController.Instance.Interfaces[aviableposition].Handle.Disposed)
 									{
-										DraveFen.SDK.DraveFenIO.CloseInterface(InterfaceController.Instance().Interfaces[aviableposition].Handle);
-										InterfaceController.Instance().Interfaces[aviableposition].Handle.Dispose();
+										DraveFenIOService.CloseInterface(InterfaceController.Instance.Interfaces[aviableposition].Handle);
+										InterfaceController.Instance.Interfaces[aviableposition].Handle.Dispose();
 									}
 								}
 								// The stale entry is replaced at the same index, so the positions
 								// of other entries do not shift.
-								InterfaceController.Instance().Interfaces.RemoveAt(aviableposition);
-								InterfaceController.Instance().Interfaces.Insert(aviableposition, new AttachedInterface(port.PortName.ToUpper(), port, InterfaceController.LTSERIALPORT));
+								InterfaceController.Instance.Interfaces.RemoveAt(aviableposition);
+								InterfaceController.Instance.Interfaces.Insert(aviableposition, new AttachedInterface(port.PortName.ToUpper(), port, InterfaceController.LTSERIALPORT));
 								InterfaceController.releasinginterfaces = false;
 							}
 						}
 						// Every entry on this port that is not ComPortControlled and has an open
 						// Interface is put into AUDIT mode, and its download start is stamped.
-						for (Int32 ii = 0; ii < InterfaceController.Instance().Interfaces.Count; ii++)
+						for (Int32 ii = 0; ii < InterfaceController.Instance.Interfaces.Count; ii++)
 						{
-							if (ii >= InterfaceController.Instance().Interfaces.Count)
+							if (ii >= InterfaceController.Instance.Interfaces.Count)
 							{
 								break;
 							}
-							if (port.PortName.ToUpper().Equals(InterfaceController.Instance().Interfaces[ii].ComPort.ToUpper()))
+							if (port.PortName.ToUpper().Equals(InterfaceController.Instance.Interfaces[ii].ComPort.ToUpper()))
 							{
-								if (!InterfaceController.Instance().Interfaces[ii].ComPortControlled)
+								if (!InterfaceController.Instance.Interfaces[ii].ComPortControlled)
 								{
-									if (InterfaceController.Instance().Interfaces[ii].Interface > 0)
+									if (InterfaceController.Instance.Interfaces[ii].Interface > 0)
 									{
-										DraveFenIO.ERROR_CODES errorcheck1 = DraveFen.SDK.DraveFenIO.LEDMode(InterfaceController.Instance().Interfaces[ii], DraveFenIO.LED_MODE.AUDIT);
-										InterfaceController.Instance().Interfaces[ii].downloadstarttime = DateTime.Now;
+										DraveFenIO.ERROR_CODES errorcheck1 = DraveFenIOService.LEDMode(InterfaceController.Instance.Interfaces[ii], DraveFenIO.LED_MODE.AUDIT);
+										InterfaceController.Instance.Interfaces[ii].downloadstarttime = DateTime.Now;
 									}
 								}
 							}
@@ -186,23 +185,23 @@ namespace DraveFen.DorveLia
 					}
 					// Entries whose port has vanished are removed only if their Interface equals
 					// LTSERIALPORT. The loop runs backwards so RemoveAt does not skip items.
-					for (Int32 i = InterfaceController.Instance().Interfaces.Count - 1; i >= 0; i--)
+					for (Int32 i = InterfaceController.Instance.Interfaces.Count - 1; i >= 0; i--)
 					{
-						if (i >= InterfaceController.Instance().Interfaces.Count)
+						if (i >= InterfaceController.Instance.Interfaces.Count)
 						{
 							break;
 						}
 						Boolean foundme = false;
 						foreach (DraveFen.SDK.DraveFenIO.PortInfo port in ports)
 						{
-							if (InterfaceController.Instance().Interfaces[i].ComPort.ToUpper().Equals(port.PortName.ToUpper()))
+							if (InterfaceController.Instance.Interfaces[i].ComPort.ToUpper().Equals(port.PortName.ToUpper()))
 							{
 								foundme = true;
 							}
 						}
 						if (!foundme)
 						{
-							if ((Int32)InterfaceController.Instance().Interfaces[i].Interface == InterfaceController.LTSERIALPORT)
+							if ((Int32)InterfaceController.Instance.Interfaces[i].Interface == InterfaceController.LTSERIALPORT)
 							{
 								if (InterfaceController.releasinginterfaces)
 								{
@@ -210,7 +209,7 @@ namespace DraveFen.DorveLia
 								}
 								if (!InterfaceController.releasinginterfaces)
 								{							
-									InterfaceController.Instance().Interfaces.RemoveAt(i);
+									InterfaceController.Instance.Interfaces.RemoveAt(i);
 								}
 							}
 						}

@@ -46,13 +46,13 @@ namespace DraveFen.DorveLia {
                     break;
                 }
                 if (Interfaces[index] != null) {
-                    if (DraveFen.SDK.DraveFenIO.IsDraveFenReader(Interfaces[index].Handle, ref Interfaces[index].Interface)) {
+                    if (DraveFenIOService.IsDraveFenReader(Interfaces[index].Handle, ref Interfaces[index].Interface)) {
                         // With the default LED_MODE_NONE the lights are left as they are and only
                         // status is read.
                         if (LedMode != DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
-                            DraveFen.SDK.DraveFenIO.ConfigureInterfaceLEDS(Interfaces[index].Handle, LedMode);
+                            DraveFenIOService.ConfigureInterfaceLEDS(Interfaces[index].Handle, LedMode);
                         }
-                        if (DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[index].Handle, ref Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
+                        if (DraveFenIOService.ReadInterfaceInfo(Interfaces[index].Handle, ref Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
                             DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Interfaces[index].Interface;
                             statusInfo.Status |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
                             DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Interfaces[index].Interface;
@@ -73,10 +73,10 @@ namespace DraveFen.DorveLia {
                         // Only device types 20 and 0x2eed get LED configuration; others are
                         // re-read only when Update is set.
                         if (((int)Interfaces[Index].Interface.DeviceType == 20) || ((int)Interfaces[Index].Interface.DeviceType == 0x2eed)) {
-                            result = DraveFen.SDK.DraveFenIO.ConfigureInterfaceLEDS(Interfaces[Index].Handle, LedMode);
-                            result = DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                            result = DraveFenIOService.ConfigureInterfaceLEDS(Interfaces[Index].Handle, LedMode);
+                            result = DraveFenIOService.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
                         } else if (Update) {
-                            result = DraveFen.SDK.DraveFenIO.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                            result = DraveFenIOService.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
                         }
                     }
                 }

@@ -7,12 +7,7 @@ using System.Threading;
 using FTD2XX_NET;
 
 using DraveFen;
-using DraveFen.SDK.Name;
 using DraveFen.SDK.DraveFenIO;
-using WlanApiSDK;
-using DraveFen.SDK.Extensions;
-using DraveFen.Utility;
-using DraveFen.Dotnet.Extensions;
 
 namespace DraveFen.DorveLia
 {
@@ -59,14 +54,14 @@ namespace DraveFen.DorveLia
 
         internal void Initialise()
         {
-            autodownloadactive = Extras.Properties.Settings.Default.AutoDownloadActive;
-            Active = Extras.Properties.Settings.Default.InterfaceActive;
+            autodownloadactive = Properties.Settings.Default.AutoDownloadActive;
+            Active = Properties.Settings.Default.InterfaceActive;
             firstscan = true;
 
             CloseDown = false;
             WizardClosing = false;
-            DownloadUsb = Extras.Properties.Settings.Default.ForceUSBDownload;
-            activedownloads = new bool[7];
+            DownloadUsb = Properties.Settings.Default.ForceUSBDownload;
+            activedownloads = new bool[8];
 
             Interfaces = new List<AttachedInterface>();
 
@@ -94,7 +89,7 @@ namespace DraveFen.DorveLia
             AttachedInterface testifc = new AttachedInterface();
             testifc.Port = PortInfo;
             testifc.Name = PortName;
-            if (!Global.Instance.DisabledPorts.Contains(PortName))
+            if (!Instance.DisabledPorts.Contains(PortName))
             {
                 DraveFenHandle handle = new DraveFenHandle();
                 ERROR_CODES err = LTUSB.ConnectToDraveFenHardware(handle, PortInfo);
@@ -106,7 +101,7 @@ namespace DraveFen.DorveLia
                     testifc.IsHide = false;
                     testifc.IsStopped = false;
 
-                    Global.Instance.Interfaces.Add(testifc);
+                    Instance.Interfaces.Add(testifc);
                     return;
                 }
 
@@ -118,7 +113,7 @@ namespace DraveFen.DorveLia
 
                 if (err == ERROR_CODES.NO_ERROR)
                 {
-                    Global.Instance.Interfaces.Add(testifc);
+                    Instance.Interfaces.Add(testifc);
                 }
 
             }
@@ -127,7 +122,7 @@ namespace DraveFen.DorveLia
                 testifc.IsCradle = false;
                 testifc.IsHide = false;
 
-                Global.Instance.Interfaces.Add(testifc);
+                Instance.Interfaces.Add(testifc);
             }
         }
     }

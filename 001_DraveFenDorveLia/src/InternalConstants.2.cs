@@ -32,8 +32,8 @@ namespace DraveFen.DorveLia
         internal static CultureInfo Fcultureinfo => Culture;
         internal static readonly CultureInfo cultEng = CultureInfo.GetCultureInfo("en-US");
 
-        internal enum Label { LastMessage, HighContrast }
-        internal enum AnimateValues { Normal, Fast }
+        internal enum Label { LastMessage, HighContrast, Back, BackUndo, Next, Close, Nl }
+        internal enum AnimateValues { Normal, Fast, Slow }
         internal enum BrandingList { GENERIC, UTR1 }
         internal enum RFLGR { NONE, T1, T2 }
         internal static AnimateValues ClosingSpeed;
@@ -114,7 +114,9 @@ namespace DraveFen.DorveLia
             StatisticsOptionsNewFileAutoInsertChartStats, StatisticsOptionsNewFileUseLoggerMKT;
         internal static double StatisticsOptionsNewFileMKTConstant;
         internal static int StatisticsOptionsNewFileDPsValue, StatisticsOptionsNewFileHaxoSelectedStatistics, StatisticsOptionsDefaultFontSize;
-        internal static string StatisticsOptionsDefaultFont;
+        internal static string StatisticsOptionsDefaultFont, StatsDefaultFontName;
+        /// <summary>The fonts the statistics text can use: those installed.</summary>
+        internal static string[] StatsFontNames => Array.ConvertAll(FontFamily.Families, f => f.Name);
         internal static bool StatisticsSelectionsNewFileShowElapsed, StatisticsSelectionsNewFileShowRange, StatisticsSelectionsNewFileShowAverage,
             StatisticsSelectionsNewFileShowDeviation, StatisticsSelectionsNewFileShowDMBelowAlert, StatisticsSelectionsNewFileShowDMAboveAlert,
             StatisticsSelectionsNewFileShowMKT, StatisticsSelectionsNewFileShowTimeBelow, StatisticsSelectionsNewFileShowTimeAbove,

@@ -113,7 +113,7 @@ namespace DraveFen.DorveLia
             // This is an exact type match, so a subclass of TokenResponse is also rejected.
             if (typeof(T) != typeof(TokenResponse))
             {
-                throw new Exception(String.Format(AnalyzerDesktop.AntiqueText.GoogleText2.Text, typeof(T)));
+                throw new Exception(String.Format(InternalConstants.ResM.GetString("GoogleText2"), typeof(T)));
             }
         }
 

@@ -4,6 +4,7 @@ namespace DraveFen.DorveLia
     using System.Collections;
     using System;
     using DraveFen.SDK;
+    using DraveFenIO = DraveFen.SDK.DraveFenIO;
     using int_ = System.Int32;
     using string_ = System.String;
     using bool_ = System.Boolean;

@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
 
         private void MultiDoc_Shown(object Sender, EventArgs e)
         {
-            this.SelectedTab = SELECTEDTAB.ST_CHART;
+            this.SelectedTab = SELECTEDTAB.CHART;
             MultiChartView.MouseEnter += new EventHandler(ChartControl_MouseEnter);
             MultiChartView.MouseLeave += new EventHandler(ChartControl_MouseLeave);
 
@@ -101,7 +101,7 @@ namespace DraveFen.DorveLia
 
             // The database tab uses DayRealTime for its help keyword; every other tab uses
             // RealTime.
-            parent.SetHelpKeyword(this.SelectedTab, (this.SelectedTab != SELECTEDTAB.ST_DATABASE) ? this.RealTime : this.DayRealTime);
+            parent.SetHelpKeyword(this.SelectedTab, (this.SelectedTab != SELECTEDTAB.DAYSUMMARY) ? this.RealTime : this.DayRealTime);
             ChartRangeSelect.Visible = false;
             ChartRangeSelect.BringToFront();
             ChartControlsToggle.BringToFront();
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                     dataGridFirstLoad = false;
                 ChartRangeSelect.Visible = false;
                 ChartControlsToggle.Visible = false;
-                SelectedTab = SELECTEDTAB.ST_DATA;
+                SelectedTab = SELECTEDTAB.DATA;
             }
             if (MultiChartPageView.SelectedPage == MultiChartChart)
             {
@@ -128,7 +128,7 @@ namespace DraveFen.DorveLia
                 // whenever another tab is chosen, so each visit adds only one set.
                 MultiChartView.MouseEnter += new EventHandler(ChartControl_MouseEnter);
                 MultiChartView.MouseLeave += new EventHandler(ChartControl_MouseLeave);
-                SelectedTab = SELECTEDTAB.ST_CHART;
+                SelectedTab = SELECTEDTAB.CHART;
                 ChartRangeSelect.Visible = false;
                 ChartRangeSelect.BringToFront();
                 ChartControlsToggle.Visible = false;
@@ -150,7 +150,7 @@ namespace DraveFen.DorveLia
 
             if (MultiChartPageView.SelectedPage == MultiChartReport)
             {
-                SelectedTab = SELECTEDTAB.ST_REPORT;
+                SelectedTab = SELECTEDTAB.REPORT;
                 ChartRangeSelect.Visible = false;
                 ChartRangeSelect.BringToFront();
                 ChartControlsToggle.Visible = false;
@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
                 CreateMultiReport(ref MultiLoggerReportView, false, false, AdjustedReportDataSource);
             }
             
-            ((MainForm)this.ParentForm).SetHelpKeyword(this.SelectedTab, (this.SelectedTab == SELECTEDTAB.ST_DATABASE) ? this.DayRealTime : this.RealTime);
+            ((MainForm)this.ParentForm).SetHelpKeyword(this.SelectedTab, (this.SelectedTab == SELECTEDTAB.DAYSUMMARY) ? this.DayRealTime : this.RealTime);
         }
     }
 }

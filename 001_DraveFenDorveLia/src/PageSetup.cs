@@ -8,7 +8,7 @@ using System.Web;
 namespace DraveFen.DorveLia
 {
 	[Serializable()]
-	public class PageSetup
+	public partial class PageSetup
 	{
 		internal PageSetup()
 		{
@@ -55,12 +55,12 @@ namespace DraveFen.DorveLia
 				if (Country.CountryManager.CurrentCountryCode != "US")
 				{
 					PaperKind = (int)System.Drawing.Printing.PaperKind.A4;
-					paperSize = PaperSizeHelper.GetPaperSize(LT_USB_Product_Update_IO.PAPERSIZE.A4);
+					paperSize = PaperSizeHelper.GetPaperSize(PAPERSIZE.A4);
 				}
 				else
 				{
 					PaperKind = (int)System.Drawing.Printing.PaperKind.Letter;
-					paperSize = PaperSizeHelper.GetPaperSize(LT_USB_Product_Update_IO.PAPERSIZE.Letter);
+					paperSize = PaperSizeHelper.GetPaperSize(PAPERSIZE.Letter);
 				}
 				PaperWidth = paperSize.Width;
 				PaperHeight = paperSize.Height;

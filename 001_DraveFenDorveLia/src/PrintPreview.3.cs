@@ -97,11 +97,11 @@ namespace DraveFen.DorveLia
             // set on Image; otherwise it is set on BackgroundImage.
             if (System.Environment.OSVersion.Version.Major < 6 || !LTSettings.UsesVista)
             {
-                iRep.pictureBox1.Image = pImage;
+                iRep.LoggerChartImage.Value = pImage;
             }
             else
             {
-                iRep.pictureBox1.BackgroundImage = pImage;
+                iRep.LoggerChartImage.Style.BackgroundImage.ImageData = pImage;
             }
             ImageChart.Height = iToggle;
             if (tab == SELECTEDTAB.STATS)

@@ -13,6 +13,7 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Telerik.Reporting.Processing;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls.UI.Docking;
 
 namespace DraveFen.DorveLia

@@ -4,15 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Windows.Forms;
-using DraveFen.Log;
 using DraveFen;
-using DraveFen.UsbMonitor;
 using System.Threading;
 using System.ComponentModel;
 
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Export;
-using ControlDraveFenWizard.Wizard;
 using Telerik.WinControls.Data;
 
 namespace DraveFen.DorveLia

@@ -6,7 +6,6 @@ namespace DraveFen.DorveLia
 {
 	public partial class ProfileConfiguration : BaseForm
     {
-        private RadScrollablePanel InterfaceScrollPanel;
 
         /// <summary>
         /// Sets configtype from the connected logger model, so the profile window can pick the

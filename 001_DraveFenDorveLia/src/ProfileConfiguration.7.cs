@@ -4,13 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using DraveFen.SDK;
-using DraveFen.Exception;
 using System.Linq;
 using System.Drawing;
-using DraveFen.Utility;
-using LT_USB_Product_Update_IO;
-using DraveFen.Report;
 using Telerik.WinControls.UI.Docking;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -53,7 +50,7 @@ namespace DraveFen.DorveLia
                                     // are unopened. `|` evaluates both comparisons.
                                     if (LT_IO_Interface.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.LTD2XX | LT_IO_Interface.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.FILE)
                                     {
-                                        var returnCode = DraveFenIO.interface_unopen(LT_IO_Interface.Interfaces[i].Handle, ref LT_IO_Interface.Interfaces[i].Interface);
+                                        var returnCode = DraveFenIOService.interface_unopen(LT_IO_Interface.Interfaces[i].Handle, ref LT_IO_Interface.Interfaces[i].Interface);
                                     }
                                 }
                             }
@@ -152,7 +149,7 @@ namespace DraveFen.DorveLia
                                                 if (l.ProductInfo.HardwareVersion < 32)
                                                 {
                                                     c.SetInformation();
-                                                    if (DraveFenIO.IsPDFHighGMKII(l.ProductInfo))
+                                                    if (DraveFenIOService.IsPDFHighGMKII(l.ProductInfo))
                                                     {
                                                         c.CannotRestore = string.Format(InternalConstants.ResM.GetString("17385"), "17410", InternalConstants.ProductName);
                                                     }
@@ -162,7 +159,7 @@ namespace DraveFen.DorveLia
                                                     }
 
                                                     c.MkIIConfigure = true;
-                                                    if (DraveFenIO.IsPDFHighGMKII(l.ProductInfo))
+                                                    if (DraveFenIOService.IsPDFHighGMKII(l.ProductInfo))
                                                     {
                                                         c.readytoconfigure = true;
                                                         c.LeaveUnprogramedCheck = true;
@@ -198,7 +195,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 c.ReadyForInstructions();
                                                 c.CurrentIcon = Resources.Warning;
-                                                c.LocationText = string.Concat(DraveFenIO.ErrorDescriptor(l.DetectionStatus), "17924", l.Model);
+                                                c.LocationText = string.Concat(DraveFenIOService.ErrorDescriptor(l.DetectionStatus), "17924", l.Model);
                                                 c.readytoconfigure = true;
                                             }
                                         }
@@ -225,7 +222,7 @@ namespace DraveFen.DorveLia
                                 // setup.
                                 if (c.MessageChanged)
                                 {
-                                    c.ReasonForFailure = DraveFenIO.ErrorDescriptor(DraveFenIO.ERROR_CODES.HARDWARE_FAILURE);
+                                    c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(DraveFenIO.ERROR_CODES.HARDWARE_FAILURE);
                                 }
                                 else if (c.SettingInfo)
                                 {
@@ -242,7 +239,7 @@ namespace DraveFen.DorveLia
 
                                 // Single-use devices that are not being reset to factory settings
                                 // get their accessory connection state applied.
-                                if (DraveFenIO.is_singleuse(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                if (DraveFenIOService.is_singleuse(loggers[c.LoggerIndex].ProductInfo.DeviceType))
                                 {
                                     if ((int)loggers[c.LoggerIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
                                     {
@@ -365,7 +362,7 @@ namespace DraveFen.DorveLia
                                     if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE)
                                     {
                                         string PDFLanguage = "";
-                                        bool PDFLangfound = DraveFenIO.GetPdfLangSupported(loggers[c.LoggerIndex].ProductInfo, ref PDFLanguage);
+                                        bool PDFLangfound = DraveFenIOService.GetPdfLangSupported(loggers[c.LoggerIndex].ProductInfo, ref PDFLanguage);
                                         if (loggers[c.LoggerIndex].ProductInfo.PDFInfo != null)
                                         {
                                             // A change in report language adds a note and counts
@@ -386,7 +383,7 @@ namespace DraveFen.DorveLia
                                         // text is already present.
                                         if (multialarm)
                                         {
-                                            if (!DraveFenIO.GetInstantStartActivated(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                            if (!DraveFenIOService.GetInstantStartActivated(loggers[c.LoggerIndex].ProductInfo.DeviceType))
                                             {
                                                 if (loggers[c.LoggerIndex].ReasonForCannotConfigure.Length > 0)
                                                 {
@@ -416,11 +413,11 @@ namespace DraveFen.DorveLia
                                         // The missing-description notice is added only when the
                                         // device type supports it and the user did not ask to
                                         // preserve descriptions. It also counts as a warning.
-                                        if (DraveFenIO.CanDeviceShowReportLanguageNotification(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                        if (DraveFenIOService.CanDeviceShowReportLanguageNotification(loggers[c.LoggerIndex].ProductInfo.DeviceType))
                                         {
                                             if (!PreserveDescriptionCheck.Checked)
                                             {
-                                                if (!DraveFenIO.HaveCustomDescriptionOrSubject(loggers[c.LoggerIndex].ProductInfo, loggers[c.LoggerIndex].WifiConfiguredBefore))
+                                                if (!DraveFenIOService.HaveCustomDescriptionOrSubject(loggers[c.LoggerIndex].ProductInfo, loggers[c.LoggerIndex].WifiConfiguredBefore))
                                                 {
                                                     c.ReasonForFailure = InternalConstants.ResM.GetString("19972");
                                                     c.WarningComplete();
@@ -453,7 +450,7 @@ namespace DraveFen.DorveLia
                                     }
                                     else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
                                     {
-                                        c.ReasonForFailure = DraveFenIO.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
                                         c.ReadyForInstructions();
                                         c.CannotRestore = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20121"));
                                         c.DefaultSubject();
@@ -461,7 +458,7 @@ namespace DraveFen.DorveLia
                                     }
                                     else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
                                     {
-                                        c.ReasonForFailure = DraveFenIO.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
                                         c.ReadyForInstructions();
                                         c.CannotRestore = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("139133"));
                                         c.DefaultSubject();
@@ -470,7 +467,7 @@ namespace DraveFen.DorveLia
                                     }
                                     else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_SELF_TEST_ERROR)
                                     {
-                                        c.ReasonForFailure = DraveFenIO.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
                                         c.CannotRestore = Utility.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
                                     }
                                     else
@@ -493,7 +490,7 @@ namespace DraveFen.DorveLia
                                         }
                                         if (!wirelessModeMissing)
                                         {
-                                            c.ReasonForFailure = DraveFenIO.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                            c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
                                         }
                                         c.ReadyForInstructions();
                                         c.DefaultSubject();

@@ -13,14 +13,8 @@ using Telerik.Reporting.Processing;
 using Telerik.Reporting.Drawing;
 using DraveFen.DorveLia;
 using DraveFen.SDK;
-using DraveFen.USB;
-using LTUsbDeviceProduct;
-using LTUsbDeviceStatus;
-using DraveFen.QR;
-using DraveFen.Sql;
-using DraveFen.UpdateHelper;
-using DraveFen.Shared;
 using FTD2XX_NET;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -109,7 +103,7 @@ namespace DraveFen.DorveLia
                 {
                     return;
                 }
-                ec = DraveFenIO.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
+                ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
                 // loggers may have been cleared during the reset, which would make the stored
                 // OriginalLoggerID index invalid.
                 if ((loggers == null) || (loggers.Count == 0))
@@ -124,7 +118,7 @@ namespace DraveFen.DorveLia
                 // is no longer there to answer.
                 if ((ec != 0) && (ec != DraveFen.SDK.DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND))
                 {
-                    ec = DraveFenIO.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
+                    ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
                 }
                 if ((loggers == null) || (loggers.Count == 0))
                 {
@@ -140,15 +134,15 @@ namespace DraveFen.DorveLia
                 // error pattern and the device is left as is.
                 if (ec == 0)
                 {
-                    DraveFenIO.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_INVERTED);
-                    ec = DraveFenIO.FT_ReEnumerate(globalconfig.Interfaces[i].Handle);
-                    DraveFenIO.FT232h_LED(loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo, false, "");
+                    DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_INVERTED);
+                    ec = DraveFenIOService.FT_ReEnumerate(globalconfig.Interfaces[i].Handle);
+                    DraveFenIOService.FT232h_LED(loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo, false, "");
                 }
                 else
                 {
-                    DraveFenIO.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_ERROR);
+                    DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_ERROR);
                 }
-                DraveFenIO.FT232h_LED(globalconfig.Interfaces[i].Handle, ref globalconfig.Interfaces[i].Interface);
+                DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, ref globalconfig.Interfaces[i].Interface);
             }
         }
 

@@ -1,10 +1,4 @@
-using CustomControls;
-using LockWaitReporter;
-using DraveFen.DeviceControllers;
-using DraveFen.DeviceDatabase;
-using DraveFen.InfoGetters;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.VariableObjects;
 using System;
 using System.Drawing;
 using System.Text;

@@ -1,26 +1,491 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Xml.Serialization;
 
 namespace DraveFen.DorveLia
 {
-    // Parts of the user's profile (UserProfile) that the first commit names and lacks, written from their callers.
+    // The user's profile (UserProfile) and its parts: the settings the first commit's files read and write
+    // and its classes lack, each with the type its uses need.
 
-    /// <summary>How charts are drawn and handled.</summary>
+    public sealed partial class UserProfile
+    {
+        public bool AlarmIsHigh { get; set; }
+        public bool AutoImportFromDraveFenDesktop { get; set; }
+        public bool AutoOpenExport { get; set; }
+        public int AutoSave { get; set; }
+        public int BackgroundColor { get; set; }
+        public int BatteryVoltage { get; set; }
+        public bool CalendarType { get; set; }
+        public bool ChartMenuHide { get; set; }
+        public IMAGE_FORMAT ChartPostFormat { get; set; }
+        public string ChartTextFormat { get; set; }
+        public bool CheckWhichFileIsNewer { get; set; }
+        public int ClipboardCopyFormat { get; set; }
+        public bool CloseBeforeAlarm { get; set; }
+        public bool CloseBeforeDevReset { get; set; }
+        public int ConfigLogFieldIndex { get; set; }
+        public string CoOrdCompany { get; set; }
+        public string CoOrdPerson { get; set; }
+        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE CurrentUnits { get; set; }
+        public bool CustomDisplayTimeZone { get; set; }
+        public string DatabasePath { get; set; }
+        public int DateTimeFormat { get; set; }
+        public bool DateTimeType { get; set; }
+        public int DefaultCtoF { get; set; }
+        public int DefaultDateSeparator { get; set; }
+        public string DefaultFileName { get; set; }
+        public string DefaultFolderName { get; set; }
+        public SAVE_TYPE DefaultFormat { get; set; }
+        public PreferenceDefaultMode DefaultLaunchMode { get; set; }
+        public string DefaultReportTableRowColor { get; set; }
+        public string DefaultSeparator { get; set; }
+        public int DefaultTabDropDown { get; set; }
+        public int DefaultTimeSeparator { get; set; }
+        public bool DetectVGA { get; set; }
+        public int DisplayClockType { get; set; }
+        public DISPLAY_TIMEZONE DisplayTimezone { get; set; }
+        public DISPLAY_TIMEZONE DisplayTimeZone { get; set; }
+        public int DownloadLogFieldIndex { get; set; }
+        public bool ExportAccuracyData { get; set; }
+        public bool ExportAltimeterData { get; set; }
+        public bool ExportGeoData { get; set; }
+        public bool ExportMarkers { get; set; }
+        public int ExportTimeSetting { get; set; }
+        public string FileNameTextBox { get; set; }
+        public bool FileOverwriteAsSafe { get; set; }
+        public bool FileOverwriteEnabled { get; set; }
+        public bool FirmwareUpdateCheck { get; set; }
+        public string FonChart { get; set; }
+        public string FonTopLabel { get; set; }
+        public int FontPointColor { get; set; }
+        public bool GeneralCheckUpdates { get; set; }
+        public string GoogleAccessToken { get; set; }
+        public SAVE_TYPE GraphSaveAs { get; set; }
+        public bool HighResCopyState { get; set; }
+        public List<string> HtmlTemplates { get; set; } = new List<string>();
+        public IMAGE_FORMAT ImageFormat { get; set; }
+        public bool IncludeHeadersCheck { get; set; }
+        public bool IncludeQuotesCheck { get; set; }
+        public string Languages { get; set; }
+        public string LastVisited { get; set; }
+        public int LoadData { get; set; }
+        public bool LogConfigData { get; set; }
+        public string LogDelimiter { get; set; }
+        public string LogDirectory { get; set; }
+        public bool LogDownloadData { get; set; }
+        public int LogFilePeriod { get; set; }
+        public string LoggingFieldSeparator { get; set; }
+        public string LoggingFolderName { get; set; }
+        public bool LogHeaders { get; set; }
+        public bool LogQuotes { get; set; }
+        public string MasterPath { get; set; }
+        public string MasterRevision { get; set; }
+        public bool MultiDocDisplaySaveAs { get; set; }
+        public string OldUserClientEmail { get; set; }
+        public bool onupdateloading { get; set; }
+        public bool OpenMultiDocsCheck { get; set; }
+        public int OpenMultiDocsThreshold { get; set; }
+        public bool OptionalUpdateCheck { get; set; }
+        public bool OverlappedChart { get; set; }
+        public byte ParentTabIndex { get; set; }
+        public bool PortsDisableSerial { get; set; }
+        public int ProfileMax { get; set; }
+        public int ProfileSelected { get; set; }
+        public Color ReportTableRowColor { get; set; }
+        public bool ReverseProgress { get; set; }
+        public string RevisionString { get; set; }
+        public string RoamingPath { get; set; }
+        public bool SampleFrequency { get; set; }
+        public bool SaveConfigLOG { get; set; }
+        public bool SaveLOG { get; set; }
+        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE ScaleType { get; set; }
+        public int SelectOpenedListSize { get; set; }
+        public string SensorPrompt { get; set; }
+        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE SensorScale { get; set; }
+        public int SetPreSdkNotesSpell { get; set; }
+        public bool ShowMKTinDeltaCalcs { get; set; }
+        public string SoftwareBuildDate { get; set; }
+        public List<string> TemplateName { get; set; } = new List<string>();
+        public string TemplatePath { get; set; }
+        public int TemprangeTabIndex { get; set; }
+        public string TheDataPath { get; set; }
+        public int UpdateDayFrequency { get; set; }
+        public bool UseAlarmDelayForTextCalcs { get; set; }
+        public bool UseDisplayClock { get; set; }
+        public bool UseLocalTime { get; set; }
+        public bool UsePDFTimezone { get; set; }
+        public string UserEmail { get; set; }
+        [XmlIgnore] public Font UserFont { get; set; }
+        public bool UseTimeZone { get; set; }
+        public bool ZeroHour { get; set; }
+        [XmlIgnore] internal ExportImport InnerExportImport => ExportImport;
+        internal void SaveDraveFenOnlineSettings() => SaveFile();
+    }
+
     [Serializable]
     public class ChartOptions
     {
+        public double AlarmAdd { get; set; }
+        public bool AlarmLinevisible { get; set; }
+        public bool AlarmMaxvisible { get; set; }
+        public bool AlarmMinvisible { get; set; }
+        public double AlarmMultiply { get; set; }
+        public bool AlarmRingvisible { get; set; }
+        public COMPENSATION_TYPE ALARMTextVisible { get; set; }
+        public bool Alarmvisible { get; set; }
+        public Color BarColor { get; set; }
+        public int CallOutMarkerStyle { get; set; }
+        public int ChartLineThickness { get; set; }
+        public int ChartLineThicknessMultiplier { get; set; }
+        public bool ChartOptionsAntiAlias { get; set; }
+        public DraveFen.SDK.DraveFenIO.CHART_ORDER ChartOrder { get; set; }
+        public int ChartZoomDefault { get; set; }
+        public int[] ColorArray { get; set; } = new int[8];
+        public bool Colourset { get; set; }
+        public int CurrentColourPalette { get; set; }
+        public short CurvePreference { get; set; }
+        public ushort CustomSampleCombine { get; set; }
+        public string DateFormat { get; set; }
+        public int Decimals { get; set; }
+        public string DefaultChartHeading { get; set; }
+        public int DefaultReadingRange { get; set; }
+        public int DefaultTab { get; set; }
+        public bool DewPoint { get; set; }
+        public short DownSampledFactor { get; set; }
+        public Color ErrorColor { get; set; }
+        public bool ExcludedisplayTAG1 { get; set; }
+        public bool ExcludedisplayTAG2 { get; set; }
+        public bool Fahrenheit { get; set; }
+        public CHART_RANGE FloatingRange { get; set; }
+        public int HighAlarmMarkerSize { get; set; }
+        public MarkerStyle HighAlarmMarkerStyle { get; set; }
+        public bool HighResolutionCopy { get; set; }
+        public bool Humidityvisible { get; set; }
+        public bool IsAntiAliasAndShadows { get; set; }
+        public bool IsDisplayAlarmLimits { get; set; }
+        public bool IsDisplayBackgroundColour { get; set; }
+        public bool IsDisplayLineChart { get; set; }
+        public bool IsDisplayUpperLowerLimits { get; set; }
+        public bool IsPlotAreaChart { get; set; }
+        public bool IsPlotBarChart { get; set; }
+        public bool IsPlotLineChart { get; set; }
+        public bool IsPlotMotion { get; set; }
+        public bool IsPlotRH { get; set; }
+        public bool IsPlotScatterChart { get; set; }
+        public bool IsPlotSplineChart { get; set; }
+        public bool IsPlotStepChart { get; set; }
+        public bool IsPortsDisabled { get; set; }
+        public bool IsShowHighLowAvgVals { get; set; }
+        public int LegendLocation { get; set; }
+        public Color LineColor { get; set; }
+        public int LowAlarmMarkerSize { get; set; }
+        public MarkerStyle LowAlarmMarkerStyle { get; set; }
+        public double LowerBound { get; set; }
+        public ColourSet MarkerColors { get; set; } = new ColourSet();
+        public int MaxMarkerSize { get; set; }
+        public MarkerStyle MaxMarkerStyle { get; set; }
+        public bool Measurement1visible { get; set; }
+        public bool Measurement2visible { get; set; }
+        public int MinMarkerSize { get; set; }
+        public MarkerStyle MinMarkerStyle { get; set; }
+        public DravefenGraphCustomDialog Mode { get; set; }
+        public MOUSE_BUTTONS MousePanButton { get; set; }
+        public int MousePanDefault { get; set; }
+        public MOUSE_BUTTONS MouseZoomButton { get; set; }
+        public int MouseZoomDefault { get; set; }
+        public int MultiChartLegend { get; set; }
+        public bool Nativetemperaturechosen { get; set; }
+        public bool OVERALARMTextVisible { get; set; }
+        public short PortToHighlight { get; set; }
+        public bool RangeHighlight { get; set; }
+        public bool RangeShowFilled { get; set; }
+        public bool RangeShowMax { get; set; }
+        public bool RangeShowMin { get; set; }
+        public bool SafeArea { get; set; }
+        public int SecondHighAlarmMarkerSize { get; set; }
+        public MarkerStyle SecondHighAlarmMarkerStyle { get; set; }
+        public SelectCurves Selectcurves { get; set; }
+        public string SelectedLanguageCulture { get; set; }
+        public bool ShowDewpoint { get; set; }
+        public bool ShowDewPoint { get; set; }
+        public bool ShowFirstLastCharts { get; set; }
+        public bool ShowMinMaxMeanValues { get; set; }
+        public bool ShowModuleName { get; set; }
+        public bool ShowTemperatureAverage { get; set; }
+        public int SmartMarkerStyle { get; set; }
+        public bool SmoothCurves { get; set; }
+        public int StartMarkerSize { get; set; }
+        public MarkerStyle StartMarkerStyle { get; set; }
+        public DraveFen.SDK.Statistics.STAT_TEMPERATURE TemperatureMinmaxValues { get; set; }
+        public bool Temperaturevisible { get; set; }
+        public Color TextColorModuleName { get; set; }
+        public Color TextColorOccurance { get; set; }
+        public Color TextColorRightAxisLabel { get; set; }
+        public Color TextColorValueAbove { get; set; }
+        public Color TextColorValueBelow { get; set; }
+        public Color TextColorYAxisLabel { get; set; }
+        public COMPENSATION_TYPE TextVisible { get; set; }
+        public string TimeFormat { get; set; }
+        public bool UNDERALARMTextVisible { get; set; }
+        public int WheelPanDefault { get; set; }
+        public MOD_KEYS WheelPanModifier { get; set; }
+        public int WheelZoomDefault { get; set; }
+        public MOD_KEYS WheelZoomModifier { get; set; }
+        public CHART_RANGE ZoomStyle { get; set; }
+        internal void LoadDefaults(bool NewFile = false) { }
+
+        /// <summary>Reads the user's settings again from their file.</summary>
+        internal static void Read(MainForm form, ref string message) => UserProfile.Instance.Load(ref message);
+        /// <summary>Writes the user's settings to their file.</summary>
+        internal static void Write(MainForm form, bool signedIn) => UserProfile.Instance.SaveFile();
+        internal static void SetAppearance(Form form) => FormStyling.StyleForm(form);
     }
 
-    /// <summary>The cloud service account and its automatic actions.</summary>
+    public partial class Automation
+    {
+        public bool AutoDownloadCheck { get; set; }
+        public bool AutomationAutoDownloadCheck { get; set; }
+        public bool AutomationDisableWarning { get; set; }
+        public int AutomationEmailAutoCheck { get; set; }
+        public int AutomationEmailRequestCheck { get; set; }
+        public int AutomationFtpAutoCheck { get; set; }
+        public int AutomationFtpRequestCheck { get; set; }
+        public bool AutomationShowLatest { get; set; }
+        public bool AutoReConfigCheck { get; set; }
+        public bool AutoReConfigLog { get; set; }
+        public int AutoSaveMins { get; set; }
+        public bool AutoSaveReadOnlyCheck { get; set; }
+        public bool AutoShowLatestCheck { get; set; }
+        public bool BlockDownloadWhenBatteryLow { get; set; }
+        public bool DisableUploadButton { get; set; }
+        public bool DisableWarning { get; set; }
+        public bool DisplayCheck { get; set; }
+        public bool DisplayExponent { get; set; }
+        public bool DontUpload { get; set; }
+        public bool EmailAutoCheck { get; set; }
+        public bool EmailRequestCheck { get; set; }
+        public string EmailSenderAddress { get; set; }
+        public string EmailSenderName { get; set; }
+        public SAVE_TYPE ExportType { get; set; }
+        public bool ForceUpload { get; set; }
+        public bool FTPAutoCheck { get; set; }
+        public bool FTPRequestCheck { get; set; }
+        public bool IncludeTemplate { get; set; }
+        public bool KeepPendingEmails { get; set; }
+        public bool KeepPendingUploads { get; set; }
+        public bool LogEmails { get; set; }
+        public bool LogErrors { get; set; }
+        public string Oauth2Token { get; set; }
+        public string PdfSubject { get; set; }
+        public bool ReportPendingEmails { get; set; }
+        public bool ReportPendingUploads { get; set; }
+        public string Reporttemplatepath { get; set; }
+        public bool ReportUseScannedUserorOverwritetemplate { get; set; }
+        public bool SaveCertificate { get; set; }
+        public bool SendCsvFile { get; set; }
+        public bool SendData { get; set; }
+        public bool SendHtmlFile { get; set; }
+        public bool SendLtdFile { get; set; }
+        public bool SendMacFile { get; set; }
+        public bool SendPdfFile { get; set; }
+        public bool SendTextFile { get; set; }
+        public bool SendUpdates { get; set; }
+        public bool SMTPAuthenticate { get; set; }
+        public bool SMTPOauth2 { get; set; }
+        public bool StorePending { get; set; }
+        public bool UseArchiveSavePath { get; set; }
+        public bool UseDestinationPath { get; set; }
+        public bool UseReportSettings { get; set; }
+        public bool UseSavePath { get; set; }
+    }
+
+    public partial class StatisticsOptions
+    {
+        public int ChartStatsTransparency { get; set; }
+        public int Color { get; set; }
+        public double Customfillvalue { get; set; }
+        public STANDARD_DEVIATION DeviationMode { get; set; }
+        public byte DewPointDefinition { get; set; }
+        public uint DurationCount { get; set; }
+        public DurationUnits DurationUnits { get; set; }
+        public double Fillcurvecustomvalue { get; set; }
+        public FillCurveMethod Fillcurvedisplaymethod { get; set; }
+        public FILTER_FILLMETHOD Fillmethod { get; set; }
+        public Color FontColor { get; set; }
+        public int HardLimitMax { get; set; }
+        public int HardLimitMin { get; set; }
+        [XmlIgnore] public appData.D_Haxo_DisplayType HaxoPercentDisplayType { get; set; }
+        public bool IgnorePausedCheck { get; set; }
+        public string MKTActivationEnergy { get; set; }
+        public int NistStatistics { get; set; }
+        public bool PDF { get; set; }
+        public double SavePerSeconds { get; set; }
+        public string SelectedFontName { get; set; }
+        public float SelectedFontSize { get; set; }
+        public bool StatisticsIgnorePausedCheck { get; set; }
+        public string StatsDefaultFont { get; set; }
+        public string StatsFontColor { get; set; }
+        public decimal StatsFontSize { get; set; }
+        public int StatsFontStyle { get; set; }
+        public bool StatsHaxoAutoInsert { get; set; }
+        public int StatsHaxoDisplayType { get; set; }
+        public int SummaryDataDP { get; set; }
+        public int USB_MKT_Range { get; set; }
+        public bool UseUSB_MKT { get; set; }
+        public bool UseUSBMKT { get; set; }
+    }
+
+    public partial class StatisticsSelections
+    {
+        public bool ActualTimeAbove { get; set; }
+        public bool ActualTimeBelow { get; set; }
+        public bool AvgRH { get; set; }
+        public bool AvgTemp { get; set; }
+        public bool HighRH { get; set; }
+        public bool HighTemp { get; set; }
+        public bool LowRH { get; set; }
+        public bool LowTemp { get; set; }
+        public bool TimeAbove { get; set; }
+        public bool TimeBelow { get; set; }
+    }
+
+    public partial class ExportImport
+    {
+        public string ChosenHTMLTemplatePath { get; set; }
+        public string ChosenSavePath { get; set; }
+        public bool CSV { get; set; }
+        public string CSVExportFileExtension { get; set; }
+        public string CustomDateTimeFormat { get; set; }
+        public bool CustomSize { get; set; }
+        public bool Excel { get; set; }
+        public bool ExcelExportDaySummaryLegacy { get; set; }
+        public bool ExcelExportElapsed { get; set; }
+        public bool ExcelExportExcludeOutOfRange { get; set; }
+        public bool ExcelExportIncludeHeadings { get; set; }
+        public bool ExcelExportIncludePreStart { get; set; }
+        public bool ExcelExportIncludeSummary { get; set; }
+        public bool ExcelExportRealTime { get; set; }
+        public bool Exportchart { get; set; }
+        public bool ExportCsvAutoCheck { get; set; }
+        public bool ExportCustomDelimiter { get; set; }
+        public bool Exportdata { get; set; }
+        public bool ExportDaySummaryLegacy { get; set; }
+        public string ExportDelimiter { get; set; }
+        public bool ExportElapsed { get; set; }
+        public bool ExportExcludeOutOfRange { get; set; }
+        public bool ExportHtmlAutoCheck { get; set; }
+        public bool ExportIncludeHeadings { get; set; }
+        public bool ExportIncludePreStart { get; set; }
+        public bool ExportIncludeSummary { get; set; }
+        public bool ExportIndexColumn { get; set; }
+        public bool ExportMacAutoCheck { get; set; }
+        public bool ExportPdfAutoCheck { get; set; }
+        public bool ExportRealTime { get; set; }
+        public bool ExportSmartProbeSerialColumn { get; set; }
+        public bool ExportTextAutoCheck { get; set; }
+        public bool HTMLExportDaySummaryLegacy { get; set; }
+        public bool HTMLExportElapsed { get; set; }
+        public bool HTMLExportExcludeOutOfRange { get; set; }
+        public bool HTMLExportIncludeHeadings { get; set; }
+        public bool HTMLExportIncludePreStart { get; set; }
+        public bool HTMLExportIncludeSummary { get; set; }
+        public bool HTMLExportRealTime { get; set; }
+        public bool Landscape { get; set; }
+        public bool Locked { get; set; }
+        public int PaperKind { get; set; }
+        public PAPERSIZE papersize { get; set; }
+        public bool PDF { get; set; }
+        public bool PDFExportDaySummaryLegacy { get; set; }
+        public bool PDFExportElapsed { get; set; }
+        public bool PDFExportExcludeOutOfRange { get; set; }
+        public bool PDFExportIncludeHeadings { get; set; }
+        public bool PDFExportIncludePreStart { get; set; }
+        public bool PDFExportIncludeSummary { get; set; }
+        public bool PDFExportRealTime { get; set; }
+        public bool PrintChart { get; set; }
+        public bool PrintChartFullPage { get; set; }
+        public bool PrintDataList { get; set; }
+        public bool PrintDaySummary { get; set; }
+        public bool PrintLandscape { get; set; }
+        public bool PrintSummary { get; set; }
+        public bool SendCsvMailCheck { get; set; }
+        public bool SendHtmlMailCheck { get; set; }
+        public bool SendLtdMailCheck { get; set; }
+        public bool SendMacMailCheck { get; set; }
+        public bool SendPdfMailCheck { get; set; }
+        public bool SendTextMailCheck { get; set; }
+        public bool XML { get; set; }
+    }
+
+    public partial class PageSetup
+    {
+        public double Bottom { get; set; }
+        public int DefaultZoom { get; set; }
+        public double Left { get; set; }
+        public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins();
+        public PaperSize PaperSize { get; set; } = new PaperSize();
+        public bool ReportSignature { get; set; }
+        public double Right { get; set; }
+        public double Top { get; set; }
+        public int ZoomPercent { get; set; }
+    }
+
     [Serializable]
     public class DraveFenOnlineSettings
     {
+        public bool AutoLogonLTO { get; set; }
+        public bool AutoRegisterLTO { get; set; }
+        public bool AutoUploadLTO { get; set; }
+        public int DefaultTeamId { get; set; }
+        public bool DraveFenOnlineAutoLogonCheck { get; set; }
+        public bool DraveFenOnlineAutoRegisterCheck { get; set; }
+        public bool DraveFenOnlineAutoUploadCheck { get; set; }
+        public bool Enabled { get; set; }
+        public bool LogFilePendingCheck { get; set; }
+        public List<string> PendingFiles { get; set; } = new List<string>();
+        public string Password { get; set; }
+        public bool SavePassword { get; set; }
+        public bool SMTPPortCustom { get; set; }
+        public bool SMTPSecureConnect { get; set; }
+        public bool StorePending { get; set; }
+        public string UserName { get; set; }
+        public bool UsingCustomEmailPort { get; set; }
+        /// <summary>An account (its e-mail name) is set up for the service.</summary>
+        public bool HasEmailConfig() => !string.IsNullOrEmpty(UserName);
     }
 
-    /// <summary>The user's own server for uploads.</summary>
     [Serializable]
     public class UserServerSettings
     {
+        public int UserServerAgreeUseCheck { get; set; }
+        public string UserServerComputerName { get; set; }
+        public string UserServerIPAddress { get; set; }
+        public int UserServerOption { get; set; }
+        public int UserServerPortNumber { get; set; }
     }
+
+    public partial class Customisation
+    {
+        internal void Load() { if (AboutText == null) AboutText = new string[4]; }
+        internal void LoadDefaults(bool NewFile = false) => Load();
+    }
+
+    /// <summary>A set of colours (as ARGB values) that markers use.</summary>
+    [Serializable]
+    public class ColourSet { public int[] ColorArray { get; set; } = new int[8]; }
+
+    public enum COMPENSATION_TYPE { COMPENSATION_TYPE_NONE, COMPENSATION_TYPE_ADD }
+    public enum SelectCurves { }
+    public enum DravefenGraphCustomDialog { AutomaticallyGraph, ManualScale }
+    public enum DurationUnits { Sample_Count }
+    public enum FILTER_FILLMETHOD { FILTER_FILLMETHOD_USEPREVIOUSVALUE }
+    public enum FillCurveMethod { MIN_USEPREVIOUSVALUE, MIN_USECUSTOMVALUE }
+    public enum PreferenceDefaultMode { QuickScanLaunch, ScannerUpdate, ShowUSBRefreshButton }
 }
+
+namespace DraveFen.SDK.DraveFenIO { public enum CHART_ORDER { } }
+namespace DraveFen.SDK.Statistics { public enum STAT_TEMPERATURE { STAT_TEMPERATURE_AVERAGE, STAT_TEMPERATURE_MDKT } }

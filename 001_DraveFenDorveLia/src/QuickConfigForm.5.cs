@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -34,24 +35,24 @@ namespace DraveFen.DorveLia
                     {
                         // The loop variable is advanced at the bottom of the body rather than in
                         // the header, so that the count check inside runs on every pass.
-                        for (i = 0; i < Program.comms.Interfaces.Count;)
+                        for (i = 0; i < InterfaceController.Instance.Interfaces.Count;)
                         {
                             /* Check if 'pollinterfaces' got set to false during the loop, then bail out */
                             refreshcount = 0;
                             // The list can shrink while pinging, so the count is checked against
                             // the index again before each access, which keeps the index in range.
-                            if ((pollinterfaces == false) || (Program.comms.Interfaces.Count <= i)) break;
-                            if (Program.comms.Interfaces[i] != null)
+                            if ((pollinterfaces == false) || (InterfaceController.Instance.Interfaces.Count <= i)) break;
+                            if (InterfaceController.Instance.Interfaces[i] != null)
                             {
                                 // Only entries with a positive port are pinged. Zero or negative
                                 // ports are skipped.
-                                if (Program.comms.Interfaces[i].Port > 0)
+                                if (InterfaceController.Instance.Interfaces[i].Port > 0)
                                 {
-                                    if ((Program.comms.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.USB) || (Program.comms.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.Bluetooth))
+                                    if ((InterfaceController.Instance.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.USB) || (InterfaceController.Instance.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.Bluetooth))
                                     {
                                         // The ping may rewrite the interface type through the ref
                                         // argument. The returned error code is not used here.
-                                        DraveFenIO.ERROR_CODES errorcode = Program.comms.DraveFenIO.COMMSPING(Program.comms.Interfaces[i].Handle, ref Program.comms.Interfaces[i].Interface);
+                                        DraveFenIO.ERROR_CODES errorcode = DraveFenIOService.COMMSPING(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
                                     }
                                 }
                             }

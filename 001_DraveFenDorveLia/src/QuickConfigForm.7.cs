@@ -1,15 +1,10 @@
 using System;
 using System.Windows.Forms;
-using DraveFen.DorveLia.Dialogs;
-using DraveFen.DorveLia.Views;
-using DraveFen.DorveLia.Libraries;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.Primitives;
-using DraveFen.DraveFenAnalyzer.DraveFenAPI;
 using System.Linq;
-using LTExportData;
 
 namespace DraveFen.DorveLia
 {

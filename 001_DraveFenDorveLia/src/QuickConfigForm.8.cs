@@ -2,14 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DraveFen.Documents;
-using DraveFen.DorveLia.Comms;
-using DraveFen.DorveLia.Comms.Gateways;
-using DraveFen.DorveLia.Utils;
-using DraveFen.Data;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using DraveFen.Utility;
 
 namespace DraveFen.DorveLia
 {

@@ -1,4 +1,3 @@
-using DraveFen.USB;
 using System.Text;
 using System;
 using System.Collections.Generic;

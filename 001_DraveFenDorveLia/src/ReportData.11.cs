@@ -104,13 +104,13 @@ namespace DraveFen.DorveLia
                 {
                     // With zero or one recorded day, the CO2 logger shows "never exceeded".
                     // Otherwise it reports one less than the days recorded, so 5 days shows 4.
-                    if (IsoDays.TotalNumberOfDaysRecorded == 0 || IsoDays.TotalNumberOfDaysRecorded == 1)
+                    if (Days.NumberDayStats == 0 || Days.NumberDayStats == 1)
                     {
                         heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                     }
                     else
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_CO2_INIT_DURATION), (IsoDays.TotalNumberOfDaysRecorded - 1).ToString()));
+                        heading.Title = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_CO2_INIT_DURATION), (Days.NumberDayStats - 1).ToString()));
                     }
                 }
                 else

@@ -8,7 +8,6 @@ using DraveFen.Main;
 using DraveFen.SDK;
 using DraveFen.SDK.Global;
 using DraveFen.SDK.DraveFenIO;
-using DraveFenIO30;
 using Microsoft.VisualBasic;
 using Singletons;
 using System.ComponentModel;

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Data;
 using DraveFen.SDK;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using Singletons;
 
 namespace DraveFen.DorveLia

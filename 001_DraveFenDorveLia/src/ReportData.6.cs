@@ -10,7 +10,6 @@ using DraveFen.SDK.LocalizedText;
 
 namespace DraveFen.DorveLia
 {
-	[DataObject]
 	public partial class ReportData
 	{
 

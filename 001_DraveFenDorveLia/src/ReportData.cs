@@ -4,7 +4,6 @@ using System.Data;
 using System.Resources;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.DorveLia;
-using DraveFenIO30;
 using Telerik.Reporting.XmlSerialization;
 using Telerik.Reporting;
 using System.Linq;
@@ -25,7 +24,7 @@ namespace DraveFen.DorveLia
 			// inclusive, hence the +1 for the exclusive loop bound.
 			int hour = 0;
 			int endhour = 0x14;
-			foreach (Stat stat in DraveFenInfo.Sensors[0].Statistics)
+			foreach (Statistics stat in DraveFenInfo.Sensors[0].Statistics)
 			{
 				if (stat.Type == StatsType)
 				{

@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                         // the interactive sign-in branch or in the stored-token branch.
                         while (!authorized && attempts < 3)
                         {
-                            if (UserSettings.Current.Automation.RefreshToken.Length == 0)
+                            if (Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
                             {
                                 try
                                 {
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
                                 catch (Exception ex) // communication error with Google
                                 {
                                     emailerror = ex.ToString();
-                                    FileLogging("Gmail authorization failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
+                                    MainForm.WriteErrorLog("Gmail authorization failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
                                     attempts++;
                                     continue;
                                 }
@@ -96,7 +96,7 @@ namespace DraveFen.DorveLia
                                         Scopes,
                                         "user",
                                         cancellation.Token,
-                                        new TokenDataStore("user", DecryptedRefreshToken)).Result;
+                                        new MemoryDataStore("user", DecryptedRefreshToken)).Result;
                                 }
                                 if (credential.Token != null)
                                 {
@@ -106,11 +106,11 @@ namespace DraveFen.DorveLia
                             catch (Exception ex)
                             {
                                 emailerror = ex.ToString();
-                                FileLogging("Gmail token refresh failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
+                                MainForm.WriteErrorLog("Gmail token refresh failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
                                 // Clearing the stored token sends the next iteration to the
                                 // interactive sign-in branch instead of retrying the same refresh
                                 // token.
-                                UserSettings.Current.Automation.RefreshToken = "";
+                                Properties.Settings.Default.Automation.Oauth2Token = "";
                                 attempts++;
                             }
                         }
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                             string refreshToken = credential.Token.RefreshToken;
                             // Only the encrypted form is written to the settings. An empty setting
                             // means "no token" and forces interactive sign-in next time.
-                            UserSettings.Current.Automation.RefreshToken = encryptor.Encrypt(refreshToken);
+                            Properties.Settings.Default.Automation.Oauth2Token = encryptor.Encrypt(refreshToken);
                         }
                     }
 
@@ -155,7 +155,7 @@ namespace DraveFen.DorveLia
 
                         // Any charset other than us-ascii switches body, subject and headers to
                         // UTF-8 and adds a UTF-8 plain-text view of the same body.
-                        if (UserSettings.Current.EmailCharset != "us-ascii")
+                        if (EmailCharset != "us-ascii")
                         {
                             objMessage.BodyEncoding = Encoding.UTF8;
                             objMessage.SubjectEncoding = Encoding.UTF8;
@@ -185,7 +185,7 @@ namespace DraveFen.DorveLia
                         // records.
                         new GmailService(mailsettings).Users.Messages.Send(gmailmsg, "me").Execute();
                         using (DialogBox SuccessDialog = new DialogBox(
-                            DialogBox.FormatText(InternalConstants.ResM.GetString("EmailTestSent").Replace("{0}", "Email"), "\r\n", true),
+                            InternalConstants.FormatMessage(InternalConstants.ResM.GetString("EmailTestSent").Replace("{0}", "Email"), "\r\n", true),
                             InternalConstants.ResM.GetString("EmailTestTitle"),
                             MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.BLANK))
                         {
@@ -197,21 +197,21 @@ namespace DraveFen.DorveLia
                     // Reached only when authorization did not succeed within the attempts.
                     // emailerror then holds the last exception text, if there was one, so the
                     // common failure handling below may also run.
-                    FileLogging("Gmail test email not sent at " + DateTime.Now.ToString() + ".");
-                    if (UserSettings.Current.Automation.SendErrorLog)
+                    MainForm.WriteErrorLog("Gmail test email not sent at " + DateTime.Now.ToString() + ".");
+                    if (Properties.Settings.Default.Automation.LogErrors)
                     {
                         // Log entries are tab-separated: machine name, file name, then the
                         // message.
                         logentries.Add(Environment.MachineName + "\t" + filename + "\t" + InternalConstants.ResM.GetString("EmailNotSent") + ": " + InternalConstants.ResM.GetString("EmailAuthFailedInfo"));
 
-                        string mailerrorfilename = InternalConstants.GetFolderPath(null, UserSettings.Current.LogFolder, 1) + InternalConstants.ResM.GetString("EmailLogFileName");
+                        string mailerrorfilename = InternalConstants.GetFolderPath(null, Properties.Settings.Default.LogFolder, 1) + InternalConstants.ResM.GetString("EmailLogFileName");
 
                         // The recipient resource is a semicolon-separated list of addresses.
                         MainForm.logEmailer(mailerrorfilename, logentries, InternalConstants.ResM.GetString("EmailLogRecipients").Split(new char[] { ';' }));
                     }
 
                     using (DialogBox MailSettingsResponseDialog = new DialogBox(
-                        DialogBox.FormatText(InternalConstants.ResM.GetString("EmailAuthFailed") + ": " + InternalConstants.ResM.GetString("EmailAuthFailedInfo"), "\r\n", true),
+                        InternalConstants.FormatMessage(InternalConstants.ResM.GetString("EmailAuthFailed") + ": " + InternalConstants.ResM.GetString("EmailAuthFailedInfo"), "\r\n", true),
                         InternalConstants.ResM.GetString("EmailSettingsTitle").Replace("{product}", "Email"),
                         MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.BLANK))
                     {
@@ -248,7 +248,7 @@ namespace DraveFen.DorveLia
                     // result decides success.
                     try
                     {
-                        if (UserSettings.Current.EmailCharset != "us-ascii")
+                        if (EmailCharset != "us-ascii")
                         {
                             email.Charset = "utf-8";
                         }
@@ -275,7 +275,7 @@ namespace DraveFen.DorveLia
                     }
                     catch (Exception ex)
                     {
-                        FileLogging("Email composition failed at " + DateTime.Now.ToString() + "\r\n" + ex.ToString() + ".");
+                        MainForm.WriteErrorLog("Email composition failed at " + DateTime.Now.ToString() + "\r\n" + ex.ToString() + ".");
                         success = false;
                     }
 
@@ -288,7 +288,7 @@ namespace DraveFen.DorveLia
                     }
                     catch (Exception ex)
                     {
-                        FileLogging("Email sending failed at " + DateTime.Now.ToString() + "\r\n" + ex.ToString() + ".");
+                        MainForm.WriteErrorLog("Email sending failed at " + DateTime.Now.ToString() + "\r\n" + ex.ToString() + ".");
                         success = false;
                     }
 
@@ -297,12 +297,12 @@ namespace DraveFen.DorveLia
                         emailerror = InternalConstants.ResM.GetString("EmailNotSent");
                         // LastErrorText carries the mail component's own description of the
                         // failure, which the exception handlers do not include.
-                        FileLogging("SMTP error at " + DateTime.Now.ToString() + "\r\n" + mailman.LastErrorText + ".");
+                        MainForm.WriteErrorLog("SMTP error at " + DateTime.Now.ToString() + "\r\n" + mailman.LastErrorText + ".");
                     }
                     else
                     {
                         using (DialogBox DialogMailSent = new DialogBox(
-                            DialogBox.FormatText(InternalConstants.ResM.GetString("EmailTestSent").Replace("{0}", "Email"), "\r\n", true),
+                            InternalConstants.FormatMessage(InternalConstants.ResM.GetString("EmailTestSent").Replace("{0}", "Email"), "\r\n", true),
                             InternalConstants.ResM.GetString("EmailTestTitle"),
                             MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.BLANK))
                         {
@@ -320,7 +320,7 @@ namespace DraveFen.DorveLia
             // only when no error text was recorded.
             if (emailerror.Length != 0)
             {
-                FileLogging("Email test failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
+                MainForm.WriteErrorLog("Email test failed at " + DateTime.Now.ToString() + "\r\n" + emailerror + ".");
                 // When a file error is flagged, the front entry of the pending file queue is
                 // removed instead of mailing the log or showing a dialog. The count check avoids
                 // RemoveAt on an empty list.
@@ -333,11 +333,11 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    if (UserSettings.Current.Automation.SendErrorLog)
+                    if (Properties.Settings.Default.Automation.LogErrors)
                     {
                         logentries.Add(Environment.MachineName + "\t" + filename + "\t" + InternalConstants.ResM.GetString("EmailNotSent") + (showErrorDetails ? ": " + emailerror : ""));
 
-                        string mailerrorfilename = InternalConstants.GetFolderPath(null, UserSettings.Current.LogFolder, 1) + InternalConstants.ResM.GetString("EmailLogFileName");
+                        string mailerrorfilename = InternalConstants.GetFolderPath(null, Properties.Settings.Default.LogFolder, 1) + InternalConstants.ResM.GetString("EmailLogFileName");
 
                         MainForm.logEmailer(mailerrorfilename, logentries, InternalConstants.ResM.GetString("EmailLogRecipients").Split(new char[] { ';' }));
                     }
@@ -345,7 +345,7 @@ namespace DraveFen.DorveLia
                     if (ShowMessages)
                     {
                         using (DialogBox DialogError = new DialogBox(
-                            DialogBox.FormatText(InternalConstants.ResM.GetString("EmailTestFailed") + (showErrorDetails ? ": " + emailerror : ""), "\r\n", true),
+                            InternalConstants.FormatMessage(InternalConstants.ResM.GetString("EmailTestFailed") + (showErrorDetails ? ": " + emailerror : ""), "\r\n", true),
                             InternalConstants.ResM.GetString("EmailErrorTitle"),
                             MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.BLANK))
                         {

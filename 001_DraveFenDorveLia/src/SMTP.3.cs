@@ -6,7 +6,6 @@ using Google.Apis.Services;
 using Google.Apis.Util.Store;
 using DraveFen;
 using DraveFen.DorveLia;
-using DraveFen.Properties;
 using MimeKit;
 using System;
 using System.Collections.Generic;
@@ -68,7 +67,7 @@ namespace DraveFen.DorveLia
 				// wait, and a timeout just falls through to the attachment step, which then flags
 				// the PDF as missing.
 				DateTime dateTime = DateTime.UtcNow + TimeSpan.FromHours(12.0);
-				if (Settings.Default.Automation.EmailAttachPdf)
+				if (Properties.Settings.Default.Automation.SendPdfFile)
 				{
 					while (!File.Exists(value + Literals.Get(18636)))
 					{
@@ -89,7 +88,7 @@ namespace DraveFen.DorveLia
 				}
 				bool authorized = false;
 				bool sent = false;
-				if (this.UseGmail)
+				if (this.CanUseOAuth())
 				{
 					UserCredential cred = OAuthForm.Cred;
 					string[] scopes = new string[1];
@@ -107,7 +106,7 @@ namespace DraveFen.DorveLia
 							// With no stored token the user must authorize in a browser.
 							// NullDataStore keeps the library from persisting anything itself; the
 							// refresh token is instead encrypted into the settings.
-							if (Settings.Default.Automation.GoogleToken.Length == 0)
+							if (Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
 							{
 								try
 								{
@@ -132,7 +131,7 @@ namespace DraveFen.DorveLia
 									{
 										authorized = true;
 										string value2 = cred.Token.RefreshToken.ToString();
-										Settings.Default.Automation.GoogleToken = encrypt.Encrypt(value2);
+										Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value2);
 									}
 									// This goes back to the loop test. After a success the flag
 									// stops the loop; otherwise the stored token is still empty,
@@ -162,7 +161,7 @@ namespace DraveFen.DorveLia
 									// A stored token exists, so TokenDataStore supplies it to the
 									// broker. That normally lets authorization refresh without
 									// user interaction.
-									cred = GoogleWebAuthorizationBroker.AuthorizeAsync(GoogleClientSecrets.Load(stream).Secrets, array3, Literals.Get(134378), cancellation2.Token, new TokenDataStore(Literals.Get(134378), this.StoredToken), OAuthForm.CodeReceiver).Result;
+									cred = GoogleWebAuthorizationBroker.AuthorizeAsync(GoogleClientSecrets.Load(stream).Secrets, array3, Literals.Get(134378), cancellation2.Token, new MemoryDataStore(Literals.Get(134378), this.DecryptedRefreshToken), OAuthForm.CodeReceiver).Result;
 								}
 								finally
 								{
@@ -188,7 +187,7 @@ namespace DraveFen.DorveLia
 								MainForm.WriteErrorLog(string.Concat(logParts2));
 								// Clearing the stored token makes the next pass of the loop fall
 								// back to interactive authorization.
-								Settings.Default.Automation.GoogleToken = "";
+								Properties.Settings.Default.Automation.Oauth2Token = "";
 								attempts++;
 							}
 						}
@@ -197,21 +196,21 @@ namespace DraveFen.DorveLia
 							// The refresh token is encrypted and stored again after every
 							// successful authorization, whichever path produced it.
 							string value3 = cred.Token.RefreshToken.ToString();
-							Settings.Default.Automation.GoogleToken = encrypt.Encrypt(value3);
+							Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value3);
 							try
 							{
 								string text2;
 								MailMessage mailMessage = new MailMessage();
 								mailMessage.Subject = array2[1];
-								mailMessage.From = new MailAddress(this.FromAddress, this.FromName);
-								mailMessage.ReplyToList.Add(this.FromAddress);
+								mailMessage.From = new MailAddress(this.SenderAddress, this.SenderName);
+								mailMessage.ReplyToList.Add(this.SenderAddress);
 								mailMessage = this.AddRecipients(mailMessage);
 								mailMessage.IsBodyHtml = true;
 								if (InternalConstants.Branding == BRANDING.OEM)
 								{
 									mailMessage.Body = Literals.Get(137181) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString());
 								}
-								else if (Settings.Default.Language == Literals.Get(48461))
+								else if (Properties.Settings.Default.Language == Literals.Get(48461))
 								{
 									mailMessage.Body = InternalConstants.ResM.GetString(Literals.Get(135139)).Replace(Literals.Get(14765), InternalConstants.ProductName) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString());
 									mailMessage.SubjectEncoding = System.Text.Encoding.UTF8;
@@ -230,7 +229,7 @@ namespace DraveFen.DorveLia
 									// it is placed in the HTML body.
 									mailMessage.Body = HttpUtility.HtmlEncode(InternalConstants.ResM.GetString(Literals.Get(135139)).Replace(Literals.Get(14765), InternalConstants.ProductName) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString()));
 								}
-								if (Settings.Default.Automation.EmailAttachPdf)
+								if (Properties.Settings.Default.Automation.SendPdfFile)
 								{
 									text2 = value + Literals.Get(18636);
 									if (File.Exists(text2))
@@ -247,7 +246,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 									}
 								}
-								if (Settings.Default.Automation.EmailAttachExcel)
+								if (Properties.Settings.Default.Automation.SendMacFile)
 								{
 									text2 = value + Literals.Get(37259);
 									if (File.Exists(text2))
@@ -261,7 +260,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 									}
 								}
-								if (Settings.Default.Automation.EmailAttachNative)
+								if (Properties.Settings.Default.Automation.SendLtdFile)
 								{
 									string text3 = Literals.Get(17593);
 									if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -292,7 +291,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text3.Substring(1).ToUpper());
 									}
 								}
-								if (Settings.Default.Automation.EmailAttachCsv)
+								if (Properties.Settings.Default.Automation.SendCsvFile)
 								{
 									text2 = value + Literals.Get(42047);
 									if (File.Exists(text2))
@@ -306,7 +305,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 									}
 								}
-								if (Settings.Default.Automation.EmailAttachText)
+								if (Properties.Settings.Default.Automation.SendTextFile)
 								{
 									text2 = value + Literals.Get(42056);
 									if (File.Exists(text2))
@@ -320,7 +319,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 									}
 								}
-								if (Settings.Default.Automation.EmailAttachHtml)
+								if (Properties.Settings.Default.Automation.SendHtmlFile)
 								{
 									text2 = value + Literals.Get(42067);
 									if (File.Exists(text2))
@@ -363,7 +362,7 @@ namespace DraveFen.DorveLia
 						}
 						else
 						{
-							Settings.Default.Automation.GoogleToken = "";
+							Properties.Settings.Default.Automation.Oauth2Token = "";
 							gmailFailed = true;
 						}
 					}
@@ -381,10 +380,10 @@ namespace DraveFen.DorveLia
 					mailMan.UnlockComponent(Literals.Get(42194));
 					// When no SMTP host is configured, the server settings are left unset on the
 					// mail object.
-					if (Settings.Default.Automation.SmtpHost.Length > 0)
+					if (Properties.Settings.Default.Automation.SMTPServer.Length > 0)
 					{
 						mailMan.SmtpHost = this.SmtpServer;
-						mailMan.SmtpUsername = this.SmtpUser;
+						mailMan.SmtpUsername = this.SmtpUsername;
 						mailMan.SmtpPassword = this.SmtpPassword;
 						mailMan.SmtpPort = this.SmtpPort;
 						// Port 465 uses TLS from the moment of connecting, so SSL is forced on and
@@ -397,7 +396,7 @@ namespace DraveFen.DorveLia
 						}
 						else
 						{
-							mailMan.SmtpSsl = this.SmtpSsl;
+							mailMan.SmtpSsl = this.SmtpSSL;
 						}
 					}
 					Chilkat.Email email = new Chilkat.Email();
@@ -405,11 +404,11 @@ namespace DraveFen.DorveLia
 					try
 					{
 						email.Subject = array2[1];
-						email.From = this.FromAddress;
-						email.FromName = this.FromName;
-						email.ReplyTo = this.FromAddress;
+						email.From = this.SenderAddress;
+						email.FromName = this.SenderName;
+						email.ReplyTo = this.SenderAddress;
 						email = this.AddRecipients(email);
-						if (Settings.Default.Language == Literals.Get(48461))
+						if (Properties.Settings.Default.Language == Literals.Get(48461))
 						{
 							email.Charset = Literals.Get(133567);
 						}
@@ -433,7 +432,7 @@ namespace DraveFen.DorveLia
 						MainForm.WriteErrorLog(string.Concat(logParts4));
 						sent = false;
 					}
-					if (Settings.Default.Automation.EmailAttachPdf)
+					if (Properties.Settings.Default.Automation.SendPdfFile)
 					{
 						text2 = value + Literals.Get(18636);
 						if (File.Exists(text2))
@@ -446,7 +445,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 						}
 					}
-					if (Settings.Default.Automation.EmailAttachExcel)
+					if (Properties.Settings.Default.Automation.SendMacFile)
 					{
 						text2 = value + Literals.Get(37259);
 						if (File.Exists(text2))
@@ -459,7 +458,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 						}
 					}
-					if (Settings.Default.Automation.EmailAttachNative)
+					if (Properties.Settings.Default.Automation.SendLtdFile)
 					{
 						string text4 = Literals.Get(17593);
 						if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -481,7 +480,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text4.Substring(1).ToUpper());
 						}
 					}
-					if (Settings.Default.Automation.EmailAttachCsv)
+					if (Properties.Settings.Default.Automation.SendCsvFile)
 					{
 						text2 = value + Literals.Get(42047);
 						if (File.Exists(text2))
@@ -494,7 +493,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 						}
 					}
-					if (Settings.Default.Automation.EmailAttachText)
+					if (Properties.Settings.Default.Automation.SendTextFile)
 					{
 						text2 = value + Literals.Get(42056);
 						if (File.Exists(text2))
@@ -507,7 +506,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 						}
 					}
-					if (Settings.Default.Automation.EmailAttachHtml)
+					if (Properties.Settings.Default.Automation.SendHtmlFile)
 					{
 						text2 = value + Literals.Get(42067);
 						if (File.Exists(text2))
@@ -573,7 +572,7 @@ namespace DraveFen.DorveLia
 				}
 				else
 				{
-					if (Settings.Default.Automation.LogEmailErrors)
+					if (Properties.Settings.Default.Automation.LogErrors)
 					{
 						List<string> list = SMTP.logentries;
 						string[] entry = new string[6];
@@ -587,7 +586,7 @@ namespace DraveFen.DorveLia
 						list.Add(string.Concat(entry));
 						// The whole log list is written out each time, with a header split on
 						// commas from a resource string.
-						string logPath = Utilities.CheckPath(null, Settings.Default.LogFolder, (short)0) + InternalConstants.ResM.GetString(Literals.Get(120113));
+						string logPath = InternalConstants.GetFolderPath(null, Properties.Settings.Default.LogFolder, 0) + InternalConstants.ResM.GetString(Literals.Get(120113));
 						List<string> list2 = SMTP.logentries;
 						string value4 = InternalConstants.ResM.GetString(Literals.Get(40808));
 						char[] headerSeparator = new char[1];
@@ -596,7 +595,7 @@ namespace DraveFen.DorveLia
 					}
 					if (this.ShowMessages)
 					{
-						DialogBox dialogBox = new DialogBox(Utilities.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.None);
+						DialogBox dialogBox = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.None);
 						try
 						{
 							dialogBox.ShowDialog();
@@ -620,7 +619,7 @@ namespace DraveFen.DorveLia
 			else
 			{
 				MainForm.FileEmailStatus = InternalConstants.ResM.GetString(Literals.Get(136987));
-				if (Settings.Default.Automation.LogEmailsSent)
+				if (Properties.Settings.Default.Automation.LogEmails)
 				{
 					List<string> list3 = SMTP.logentries;
 					string[] entry2 = new string[7];
@@ -632,7 +631,7 @@ namespace DraveFen.DorveLia
 					entry2[5] = Literals.Get(17924);
 					entry2[6] = this.Recipients.Replace(Literals.Get(34806), Literals.Get(17924));
 					list3.Add(string.Concat(entry2));
-					string logPath2 = Utilities.CheckPath(null, Settings.Default.LogFolder, (short)0) + InternalConstants.ResM.GetString(Literals.Get(120113));
+					string logPath2 = InternalConstants.GetFolderPath(null, Properties.Settings.Default.LogFolder, 0) + InternalConstants.ResM.GetString(Literals.Get(120113));
 					List<string> list4 = SMTP.logentries;
 					string value5 = InternalConstants.ResM.GetString(Literals.Get(40808));
 					char[] headerSeparator2 = new char[1];
@@ -641,7 +640,7 @@ namespace DraveFen.DorveLia
 				}
 				if (this.ShowMessages)
 				{
-					DialogBox dialogBox2 = new DialogBox(Utilities.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.None);
+					DialogBox dialogBox2 = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.None);
 					try
 					{
 						dialogBox2.ShowDialog();

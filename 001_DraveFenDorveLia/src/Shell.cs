@@ -147,3 +147,55 @@ namespace DraveFen.DorveLia
         LT_FILE_TYPE_PH, LT_FILE_TYPE_TEMP, Serial, Standard, TGZ, TLOG
     }
 }
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>The options dialog's name for the user's settings (the one profile).</summary>
+    public static class appData
+    {
+        internal static UserProfile Default => UserProfile.Instance;
+        internal const int DEFAULT_PALETTE_INDEX = 0;
+        public enum D_Haxo_DisplayType { Percent, Time, Both }
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>What the profile asks of the machine and of the main window's resources.</summary>
+    internal sealed class InternalResourceManager
+    {
+        internal static readonly InternalResourceManager Instance = new InternalResourceManager();
+        internal string[] SerialPorts => System.IO.Ports.SerialPort.GetPortNames();
+        internal System.Resources.ResourceManager ResMainForm => InternalConstants.ResM;
+    }
+
+    /// <summary>Reads the profile's older files: the lists file (XML of Port and Document entries) and an XML profile.</summary>
+    internal static class Serializer
+    {
+        internal static bool LoadLists(ref System.Collections.Generic.List<string> disabledPorts, ref System.Collections.Generic.List<string> recentDocuments, string file, string hash)
+        {
+            try
+            {
+                System.Xml.Linq.XElement root = System.Xml.Linq.XElement.Load(file);
+                disabledPorts = new System.Collections.Generic.List<string>(System.Linq.Enumerable.Select(root.Elements("Port"), e => e.Value));
+                recentDocuments = new System.Collections.Generic.List<string>(System.Linq.Enumerable.Select(root.Elements("Document"), e => e.Value));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Fills the object's public fields and properties from the XML file.</summary>
+        internal static void XmlDeserializeObject(object target, string file)
+        {
+            object read;
+            using (System.IO.FileStream stream = System.IO.File.OpenRead(file))
+                read = new System.Xml.Serialization.XmlSerializer(target.GetType()).Deserialize(stream);
+            foreach (System.Reflection.FieldInfo f in target.GetType().GetFields()) f.SetValue(target, f.GetValue(read));
+            foreach (System.Reflection.PropertyInfo p in target.GetType().GetProperties())
+                if (p.CanWrite && p.GetIndexParameters().Length == 0) p.SetValue(target, p.GetValue(read));
+        }
+    }
+}

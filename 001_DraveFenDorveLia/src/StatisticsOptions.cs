@@ -8,7 +8,7 @@ using System.Web;
 namespace DraveFen.DorveLia
 {
 	[Serializable()]
-	public class StatisticsOptions
+	public partial class StatisticsOptions
 	{
 		internal StatisticsOptions()
 		{

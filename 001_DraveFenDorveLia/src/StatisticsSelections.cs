@@ -7,7 +7,7 @@ using System.Web;
 namespace DraveFen.DorveLia
 {
 	[Serializable()]
-	public class StatisticsSelections
+	public partial class StatisticsSelections
 
 	{
 		internal StatisticsSelections()

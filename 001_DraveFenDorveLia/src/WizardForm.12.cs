@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using DraveFen.Classes;
-using DraveFen.Resources;
-using DraveFen.USBProductInterface;
 
 namespace DraveFen.DorveLia
 {

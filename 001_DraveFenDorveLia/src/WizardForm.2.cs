@@ -10,23 +10,13 @@ using Telerik.WinControls.UI.Docking;
 using DraveFen;
 using Telerik.WinControls;
 using DraveFen.DorveLia;
-using DraveFen.SDK.Interfaces;
 using Telerik.WinControls.UI.Export;
 using System.Data;
-using DraveFen.Reporting;
 
 namespace DraveFen.DorveLia
 {
     public partial class WizardForm : BaseForm
     {
-        private RadGridView ConfigWizardStepsGrid;
-        private RadScrollablePanel InterfaceScrollPanel;
-        internal RadScrollablePanel MainScrollPanel;
-        private RadButton ConfigureCancelButton;
-        private RadButton ConfigureAgainButton;
-        private RadButton ConfigureNextButton;
-        private RadCheckBox PreserveDescriptionCheck;
-        private RadButton RecoverButton;
 
         private void ClearFirmwareControls()
         {
@@ -144,7 +134,7 @@ namespace DraveFen.DorveLia
                     ConfigureNextButton.Enabled = false;
                     ConfigureCancelButton.Enabled = false;
                     abortclose = true;
-                    Updater.UpdateFirmware(ref devices);
+                    Updater.StartUpdate(ref devices);
                 }
                 else
                 {

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DraveFenWin.Processes;
-using DraveFenWin.Tools;
 using Singletons;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

@@ -7,7 +7,6 @@ using DraveFen;
 using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls.UI;
 using Singletons;
-using DraveFen.DorveLia.Singletons;
 
 namespace DraveFen.DorveLia
 {

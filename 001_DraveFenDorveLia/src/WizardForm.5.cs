@@ -13,6 +13,7 @@ namespace DraveFen.DorveLia
     using Telerik.WinControls.Primitives;
     using Telerik.WinControls.UI;
     using Telerik.WinControls;
+    using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
     #endregion namespaces
 
@@ -156,7 +157,7 @@ namespace DraveFen.DorveLia
             ConfigTTControl.SetToolTip(ConfigWizardStepsGrid, String.Format((string)InternalConstants.ResM.GetObject("TextRightClickHint"), InternalConstants.ProductName));
             ConfigTTControl.IsBalloon = false;
             ConfigTTControl.ShowAlways = true;
-            ConfigTTControl.SetToolTip(PreserveDescriptionCheck, String.Format((string)InternalConstants.ResM.GetObject("TextConfigMessageBox"), DraveFenIO.GetTagString(DraveFenIO.TAGS[(int)InternalConstants.Branding])));
+            ConfigTTControl.SetToolTip(PreserveDescriptionCheck, String.Format((string)InternalConstants.ResM.GetObject("TextConfigMessageBox"), DraveFenIOService.GetTagString(DraveFenIO.TAGS[(int)InternalConstants.Branding])));
             controls.LoadDefaultConfigControls(this);
             controls.LoadMainConfigControls(this);
             controls.LoadMainConfigControlsRev1(this);

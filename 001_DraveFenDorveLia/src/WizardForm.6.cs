@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using DraveFenIO30;
-using DraveFenIO30.Instruments.DraveFen_USB;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia {

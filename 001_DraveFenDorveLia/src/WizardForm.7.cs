@@ -11,10 +11,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DraveFen.SDK;
-using DraveFen.Utils;
-using DraveFen.Interface;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -56,7 +55,7 @@ namespace DraveFen.DorveLia
                                     // Connect is not looked at here.
                                     if (InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.WIFI_INTERFACE || InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.RN_INTERFACE)
                                     {
-                                        DraveFenIO.ERROR_CODES res = DraveFenIO.Connect(InterfaceManager.Instance.Interfaces[i].Handle, ref InterfaceManager.Instance.Interfaces[i].Interface);
+                                        DraveFenIO.ERROR_CODES res = DraveFenIOService.Connect(InterfaceManager.Instance.Interfaces[i].Handle, ref InterfaceManager.Instance.Interfaces[i].Interface);
                                     }
                                 }
                             }
@@ -84,7 +83,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (c.Connected)
                                 {
-                                    if (DraveFenIO.IsWiFiDevice(c.DeviceType))
+                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceType))
                                     {
                                         ConfigureWiFiLoggerStep1(this, i);
                                         // Only the first checked, connected WiFi logger is handled
@@ -110,7 +109,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (c.Connected)
                                 {
-                                    if (DraveFenIO.IsWiFiDevice(c.DeviceType))
+                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceType))
                                     {
                                         // Step2 is not given an index, and the break means it is
                                         // called at most once per cycle, however many WiFi loggers
@@ -208,7 +207,7 @@ namespace DraveFen.DorveLia
                                                 {
                                                     c.PasswordProtected = true;
                                                 }
-                                                if (DraveFenIO.SupportsClockSync(device.ProductInfo.DeviceType))
+                                                if (DraveFenIOService.SupportsClockSync(device.ProductInfo.DeviceType))
                                                 {
                                                     // Clock sync is skipped on the WiFi interface, even
                                                     // for device types that support it.
@@ -278,13 +277,13 @@ namespace DraveFen.DorveLia
                                                     c.ClearStatus();
                                                     // A low battery marks the control done and adds the
                                                     // battery warning to the status text only once.
-                                                    if (DraveFenIO.IsBatteryLow(device.ProductInfo))
+                                                    if (DraveFenIOService.IsBatteryLow(device.ProductInfo))
                                                     {
                                                         c.Processed = true;
                                                         c.Warning = true;
-                                                        if (!c.StatusText.Contains(DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
+                                                        if (!c.StatusText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
                                                         {
-                                                            c.StatusText = c.StatusText + ", " + DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
+                                                            c.StatusText = c.StatusText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
                                                         }
                                                         c.StatusHint = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
                                                     }
@@ -298,8 +297,8 @@ namespace DraveFen.DorveLia
                                                 if (device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
                                                 {
                                                     c.StatusColour = ResizingTabs.StatusErrorColour;
-                                                    c.Details = DraveFenIO.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.StatusHint = DraveFenIO.ErrorHintLookup(device.ErrorCode);
+                                                    c.Details = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
                                                 }
                                             }
                                             else if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
@@ -309,8 +308,8 @@ namespace DraveFen.DorveLia
                                                 // Here the error text comes from
                                                 // loggers[c.LoggerIndex], not from the matched
                                                 // device.
-                                                c.Details = DraveFenIO.ErrorMessagLookup(loggers[c.LoggerIndex].ErrorCode);
-                                                c.StatusHint = DraveFenIO.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                                c.Details = DraveFenIOService.ErrorMessagLookup(loggers[c.LoggerIndex].ErrorCode);
+                                                c.StatusHint = DraveFenIOService.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
                                             }
                                             else
                                             {
@@ -335,8 +334,8 @@ namespace DraveFen.DorveLia
                                                     c.DisableConfigure();
                                                     c.Selectable = false;
                                                     c.StatusColour = ResizingTabs.StatusErrorColour;
-                                                    c.Details = DraveFenIO.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.StatusHint = DraveFenIO.ErrorHintLookup(device.ErrorCode);
+                                                    c.Details = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
                                                     c.DeviceType = DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN;
                                                 }
                                             }
@@ -370,9 +369,9 @@ namespace DraveFen.DorveLia
                                 if (c.HasError)
                                 {
                                     c.ClearStatus();
-                                    if (!c.StatusText.Contains(DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
+                                    if (!c.StatusText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
                                     {
-                                        c.StatusText = c.StatusText + ", " + DraveFenIO.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
+                                        c.StatusText = c.StatusText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
                                     }
                                 }
                                 else if (!c.Configured && !c.PasswordEntered)
@@ -387,7 +386,7 @@ namespace DraveFen.DorveLia
                                 }
                                 else if (loggers[c.LoggerIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                 {
-                                    c.StatusHint = DraveFenIO.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
                                 }
                             }
                         }
@@ -546,7 +545,7 @@ namespace DraveFen.DorveLia
                                     string s = "";
                                     // s receives the override text used in the warning hint below.
                                     bool condition = DLAnalyzer.DoesOverrideApply(logger.ProductInfo, ref s);
-                                    if (BaseForm.multialarm && !DraveFenIO.SupportsMultipleAlarms(logger.ProductInfo.DeviceType))
+                                    if (BaseForm.multialarm && !DraveFenIOService.SupportsMultipleAlarms(logger.ProductInfo.DeviceType))
                                     {
                                         c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
                                         c.SetStatusError();
@@ -566,7 +565,7 @@ namespace DraveFen.DorveLia
                                         c.StatusHint = string.Concat(localisation);
                                         c.UpdateStatus();
                                     }
-                                    else if (DraveFenIO.IsWiFiDevice(logger.ProductInfo.DeviceType) && !DraveFenIO.IsWiFiConfigured(logger.ProductInfo, logger.WifiConfiguredBefore))
+                                    else if (DraveFenIOService.IsWiFiDevice(logger.ProductInfo.DeviceType) && !DraveFenIOService.IsWiFiConfigured(logger.ProductInfo, logger.WifiConfiguredBefore))
                                     {
                                         c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
                                         c.SetStatusError();
@@ -604,10 +603,10 @@ namespace DraveFen.DorveLia
                                     }
                                     else
                                     {
-                                        c.StatusText = DraveFenIO.ErrorMessagLookup(logger.ErrorCode);
+                                        c.StatusText = DraveFenIOService.ErrorMessagLookup(logger.ErrorCode);
                                         if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                         {
-                                            c.StatusHint = DraveFenIO.ErrorHintLookup(logger.ErrorCode);
+                                            c.StatusHint = DraveFenIOService.ErrorHintLookup(logger.ErrorCode);
                                         }
                                     }
                                     c.DisableConfigure();

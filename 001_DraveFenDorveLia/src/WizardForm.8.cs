@@ -6,7 +6,6 @@ using DraveFen.DorveLia;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
-using DraveFenInterfaceControls;
 using System.Net.NetworkInformation;
 
 namespace DraveFen.DorveLia

@@ -7,6 +7,7 @@ using DraveFen.SDK;
 using Telerik.WinControls.UI;
 using ERROR_CODES = DraveFen.SDK.DraveFenIO.ERROR_CODES;
 using LED_MODE = DraveFen.SDK.DraveFenIO.LED_MODE;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 #endregion
 
@@ -36,7 +37,7 @@ namespace DraveFen.DorveLia
                     loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
                 {
                     result =
-                        DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_FREQUENCY);
                 }
 
@@ -44,7 +45,7 @@ namespace DraveFen.DorveLia
                 {
                     if (ctrl.Selected)
                     {
-                        result = DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_THERMISTOR);
                     }
                 }
@@ -53,7 +54,7 @@ namespace DraveFen.DorveLia
                 {
                     if (ctrl.Selected)
                     {
-                        result = DraveFenIO.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_TEMPERATURE);
                     }
                 }
@@ -61,7 +62,7 @@ namespace DraveFen.DorveLia
                 if (result == ERROR_CODES.NO_ERROR)
                 {
                     if (DraveFenIO.Interfaces.Count - 1 < tt) return;
-                    result = DraveFenIO.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                    result = DraveFenIOService.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
                         loggers[ctrl.Text].ProductInfo);
                     if (loggers == null || loggers.Count == 0) return;
                     if (DraveFenIO.Interfaces.Count - 1 < tt) return;
@@ -69,7 +70,7 @@ namespace DraveFen.DorveLia
                     // result is final.
                     if (result != ERROR_CODES.NO_ERROR && result != ERROR_CODES.INVALID_PARAMETER)
                     {
-                        result = DraveFenIO.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
                             loggers[ctrl.Text].ProductInfo);
                     }
                 }
@@ -83,15 +84,15 @@ namespace DraveFen.DorveLia
 
                 if (result == ERROR_CODES.NO_ERROR)
                 {
-                    var result2 = DraveFenIO.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                    var result2 = DraveFenIOService.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);
-                    result = DraveFenIO.ToggleLED(DraveFenIO.Interfaces[tt].Handle);
+                    result = DraveFenIOService.ToggleLED(DraveFenIO.Interfaces[tt].Handle);
                     DorveLiaDLL.SetLoggerInfo(loggers[ctrl.Text].ProductInfo, true, "");
                 }
                 else
                 {
                     // On failure the LED is set to NONE rather than the default blink.
-                    var result3 = DraveFenIO.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                    var result3 = DraveFenIOService.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.NONE);
                 }
 
@@ -101,7 +102,7 @@ namespace DraveFen.DorveLia
                 {
                     if (DraveFenIO.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
                     {
-                        var result4 = DraveFenIO.UpdateInterface(DraveFenIO.Interfaces[tt].Handle,
+                        var result4 = DraveFenIOService.UpdateInterface(DraveFenIO.Interfaces[tt].Handle,
                             ref DraveFenIO.Interfaces[tt].Interface);
                     }
                 }

@@ -66,6 +66,12 @@ namespace FTD2XX_NET
             return opened != null ? FT_STATUS.FT_OK : FT_STATUS.FT_DEVICE_NOT_FOUND;
         }
 
+        public FT_STATUS OpenBySerialNumber(string serialnumber)
+        {
+            opened = Devices.Find(d => d.SerialNumber == serialnumber);
+            return opened != null ? FT_STATUS.FT_OK : FT_STATUS.FT_DEVICE_NOT_FOUND;
+        }
+
         public FT_STATUS Rescan() => FT_STATUS.FT_OK;
 
         public FT_STATUS Reload(ushort VendorID, ushort ProductID) => FT_STATUS.FT_OK;

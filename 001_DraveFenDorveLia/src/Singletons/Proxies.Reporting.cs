@@ -347,18 +347,18 @@ namespace Singletons
 	}
 	internal static class DualHolder72
 	{
-		internal static PageSettings GetPageSettings(Report report) => report.PageSettings;
-		internal static PageSettings Invoke(Report report) => report.PageSettings;
+		internal static Telerik.Reporting.PageSettings GetPageSettings(Report report) => report.PageSettings;
+		internal static Telerik.Reporting.PageSettings Invoke(Report report) => report.PageSettings;
 	}
 	internal static class SizeConverter
 	{
-		internal static SizeU GetPaperSize(PageSettings settings) => settings.PaperSize;
-		internal static SizeU Invoke(PageSettings settings) => settings.PaperSize;
+		internal static SizeU GetPaperSize(Telerik.Reporting.PageSettings settings) => settings.PaperSize;
+		internal static SizeU Invoke(Telerik.Reporting.PageSettings settings) => settings.PaperSize;
 	}
 	internal static class MouseBindings
 	{
-		internal static MarginsU GetMargins(PageSettings settings) => settings.Margins;
-		internal static MarginsU Invoke(PageSettings settings) => settings.Margins;
+		internal static MarginsU GetMargins(Telerik.Reporting.PageSettings settings) => settings.Margins;
+		internal static MarginsU Invoke(Telerik.Reporting.PageSettings settings) => settings.Margins;
 	}
 	internal static class ItemLeftProvider
 	{
@@ -400,8 +400,8 @@ namespace Singletons
 	}
 	internal static class SingletonHolder1344
 	{
-		internal static bool Invoke(PageSettings settings) => settings.Landscape;
-		internal static bool IsLandscape(PageSettings settings) => settings.Landscape;
+		internal static bool Invoke(Telerik.Reporting.PageSettings settings) => settings.Landscape;
+		internal static bool IsLandscape(Telerik.Reporting.PageSettings settings) => settings.Landscape;
 	}
 	internal static class InstanceHolder0514
 	{

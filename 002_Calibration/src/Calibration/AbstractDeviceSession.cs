@@ -66,6 +66,11 @@ namespace Calibration
         }
 
         /// <summary>
+        /// Hardware revision build; nothing in the project sets it.
+        /// </summary>
+        internal ushort RevisionBuild { get; set; }
+
+        /// <summary>
         /// Maximum size the data packet can be from the host to the data logger.
         /// </summary>
         internal byte MaxTransmit

@@ -60,7 +60,7 @@ namespace Calibration
             return (value > ConstantTable.Get(0x644C) ? 1 : 0) == ConstantTable.Get(0x6450);
         }
 
-        protected virtual bool IsReadingDue(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo productInfo)
+        protected override bool IsReadingDue(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo productInfo)
         {
             var retVal = ConstantTable.Get(0x6454) != 0;
             if ((!LTStatus.HasFlag((ModuleFlags)ConstantTable.Get(0x6458))) && (!LTStatus.HasFlag((ModuleFlags)ConstantTable.Get(0x645C))))

@@ -351,7 +351,7 @@ namespace Calibration
 
             // Called on every path, once both sensors' tables have been filled. The flag argument
             // comes from the table.
-            FinalizeWrite(tables, productInfo, ConstantTable.GetInt32(28332) != 0);
+            UpdateCalibratedOnDate(tables, productInfo, ConstantTable.GetInt32(28332) != 0);
         }
     }
 }

@@ -150,10 +150,10 @@ namespace Calibration
         /// </summary>
         internal override byte[] GetFramedPayload(TableInitializer session, bool useAccumulated = false)
         {
-            return ByteUtilities.ComputeCheckBytes(BuildPayload(session, useAccumulated).ToArray());
+            return ByteUtilities.ComputeCheckBytes(BuildPayload(session, useAccumulated ? AccumulatedData : RawData).ToArray());
         }
 
-        private List<byte> BuildPayload(TableInitializer session, bool useAccumulated)
+        private List<byte> BuildPayload(TableInitializer session, List<byte> source)
         {
             // Computed before the branch but used only on the older-firmware path.
             uint dataLength = (session.HeaderLayout[ConstantTable.GetValue(31076)] + session.HeaderExtra[ConstantTable.GetValue(31080)]) * (uint)ConstantTable.GetValue(31084) + (session.HeaderLayout[ConstantTable.GetValue(31088)] - session.DataOffsets[ConstantTable.GetValue(31092)]);
@@ -161,9 +161,6 @@ namespace Calibration
 
             uint configStart = session.ConfigStart[ConstantTable.GetValue(31096)];
             uint configLength = session.ConfigEnd[ConstantTable.GetValue(31100)] - session.ConfigStart[ConstantTable.GetValue(31104)];
-            // When useAccumulated is true, all slices come from AccumulatedData; otherwise they
-            // come from RawData.
-            List<byte> source = useAccumulated ? AccumulatedData : RawData;
 
             // The config block always comes first, and the data block is appended after it.
             payload.AddRange(SliceBuffer(configStart, configLength, source));
@@ -173,11 +170,11 @@ namespace Calibration
             // difference of two DataOffsets entries.
             if (session.FirmwareVersion[ConstantTable.GetValue(31108)] < (uint)ConstantTable.GetValue(31112))
             {
-                payload.AddRange(SliceBuffer(session.DataOffsets[ConstantTable.GetValue(31116)], dataLength, useAccumulated ? AccumulatedData : RawData));
+                payload.AddRange(SliceBuffer(session.DataOffsets[ConstantTable.GetValue(31116)], dataLength, source));
             }
             else
             {
-                payload.AddRange(SliceBuffer(session.AlternateOffsets[ConstantTable.GetValue(31120)], session.DataOffsets[ConstantTable.GetValue(31124)] - session.DataOffsets[ConstantTable.GetValue(31128)], useAccumulated ? AccumulatedData : RawData));
+                payload.AddRange(SliceBuffer(session.AlternateOffsets[ConstantTable.GetValue(31120)], session.DataOffsets[ConstantTable.GetValue(31124)] - session.DataOffsets[ConstantTable.GetValue(31128)], source));
             }
 
             return payload;

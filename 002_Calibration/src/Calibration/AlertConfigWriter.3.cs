@@ -216,7 +216,7 @@ namespace Calibration
                 SetByte(session.TimeZoneAddress[0],
                     ByteUtilities.ClampToByte(utcOffsetSeconds / 60));
 
-                WriteChannelSettings(session, productInfo, 1 != 0);
+                WriteRecord(session, productInfo, handle);
             }
 
             SendProductInfo(session, handle.Product, 1 != 0);

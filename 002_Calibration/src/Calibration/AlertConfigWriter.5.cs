@@ -163,9 +163,9 @@ namespace Calibration
                     {
                         uint pointAddress = table.SecondPointField[ConstantTable.GetInt32(22256)] 
                                     + System.Convert.ToUInt32((i * ConstantTable.GetInt32(22260)));
-                        global::DraveFen.SDK.DraveFenIO.ConversionPoint point = new global::DraveFen.SDK.DraveFenIO.ConversionPoint(global::System.Math.Round(((LogEntries[ConstantTable.GetInt32(22264)].ConversionSet.MaxValue 
+                        global::DraveFen.SDK.DraveFenIO.ConversionPoint point = new global::DraveFen.SDK.DraveFenIO.ConversionPoint(global::System.Math.Round((LogEntries[ConstantTable.GetInt32(22264)].ConversionSet.MaxValue 
                                         - (LogEntries[ConstantTable.GetInt32(22268)].ConversionSet.Step * i)), 
-                                        ConstantTable.GetInt32(22272))), System.Convert.ToUInt16(ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(
+                                        ConstantTable.GetInt32(22272)), System.Convert.ToUInt16(ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(
                                                 SliceBuffer(pointAddress, (uint)(ConstantTable.GetInt32(22276)), RawData)))));
                         LogEntries[ConstantTable.GetInt32(22280)].ConversionSet.ConversionPoints.Add(point);
                         if ((LogEntries[ConstantTable.GetInt32(22284)].ConversionSet.Step 

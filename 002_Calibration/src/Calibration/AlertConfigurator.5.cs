@@ -174,7 +174,7 @@ namespace Calibration
                 WriteUShort(deviceRecord.Table003[ConstantTable.GetInt32(71664)], lAlert1, ConstantTable.GetInt32(71668) != 0);
                 WriteUShort(deviceRecord.Table007[ConstantTable.GetInt32(71672)], lAlert2, ConstantTable.GetInt32(71676) != 0);
 
-                SetAlarmValues(deviceRecord, l_deviceInfo, ConstantTable.GetInt32(71680) != 0);
+                UpdateCalibratedOnDate(deviceRecord, l_deviceInfo, ConstantTable.GetInt32(71680) != 0);
             }
         }
 

@@ -20,6 +20,11 @@ namespace Calibration
         internal static int[] Create(int length) => new int[length];
     }
 
+    internal static class CharArrays
+    {
+        internal static char[] Create(int length) => new char[length];
+    }
+
     internal static class ArrayFactory2
     {
         internal static string[] Create(int length) => new string[length];

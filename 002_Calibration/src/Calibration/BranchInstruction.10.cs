@@ -17,7 +17,7 @@ namespace Calibration
             productInfo.Readings.Clear();  // clear prior readings
 
             // Parse Header
-            bool headerValid = ParseHeader(session, productInfo);
+            bool headerValid = IsReadingDue(session, productInfo);
 
             bool scanComplete = false;  // flag indicates that all reading have been found if true
             bool endOfData = false;  // flag indicates that no more readings structures are valid
@@ -104,7 +104,7 @@ namespace Calibration
 
                 // If 0,0 is specified, calculate something from the top..
                 if (DataOffsetE == 0u && DataOffsetA == 0u)
-                    if (!ParseHeader(session, productInfo))
+                    if (!IsReadingDue(session, productInfo))
                         return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
 
                 // When memory is full and overwriting in a loop, the end offset is replaced by a

@@ -13,7 +13,7 @@ namespace Calibration
         internal virtual void UpdateCalibratedOnDate(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo info, bool isBackgroundCheck = false)
         {
             uint CalType = info.NumberOfStarts;
-            uint CalDelayMins = FirmwareVersion == "LT013" ? session.Lt013Addresses[20] : session.CalibrationAddresses[16];
+            uint CalDelayMins = FirmwareVersion == 13 ? session.Lt013Addresses[20] : session.CalibrationAddresses[16];
             bool bCalRequired = true;
             System.DateTime TimeStampForCalibration = ByteUtilities.GetConfigTimestamp(info, ref bCalRequired);
             System.DateTime Epoch_2000 = new System.DateTime(2000, 1, 1);
@@ -21,7 +21,7 @@ namespace Calibration
             TimeSpan sendLcidBasedCal = new TimeSpan(0, 0, 1, 0);
             // LT020, LT021 and LT022 wait 24 hours after the config timestamp; other firmware
             // waits one minute. A config at 10:00 on the 3rd gives 10:00 on the 4th on LT020.
-            TimeSpan calDelay = (FirmwareVersion == "LT020" || FirmwareVersion == "LT021" || FirmwareVersion == "LT022") ? sendRasterBasedCal : sendLcidBasedCal;
+            TimeSpan calDelay = (FirmwareVersion == 20 || FirmwareVersion == 21 || FirmwareVersion == 22) ? sendRasterBasedCal : sendLcidBasedCal;
             TimeSpan calCertValidity = info.CalCertValidity;
             // Leaves the date unchanged when the config timestamp gives no calibration, lies
             // before 2000-01-01, the NONE extra flag is present, CalType is above 2, or
@@ -86,7 +86,7 @@ namespace Calibration
                 // value even if a write fails.
                 info.Sensors[0].CalibratedOn = LastCalibratedAtTime;
 
-                if (FirmwareVersion == "LT013")
+                if (FirmwareVersion == 13)
                 {
                     // LT013 keeps the date at its own address and refreshes both write and read
                     // check data; other firmware refreshes only the read check data.

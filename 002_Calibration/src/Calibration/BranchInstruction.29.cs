@@ -20,5 +20,10 @@ namespace Calibration
             ServerPath = new List<byte>(), ConfigData = new List<byte>(), AdapterData = new List<byte>(),
             MemoryBytes = new List<byte>(), SecureBytes = new List<byte>(), ExtendedBytes = new List<byte>();
         internal byte[] StatusBytes;
+
+        // Whether the log has wrapped (DecodeReadings); AlertConfigWriter overrides it. Base: memory full
+        // and overwriting in a loop, the test DecodeReadings makes.
+        protected virtual bool IsReadingDue(TableInitializer session, DraveFen.SDK.DraveFenIO.ProductInfo productInfo)
+            => LTStatus.HasFlag(ModuleFlags.MemoryFull) && LTStatus.HasFlag(ModuleFlags.LoopOverwrite);
     }
 }

@@ -110,7 +110,7 @@ namespace Calibration
                             if (error != 0)
                                 return error;
 
-                            error = SendStopCmd(port);
+                            error = ReadProductStatus(port);
                             if (error != 0)
                                 return error;
                         }
@@ -133,7 +133,7 @@ namespace Calibration
                     if (FirmwareVersion == ConstantTable.Get(56272) && !UStatus.HasFlag((PermissionFlags)ConstantTable.Get(56276)))
                     {
                         port.VerifyResponse(tables.ControlRegister[ConstantTable.Get(56280)], (byte)ConstantTable.Get(56284), ConstantTable.Get(56288) != 0);
-                        error = SendStopCmd(port);
+                        error = ReadProductStatus(port);
                         if (error != 0)
                             return error;
                     }

@@ -112,3 +112,12 @@ namespace Calibration
         }
     }
 }
+
+namespace Calibration
+{
+    // byte[].Slice(start, end) that ByteUtilities.SplitByDelimiter calls: the items from start up to end.
+    internal static class ArraySliceExtensions
+    {
+        internal static T[] Slice<T>(this T[] source, int start, int end) => ArrayHelper2.Slice(source, start, end - start);
+    }
+}

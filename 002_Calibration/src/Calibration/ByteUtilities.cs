@@ -16,7 +16,7 @@ namespace Calibration
         {
             // Null, empty or longer-than-4 input returns the UNDEFINED value instead of throwing.
             if (data == null || data.Length == 0 || data.Length > 4)
-                return (uint)DraveFen.SDK.DraveFenIO.UNDEFINED;
+                return (uint)DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNDEFINED;
 
             if (data.Length == 1)
                 return (uint)Convert.ToUInt32(data[0]);
@@ -35,7 +35,7 @@ namespace Calibration
         internal static uint BytesToUInt32Reversed(byte[] data)
         {
             if (data == null || data.Length == 0 || data.Length > 4)
-                return (uint)DraveFen.SDK.DraveFenIO.UNDEFINED;
+                return (uint)DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNDEFINED;
 
             if (data.Length == 1)
                 return (uint)Convert.ToUInt32(data[0]);
@@ -52,7 +52,7 @@ namespace Calibration
         {
             // Up to 8 bytes, little-endian; other lengths return UNDEFINED.
             if (data == null || data.Length == 0 || data.Length > 8)
-                return (ulong)DraveFen.SDK.DraveFenIO.UNDEFINED;
+                return (ulong)DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNDEFINED;
 
             if (data.Length == 1)
                 return (ulong)data[0];

@@ -5,6 +5,9 @@ namespace Calibration
 {
     internal class DeviceConfig : AlertConfigWriter
     {
+        /// <summary>First revision with the one-wire interface; its value is not in the project.</summary>
+        private const int OWI_ENABLE_VER = 0;
+
         internal DeviceConfig() 
         {
             // PreInitialize and InitializeDevice run first, so the model-specific values assigned

@@ -423,7 +423,7 @@ namespace Calibration
             this.WriteUShort(memoryMap.UpperAlertAddress[ConstantTable.GetInt32(73996)], upperValue, ConstantTable.GetInt32(74000) != 0);
             this.WriteUShort(memoryMap.LowerAlertAddress[ConstantTable.GetInt32(74004)], lowerValue, ConstantTable.GetInt32(74008) != 0);
             // The sensor settings are written last, after the alert limits and the delays.
-            this.WriteSensorSettings(memoryMap, info, ConstantTable.GetInt32(74012) != 0);
+            this.UpdateCalibratedOnDate(memoryMap, info, ConstantTable.GetInt32(74012) != 0);
         }
 
         protected override ERROR_CODES ParseProductInfo(TableInitializer memoryMap, ref ProductInfo info, List<byte> data)

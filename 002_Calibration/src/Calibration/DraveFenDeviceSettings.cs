@@ -25,7 +25,7 @@ namespace Calibration
 			MemorySize = (uint)ConstantTable.GetInt(20088);
 			LowerTempLimit = (DraveFen.SDK.DraveFenIO.TEMP_LIMITS)ConstantTable.GetInt(20092);
 			UpperTempLimit = (DraveFen.SDK.DraveFenIO.TEMP_LIMITS)ConstantTable.GetInt(20096);
-			extendedMode = ConstantTable.GetInt(20100) != 0;
+			ExtendedFlag2 = ConstantTable.GetInt(20100) != 0;
 		}
 
         #endregion

@@ -1028,7 +1028,7 @@ namespace Calibration {
             WriteBytes(map.Table012[ConstantTable.GetInt(33276)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33280)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33284)], info.Sensors[ConstantTable.GetInt(33288)].MeasurementUnits), ConstantTable.GetInt(33292) != 0)));
             WriteBytes(map.Table016[ConstantTable.GetInt(33296)], ByteUtilities.ReverseBytes(ByteUtilities.GetBytes(LogEntries[ConstantTable.GetInt(33300)].EncodeValue(info.AlertThreshold[ConstantTable.GetInt(33304)], info.Sensors[ConstantTable.GetInt(33308)].MeasurementUnits), ConstantTable.GetInt(33312) != 0)));
 
-            CommitAlertSettings(map, info, ConstantTable.GetInt(33316) != 0);
+            UpdateCalibratedOnDate(map, info, ConstantTable.GetInt(33316) != 0);
         }
 
         /// <summary>

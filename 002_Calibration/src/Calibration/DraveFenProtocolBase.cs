@@ -370,7 +370,7 @@ namespace Calibration
 					);
 			}
 
-			int CalInstallKey = RawData[Convert.ToInt32(session.WriteEndAddress[17])];
+			byte CalInstallKey = RawData[Convert.ToInt32(session.WriteEndAddress[17])];
 			byte[] CalDate = SliceBuffer(session.CalDateAddress[0], session.CalDateAddress[2], RawData);
 			internalTemp.CalibratedOn = DecodeDate(ByteUtilities.BytesToUInt32(CalDate));
 			internalTemp.CalInstallKey = CalInstallKey;
@@ -846,7 +846,7 @@ namespace Calibration
 			WriteUShort(session.LowerAlertAdcAddress2[0x26], lowerAlert2, false);
 			WriteUShort(session.UpperAlertAddress2[0x26], alert2, false);
 			WriteUShort(session.LowerAlertAddress2[0x26], alert3, false);
-			SetLogInterval(session, info, false);
+			UpdateCalibratedOnDate(session, info, false);
 		}
 
 		internal override ERROR_CODES ReadErrorCode(PortDriver port, TableInitializer session)

@@ -9,6 +9,9 @@ namespace Calibration
     /// </summary>
     class LinearSensorConversion : ThermistorCalibration
     {
+        /// <summary>Shift added on decode; nothing in the project sets it, so it stays 0.</summary>
+        protected double m_Celsius_Shift;
+
         #region Initialization
 
         internal LinearSensorConversion()

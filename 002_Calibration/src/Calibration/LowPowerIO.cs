@@ -127,7 +127,7 @@ namespace Calibration
             MaxBuffer = 2;
             ProductName = "LDA+v2.6";
 
-            ExtendedLogging = false;
+            ExtendedFlag2 = false;
         }
 
         protected override bool SupportsExtendedRead()

@@ -8,6 +8,9 @@ namespace Calibration
     /// </summary>
     internal sealed class PolynomialSensorTable : ThermistorCalibration
     {
+        /// <summary>U12 curve version; nothing in the project sets it, so it stays 0.</summary>
+        private byte U12_Version;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="PolynomialSensorTable"/> class.
         /// </summary>

@@ -878,7 +878,7 @@ namespace Calibration
             WriteBytes(session.SecondaryAlertThreshold5[ConstantTable.GetInt32(15248)], ByteUtilities.ReverseBytes(ByteUtilities.UShortToBytes(num, ConstantTable.GetInt32(15252) != 0)));
             // Every field must be written into the buffer before WriteProductInfo is called, or it
             // would be missing from the commit.
-            WriteProductInfo(session, productInfo, ConstantTable.GetInt32(15256) != 0);
+            UpdateCalibratedOnDate(session, productInfo, ConstantTable.GetInt32(15256) != 0);
         }
 
         protected override bool IsSynchronized()

@@ -922,7 +922,7 @@ namespace Calibration
             WriteUShort(session.UpperAlertAddress[ConstantTable.GetInt(67104)], highAlert, ConstantTable.GetInt(67108) != 0);
             WriteUShort(session.LowerAlertAddress[ConstantTable.GetInt(67112)], lowAlert, ConstantTable.GetInt(67116) != 0);
 
-            WriteSensorSettings(session, productInfo, ConstantTable.GetInt(67120) != 0);
+            UpdateCalibratedOnDate(session, productInfo, ConstantTable.GetInt(67120) != 0);
         }
 
         // This method reads the device status.

@@ -158,7 +158,7 @@ namespace Calibration {
       WriteBytes(session.Table022[ConstantTable.GetInt(34236)], ByteUtilities.ReverseBytes(ByteUtilities.UShortToBytes(raw, ConstantTable.GetInt(34240) != 0)));
       // Runs after every byte above is staged, so the alert settings are applied to the finished
       // values.
-      ApplyAlertSettings(session, product, ConstantTable.GetInt(34244) != 0);
+      UpdateCalibratedOnDate(session, product, ConstantTable.GetInt(34244) != 0);
     }
     protected override void ApplyReadingsConfig(ref DraveFen.SDK.DraveFenIO.ProductInfo product) {
       RevisionMajor = (ushort)ConstantTable.GetInt(34248);

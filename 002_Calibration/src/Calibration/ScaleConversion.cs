@@ -350,6 +350,9 @@ namespace Calibration
             }
             return c;
         }
+
+        /// <summary>Adds a temperature shift (a difference, so the same in C and K).</summary>
+        internal static double ShiftTemperature(double value, double shift) => value + shift;
         #endregion
     }
 }

@@ -1864,6 +1864,88 @@ namespace Calibration
                     ConstantTable.GetDouble(6420);
             }
         }
+
+        /// <summary>
+        /// LT_GenerateStatistics: for each sensor, the slots ALL, and PRE_START and AFTER_START when
+        /// the log has pre-start readings, each run through ConfigureSensor, RecordReading and
+        /// FinalizeStatistics. Marks of pre-start readings do not end the pre-start slot when
+        /// ignoreMarksInPreStart is set.
+        /// </summary>
+        internal DraveFen.SDK.DraveFenIO.ERROR_CODES ComputeStatistics(
+              ref DraveFen.SDK.DraveFenIO.ProductInfo product,
+              ref BranchInstruction rawLimits,
+              DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale,
+              bool ignoreMarksInPreStart,
+              bool useRatedLimits)
+        {
+            int count = product.Readings.Count, preStart = count;
+            if (product.NumPrestartReadings < (uint)count)
+                preStart = (int)product.NumPrestartReadings;
+            for (int i = 0; i < preStart && !ignoreMarksInPreStart; i++)
+                if (product.Readings[i].ReadingAttributes.Exists(a => a.HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED)))
+                    preStart = i;
+            for (int s = 0; s < product.Sensors.Count; s++)
+            {
+                product.Sensors[s].Statistics.Clear();
+                AddSlot(ref product, ref rawLimits, s, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.ALL, 0, count - 1, scale, useRatedLimits);
+                if (preStart > 0 && preStart < count)
+                {
+                    AddSlot(ref product, ref rawLimits, s, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.PRE_START, 0, preStart - 1, scale, useRatedLimits);
+                    AddSlot(ref product, ref rawLimits, s, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.AFTER_START, preStart, count - 1, scale, useRatedLimits);
+                }
+            }
+            return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
+        }
+
+        /// <summary>
+        /// LT_GenerateCustomStats: a CUSTOM slot for each sensor over readings first to last (all
+        /// readings when that range is not within the log). gated: only readings not paused.
+        /// </summary>
+        internal DraveFen.SDK.DraveFenIO.ERROR_CODES ComputeStatisticsHTs(
+              ref DraveFen.SDK.DraveFenIO.ProductInfo product,
+              ref BranchInstruction rawLimits,
+              DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale,
+              int first,
+              int last,
+              bool useRatedLimits,
+              bool gated)
+        {
+            if (first < 0 || last < first || last >= product.Readings.Count)
+            {
+                first = 0;
+                last = product.Readings.Count - 1;
+            }
+            for (int s = 0; s < product.Sensors.Count; s++)
+            {
+                product.Sensors[s].Statistics.RemoveAll(x => x.Type == DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.CUSTOM);
+                AddSlot(ref product, ref rawLimits, s, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.CUSTOM, first, last, scale, useRatedLimits, gated);
+            }
+            return DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
+        }
+
+        private void AddSlot(ref DraveFen.SDK.DraveFenIO.ProductInfo product, ref BranchInstruction rawLimits, int sensor,
+              DraveFen.SDK.DraveFenIO.STATISTICS_TYPE type, int start, int end, DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale,
+              bool useRatedLimits, bool gated = false)
+        {
+            var slot = new DraveFen.SDK.DraveFenIO.Statistics { Type = type, StartIndex = start, EndIndex = end, UserScale = scale };
+            product.Sensors[sensor].Statistics.Add(slot);
+            int index = product.Sensors[sensor].Statistics.Count - 1;
+            ConfigureSensor(ref product, index, (ushort)sensor);
+            for (int i = start; i <= end; i++)
+            {
+                var r = product.Readings[i];
+                var attributes = r.ReadingAttributes[sensor];
+                bool paused = attributes.HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_PAUSED)
+                    || attributes.HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_USB_PAUSED);
+                if (gated && paused)
+                    continue;
+                RecordReading(ref product, ref rawLimits, sensor, index, false, r.Reading[sensor], 0,
+                    product.Sensors[sensor].MeasurementUnits, r.TimeStamp,
+                    attributes.HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.NOTVALIDATED), paused,
+                    attributes.HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INVALID), false, 1);
+            }
+            FinalizeStatistics(ref product, sensor, index, useRatedLimits);
+        }
         #endregion
     }
 }

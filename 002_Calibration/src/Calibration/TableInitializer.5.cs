@@ -340,6 +340,7 @@ namespace Calibration
         private void InitializeLookupTables() { }
         private void SeedTables() { }
         private void InitializeTables(byte variant = 0) { }
+        private void InitializeTables2() { }
         private void InitializeTables3(byte variant) { }
         private void PopulateTables(byte variant) { }
     }

@@ -14,6 +14,11 @@ namespace Calibration
         internal static string Concat(string first, string second, string third) => first + second + third;
     }
 
+    internal static class LogMessages
+    {
+        internal static string Concat(string first, string second) => first + second;
+    }
+
     internal static class StringChecks
     {
         internal static bool AreEqual(string first, string second) => first == second;

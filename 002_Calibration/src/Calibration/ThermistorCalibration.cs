@@ -13,6 +13,12 @@ namespace Calibration
         private double curveParamB;
         private float reversalOffset;
 
+        /// <summary>Calibration table versions; the number is the one the name carries.</summary>
+        protected enum isVersion : byte { Version1 = 1 }
+
+        /// <summary>When set, corrections are taken off instead of added (the raw direction).</summary>
+        internal bool ShowCorrectionRaw;
+
         public ThermistorCalibration()
             : base()
         { }

@@ -258,6 +258,8 @@ namespace Calibration {
         ERROR_PORT_UNAVAILABLE = 22,
         
         BAD_PARAMETER = 23,
+        
+        STREAMING_FAILED = 24,
     }
     
     internal sealed class DataSelectionHolder {

@@ -63,18 +63,18 @@ namespace DraveFen.SDK
 
                                 // Index n - 1 needs at least one calibration entry. The span is
                                 // taken between the first and the last entry.
-                                int n = device.LogEntries["ISO890"].UintCalibration16Bits.Count;
+                                int n = device.LogEntries[0].CalibrationItems.Count;
 
-                                ConversionsPoints = Convert.ToInt32(device.LogEntries["ISO890"].UintCalibration16Bits[n - 1].ADC - device.LogEntries["ISO890"].UintCalibration16Bits[0].ADC);
-                                ADCAvg = device.LogEntries["ISO890"].UintCalibration16Bits[0].ADC;
+                                ConversionsPoints = Convert.ToInt32(device.LogEntries[0].CalibrationItems[n - 1].ADC - device.LogEntries[0].CalibrationItems[0].ADC);
+                                ADCAvg = device.LogEntries[0].CalibrationItems[0].ADC;
                             }
                             else
                             {
                                 // Newer firmware takes the span from the conversion rule points
                                 // instead of the 16-bit calibration table.
-                                int n = device.LogEntries["ISO940"].coConversionRule.ConversionPoints.Count;
-                                ConversionsPoints = Convert.ToInt32(device.LogEntries["ISO940"].coConversionRule.ConversionPoints[n - 1].ADCValue - device.LogEntries["ISO940"].coConversionRule.ConversionPoints[0].ADCValue);
-                                ADCAvg = device.LogEntries["ISO940"].coConversionRule.ConversionPoints[0].ADCValue;
+                                int n = device.LogEntries[0].ConversionSet.ConversionPoints.Count;
+                                ConversionsPoints = Convert.ToInt32(device.LogEntries[0].ConversionSet.ConversionPoints[n - 1].ADCValue - device.LogEntries[0].ConversionSet.ConversionPoints[0].ADCValue);
+                                ADCAvg = device.LogEntries[0].ConversionSet.ConversionPoints[0].ADCValue;
                             }
                             
                         }

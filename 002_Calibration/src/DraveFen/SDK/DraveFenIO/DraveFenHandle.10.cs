@@ -18,7 +18,7 @@ namespace DraveFen.SDK.DraveFenIO
         internal void HandleStateChanged(object sender, EventArgs e)
         {
             CacheValid = ConstantTable.GetInt32(45392) != 0;
-            Channel.Receive();
+            Channel.ReadBytes();
         }
 
         /// <summary>

@@ -315,7 +315,7 @@ namespace DraveFen.SDK.DraveFenIO
         {
             CacheValid = true;
 
-            if (Channel.LastCommError == ERROR_CODES.STREAMING_FAILED)
+            if (Channel.LastCommError == ReadingKind.STREAMING_FAILED)
             {
                 ErrorDetails = MessageStrings.MSG5421 + Channel.LastCommError.ToString() + IOC.OPEN_PARENTHESIS + Channel.ErrorDetails + IOC.CLOSE_PARENTHESIS;
                 return;

@@ -175,7 +175,7 @@ namespace DraveFen.SDK.DraveFenIO
                     {
                         // RTC values above 65535 are clamped to 65534 before use. With DStatus 2
                         // and RTC 100 the delay becomes two days' worth of seconds plus 100.
-                        UInt32 tmpRTC = APICfgs.RTC > 65535 ? 65534 : APICfgs.RTC;
+                        UInt32 tmpRTC = (UInt32)(APICfgs.RTC > 65535 ? 65534 : APICfgs.RTC);
 
                         delaySinceStart = (uint)(APICfgs.DStatus * Time.SECONDS_IN_DAY) + tmpRTC;
 

@@ -367,11 +367,11 @@ namespace DraveFen.SDK.DraveFenIO
         /// </summary>
         internal ERROR_CODES ApplyProductScale(ref ProductInfo ProductParameters, SENSOR_SCALE ScaleRequest)
         {
-            if (this.Product == null || this.Product.DeviceType == DRAVEFEN_TYPES.NONE)
+            if (this.Product == null || this.Product.DeviceType == DEVICE_TYPE.UNDEFINED)
             {
                 if (ProductParameters.Sensors.Count > 0)
                 {
-                    if (ProductParameters.Sensors[0].MeasurementUnits == Units.TemperatureInCelsius)
+                    if (ProductParameters.Sensors[0].MeasurementUnits == SENSOR_SCALE.CELSIUS)
                     {
                         this.Product = ByteUtilities.DeepCopyProductInfo(ProductParameters);
                     }
@@ -379,7 +379,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
             if (this.Product != null)
             {
-                if (this.Product.DeviceType != DRAVEFEN_TYPES.NONE)
+                if (this.Product.DeviceType != DEVICE_TYPE.UNDEFINED)
                 {
                     // The stored product is converted on a copy, so it keeps its base units and
                     // repeated requests do not convert an already converted value.
@@ -411,23 +411,23 @@ namespace DraveFen.SDK.DraveFenIO
             portInfo = EnumeratedPort;
             switch (EnumeratedPort.PortType)
             {
-                case INTERFACE_TYPE.SERIALRS232:
+                case COMMPORT_TYPE.SERIAL:
                     Channel = new SerialLink(EnumeratedPort.Description, Convert.ToUInt16(EnumeratedPort.PortIndex));
                     interfaceInfo.DeviceType = INTERFACE_TYPE.SERIALRS232;
                     break;
 
-                case INTERFACE_TYPE.USB:
+                case COMMPORT_TYPE.USB:
                     Channel = new PortChannel(EnumeratedPort, 0x666);
                     interfaceInfo.DeviceType = INTERFACE_TYPE.USB;
                     interfaceInfo.SerialNumber = Channel.GetDeviceName();
                     break;
 
-                case INTERFACE_TYPE.FTDI:
+                case COMMPORT_TYPE.IRDA: // FTDI IR cradle (serial)
                     Channel = new SerialLink(EnumeratedPort.Description, Convert.ToUInt16(EnumeratedPort.PortIndex));
                     interfaceInfo.DeviceType = INTERFACE_TYPE.FTDI;
                     break;
 
-                case INTERFACE_TYPE.ETHERNET:
+                case (COMMPORT_TYPE)INTERFACE_TYPE.ETHERNET:
                     Channel = new UsbInterface(EnumeratedPort, false);
                     interfaceInfo.DeviceType = INTERFACE_TYPE.ETHERNET;
                     break;

@@ -788,5 +788,8 @@ namespace DraveFen.SDK.DraveFenIO {
 
             return true;
         }
+
+        /// <summary>The serial number as stored; Configure compares it with the device's SerialNumber as is.</summary>
+        private string GetFullLengthLoggerSerialNo(string serialNo) => serialNo;
     }
 }

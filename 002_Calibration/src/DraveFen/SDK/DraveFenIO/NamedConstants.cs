@@ -54,6 +54,7 @@ namespace DraveFen.SDK.DraveFenIO
     internal static class DataType { internal const DEVICE_TYPE Pressure = 0; }
     internal static class DraveFenDeviceModel { internal const DEVICE_TYPE TBI = 0; }
     internal static class Devices { internal const DEVICE_TYPE Express = 0; }
+    internal static class LTD { internal const DEVICE_TYPE FridgeTag2 = 0; }
     internal static class DeviceModels { internal const DEVICE_TYPE NOT_SUPPORTED = 0; }
     internal static class DevicesSpecs { internal const int MAX_CHANNELS = 0, MAX_NUM_OF_READINGS = 0; }
     internal static class Variations { internal const ushort Standard = 0; }
@@ -86,7 +87,12 @@ namespace DraveFen.SDK.DraveFenIO
 
     internal static class SW_CONSTANTS
     {
-        internal enum PDF_LANGUAGE { LANGUAGE_US, LANGUAGE_UK, LANGUAGE_FR, LANGUAGE_DE, LANGUAGE_ES }
+        // Windows locale IDs, as in the public PDF_LANGUAGE (en-GB 2057 has no entry there).
+        internal static class PDF_LANGUAGE
+        {
+            internal const uint LANGUAGE_US = (uint)global::DraveFen.SDK.DraveFenIO.PDF_LANGUAGE.ENGLISH, LANGUAGE_UK = 2057, LANGUAGE_FR = (uint)global::DraveFen.SDK.DraveFenIO.PDF_LANGUAGE.FRENCH,
+                LANGUAGE_DE = (uint)global::DraveFen.SDK.DraveFenIO.PDF_LANGUAGE.GERMAN, LANGUAGE_ES = (uint)global::DraveFen.SDK.DraveFenIO.PDF_LANGUAGE.SPANISH;
+        }
     }
 }
 

@@ -84,6 +84,10 @@ namespace DraveFen.SDK.DraveFenIO
         public PDFInfo PDFInfo;
 
         public NetworkInfo NetworkInfo;
+        // Start settings that AlertConfigWriter writes (written from its caller).
+        internal ushort SessionID, ControlMask;
+        internal uint ScheduledStart, SamplingFreqMin;
+        internal SENSOR_SCALE TempUnits;
 
         /// <summary>
         /// Each numeric field starts at the maximum of its type (0xFFFF, int.MaxValue,
