@@ -75,13 +75,7 @@ namespace DraveFen.DorveLia
 		public bool PDFBlankOutRange { get; set; }
 		public PAPERSIZE PDFPaperSize { get; set; }
 		public bool ShowNumberStarted { get; set; }
-		public bool PrintChart { get; set; } = true;
-		public bool PrintDataList { get; set; } = true;
-		public bool PrintSummary { get; set; } = true;
-		public bool PrintDaySummary { get; set; } = true;
 		public bool RotateChart { get; set; }
-		public bool CustomSize { get; set; }
-		public int PaperKind { get; set; } = (int)System.Drawing.Printing.PaperKind.A4;
 
 		internal void LoadDefaults(bool NewFile = false)
 		{

@@ -98,6 +98,22 @@ namespace DraveFen.DorveLia
 
         internal static readonly string[] EmailSubjectTags = { "%FILENAME%", "%DATE%", "%PROFILE%" };
 
+        /// <summary>Opens a new message in the user's mail program with the active document's files attached (xdg-email).</summary>
+        private void CreateEmail()
+        {
+            try
+            {
+                string name = (string)Invoke(new Func<string>(() => ((DocumentBase)((Telerik.WinControls.UI.Docking.HostWindow)DocumentDock.ActiveWindow).Content).DocumentName));
+                string arguments = "--subject \"" + Path.GetFileNameWithoutExtension(name) + "\"";
+                foreach (string file in Directory.GetFiles(Path.GetDirectoryName(name), Path.GetFileNameWithoutExtension(name) + ".*")) arguments += " --attach \"" + file + "\"";
+                System.Diagnostics.Process.Start("xdg-email", arguments);
+            }
+            catch (Exception ex)
+            {
+                WriteErrorLog(ex.ToString());
+            }
+        }
+
         internal void SaveSettings() => Properties.Settings.Default.Save();
 
         /// <summary>The email or FTP settings changed: the upload commands follow them.</summary>

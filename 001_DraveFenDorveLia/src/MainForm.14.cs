@@ -1,5 +1,6 @@
 using Microsoft.VisualBasic.Devices;
 using System;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 using System.Drawing;
 using System.Management;
 using System.Net.Http;
@@ -98,9 +99,9 @@ namespace DraveFen.DorveLia
                 // IsLoggedOn false and takes the log-off branch.
                 if (tb.Text == InternalConstants.ResM.GetString("STR_Logon"))
                 { // logging in
-                    DraveFenIO.ERROR_CODES rc = myDB.CheckUserInDB(this);
+                    DraveFenIO.ERROR_CODES rc = DBSQL.CheckUserInDB(this);
 
-                    if (rc == DraveFenIO.ERROR_CODES.TL_ERROR_SUCCESS)
+                    if (rc == DraveFenIO.ERROR_CODES.SUCCESS)
                     {
                         IsLoggedOn = true;
                     }

@@ -13,7 +13,7 @@ namespace DraveFen.DorveLia
 		/// Runs when no document is open. Every command that needs one is turned off in both the
 		/// main menu and the toolbar strip, so the two stay in step.
 		/// </summary>
-		private void SetNoDocControls()
+		internal void SetNoDocControls()
 		{
 			MenuStripZoomMarks.Enabled = false;
 			MenuStripZoomNext.Enabled = false;

@@ -18,7 +18,7 @@ namespace DraveFen.DorveLia
                     // don't retry for 15 minutes.
                     DraveFenOnline.NextTry = DateTime.Now.AddMinutes(15);
 
-                    await ((MainForm)Application.OpenForms[0]).ShowUserLogonAsync(false);
+                    await ((MainForm)Application.OpenForms[0]).Logon2LTO(false);
                 }
                 else
                 {

@@ -37,12 +37,12 @@ namespace DraveFen.DorveLia
             Cursor = Cursors.WaitCursor;
             // Saved credentials are used only for an automatic logon with a saved password and a
             // user name; every other case shows the sign-in dialog.
-            if ((MyStore.DraveFenOnlineSettings.SavePassword && MyStore.DraveFenOnlineSettings.Password.Length > 0 && Auto) && MyStore.DraveFenOnlineSettings.UserName.Length > 0)
+            if ((generalSettings1.DraveFenOnlineSettings.SavePassword && generalSettings1.DraveFenOnlineSettings.Password.Length > 0 && Auto) && generalSettings1.DraveFenOnlineSettings.UserName.Length > 0)
             {
                 DraveFenOnline.UserLoginViewModel IdApiarea = new DraveFenOnline.UserLoginViewModel()
                 {
-                    UserName = MyStore.DraveFenOnlineSettings.UserName,
-                    PassWord = StringEncryptor.DecryptStringAES(Convert.FromBase64String(MyStore.DraveFenOnlineSettings.Password)),
+                    UserName = generalSettings1.DraveFenOnlineSettings.UserName,
+                    PassWord = StringEncryptor.DecryptStringAES(Convert.FromBase64String(generalSettings1.DraveFenOnlineSettings.Password)),
                     Check4Changes = true
                 };
                 LoginStatus = await DraveFenOnline.GetUserLogin(IdApiarea);
@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
                     if (Dialog.ShowDialog(this) == DialogResult.OK)
                     {
                         // The user name is kept even if the logon then fails.
-                        MyStore.DraveFenOnlineSettings.UserName = Dialog.UserName;
+                        generalSettings1.DraveFenOnlineSettings.UserName = Dialog.UserName;
                         DraveFenOnline.UserLoginViewModel IdApiarea = new DraveFenOnline.UserLoginViewModel()
                         {
                             UserName = Dialog.UserName,
@@ -67,12 +67,12 @@ namespace DraveFen.DorveLia
                         LoginStatus = await DraveFenOnline.GetUserLogin(IdApiarea);
                         if (LoginStatus)
                         {
-                            if (MyStore.DraveFenOnlineSettings.SavePassword)
+                            if (generalSettings1.DraveFenOnlineSettings.SavePassword)
                             {
                                 // The password is stored only after a successful logon, as Base64
                                 // of the AES-encrypted bytes, which is the form decoded for
                                 // automatic logon.
-                                MyStore.DraveFenOnlineSettings.Password =
+                                generalSettings1.DraveFenOnlineSettings.Password =
                                     Convert.ToBase64String(StringEncryptor.EncryptStringAES(Dialog.PassWord));
                             }
                         }
@@ -115,7 +115,7 @@ namespace DraveFen.DorveLia
                     RadMenuItem SelectTeam = new RadMenuItem();
                     SelectTeam.Text = CTM.Name;
                     SelectTeam.Tag = CTM.CustomerTeamUniqueId;
-                    if (CTM.CustomerTeamUniqueId == MyStore.DraveFenOnlineSettings.TeamId)
+                    if (CTM.CustomerTeamUniqueId == generalSettings1.DraveFenOnlineSettings.DefaultTeamId)
                     {
                         SelectTeam.Image = Properties.Resources.TeamSelected;
                         FirstTime = false;
@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
                     DraveFenOnline.CurrentTeam = new DraveFenOnline.Team();
                     DraveFenOnline.CurrentTeam.TeamNumber = DraveFenOnline.LTOUser.myTeams[0].CustomerTeamUniqueId;
                     DraveFenOnline.CurrentTeam.Name = DraveFenOnline.LTOUser.myTeams[0].Name;
-                    MyStore.DraveFenOnlineSettings.TeamId = DraveFenOnline.CurrentTeam.TeamNumber;
+                    generalSettings1.DraveFenOnlineSettings.DefaultTeamId = DraveFenOnline.CurrentTeam.TeamNumber;
                 }
                 DownloadLif.LifPaths.Clear();
             }

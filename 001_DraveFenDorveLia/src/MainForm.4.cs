@@ -1,5 +1,4 @@
 using DraveFen.DorveLia;
-using DraveFen.DraveFenUsbLib.Utilities;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -27,7 +26,7 @@ namespace DraveFen.DorveLia
                 uploadloopcount += 1;
                 // Every one of these settings must be present and enabled, or no email, FTP or
                 // online send is started on this tick.
-                if (Utilities.isNull(UnitForm.ActiveUnit.Automation) || !Utilities.isValid(UnitForm.ActiveUnit.Automation) || !Utilities.isEnabled(UnitForm.ActiveUnit.Automation.Autosettings.EmailEnabled) || !Utilities.isEnabled(UnitForm.ActiveUnit.Automation.Autosettings.FTPEnabled) || !Utilities.isEnabled(UnitForm.ActiveUnit.DraveFenOnlineSettings.Enabled) || !Utilities.isEnabled(UnitForm.ActiveUnit.DraveFenOnlineSettings.CallFTP))
+                if (Utilities.isNull(generalSettings1.Automation) || !Utilities.isValid(generalSettings1.Automation) || !Utilities.isEnabled(generalSettings1.Automation.EmailAutoCheck) || !Utilities.isEnabled(generalSettings1.Automation.FTPAutoCheck) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.Enabled) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.AutoUploadLTO))
                 {
                     // inactive, we do nothing
                     ToolStripUploadsLabel.Text = "";
@@ -52,13 +51,13 @@ namespace DraveFen.DorveLia
                         // Same guard as email: while FtpActive is true, later ticks start no
                         // second upload.
                         FtpActive = true;
-                            if (Utilities.isValid(UnitForm.ActiveUnit.Automation) && Utilities.isEnabled(UnitForm.ActiveUnit.Automation.Settings.EnableFTP))
+                            if (Utilities.isValid(generalSettings1.Automation) && Utilities.isEnabled(generalSettings1.Automation.FTPMethod))
                             {
-                                ComboAuto.AutoFtpUpload(UnitForm.ActiveUnit);
+                                ComboAuto.AutoFtpUpload(generalSettings1);
                             }
                             else
                             {
-                                MainForm.SendThread(UnitForm.ActiveUnit);
+                                MainForm.SendThread(generalSettings1);
                             }
                         }
                     }
@@ -116,7 +115,7 @@ namespace DraveFen.DorveLia
             catch (Exception exception)
             {
                 // Errors are logged and not rethrown, so the tick keeps running.
-                Debug.Log(string.Concat(InternalConstants.ResM.GetString("AutoError"), DateTime.Now.DateTimeToCultureString(), exception.ToString(), InternalConstants.ResM.GetString("AutoErrorTimeout")));
+                WriteErrorLog(string.Concat(InternalConstants.ResM.GetString("AutoError"), Utilities.TimeStamp(), exception.ToString(), InternalConstants.ResM.GetString("AutoErrorTimeout")));
             }
         }
 

@@ -161,7 +161,7 @@ namespace DraveFen.DorveLia
 
                 if (MainMenuLogoff.Enabled)
                 {
-                    Logoff();
+                    UserLogoff();
                 }
 
                 try

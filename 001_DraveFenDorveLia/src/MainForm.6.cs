@@ -202,7 +202,7 @@ namespace DraveFen.DorveLia
             // renew token
             if (DraveFenOnline.TokenExpiry <= DateTime.UtcNow)
             {
-                AuthHandler(this, true);
+                DraveFenOnline.Authenticate(this, true);
             }
 
             // check if user has teams to be displayed
@@ -219,16 +219,16 @@ namespace DraveFen.DorveLia
                 int teamId = (int)((RadMenuItem)sender).Tag;
 
                 // set current team to selected
-                foreach (var team in DraveFenOnline.LTOUser.Teams)
+                foreach (var team in DraveFenOnline.LTOUser.myTeams)
                 {
                     // There is no break, and a missing id changes nothing here, but the menu
                     // checks below are still updated and the settings still saved.
-                    if (team.Id == teamId)
+                    if (team.CustomerTeamUniqueId == teamId)
                     {
-                        DraveFenOnline.CurrentTeam = new CompanyModel();
-                        DraveFenOnline.CurrentTeam.CompanyId = team.Id;
-                        DraveFenOnline.CurrentTeam.CompanyName = team.Name;
-                        generalSettings1.DraveFenOnlineSettings.DefaultTeamId = team.Id;
+                        DraveFenOnline.CurrentTeam = new DraveFenOnline.Team();
+                        DraveFenOnline.CurrentTeam.TeamNumber = team.CustomerTeamUniqueId;
+                        DraveFenOnline.CurrentTeam.Name = team.Name;
+                        generalSettings1.DraveFenOnlineSettings.DefaultTeamId = team.CustomerTeamUniqueId;
                     }
                 }
 

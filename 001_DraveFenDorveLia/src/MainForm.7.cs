@@ -15,6 +15,7 @@ using System.Net.Mail;
 using System.Media;
 using MimeKit;
 using Google.Apis.Util.Store;
+using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -63,7 +64,7 @@ namespace DraveFen.DorveLia
             }
 			catch (Exception ex)
 			{
-				LogFile.Error("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
+				WriteErrorLog("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
 			}
 		}
 
@@ -102,7 +103,7 @@ namespace DraveFen.DorveLia
 			}
 			catch (Exception ex)
 			{
-				LogFile.Error("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
+				WriteErrorLog("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
 			}
 		}
 
@@ -136,7 +137,7 @@ namespace DraveFen.DorveLia
 			}
 			catch (Exception ex)
 			{
-                LogFile.Error("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
+                WriteErrorLog("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
 			}
 		}
 
@@ -178,7 +179,7 @@ namespace DraveFen.DorveLia
 			}
 			catch (Exception ex)
 			{
-                LogFile.Error("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
+                WriteErrorLog("Action failed.\n" + DateTime.Now + '\n' + ex.ToString() + '\n');
 			}
 		}
 
@@ -214,24 +215,24 @@ namespace DraveFen.DorveLia
             // Sending needs a live active window; upload has no such check.
             if (DocumentDock.ActiveWindow == null || DocumentDock.ActiveWindow.IsDisposed)
                 return;
-            SendActiveDocument();
+            SendMail();
         }
 
         private void MainMenuSend_Click(object sender, EventArgs e)
         {
             if (DocumentDock.ActiveWindow == null || DocumentDock.ActiveWindow.IsDisposed)
                 return;
-            SendActiveDocument();
+            SendMail();
         }
 
         private void MenuStripUpload_Click(object sender, EventArgs e)
         {
-            UploadDocuments();
+            UploadFiles();
         }
 
         private void MainMenuUpload_Click(object sender, EventArgs e)
         {
-            UploadDocuments();
+            UploadFiles();
         }
 
         #endregion

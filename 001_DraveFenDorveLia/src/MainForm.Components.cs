@@ -239,6 +239,10 @@ namespace DraveFen.DorveLia
             documentcheck = new System.Timers.Timer(500);
             documentcheck.Elapsed += new System.Timers.ElapsedEventHandler(TimerExpired);
             documentcheck.Enabled = true;
+            ftpemailsenddelegate = new SendDelegate(EmailFTPFiles);
+            ftpemailtimer = new System.Timers.Timer(1000);
+            ftpemailtimer.Elapsed += new System.Timers.ElapsedEventHandler(Timer2Expired);
+            ftpemailtimer.Enabled = true;
             if (splash != null) splash.Close();
             if (InternalConstants.InitialDocs != null && InternalConstants.InitialDocs.Length > 0) OpenFilesList(new List<string>(InternalConstants.InitialDocs));
         }

@@ -26,7 +26,7 @@ namespace DraveFen.DorveLia
         /// queues it for printall or prints it. XLS hides the logo and page header so the export
         /// holds only the table.
         /// </summary>
-        private void PreviewTable(bool Print = false, bool XLS = false)
+        internal void PreviewTable(bool Print = false, bool XLS = false)
         {
             // Printable body width is the page width minus both margins, with a further 2 mm held
             // back as slack; the report itself is set 2 mm wider than this body width. All the

@@ -435,7 +435,7 @@ namespace DraveFen.DorveLia
     }
 
     [Serializable]
-    public class DraveFenOnlineSettings
+    public partial class DraveFenOnlineSettings
     {
         public bool AutoLogonLTO { get; set; }
         public bool AutoRegisterLTO { get; set; }

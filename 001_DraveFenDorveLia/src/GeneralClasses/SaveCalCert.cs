@@ -45,6 +45,24 @@ namespace DraveFen.DorveLia.GeneralClasses
             this.draveFenInfo = Info;
         }
 
+        /// <summary>Builds the logger's certificate and saves it (the file name defaults to the serial number in the data folder).</summary>
+        private void GenerateCalCert()
+        {
+            CalibrationCert cert = new CalibrationCert();
+            cert.MakeRepData(new ReportData(draveFenInfo), false, 0, true);
+            reportsource.ReportDocument = cert;
+            if (filename.Length == 0)
+            {
+                filename = System.IO.Path.Combine(InternalConstants.DataPath, draveFenInfo.SerialNumber + ".pdf");
+            }
+            SavePDF();
+        }
+
+        private void SavePDF()
+        {
+            new DraveFen.DorveLia.SavePDF { ReportSource = reportsource, FileName = filename, DeviceInfo = deviceinfo }.SaveAsPDF();
+        }
+
 
 
 
