@@ -40,8 +40,8 @@ namespace DraveFen.DorveLia
                                     ConfigureControl device = (ConfigureControl)Panel.PanelContainer.Controls[i];
                                     device.devSerial(doLTSDK.GetInterfaces().Interfaces[i].Interface.Serial); //Sets the device serial 
                                     device.IconChange(Resources.SerialUSB); //Sets the device icon
-                                    device.ResetState();
-                                    device.ResText(InternalConstants.ResM["Q"]); //Sets device resolution text
+                                    device.ClearProgressBar();
+                                    device.DisplayErrorMessage(InternalConstants.ResM["Q"]); //Sets device resolution text
                                     device.RecordNew = true;
                                     // A simulated interface never reaches the status query, unlock
                                     // or background read below.
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
                             dev.SetBusy(true);
                             if (!wizardform)
                             {
-                                dev.ClearDisplay();
+                                dev.ClearProgressBar();
                             }
 
                             // Each ready device gets its own worker; the index i is passed as the
@@ -99,10 +99,10 @@ namespace DraveFen.DorveLia
                             // Tiles of interfaces that are not Ready are shown as busy and get
                             // RecordNew set to false.
                             ConfigureControl busydev = (ConfigureControl)Panel.PanelContainer.Controls[i];
-                            busydev.StatusText(InternalConstants.ResM["y"]);
-                            busydev.StatusIcon(Resources.SerialUSB);
-                            busydev.ResetState();
-                            busydev.ResText(InternalConstants.ProductName + "" + InternalConstants.ResM["y"]);
+                            busydev.DisplayErrorMessage(InternalConstants.ResM["y"]);
+                            busydev.IconChange(Resources.SerialUSB);
+                            busydev.ClearProgressBar();
+                            busydev.DisplayErrorMessage(InternalConstants.ProductName + "" + InternalConstants.ResM["y"]);
                             busydev.RecordNew = false;
                             #endregion
                         }

@@ -28,67 +28,67 @@ namespace DraveFen.DorveLia
 
         protected void ControlMatch(ConfigureControl Cradle)
         {
-            Cradle.Label = "";
+            Cradle.InterfaceText = "";
             // Taken only when the lid is closed and the cradle is connected but the HID or USB
             // link is missing.
             if (!Cradle.BoxOpen && Cradle.BoxConnected && (!Cradle.HIDConnected || !Cradle.USBConnected))
             {
                 if (Cradle.HIDConnected)
                 {
-                    Cradle.Battery_Level();
+                    Cradle.BatteryImage();
                 }
-                else { Cradle.Fake_Battery(); }
+                else { Cradle.BatteryImage(); }
                 Cradle.BatteryValue = InternalConstants.DefaultBatteryValue;
-                Cradle.Status = false;
+                Cradle.Utilise = false;
                 string status = InternalConstants.ResM.GetString("DevicesConnected") + " " + InternalConstants.ProductName;
-                Cradle.Label = status;
-                Cradle.StatusString = status;
+                Cradle.InterfaceText = status;
+                Cradle.LoggerToolTipText = status;
                 configcontinue = true;
             }
             else
             {
                 Cradle.BatteryValue = InternalConstants.DefaultBatteryValue;
-                Cradle.Status = true;
+                Cradle.Utilise = true;
             }
             // These checks run after the branch above and override its StatusString; if both
             // apply, the improperly-connected text wins because it is set last.
             if (Cradle.BoxOpen)
             {
-                Cradle.Error_Condition();
-                Cradle.StatusString = InternalConstants.ResM.GetString("RemoveWarning");
+                Cradle.FailedImage();
+                Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("RemoveWarning");
             }
             if (!Cradle.BoxConnected)
             {
-                Cradle.Warning_Condition();
-                Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
+                Cradle.NotAppliedImage();
+                Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("ImproperlyConnected");
             }
             for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
-                if (Cradle.USBSerial == InterfaceController.Instance.Interfaces[i].SerialNumber)
+                if (Cradle.InterfaceSN == InterfaceController.Instance.Interfaces[i].SerialNumber)
                 {
                     // Every interface with a matching serial is updated, and each match adds 5 to
                     // refreshcount.
-                    LTLEDS.LEDsOnOff(InterfaceController.Instance.Interfaces[i].Handle, Cradle.Active ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
+                    LTLEDS.LEDsOnOff(InterfaceController.Instance.Interfaces[i].Handle, Cradle.Utilise ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
                     refreshcount += 5;
                 }
             }
         }
         protected void ControlNonMatch(ConfigureControl Cradle)
         {
-            Cradle.Label = "";
+            Cradle.InterfaceText = "";
             // Only the first matching condition applies: open lid, then missing connection, then
             // missing HID.
-            if (Cradle.BoxOpen) { Cradle.Error_Condition(); Cradle.StatusString = InternalConstants.ResM.GetString("RemoveWarning"); }
-            else if (!Cradle.BoxConnected) { Cradle.Warning_Condition(); Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected"); }
+            if (Cradle.BoxOpen) { Cradle.FailedImage(); Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("RemoveWarning"); }
+            else if (!Cradle.BoxConnected) { Cradle.NotAppliedImage(); Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("ImproperlyConnected"); }
             else if (!Cradle.HIDConnected)
             {
-                Cradle.Warning_Condition2();
-                Cradle.StatusString = InternalConstants.ResM.GetString("ImproperlyConnected");
-                Cradle.Label = InternalConstants.ResM.GetString("NAP") + " " + InternalConstants.ProductName;
+                Cradle.NotAppliedImage();
+                Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("ImproperlyConnected");
+                Cradle.InterfaceText = InternalConstants.ResM.GetString("NAP") + " " + InternalConstants.ProductName;
             }
             for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
-                if (Cradle.USBSerial == InterfaceController.Instance.Interfaces[i].SerialNumber)
+                if (Cradle.InterfaceSN == InterfaceController.Instance.Interfaces[i].SerialNumber)
                 {
                     LTLEDS.LEDsOnOff(InterfaceController.Instance.Interfaces[i].Handle, LED_MODE.CONLED_IDLE);
                     refreshcount += 5;

@@ -44,13 +44,13 @@ namespace DraveFen.DorveLia
 			{
                 lConfig = Interfaces.PanelContainer.Controls[index] as ConfigureControl;
 
-				if (lConfig.ConfigureSelected)
+				if (lConfig.Selected)
 				{
 					// When several loggers share the serial number, the last match wins. When none
 					// match, selectedlogger keeps whatever value it held before this call.
 					for (int i = 0; i < loggers.Count; i++)
 					{
-						if (loggers[i].SerialNumber == lConfig.ProductInfo)
+						if (loggers[i].SerialNumber == lConfig.InterfaceSN)
                         {
                             selectedlogger = i;
 						}
@@ -98,7 +98,7 @@ namespace DraveFen.DorveLia
 					// Convert.ToBoolean on a string accepts only "True" or "False", ignoring case
 					// and surrounding spaces. Any other ProductInfo throws a FormatException, and
 					// null gives false.
-					checkconfig = Convert.ToBoolean(lConfig.ProductInfo);
+					checkconfig = Convert.ToBoolean(lConfig.InterfaceSN);
 
 					if (InternalConstants.Branding == AppBranding.CAMLOG)
 					{

@@ -81,19 +81,19 @@ namespace DraveFen.DorveLia
             {
                 // Every control in the panel must be a ConfigureControl, or the cast throws.
                 ConfigureControl control = (ConfigureControl)item;
-                if (control.DeviceType != DEVICE_TYPE.UNKNOWN)
+                if (control.DeviceModel != DEVICE_TYPE.UNKNOWN)
                 {
                     // Zero usage is checked before the buffer errors. Both are skipped while
                     // downloading.
                     if (control.HasZeroUsage && !download)
                     {
                         control.ProgramAllowed = Methods.LiteMode;
-                        control.UpdateInformation();
+                        control.Refresh();
                         control.DownloadDescriptionLabel.Text = InternalConstants.ResM.GetString(Strings.NoDataDownloadError);
                     }
                     else if (control.ZeroCentsecOrBufAllocErrors && !download)
                     {
-                        control.UpdateInformation();
+                        control.Refresh();
                         control.DownloadDescriptionLabel.Text = InternalConstants.ResM.GetString(Strings.NoDataDownloadError);
                     }
                 }

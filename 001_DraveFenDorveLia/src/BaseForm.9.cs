@@ -202,11 +202,11 @@ namespace DraveFen.DorveLia
                 {
                     if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.WIFI)
                     {
-                        configureControl.SetDescriptionText("WLAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage("WLAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
                     }
                     else
                     {
-                        configureControl.SetDescriptionText("LAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage("LAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
                     }
                 }
 
@@ -214,15 +214,15 @@ namespace DraveFen.DorveLia
                 {
                     if (Utilities.ConvertToIntegerBasedOnBits(InterfaceController.Interfaces[i].Interface) == (int)InterfaceType.STL)
                     {
-                        configureControl.SetDescriptionText(InternalConstants.ProductName);
+                        configureControl.DisplayErrorMessage(InternalConstants.ProductName);
                     }
                     else
                     {
-                        configureControl.SetDescriptionText(Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage(Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
                     }
                 }
 
-                configureControl.SetDescriptionImage("");
+                configureControl.SetBootModeText("");
                 configureControl.SetVersionText(configureControl.GetVersionText(InterfaceController.Interfaces[i].Handle));
 
                 if ((uint)((Interfaces)InterfaceController.Interfaces[i].Port & Interfaces.USB) > (uint)Interfaces.ALL)
@@ -238,13 +238,13 @@ namespace DraveFen.DorveLia
                 configureControl.SetBootModeText(configureControl.GetBootModeText());
 
 
-                configureControl.Clicked += new EventHandler(Interface_Clicked);
+                configureControl.ClickedControl += new EventHandler(Interface_Clicked);
 
                 // On Windows in HID mode, BLE entries can be used only while a Bluetooth dongle is
                 // connected.
                 if (CrossPlatform.IsWindows && InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE && Program.isHid == true)
                 {
-                    configureControl.DisableControl();
+                    configureControl.DisabeldImage();
                     configureControl.Enabled = (MainForm.BluetoothDongleConnected == true);
                 }
 

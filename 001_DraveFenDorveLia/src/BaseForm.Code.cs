@@ -39,11 +39,11 @@ namespace DraveFen.DorveLia
 
           // Controls reporting EEE never match any type and are always cleared in the else branch
           // below. EEE is also the "not yet chosen" value of firstType in the profile branches.
-          if (Selectedcontrol.GetIdType() != DraveFen.SDK.DraveFenIO.DEVICE_TYPE.EEE)
+          if (Selectedcontrol.DeviceModel != DraveFen.SDK.DraveFenIO.DEVICE_TYPE.EEE)
           {
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Humidity_Sample)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Humidity_Sample)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
             // must stay as written.
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_2_3 || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_maginal || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_2_3_new)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_Contact || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_2_3_New || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_maginal)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_Contact || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_2_3_New || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Sample_maginal)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -88,16 +88,16 @@ namespace DraveFen.DorveLia
               // control is cleared.
               if (Profile)
               {
-                if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2)
+                if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2)
                 {
                   // firstType is only set here, never reset, so its value carries into later calls
                   // until code elsewhere resets it to EEE.
                   if (firstType == DEVICE_TYPE.EEE)
                   {
-                    firstType = Selectedcontrol.GetIdType();
+                    firstType = Selectedcontrol.DeviceModel;
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
-                  else if (firstType == Selectedcontrol.GetIdType())
+                  else if (firstType == Selectedcontrol.DeviceModel)
                   {
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
@@ -118,13 +118,13 @@ namespace DraveFen.DorveLia
               {
                 // Outside profile mode the control must match Type exactly, so TP and TP_1_1_2
                 // panels never appear together.
-                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP && Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2 && Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2))
+                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP && Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2 && Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_1_1_2))
                 {
                   // When repeatconfigure is set, firstType left from an earlier profile pass can
                   // still hide a control that matches Type exactly.
                   if (repeatconfigure)
                   {
-                    if (firstType != Selectedcontrol.GetIdType())
+                    if (firstType != Selectedcontrol.DeviceModel)
                     {
                       ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
                     }
@@ -154,7 +154,7 @@ namespace DraveFen.DorveLia
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3 || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_new || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3_new)
             {
               // The control check uses the *_New spellings while the Type check above uses *_new.
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3 | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_New | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3_New)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3 | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_New | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_2_3_New)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -168,7 +168,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_1_1_2)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_1_1_2)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_1_1_2)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -182,7 +182,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -198,7 +198,7 @@ namespace DraveFen.DorveLia
             // controls of all four types and records the single TP_TPH category.
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Sample | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Standard | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Contact | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_LCD)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Sample | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Standard | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Contact | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_LCD)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Sample | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Standard | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Contact | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_LCD)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -213,7 +213,7 @@ namespace DraveFen.DorveLia
             // A DraveFen_HAL_RHT type shows controls that report Humidity, not DraveFen_HAL_RHT.
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.DraveFen_HAL_RHT)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Humidity)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Humidity)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -227,7 +227,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -241,7 +241,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_Marginal | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LIR_1)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_Marginal | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LIR_1)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_Marginal | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LIR_1)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -255,7 +255,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_L)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_L)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_L)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -269,7 +269,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_standard)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_standard)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_standard)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -283,7 +283,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_NTC)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_NTC)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_NTC)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -297,7 +297,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -311,7 +311,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -325,7 +325,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -347,14 +347,14 @@ namespace DraveFen.DorveLia
                 // Because TP_X_DPDT controls are excluded here, firstType can become TP_X_DPDT
                 // only if it was set that way outside this method. In that case TP_X_1_2 and
                 // TP_X_1_1_2 controls are shown.
-                if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2)
+                if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2)
                 {
                   if (firstType == DEVICE_TYPE.EEE)
                   {
-                    firstType = Selectedcontrol.GetIdType();
+                    firstType = Selectedcontrol.DeviceModel;
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
-                  else if (firstType == Selectedcontrol.GetIdType() || firstType == DEVICE_TYPE.TP_X_DPDT && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2))
+                  else if (firstType == Selectedcontrol.DeviceModel || firstType == DEVICE_TYPE.TP_X_DPDT && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2))
                   {
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
@@ -375,14 +375,14 @@ namespace DraveFen.DorveLia
                 // and the control is TP_X or TP_X_1_2; or Type is TP_X_DPDT; or Type is TP_X_1_1_2
                 // and the control is TP_X_DPDT or TP_X_1_1_2. So for Type TP_X or TP_X_DPDT, every
                 // control that reaches this point passes the test.
-                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2)) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_DPDT | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2 && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_DPDT | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2)))
+                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2)) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_DPDT | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2 && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_DPDT | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2)))
                 {
                   if (repeatconfigure)
                   {
                     // On a repeat, TP_X_1_2 and TP_X_1_1_2 controls are shown whenever firstType
                     // is anything other than TP_X, including EEE. A firstType of TP_X shows only
                     // TP_X controls.
-                    if (firstType == Selectedcontrol.GetIdType() || firstType != DEVICE_TYPE.TP_X && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2))
+                    if (firstType == Selectedcontrol.DeviceModel || firstType != DEVICE_TYPE.TP_X && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_1_2))
                     {
                       ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                     }
@@ -409,7 +409,7 @@ namespace DraveFen.DorveLia
 
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -423,7 +423,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -437,7 +437,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_N)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_N)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_N)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -451,7 +451,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DDDT)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DDDT)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DDDT)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -472,14 +472,14 @@ namespace DraveFen.DorveLia
                 // In profile mode the first TP_2_3, TPO_2_3 or TP_2_3_redchip control fixes
                 // firstType. Afterwards TPO_2_3 and redchip controls are also shown unless
                 // firstType is TPO_2_3, in which case only exact matches are shown.
-                if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip)
+                if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip)
                 {
                   if (firstType == DEVICE_TYPE.EEE)
                   {
-                    firstType = Selectedcontrol.GetIdType();
+                    firstType = Selectedcontrol.DeviceModel;
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
-                  else if (firstType == Selectedcontrol.GetIdType() || firstType != DEVICE_TYPE.TPO_2_3 && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
+                  else if (firstType == Selectedcontrol.DeviceModel || firstType != DEVICE_TYPE.TPO_2_3 && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
                   {
                     ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                   }
@@ -499,13 +499,13 @@ namespace DraveFen.DorveLia
                 // By operator precedence this reads as: Type is TP_2_3 with any control; or Type
                 // is TPO_2_3 with a TP_2_3 or TPO_2_3 control; or a redchip Type with a redchip
                 // control.
-                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3)) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip && Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
+                if ((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3 | Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3)) | (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip && Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
                 {
                   if (repeatconfigure)
                   {
                     // TPO_2_3 and redchip controls are shown on a repeat unless firstType is
                     // TP_2_3; the exact-match test still applies.
-                    if (firstType == Selectedcontrol.GetIdType() || firstType != DEVICE_TYPE.TP_2_3 && (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
+                    if (firstType == Selectedcontrol.DeviceModel || firstType != DEVICE_TYPE.TP_2_3 && (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPO_2_3 || Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3_redchip))
                     {
                       ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
                     }
@@ -531,7 +531,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V_2_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V_2_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V_2_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -545,7 +545,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA_2_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA_2_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA_2_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -559,7 +559,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC_2_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC_2_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC_2_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -573,7 +573,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V_2_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V_2_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V_2_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -587,7 +587,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3_2_3)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3_2_3)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3_2_3)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 
@@ -601,7 +601,7 @@ namespace DraveFen.DorveLia
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DPDT)
             {
-              if (Selectedcontrol.GetIdType() == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DPDT)
+              if (Selectedcontrol.DeviceModel == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DPDT)
               {
                 ListOfConfiguras.ShowConfigure(this, Selectedcontrol);
 

@@ -78,14 +78,14 @@ namespace DraveFen.DorveLia
                     VerifyPW.ShowDialog(this);
                     if (PasswordVerified)
                     {
-                        Cradle.NeedPassword = false;
-                        Cradle.ConfigProduct();
+                        Cradle.ConfigPassword = false;
+                        Cradle.Start();
                     }
                     else
                     {
                         Cradle.ConfigError = Errors.Password;
-                        Cradle.ConfigErrorHandler();
-                        Cradle.SetProductInfo(InternalConstants.ResM.GetString("ConfigPW"));
+                        Cradle.FailedImage();
+                        Cradle.DisplayErrorMessage(InternalConstants.ResM.GetString("ConfigPW"));
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
                     {
                         // A new delegate for the same method and target compares equal, so this
                         // detaches the handler added for this control.
-                        temp.Clicked -= new System.EventHandler(Interface_Clicked);
+                        temp.ClickedControl -= new System.EventHandler(Interface_Clicked);
                         temp.Dispose();
                     }
                 }
@@ -195,7 +195,7 @@ namespace DraveFen.DorveLia
         //metho to stop the progres bar in the interface control
         private void StopProgressBar(int ControlPosition)
         {
-            ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ControlPosition]).StopHourGlass();
+            ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ControlPosition]).Stop();
         }
     }
 }

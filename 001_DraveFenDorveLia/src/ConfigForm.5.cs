@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceCode))
+                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             ConnectWifiProduct(ifc);
                                             // At most one Wi-Fi product is connected per cycle.
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceCode))
+                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             RefreshWifiProducts();
                                             break;
@@ -172,13 +172,13 @@ namespace DraveFen.DorveLia
                             {
                                 foreach (ConfigureControl cc in InterfaceScrollPanel.PanelContainer.Controls)
                                 {
-                                    if ((cc != null) && (!cc.IsDisposed) && (devc != null) && (devc.SerialNumber == cc.SerialNumber) && (cc.waitinginfo))
+                                    if ((cc != null) && (!cc.IsDisposed) && (devc != null) && (devc.SerialNumber == cc.InterfaceSN) && (cc.waitinginfo))
                                     {
                                         cc.waitinginfo = false;
                                         processed += 1;
                                         // getInfosolid runs on every matched control, whether or
                                         // not the read succeeded.
-                                        cc.getInfosolid();
+                                        cc.Refresh();
                                         if ((devc.Result == DraveFenIO.ERROR_CODES.SUCCESS) ||
                                            (devc.Result == DraveFenIO.ERROR_CODES.SUCCESS_WITH_WARNING))
                                         {
@@ -192,14 +192,14 @@ namespace DraveFen.DorveLia
                                                     cc.ShowNames = true;
                                                 }
                                             }
-                                            cc.Title = String.Concat(devc.ProductInfo.SerialNumber, Strings.ResT.Key(19842), devc.ProductInfo.ProductName);
-                                            cc.DeviceCode = devc.ProductInfo.DeviceType;
+                                            cc.LoggerText = String.Concat(devc.ProductInfo.SerialNumber, Strings.ResT.Key(19842), devc.ProductInfo.ProductName);
+                                            cc.DeviceModel = devc.ProductInfo.DeviceType;
                                             // The product type replaces the device code when the
                                             // device type is NIL or the product is UPCC_T2. Later
                                             // branching on DeviceCode depends on this.
-                                            if ((cc.DeviceCode == DraveFenIO.DEVICE_TYPE.NIL) || (devc.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.UPCC_T2))
+                                            if ((cc.DeviceModel == DraveFenIO.DEVICE_TYPE.NIL) || (devc.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.UPCC_T2))
                                             {
-                                                cc.DeviceCode = devc.ProductInfo.ProductType;
+                                                cc.DeviceModel = devc.ProductInfo.ProductType;
                                             }
                                             if (devc.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.SHOW_PDF_TOGGLE))
                                             {
@@ -220,7 +220,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 if (devc.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.GOOD_BATTERY_CHECK))
                                                 {
-                                                    cc.EnabledStatus = true;
+                                                    cc.Enabled = true;
                                                 }
                                             }
                                             if (devc.ProductInfo.FirmwareVersion.Length != 0)
@@ -242,42 +242,42 @@ namespace DraveFen.DorveLia
                                             // and stops waiting.
                                             if (devc.ProductInfo.FirmwareRevision < 45)
                                             {
-                                                cc.HideLocker();
+                                                cc.ActiveImage();
                                                 if (DraveFenIOManager.HasErrorLogging(devc.ProductInfo))
                                                 {
-                                                    cc.DescriptionLabel = InternalConstants.ResM.GetString(Strings.ResM.Key(17385)).Replace(Strings.ResT.Key(17410), InternalConstants.ProductName);
+                                                    cc.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(17385)).Replace(Strings.ResT.Key(17410), InternalConstants.ProductName);
                                                 }
                                                 else
                                                 {
-                                                    cc.DescriptionLabel = InternalConstants.ResM.GetString(Strings.ResM.Key(17415)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
+                                                    cc.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(17415)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
                                                 }
                                                 cc.CheckErrorLogging = true;
                                                 if (DraveFenIOManager.HasErrorLogging(devc.ProductInfo))
                                                 {
                                                     cc.waitinginfo = false;
                                                     cc.Confirmed = true;
-                                                    cc.StatusText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.ERROR_LOGGING_ACTIVE);
+                                                    cc.LoggerToolTipText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.ERROR_LOGGING_ACTIVE);
                                                 }
                                             }
                                             // loggers is indexed by cc.DeviceIndex, not by devc.
                                             // The PDF language saved here is compared after
                                             // configuring to detect a language change.
-                                            if (loggers[cc.DeviceIndex].ProductInfo.PDFInfo != null)
+                                            if (loggers[cc.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                             {
-                                                loggers[cc.DeviceIndex].PDFLangBefore = loggers[cc.DeviceIndex].ProductInfo.PDFInfo.Language;
+                                                loggers[cc.InterfaceProductIndex].PDFLangBefore = loggers[cc.InterfaceProductIndex].ProductInfo.PDFInfo.Language;
                                             }
                                         }
                                         else
                                         {
-                                            cc.SetInterfaceImage();
-                                            cc.StatusColor = Color.Red;
+                                            cc.ActiveImage();
+                                            cc.LoggerTextColor = Color.Red;
                                             // On a failed read the title becomes the error text
                                             // plus the interface name. A hint is added only for
                                             // DEVICE_NOT_FOUND and DRIVER_MISSING.
-                                            cc.Title = String.Concat(DraveFenIOManager.GetErrorString(devc.Result), Strings.ResT.Key(17924), devc.InterfaceName);
+                                            cc.LoggerText = String.Concat(DraveFenIOManager.GetErrorString(devc.Result), Strings.ResT.Key(17924), devc.InterfaceName);
                                             if ((devc.Result == DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND) || (devc.Result == DraveFenIO.ERROR_CODES.DRIVER_MISSING))
                                             {
-                                                cc.DescriptionLabel = DraveFenIOManager.GetErrorHint(devc.Result);
+                                                cc.ReasonForFailure = DraveFenIOManager.GetErrorHint(devc.Result);
                                             }
                                         }
                                     }
@@ -308,14 +308,14 @@ namespace DraveFen.DorveLia
                                 // shared interface.
                                 if (cc.HasError)
                                 {
-                                    cc.HideLocker();
-                                    cc.StatusText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.READ_FAILED);
+                                    cc.ActiveImage();
+                                    cc.LoggerToolTipText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.READ_FAILED);
                                 }
                                 else if (cc.NeedsDriver)
                                 {
-                                    cc.StatusColor = Color.Red;
-                                    cc.ShowDriverLink();
-                                    cc.DescriptionLabel = InternalConstants.ResM.GetString(Strings.ResM.Key(14984)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
+                                    cc.LoggerTextColor = Color.Red;
+                                    cc.NotAppliedImage();
+                                    cc.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(14984)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
                                 }
                                 else if (!cc.IsConfigurable)
                                 {
@@ -334,31 +334,31 @@ namespace DraveFen.DorveLia
                                 // passclick stops the loop after the first device that opened a
                                 // settings page, so only one page is opened per pass. nothanks
                                 // records that any typed device was seen.
-                                if ((cc2.DeviceCode != DraveFenIO.DEVICE_TYPE.NIL) && (!passclick))
+                                if ((cc2.DeviceModel != DraveFenIO.DEVICE_TYPE.NIL) && (!passclick))
                                 {
                                     nothanks = true;
                                     // A device goes to a settings page only if no driver is
                                     // missing, it is configurable, and it has no error or the
                                     // error is not fatal.
-                                    if ((!cc2.NeedsDriver) && (cc2.IsConfigurable) && ((!cc2.HasError) || (!cc2.IsFatalError)))
+                                    if ((!cc2.NeedsDriver) && (cc2.IsConfigurable) && ((!cc2.HasError) || (!cc2.HasError)))
                                     {
                                         if (!repeatconfigure)
                                         {
                                             passclick = true;
-                                            CreateProductConfigurationControl(cc2.DeviceCode, InterfaceScrollPanel, false);
+                                            CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
                                             cc2.ShowReconfiguration = false;
                                         }
-                                        else if ((cc2.DeviceCode == DraveFenIO.DEVICE_TYPE.UPCC_T2) || (cc2.DeviceCode == DraveFenIO.DEVICE_TYPE.PDF_S4) || (cc2.DeviceCode == DraveFenIO.DEVICE_TYPE.PDF_S3))
+                                        else if ((cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.UPCC_T2) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S4) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S3))
                                         {
                                             // On repeat runs, UPCC_T2 and the PDF types are opened
                                             // again when they match firstType or when firstType is
                                             // any value other than int.MinValue.
-                                            if ((firstType == cc2.DeviceCode) || ((int)firstType != int.MinValue))
+                                            if ((firstType == cc2.DeviceModel) || ((int)firstType != int.MinValue))
                                             {
-                                                if (FormForType(cc2.DeviceCode))
+                                                if (FormForType(cc2.DeviceModel))
                                                 {
                                                     passclick = true;
-                                                    CreateProductConfigurationControl(cc2.DeviceCode, InterfaceScrollPanel, false);
+                                                    CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
                                                     cc2.ShowReconfiguration = false;
                                                 }
                                                 else
@@ -371,16 +371,16 @@ namespace DraveFen.DorveLia
                                                 cc2.ShowReconfiguration = false;
                                             }
                                         }
-                                        else if ((cc2.DeviceCode == DraveFenIO.DEVICE_TYPE.HAZCHECK_HUMIDITY) || (cc2.DeviceCode == DraveFenIO.DEVICE_TYPE.HAZCHECK_TEMPERATURE))
+                                        else if ((cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.HAZCHECK_HUMIDITY) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.HAZCHECK_TEMPERATURE))
                                         {
                                             // On repeat runs, HazCheck types are opened only when
                                             // they match firstType.
-                                            if (firstType == cc2.DeviceCode)
+                                            if (firstType == cc2.DeviceModel)
                                             {
-                                                if (FormForType(cc2.DeviceCode))
+                                                if (FormForType(cc2.DeviceModel))
                                                 {
                                                     passclick = true;
-                                                    CreateProductConfigurationControl(cc2.DeviceCode, InterfaceScrollPanel, false);
+                                                    CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
                                                     cc2.ShowReconfiguration = false;
                                                 }
                                                 else
@@ -393,10 +393,10 @@ namespace DraveFen.DorveLia
                                                 cc2.ShowReconfiguration = false;
                                             }
                                         }
-                                        else if (FormForType(cc2.DeviceCode))
+                                        else if (FormForType(cc2.DeviceModel))
                                         {
                                             passclick = true;
-                                            CreateProductConfigurationControl(cc2.DeviceCode, InterfaceScrollPanel, false);
+                                            CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
                                         }
                                     }
                                     else
@@ -552,17 +552,17 @@ namespace DraveFen.DorveLia
                             {
                                 if (!cc2.IsDisposed)
                                 {
-                                    if (loggers[cc2.DeviceIndex].Result == DraveFenIO.ERROR_CODES.SUCCESS)
+                                    if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.SUCCESS)
                                     {
                                         String choice = "";
-                                        Boolean hopdescriptions = Check_HopDescriptions(loggers[cc2.DeviceIndex].ProductInfo, ref choice);
-                                        if (loggers[cc2.DeviceIndex].ProductInfo.PDFInfo != null)
+                                        Boolean hopdescriptions = Check_HopDescriptions(loggers[cc2.InterfaceProductIndex].ProductInfo, ref choice);
+                                        if (loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                         {
                                             // A changed PDF language on a logger without MULTILANG
                                             // is added to the choice text and forces the warning.
-                                            if (loggers[cc2.DeviceIndex].PDFLangBefore != loggers[cc2.DeviceIndex].ProductInfo.PDFInfo.Language)
+                                            if (loggers[cc2.InterfaceProductIndex].PDFLangBefore != loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.Language)
                                             {
-                                                if (!loggers[cc2.DeviceIndex].ProductInfo.PDFInfo.ExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.MULTILANG))
+                                                if (!loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.ExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.MULTILANG))
                                                 {
                                                     if (choice.Length > 0)
                                                     {
@@ -578,21 +578,21 @@ namespace DraveFen.DorveLia
                                         // if Changes already holds text.
                                         if (multialarm)
                                         {
-                                            if (!DraveFenIOManager.HasMultiAlarm(loggers[cc2.DeviceIndex].ProductInfo.ProductType))
+                                            if (!DraveFenIOManager.HasMultiAlarm(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType))
                                             {
-                                                if (loggers[cc2.DeviceIndex].Changes.Length > 0)
+                                                if (loggers[cc2.InterfaceProductIndex].Changes.Length > 0)
                                                 {
-                                                    InterfaceProduct hxel = loggers[cc2.DeviceIndex];
+                                                    InterfaceProduct hxel = loggers[cc2.InterfaceProductIndex];
                                                     hxel.Changes = hxel.Changes + Strings.ResT.Key(19891);
                                                 }
-                                                InterfaceProduct hpx = loggers[cc2.DeviceIndex];
+                                                InterfaceProduct hpx = loggers[cc2.InterfaceProductIndex];
                                                 hpx.Changes = hpx.Changes + InternalConstants.ResM.GetString(Strings.ResM.Key(19931));
                                             }
                                         }
-                                        if ((loggers[cc2.DeviceIndex].Changes.Length > 0) || (hopdescriptions))
+                                        if ((loggers[cc2.InterfaceProductIndex].Changes.Length > 0) || (hopdescriptions))
                                         {
-                                            cc2.StatusText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
-                                            cc2.ShowWarning();
+                                            cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
+                                            cc2.NotAppliedImage();
                                             ConfigureControl ctlconfirm = cc2;
                                             // The description is built as heading, separator,
                                             // changes, then a separator only when both changes and
@@ -600,9 +600,9 @@ namespace DraveFen.DorveLia
                                             String[] hyxe = new String[5];
                                             hyxe[0] = InternalConstants.ResM.GetString(Strings.ResM.Key(19997));
                                             hyxe[1] = Strings.ResT.Key(20030);
-                                            hyxe[2] = loggers[cc2.DeviceIndex].Changes;
+                                            hyxe[2] = loggers[cc2.InterfaceProductIndex].Changes;
                                             String triple;
-                                            if ((loggers[cc2.DeviceIndex].Changes.Length > 0) && (choice.Length > 0))
+                                            if ((loggers[cc2.InterfaceProductIndex].Changes.Length > 0) && (choice.Length > 0))
                                             {
                                                 triple = Strings.ResT.Key(19891);
                                             }
@@ -612,54 +612,54 @@ namespace DraveFen.DorveLia
                                             }
                                             hyxe[3] = triple;
                                             hyxe[4] = choice;
-                                            ctlconfirm.DescriptionLabel = String.Concat(hyxe);
-                                            cc2.ShowStatus();
+                                            ctlconfirm.ReasonForFailure = String.Concat(hyxe);
+                                            cc2.ActiveImage();
                                         }
-                                        else if ((DraveFenIOManager.IsWifiDevice(loggers[cc2.DeviceIndex].ProductInfo.ProductType)) &&
-                                                 (!DraveFenIOManager.CompareWifiSettings(loggers[cc2.DeviceIndex].ProductInfo, loggers[cc2.DeviceIndex].WifiConfiguredBefore)))
+                                        else if ((DraveFenIOManager.IsWifiDevice(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType)) &&
+                                                 (!DraveFenIOManager.CompareWifiSettings(loggers[cc2.InterfaceProductIndex].ProductInfo, loggers[cc2.InterfaceProductIndex].WifiConfiguredBefore)))
                                         {
-                                            cc2.StatusText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
-                                            cc2.ShowWarning();
-                                            cc2.DescriptionLabel = InternalConstants.ResM.GetString(Strings.ResM.Key(20035));
-                                            cc2.ShowStatus();
+                                            cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
+                                            cc2.NotAppliedImage();
+                                            cc2.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(20035));
+                                            cc2.ActiveImage();
                                         }
                                         else
                                         {
-                                            cc2.StatusText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
-                                            cc2.ShowSuccess();
-                                            cc2.DescriptionLabel = InternalConstants.ResM.GetString(Strings.ResM.Key(20088)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
-                                            cc2.ShowStatus();
+                                            cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
+                                            cc2.FinishedImage();
+                                            cc2.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(20088)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
+                                            cc2.ActiveImage();
                                         }
                                     }
-                                    else if (loggers[cc2.DeviceIndex].Result == DraveFenIO.ERROR_CODES.NOT_CONFIGURABLE)
+                                    else if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.NOT_CONFIGURABLE)
                                     {
-                                        cc2.StatusText = DraveFenIOManager.GetErrorString(loggers[cc2.DeviceIndex].Result);
-                                        cc2.SetInterfaceImage();
-                                        cc2.DescriptionLabel = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(19997)), Strings.ResT.Key(20030), InternalConstants.ResM.GetString(Strings.ResM.Key(20121)));
-                                        cc2.ShowStatus();
+                                        cc2.LoggerToolTipText = DraveFenIOManager.GetErrorString(loggers[cc2.InterfaceProductIndex].Result);
+                                        cc2.ActiveImage();
+                                        cc2.ReasonForFailure = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(19997)), Strings.ResT.Key(20030), InternalConstants.ResM.GetString(Strings.ResM.Key(20121)));
+                                        cc2.ActiveImage();
                                     }
                                     else
                                     {
                                         // The low-battery message is used only when the result,
                                         // the BATTERY_WARNING flag and the LOW battery state all
                                         // agree. Otherwise the generic error text is shown.
-                                        if ((loggers[cc2.DeviceIndex].Result == DraveFenIO.ERROR_CODES.LOW_BATTERY) &&
-                                            (loggers[cc2.DeviceIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.BATTERY_WARNING)) &&
-                                            (loggers[cc2.DeviceIndex].ProductInfo.BatteryState == DraveFenIO.BATTERY_STATE.LOW))
+                                        if ((loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.LOW_BATTERY) &&
+                                            (loggers[cc2.InterfaceProductIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.BATTERY_WARNING)) &&
+                                            (loggers[cc2.InterfaceProductIndex].ProductInfo.BatteryState == DraveFenIO.BATTERY_STATE.LOW))
                                         {
-                                            cc2.DescriptionLabel = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(19997)), Strings.ResT.Key(20030), InternalConstants.ResM.GetString(Strings.ResM.Key(20160)));
-                                            cc2.StatusText = InternalConstants.ResM.GetString(Strings.ResM.Key(20189));
+                                            cc2.ReasonForFailure = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(19997)), Strings.ResT.Key(20030), InternalConstants.ResM.GetString(Strings.ResM.Key(20160)));
+                                            cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(20189));
                                         }
                                         else
                                         {
-                                            cc2.StatusText = DraveFenIOManager.GetErrorString(loggers[cc2.DeviceIndex].Result);
-                                            if (loggers[cc2.DeviceIndex].Result == DraveFenIO.ERROR_CODES.DRIVER_MISSING)
+                                            cc2.LoggerToolTipText = DraveFenIOManager.GetErrorString(loggers[cc2.InterfaceProductIndex].Result);
+                                            if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.DRIVER_MISSING)
                                             {
-                                                cc2.DescriptionLabel = DraveFenIOManager.GetErrorHint(loggers[cc2.DeviceIndex].Result);
+                                                cc2.ReasonForFailure = DraveFenIOManager.GetErrorHint(loggers[cc2.InterfaceProductIndex].Result);
                                             }
                                         }
-                                        cc2.SetInterfaceImage();
-                                        cc2.ShowStatus();
+                                        cc2.ActiveImage();
+                                        cc2.ActiveImage();
                                     }
                                     cc2.waitinginfo = false;
                                     processed += 1;

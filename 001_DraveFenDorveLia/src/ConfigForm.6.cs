@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
             DraveFenIO.ERROR_CODES result = DraveFenIO.ERROR_CODES.SDK_NOT_INITIALISED;
             // Work goes ahead only while the panel control at this index still shows the same
             // interface serial number.
-            if (Interfaces[ifcindex].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex]).InterfaceSerialNumber)
+            if (Interfaces[ifcindex].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex]).InterfaceSN)
             {
                 ConfigureControl control = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex];
                 if (Interfaces.Count < (ifcindex + 1))
@@ -95,13 +95,13 @@ namespace DraveFen.DorveLia
                 }
                 // RAPID_USB and RAPID_UHF always disable the carrier, while LOG32, LOG100 and
                 // LOG200 do so only over USB.
-                if ((loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.RAPID_USB) ||
-                        (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.RAPID_UHF))
+                if ((loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_USB) ||
+                        (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_UHF))
                 {
                     result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                 }
 
-                if (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.LOG32)
+                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG32)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
@@ -109,14 +109,14 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.LOG100)
+                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG100)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
                         result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
-                if (loggers[control.logger].ProductInfo == (int)PRODUCT_TYPE.LOG200)
+                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG200)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
                     {
                         return;
                     }
-                    result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
+                    result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
                     if ((this.loggers == null) || (this.loggers.Count == 0))
                     {
                         return;
@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
                     // NOT_SUPPORTED or BOOTMODE_AT_STARTUP, and the retry's result is final.
                     if ((result != DraveFenIO.ERROR_CODES.SUCCESS) && (result != DraveFenIO.ERROR_CODES.NOT_SUPPORTED) && (result != DraveFenIO.ERROR_CODES.BOOTMODE_AT_STARTUP))
                     {//Try once more
-                        result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.logger].ProductInfo);
+                        result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
                     }
                 }
 
@@ -157,7 +157,7 @@ namespace DraveFen.DorveLia
                 {
                     return;
                 }
-                loggers[control.logger].Result = result;
+                loggers[control.InterfaceProductIndex].Result = result;
 
                 if (Instance.DraveFenOnlineSettings)
                 {
@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
                 if (result == DraveFenIO.ERROR_CODES.SUCCESS)
                 {
                     result = DraveFenIOService.ConnectLogger(Interfaces[ifcindex].Handle);
-                    DraveFenIOService.StopLogger(loggers[control.logger].ProductInfo, false, "");
+                    DraveFenIOService.StopLogger(loggers[control.InterfaceProductIndex].ProductInfo, false, "");
                 }
                 else
                 {

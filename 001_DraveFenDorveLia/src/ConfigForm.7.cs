@@ -37,7 +37,7 @@ namespace DraveFen.DorveLia
                 {
                     //Get the control set
                     ConfigureControl single = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
-                    if (!single.IdentifyOnly && !single.Invalid)
+                    if (!single.IdentifyOnly && !single.HasError)
                     {
                         //Search back through the loggers to find the correct match. Note there may be multiple logger
                         //profiles for the same logger.
@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
                             }
                         }
                         //Loggers without product information are not checked
-                        if (loggers[single.AssignedLogger].ProductInfo.SupportedVersion == 0)
+                        if (loggers[single.InterfaceProductIndex].ProductInfo.SupportedVersion == 0)
                         {
                             // A SupportedVersion of 0 means no product information, so both
                             // version checks below are skipped for this logger.
@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
                         int v = ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[1]).SettingsVersion;
                         // Example: a profile with SettingsVersion 5 on a logger whose
                         // SupportedVersion is 3 adds one message quoting 3 and 5.
-                        if (v > loggers[single.AssignedLogger].ProductInfo.SupportedVersion)
+                        if (v > loggers[single.InterfaceProductIndex].ProductInfo.SupportedVersion)
                         {
                             exit = true;
                             string[] str1 = 
@@ -70,19 +70,19 @@ namespace DraveFen.DorveLia
                                 unknownlogstart,
                                 InternalConstants.ProductName,
                                 StringTable.GetString(20419),
-                                loggers[single.AssignedLogger].ProductInfo.ProductName, 
+                                loggers[single.InterfaceProductIndex].ProductInfo.ProductName, 
                                 StringTable.GetString(20030)
                             };
                             // Text is appended to the earlier text rather than replacing it, so
                             // the dialog lists every failing logger, and one logger can add two
                             // entries.
                             unknownlogstart = string.Concat(str1);
-                            int supported = loggers[single.AssignedLogger].ProductInfo.SupportedVersion;
+                            int supported = loggers[single.InterfaceProductIndex].ProductInfo.SupportedVersion;
                             unknownlogstart += InternalConstants.ResM.GetString(StringTable.GetString(20424)).Replace(StringTable.GetString(17482), supported.ToString()).Replace(StringTable.GetString(17477), v.ToString()) + "\r\n";
                         }
                         // An InterimVersion of 0 means no interim limit. This check runs even when
                         // the check above has already failed.
-                        if ((loggers[single.AssignedLogger].ProductInfo.InterimVersion > 0) && (v > loggers[single.AssignedLogger].ProductInfo.InterimVersion))
+                        if ((loggers[single.InterfaceProductIndex].ProductInfo.InterimVersion > 0) && (v > loggers[single.InterfaceProductIndex].ProductInfo.InterimVersion))
                         {
                             exit = true;
                             string[] str2 = 
@@ -90,11 +90,11 @@ namespace DraveFen.DorveLia
                                 unknownlogstart,
                                 InternalConstants.ProductName,
                                 StringTable.GetString(20419),
-                                loggers[single.AssignedLogger].ProductInfo.ProductName, 
+                                loggers[single.InterfaceProductIndex].ProductInfo.ProductName, 
                                 StringTable.GetString(20030)
                             };
                             unknownlogstart = string.Concat(str2);
-                            uint interim = loggers[single.AssignedLogger].ProductInfo.InterimVersion;
+                            uint interim = loggers[single.InterfaceProductIndex].ProductInfo.InterimVersion;
                             unknownlogstart += InternalConstants.ResM.GetString(StringTable.GetString(20464)).Replace(StringTable.GetString(17477), interim.ToString()) + "\r\n";
                         }
                     }
@@ -102,7 +102,7 @@ namespace DraveFen.DorveLia
                     {
                         // Identify-only and invalid controls skip the version checks and are only
                         // marked as not configured.
-                        single.MarkNotConfigured();
+                        single.NotAppliedImage();
                     }
                 }
                 //Show any unknown loggers error message

@@ -184,7 +184,7 @@ namespace DraveFen.DorveLia
                         {
                             // The handler is detached before Dispose so the form holds no
                             // subscription on a disposed control.
-                            configureControl.Clicked -= Interface_Clicked;
+                            configureControl.ClickedControl -= Interface_Clicked;
                             configureControl.Dispose();
                         }
                     }

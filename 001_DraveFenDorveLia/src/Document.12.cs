@@ -128,7 +128,7 @@ namespace DraveFen.DorveLia
 
                 // One product gets smaller fonts. All others instead have a configuration column
                 // group and two recordings column groups set from table values, with fixed widths.
-                if ((int)ProductInfo.Product == IntTable.GetEnumValue(12528))
+                if ((int)ProductInfo.DeviceType == IntTable.GetEnumValue(12528))
                 {
                     // Each font is reduced from its current size rather than set outright, so
                     // running this method twice on the same report shrinks the fonts twice. It
@@ -165,7 +165,7 @@ namespace DraveFen.DorveLia
                 TabReport.EventsTimeText2.Style.Font.Size = TabReport.EventsTimeText2.Style.Font.Size - Unit.Point(IntTable.GetEnumValue(12644));
                 TabReport.EventsDataText2.Style.Font.Size = TabReport.EventsDataText2.Style.Font.Size - Unit.Point(IntTable.GetEnumValue(12648));
 
-                if ((int)ProductInfo.Product == IntTable.GetEnumValue(12652))
+                if ((int)ProductInfo.DeviceType == IntTable.GetEnumValue(12652))
                 {
                     for (int col = IntTable.GetEnumValue(12656); col < IntTable.GetEnumValue(12712); col += IntTable.GetEnumValue(12708))
                     {
@@ -288,7 +288,7 @@ namespace DraveFen.DorveLia
 
             // For every product but one, the same column group in all three reading lists gets its
             // visibility and width from table values.
-            if ((int)ProductInfo.Product != IntTable.GetEnumValue(13216))
+            if ((int)ProductInfo.DeviceType != IntTable.GetEnumValue(13216))
             {
                 TabReport.DataListTable.ColumnGroups[IntTable.GetEnumValue(13220)].Visible = IntTable.GetEnumValue(13224) != 0;
                 TabReport.DataListTable.ColumnGroups[IntTable.GetEnumValue(13228)].ReportItem.Width = Unit.Pixel(IntTable.GetEnumValue(13232));
@@ -334,7 +334,7 @@ namespace DraveFen.DorveLia
                     TabReport.ListTimeLabel2.Width = Unit.Pixel(timelength);
                     TabReport.ListTimeText2.Width = Unit.Pixel(timelength);
                     //Columns are wider so shift them in
-                    if ((int)ProductInfo.Product == IntTable.GetEnumValue(13324))
+                    if ((int)ProductInfo.DeviceType == IntTable.GetEnumValue(13324))
                         TabReport.DataListTable2.Left = Unit.Pixel(tablesize + IntTable.GetEnumValue(13328));
                     else
                         TabReport.DataListTable2.Left = Unit.Pixel(tablesize);
@@ -354,7 +354,7 @@ namespace DraveFen.DorveLia
 
                     // The third list starts at a multiple of tablesize, with the same extra offset
                     // for that one product.
-                    if ((int)ProductInfo.Product == IntTable.GetEnumValue(13356))
+                    if ((int)ProductInfo.DeviceType == IntTable.GetEnumValue(13356))
                         TabReport.DataListTable3.Left = Unit.Pixel(tablesize * IntTable.GetEnumValue(13360) + IntTable.GetEnumValue(13364));
                     else
                         TabReport.DataListTable3.Left = Unit.Pixel(tablesize * IntTable.GetEnumValue(13368));
@@ -378,7 +378,7 @@ namespace DraveFen.DorveLia
                 // clamped between a pixel floor and a pixel ceiling so the summary columns stay
                 // readable on narrow and wide paper.
                 Unit stringWidth = (tableWidth - Unit.Pixel(IntTable.GetEnumValue(13392))) / IntTable.GetDoubleValue(13396);
-                if ((int)ProductInfo.Product != IntTable.GetEnumValue(13404))
+                if ((int)ProductInfo.DeviceType != IntTable.GetEnumValue(13404))
                 {
                     stringWidth = (tableWidth - Unit.Pixel(IntTable.GetEnumValue(13408))) / IntTable.GetDoubleValue(13412);
                 }
@@ -403,7 +403,7 @@ namespace DraveFen.DorveLia
                 // For most products, the third summary column group has its visibility and a fixed
                 // width set from table values. For the remaining product, it is sized like the
                 // second column.
-                if ((int)ProductInfo.Product != IntTable.GetEnumValue(13464))
+                if ((int)ProductInfo.DeviceType != IntTable.GetEnumValue(13464))
                 {
                     TabReport.SummaryStatisticsTable.ColumnGroups[IntTable.GetEnumValue(13468)].Visible = IntTable.GetEnumValue(13472) != 0;
                     TabReport.SummaryStatisticsTable.ColumnGroups[IntTable.GetEnumValue(13476)].ReportItem.Width = Unit.Pixel(IntTable.GetEnumValue(13480));

@@ -180,7 +180,7 @@ namespace DraveFen.DorveLia
                     // equals the previous one handled, starting from LATEST.
                     for (short i=(short)(ProductInfo.Sensors.Count - 1);i>=0; i--)
                     {
-                        if(ProductInfo.Sensors[i].ID != base0code)
+                        if(ProductInfo.Sensors[i].Identifier != base0code)
                         {
                             if(ProductInfo.MultiTagFlags != 0)
                             {
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
                                 oldotherholder = SDK.Helpers.SDKHelperMethods.SensorSeconddayname(ProductInfo, oldotherholder, i);
                                 tempname = Path.Combine(oldotherholder2, oldotherholder);
                             }
-                            base0code = (ushort)ProductInfo.Sensors[i].ID;
+                            base0code = (ushort)ProductInfo.Sensors[i].Identifier;
                             // A result of 1 removes that per-sensor name from OpenDocuments.
                             if(MainForm.ProcessErrorForFile(this, ref tempname, i) == 1)
                             {
@@ -248,16 +248,16 @@ namespace DraveFen.DorveLia
             {
                 // For HTM-capable sensors the chart setting chooses between the HTM and the base
                 // ID pair. Both the ID and the LoggerSensorId must be swapped together.
-                if(ProductInfo.Sensors[i].SensorType == ProductInfo.Sensors[i].HTM_SensorType)
+                if(ProductInfo.Sensors[i].DeviceType == ProductInfo.Sensors[i].HTM_SensorType)
                 {
                     if(GraphicalInterface.CurrentInstance.ShowHTMChart)
                     {
-                        ProductInfo.Sensors[i].ID = ProductInfo.Sensors[i].HTM_ID;
+                        ProductInfo.Sensors[i].Identifier = ProductInfo.Sensors[i].HTM_ID;
                         ProductInfo.Sensors[i].LoggerSensorId = ProductInfo.Sensors[i].HTM_LoggerSensorId;
                     }
                     else
                     {
-                        ProductInfo.Sensors[i].ID = ProductInfo.Sensors[i].BaseID;
+                        ProductInfo.Sensors[i].Identifier = ProductInfo.Sensors[i].BaseID;
                         ProductInfo.Sensors[i].LoggerSensorId = ProductInfo.Sensors[i].BaseLoggerSensorId;
                     }
                 }
@@ -294,7 +294,7 @@ namespace DraveFen.DorveLia
             average = new double[(uint)LoggedSensors.END];
             // Adds this file's reading count to the existing value of lastpresetreading instead of
             // replacing it.
-            lastpresetreading = (int)(lastpresetreading + ProductInfo.ReadingCount);
+            lastpresetreading = (int)(lastpresetreading + ProductInfo.NumOfReadings);
         } // Load the document
     } // Document
 } // Namespace

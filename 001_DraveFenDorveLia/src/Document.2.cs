@@ -186,7 +186,7 @@ namespace DraveFen.DorveLia
             #region Create Document Views
             // A product with no channels has nothing to report, so the report tab and the day tab
             // are hidden.
-            if (ProductInfo.Channels == 0u)
+            if (ProductInfo.NumSensorStructs == 0u)
             {
                 DocumentReport.Item.Visibility = ElementVisibility.Collapsed;
                 if (ProductInfo.HasDayView())
@@ -223,11 +223,11 @@ namespace DraveFen.DorveLia
             DocumentView.SelectedPageChanged += new EventHandler(this.Document_TabChanged);
             DocumentView.SelectedPageChanging += new EventHandler<RadPageViewCancelEventArgs>(Document_TabChanging);
             // Register the EventHandler to get notified when the report rendering is initiating. 
-            if (ProductInfo.LoggerType == PRODUCT_TYPE.THERMODATAIO30 || ProductInfo.LoggerType == PRODUCT_TYPE.PHLOG || ProductInfo.LoggerType == PRODUCT_TYPE.PDFLOG)
+            if (ProductInfo.ProductType == PRODUCT_TYPE.THERMODATAIO30 || ProductInfo.ProductType == PRODUCT_TYPE.PHLOG || ProductInfo.ProductType == PRODUCT_TYPE.PDFLOG)
             {
                 LoggerReportView.RenderingBegin += new Telerik.ReportViewer.Common.RenderingBeginEventHandler(this.UHADOReportOptionsChange);
             }
-            else if (ProductInfo.LoggerType.IsMultiDeviceType())
+            else if (ProductInfo.ProductType.IsMultiDeviceType())
             {
                 LoggerReportView.RenderingBegin += new Telerik.ReportViewer.Common.RenderingBeginEventHandler(this.MultiReportOptionsChange);
             }

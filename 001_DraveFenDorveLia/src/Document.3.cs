@@ -34,8 +34,8 @@ namespace DraveFen.DorveLia
                     {
                         string str = string.Empty;
 
-                        if (ProductInfo.Sensors[0].SensorType != SENSOR_TYPE.S_NONE
-                            && ProductInfo.Sensors[1].SensorType != SENSOR_TYPE.S_NONE)
+                        if (ProductInfo.Sensors[0].DeviceType != SENSOR_TYPE.UNDEFINED
+                            && ProductInfo.Sensors[1].DeviceType != SENSOR_TYPE.UNDEFINED)
                         {
                             string v = InternalConstants.ResM.GetString(StringTable.GetString(18451));
                             str = InternalConstants.ResM.GetString(StringTable.GetString(18468)).Replace(StringTable.GetString(14765), v);
@@ -200,7 +200,7 @@ namespace DraveFen.DorveLia
         {
             // A ConfigTime of MinValue means there are no clock times, so labels fall back to day
             // numbers.
-            ValidTime = (ProductInfo.ConfigTime > DateTime.MinValue);
+            ValidTime = (ProductInfo.FirstConfig > DateTime.MinValue);
             System.Windows.Forms.DataVisualization.Charting.Axis timeAxis = DayChartView.ChartAreas[0].AxisX;
 
             timeAxis.CustomLabels.Clear();

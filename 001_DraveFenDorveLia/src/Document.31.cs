@@ -161,7 +161,7 @@ namespace DraveFen.DorveLia
                     // Range 2 does the same for product 0, whatever the highlight start is.
                     if (ChartRangeSelect.SelectedIndex == 2)
                     {
-                        if ((int)ProductInfo.product == 0)
+                        if ((int)ProductInfo.DeviceType == 0)
                         {
                             if (i2 == 0)
                             {
@@ -182,7 +182,7 @@ namespace DraveFen.DorveLia
                     // newline means a plot point already exists for this reading. Each later
                     // marker restyles that same point instead of adding another point at the same
                     // time.
-                    if (GraphOptions.ShowMarkers || ProductInfo.flags.HasFlag(READING_FLAGS.INTERVAL_MARKERS))
+                    if (GraphOptions.ShowMarkers || ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.INTERVAL_MARKERS))
                     {
                         // Interval markers go only on every markerinterval-th point, counted
                         // within the shown range.
@@ -192,7 +192,7 @@ namespace DraveFen.DorveLia
                             {
                                 // Without event markers, ordinary or invalid markers are drawn.
                                 // With them, a cross marks flagged readings instead.
-                                if (!ProductInfo.flags.HasFlag(READING_FLAGS.EVENT_MARKERS))
+                                if (!ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.EVENT_MARKERS))
                                 {
                                     if (!GraphOptions.ShowGaps || !readingstate.HasFlag(READING_ATTRIBUTES.INVALID))
                                     {

@@ -34,13 +34,13 @@ namespace DraveFen.DorveLia
             }
             else if (ChartRangeSelect.SelectedIndex == 1)
             {
-                currmin = (DateTime)Readings.Rows[(int)ProductInfo.PreStartReadings][0];
+                currmin = (DateTime)Readings.Rows[(int)ProductInfo.NumPrestartReadings][0];
                 currmax = (DateTime)Readings.Rows[Readings.Rows.Count - 1][0];
             }
             else
             {
                 currmin = (DateTime)Readings.Rows[0][0];
-                currmax = (DateTime)Readings.Rows[(int)ProductInfo.PreStartReadings - 1][0];
+                currmax = (DateTime)Readings.Rows[(int)ProductInfo.NumPrestartReadings - 1][0];
             }
             DateTime newMin, newMax;
             if(CommonMembers.IsInspectable(this))

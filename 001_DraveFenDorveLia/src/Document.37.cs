@@ -21,12 +21,12 @@ namespace DraveFen.DorveLia
             if (ChartRangeSelect.SelectedIndex == 0)
             {
                 start = 0;
-                end = (int)ProductInfo.NumReadings;
+                end = (int)ProductInfo.NumOfReadings;
             }
             else if (ChartRangeSelect.SelectedIndex == 1)
             {
                 start = (int)ProductInfo.LastInspection;
-                end = (int)ProductInfo.NumReadings;
+                end = (int)ProductInfo.NumOfReadings;
             }
             else
             {
@@ -92,7 +92,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    end = (int)ProductInfo.NumReadings;
+                    end = (int)ProductInfo.NumOfReadings;
                 }
 
                 // Starts one past the previous mark so that mark does not end its own segment
@@ -174,12 +174,12 @@ namespace DraveFen.DorveLia
             if (ChartRangeSelect.SelectedIndex == 0)
             {
                 start = 0;
-                end = (int)ProductInfo.NumReadings;
+                end = (int)ProductInfo.NumOfReadings;
             }
             else if (ChartRangeSelect.SelectedIndex == 1)
             {
                 start = (int)ProductInfo.LastInspection;
-                end = (int)ProductInfo.NumReadings;
+                end = (int)ProductInfo.NumOfReadings;
             }
             else
             {

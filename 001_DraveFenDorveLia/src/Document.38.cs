@@ -21,8 +21,8 @@ namespace DraveFen.DorveLia
       firstreading = this.lastzoomedreading + 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        totalreadings = (int)this.ProductInfo.NumberOfReadings;
-        if (firstreading > (int)this.ProductInfo.NumberOfReadings)
+        totalreadings = (int)this.ProductInfo.NumOfReadings;
+        if (firstreading > (int)this.ProductInfo.NumOfReadings)
         {
           // Past the end, stepping wraps back to reading 1.
           firstreading = 1;
@@ -30,7 +30,7 @@ namespace DraveFen.DorveLia
       }
       else
       {
-        totalreadings = (int)this.ProductInfo.TotalReadingsTemperature;
+        totalreadings = (int)this.ProductInfo.NumOfReadings;
         if (this.ChartRangeSelect.SelectedIndex == 1)
         {
           // In the humidity range, stepping never starts before the first humidity reading.
@@ -60,7 +60,7 @@ namespace DraveFen.DorveLia
       this.firstzoomedreading = this.lastzoomedreading + 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        if (this.firstzoomedreading > (int)this.ProductInfo.NumberOfReadings)
+        if (this.firstzoomedreading > (int)this.ProductInfo.NumOfReadings)
         {
           this.firstzoomedreading = 1;
         }
@@ -104,10 +104,10 @@ namespace DraveFen.DorveLia
       firstreading = this.firstzoomedreading - 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        totalreadings = (int)this.ProductInfo.NumberOfReadings;
-        if (firstreading < (int)this.ProductInfo.NumberOfReadings)
+        totalreadings = (int)this.ProductInfo.NumOfReadings;
+        if (firstreading < (int)this.ProductInfo.NumOfReadings)
         {
-          firstreading = (int)this.ProductInfo.NumberOfReadings;
+          firstreading = (int)this.ProductInfo.NumOfReadings;
         }
       }
       else
@@ -134,9 +134,9 @@ namespace DraveFen.DorveLia
       this.lastzoomedreading = this.firstzoomedreading - 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        if (this.lastzoomedreading > (int)this.ProductInfo.NumberOfReadings)
+        if (this.lastzoomedreading > (int)this.ProductInfo.NumOfReadings)
         {
-          this.lastzoomedreading = (int)this.ProductInfo.NumberOfReadings - 1;
+          this.lastzoomedreading = (int)this.ProductInfo.NumOfReadings - 1;
         }
       }
       else if (this.ChartRangeSelect.SelectedIndex == 1)

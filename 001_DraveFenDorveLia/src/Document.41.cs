@@ -22,7 +22,7 @@ public partial class Document : DocumentBase
         int DateDiff = 24;                              // Number of hours
 
         // The no-decimal-point flag moves the sample-point numbering to start at 12 instead of 24.
-        if (ProductInfo.dacontrol_flags.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DACONTROL_NO_DEC_PT))
+        if (ProductInfo.DAControl.HasFlag(SDK.DraveFenIO.DACONTROL_FLAGS.DACONTROL_NO_DEC_PT))
         {
             DateDiff = 12;
         }

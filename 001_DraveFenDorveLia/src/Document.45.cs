@@ -166,12 +166,12 @@ namespace DraveFen.DorveLia
                 short gb = 0;
                 if (MultiSensor)
                     gb = SensorIndex;
-                double sb = ProductInfo.Sensors[gb].AlarmMinimum;
+                double sb = ProductInfo.Sensors[gb].LowerAlert;
                 // A limit column holding '-1' disables that rule, so a missing limit never colours
                 // rows. Below the minimum uses the first colour and above the maximum uses the
                 // second.
                 ConditionalFormattingObject Alarm_T_Minimum_Condition = new ConditionalFormattingObject(_C("[Alarm_Temperature_Minimum] <> '-1'"), ConditionTypes.Less, sb.ToString(), "", true);
-                sb = ProductInfo.Sensors[gb].AlarmMaximum;
+                sb = ProductInfo.Sensors[gb].UpperAlert;
                 ConditionalFormattingObject Alarm_T_Maximum_Condition = new ConditionalFormattingObject(_C("[Alarm_Temperature_Maximum]<> '-1'"), ConditionTypes.Greater, sb.ToString(), "", true);
                 Alarm_T_Minimum_Condition.RowBackColor = qg;
                 Alarm_T_Maximum_Condition.RowBackColor = qh;
@@ -183,9 +183,9 @@ namespace DraveFen.DorveLia
                 // selected.
                 if (HasHumidity)
                 {
-                    sb = ProductInfo.Sensors[1].AlarmMinimum;
+                    sb = ProductInfo.Sensors[1].LowerAlert;
                     ConditionalFormattingObject Alarm_H_Minimum_Condition = new ConditionalFormattingObject(_C("[Alarm_Humidity_Minimum] <> '-1'"), ConditionTypes.Less, sb.ToString(), "", true);
-                    sb = ProductInfo.Sensors[1].AlarmMaximum;
+                    sb = ProductInfo.Sensors[1].UpperAlert;
                     ConditionalFormattingObject Alarm_H_Maximum_Condition = new ConditionalFormattingObject(_C("[Alarm_Humidity_Maximum]<> '-1'"), ConditionTypes.Greater, sb.ToString(), "", true);
                     Alarm_H_Minimum_Condition.RowBackColor = qg;
                     Alarm_H_Maximum_Condition.RowBackColor = qh;

@@ -68,7 +68,7 @@ namespace DraveFen.DorveLia
                     // Rows are kept by position, not time: with BaseLoggingDelay 5, Selection 1
                     // keeps rows from index 5 on, 3 keeps rows 0 to 4, 2 and 4 keep none, and any
                     // value outside 1 to 4 keeps every row.
-                    if (Selection < 1 || Selection > 4 || (Selection == 1 && total >= ProductInfo.BaseLoggingDelay) || (Selection == 3 && total < ProductInfo.BaseLoggingDelay))
+                    if (Selection < 1 || Selection > 4 || (Selection == 1 && total >= ProductInfo.StartDelay) || (Selection == 3 && total < ProductInfo.StartDelay))
                         AddRow(dr, ref MyDataTable, NeedEvents, FlagColumns);
                     total += 1;
                 }

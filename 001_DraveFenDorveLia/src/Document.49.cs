@@ -38,13 +38,13 @@ namespace DraveFen.DorveLia
 			{
 				// StartLoggingDelay serves as a row index, so rows before it fall outside the
 				// range.
-				dtmin = (DateTime)Readings.Rows[(int)ProductInfo.StartLoggingDelay]["Timestamp"];
+				dtmin = (DateTime)Readings.Rows[(int)ProductInfo.StartDelay]["Timestamp"];
 				dtmax = (DateTime)Readings.Rows[Readings.Rows.Count - 1]["Timestamp"];
 			}
 			else
 			{
 				dtmin = (DateTime)Readings.Rows[0]["Timestamp"];
-				dtmax = (DateTime)Readings.Rows[(int)ProductInfo.NumberOfSamples - 1]["Timestamp"];
+				dtmax = (DateTime)Readings.Rows[(int)ProductInfo.NumOfReadings - 1]["Timestamp"];
 			}
 
 			// Callers may pass the dates in either order.
@@ -100,15 +100,15 @@ namespace DraveFen.DorveLia
 			}
 			else if (ChartRangeSelect.SelectedIndex == 1) // exclude delayed start from zooming
 			{
-				dtmin = (DateTime)Readings.Rows[(int)ProductInfo.StartLoggingDelay]["Timestamp"];
+				dtmin = (DateTime)Readings.Rows[(int)ProductInfo.StartDelay]["Timestamp"];
 				dtmax = (DateTime)Readings.Rows[Readings.Rows.Count - 1]["Timestamp"];
 				readingend = Readings.Rows.Count - 1;
 			}
 			else // exclude additional readings from zooming
 			{
 				dtmin = (DateTime)Readings.Rows[0]["Timestamp"];
-				dtmax = (DateTime)Readings.Rows[(int)ProductInfo.NumberOfSamples - 1]["Timestamp"];
-				readingend = (int)ProductInfo.NumberOfSamples - 1;
+				dtmax = (DateTime)Readings.Rows[(int)ProductInfo.NumOfReadings - 1]["Timestamp"];
+				readingend = (int)ProductInfo.NumOfReadings - 1;
 			}
 
 			// A start index at or past the last reading cannot form a window, so nothing further

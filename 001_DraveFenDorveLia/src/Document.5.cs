@@ -78,16 +78,16 @@ namespace DraveFen.DorveLia
 			// sensors 2 and 3, so Sensors must then hold at least four entries.
 			if (!Properties.Settings.Default.SingleScale)
 			{
-				chartArea.AxisY.Maximum = (double)this.ProductInfo.Sensors[0].MaxLimit;
-				chartArea.AxisY.Minimum = (double)this.ProductInfo.Sensors[0].MinLimit;
-				chartArea.AxisY2.Maximum = (double)this.ProductInfo.Sensors[1].MaxLimit;
-				chartArea.AxisY2.Minimum = (double)this.ProductInfo.Sensors[1].MinLimit;
+				chartArea.AxisY.Maximum = (double)this.ProductInfo.Sensors[0].UpperLimit;
+				chartArea.AxisY.Minimum = (double)this.ProductInfo.Sensors[0].LowerLimit;
+				chartArea.AxisY2.Maximum = (double)this.ProductInfo.Sensors[1].UpperLimit;
+				chartArea.AxisY2.Minimum = (double)this.ProductInfo.Sensors[1].LowerLimit;
 				return;
 			}
-			chartArea.AxisY.Maximum = (double)this.ProductInfo.Sensors[2].MaxScale;
-			chartArea.AxisY.Minimum = (double)this.ProductInfo.Sensors[2].MinScale;
-			chartArea.AxisY2.Maximum = (double)this.ProductInfo.Sensors[3].MaxScale;
-			chartArea.AxisY2.Minimum = (double)this.ProductInfo.Sensors[3].MinScale;
+			chartArea.AxisY.Maximum = (double)this.ProductInfo.Sensors[2].UpperRated;
+			chartArea.AxisY.Minimum = (double)this.ProductInfo.Sensors[2].LowerRated;
+			chartArea.AxisY2.Maximum = (double)this.ProductInfo.Sensors[3].UpperRated;
+			chartArea.AxisY2.Minimum = (double)this.ProductInfo.Sensors[3].LowerRated;
 		}
     }
 }

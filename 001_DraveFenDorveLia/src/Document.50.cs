@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
                 double x = double.NaN, x2 = double.NaN, ay2 = double.NaN;
                 // Pan positions snap to this step. A SampleRate of 10 gives 2.0, so a view minimum
                 // of 7.3 is cut back to 6.0.
-                double multiple = ProductInfo.SampleRate / 5.0;
+                double multiple = ProductInfo.LogInterval / 5.0;
                 if (zoombutton == e.Button)
                 {
                     if (!selectcolorset)

@@ -66,7 +66,7 @@ namespace DraveFen.DorveLia
                 // auto-scale X axis for log intervals
                 if (ChartRangeSelect.SelectedIndex != 0)
                 {
-                    if (ProductInfo.Measurement.NumberOfSamples > 0)
+                    if (ProductInfo.NumOfReadings > 0)
                     {
                         // - magic numbers, see ctrl-click on the drop-down element in the .NET designer...
                         int startvalue = 0;
@@ -75,17 +75,17 @@ namespace DraveFen.DorveLia
                         switch (ChartRangeSelect.SelectedIndex)
                         {
                             case 1:     // specific number of days
-                                if (ProductInfo.Measurement.NumberOfSamples > 60 * 24)       // magic: from the last n days
+                                if (ProductInfo.NumOfReadings > 60 * 24)       // magic: from the last n days
                                 {
                                     // For example, 2000 samples with loginterval 60 give
                                     // startvalue 560 and endvalue 1999 * 60 = 119940.
-                                    startvalue = (int)ProductInfo.Measurement.NumberOfSamples - 1 * 60 * 24;
-                                    endvalue = (((int)ProductInfo.Measurement.NumberOfSamples - 1) - 0 * 60 * 24) * (int)loginterval;
+                                    startvalue = (int)ProductInfo.NumOfReadings - 1 * 60 * 24;
+                                    endvalue = (((int)ProductInfo.NumOfReadings - 1) - 0 * 60 * 24) * (int)loginterval;
                                 }
-                                else if (ProductInfo.Measurement.NumberOfSamples > 1)
+                                else if (ProductInfo.NumOfReadings > 1)
                                 {
                                     // just 1 day
-                                    startvalue = (int)ProductInfo.Measurement.NumberOfSamples * (int)loginterval;
+                                    startvalue = (int)ProductInfo.NumOfReadings * (int)loginterval;
                                     endvalue = startvalue + 24 * 60;
                                 }
                                 break;
@@ -93,14 +93,14 @@ namespace DraveFen.DorveLia
                             case 2: // all
                                 // Recordings of 1440 samples or fewer get a fixed 0..1440 window,
                                 // not their own length.
-                                if (ProductInfo.Measurement.NumberOfSamples > 60 * 24)
+                                if (ProductInfo.NumOfReadings > 60 * 24)
                                 {
                                     startvalue = 0;
                                     // For example, 1500 samples with loginterval 10 end the range
                                     // at 1499 * 10 = 14990.
-                                    endvalue = ((int)ProductInfo.Measurement.NumberOfSamples - 1) * (int)loginterval;
+                                    endvalue = ((int)ProductInfo.NumOfReadings - 1) * (int)loginterval;
                                 }
-                                else if (ProductInfo.Measurement.NumberOfSamples > 1)
+                                else if (ProductInfo.NumOfReadings > 1)
                                 {
                                     // just 1 day
                                     startvalue = 0;
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                 {
                     // Index 0 resets the X view to the whole recording, but only when the
                     // selection differs from ChartRange.
-                    LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.Zoom(0, ((int)ProductInfo.Measurement.NumberOfSamples - 1) * (int)loginterval);
+                    LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.Zoom(0, ((int)ProductInfo.NumOfReadings - 1) * (int)loginterval);
                 }
             }
             catch { }

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using DraveFen.DorveLia.SystemSettings;
 using Telerik.ReportViewer.WinForms;
 using Telerik.WinControls.UI;
 

@@ -22,7 +22,7 @@ public  partial class Document
 
                 Chart chart = (sender as Chart);
 
-                double pointsperminute = this.ProductInfo.Interval / (uint)ConstantTable.GetEnumValue(30616);
+                double pointsperminute = this.ProductInfo.LogInterval / (uint)ConstantTable.GetEnumValue(30616);
 
 
                 Cursor = Cursors.Default;
@@ -156,7 +156,7 @@ public  partial class Document
                 double zoomfactor = e.Delta / ConstantTable.GetDoubleValue(30804);
                 double position = ConstantTable.GetDoubleValue(30812);
 
-                int pointsperminute = (int)(this.ProductInfo.Interval / (uint)ConstantTable.GetEnumValue(30820));
+                int pointsperminute = (int)(this.ProductInfo.LogInterval / (uint)ConstantTable.GetEnumValue(30820));
 
                 Chart chart = (sender as Chart);
                 ChartArea area = chart.ChartAreas[0];

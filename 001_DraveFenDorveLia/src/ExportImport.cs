@@ -241,7 +241,7 @@ namespace DraveFen.DorveLia
 				MailAttachMac = InternalConstants.ExportDataExportImportNewFileMailAttachMac;
 			}
 
-			if (InternalConstants.Branding == LT_USB_Product_Update_IO.Branding.Factory_Test)
+			if (InternalConstants.Branding == BRANDING.Factory_Test)
 			{
 				if (CSVExtension == null)
 				{

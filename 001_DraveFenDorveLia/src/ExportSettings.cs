@@ -47,6 +47,8 @@ namespace DraveFen.DorveLia
             SetDropDownFieldsDateTime(CustomBuilderDropDown, CustomDateTimeFormat);
         }
         private EXPORTTYPE etype = 0;
+
+        internal static ExportSettings GetExportSettingsForm(EXPORTTYPE Type) => new ExportSettings(Type);
         /// <summary>
         /// \W matches any character that is not a letter, digit or underscore.
         /// CSVExtension_TextChanged strips these, so ".c-sv" becomes "csv".

@@ -87,9 +87,9 @@ namespace DraveFen.DorveLia
         var testDate = new DateTime(1997, 1, 1);
 
         // Get calCertificateDate from the sensors:
-        var calCertificateDate = ProductInfo.Sensors[0].CalCertificateDate == DateTime.MinValue
+        var calCertificateDate = ProductInfo.Sensors[0].CalibratedOn == DateTime.MinValue
             ? ProductInfo.TestDate
-            : ProductInfo.Sensors[0].CalCertificateDate;
+            : ProductInfo.Sensors[0].CalibratedOn;
 
             // Dates before 1997 count as invalid. This also catches the MinValue returned for a
             // bad serial.
@@ -132,7 +132,7 @@ namespace DraveFen.DorveLia
                     // Without calibration factors in the reading flags, the earlier of the
                     // device's stored certificate date and the board date plus the interval is
                     // used.
-                    if (!ProductInfo.ReadingFlags.HasFlag(READING_FLAGS.CalFactors))
+                    if (!ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.CalFactors))
                     {
                         var manyGranularCalCert = ProductInfo.CalCertificateDate;
                         if (manyGranularCalCert < pcbaDate + daysTestGranular)
@@ -192,9 +192,9 @@ namespace DraveFen.DorveLia
         try
         {
             pcbaDate = GetPCBADate(ProductInfo, ref pcbaValid);
-            var calCertificateDate = ProductInfo.Sensors[0].CalCertificateDate == DateTime.MinValue
+            var calCertificateDate = ProductInfo.Sensors[0].CalibratedOn == DateTime.MinValue
                 ? ProductInfo.TestDate
-                : ProductInfo.Sensors[0].CalCertificateDate;
+                : ProductInfo.Sensors[0].CalibratedOn;
             // The button is disabled when the board date is invalid, when the device is flagged as
             // having no certificate, when there is no certificate date and Extra is 0, or when the
             // certificate date is more than a day ahead of now.

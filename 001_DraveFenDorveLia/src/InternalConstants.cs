@@ -6,9 +6,7 @@ using System.Globalization;
 using System.Drawing;
 using System.Security.Cryptography;
 
-using DraveFen.UpdateAccess;
 using MimeKit;
-using DraveFen.AutoSettingsReceiver;
 
 
 

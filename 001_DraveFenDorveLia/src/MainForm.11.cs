@@ -71,12 +71,12 @@ namespace DraveFen.DorveLia
 				{
 					if (HW.Window != null)
 					{
-						if (!((AnalyzerDocument)HW.Window).MultiDocument)
+						if (!((Document)HW.Window).MultiDocument)
 						{
-							if (!((AnalyzerDocument)HW.Window).Indicator)
+							if (!((Document)HW.Window).Indicator)
 							{
 								// One row or none counts as an empty single-recorder document.
-								if (((AnalyzerDocument)HW.Window).Readings.Rows.Count <= 1)
+								if (((Document)HW.Window).Readings.Rows.Count <= 1)
 								{
 									RemoveCurrentOpenDoc(HW.Window);
 									HW.Close();

@@ -32,9 +32,9 @@ namespace DraveFen.DorveLia
 			string folder;
 			string fileName;
 			FILE_TYPE fileType;
-			if (((ReportForm)hostWindow.Content).MultiDocument)
+			if (((DocumentBase)hostWindow.Content).MultiDocument)
 			{
-				if (!((MultiDocumentForm)hostWindow.Content).HasDocuments)
+				if (!((MultiDoc)hostWindow.Content).HasDocuments)
 				{
 					using (DialogBox dialogBox = new DialogBox(InternalConstants.ResM.GetString("No Document Active"), InternalConstants.ResM.GetString("No Document Active"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE))
 					{
@@ -44,8 +44,8 @@ namespace DraveFen.DorveLia
 					return;
 				}
 				isMultiDocument = true;
-				saved = ((MultiDocumentForm)hostWindow.Content).Saved;
-				modified = ((MultiDocumentForm)hostWindow.Content).Modified;
+				saved = ((MultiDoc)hostWindow.Content).Saved;
+				modified = ((MultiDoc)hostWindow.Content).Modified;
 			}
 			folder = Properties.Settings.Default.DocumentFolder;
 			fileName = hostWindow.Name;
@@ -100,9 +100,9 @@ namespace DraveFen.DorveLia
 					SaveFileDialog saveFileDialog = new SaveFileDialog();
 					if (Properties.Settings.Default.RememberLastSaveAs)
 					{
-						if (Directory.Exists(this.LastSaveAsFolder))
+						if (Directory.Exists(LastSaveAsFolder))
 						{
-							folder = this.LastSaveAsFolder;
+							folder = LastSaveAsFolder;
 						}
 					}
 					if (!Directory.Exists(folder))
@@ -149,29 +149,29 @@ namespace DraveFen.DorveLia
 						// These FilterIndex values must match the order of the entries in
 						// "filter_save_document". Positions 1 and 2 are the document and raw
 						// formats, as lines 170 and 246 show.
-						if (Properties.Settings.Default.RememberLastSaveAs && this.LastSaveAsType != EXPORTTYPE.NONE)
+						if (Properties.Settings.Default.RememberLastSaveAs && LastSaveAsType != EXPORTTYPE.NONE)
 						{
-							if (this.LastSaveAsType == EXPORTTYPE.CSV)
+							if (LastSaveAsType == EXPORTTYPE.CSV)
 							{
 								saveFileDialog.FilterIndex = 3;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.PDF)
+							else if (LastSaveAsType == EXPORTTYPE.PDF)
 							{
 								saveFileDialog.FilterIndex = 4;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL)
+							else if (LastSaveAsType == EXPORTTYPE.EXCEL)
 							{
 								saveFileDialog.FilterIndex = 5;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL_XML)
+							else if (LastSaveAsType == EXPORTTYPE.EXCEL_XML)
 							{
 								saveFileDialog.FilterIndex = 6;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.EXCEL2007)
+							else if (LastSaveAsType == EXPORTTYPE.EXCEL2007)
 							{
 								saveFileDialog.FilterIndex = 7;
 							}
-							else if (this.LastSaveAsType == EXPORTTYPE.HTML)
+							else if (LastSaveAsType == EXPORTTYPE.HTML)
 							{
 								saveFileDialog.FilterIndex = 8;
 							}
@@ -197,7 +197,7 @@ namespace DraveFen.DorveLia
 					}
 					fileName = saveFileDialog.FileName;
 					string extension = saveFileDialog.Filter;
-					this.LastSaveAsFolder = new FileInfo(fileName).DirectoryName;
+					LastSaveAsFolder = new FileInfo(fileName).DirectoryName;
 					int position = 0;
 					int count = 1;
 					// Walks the '*' characters of the filter string to find the pattern of the
@@ -259,7 +259,7 @@ namespace DraveFen.DorveLia
 					// Stores the detected type so the next Save As can preselect the same filter
 					// entry through the FilterIndex mapping above. That mapping assumes the
 					// exports sit at filter positions 3 to 8.
-					this.LastSaveAsType = exportType;
+					LastSaveAsType = exportType;
 					if (Path.GetExtension(fileName) != extension)
 					{
 						if (extension != ".*")
@@ -298,11 +298,11 @@ namespace DraveFen.DorveLia
 								HostWindow otherWindow = this.DocumentDock.DockWindows[i - 1] as HostWindow;
 								if (otherWindow != null && otherWindow != hostWindow)
 								{
-									if (!((ReportForm)otherWindow.Content).MultiDocument)
+									if (!((DocumentBase)otherWindow.Content).MultiDocument)
 									{
-										if (((DocumentForm)otherWindow.Content).DocumentName == fileName)
+										if (((Document)otherWindow.Content).DocumentName == fileName)
 										{
-											((DocumentForm)otherWindow.Content).Modified = false;
+											((Document)otherWindow.Content).Modified = false;
 											otherWindow.Refresh();
 											this.DocumentDock.CloseWindow(otherWindow);
 											break;
@@ -319,7 +319,7 @@ namespace DraveFen.DorveLia
 					{
 						// A modified raw .ltd file is saved as a document next to it rather than
 						// over it. For example, "run.ltd" becomes "run.ltd.iTRic".
-						if (((DocumentForm)hostWindow.Content).Modified && fileType == FILE_TYPE.FILE_TYPE_NOT_FOUND)
+						if (((Document)hostWindow.Content).Modified && fileType == FILE_TYPE.FILE_TYPE_NOT_FOUND)
 						{
 							fileType = FILE_TYPE.FILE_TYPE_DOCUMENT;
 							if (Path.GetExtension(fileName).ToLower() == ".ltd")
@@ -338,7 +338,7 @@ namespace DraveFen.DorveLia
 						string dataFolder = InternalConstants.DataPath;
 						if (!isMultiDocument)
 						{
-							dataFolder = FormDefaultValues.GetDraveFenDataPathUsingIndex(((DocumentForm)hostWindow.Content).ProductInfo, Properties.Settings.Default.DraveFenDataPath, ((DocumentForm)hostWindow.Content).SensorIndex);
+							dataFolder = FormDefaultValues.GetDraveFenDataPathUsingIndex(((Document)hostWindow.Content).ProductInfo, Properties.Settings.Default.DraveFenDataPath, ((Document)hostWindow.Content).SensorIndex);
 						}
 						else
 						{
@@ -386,11 +386,11 @@ namespace DraveFen.DorveLia
 									HostWindow otherWindow = this.DocumentDock.DockWindows[i - 1] as HostWindow;
 									if (otherWindow != null && otherWindow != hostWindow)
 									{
-										if (!((ReportForm)otherWindow.Content).MultiDocument)
+										if (!((DocumentBase)otherWindow.Content).MultiDocument)
 										{
-											if (((DocumentForm)otherWindow.Content).DocumentName == fileName)
+											if (((Document)otherWindow.Content).DocumentName == fileName)
 											{
-												((DocumentForm)otherWindow.Content).Modified = false;
+												((Document)otherWindow.Content).Modified = false;
 												otherWindow.Refresh();
 												this.DocumentDock.CloseWindow(otherWindow);
 												break;
@@ -471,15 +471,15 @@ namespace DraveFen.DorveLia
 			{
 				if (fileType == FILE_TYPE.FILE_TYPE_RAW)
 				{
-					errorCode = SaveLoggerData(((DocumentForm)hostWindow.Content).LTHandle, fileName);
+					errorCode = SaveLoggerData(((Document)hostWindow.Content).LTHandle, fileName);
 				}
 				if (fileType == FILE_TYPE.FILE_TYPE_DOCUMENT)
 				{
-					errorCode = SaveDocumentData((DocumentForm)hostWindow.Content, fileName);
+					errorCode = SaveDocumentData((Document)hostWindow.Content, fileName);
 				}
 				if (fileType == FILE_TYPE.FILE_TYPE_GRAPH)
 				{
-					errorCode = SaveGraphData((MultiDocumentForm)hostWindow.Content, fileName);
+					errorCode = SaveGraphData((MultiDoc)hostWindow.Content, fileName);
 				}
 			}
 			else
@@ -489,13 +489,13 @@ namespace DraveFen.DorveLia
 				exportOptions.Fahrenheit = Properties.Settings.Default.ToFahrenheit;
 				if (fileType != FILE_TYPE.FILE_TYPE_GRAPH)
 				{
-					exportOptions.FirstReading = ((DocumentForm)hostWindow.Content).GraphOptions.StartDate;
-					exportOptions.LastReading = ((DocumentForm)hostWindow.Content).GraphOptions.EndDate;
+					exportOptions.FirstReading = ((Document)hostWindow.Content).GraphOptions.StartDate;
+					exportOptions.LastReading = ((Document)hostWindow.Content).GraphOptions.EndDate;
 				}
 				else
 				{
-					exportOptions.FirstReading = ((MultiDocumentForm)hostWindow.Content).GraphOptions.StartDate;
-					exportOptions.LastReading = ((MultiDocumentForm)hostWindow.Content).GraphOptions.EndDate;
+					exportOptions.FirstReading = ((MultiDoc)hostWindow.Content).GraphOptions.StartDate;
+					exportOptions.LastReading = ((MultiDoc)hostWindow.Content).GraphOptions.EndDate;
 				}
 				// Reading comments are gathered for the spreadsheet and text exports only. Row
 				// numbers are 1-based, so the first row is sent as 1, and empty comments are
@@ -503,11 +503,11 @@ namespace DraveFen.DorveLia
 				if (exportType != EXPORTTYPE.PDF && exportType != EXPORTTYPE.HTML)
 				{
 					exportOptions.Comments = new List<Comment>();
-					for (int row = 0; row < ((DocumentForm)hostWindow.Content).Readings.Rows.Count; row++)
+					for (int row = 0; row < ((Document)hostWindow.Content).Readings.Rows.Count; row++)
 					{
-						if (((string)((DocumentForm)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]).Length > 0)
+						if (((string)((Document)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]).Length > 0)
 						{
-							exportOptions.Comments.Add(new Comment(row + 1, (string)((DocumentForm)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]));
+							exportOptions.Comments.Add(new Comment(row + 1, (string)((Document)hostWindow.Content).Readings.Rows[row][InternalConstants.CommentColumn]));
 						}
 					}
 				}
@@ -516,48 +516,48 @@ namespace DraveFen.DorveLia
 				// passed only when it is not null.
 				if (exportType != EXPORTTYPE.CSV && !isMultiDocument)
 				{
-					if (((DocumentForm)hostWindow.Content).IsoTagDaySummary != null)
+					if (((Document)hostWindow.Content).IsoTagDaySummary != null)
 					{
-						export.IsoTagDaySummary = ((DocumentForm)hostWindow.Content).IsoTagDaySummary;
+						export.IsoTagDaySummary = ((Document)hostWindow.Content).IsoTagDaySummary;
 					}
-					if (((DocumentForm)hostWindow.Content).TicDaySummary != null)
+					if (((Document)hostWindow.Content).TicDaySummary != null)
 					{
-						export.TicDaySummary = ((DocumentForm)hostWindow.Content).TicDaySummary;
+						export.TicDaySummary = ((Document)hostWindow.Content).TicDaySummary;
 					}
-					if (((DocumentForm)hostWindow.Content).TridDaySummary != null)
+					if (((Document)hostWindow.Content).TridDaySummary != null)
 					{
-						export.TridDaySummary = ((DocumentForm)hostWindow.Content).TridDaySummary;
+						export.TridDaySummary = ((Document)hostWindow.Content).TridDaySummary;
 					}
 				}
 				if (!isMultiDocument)
 				{
-					sensorIndex = ((DocumentForm)hostWindow.Content).SensorIndex;
+					sensorIndex = ((Document)hostWindow.Content).SensorIndex;
 				}
 				if (exportType == EXPORTTYPE.CSV)
 				{
-					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.CSV, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((Document)hostWindow.Content).ProductInfo, EXPORTTYPE.CSV, export, exportOptions, sensorIndex);
 				}
 				else if (exportType == EXPORTTYPE.EXCEL)
 				{
-					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((Document)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL, export, exportOptions, sensorIndex);
 				}
 				else if (exportType == EXPORTTYPE.EXCEL_XML)
 				{
-					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL_XML, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((Document)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL_XML, export, exportOptions, sensorIndex);
 				}
 				else if (exportType == EXPORTTYPE.EXCEL2007)
 				{
-					result = Export.ExportFile(fileName, ((DocumentForm)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL2007, export, exportOptions, sensorIndex);
+					result = Export.ExportFile(fileName, ((Document)hostWindow.Content).ProductInfo, EXPORTTYPE.EXCEL2007, export, exportOptions, sensorIndex);
 				}
 				else if (exportType == EXPORTTYPE.PDF)
 				{
 					if (!isMultiDocument)
 					{
-						result = ((DocumentForm)hostWindow.Content).ExportToPdf(fileName);
+						result = ((Document)hostWindow.Content).ExportToPdf(fileName);
 					}
 					else
 					{
-						result = ((MultiDocumentForm)hostWindow.Content).ExportToPdf(fileName);
+						result = ((MultiDoc)hostWindow.Content).ExportToPdf(fileName);
 					}
 					// If the PDF export to the chosen path fails, the PDF is rendered into
 					// DataPath and then copied. A copy failure is swallowed, so the result
@@ -567,11 +567,11 @@ namespace DraveFen.DorveLia
 						string tempFileName = string.Concat(InternalConstants.DataPath, Path.GetFileNameWithoutExtension(fileName), ".pdf");
 						if (!isMultiDocument)
 						{
-							result = ((DocumentForm)hostWindow.Content).ExportToPdf(tempFileName);
+							result = ((Document)hostWindow.Content).ExportToPdf(tempFileName);
 						}
 						else
 						{
-							result = ((MultiDocumentForm)hostWindow.Content).ExportToPdf(tempFileName);
+							result = ((MultiDoc)hostWindow.Content).ExportToPdf(tempFileName);
 						}
 						if (result)
 						{
@@ -589,11 +589,11 @@ namespace DraveFen.DorveLia
 				{
 					if (!isMultiDocument)
 					{
-						result = ((DocumentForm)hostWindow.Content).ExportToHtml(fileName);
+						result = ((Document)hostWindow.Content).ExportToHtml(fileName);
 					}
 					else
 					{
-						result = ((MultiDocumentForm)hostWindow.Content).ExportToHtml(fileName);
+						result = ((MultiDoc)hostWindow.Content).ExportToHtml(fileName);
 					}
 				}
 				// Exports report failure only through this dialog. They return early without
@@ -614,12 +614,12 @@ namespace DraveFen.DorveLia
 				UpdateStatusBar(this, fileName);
 				if (!isMultiDocument)
 				{
-					((DocumentForm)hostWindow.Content).Modified = false;
+					((Document)hostWindow.Content).Modified = false;
 				}
 				else
 				{
-					((MultiDocumentForm)hostWindow.Content).Modified = false;
-					((MultiDocumentForm)hostWindow.Content).Refresh();
+					((MultiDoc)hostWindow.Content).Modified = false;
+					((MultiDoc)hostWindow.Content).Refresh();
 				}
 				// A save under a new name updates every list that tracks the window by its name
 				// before the window's own Name changes. IndexOf looks up the old name, so
@@ -630,19 +630,19 @@ namespace DraveFen.DorveLia
 					string oldText = hostWindow.Text;
 					if (!isMultiDocument)
 					{
-						this.OpenDocuments[this.OpenDocuments.IndexOf(hostWindow.Name)] = fileName;
+						OpenDocuments[OpenDocuments.IndexOf(hostWindow.Name)] = fileName;
 						this.currentdocuments[this.currentdocuments.IndexOf(hostWindow.Name)] = fileName;
-						((DocumentForm)hostWindow.Content).FileType = fileType;
-						((DocumentForm)hostWindow.Content).DocumentName = fileName;
-						((DocumentForm)hostWindow.Content).Text = Path.GetFileName(fileName);
+						((Document)hostWindow.Content).FileType = fileType;
+						((Document)hostWindow.Content).DocumentName = fileName;
+						((Document)hostWindow.Content).Text = Path.GetFileName(fileName);
 					}
 					else
 					{
-						this.MultiDocuments[this.MultiDocuments.IndexOf(hostWindow.Name)] = fileName;
-						((MultiDocumentForm)hostWindow.Content).DocumentName = fileName;
-						((MultiDocumentForm)hostWindow.Content).Text = Path.GetFileName(fileName);
-						((MultiDocumentForm)hostWindow.Content).Saved = true;
-						((MultiDocumentForm)hostWindow.Content).MultiChartView.Titles[0].Text = Path.GetFileName(fileName);
+						MultiDocuments[MultiDocuments.IndexOf(hostWindow.Name)] = fileName;
+						((MultiDoc)hostWindow.Content).DocumentName = fileName;
+						((MultiDoc)hostWindow.Content).Text = Path.GetFileName(fileName);
+						((MultiDoc)hostWindow.Content).Saved = true;
+						((MultiDoc)hostWindow.Content).MultiChartView.Titles[0].Text = Path.GetFileName(fileName);
 					}
 					// Entries in the window menu are matched by their old caption, so this must
 					// run before hostWindow.Text is replaced.
@@ -670,9 +670,9 @@ namespace DraveFen.DorveLia
 					string detail = "";
 					if (!isMultiDocument)
 					{
-						if (((DocumentForm)hostWindow.Content).LTHandle.LastErrorMessage.Length > 0)
+						if (((Document)hostWindow.Content).LTHandle.LastErrorMessage.Length > 0)
 						{
-							detail = string.Concat(message, " - ", ((DocumentForm)hostWindow.Content).LTHandle.LastErrorMessage);
+							detail = string.Concat(message, " - ", ((Document)hostWindow.Content).LTHandle.LastErrorMessage);
 						}
 					}
 					using (DialogBox dialogBox = new DialogBox(message, InternalConstants.ResM.GetString("DOCUMENT ERROR"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, true, 0, true, HELP_TOPICS.HELP_TOPIC_ERROR_MESSAGES))

@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
 
             if (((DocumentBase)DocumentHostWindow.Content).MultiDocument == false)
             {
-                GraphDocument Document = (GraphDocument)DocumentHostWindow.Content;
+                Document Document = (Document)DocumentHostWindow.Content;
                 short SensorIndex = Document.SensorIndex;
                 Export DraveFenFileExport = new Export();
                 Options Options = new Options();
@@ -151,7 +151,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                MultiGraphDocument MultiDocument = (MultiGraphDocument)DocumentHostWindow.Content;
+                MultiDoc MultiDocument = (MultiDoc)DocumentHostWindow.Content;
                 if (!MultiDocument.Saved)
                 {
                     // An unsaved multi-graph document is saved first so that DocumentName points
@@ -168,11 +168,11 @@ namespace DraveFen.DorveLia
                 {
                     if (!((DocumentBase)DocumentHostWindow.Content).MultiDocument)
                     {
-                        bool PaperSizeOption = ((GraphDocument)DocumentHostWindow.Content).PrintPreview(str);
+                        bool PaperSizeOption = ((Document)DocumentHostWindow.Content).PrintPreview(str);
                     }
                     else
                     {
-                        bool PaperSizeOption = ((MultiGraphDocument)DocumentHostWindow.Content).PrintPreview(str);
+                        bool PaperSizeOption = ((MultiDoc)DocumentHostWindow.Content).PrintPreview(str);
                     }
                     // Wait aprox. 10 seconds for the pdf to be found
                     DateTime Beginning = DateTime.Now;

@@ -1,22 +1,13 @@
-using DraveFen.VectorBasedDrawing;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using DraveFen.Report;
-using DraveFen.Data;
-using DiagramLib;
-using DraveFen.ReaderFunctions;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using Telerik.WinControls.UI.Docking;
-using DraveFen.DataTable;
 using System.Management;
 using DraveFen.Email;
 using Telerik.WinControls.UI.Export;
 using Telerik.WinControls.Data;
-using DraveFen.UsbComms;
-using static DraveFen.UsbComms.UsbMedicommsFunctions;
-using DraveFen.Comms;
 
 namespace DraveFen.DorveLia
 {

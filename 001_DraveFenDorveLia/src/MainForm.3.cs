@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Telerik.WinControls.UI;
-using DraveFen.DorveLia.Utilities;
 using Newtonsoft.Json;
 
 namespace DraveFen.DorveLia

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
-using DraveFen.SDK.LTCustomControls;
 using Microsoft.Win32;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

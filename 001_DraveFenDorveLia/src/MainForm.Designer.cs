@@ -61,9 +61,9 @@ namespace DraveFen.DorveLia
                                     Telerik.WinControls.UI.Docking.HostWindow window = this.DocumentDock.DockWindows[i] as Telerik.WinControls.UI.Docking.HostWindow;
                                     if (window != null && !multi) // Multichart
                                     {
-                                        if (((DockChildDocument)window.Content).MultiDocument)
+                                        if (((DocumentBase)window.Content).MultiDocument)
                                         {
-                                            if (((DockChildDocument)window.Content).DocumentName == OpenDocuments[this.currentdocuments.Count])
+                                            if (((DocumentBase)window.Content).DocumentName == OpenDocuments[this.currentdocuments.Count])
                                             {
                                                 this.DocumentDock.CloseWindow(window);
                                                 multi = true;
@@ -148,18 +148,18 @@ namespace DraveFen.DorveLia
                                 if (window.Content != null)
                                 {
                                     // OpenDocumentForm is also a DockChildDocument and for OpenDocumentForm, MultiDocument is always false.
-                                    if (!((DockChildDocument)window.Content).MultiDocument)
+                                    if (!((DocumentBase)window.Content).MultiDocument)
                                     {
                                         if (DocumentsOpened[0].SerialNumber.Length > 0)
                                         {
-                                            DraveFen.SDK.DraveFenIO.ProductInfo p = ((DockChildDocument)window.Content).ProductInfo;
+                                            DraveFen.SDK.DraveFenIO.ProductInfo p = ((Document)window.Content).ProductInfo;
                                             if (p.SerialNumber == DocumentsOpened[0].SerialNumber)
                                             {
                                                 if (p.ProductType == DocumentsOpened[0].ProductType)
                                                 {
                                                     if (p.StartTime == DocumentsOpened[0].StartTime)
                                                     {
-                                                        if (string.Equals(((DockChildDocument)window.Content).DocumentName, DocumentsOpened[0].Open))
+                                                        if (string.Equals(((DocumentBase)window.Content).DocumentName, DocumentsOpened[0].Open))
                                                         {
                                                             window.Close();
                                                             window.Dispose();
@@ -191,7 +191,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (window.Content != null)
                                 {
-                                    if (!((DockChildDocument)window.Content).MultiDocument)
+                                    if (!((DocumentBase)window.Content).MultiDocument)
                                     {
                                         if (window.Name == "Chart One Page" + DocumentsToClose[0])
                                         {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
-using DraveFen.CustomForms;
-using LT_USB_Product_Update_IO;
 
 namespace DraveFen.DorveLia
 {

@@ -118,4 +118,35 @@ namespace DraveFen.DorveLia
         /// <summary>The program's version as major.minor.</summary>
         internal static string ProductVersion => new Version(Application.ProductVersion).ToString(2);
     }
+
+    /// <summary>The PDF export settings: the export settings form for PDF.</summary>
+    internal class PDFExportSettings : ExportSettings
+    {
+        internal PDFExportSettings() : base(DraveFen.SDK.ImportExport.EXPORTTYPE.PDF) { }
+    }
+
+    /// <summary>The certificate export after a configuration: the certificate takes the logger's data ...</summary>
+    internal static class ExportOperations
+    {
+        internal static void ExportCert(GeneralClasses.SaveCalCert cert, DraveFen.SDK.DraveFenIO.ProductInfo info) => cert.SetProductInfo(info);
+    }
+
+    /// <summary>... and is saved to its file.</summary>
+    internal static class XMLExport
+    {
+        internal static void SaveXMLCalToFile(GeneralClasses.SaveCalCert cert) => cert.SaveToFile();
+    }
+}
+
+namespace DraveFen.Strings
+{
+    /// <summary>The resource names the export settings form reads its texts and images by.</summary>
+    internal static class Resources
+    {
+        internal const string appicon = nameof(appicon), MonitoringImage = nameof(MonitoringImage), HTMLImage = nameof(HTMLImage), PDFImage = nameof(PDFImage),
+            TilesImage = nameof(TilesImage), NoUtcString = nameof(NoUtcString), Formats = nameof(Formats);
+        internal static System.Resources.ResourceManager ResM => DraveFen.DorveLia.InternalConstants.ResM;
+        /// <summary>The resource string, or "" when there is none.</summary>
+        internal static string getzstring(System.Resources.ResourceManager rm, string name) => rm.GetString(name) ?? "";
+    }
 }

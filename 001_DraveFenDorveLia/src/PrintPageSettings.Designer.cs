@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia {
-	partial class PrintPageSettings {
+	partial class PrintPageSettings : RadForm {
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -195,6 +195,12 @@ namespace DraveFen.DorveLia {
 			}
 		}
 
+		/// <summary>The form takes the height and is centred on the screen.</summary>
+		private static void Center(PrintPageSettings form, int height) {
+			form.Height = height;
+			form.CenterToScreen();
+		}
+
 		private void PrintPageSettings_Shown(object sender, EventArgs e) {
 			Center(this, (int)(PageSetupHelp.Top + PageSetupHelp.Height + 20 * MainForm.ScaleValue));
 		}
@@ -207,7 +213,7 @@ namespace DraveFen.DorveLia {
 		}
 
 		private void PageSetupHelp_Click(object sender, EventArgs e) {
-			ShowHelpTopic(HELP_TOPICS.PAGE_SETUP);
+			GlobalSettings.ShowHelp(HELP_TOPICS.PAGE_SETUP);
 		}
 
 		protected override void Dispose(bool disposing) {

@@ -51,7 +51,7 @@ namespace DraveFen.DorveLia
             // The chart's own height is changed to match the page aspect ratio while it is
             // captured, then restored from iToggle further down.
             int iToggle = ImageChart.Height;
-            if (tab == SELECTEDTAB.STATS)
+            if (tab == SELECTEDTAB.SUMMARY)
             {
                 ImageChart.Dock = DockStyle.Left;
             }
@@ -104,7 +104,7 @@ namespace DraveFen.DorveLia
                 iRep.LoggerChartImage.Style.BackgroundImage.ImageData = pImage;
             }
             ImageChart.Height = iToggle;
-            if (tab == SELECTEDTAB.STATS)
+            if (tab == SELECTEDTAB.SUMMARY)
             {
                 ImageChart.Dock = DockStyle.None;
             }

@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
             report.PageNumberLabel.Value = string.Concat(new string[] { "= \"", InternalConstants.ResM.GetString("General_PageNumberLabel"), " \" + PageNumber + \" ", InternalConstants.ResM.GetString("Reports_PageOf"), " \" + PageCount" });
 
 
-            if ((int)tab == (int)Ctabs.Data)
+            if (tab == SELECTEDTAB.DATA)
             {
                 report.DocumentName = InternalConstants.ResM.GetString("Reports_DataListTitle");
 
@@ -346,7 +346,7 @@ namespace DraveFen.DorveLia
             }
 
 
-            if ((int)tab == (int)Ctabs.Summary)
+            if (tab == SELECTEDTAB.SUMMARY)
             {
                 report.DocumentName = InternalConstants.ResM.GetString("Reports_DataStatisticsTitle");
                 p.Statistics = document.Statistics;
@@ -395,7 +395,7 @@ namespace DraveFen.DorveLia
             }
 
 
-            if ((int)tab == (int)Ctabs.IsoTagDay)
+            if (tab == SELECTEDTAB.DAYSUMMARY)
             {
                 report.DocumentName = InternalConstants.ResM.GetString("Reports_ThermobuttonDayTitle");
 

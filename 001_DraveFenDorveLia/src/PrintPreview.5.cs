@@ -34,9 +34,15 @@ namespace DraveFen.DorveLia
             }
             if (e.KeyCode == Keys.F2)
             {
-                LaunchHelpPage(HELP_TOPICS.SERIAL_NUMBER);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SERIAL_NUMBER);
             }
         }
+
+        /// <summary>The viewer shows its report once the form is up.</summary>
+        private void initialiseFileReportView(Telerik.ReportViewer.WinForms.ReportViewer view) => view.RefreshReport();
+
+        /// <summary>The licensed program builds the same form.</summary>
+        private void InitializeComponentFree() => InitializeComponent();
 
         protected override void Dispose(bool disposing)
         {

@@ -1,14 +1,11 @@
 using System.Threading;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
-using DraveFen.Utility;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
-using Analyzer.Language;
 using DraveFen.DorveLia;
-using DraveFen.Device;
 
 
 namespace DraveFen.DorveLia
@@ -68,28 +65,28 @@ namespace DraveFen.DorveLia
                 document.ReportLoaded = false;
                 singledoc = true;
                 tab = document.SelectedTab;
-                if (tab == SELECTEDTAB.Logger1)
+                if (tab == SELECTEDTAB.CHART)
                 {
                     FormMgr.LoadPrintSettings(this, ref document.LoggerChartView, false, false);
                 }
-                if (tab == SELECTEDTAB.Day1)
+                if (tab == SELECTEDTAB.DAYCHART)
                 {
                     FormMgr.LoadPrintSettings(this, ref document.DayChartView, true, true) ;
                 }
 
-                if (tab == SELECTEDTAB.Logger2)
+                if (tab == SELECTEDTAB.DATA)
                 {
                     FormMgr.LoadPrintSettings(this,true, true);
                 }
-                if (tab == SELECTEDTAB.Day2)
+                if (tab == SELECTEDTAB.DAYSUMMARY)
                 {
                     FormMgr.LoadPrintSettings(this,true, true);
                 }
-                if (tab == SELECTEDTAB.Info)
+                if (tab == SELECTEDTAB.SUMMARY)
                 {
                     FormMgr.LoadPrintSettings(this,true, true);
                 }
-                if (tab == SELECTEDTAB.Summary)
+                if (tab == SELECTEDTAB.REPORT)
                 {
                     // The reportbook field is not assigned until the end of this constructor, so
                     // the singleton's book is read directly here.
@@ -101,15 +98,15 @@ namespace DraveFen.DorveLia
                 multidoc = (MultiDoc)DocumentWindow.Content;
                 singledoc = false;
                 tab = multidoc.SelectedTab;
-                if (tab == SELECTEDTAB.Logger1)
+                if (tab == SELECTEDTAB.CHART)
                 {
                     FormMgr.LoadPrintSettings(this, ref multidoc.MultiChartView,  false, false);
                 }
-                if (tab == SELECTEDTAB.Day1)
+                if (tab == SELECTEDTAB.DAYCHART)
                 {
                     FormMgr.LoadPrintSettings(this,multidoc,ref PrintReportView, true, false,Singleton.Do.ReportBook);
                 }
-                if (tab == SELECTEDTAB.Info)
+                if (tab == SELECTEDTAB.SUMMARY)
                 {
                     FormMgr.LoadPrintSettings(this, true,true);
                 }
@@ -178,15 +175,15 @@ namespace DraveFen.DorveLia
             // false).
             if (!(document.Indicator))
             {
-                tab = SELECTEDTAB.NULL_SELECTED;
-                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.Summary, false);
+                tab = SELECTEDTAB.NONE;
+                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.REPORT, false);
                 FormMgr.LoadPrintSettings(this,false, false);
             }
 
             if (!(document.Indicator))
             {
-                tab = SELECTEDTAB.NULL_SELECTED;
-                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.Info, false);
+                tab = SELECTEDTAB.NONE;
+                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.SUMMARY, false);
                 FormMgr.LoadPrintSettings(this,false, false);
             }
 
@@ -194,8 +191,8 @@ namespace DraveFen.DorveLia
             // Indicator is set, or for any T-series device.
             if (chkPrintChart||(document.Indicator || (Instrument.IsTseries(document.ProductInfo) == PRODUCTTYPE.T)))
             {
-                tab = SELECTEDTAB.NULL_SELECTED;
-                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.Day2, false);
+                tab = SELECTEDTAB.NONE;
+                MultiDoc.StoreSelectedTab(document, SELECTEDTAB.DAYSUMMARY, false);
                 FormMgr.LoadPrintSettings(this,false,true);
             }
 
@@ -224,17 +221,17 @@ namespace DraveFen.DorveLia
             singledoc = false;
             reportbook = reportBook;
 
-            if (tab == SELECTEDTAB.Logger1)
+            if (tab == SELECTEDTAB.CHART)
             {
                 FormMgr.LoadPrintSettings(this, ref documentParam.MultiChartView, false, false);
             }
 
-            if (tab == SELECTEDTAB.Day1)
+            if (tab == SELECTEDTAB.DAYCHART)
             {
                 FormMgr.LoadPrintSettings(this,documentParam,ref PrintReportView, true, false,Singleton.Do.ReportBook);
             }
 
-            if (tab == SELECTEDTAB.Info)
+            if (tab == SELECTEDTAB.SUMMARY)
             {
                 FormMgr.LoadPrintSettings(this,true, true);
             }
@@ -260,8 +257,8 @@ namespace DraveFen.DorveLia
 
             // This constructor always uses the Info page, on both the form and the MultiDoc,
             // whatever tab was selected before.
-            tab = SELECTEDTAB.Info;
-            multidoc.SelectedTab = SELECTEDTAB.Info;
+            tab = SELECTEDTAB.SUMMARY;
+            multidoc.SelectedTab = SELECTEDTAB.SUMMARY;
 
             FormMgr.LoadPrintSettings(this, false, true);
 
@@ -279,28 +276,28 @@ namespace DraveFen.DorveLia
 
             // Only the tabs tested below load settings. Any other tab leaves the earlier settings
             // in place.
-            if (tab == SELECTEDTAB.Logger1)
+            if (tab == SELECTEDTAB.CHART)
             {
                 FormMgr.LoadPrintSettings(this, ref document.LoggerChartView, false, false);
             }
-            if (tab == SELECTEDTAB.Day1)
+            if (tab == SELECTEDTAB.DAYCHART)
             {
                 FormMgr.LoadPrintSettings(this, ref document.DayChartView, true, true);
             }
 
-            if (tab == SELECTEDTAB.Logger2)
+            if (tab == SELECTEDTAB.DATA)
             {
                 FormMgr.LoadPrintSettings(this, true, true);
             }
-            if (tab == SELECTEDTAB.Day2)
+            if (tab == SELECTEDTAB.DAYSUMMARY)
             {
                 FormMgr.LoadPrintSettings(this, true, true);
             }
-            if (tab == SELECTEDTAB.Info)
+            if (tab == SELECTEDTAB.SUMMARY)
             {
                 FormMgr.LoadPrintSettings(this, true, true);
             }
-            if (tab == SELECTEDTAB.Summary)
+            if (tab == SELECTEDTAB.REPORT)
             {
                 // This call uses the reportbook field, so that field must already be set by the
                 // constructor that created this form.
@@ -316,11 +313,11 @@ namespace DraveFen.DorveLia
             tab = multidoc.SelectedTab;
             // Only Logger1 and Day1 load settings here. Info, which the HostWindow constructor
             // handles, loads nothing on this path.
-            if (tab == SELECTEDTAB.Logger1)
+            if (tab == SELECTEDTAB.CHART)
             {
                 FormMgr.LoadPrintSettings(this, ref multidoc.MultiChartView, false, false);
             }
-            if (tab == SELECTEDTAB.Day1)
+            if (tab == SELECTEDTAB.DAYCHART)
             {
                 FormMgr.LoadPrintSettings(this, multidoc,ref PrintReportView, false, false,reportbook);
             }

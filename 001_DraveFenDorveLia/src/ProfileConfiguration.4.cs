@@ -186,9 +186,9 @@ namespace DraveFen.DorveLia
                     }//end of successful
                     else
                     {
-                        Cradle.UpdateStatus();
+                        Cradle.Refresh();
                         Cradle.ProductName = Properties.Resources.Com_UnknownProduct;
-                        Cradle.StatusDescription = InternalConstants.ResM.GetString("ProfileWrongPwd");
+                        Cradle.LoggerToolTipText = InternalConstants.ResM.GetString("ProfileWrongPwd");
                         // After a wrong password the cradle is shown as unknown and marked to be
                         // ignored.
                         Cradle.IgnoreCradle = true;

@@ -96,11 +96,11 @@ namespace DraveFen.DorveLia
                                 {
                                     if (l.Port == c.Port)
                                     {
-                                        if (c.ReadyToConfigure)
+                                        if (c.readytoconfigure)
                                         {
                                             c.readytoconfigure = true;
                                             processed += 1;
-                                            c.StepComplete();
+                                            c.FinishedImage();
                                             // Full detection, with or without warnings, fills the
                                             // panel from ProductInfo. Any other status shows a
                                             // warning with the error text.
@@ -116,13 +116,13 @@ namespace DraveFen.DorveLia
                                                         c.SubLocationVisible = true;
                                                     }
                                                 }
-                                                c.LocationText = string.Concat(l.ProductInfo.Computer, "19842", l.ProductInfo.LoggerModelNo.ToString());
-                                                c.productType = l.ProductInfo.LoggerType;
+                                                c.LoggerText = string.Concat(l.ProductInfo.Computer, "19842", l.ProductInfo.LoggerModelNo.ToString());
+                                                c.DeviceModel = l.ProductInfo.LoggerType;
                                                 // The device type replaces the logger type when the
                                                 // logger type is unknown or the device is HIGH_G.
-                                                if (c.productType == DraveFenIO.DEVICE_TYPE.UNKNOWN | l.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.HIGH_G)
+                                                if (c.DeviceModel == DraveFenIO.DEVICE_TYPE.UNKNOWN | l.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.HIGH_G)
                                                 {
-                                                    c.productType = l.ProductInfo.DeviceType;
+                                                    c.DeviceModel = l.ProductInfo.DeviceType;
                                                 }
 
                                                 if (l.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.DELAYED_START))
@@ -137,8 +137,8 @@ namespace DraveFen.DorveLia
                                                 {
                                                     if (l.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
                                                     {
-                                                        c.SetWarning();
-                                                        c.CannotRestore = InternalConstants.ResM.GetString("14984");
+                                                        c.NotAppliedImage();
+                                                        c.ReasonForFailure = InternalConstants.ResM.GetString("14984");
                                                         c.AddNewProfileOnConfig = true;
                                                         c.readytoconfigure = true;
                                                     }
@@ -148,14 +148,14 @@ namespace DraveFen.DorveLia
                                                 // unprogrammed.
                                                 if (l.ProductInfo.HardwareVersion < 32)
                                                 {
-                                                    c.SetInformation();
+                                                    c.Refresh();
                                                     if (DraveFenIOService.IsPDFHighGMKII(l.ProductInfo))
                                                     {
-                                                        c.CannotRestore = string.Format(InternalConstants.ResM.GetString("17385"), "17410", InternalConstants.ProductName);
+                                                        c.ReasonForFailure = string.Format(InternalConstants.ResM.GetString("17385"), "17410", InternalConstants.ProductName);
                                                     }
                                                     else
                                                     {
-                                                        c.CannotRestore = string.Format(InternalConstants.ResM.GetString("17415"), "14765", InternalConstants.ProductName);
+                                                        c.ReasonForFailure = string.Format(InternalConstants.ResM.GetString("17415"), "14765", InternalConstants.ProductName);
                                                     }
 
                                                     c.MkIIConfigure = true;
@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
                                                         // the panel ready.
                                                         if (!c.readytoconfigure)
                                                         {
-                                                            if (c.ReadyToConfigure)
+                                                            if (c.readytoconfigure)
                                                             {
                                                                 c.PreserveDescriptionCheck = true;
                                                             }
@@ -185,17 +185,17 @@ namespace DraveFen.DorveLia
                                                 // so the completion stage can detect a change by
                                                 // comparing it with the language read back
                                                 // afterwards.
-                                                if (loggers[c.LoggerIndex].ProductInfo.PDFInfo != null)
+                                                if (loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                                 {
-                                                    loggers[c.LoggerIndex].PDFLangBefore = loggers[c.LoggerIndex].ProductInfo.PDFInfo.Language;
+                                                    loggers[c.InterfaceProductIndex].PDFLangBefore = loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.Language;
                                                 }
                                                 c.readytoconfigure = true;
                                             }
                                             else
                                             {
-                                                c.ReadyForInstructions();
+                                                c.ActiveImage();
                                                 c.CurrentIcon = Resources.Warning;
-                                                c.LocationText = string.Concat(DraveFenIOService.ErrorDescriptor(l.DetectionStatus), "17924", l.Model);
+                                                c.LoggerText = string.Concat(DraveFenIOService.ErrorDescriptor(l.DetectionStatus), "17924", l.Model);
                                                 c.readytoconfigure = true;
                                             }
                                         }
@@ -227,7 +227,7 @@ namespace DraveFen.DorveLia
                                 else if (c.SettingInfo)
                                 {
                                     c.CurrentIcon = Resources.Warning;
-                                    c.SetWarning();
+                                    c.NotAppliedImage();
                                 }
                                 else if (!c.productInfoGot)
                                 {
@@ -239,11 +239,11 @@ namespace DraveFen.DorveLia
 
                                 // Single-use devices that are not being reset to factory settings
                                 // get their accessory connection state applied.
-                                if (DraveFenIOService.is_singleuse(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                if (DraveFenIOService.is_singleuse(loggers[c.InterfaceProductIndex].ProductInfo.DeviceType))
                                 {
-                                    if ((int)loggers[c.LoggerIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
+                                    if ((int)loggers[c.InterfaceProductIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
                                     {
-                                        SetAccessoryConnectionState(loggers[c.LoggerIndex].ProductInfo);
+                                        SetAccessoryConnectionState(loggers[c.InterfaceProductIndex].ProductInfo);
                                     }
                                 }
                             }
@@ -258,7 +258,7 @@ namespace DraveFen.DorveLia
                                 // panel that reaches the branch is marked CannotConfigure. `&`
                                 // evaluates both operands, which is harmless here because neither
                                 // has side effects.
-                                if (c.productType != DraveFenIO.DEVICE_TYPE.UNKNOWN & !found)
+                                if (c.DeviceModel != DraveFenIO.DEVICE_TYPE.UNKNOWN & !found)
                                 {
                                     if (!c.SettingInfo)
                                     {
@@ -266,7 +266,7 @@ namespace DraveFen.DorveLia
                                         {
                                             if (!c.MessageChanged || !c.AddNewProfileOnConfig)
                                             {
-                                                DraveFenIO.DEVICE_TYPE productType = c.productType;
+                                                DraveFenIO.DEVICE_TYPE productType = c.DeviceModel;
                                                 // An unsupported product type skips the panel
                                                 // without setting CannotConfigure. The panel stays
                                                 // eligible, but it never sets `found`.
@@ -353,24 +353,24 @@ namespace DraveFen.DorveLia
                     int i_num = 0;
                     foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
                     {
-                        if (c.ReadyToConfigure)
+                        if (c.readytoconfigure)
                         {
                             if (c.currentSection)
                             {
                                 if (!c.CannotConfigure)
                                 {
-                                    if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE)
+                                    if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE)
                                     {
                                         string PDFLanguage = "";
-                                        bool PDFLangfound = DraveFenIOService.GetPdfLangSupported(loggers[c.LoggerIndex].ProductInfo, ref PDFLanguage);
-                                        if (loggers[c.LoggerIndex].ProductInfo.PDFInfo != null)
+                                        bool PDFLangfound = DraveFenIOService.GetPdfLangSupported(loggers[c.InterfaceProductIndex].ProductInfo, ref PDFLanguage);
+                                        if (loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                         {
                                             // A change in report language adds a note and counts
                                             // as a warning. The only exception is a professional
                                             // PDF device being reset to factory settings.
-                                            if (loggers[c.LoggerIndex].PDFLangBefore != loggers[c.LoggerIndex].ProductInfo.PDFInfo.Language)
+                                            if (loggers[c.InterfaceProductIndex].PDFLangBefore != loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.Language)
                                             {
-                                                if (!loggers[c.LoggerIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.PDF_EXTRA_PROFESSIONAL) || (int)loggers[c.LoggerIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
+                                                if (!loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.PDF_EXTRA_PROFESSIONAL) || (int)loggers[c.InterfaceProductIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
                                                 {
                                                     PDFLanguage = string.Concat(PDFLanguage, InternalConstants.ResM.GetString("19896"));
                                                     PDFLangfound = true;
@@ -383,14 +383,14 @@ namespace DraveFen.DorveLia
                                         // text is already present.
                                         if (multialarm)
                                         {
-                                            if (!DraveFenIOService.GetInstantStartActivated(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                            if (!DraveFenIOService.GetInstantStartActivated(loggers[c.InterfaceProductIndex].ProductInfo.DeviceType))
                                             {
-                                                if (loggers[c.LoggerIndex].ReasonForCannotConfigure.Length > 0)
+                                                if (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0)
                                                 {
-                                                    InterfaceProduct l = loggers[c.LoggerIndex];
+                                                    InterfaceProduct l = loggers[c.InterfaceProductIndex];
                                                     l.ReasonForCannotConfigure = string.Concat(l.ReasonForCannotConfigure, "19891");
                                                 }
-                                                InterfaceProduct l1 = loggers[c.LoggerIndex];
+                                                InterfaceProduct l1 = loggers[c.InterfaceProductIndex];
                                                 l1.ReasonForCannotConfigure = string.Concat(l1.ReasonForCannotConfigure, InternalConstants.ResM.GetString("19931"));
                                             }
                                         }
@@ -398,31 +398,31 @@ namespace DraveFen.DorveLia
                                         // PDFLangfound is reused from here on to mean "a warning
                                         // outcome has been shown". A non-empty reason or a
                                         // language note produces the warning.
-                                        if (loggers[c.LoggerIndex].ReasonForCannotConfigure.Length > 0 | PDFLangfound)
+                                        if (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0 | PDFLangfound)
                                         {
                                             c.ReasonForFailure = InternalConstants.ResM.GetString("19972");
-                                            c.WarningComplete();
+                                            c.FinishedImage();
                                             // The separator between the reason and the language
                                             // note is inserted only when both are non-empty.
-                                            string[] characters = { InternalConstants.ResM.GetString("19997"), "20030", loggers[c.LoggerIndex].ReasonForCannotConfigure, (loggers[c.LoggerIndex].ReasonForCannotConfigure.Length > 0 && PDFLanguage.Length > 0 ? "19891" : ""), PDFLanguage };
-                                            c.CannotRestore = string.Concat(characters);
-                                            c.DefaultSubject();
+                                            string[] characters = { InternalConstants.ResM.GetString("19997"), "20030", loggers[c.InterfaceProductIndex].ReasonForCannotConfigure, (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0 && PDFLanguage.Length > 0 ? "19891" : ""), PDFLanguage };
+                                            c.ReasonForFailure = string.Concat(characters);
+                                            c.ClearProgressBar();
                                             PDFLangfound = true;
                                         }
 
                                         // The missing-description notice is added only when the
                                         // device type supports it and the user did not ask to
                                         // preserve descriptions. It also counts as a warning.
-                                        if (DraveFenIOService.CanDeviceShowReportLanguageNotification(loggers[c.LoggerIndex].ProductInfo.DeviceType))
+                                        if (DraveFenIOService.CanDeviceShowReportLanguageNotification(loggers[c.InterfaceProductIndex].ProductInfo.DeviceType))
                                         {
                                             if (!PreserveDescriptionCheck.Checked)
                                             {
-                                                if (!DraveFenIOService.HaveCustomDescriptionOrSubject(loggers[c.LoggerIndex].ProductInfo, loggers[c.LoggerIndex].WifiConfiguredBefore))
+                                                if (!DraveFenIOService.HaveCustomDescriptionOrSubject(loggers[c.InterfaceProductIndex].ProductInfo, loggers[c.InterfaceProductIndex].WifiConfiguredBefore))
                                                 {
                                                     c.ReasonForFailure = InternalConstants.ResM.GetString("19972");
-                                                    c.WarningComplete();
-                                                    c.CannotRestore = string.Concat(c.CannotRestore, "17924", InternalConstants.ResM.GetString("20035"));
-                                                    c.DefaultSubject();
+                                                    c.FinishedImage();
+                                                    c.ReasonForFailure = string.Concat(c.ReasonForFailure, "17924", InternalConstants.ResM.GetString("20035"));
+                                                    c.ClearProgressBar();
                                                     PDFLangfound = true;
                                                 }
                                             }
@@ -433,9 +433,9 @@ namespace DraveFen.DorveLia
                                         if (!PDFLangfound)
                                         {
                                             c.ReasonForFailure = InternalConstants.ResM.GetString("19972");
-                                            c.SuccessComplete();
-                                            c.CannotRestore = string.Format(InternalConstants.ResM.GetString("20088"), "14765", InternalConstants.ProductName);
-                                            c.DefaultSubject();
+                                            c.FinishedImage();
+                                            c.ReasonForFailure = string.Format(InternalConstants.ResM.GetString("20088"), "14765", InternalConstants.ProductName);
+                                            c.ClearProgressBar();
                                         }
 
                                         // When online settings are enabled, one background worker
@@ -448,27 +448,27 @@ namespace DraveFen.DorveLia
                                             LTOconfigurebackgroundworker.RunWorkerAsync(i_num);
                                         }
                                     }
-                                    else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
+                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
-                                        c.ReadyForInstructions();
-                                        c.CannotRestore = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20121"));
-                                        c.DefaultSubject();
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ActiveImage();
+                                        c.ReasonForFailure = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20121"));
+                                        c.ClearProgressBar();
 
                                     }
-                                    else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
+                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
-                                        c.ReadyForInstructions();
-                                        c.CannotRestore = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("139133"));
-                                        c.DefaultSubject();
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ActiveImage();
+                                        c.ReasonForFailure = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("139133"));
+                                        c.ClearProgressBar();
 
 
                                     }
-                                    else if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_SELF_TEST_ERROR)
+                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_SELF_TEST_ERROR)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
-                                        c.CannotRestore = Utility.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ReasonForFailure = Utility.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
                                     }
                                     else
                                     {
@@ -476,13 +476,13 @@ namespace DraveFen.DorveLia
                                         // A wireless logger that failed to communicate with no BLE
                                         // mode set gets its own message and reason. Every other
                                         // status falls back to the generic error descriptor.
-                                        if (loggers[c.LoggerIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMMUNICATIONS_ERROR)
+                                        if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMMUNICATIONS_ERROR)
                                         {
-                                            if (loggers[c.LoggerIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
+                                            if (loggers[c.InterfaceProductIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
                                             {
-                                                if (loggers[c.LoggerIndex].ProductInfo.WirelessMode == DraveFenIO.BLE_MODES.NONE)
+                                                if (loggers[c.InterfaceProductIndex].ProductInfo.WirelessMode == DraveFenIO.BLE_MODES.NONE)
                                                 {
-                                                    c.CannotRestore = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20160"));
+                                                    c.ReasonForFailure = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20160"));
                                                     c.ReasonForFailure = InternalConstants.ResM.GetString("20189");
                                                     wirelessModeMissing = true;
                                                 }
@@ -490,10 +490,10 @@ namespace DraveFen.DorveLia
                                         }
                                         if (!wirelessModeMissing)
                                         {
-                                            c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.LoggerIndex].DetectionStatus);
+                                            c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
                                         }
-                                        c.ReadyForInstructions();
-                                        c.DefaultSubject();
+                                        c.ActiveImage();
+                                        c.ClearProgressBar();
                                     }
 
                                     // Each handled panel is counted once per pass. The stage

@@ -82,28 +82,28 @@ namespace DraveFen.DorveLia
             // The profile panel and the interface list are matched by index, so this only proceeds
             // when slot i in both refers to the same serial number; a mismatch skips the device
             // entirely.
-            if (globalconfig.Interfaces[i].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i]).SerialNumber)
+            if (globalconfig.Interfaces[i].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i]).InterfaceSN)
             {
                 LoggerConfiguration = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
                 // No break: if several entries in loggers share the serial number, the last match
                 // wins as OriginalLoggerID.
                 for (int j = 0; (j < loggers.Count); j++)
                 {
-                    if (loggers[j].SerialNumber == LoggerConfiguration.SerialNumber)
+                    if (loggers[j].SerialNumber == LoggerConfiguration.InterfaceSN)
                     {
-                        LoggerConfiguration.OriginalLoggerID = j;
+                        LoggerConfiguration.InterfaceProductIndex = j;
                     }
                 }
                 // Clears only the POST_LAUNCHED bit and keeps every other flag, so the reset below
                 // sees the device as not yet launched.
-                loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo.Flags = loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo.Flags & ~DraveFen.SDK.DraveFenIO.DEVICE_FLAGS.POST_LAUNCHED;
+                loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags = loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags & ~DraveFen.SDK.DraveFenIO.DEVICE_FLAGS.POST_LAUNCHED;
                 // The interface list can shrink while this worker runs, so the bound on i is
                 // checked again after each device call before indexing Interfaces.
                 if ((globalconfig.Interfaces.Count - 1) < i)
                 {
                     return;
                 }
-                ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
+                ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
                 // loggers may have been cleared during the reset, which would make the stored
                 // OriginalLoggerID index invalid.
                 if ((loggers == null) || (loggers.Count == 0))
@@ -118,13 +118,13 @@ namespace DraveFen.DorveLia
                 // is no longer there to answer.
                 if ((ec != 0) && (ec != DraveFen.SDK.DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND))
                 {
-                    ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo);
+                    ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
                 }
                 if ((loggers == null) || (loggers.Count == 0))
                 {
                     return;
                 }
-                loggers[LoggerConfiguration.OriginalLoggerID].ErrorCode = ec;
+                loggers[LoggerConfiguration.InterfaceProductIndex].ErrorCode = ec;
                 LoggerConfiguration.Refresh();
                 if ((globalconfig.Interfaces.Count - 1) < i)
                 {
@@ -136,7 +136,7 @@ namespace DraveFen.DorveLia
                 {
                     DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_INVERTED);
                     ec = DraveFenIOService.FT_ReEnumerate(globalconfig.Interfaces[i].Handle);
-                    DraveFenIOService.FT232h_LED(loggers[LoggerConfiguration.OriginalLoggerID].ProductInfo, false, "");
+                    DraveFenIOService.FT232h_LED(loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo, false, "");
                 }
                 else
                 {
@@ -225,9 +225,9 @@ namespace DraveFen.DorveLia
                     {
                         for (j = 0; j < loggers.Count; j++)
                         {
-                            if (loggers[j].SerialNumber == LoggerConfiguration.SerialNumber)
+                            if (loggers[j].SerialNumber == LoggerConfiguration.InterfaceSN)
                             {
-                                LoggerConfiguration.OriginalLoggerID = j;
+                                LoggerConfiguration.InterfaceProductIndex = j;
                             }
                         }
                     }

@@ -128,7 +128,7 @@ namespace DraveFen.DorveLia
         }
         private void StopProgressBar(int ControlPosition)
         {
-            ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ControlPosition]).StopProgressBar();
+            ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ControlPosition]).Stop();
         }
     }
 }

@@ -102,17 +102,17 @@ namespace DraveFen.DorveLia
                                 if (!controldevice.IsNullDevice())
                                 {
                                     /* Check whether the control item in the list is associated with this logger */
-                                    if (ValueEquals(iclient.ProductID, controldevice.LoggerID))
+                                    if (ValueEquals(iclient.ProductID, controldevice.InterfaceSN))
                                     {
                                         // Only entries that are still configuring are updated.
                                         // Each match counts once towards processed, and that count
                                         // is compared with operations below.
                                         if (controldevice.Configuring == true)
                                         {
-                                            controldevice.Complete = true;
+                                            controldevice.ProgressComplete = true;
                                             processed++;
                                             /* Now update the tool tip to show registered details */
-                                            controldevice.SetToolTip();
+                                            controldevice.Refresh();
 
                                             // A partial read is treated like success here, so
                                             // whatever product details were read are still applied
@@ -129,13 +129,13 @@ namespace DraveFen.DorveLia
                                                     }
                                                 }
 
-                                                controldevice.TitleText = iclient.ProductInfo.SerialNumber + constants.ResM(19842) + iclient.ProductInfo.UserID.ToString();
+                                                controldevice.LoggerText = iclient.ProductInfo.SerialNumber + constants.ResM(19842) + iclient.ProductInfo.UserID.ToString();
                                                 controldevice.ProductID = iclient.ProductInfo.ProductID;
 
                                                 // The ProductID from the product info is replaced by
                                                 // the intermediate product ID for USB entries, or
                                                 // when the intermediate type is undefined.
-                                                if ((controldevice.DeviceInterface == DraveFenIO.DEVICE_TYPE.USB) || (iclient.ProductInfo.IntermediateProductID == DraveFenIO.ANALYSIS_PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE))
+                                                if ((controldevice.DeviceModel == DraveFenIO.DEVICE_TYPE.USB) || (iclient.ProductInfo.IntermediateProductID == DraveFenIO.ANALYSIS_PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE))
                                                 {
                                                     controldevice.ProductID = iclient.ProductInfo.IntermediateProductID;
                                                 }
@@ -149,10 +149,10 @@ namespace DraveFen.DorveLia
                                                 {
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.HasHumidity))
                                                     {
-                                                        controldevice.DisplayTitleWarning();
-                                                        controldevice.LastMessage = constants.ResM(14984);
+                                                        controldevice.NotAppliedImage();
+                                                        controldevice.ReasonForFailure = constants.ResM(14984);
                                                         controldevice.HasWarning = true;
-                                                        controldevice.Complete = true;
+                                                        controldevice.ProgressComplete = true;
                                                     }
                                                 }
 
@@ -162,20 +162,20 @@ namespace DraveFen.DorveLia
                                                 // complete and shown in warning colours.
                                                 if (iclient.ProductInfo.FirmwareVersion < DraveFenIO.FIRMWARE_VERSION.EXTERNAL_PROBE_SUPPORT)
                                                 {
-                                                    controldevice.NewEventMode();
+                                                    controldevice.DateTimeImage();
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.HasExternalProbe))
                                                     {
-                                                        controldevice.LastMessage = string.Format(constants.ResM(17385), constants.ResM(17410), InternalConstants.ProductName);
+                                                        controldevice.ReasonForFailure = string.Format(constants.ResM(17385), constants.ResM(17410), InternalConstants.ProductName);
                                                     }
                                                     else
                                                     {
-                                                        controldevice.LastMessage = string.Format(constants.ResM(17415), constants.ResM(14765), InternalConstants.ProductName);
+                                                        controldevice.ReasonForFailure = string.Format(constants.ResM(17415), constants.ResM(14765), InternalConstants.ProductName);
                                                     }
 
                                                     controldevice.ExternalChanged = true;
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.HasExternalProbe))
                                                     {
-                                                        controldevice.Complete = true;
+                                                        controldevice.ProgressComplete = true;
                                                         controldevice.ExternalEnabled = true;
                                                         controldevice.BackColor = InternalConstants.ColourWarningBackGround;
                                                     }
@@ -192,10 +192,10 @@ namespace DraveFen.DorveLia
                                                     }
                                                     else
                                                     {
-                                                        controldevice.DisplayStartWarning();
-                                                        controldevice.LastMessage = constants.ResM(151814);
+                                                        controldevice.NotAppliedImage();
+                                                        controldevice.ReasonForFailure = constants.ResM(151814);
                                                         controldevice.StartMethodWarning = true;
-                                                        controldevice.Complete = true;
+                                                        controldevice.ProgressComplete = true;
                                                     }
                                                 }
 
@@ -213,16 +213,16 @@ namespace DraveFen.DorveLia
                                             else
                                             {
                                                 /* Show the error reported for this logger */
-                                                controldevice.DisplayTitleError();
+                                                controldevice.FailedImage();
                                                 controldevice.BackColor = InternalConstants.ColourWarningBackGround;
-                                                controldevice.TitleText = ErrorMessage(iclient.ErrorCode) + constants.ResM(17924) + iclient.PortName;
-                                                controldevice.Complete = true;
+                                                controldevice.LoggerText = ErrorMessage(iclient.ErrorCode) + constants.ResM(17924) + iclient.PortName;
+                                                controldevice.ProgressComplete = true;
                                                 // Advice text is given only for the not-found and
                                                 // comms-failed errors. Other errors show only the
                                                 // title.
                                                 if ((iclient.ErrorCode == DraveFenIO.ERROR_CODES.LOGGER_NOT_FOUND) || (iclient.ErrorCode == DraveFenIO.ERROR_CODES.COMMS_FAILED))
                                                 {
-                                                    controldevice.LastMessage = ErrorAdvice(iclient.ErrorCode);
+                                                    controldevice.ReasonForFailure = ErrorAdvice(iclient.ErrorCode);
                                                 }
                                             }
                                         }
@@ -256,11 +256,11 @@ namespace DraveFen.DorveLia
                             /* Skip any unconnected control(s) from the mix, if we provide them in the list */
                             if (!controldevice.IsNullDevice())
                             {
-                                if (controldevice.Pending == true)
+                                if (controldevice.WifiPending == true)
                                 {
                                     /* Replace the back colour of these controls with the warning colours */
                                     controldevice.BackColor = InternalConstants.ColourWarningBackGround;
-                                    controldevice.DisplayTitleWarning();
+                                    controldevice.NotAppliedImage();
                                 }
                                 else if ((controldevice.HasWifi == false) && (controldevice.CloudProductLogger == false))
                                 {
@@ -271,13 +271,13 @@ namespace DraveFen.DorveLia
 
                                 // The entry's InterfaceDevice is used as an index into loggers, so
                                 // it must be a valid position in that list.
-                                if (IsWifiProduct(loggers[controldevice.InterfaceDevice].ProductInfo.IntermediateProductID))
+                                if (IsWifiProduct(loggers[controldevice.InterfaceProductIndex].ProductInfo.IntermediateProductID))
                                 {
-                                    if (loggers[controldevice.InterfaceDevice].WifiStatus != DraveFenIO.WIFI_STATUS.READ)
+                                    if (loggers[controldevice.InterfaceProductIndex].WifiStatus != DraveFenIO.WIFI_STATUS.READ)
                                     {
                                         // Wifi settings are read only for wifi products whose wifi
                                         // status is not yet marked as read.
-                                        ReadWifiSettings(loggers[controldevice.InterfaceDevice].ProductInfo);
+                                        ReadWifiSettings(loggers[controldevice.InterfaceProductIndex].ProductInfo);
                                     }
                                 }
                             }
@@ -288,15 +288,15 @@ namespace DraveFen.DorveLia
                             /* Skip any unconnected control(s) from the mix, if we provide them in the list */
                             if (!controldevice.IsNullDevice())
                             {
-                                if (controldevice.DeviceInterface != DraveFenIO.DEVICE_TYPE.None)
+                                if (controldevice.DeviceModel != DraveFenIO.DEVICE_TYPE.None)
                                 {
                                     // Connected entries still waiting on wifi setup stay unlocked
                                     // and incomplete so they can be set up. Every other entry is
                                     // locked.
-                                    if ((controldevice.Pending == false) && (controldevice.HasWifi == true) && (controldevice.WifiConfigured == false))
+                                    if ((controldevice.WifiPending == false) && (controldevice.HasWifi == true) && (controldevice.WifiConfigured == false))
                                     {
                                         nodisplay = false;
-                                        controldevice.Complete = false;
+                                        controldevice.ProgressComplete = false;
                                         continue;
                                     }
                                     controldevice.Locked = true;
@@ -387,7 +387,7 @@ namespace DraveFen.DorveLia
                                 /* Skip any unconnected control(s) from the mix, if we provide them in the list */
                                 if (!controldevice.IsNullDevice())
                                 {
-                                    InterfaceProduct iclient = loggers[controldevice.InterfaceDevice];
+                                    InterfaceProduct iclient = loggers[controldevice.InterfaceProductIndex];
 
                                     if (iclient.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS)
                                     {
@@ -396,24 +396,24 @@ namespace DraveFen.DorveLia
                                         // summary.
                                         if (IsCloudProduct(iclient.ProductInfo.IntermediateProductID) && !WifiSettingsMatch(iclient.ProductInfo, iclient.WifiConfiguredBefore))
                                         {
-                                            controldevice.StatusText = constants.ResM(19972);
-                                            controldevice.DisplayWifiWarning();
-                                            controldevice.LastMessage = constants.ResM(20035);
-                                            controldevice.SummaryOverview();
+                                            controldevice.LoggerToolTipText = constants.ResM(19972);
+                                            controldevice.NotAppliedImage();
+                                            controldevice.ReasonForFailure = constants.ResM(20035);
+                                            controldevice.Refresh();
                                         }
                                         else
                                         {
-                                            controldevice.StatusText = constants.ResM(19972);
-                                            controldevice.DisplayTitleNormal();
-                                            controldevice.LastMessage = string.Format(constants.ResM(20088), constants.ResM(14765), InternalConstants.ProductName);
-                                            controldevice.SummaryOverview();
+                                            controldevice.LoggerToolTipText = constants.ResM(19972);
+                                            controldevice.ClearProgressBar();
+                                            controldevice.ReasonForFailure = string.Format(constants.ResM(20088), constants.ResM(14765), InternalConstants.ProductName);
+                                            controldevice.Refresh();
                                         }
                                     }
                                     else
                                     {
-                                        controldevice.StatusText = ErrorMessage(iclient.ErrorCode);
-                                        controldevice.DisplayTitleError();
-                                        controldevice.SummaryOverview();
+                                        controldevice.LoggerToolTipText = ErrorMessage(iclient.ErrorCode);
+                                        controldevice.FailedImage();
+                                        controldevice.Refresh();
                                     }
 
                                     /* Register the logger with DraveFen Online by making single call to our web service to register the device */
@@ -428,7 +428,7 @@ namespace DraveFen.DorveLia
                                     }
 
                                     /* Now set the control flags so it doesn't get processed again */
-                                    controldevice.Complete = true;
+                                    controldevice.ProgressComplete = true;
                                     processed++;
                                 }
                             }

@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             DraveFenIO.ERROR_CODES error = DraveFenIO.ERROR_CODES.LT_OK;
             // Proceeds only while the panel control at this index still belongs to the same cradle
             // as the settings entry at that index.
-            if (DraveFenIOService.GetSettings().Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSerial)
+            if (DraveFenIOService.GetSettings().Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSN)
             {
                 ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter];
 
@@ -65,12 +65,12 @@ namespace DraveFen.DorveLia
                 {
                     // If several loggers match, the last one wins. If none matches, c.DraveFen keeps
                     // its earlier value.
-                    if (BaseForm.loggers[i].InterfaceSerial == c.InterfaceSerial)
+                    if (BaseForm.loggers[i].InterfaceSerial == c.InterfaceSN)
                     {
-                        c.DraveFen = i;
+                        c.InterfaceProductIndex = i;
                     }
                 }
-                DeviceController.SetDeviceType(BaseForm.loggers[c.DraveFen].ProductInfo, DeviceController.GetDeviceFlags(BaseForm.loggers[c.DraveFen].ProductInfo) & DraveFenIO.DEVICE_FLAGS.LT_TYPE_MASK);
+                DeviceController.SetDeviceType(BaseForm.loggers[c.InterfaceProductIndex].ProductInfo, DeviceController.GetDeviceFlags(BaseForm.loggers[c.InterfaceProductIndex].ProductInfo) & DraveFenIO.DEVICE_FLAGS.LT_TYPE_MASK);
 
                 // Cradles can be removed while this background work runs, so the interface count
                 // is checked again before each handle use.
@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
                 {
                     return;
                 }
-                error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.DraveFen].ProductInfo);
+                error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                 if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
                 {
 
@@ -91,13 +91,13 @@ namespace DraveFen.DorveLia
                     // more open attempt.
                     if ((int)error != (int)(DraveFenIO.ERROR_CODES.LT_OK) && (int)error != (int)(DraveFenIO.ERROR_CODES.LT_INTERFACE_IN_USE))
                     {
-                        error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.DraveFen].ProductInfo);
+                        error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                     }
                     if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
                     {
                         // The open result is stored before configureControls so the control can
                         // show it.
-                        BaseForm.loggers[c.DraveFen].Result = error;
+                        BaseForm.loggers[c.InterfaceProductIndex].Result = error;
                         BaseForm.configureControls(c);
                         if (DraveFenIOService.GetSettings().Interfaces.Count - 1 < inter)
                         {
@@ -110,7 +110,7 @@ namespace DraveFen.DorveLia
                         {
                             DraveFenIO30.draveFen_set_led_mode(DraveFenIOService.GetSettings().Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_ENABLE);
                             error = DraveFenIO30.draveFen_get_led_mode(DraveFenIOService.GetSettings().Interfaces[inter].Handle);
-                            DraveFenIO30.draveFen_set_mode(BaseForm.loggers[c.DraveFen].ProductInfo, true, "");
+                            DraveFenIO30.draveFen_set_mode(BaseForm.loggers[c.InterfaceProductIndex].ProductInfo, true, "");
                         }
                         else
                         {

@@ -34,29 +34,29 @@ namespace DraveFen.DorveLia
 						{
 							if (ReferenceEquals(loggers[j].Logger, t.Logger))
 							{
-								t.loggerVersion = j;
+								t.InterfaceProductIndex = j;
 							}
 
 							j += 1;
 						}
 
-						if (loggers[t.loggerVersion].ProductInfo.ProductCode < 2048)
+						if (loggers[t.InterfaceProductIndex].ProductInfo.ProductCode < 2048)
 						{
-							t.DraveFen_Initialised();
-							if (Utility.IsTrix(loggers[t.loggerVersion].ProductInfo))
+							t.ActiveImage();
+							if (Utility.IsTrix(loggers[t.InterfaceProductIndex].ProductInfo))
 							{
-								t.ShowMessage(InternalConstants.ResM.GetString(StringTable.GetString(17385))
+								t.DisplayErrorMessage(InternalConstants.ResM.GetString(StringTable.GetString(17385))
 									.Replace(StringTable.GetString(17410), InternalConstants.ProductName));
 							}
 							else
 							{
-								t.ShowMessage(InternalConstants.ResM.GetString(StringTable.GetString(17415))
+								t.DisplayErrorMessage(InternalConstants.ResM.GetString(StringTable.GetString(17415))
 									.Replace(StringTable.GetString(14765), InternalConstants.ProductName));
 							}
 
 							// Trix loggers are closed out here: disabled, timestamped and marked
 							// correct.
-							if (Utility.IsTrix(loggers[t.loggerVersion].ProductInfo))
+							if (Utility.IsTrix(loggers[t.InterfaceProductIndex].ProductInfo))
 							{
 								t.Enabled = false;
 								t.ConfigurationTime = DateTime.Now;
@@ -64,30 +64,30 @@ namespace DraveFen.DorveLia
 								t.ResetInterfaceForNextLogger(true);
 							}
 						}
-						else if (loggers[t.loggerVersion].ProductInfo.Limit != 0)
+						else if (loggers[t.InterfaceProductIndex].ProductInfo.Limit != 0)
 						{
 							// Readings / 60 is taken before multiplying by Interval, and the
 							// product is read as minutes. For example, 120 readings at interval 5
 							// give 10 minutes, or 600 seconds.
-							TimeSpan span = TimeSpan.FromMinutes((int)(loggers[t.loggerVersion].ProductInfo.Readings / (uint)60 *
-								loggers[t.loggerVersion].ProductInfo.Interval));
+							TimeSpan span = TimeSpan.FromMinutes((int)(loggers[t.InterfaceProductIndex].ProductInfo.Readings / (uint)60 *
+								loggers[t.InterfaceProductIndex].ProductInfo.Interval));
 							int seconds = (int)span.TotalSeconds;
 
 							// Only a duration above Limit warns and disables the panel. An equal
 							// duration passes, and a Limit of 0 skips the check.
-							if (seconds > loggers[t.loggerVersion].ProductInfo.Limit)
+							if (seconds > loggers[t.InterfaceProductIndex].ProductInfo.Limit)
 							{
 								string secs = seconds.ToString();
-								int limit = loggers[t.loggerVersion].ProductInfo.Limit;
+								int limit = loggers[t.InterfaceProductIndex].ProductInfo.Limit;
 								string limitText = limit.ToString();
 								t.ResetInterfaceForNextLogger(true);
-								t.DraveFen_Initialised();
-								t.ShowMessage(InternalConstants.ResM.GetString(StringTable.GetString(17440))
+								t.ActiveImage();
+								t.DisplayErrorMessage(InternalConstants.ResM.GetString(StringTable.GetString(17440))
 									.Replace(StringTable.GetString(14765), InternalConstants.ProductName)
 									.Replace(StringTable.GetString(17477), secs)
 									.Replace(StringTable.GetString(17482), limitText));
-								t.SetMessageTitle(InternalConstants.ResM.GetString(StringTable.GetString(17487)));
-								t.doLaunch();
+								t.DisplayErrorMessage(InternalConstants.ResM.GetString(StringTable.GetString(17487)));
+								t.Start();
 								t.Enabled = false;
 							}
 						}

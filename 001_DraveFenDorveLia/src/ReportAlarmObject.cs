@@ -8,13 +8,13 @@ namespace DraveFen.DorveLia {
         /// </summary>
         public ReportAlarmObject() {
             AlarmName = "";
-            AlarmState = Resources.alarm_unknown;
+            AlarmState = Properties.Resources.alarm_unknown;
             AlarmResult = "";
         }
 
         public ReportAlarmObject(string Name) {
             AlarmName = Name;
-            AlarmState = Resources.alarm_unknown;
+            AlarmState = Properties.Resources.alarm_unknown;
             AlarmResult = "";
         }
 

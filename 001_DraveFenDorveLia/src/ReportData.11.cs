@@ -85,18 +85,18 @@ namespace DraveFen.DorveLia
             // reads "1" only when a "2" block follows, so both checks must stay in step.
             if ((firmware > DraveFen105.LT105OLDFIRMWARE) && (firmware < DraveFen105.LT105NEWFIRMWARE))
             {
-                heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_1_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
+                heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_1_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
             }
             else
             {
-                heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
+                heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
             }
 
             // DateTime.MinValue marks an alarm that never triggered. Any other value is converted
             // to the report time zone.
             if (stats[0].HighAlarmTriggered == DateTime.MinValue)
             {
-                heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
             }
             else
             {
@@ -106,23 +106,23 @@ namespace DraveFen.DorveLia
                     // Otherwise it reports one less than the days recorded, so 5 days shows 4.
                     if (Days.NumberDayStats == 0 || Days.NumberDayStats == 1)
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                     }
                     else
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_CO2_INIT_DURATION), (Days.NumberDayStats - 1).ToString()));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_CO2_INIT_DURATION), (Days.NumberDayStats - 1).ToString()));
                     }
                 }
                 else
                 {
-                    heading.Title = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[0].HighAlarmTriggered))));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[0].HighAlarmTriggered))));
                 }
             }
 
             data.Add(heading);
 
             heading = new ReportAlarmStatsObject();
-            heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_DESCRIPTION));
+            heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_DESCRIPTION));
 
             // Air-quality loggers take the time above alert from the per-day ISO stats instead of
             // stats[0]. They also get no event-count or degree-minute rows.
@@ -130,21 +130,21 @@ namespace DraveFen.DorveLia
             {
                 long total = 0;
 
-                for (int i = 0; i < IsoDays.DayStats.Length; i++)
+                for (int i = 0; i < Days.DayStats.Count; i++)
                 {
-                    total += DraveFenUtility.ConvertLtTimeSpanToMins(IsoDays.DayStats[i].AlarmStats[(int)STD_INTERVALS.STD_INTERVALS_HA1_AIRQ].AboveAlert);
+                    total += DraveFenUtility.ConvertLtTimeSpanToMins(Days.DayStats[i].AlarmStats[(int)STD_INTERVALS.STD_INTERVALS_HA1_AIRQ].AboveAlert);
                 }
 
                 if (total == 0)
                 {
-                    heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                 }
                 else
                 {
                     // The multiply comes before the divide so that integer truncation happens only
                     // once. For example, total 30 and UnitInterval 120000 give 30 * 120000 / 60000
                     // = 60.
-                    heading.Title = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString((total * (long)IsoDays.UnitInterval) / 60000));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString((total * (long)Days.UnitInterval) / 60000));
                 }
 
                 data.Add(heading);
@@ -155,59 +155,59 @@ namespace DraveFen.DorveLia
                 // duration.
                 if (stats[0].AboveAlert == 0)
                 {
-                    heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                 }
                 else
                 {
-                    heading.Title = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString(DraveFenUtility.ConvertLtTimeSpanToMins(stats[0].AboveAlert)));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString(DraveFenUtility.ConvertLtTimeSpanToMins(stats[0].AboveAlert)));
                 }
 
                 data.Add(heading);
 
                 basic = new ReportAlarmStatsObject();
-                basic.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_NUMBER_OF_EVENTS));
-				basic.Title = ChartManager.CleanCaption(tab + stats[0].HighAlarmEventsCount.ToString(""));
+                basic.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_NUMBER_OF_EVENTS));
+				basic.AlarmInfoData = ChartManager.CleanCaption(tab + stats[0].HighAlarmEventsCount.ToString(""));
                 data.Add(basic);
 
                 heading = new ReportAlarmStatsObject();
                 // The unit symbol is placed into the caption so the degree-minutes heading matches
                 // the chart scale.
-                heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_TOTAL_DEGREE_MINUTES) + Degree + ":");
-                heading.Title = ChartManager.CleanCaption(tab + stats[0].DegreeMinutesAbove.ToString(Session.GetLanguageString(LanguageID.IDS_2DP_FORMAT)));
+                heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_TOTAL_DEGREE_MINUTES) + Degree + ":");
+                heading.AlarmInfoData = ChartManager.CleanCaption(tab + stats[0].DegreeMinutesAbove.ToString(Session.GetLanguageString(LanguageID.IDS_2DP_FORMAT)));
                 data.Add(heading);
 
 
                 if ((firmware > DraveFen105.LT105OLDFIRMWARE) && (firmware < DraveFen105.LT105NEWFIRMWARE))
                 {
                     heading = new ReportAlarmStatsObject();
-                    heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_2_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
+                    heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_2_STATISTICS) + Degree + Session.GetLanguageString(LanguageID.IDS_HIGH_ALARM_CAPTION));
 
                     if (stats[1].HighAlarmTriggered == DateTime.MinValue)
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                     }
                     else
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[1].HighAlarmTriggered))));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[1].HighAlarmTriggered))));
                     }
                     data.Add(heading);
 
                     heading = new ReportAlarmStatsObject();
-                    heading.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_DESCRIPTION));
+                    heading.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_DESCRIPTION));
 
                     if (stats[1].AboveAlert == 0)
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + Session.GetLanguageString(LanguageID.IDS_THRESHOLD_NEVER_EXCEEDED));
                     }
                     else
                     {
-                        heading.Title = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString(DraveFenUtility.ConvertLtTimeSpanToMins(stats[1].AboveAlert)));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + DraveFenUtility.ConvertMinsToString(DraveFenUtility.ConvertLtTimeSpanToMins(stats[1].AboveAlert)));
                     }
                     data.Add(heading);
 
                     basic = new ReportAlarmStatsObject();
-                    basic.Heading = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_NUMBER_OF_EVENTS));
-                    basic.Title = ChartManager.CleanCaption(tab + stats[1].HighAlarmEventsCount.ToString(""));
+                    basic.AlarmInfoLabel = ChartManager.CleanCaption(Session.GetLanguageString(LanguageID.IDS_NUMBER_OF_EVENTS));
+                    basic.AlarmInfoData = ChartManager.CleanCaption(tab + stats[1].HighAlarmEventsCount.ToString(""));
                     data.Add(basic);
                 }
 

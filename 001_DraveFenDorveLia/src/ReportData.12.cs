@@ -64,18 +64,18 @@ namespace DraveFen.DorveLia
             // Firmware 125 to 32767 gets the combined label here and the extra rows further down.
             if (firmware > 124 && firmware < 32768)
             {
-                temprpt.name = InternalConstants.ResM.GetString("TDSnsrLowAlarmTriggeredFormatVRT") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
+                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDSnsrLowAlarmTriggeredFormatVRT") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
             }
             else
             {
-                temprpt.name = InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":" + tab;
+                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":" + tab;
             }
 
             // DateTime.MinValue means the low alarm never triggered. ISO_RH devices skip this
             // check and use IsoDays instead.
             if (stats[0].LowAlarmTriggered == DateTime.MinValue && DraveFenInfo.usbType != USB_TYPE.ISO_RH)
             {
-                temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
             }
             else if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
             {
@@ -83,22 +83,22 @@ namespace DraveFen.DorveLia
                 // gives 1:30:00.
                 if (IsoDays.AlarmStats == 0x00 || IsoDays.AlarmStats == 0x80)
                 {
-                    temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                    temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                 }
                 else
                 {
-                    temprpt.detail = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(IsoDays.AlarmStats), true);
+                    temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(IsoDays.AlarmStats), true);
                 }
 
             }
             else
             {
-                temprpt.detail = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                temprpt.AlarmInfoData = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
             }
             collection.Add(temprpt);
 
             ReportAlarmStatsObject tempts = new ReportAlarmStatsObject();
-            tempts.name = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
+            tempts.AlarmInfoLabel = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
 
             if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
             {
@@ -111,11 +111,11 @@ namespace DraveFen.DorveLia
                 }
                 if (count == 0)
                 {
-                    tempts.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                    tempts.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                 }
                 else
                 {
-                    tempts.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.sampleInterval / 60))), true);
+                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.sampleInterval / 60))), true);
                 }
 
                 collection.Add(tempts);
@@ -127,58 +127,58 @@ namespace DraveFen.DorveLia
                 // ticks.
                 if (stats[0].BelowAlert == 0)
                 {
-                    tempts.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                    tempts.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                 }
                 else
                 {
-                    tempts.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
                 }
 
                 collection.Add(tempts);
 
                 temprpt = new ReportAlarmStatsObject();
-                temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmNum");
-                temprpt.detail = tab + stats[0].LowAlarmEventsCount.ToString();
+                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmNum");
+                temprpt.AlarmInfoData = tab + stats[0].LowAlarmEventsCount.ToString();
                 collection.Add(temprpt);
 
                 temprpt = new ReportAlarmStatsObject();
                 // A literal replace of "{0}" leaves any other braces in the resource text
                 // untouched, so it cannot throw a format error.
-                temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmInDegreeMin").Replace("{0}", GetUnitSymbol(GetSensorUnit()));
+                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmInDegreeMin").Replace("{0}", GetUnitSymbol(GetSensorUnit()));
                 // One decimal place, so 12.345 shows as "12.3".
-                temprpt.detail = tab + stats[0].DegreeMinutesBelow.ToString("0.0");
+                temprpt.AlarmInfoData = tab + stats[0].DegreeMinutesBelow.ToString("0.0");
                 collection.Add(temprpt);
 
                 // This firmware range appends these rows on the non-ISO_RH path only.
                 if (firmware > 124 && firmware < 32768)
                 {
                     temprpt = new ReportAlarmStatsObject();
-                    temprpt.name = InternalConstants.ResM.GetString("TDTotalAlarmEventsCount") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
+                    temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDTotalAlarmEventsCount") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
                     if (stats[0].LowAlarmTriggered == DateTime.MinValue)
                     {
-                        temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                        temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                     }
                     else
                     {
-                        temprpt.detail = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                        temprpt.AlarmInfoData = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
                     }
                     collection.Add(temprpt);
 
                     temprpt = new ReportAlarmStatsObject();
-                    temprpt.name = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
+                    temprpt.AlarmInfoLabel = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
                     if (stats[0].BelowAlert == 0)
                     {
-                        temprpt.detail = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
+                        temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                     }
                     else
                     {
-                        temprpt.detail = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                        temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
                     }
                     collection.Add(temprpt);
 
                     temprpt = new ReportAlarmStatsObject();
-                    temprpt.name = InternalConstants.ResM.GetString("TDLowAlarmNum");
-                    temprpt.detail = tab + stats[0].LowAlarmEventsCount.ToString();
+                    temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmNum");
+                    temprpt.AlarmInfoData = tab + stats[0].LowAlarmEventsCount.ToString();
                     collection.Add(temprpt);
                 }
 

@@ -33,7 +33,15 @@ namespace DraveFen.DorveLia
             ChartImage = chart;
         }
 
+        internal void SetSensorScale(SENSOR_SCALE scale) => DocumentScale = scale;
+
         /// <summary>The text padded with spaces to the given width (longer text stays whole).</summary>
         internal static string RepeatedSpacing(ReportData data, string text, int width) => (text ?? "").PadRight(width);
+    }
+
+    internal static class ReportDataExtensions
+    {
+        /// <summary>The report data of a logger's product information.</summary>
+        internal static ReportData GetReportData(this ProductInfo info) => new ReportData(info);
     }
 }

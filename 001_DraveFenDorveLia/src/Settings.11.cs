@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Text;
 
 using Telerik.WinControls.UI;
-using LTCustomControls;
-using LTExportData;
 
 namespace DraveFen.DorveLia
 {

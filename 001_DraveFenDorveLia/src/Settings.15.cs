@@ -1,5 +1,3 @@
-using DraveFen.Element;
-using DraveFen.OEM;
 using System.Data;
 using System.IO.Ports;
 using System.Management;
@@ -10,7 +8,6 @@ using System.Web;
 using FTD2XX_NET;
 using System.Resources;
 using Telerik.WinControls.UI;
-using DraveFen.Control;
 using Singletons;
 
 namespace DraveFen.DorveLia

@@ -6,13 +6,9 @@ using System.Windows.Forms;
 using System.Data;
 
 using DraveFen.DorveLia;
-using DraveFen.Utility.Communications;
-using DraveFen.Resources;
 
 using Telerik.WinControls.UI;
 
-using DraveFenWinForms;
-using DraveFenCommon.Resources;
 #endregion
 
 namespace DraveFen.DorveLia

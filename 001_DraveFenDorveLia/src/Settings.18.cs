@@ -11,17 +11,9 @@ using System.Data.SqlTypes;
 using System.Data.SqlClient;
 
 using FTD2XX_NET;
-using DraveFenIO30;
-using DraveFenIO30.Constants;
 
-using DraveFen.Config;
-using DraveFen.UtilityFunctions;
 
 using DraveFen;
-using DraveFen.Reports;
-using DraveFen.Charts;
-using DraveFen.Base;
-using DraveFen.Enumerations;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia

@@ -1,4 +1,3 @@
-using DraveFen.DorveLia.Variables;
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;

@@ -5,8 +5,6 @@ using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using System.Windows.Forms;
-using DraveFenRecordData;
-using Buchanan.net;
 
 
 namespace DraveFen.DorveLia

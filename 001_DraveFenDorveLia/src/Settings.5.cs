@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using DraveFen;
-using DraveFen.Utility;
-using DraveFen.Data;
 using System.Net.Cache;
 using DraveFen.Email;
 using DraveFen.FTP;

@@ -6,7 +6,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 
 using DraveFen.DorveLia;
-using DraveFen.Utility;
 using System.Windows.Forms;
 using System.Net;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using DraveFen.Data;
 using System.Windows.Forms;
 using System.IO;
 using Telerik.WinControls;
@@ -9,7 +8,6 @@ using Telerik.ReportViewer.WinForms;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 using Telerik.WinControls.Themes;
-using DraveFen.Utility;
 
 namespace DraveFen.DorveLia
 {

@@ -1,4 +1,3 @@
-using DraveFen.Data;
 using DraveFen.SDK.DraveFenIO;
 using System;
 using System.Collections.Generic;

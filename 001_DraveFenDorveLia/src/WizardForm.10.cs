@@ -41,40 +41,40 @@ namespace DraveFen.DorveLia
                         for (int g = 0; g < BaseForm.loggers.Count; g++)
                         {
                             if (BaseForm.loggers[g].ModelNumber == cc.ModelNumberMetadata)
-                                cc.SelectedIndex = g;
+                                cc.InterfaceProductIndex = g;
 
                         }
 
                         // A MaxReadings of 0 skips both limit checks for this device, including
                         // the memory check below.
-                        if (BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxReadings != 0)
+                        if (BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings != 0)
                         {
                             int readingCount = ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[0]).ReadingCount;
-                            if (readingCount > BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxReadings)
+                            if (readingCount > BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings)
                             {
                                 continueAnyway = true;
 
                                 // product requirement not met
                                 msg += InternalConstants.ProductName;
-                                msg += " " + BaseForm.loggers[cc.SelectedIndex].ProductInfo.ProductName + " ";
+                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductName + " ";
                                 // Placeholder {1} takes the device limit and {0} takes the
                                 // requested count. For example, 5000 requested against a limit of
                                 // 4000 gives 4000 for {1} and 5000 for {0}.
-                                msg += InternalConstants.ResM.GetString("ConfigWarningFitrstText").Replace("{1}", BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxReadings.ToString()).Replace("{0}", readingCount.ToString());
+                                msg += InternalConstants.ResM.GetString("ConfigWarningFitrstText").Replace("{1}", BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings.ToString()).Replace("{0}", readingCount.ToString());
                                 // Each warning ends with a line break, so several devices stack
                                 // into one message.
                                 msg += "\r\n";
                             }
 
                             // A MaxMemoryReadings of 0 or less means no memory limit is checked.
-                            if (BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxMemoryReadings > 0 && readingCount > BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxMemoryReadings)
+                            if (BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings > 0 && readingCount > BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings)
                             {
                                 continueAnyway = true;
 
                                 // product requirement not met
                                 msg += InternalConstants.ProductName;
-                                msg += " " + BaseForm.loggers[cc.SelectedIndex].ProductInfo.ProductName + " ";
-                                msg += InternalConstants.ResM.GetString("ConfigInitialText").Replace("{0}", BaseForm.loggers[cc.SelectedIndex].ProductInfo.MaxMemoryReadings.ToString());
+                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductName + " ";
+                                msg += InternalConstants.ResM.GetString("ConfigInitialText").Replace("{0}", BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings.ToString());
                                 msg += "\r\n";
                             }
                         }
@@ -84,7 +84,7 @@ namespace DraveFen.DorveLia
                         continue;
                     }
                 }
-                cc.ResetProducts();
+                cc.ClearProgressBar();
             }
 
             // One failing device blocks configuration for all devices. Only the warning is shown,
@@ -190,7 +190,7 @@ namespace DraveFen.DorveLia
                         {
                             // The handler is detached before disposing, so the form holds no
                             // subscription to a disposed control.
-                            current.InterfaceClicked -= new EventHandler(Interface_Clicked);
+                            current.ClickedControl -= new EventHandler(Interface_Clicked);
                             current.Dispose();
                         }
                     }

@@ -166,10 +166,10 @@ namespace DraveFen.DorveLia
                         }
                         // Units still finishing are marked Unknown and given a cancelled stop
                         // summary.
-                        if (Cancelconfigure.FinishConfiguring)
+                        if (Cancelconfigure.ProgressComplete)
                         {
                             Cancelconfigure.SetSummaryStatus(ConfigureStatus.Unknown);
-                            Cancelconfigure.SetErrorSummary();
+                            Cancelconfigure.FailedImage();
                             Cancelconfigure.SetStopSummary(InternalConstants.ResM.GetString("PageStringInfo"), InternalConstants.ResM.GetString("PageStringCancelled"), InternalConstants.ProductName);
                         }
                     }

@@ -39,7 +39,7 @@ namespace DraveFen.DorveLia
 
                         // Only a control that is not yet selected or active-checked gets its LED
                         // lit, so clicking the same control again does not repeat this step.
-                        if (Cradle.IsSelected() == false && Cradle.ActiveChecked == false)
+                        if (Cradle.Selected == false && Cradle.Selected == false)
                         {
                             utility.LEDSet(this, Cradle);
 
@@ -52,11 +52,11 @@ namespace DraveFen.DorveLia
                         }
                         // Settings are refreshed only for a device whose ConnectionDuration is
                         // BOTH.
-                        if (Cradle.Device != null && Cradle.ConnectionDuration == DraveFenIO.DEVICE_TYPE.BOTH)
+                        if (Cradle.Device != null && Cradle.DeviceModel == DraveFenIO.DEVICE_TYPE.BOTH)
                         {
                             utility.RefreshScreen(this, Cradle.Device, InterfaceScrollPanel, isEnable == true);
                             Cradle.LoggerSettingUpdate(Cradle.Device, Cradle.CurrentSettingCheck());
-                            Cradle.SetProductInfoText(console2password.ProductInfo);
+                            Cradle.DisplayErrorMessage(console2password.ProductInfo);
                             // Realign after the settings update, because refreshed panels may
                             // change their layout.
                             controls.AlignConfigControls(this);
@@ -195,15 +195,15 @@ namespace DraveFen.DorveLia
 
                     if (PasswordVerified)
                     {
-                        Cradle.SetPasswordOff();
+                        Cradle.ActiveImage();
                         Cradle.ClearDiagCheck(false);
                     }
                     else
                     {
                         // On failure, untick the control and restore the click hint.
-                        Cradle.ActiveChecked = false;
-                        Cradle.RefreshScreen();
-                        Cradle.SetProductInfoText((string)InternalConstants.ResM.GetObject("TextHintClickDraveFen"));
+                        Cradle.Selected = false;
+                        Cradle.Refresh();
+                        Cradle.DisplayErrorMessage((string)InternalConstants.ResM.GetObject("TextHintClickDraveFen"));
                         Cradle.ClearDiagCheck(true);
                     }
                 }

@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia {
         /// again.
         /// </summary>
         private void StopProgressBar(int ControlPosition) {
-            ((ConfigureControl)InterfaceScrollPanel.Controls[ControlPosition]).StopProgressBar();
+            ((ConfigureControl)InterfaceScrollPanel.Controls[ControlPosition]).Stop();
         }
     }
 }

@@ -79,11 +79,11 @@ namespace DraveFen.DorveLia
                             // assumes the panel holds one ConfigureControl per interface, in the
                             // same order.
                             ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
-                            if (c.Checked)
+                            if (c.Selected)
                             {
-                                if (c.Connected)
+                                if (c.BoxConnected)
                                 {
-                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceType))
+                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceModel))
                                     {
                                         ConfigureWiFiLoggerStep1(this, i);
                                         // Only the first checked, connected WiFi logger is handled
@@ -105,11 +105,11 @@ namespace DraveFen.DorveLia
                                 break;
                             }
                             ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
-                            if (c.Checked)
+                            if (c.Selected)
                             {
-                                if (c.Connected)
+                                if (c.BoxConnected)
                                 {
-                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceType))
+                                    if (DraveFenIOService.IsWiFiDevice(c.DeviceModel))
                                     {
                                         // Step2 is not given an index, and the break means it is
                                         // called at most once per cycle, however many WiFi loggers
@@ -166,9 +166,9 @@ namespace DraveFen.DorveLia
                             {
                                 if (!c.Processed)
                                 {
-                                    if (string.Equals(device.SerialNumber, c.SerialNumber))
+                                    if (string.Equals(device.SerialNumber, c.InterfaceSN))
                                     {
-                                        if (c.Checked)
+                                        if (c.Selected)
                                         {
                                             c.Processed = true;
                                             processed += 1;
@@ -194,18 +194,18 @@ namespace DraveFen.DorveLia
                                                         c.VersionKnown = true;
                                                     }
                                                 }
-                                                c.Details = device.ProductInfo.FirmwareVersion + " / " + device.ProductInfo.HardwareVersion.ToString();
-                                                c.DeviceType = device.ProductInfo.ProductType;
+                                                c.ImageToolTipText = device.ProductInfo.FirmwareVersion + " / " + device.ProductInfo.HardwareVersion.ToString();
+                                                c.DeviceModel = device.ProductInfo.ProductType;
                                                 // ProductType is preferred, but DeviceType wins when
                                                 // the product type is unknown or the device reports
                                                 // Q30.
-                                                if (c.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_Q30)
+                                                if (c.DeviceModel == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_Q30)
                                                 {
-                                                    c.DeviceType = device.ProductInfo.DeviceType;
+                                                    c.DeviceModel = device.ProductInfo.DeviceType;
                                                 }
                                                 if (device.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.EXTRA_FLAGS_PASSWORD))
                                                 {
-                                                    c.PasswordProtected = true;
+                                                    c.ConfigPassword = true;
                                                 }
                                                 if (DraveFenIOService.SupportsClockSync(device.ProductInfo.DeviceType))
                                                 {
@@ -223,17 +223,17 @@ namespace DraveFen.DorveLia
                                                     || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
                                                     && device.ErrorCode != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
                                                 {
-                                                    c.SetStatusOK();
-                                                    c.StatusText = InternalConstants.ResM.GetString("LoggerReady");
-                                                    c.UpdateStatus();
+                                                    c.FinishedImage();
+                                                    c.LoggerToolTipText = InternalConstants.ResM.GetString("LoggerReady");
+                                                    c.Refresh();
                                                 }
                                                 else
                                                 {
-                                                    if (!c.StatusText.Contains(InternalConstants.ResM.GetString("LoggerNeedsAttention")))
+                                                    if (!c.LoggerToolTipText.Contains(InternalConstants.ResM.GetString("LoggerNeedsAttention")))
                                                     {
-                                                        c.StatusText = c.StatusText + InternalConstants.ResM.GetString("LoggerNeedsAttention");
+                                                        c.LoggerToolTipText = c.LoggerToolTipText + InternalConstants.ResM.GetString("LoggerNeedsAttention");
                                                     }
-                                                    c.UpdateStatus();
+                                                    c.Refresh();
                                                 }
                                                 // A battery level below 2 on a running logger blocks
                                                 // start and marks the control done.
@@ -258,7 +258,7 @@ namespace DraveFen.DorveLia
                                                             if (!device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
                                                                 || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUNPENDING) && device.ProductInfo.ReadingCount == 0)
                                                             {
-                                                                c.RequiresPassword = true;
+                                                                c.ConfigPassword = true;
                                                             }
                                                         }
                                                     }
@@ -273,70 +273,70 @@ namespace DraveFen.DorveLia
                                                 }
                                                 else if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
                                                 {
-                                                    c.Selectable = true;
-                                                    c.ClearStatus();
+                                                    c.Enabled = true;
+                                                    c.ClearProgressBar();
                                                     // A low battery marks the control done and adds the
                                                     // battery warning to the status text only once.
                                                     if (DraveFenIOService.IsBatteryLow(device.ProductInfo))
                                                     {
                                                         c.Processed = true;
                                                         c.Warning = true;
-                                                        if (!c.StatusText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
+                                                        if (!c.LoggerToolTipText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
                                                         {
-                                                            c.StatusText = c.StatusText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
+                                                            c.LoggerToolTipText = c.LoggerToolTipText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
                                                         }
-                                                        c.StatusHint = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
+                                                        c.LoggerToolTipText = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    c.Selectable = false;
+                                                    c.Enabled = false;
                                                 }
                                                 // A clock error keeps the logger usable but shows
                                                 // the error colour, message and hint.
                                                 if (device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
                                                 {
-                                                    c.StatusColour = ResizingTabs.StatusErrorColour;
-                                                    c.Details = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
+                                                    c.LoggerTextColor = ResizingTabs.StatusErrorColour;
+                                                    c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
                                                 }
                                             }
                                             else if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
                                             {
-                                                c.StatusColour = ResizingTabs.StatusErrorColour;
-                                                c.DisableConfigure();
+                                                c.LoggerTextColor = ResizingTabs.StatusErrorColour;
+                                                c.DisabeldImage();
                                                 // Here the error text comes from
                                                 // loggers[c.LoggerIndex], not from the matched
                                                 // device.
-                                                c.Details = DraveFenIOService.ErrorMessagLookup(loggers[c.LoggerIndex].ErrorCode);
-                                                c.StatusHint = DraveFenIOService.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                                c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(loggers[c.InterfaceProductIndex].ErrorCode);
+                                                c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(loggers[c.InterfaceProductIndex].ErrorCode);
                                             }
                                             else
                                             {
                                                 if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
                                                 {
-                                                    c.Selectable = true;
-                                                    c.ClearStatus();
+                                                    c.Enabled = true;
+                                                    c.ClearProgressBar();
                                                 }
                                                 else
                                                 {
-                                                    c.Selectable = false;
+                                                    c.Enabled = false;
                                                 }
                                                 // A comms failure offers reconnect; any other error
                                                 // disables the control and resets its type to
                                                 // UNKNOWN, which later excludes it from configuring.
                                                 if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                                 {
-                                                    c.ShowReconnect();
+                                                    c.InactiveImage();
                                                 }
                                                 else
                                                 {
-                                                    c.DisableConfigure();
-                                                    c.Selectable = false;
-                                                    c.StatusColour = ResizingTabs.StatusErrorColour;
-                                                    c.Details = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
-                                                    c.DeviceType = DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN;
+                                                    c.DisabeldImage();
+                                                    c.Enabled = false;
+                                                    c.LoggerTextColor = ResizingTabs.StatusErrorColour;
+                                                    c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
+                                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
+                                                    c.DeviceModel = DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN;
                                                 }
                                             }
                                         }
@@ -368,25 +368,25 @@ namespace DraveFen.DorveLia
                             {
                                 if (c.HasError)
                                 {
-                                    c.ClearStatus();
-                                    if (!c.StatusText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
+                                    c.ClearProgressBar();
+                                    if (!c.LoggerToolTipText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
                                     {
-                                        c.StatusText = c.StatusText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
+                                        c.LoggerToolTipText = c.LoggerToolTipText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
                                     }
                                 }
-                                else if (!c.Configured && !c.PasswordEntered)
+                                else if (!c.ProgressComplete && !c.PasswordEntered)
                                 {
                                     // Asks for the password here, then clears RequiresPassword
                                     // only if the entry was verified.
                                     RequestLoggerPassword(this, c);
                                     if (PasswordVerified)
                                     {
-                                        c.RequiresPassword = false;
+                                        c.ConfigPassword = false;
                                     }
                                 }
-                                else if (loggers[c.LoggerIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                else if (loggers[c.InterfaceProductIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                 {
-                                    c.StatusHint = DraveFenIOService.ErrorHintLookup(loggers[c.LoggerIndex].ErrorCode);
+                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(loggers[c.InterfaceProductIndex].ErrorCode);
                                 }
                             }
                         }
@@ -399,10 +399,10 @@ namespace DraveFen.DorveLia
                         {
                             if (!c.Processed)
                             {
-                                if (c.DeviceType != DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN && !removed)
+                                if (c.DeviceModel != DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN && !removed)
                                 {
                                     continueflag = true;
-                                    if (!c.Removed && c.Configured)
+                                    if (!c.Removed && c.ProgressComplete)
                                     {
                                         if (!c.HasError || !c.Retry)
                                         {
@@ -411,12 +411,12 @@ namespace DraveFen.DorveLia
                                             // mode it is only disabled.
                                             if (!BaseForm.download && !removed)
                                             {
-                                                ResizingTabs.RemoveInterfaceControl(this, c.DeviceType, InterfaceScrollPanel, false);
-                                                c.ConfigureEnabled = false;
+                                                ResizingTabs.RemoveInterfaceControl(this, c.DeviceModel, InterfaceScrollPanel, false);
+                                                c.Enabled = false;
                                             }
                                             else
                                             {
-                                                c.ConfigureEnabled = false;
+                                                c.Enabled = false;
                                             }
                                             removed = true;
                                             // Skips the ConfigureEnabled = true below for the
@@ -424,11 +424,11 @@ namespace DraveFen.DorveLia
                                             continue;
                                         }
                                     }
-                                    c.ConfigureEnabled = true;
+                                    c.Enabled = true;
                                 }
                                 else
                                 {
-                                    c.ConfigureEnabled = false;
+                                    c.Enabled = false;
                                 }
                             }
                         }
@@ -535,11 +535,11 @@ namespace DraveFen.DorveLia
                     int i = 0;
                     foreach (ConfigureControl c in InterfaceScrollPanel.PanelContainer.Controls)
                     {
-                        if (c.Checked && c.IsFoundLogger)
+                        if (c.Selected && c.IsFoundLogger)
                         {
                             if (!c.Processed)
                             {
-                                InterfaceProduct logger = loggers[c.LoggerIndex];
+                                InterfaceProduct logger = loggers[c.InterfaceProductIndex];
                                 if (logger.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS)
                                 {
                                     string s = "";
@@ -547,37 +547,37 @@ namespace DraveFen.DorveLia
                                     bool condition = DLAnalyzer.DoesOverrideApply(logger.ProductInfo, ref s);
                                     if (BaseForm.multialarm && !DraveFenIOService.SupportsMultipleAlarms(logger.ProductInfo.DeviceType))
                                     {
-                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
-                                        c.SetStatusError();
-                                        c.StatusHint = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("AlarmsNotSupported");
-                                        c.UpdateStatus();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.FailedImage();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("AlarmsNotSupported");
+                                        c.Refresh();
                                     }
                                     else if (logger.WarningText.Length > 0 | condition)
                                     {
-                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
-                                        c.SetStatusError();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.FailedImage();
                                         string[] localisation = {
                                             InternalConstants.ResM.GetString("ConfigurationWarning"),
                                             " ",
                                             logger.WarningText,
                                             (logger.WarningText.Length > 0 && s.Length > 0) ? ", " : "",
                                             s };
-                                        c.StatusHint = string.Concat(localisation);
-                                        c.UpdateStatus();
+                                        c.LoggerToolTipText = string.Concat(localisation);
+                                        c.Refresh();
                                     }
                                     else if (DraveFenIOService.IsWiFiDevice(logger.ProductInfo.DeviceType) && !DraveFenIOService.IsWiFiConfigured(logger.ProductInfo, logger.WifiConfiguredBefore))
                                     {
-                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
-                                        c.SetStatusError();
-                                        c.StatusHint = InternalConstants.ResM.GetString("WiFiNotConfigured");
-                                        c.UpdateStatus();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.FailedImage();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("WiFiNotConfigured");
+                                        c.Refresh();
                                     }
                                     else
                                     {
-                                        c.StatusText = InternalConstants.ResM.GetString("ConfigurationResult");
-                                        c.SetStatusOK();
-                                        c.StatusHint = string.Format(InternalConstants.ResM.GetString("ConfigurationSuccessful"), InternalConstants.ProductName);
-                                        c.UpdateStatus();
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationResult");
+                                        c.FinishedImage();
+                                        c.LoggerToolTipText = string.Format(InternalConstants.ResM.GetString("ConfigurationSuccessful"), InternalConstants.ProductName);
+                                        c.Refresh();
                                     }
 
                                     if (AppSettings.Instance.DraveFenOnlineSettings.Enabled)
@@ -598,26 +598,26 @@ namespace DraveFen.DorveLia
                                         && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
                                         && logger.ProductInfo.RecordingStatus == DraveFenIO.RECORDING_STATUS.RECORDING_STATUS_RECORDING)
                                     {
-                                        c.StatusHint = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("LoggerStillRecording");
-                                        c.StatusText = InternalConstants.ResM.GetString("LoggerRunning");
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("LoggerStillRecording");
+                                        c.LoggerToolTipText = InternalConstants.ResM.GetString("LoggerRunning");
                                     }
                                     else
                                     {
-                                        c.StatusText = DraveFenIOService.ErrorMessagLookup(logger.ErrorCode);
+                                        c.LoggerToolTipText = DraveFenIOService.ErrorMessagLookup(logger.ErrorCode);
                                         if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                         {
-                                            c.StatusHint = DraveFenIOService.ErrorHintLookup(logger.ErrorCode);
+                                            c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(logger.ErrorCode);
                                         }
                                     }
-                                    c.DisableConfigure();
-                                    c.UpdateStatus();
+                                    c.DisabeldImage();
+                                    c.Refresh();
                                     if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                     {
-                                        c.ShowReconnect();
+                                        c.InactiveImage();
                                     }
                                     else
                                     {
-                                        c.DisableConfigure();
+                                        c.DisabeldImage();
                                     }
                                 }
                                 c.Processed = true;

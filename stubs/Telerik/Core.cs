@@ -29,6 +29,13 @@ namespace Telerik.WinControls
         public Size MaxSize { get; set; }
         public List<RadElement> Children { get; } = new List<RadElement>();
         public RadElement GetChildAt(int index) => Children[index];
+        /// <summary>The first element of type T in this element's tree, itself included.</summary>
+        public T FindElement<T>() where T : RadElement
+        {
+            if (this is T t) return t;
+            foreach (RadElement c in Children) { T f = c.FindElement<T>(); if (f != null) return f; }
+            return null;
+        }
         public event RadPropertyChangedEventHandler PropertyChanged;
         protected void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new RadPropertyChangedEventArgs(name));
     }

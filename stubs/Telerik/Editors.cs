@@ -70,6 +70,8 @@ namespace Telerik.WinControls.UI
         // Mono's Checked setter calls only OnCheckedChanged, .NET's calls both: each change is told once.
         protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); Notify(); }
         protected override void OnCheckStateChanged(EventArgs e) { base.OnCheckStateChanged(e); Notify(); }
+        /// <summary>Sets the state without raising ToggleStateChanged.</summary>
+        public void SetCheckedNoChangeEvent(CheckState state) { told = (ToggleState)(int)state; CheckState = state; }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -89,6 +91,33 @@ namespace Telerik.WinControls.UI
         }
         public void BeginInit() { }
         public void EndInit() { }
+    }
+
+    public enum ColorPickerActiveMode { Basic, System, Web, Professional }
+
+    /// <summary>Shows a colour; a click opens the colour dialog to choose another.</summary>
+    public class RadColorBox : Control
+    {
+        Color value = Color.Empty;
+        public RadColorBox() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true); }
+        public Color Value { get => value; set { this.value = value; Invalidate(); } }
+        public Color Color { get => Value; set => Value = value; }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var r = new Rectangle(2, 2, Math.Max(1, Height - 5), Math.Max(1, Height - 5));
+            using (var b = new SolidBrush(value)) e.Graphics.FillRectangle(b, r);
+            e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
+            TextRenderer.DrawText(e.Graphics, value.IsEmpty ? "" : value.IsNamedColor ? value.Name : ColorTranslator.ToHtml(value), Font,
+                new Rectangle(r.Right + 4, 0, Width - r.Right - 4, Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+        }
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            using (var d = new ColorDialog { Color = value, FullOpen = true })
+                if (d.ShowDialog(FindForm()) == DialogResult.OK) Value = d.Color;
+        }
     }
 
     public class RadGroupBox : GroupBox, ISupportInitialize
@@ -151,18 +180,34 @@ namespace Telerik.WinControls.UI
         public RadListDataItem(string text, object value) { Text = text; Value = value; }
         public string Text { get; set; }
         public object Value { get; set; }
+        internal RadDropDownList Owner;
+        public bool Selected
+        {
+            get => Owner != null && Owner.SelectedItem == this;
+            set { if (Owner == null) return; if (value) Owner.SelectedItem = this; else if (Selected) Owner.SelectedIndex = -1; }
+        }
         public override string ToString() => Text;
     }
 
     public class RadListDataItemCollection : Collection<RadListDataItem>
     {
+        readonly RadDropDownList owner;
         readonly ComboBox.ObjectCollection items;
-        internal RadListDataItemCollection(ComboBox.ObjectCollection items) { this.items = items; }
-        protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); items.Insert(index, item); }
+        internal RadListDataItemCollection(RadDropDownList owner, ComboBox.ObjectCollection items) { this.owner = owner; this.items = items; }
+        protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); items.Insert(index, item); item.Owner = owner; }
         protected override void RemoveItem(int index) { base.RemoveItem(index); items.RemoveAt(index); }
-        protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); items[index] = item; }
+        protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); items[index] = item; item.Owner = owner; }
         protected override void ClearItems() { base.ClearItems(); items.Clear(); }
         public void Add(string text) => Add(new RadListDataItem(text));
+        public void AddRange(System.Collections.Generic.IEnumerable<string> texts) { foreach (string t in texts) Add(t); }
+        /// <summary>Puts the items in order of their text; the selected item stays selected.</summary>
+        public void Sort()
+        {
+            RadListDataItem selected = owner.SelectedItem;
+            var sorted = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(this, i => i.Text, System.StringComparer.CurrentCulture));
+            for (int i = 0; i < sorted.Count; i++) SetItem(i, sorted[i]);
+            if (selected != null) owner.SelectedItem = selected;
+        }
     }
 
     public class RadArrowButtonElement : RadElement
@@ -183,7 +228,7 @@ namespace Telerik.WinControls.UI
     {
         public RadDropDownList()
         {
-            Items = new RadListDataItemCollection(base.Items);
+            Items = new RadListDataItemCollection(this, base.Items);
             DropDownListElement = new RadDropDownListElement(this);
             RootElement.Children.Add(DropDownListElement);
         }
@@ -202,6 +247,9 @@ namespace Telerik.WinControls.UI
         }
         public string ThemeName { get; set; }
         public new RadListDataItemCollection Items { get; }
+        public bool IsChanged { get; set; }
+        /// <summary>Selects the item whose text is the typed text, if there is one.</summary>
+        public void ValidateText() { int i = FindStringExact(Text); if (i >= 0) SelectedIndex = i; }
         public string AutoCompleteDisplayMember { get; set; }
         public string AutoCompleteValueMember { get; set; }
         public int DefaultItemsCountInDropDown { get => MaxDropDownItems; set => MaxDropDownItems = value; }

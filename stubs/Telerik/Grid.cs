@@ -65,6 +65,7 @@ namespace Telerik.WinControls.UI
         public bool IsPinned { get => Frozen; set => Frozen = value; }
         public int MinWidth { get => MinimumWidth; set => MinimumWidth = Math.Max(2, value); }
         public ContentAlignment TextAlignment { get => (ContentAlignment)DefaultCellStyle.Alignment; set => DefaultCellStyle.Alignment = (DataGridViewContentAlignment)value; }
+        public ContentAlignment HeaderTextAlignment { get => (ContentAlignment)HeaderCell.Style.Alignment; set => HeaderCell.Style.Alignment = (DataGridViewContentAlignment)value; }
         public List<BaseFormattingObject> ConditionalFormattingObjectList { get; } = new List<BaseFormattingObject>();
         public bool DisableHTMLRendering { get; set; }
     }
@@ -115,11 +116,16 @@ namespace Telerik.WinControls.UI
         public GridViewDataColumn ColumnInfo => cell.OwningColumn as GridViewDataColumn;
         public GridViewRowInfo RowInfo => cell.OwningRow as GridViewRowInfo;
         static readonly System.Runtime.CompilerServices.ConditionalWeakTable<DataGridViewCell, GridViewCellStyle> styles = new System.Runtime.CompilerServices.ConditionalWeakTable<DataGridViewCell, GridViewCellStyle>();
-        public GridViewCellStyle Style => styles.GetValue(cell, c => new GridViewCellStyle());
+        public GridViewCellStyle Style => styles.GetValue(cell, c => new GridViewCellStyle(c));
     }
+    /// <summary>A cell's own style: colours go to the cell's DataGridView style.</summary>
     public class GridViewCellStyle
     {
+        readonly DataGridViewCell cell;
+        internal GridViewCellStyle(DataGridViewCell cell) { this.cell = cell; }
         public float BorderWidth { get; set; } = 1f;
+        public Color BackColor { get => cell.Style.BackColor; set => cell.Style.BackColor = value; }
+        public Color ForeColor { get => cell.Style.ForeColor; set => cell.Style.ForeColor = value; }
     }
 
     public class GridViewCellInfoCollection : IEnumerable<GridViewCellInfo>
@@ -142,9 +148,12 @@ namespace Telerik.WinControls.UI
         public GridViewRowCollection ChildRows => childRows ?? (childRows = new GridViewRowCollection(new DataGridView()));
         public bool IsSelected { get => Selected; set => Selected = value; }
         public bool IsExpanded { get; set; }
-        public IEnumerable<GridViewCellInfo> VisibleCells { get { foreach (DataGridViewCell c in base.Cells) if (c.Visible) yield return new GridViewCellInfo(c); } }
+        public IList<GridViewCellInfo> VisibleCells { get { var l = new List<GridViewCellInfo>(); foreach (DataGridViewCell c in base.Cells) if (c.Visible) l.Add(new GridViewCellInfo(c)); return l; } }
+        public bool IsVisible { get => Visible; set => Visible = value; }
+        public bool IsCurrent { get => DataGridView != null && DataGridView.CurrentRow == this; set { if (value && DataGridView is RadGridView g) g.CurrentRow = this; } }
     }
     public class GridViewDataRowInfo : GridViewRowInfo { }
+    public enum PageViewMode { Strip, ExplorerBar }
     public class GridViewNewRowInfo : GridViewRowInfo { }
 
     public class GridViewRowCollection : IEnumerable<GridViewRowInfo>
@@ -265,6 +274,11 @@ namespace Telerik.WinControls.UI
         public bool AllowColumnHeaderContextMenu { get; set; }
         public bool AllowDragToGroup { get; set; }
         public bool EnableGrouping { get; set; }
+        public bool EnableAlternatingRowColor
+        {
+            get => !grid.AlternatingRowsDefaultCellStyle.BackColor.IsEmpty;
+            set => grid.AlternatingRowsDefaultCellStyle.BackColor = value ? SystemColors.ControlLight : Color.Empty;
+        }
         public bool EnableFiltering { get; set; }
         public bool ShowFilteringRow { get; set; }
         public bool ShowGroupPanel { get; set; }
@@ -402,6 +416,7 @@ namespace Telerik.WinControls.UI
         internal GridTableElement(DataGridView grid) { this.grid = grid; }
         public Color AlternatingRowColor { get => grid.AlternatingRowsDefaultCellStyle.BackColor; set => grid.AlternatingRowsDefaultCellStyle.BackColor = value; }
         public int RowHeight { get => grid.RowTemplate.Height; set => grid.RowTemplate.Height = value; }
+        public PageViewMode PageViewMode { get; set; }
     }
 
     /// <summary>A DataGridView whose rows, columns and events take the shape the program calls.</summary>
@@ -436,14 +451,39 @@ namespace Telerik.WinControls.UI
         public bool EnableKineticScrolling { get; set; }
         public bool AutoScroll { get; set; }
         public void BestFitColumns() => AutoResizeColumns();
+        public void BestFitColumns(BestFitColumnMode mode)
+        {
+            if (mode == BestFitColumnMode.None) return;
+            AutoResizeColumns(mode == BestFitColumnMode.AllCells ? DataGridViewAutoSizeColumnsMode.AllCells : mode == BestFitColumnMode.DisplayedCells ? DataGridViewAutoSizeColumnsMode.DisplayedCells
+                : mode == BestFitColumnMode.DisplayedDataCells ? DataGridViewAutoSizeColumnsMode.DisplayedCellsExceptHeader : DataGridViewAutoSizeColumnsMode.ColumnHeader);
+        }
+        public List<GridViewTemplate> Templates => MasterTemplate.Templates;
+        public bool ShowRowHeaderColumn { get => MasterTemplate.ShowRowHeaderColumn; set => MasterTemplate.ShowRowHeaderColumn = value; }
+        public bool AllowRowResize { get => MasterTemplate.AllowRowResize; set => MasterTemplate.AllowRowResize = value; }
+        public bool AutoSizeRows { get => AutoSizeRowsMode != DataGridViewAutoSizeRowsMode.None; set => AutoSizeRowsMode = value ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None; }
+        /// <summary>Whether the selection is shown only while the grid has the focus.</summary>
+        public bool HideSelection { get => hideSelection; set { hideSelection = value; Invalidate(); } }
+        bool hideSelection;
+        protected override void OnEnter(EventArgs e) { base.OnEnter(e); if (hideSelection) Invalidate(); }
+        protected override void OnLeave(EventArgs e) { base.OnLeave(e); if (hideSelection) Invalidate(); }
+        public GridViewDataColumn CurrentColumn
+        {
+            get => base.CurrentCell?.OwningColumn as GridViewDataColumn;
+            set { if (value == null) base.CurrentCell = null; else if (base.CurrentRow != null) base.CurrentCell = base.CurrentRow.Cells[value.Index]; }
+        }
+        public void SetCurrentRow(GridViewRowInfo row) => CurrentRow = row;
+        public new GridDataCellElement CurrentCell
+        {
+            get { DataGridViewCell c = base.CurrentCell; return c == null ? null : new GridDataCellElement(new DataGridViewCellFormattingEventArgs(c.ColumnIndex, c.RowIndex, c.Value, typeof(string), c.InheritedStyle), c.OwningColumn, c.OwningRow); }
+        }
         public List<GridViewRelation> Relations { get; } = new List<GridViewRelation>();
         sealed class Deferral : IDisposable { readonly Control c; internal Deferral(Control c) { this.c = c; c.SuspendLayout(); } public void Dispose() { c.ResumeLayout(); c.Invalidate(); } }
         public IDisposable DeferRefresh() => new Deferral(this);
         public new GridViewColumnCollection Columns => MasterTemplate.Columns;
         public new GridViewRowCollection Rows => MasterTemplate.Rows;
-        public new GridViewRowInfo CurrentRow { get => base.CurrentRow as GridViewRowInfo; set { if (value != null && value.Cells.Count > 0) CurrentCell = base.Rows[value.Index].Cells[0]; } }
+        public new GridViewRowInfo CurrentRow { get => base.CurrentRow as GridViewRowInfo; set { if (value != null && value.Cells.Count > 0) base.CurrentCell = base.Rows[value.Index].Cells[0]; } }
         public int RowCount => base.Rows.Count;
-        public new IEnumerable<GridViewRowInfo> SelectedRows { get { foreach (DataGridViewRow r in base.SelectedRows) yield return (GridViewRowInfo)r; } }
+        public new IList<GridViewRowInfo> SelectedRows { get { var l = new List<GridViewRowInfo>(); foreach (DataGridViewRow r in base.SelectedRows) l.Add((GridViewRowInfo)r); return l; } }
         public bool AllowAddNewRow { get => MasterTemplate.AllowAddNewRow; set => MasterTemplate.AllowAddNewRow = value; }
         public bool AllowDeleteRow { get => MasterTemplate.AllowDeleteRow; set => MasterTemplate.AllowDeleteRow = value; }
         public bool AllowEditRow { get => MasterTemplate.AllowEditRow; set => MasterTemplate.AllowEditRow = value; }
@@ -497,6 +537,7 @@ namespace Telerik.WinControls.UI
         }
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
+            if (hideSelection && !ContainsFocus) { e.CellStyle.SelectionBackColor = e.CellStyle.BackColor; e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor; }
             base.OnCellPainting(e);
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(base.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag is Image image)) return;
             e.Paint(e.CellBounds, DataGridViewPaintParts.All);
@@ -518,7 +559,7 @@ namespace Telerik.WinControls.UI
                 CurrentRowChanging?.Invoke(this, args);
                 if (args.Cancel && current != null && current.Index >= 0 && e.ColumnIndex >= 0)
                 {
-                    BeginInvoke(new Action(() => CurrentCell = base.Rows[current.Index].Cells[e.ColumnIndex]));
+                    BeginInvoke(new Action(() => base.CurrentCell = base.Rows[current.Index].Cells[e.ColumnIndex]));
                     return;
                 }
                 current = next;

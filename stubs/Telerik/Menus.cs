@@ -34,7 +34,7 @@ namespace Telerik.WinControls
         internal RadItemOwnerCollection(ToolStripItemCollection items) { this.items = items; }
         public int Count => items.Count;
         public T this[int index] => items[index] as T;
-        public void Add(T item) => items.Add((ToolStripItem)(object)item);
+        public int Add(T item) => items.Add((ToolStripItem)(object)item);
         public void AddRange(params T[] range) { foreach (T i in range) Add(i); }
         public void Insert(int index, T item) => items.Insert(index, (ToolStripItem)(object)item);
         public void Remove(T item) => items.Remove((ToolStripItem)(object)item);
@@ -96,10 +96,33 @@ namespace Telerik.WinControls.UI
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            if (menu.Items.Count > 0) menu.Show(this, new Point(0, Height));
+            Act();
         }
+        internal virtual void Act() { if (menu.Items.Count > 0) menu.Show(this, new Point(0, Height)); }
         public void BeginInit() { }
         public void EndInit() { }
+    }
+
+    /// <summary>A drop-down button whose main part clicks its DefaultItem; the arrow part at the right opens the menu.</summary>
+    public class RadSplitButton : RadDropDownButton
+    {
+        const int ArrowWidth = 16;
+        int downX;
+        public RadItem DefaultItem { get; set; }
+        protected override void OnMouseDown(MouseEventArgs e) { downX = e.X; base.OnMouseDown(e); }
+        protected override void OnKeyDown(KeyEventArgs e) { downX = 0; base.OnKeyDown(e); }
+        internal override void Act()
+        {
+            if (DefaultItem is ToolStripItem item && downX < Width - ArrowWidth) item.PerformClick();
+            else base.Act();
+        }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int x = Width - ArrowWidth, y = Height / 2;
+            e.Graphics.DrawLine(SystemPens.ControlDark, x, 3, x, Height - 4);
+            e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x + 4, y - 2), new Point(x + 12, y - 2), new Point(x + 8, y + 2) });
+        }
     }
 
     public class RadButtonElement : RadElement
@@ -224,6 +247,20 @@ namespace Telerik.WinControls.UI
         public bool VisibleInCommandBar { get => Visible; set => Visible = value; }
         public bool EnableDragging { get; set; }
         public event CommandBarLineChangingEventHandler LineChanging;
+        public event EventHandler ItemOverflowed;
+        public event EventHandler ItemOutOfOverflow;
+        readonly HashSet<ToolStripItem> overflowed = new HashSet<ToolStripItem>();
+        /// <summary>After each layout, tells of every item that went into or came out of the overflow.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            foreach (ToolStripItem item in base.Items)
+            {
+                bool over = item.Placement == ToolStripItemPlacement.Overflow;
+                if (over && overflowed.Add(item)) ItemOverflowed?.Invoke(item, EventArgs.Empty);
+                else if (!over && overflowed.Remove(item)) ItemOutOfOverflow?.Invoke(item, EventArgs.Empty);
+            }
+        }
         public static readonly RadProperty BackColorProperty = LightVisualElement.BackColorProperty;
         public void ResetValue(RadProperty property) { if (property == BackColorProperty) ResetBackColor(); }
     }

@@ -137,23 +137,42 @@ namespace Telerik.WinControls.UI
         public CollapsiblePanelAnimationType AnimationType { get; set; }
         public bool IsExpanded { get; private set; } = true;
         public RadElement CollapsedElement { get; } = new RadElement();
-        public Panel ExpandedPanel => this;
+        public RadElement ExpandedPanel { get; } = new RadElement();
         public bool Collapsed { get => !IsExpanded; set { if (value) Collapse(); else Expand(); } }
+        public RadElement PanelElement { get; } = new RadElement { Children = { new NoRepaintCollapsiblePanelCollapsedContainerElement() } };
+        public CollapsiblePanelElement CollapsiblePanelElement { get; } = new CollapsiblePanelElement();
+        public event CancelEventHandler Expanding;
+        public event EventHandler Expanded;
+        /// <summary>Raised after Collapse(); not named Collapsed, which the program sets as a bool.</summary>
+        public event EventHandler PanelCollapsed;
         public void Collapse()
         {
             if (!IsExpanded) return;
             expandedWidth = Width; Width = 16; IsExpanded = false;
             foreach (Control c in Controls) c.Visible = false;
+            PanelCollapsed?.Invoke(this, EventArgs.Empty);
         }
         public void Expand()
         {
             if (IsExpanded) return;
+            var e = new CancelEventArgs();
+            Expanding?.Invoke(this, e);
+            if (e.Cancel) return;
             Width = expandedWidth; IsExpanded = true;
             foreach (Control c in Controls) c.Visible = true;
+            Expanded?.Invoke(this, EventArgs.Empty);
         }
         public void BeginInit() { }
         public void EndInit() { }
     }
+
+    public class CollapsiblePanelElement : RadElement
+    {
+        public CollapsiblePanelElement() { Children.Add(PanelContentElement); }
+        public RadElement PanelContentElement { get; } = new RadElement { Children = { new NoRepaintCollapsiblePanelContentElement() } };
+    }
+    public class NoRepaintCollapsiblePanelCollapsedContainerElement : RadElement { }
+    public class NoRepaintCollapsiblePanelContentElement : RadElement { }
 
     public class RadTreeNode : TreeNode
     {

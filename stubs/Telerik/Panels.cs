@@ -30,7 +30,10 @@ namespace Telerik.WinControls.UI
     {
         public RadPageViewPage() { Item = new RadPageViewItem { Page = this }; }
         public RadPageViewItem Item { get; }
+        public SizeF ItemSize { get; set; }
     }
+
+    public enum StripViewAlignment { Top, Bottom, Left, Right }
 
     public class RadPageViewCancelEventArgs : CancelEventArgs
     {
@@ -73,6 +76,7 @@ namespace Telerik.WinControls.UI
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public RadPageViewPageCollection Pages { get; }
+        public StripViewAlignment TabAlignment { get => (StripViewAlignment)(int)Alignment; set => Alignment = (TabAlignment)(int)value; }
         public RadPageViewPage SelectedPage { get => SelectedTab as RadPageViewPage; set => SelectedTab = value; }
         public event EventHandler SelectedPageChanged;
         public event EventHandler<RadPageViewCancelEventArgs> SelectedPageChanging;

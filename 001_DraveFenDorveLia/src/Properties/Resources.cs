@@ -27,6 +27,7 @@ namespace DraveFen.DorveLia.Properties
         internal static string strDayMin => "strDayMin";
         internal static string strDayStartOffset => "strDayStartOffset";
         internal static Image Cancel => Blank;
+        internal static Image alarm_unknown => Blank;
         internal static Image ChartCursor => Blank;
         internal static Image Configure => Blank;
         internal static Image Error => Blank;

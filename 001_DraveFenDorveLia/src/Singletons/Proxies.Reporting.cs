@@ -165,8 +165,8 @@ namespace Singletons
 	}
 	internal static class PlotArea
 	{
-		internal static void Invoke(TextBox textBox, object value) => textBox.Value = value;
-		internal static void SetValue(TextBox textBox, object value) => textBox.Value = value;
+		internal static void Invoke(TextBox textBox, object value) => textBox.Value = System.Convert.ToString(value);
+		internal static void SetValue(TextBox textBox, object value) => textBox.Value = System.Convert.ToString(value);
 	}
 	internal static class HtmlTextSetter
 	{

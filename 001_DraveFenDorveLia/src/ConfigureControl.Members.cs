@@ -1,0 +1,79 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using DraveFen.SDK.DraveFenIO;
+
+namespace DraveFen.DorveLia
+{
+    // Members of ConfigureControl that the device forms use and no file declares (written from their callers).
+    public partial class ConfigureControl
+    {
+        internal event EventHandler ClickedControl;
+
+        internal string ReasonForFailure { get { return ErrorMessageLabel.Text; } set { ErrorMessageLabel.Text = value; } }
+        internal RadLabel Instruction => ErrorMessageLabel;
+        internal RadLabel Instruction2 => LoggerSNLabel;
+        internal RadLabel DownloadDescriptionLabel => ErrorMessageLabel;
+        internal PictureBox interfacePicture => InterfaceImage;
+        internal PictureBox ArrowButton => InterfaceImage;
+        internal Image CurrentIcon { get { return InterfaceImage.Image; } set { InterfaceImage.Image = value; } }
+        internal InterfaceProduct Device => InterfaceProductIndex < BaseForm.loggers.Count ? BaseForm.loggers[InterfaceProductIndex] : null;
+        internal ProductInfo IntProduct => Device?.ProductInfo;
+        internal bool IsNullDevice() => Device == null;
+        internal void Assign(int index) => InterfaceProductIndex = index;
+        internal void devSerial(string serial) => InterfaceSN = serial;
+        internal void IconChange(Image image) => InterfaceImage.Image = image;
+        internal void SetBusy(bool busy) => UseWaitCursor = busy;
+        internal void SetVersionText(string text) => LoggerText = text;
+        internal void SetBootModeText(string text) => ImageToolTipText = text;
+        internal string GetBootModeText() => ImageToolTipText;
+        internal void ResetInterfaceForNextLogger(bool clear) { Selected = !clear; ClearProgressBar(); }
+        internal DateTime ConfigurationTime { get; set; }
+        internal int BatteryValue { get; set; }
+        internal string ProductID { get; set; }
+
+        internal bool Processed { get; set; }
+        internal bool readytoconfigure { get; set; }
+        internal bool CannotConfigure { get; set; }
+        internal bool waitinginfo { get; set; }
+        internal bool IsFoundLogger { get; set; }
+        internal bool DisplayAll { get; set; }
+        internal bool Configuring { get; set; }
+        internal bool CloudProductLogger { get; set; }
+        internal bool AddNewProfileOnConfig { get; set; }
+        internal bool ConfigurationCorrect { get; set; }
+        internal bool ShowReconfiguration { get; set; }
+        internal bool IgnoreCradle { get; set; }
+        internal bool StartAllowed { get; set; }
+        internal bool HasWarning { get; set; }
+        internal bool BoxOpen { get; set; }
+        internal bool BoxConnected { get; set; }
+        internal bool HIDConnected { get; set; }
+        internal bool USBConnected { get; set; }
+        internal bool WifiPending { get; set; }
+        internal bool HasError { get; set; }
+
+        // Language set-up used by the constructor.
+        static class CultureInfo
+        {
+            internal static void ChangeDateTimeSettings(string language, System.Globalization.CultureInfo culture) { if (culture != null) Thread.CurrentThread.CurrentCulture = culture; }
+        }
+    }
+
+    internal static class AllLanguages
+    {
+        internal static string GetCurrentLanguage() => Thread.CurrentThread.CurrentUICulture.Name;
+    }
+
+    internal static class InterfaceConversion
+    {
+        internal static void IntializeForNewLanguage(string language, System.Globalization.CultureInfo culture) { if (culture != null) Thread.CurrentThread.CurrentUICulture = culture; }
+    }
+
+    internal static class GetCurrentLanguage
+    {
+        internal static void GetLanguage(Control control) => control.RightToLeft = Thread.CurrentThread.CurrentUICulture.TextInfo.IsRightToLeft ? RightToLeft.Yes : RightToLeft.No;
+    }
+}
