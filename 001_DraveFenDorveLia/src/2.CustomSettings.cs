@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                     Serializer.LoadLists(ref disabledPorts, ref recentDocuments,
                                 Path.Combine(InternalConstants.AppPath, InternalConstants.ResM.GetString(202223)), InternalConstants.PASSWORD_HASH);
                 }
-                else if (!LoadFromOldSettingsFile(ref loadMessage))
+                else if (!LoadOldFile(ref loadMessage))
                 {
                     if (File.Exists(Path.Combine(InternalConstants.AppPath, InternalConstants.ResM.GetString(202274))))
                     {                        
@@ -179,7 +179,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                LoadSettingsFromDisk();
+                LoadFile();
             }
             else //normal user
             {
@@ -208,7 +208,7 @@ namespace DraveFen.DorveLia
                 // failed read leaves the file where it is.
                 if (Serializer.LoadLists(ref disabledPorts, ref recentDocuments, Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)), InternalConstants.PASSWORD_HASH))
                 {
-                    LoadSettingsFromDisk();
+                    LoadFile();
 
                     //if you have not run before using user DebugForm create file to determine where the user data is being loaded from.
                     if (File.Exists((Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202321)))))
@@ -240,7 +240,7 @@ namespace DraveFen.DorveLia
 
             // Every assignment below runs after this call, so those values win over anything it
             // sets.
-            LoadDefaultsForm(UserProfile.instance, false);
+            UserProfile.instance.CreateDefaults(false);
             // Restored after LoadDefaultsForm so that call cannot overwrite it.
             UserProfile.Instance.MainWindowSettings = mainWindowSettings;
            
@@ -300,7 +300,7 @@ namespace DraveFen.DorveLia
             instance.CultureInfo = "EN-US";
             instance.CurrentTheme = "(Default)";
 
-            instance.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.enCELSIUS;
+            instance.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
             instance.ChartCopyFormat = IMAGE_FORMAT.JPEG;
             instance.FileSaveType = SAVE_TYPE.COMPATIBLE;
 

@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
             ProductLabel.Font = new System.Drawing.Font(InternalConstants.BasicFont, (float)InternalConstants.SmallFont.SizeInPoints, FontStyle.Regular);
             CopyrightLabel.Font = new System.Drawing.Font(InternalConstants.BasicFont, (float)InternalConstants.SmallFont.SizeInPoints, FontStyle.Regular);
             CompanyLabel.Font = new System.Drawing.Font(InternalConstants.BasicFont, (float)InternalConstants.SmallFont.SizeInPoints, FontStyle.Regular);
-            ApplicationBlurbLabel.Font = new System.Drawing.Font(InternalConstants.BasicFont, QuickStart.BodyTextFont.Size, QuickStart.BodyTextFont.Style);
+            ApplicationBlurbLabel.Font = new System.Drawing.Font(InternalConstants.BasicFont, InternalConstants.SmallFont.Size, InternalConstants.SmallFont.Style);
             // When AboutText is present, entries 0 to 4 are read, so it needs at least five
             // elements.
             if (MainForm.m_Customisation.Customisation.AboutText != null)
@@ -141,7 +141,7 @@ namespace DraveFen.DorveLia
 
             StartupCheckBox.Text = InternalConstants.ResM.GetString("StartupCheckBox");
             // Setting Checked can raise ToggleStateChanged, which only writes the same value back.
-            StartupCheckBox.Checked = LTAnalyzerApp.Settings.StartupScreen.Enabled;
+            StartupCheckBox.Checked = UserProfile.Instance.ShowInfoonStartup;
 
             // Before Windows Vista (major version below 6), or without visual styles, the dialog
             // is moved down by 70 scaled pixels. At ScaleValue 1.5 that is 105 px.
@@ -188,13 +188,13 @@ namespace DraveFen.DorveLia
 
         private void AboutHelp_Click(object sender, EventArgs e)
         {
-            if (InternalConstants.Branding == BRANDING.ONSET) { RadHelpManager.ShowHelp(HELP_TOPICS.ABOUT_ONSET); }
-            else { RadHelpManager.ShowHelp(HELP_TOPICS.ABOUT); }
+            if (InternalConstants.Branding == BRANDING.ONSET) { GlobalSettings.ShowHelp(HELP_TOPICS.ABOUT_ONSET); }
+            else { GlobalSettings.ShowHelp(HELP_TOPICS.ABOUT); }
         }
 
         private void StartupCheckBox_ToggleStateChanged(object sender, Telerik.WinControls.UI.StateChangedEventArgs args)
         {
-            LTAnalyzerApp.Settings.StartupScreen.Enabled = StartupCheckBox.Checked;
+            UserProfile.Instance.ShowInfoonStartup = StartupCheckBox.Checked;
         }
 
         private void AboutBox_Load(object sender, EventArgs e)

@@ -126,7 +126,7 @@ namespace DraveFen.DorveLia
                   // that same series.
                   System.Windows.Forms.DataVisualization.Charting.DataPoint nearest = Chart.Series[seriesIndex].Points[nearestpoint];
 
-                  annotation.Text = annotation.Text + ModDashboard.GetDashboard(this).FormatDataPointInfo(
+                  annotation.Text = annotation.Text + ModDashboard.GetDashboard(this).GetDataPointData(
                     nearest.XValue, nearest.YValues[0], Chart.Series[seriesIndex].Name);
                 }
               }

@@ -20,9 +20,9 @@ namespace DraveFen.DorveLia
             processed = 0;
             // Tiles in the panel are matched to interfaces by index, so tile i always describes
             // interface i; invalid interfaces are skipped but keep their slot.
-            for (int i = 0; i < doLTSDK.GetInterfaces().Interfaces.Length; i++)
+            for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
-                if (doLTSDK.GetInterfaces().Interfaces[i].IsValid)
+                if (InterfaceController.Instance.Interfaces[i].Attached)
                 {
                     // Guards against an interface list longer than the panel's tiles, which would
                     // make the casts below throw.
@@ -33,12 +33,12 @@ namespace DraveFen.DorveLia
                         {
                             // Substring(0, 12) needs at least 12 characters; this length check
                             // keeps it from throwing on shorter descriptions.
-                            if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Description.Length > 11)
+                            if (InterfaceController.Instance.Interfaces[i].Interface.ProductID.Length > 11)
                             {
-                                if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Description.Substring(0, 12) == "SerialUsb1.1") //special case, we are in simulation
+                                if (InterfaceController.Instance.Interfaces[i].Interface.ProductID.Substring(0, 12) == "SerialUsb1.1") //special case, we are in simulation
                                 {
                                     ConfigureControl device = (ConfigureControl)Panel.PanelContainer.Controls[i];
-                                    device.devSerial(doLTSDK.GetInterfaces().Interfaces[i].Interface.Serial); //Sets the device serial 
+                                    device.devSerial(InterfaceController.Instance.Interfaces[i].Interface.SerialNumber); //Sets the device serial 
                                     device.IconChange(Resources.SerialUSB); //Sets the device icon
                                     device.ClearProgressBar();
                                     device.DisplayErrorMessage(InternalConstants.ResM["Q"]); //Sets device resolution text
@@ -54,16 +54,16 @@ namespace DraveFen.DorveLia
                         // Status is queried only for interfaces not yet initialised, and the call
                         // writes straight back into the interface entry passed by ref, so the
                         // Ready check below sees the refreshed flags.
-                        if (!doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Initialised))
+                        if (!InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Initialised))
                         {
-                            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_GetDeviceStatus(doLTSDK.GetInterfaces().Interfaces[i].Handle, ref doLTSDK.GetInterfaces().Interfaces[i].Interface);
+                            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_GetDeviceStatus(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
                         }
 
-                        if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Ready))
+                        if (InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Ready))
                         {
-                            if (doLTSDK.GetInterfaces().Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Locked)) //Device locked
+                            if (InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.Locked)) //Device locked
                             {
-                                DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_UnLockDevice(doLTSDK.GetInterfaces().Interfaces[i].Handle);
+                                DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFenIOService.LT_UnLockDevice(InterfaceController.Instance.Interfaces[i].Handle);
                             }
 
                             #region Main code

@@ -95,11 +95,11 @@ namespace DraveFen.DorveLia
                         // Finds the open interface whose name matches the logger's COM port. If
                         // none matches, the handle stays null and the stored configuration is used
                         // unread.
-                        for (int i = 0; i < DraveFenIOService.GetInstance().Interfaces.Count; i++)
+                        for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                         {
-                            if (loggers[selectedlogger].COMPort == DraveFenIOService.GetInstance().Interfaces[i].Name)
+                            if (loggers[selectedlogger].Interface == InterfaceController.Instance.Interfaces[i].Name)
                             {
-                                LoggerHandle = DraveFenIOService.GetInstance().Interfaces[i].Handle;
+                                LoggerHandle = InterfaceController.Instance.Interfaces[i].Handle;
                                 break;
                             }
                         }

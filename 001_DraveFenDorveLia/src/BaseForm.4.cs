@@ -50,7 +50,7 @@ namespace DraveFen.DorveLia
 					// match, selectedlogger keeps whatever value it held before this call.
 					for (int i = 0; i < loggers.Count; i++)
 					{
-						if (loggers[i].SerialNumber == lConfig.InterfaceSN)
+						if (loggers[i].ProductInfo.SerialNumber == lConfig.InterfaceSN)
                         {
                             selectedlogger = i;
 						}

@@ -158,9 +158,9 @@ namespace DraveFen.DorveLia
                             // and the cast throws otherwise.
                             ConfigureControl infoctrl = (ConfigureControl)Panel.PanelContainer.Controls[cnt];
 
-                            if (SingletonHolder443.GetSettings().Interfaces[cnt].Interface.Status.HasFlag(INTERFACE_STATUS.OK))
+                            if (SingletonHolder443.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.OK))
                             {
-                                if (!SingletonHolder443.GetSettings().Interfaces[cnt].Interface.Status.HasFlag(INTERFACE_STATUS.NOT_CONFIGURED_IP))
+                                if (!SingletonHolder443.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.NOT_CONFIGURED_IP))
                                 {
                                     if (TulipHolder.IsChecked(infoctrl))
                                     {

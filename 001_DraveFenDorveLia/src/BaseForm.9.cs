@@ -15,27 +15,27 @@ namespace DraveFen.DorveLia
     {
         /// <summary>
         /// This runs as a background DoWork handler. e.Argument must be an index into
-        /// InterfaceController.Interfaces.
+        /// InterfaceController.Instance.Interfaces.
         /// </summary>
         protected void WizardGetInfo(object sender, DoWorkEventArgs e)
         {
             int i;
 
             i = (int)e.Argument;
-            InterfaceProduct loggerinterface = LoggerInterfaces.Create(InterfaceController.Interfaces[i].Handle, InterfaceController.Interfaces[i].Interface);
+            InterfaceProduct loggerinterface = LoggerInterfaces.Create(InterfaceController.Instance.Interfaces[i].Handle, InterfaceController.Instance.Interfaces[i].Interface);
 
             // After an update, a USB device is restarted before its info is read. The result is
             // not checked, and the info read follows either way.
             if (updated)
             {
-                if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.USB)
+                if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.USB)
                 {
-                    ERROR_CODES err = InterfaceController.ETriggerRestart(InterfaceController.Interfaces[i].Handle);
+                    ERROR_CODES err = InterfaceController.ETriggerRestart(InterfaceController.Instance.Interfaces[i].Handle);
                 }
             }
-            ERROR_CODES eRet = InterfaceController.EGetInfo(InterfaceController.Interfaces[i].Handle, ref loggerinterface.ProductInfo, Program.isHid);
+            ERROR_CODES eRet = InterfaceController.EGetInfo(InterfaceController.Instance.Interfaces[i].Handle, ref loggerinterface.ProductInfo, Program.isHid);
 
-            if (object.Equals(InterfaceController.Interfaces[i].Interface, (int)InterfaceId.WIFI))
+            if (object.Equals(InterfaceController.Instance.Interfaces[i].Interface, (int)InterfaceId.WIFI))
             {
                 if (loggerinterface.ProductInfo.NetworkInfo != null)
                 {
@@ -70,9 +70,9 @@ namespace DraveFen.DorveLia
                 {
                     // Pairs with an empty device slot or a different serial are skipped. The break
                     // below stops at the first pair whose serial matches.
-                    if (DefaultForm.loggers[j] != null)
+                    if (loggers[j] != null)
                     {
-                        if (!DefaultForm.loggers[j].Serial.Equals(loggerinterface.ProductInfo.Serial))
+                        if (!loggers[j].Serial.Equals(loggerinterface.ProductInfo.Serial))
                         {
                             continue;
                         }
@@ -86,55 +86,55 @@ namespace DraveFen.DorveLia
                         // A device already on USB, or an HSTL product, keeps its current
                         // interface. Otherwise USB or BLE takes over, unless the device is on
                         // Wi-Fi and acts as host.
-                        if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.USB && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLInList && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLEX)
+                        if (loggers[j].ConnectedInterface != (int)InterfaceId.USB && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLInList && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLEX)
                         {
-                            if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.USB)
+                            if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.USB)
                             {
-                                if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                if (loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
                                 {
-                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                    loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
                                 else if (loggers[j].ProductInfo.NetworkInfo.IsHost() == false)
                                 {
-                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                    loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
                             }
-                            else if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                            else if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE)
                             {
-                                if (DefaultForm.loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                if (loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
                                 {
-                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                    loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
                                 else if (loggers[j].ProductInfo.NetworkInfo.IsHost() == false)
                                 {
-                                    DefaultForm.loggers[j].UpdateInterface(InterfaceController.Interfaces[i].Interface, InterfaceController.Interfaces[i].Handle, loggerinterface.ProductInfo);
+                                    loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
                             }
                             
                         }
                         // A flash value that is already known is never overwritten by a later
                         // read.
-                        if (DefaultForm.loggers[j].ExternalI2CFlash == IS_SUPPORTED.UNDEFINED)
+                        if (loggers[j].ExternalI2CFlash == IS_SUPPORTED.UNDEFINED)
                         {
-                            DefaultForm.loggers[j].ExternalI2CFlash = loggerinterface.ProductInfo.I2CFlash;
+                            loggers[j].ExternalI2CFlash = loggerinterface.ProductInfo.I2CFlash;
                         }
                     }
 
                     // The odd slot is replaced even when EGetInfo failed, so the entry always
                     // reflects the latest read.
-                    DefaultForm.loggers[j + 1] = loggerinterface;
+                    loggers[j + 1] = loggerinterface;
 
-                    if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.WIFI)
                     {
-                        loggers[j + 1].ConnectionStatus = GetConnectionStatus((int)i);
+                        loggers[j + 1].ErrorCode = GetConnectionStatus((int)i);
                     }
-                    else if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                    else if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE)
                     {
-                        loggers[j + 1].ConnectionStatus = GetConnectionStatus((int)i);
+                        loggers[j + 1].ErrorCode = GetConnectionStatus((int)i);
                     }
                     else
                     {
-                        loggers[j + 1].ConnectionStatus = "";
+                        loggers[j + 1].ErrorCode = "";
                     }
                     // On success the LED mode goes into the listed device, but boot loader devices
                     // are left out. On failure it goes into the new interface's own ProductInfo.
@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
             bool bLidarWifi;
 
             bLidarWifi = MainForm.IsUsingLidarWifi();
-            DefaultForm.GetCradles(true);
+            InterfaceController.DetectCradles(true);
 
             // This checks once a second with no timeout, so the worker only finishes after
             // GottenCradles is set.
@@ -192,40 +192,40 @@ namespace DraveFen.DorveLia
             top = 20;
             bootmodefound = false;
             
-            for (i = 0; i < InterfaceController.Interfaces.Count; i++)
+            for (i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
             {
                 ConfigureControl configureControl = new ConfigureControl();
 
-                configureControl.SetInfo(InterfaceController.Interfaces[i].Interface);
+                configureControl.SetInfo(InterfaceController.Instance.Interfaces[i].Interface);
                 // LAN ports are labelled WLAN or LAN, depending on whether the interface is Wi-Fi.
-                if ((Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.LAN)
+                if ((Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.LAN)
                 {
-                    if (InterfaceController.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.WIFI)
                     {
-                        configureControl.DisplayErrorMessage("WLAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage("WLAN - " + Utilities.GetDescription(InterfaceController.Instance.Interfaces[i].Interface));
                     }
                     else
                     {
-                        configureControl.DisplayErrorMessage("LAN - " + Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage("LAN - " + Utilities.GetDescription(InterfaceController.Instance.Interfaces[i].Interface));
                     }
                 }
 
-                if ((Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.USB || (Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.BLE || (Interfaces)InterfaceController.Interfaces[i].Port == Interfaces.DONGLE)
+                if ((Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.USB || (Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.BLE || (Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.DONGLE)
                 {
-                    if (Utilities.ConvertToIntegerBasedOnBits(InterfaceController.Interfaces[i].Interface) == (int)InterfaceType.STL)
+                    if (Utilities.ConvertToIntegerBasedOnBits(InterfaceController.Instance.Interfaces[i].Interface) == (int)InterfaceType.STL)
                     {
                         configureControl.DisplayErrorMessage(InternalConstants.ProductName);
                     }
                     else
                     {
-                        configureControl.DisplayErrorMessage(Utilities.GetDescription(InterfaceController.Interfaces[i].Interface));
+                        configureControl.DisplayErrorMessage(Utilities.GetDescription(InterfaceController.Instance.Interfaces[i].Interface));
                     }
                 }
 
                 configureControl.SetBootModeText("");
-                configureControl.SetVersionText(configureControl.GetVersionText(InterfaceController.Interfaces[i].Handle));
+                configureControl.SetVersionText(configureControl.GetVersionText(InterfaceController.Instance.Interfaces[i].Handle));
 
-                if ((uint)((Interfaces)InterfaceController.Interfaces[i].Port & Interfaces.USB) > (uint)Interfaces.ALL)
+                if ((uint)((Interfaces)InterfaceController.Instance.Interfaces[i].Port & Interfaces.USB) > (uint)Interfaces.ALL)
                 {
                     bootmodefound = true;
                     configureControl.SetBootModeText(Path.Combine(InternalConstants.ResM, "BootMode_Y.png"));
@@ -242,7 +242,7 @@ namespace DraveFen.DorveLia
 
                 // On Windows in HID mode, BLE entries can be used only while a Bluetooth dongle is
                 // connected.
-                if (CrossPlatform.IsWindows && InterfaceController.Interfaces[i].Interface == (int)InterfaceId.BLE && Program.isHid == true)
+                if (CrossPlatform.IsWindows && InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE && Program.isHid == true)
                 {
                     configureControl.DisabeldImage();
                     configureControl.Enabled = (MainForm.BluetoothDongleConnected == true);

@@ -62,148 +62,148 @@ namespace DraveFen.DorveLia
             // Device types from the LTS, LTW and LTA1N enums are all compared as bytes. If two of
             // them share a byte value, the first matching check below wins, so reordering these
             // checks can change which model is detected.
-            if (Info.DeviceType == (byte)LTS.LTEV20 || Info.DeviceType == (byte)LTS.LTEV20_Plus)
+            if ((byte)Info.DeviceType == (byte)LTS.LTEV20 || (byte)Info.DeviceType == (byte)LTS.LTEV20_Plus)
             {
                 return MODEL.LTEV20;
             }
 
-            if (Info.DeviceType == (byte)LTW.LTAEV20 || Info.DeviceType == (byte)LTW.LTAEV20_Plus)
+            if ((byte)Info.DeviceType == (byte)LTW.LTAEV20 || (byte)Info.DeviceType == (byte)LTW.LTAEV20_Plus)
             {
                 return MODEL.LTAEV20;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTIEV20)
+            if ((byte)Info.DeviceType == (byte)LTS.LTIEV20)
             {
                 return MODEL.LTIEV20;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTI)
+            if ((byte)Info.DeviceType == (byte)LTS.LTI)
             {
                 return MODEL.LTI;
             }
 
             // LTI_Plus, LTA_2 and LTAN are only ever returned by this overload. GetModel(int)
             // never yields them.
-            if (Info.DeviceType == (byte)LTS.LTI_Plus)
+            if ((byte)Info.DeviceType == (byte)LTS.LTI_Plus)
             {
                 return MODEL.LTI_Plus;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTH)
+            if ((byte)Info.DeviceType == (byte)LTS.LTH)
             {
                 return MODEL.LTEH;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTHP)
+            if ((byte)Info.DeviceType == (byte)LTS.LTHP)
             {
                 return MODEL.LTHP;
             }
 
             // W, LTIW and DO are all reported as LTBI. GetProfile writes LTIW for the matching
             // index.
-            if (Info.DeviceType == (byte)LTW.W | Info.DeviceType == (byte)LTW.LTIW | Info.DeviceType == (byte)LTW.DO)
+            if ((byte)Info.DeviceType == (byte)LTW.W | (byte)Info.DeviceType == (byte)LTW.LTIW | (byte)Info.DeviceType == (byte)LTW.DO)
             {
                 return MODEL.LTBI;
             }
 
-            if (Info.DeviceType == (byte)LTW.LTBIV20 || Info.DeviceType == (byte)LTW.LTBIV20_Plus)
+            if ((byte)Info.DeviceType == (byte)LTW.LTBIV20 || (byte)Info.DeviceType == (byte)LTW.LTBIV20_Plus)
             {
                 return MODEL.LTBIV20;
             }
 
             // All five of these LTW types collapse onto one model, so model-level settings can't
             // tell them apart.
-            if (Info.DeviceType == (byte)LTW.LTA_1 || Info.DeviceType == (byte)LTW.LTA_2 || Info.DeviceType == (byte)LTW.LTA_2H || Info.DeviceType == (byte)LTW.LTA_8D || Info.DeviceType == (byte)LTW.LTW_FMA)
+            if ((byte)Info.DeviceType == (byte)LTW.LTA_1 || (byte)Info.DeviceType == (byte)LTW.LTA_2 || (byte)Info.DeviceType == (byte)LTW.LTA_2H || (byte)Info.DeviceType == (byte)LTW.LTA_8D || (byte)Info.DeviceType == (byte)LTW.LTW_FMA)
             {
                 return MODEL.LTA_2;
             }
 
             // Four LTDA variants each map to LTDA. The first variant is the one GetProfile writes
             // for Type 13.
-            if (Info.DeviceType == (byte)LTS.LTDA_1)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDA_1)
             {
                 return MODEL.LTDA;
             }
-            if (Info.DeviceType == (byte)LTS.LTDA_2)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDA_2)
             {
                 return MODEL.LTDA;
             }
-            if (Info.DeviceType == (byte)LTS.LTDA_2H)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDA_2H)
             {
                 return MODEL.LTDA;
             }
-            if (Info.DeviceType == (byte)LTS.LTDA_8D)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDA_8D)
             {
                 return MODEL.LTDA;
             }
-            if (Info.DeviceType == (byte)LTS.LTDP)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDP)
             {
                 return MODEL.LTDP;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTDAV20 || Info.DeviceType == (byte)LTS.LTW_FMAV20)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDAV20 || (byte)Info.DeviceType == (byte)LTS.LTW_FMAV20)
             {
                 return MODEL.LTDAV20;
             }
 
             // An LTS type and three LTW types share this model.
-            if (Info.DeviceType == (byte)LTS.LTDT || Info.DeviceType == (byte)LTW.LTIW_2H || Info.DeviceType == (byte)LTW.LTIW_8D || Info.DeviceType == (byte)LTW.LTIW_FMA)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDT || (byte)Info.DeviceType == (byte)LTW.LTIW_2H || (byte)Info.DeviceType == (byte)LTW.LTIW_8D || (byte)Info.DeviceType == (byte)LTW.LTIW_FMA)
             {
                 return MODEL.LTDT;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTDTV20)
+            if ((byte)Info.DeviceType == (byte)LTS.LTDTV20)
             {
                 return MODEL.LTDTV20;
             }
 
             // Five LTA1N types all map to LTAN. LTAN has no index in GetModel(int).
-            if (Info.DeviceType == (byte)LTA1N.LTA_1N || Info.DeviceType == (byte)LTA1N.LTA_2N || Info.DeviceType == (byte)LTA1N.LTA_2LN || Info.DeviceType == (byte)LTA1N.LTA_2HN || Info.DeviceType == (byte)LTA1N.LTA_8DN)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LTA_1N || (byte)Info.DeviceType == (byte)LTA1N.LTA_2N || (byte)Info.DeviceType == (byte)LTA1N.LTA_2LN || (byte)Info.DeviceType == (byte)LTA1N.LTA_2HN || (byte)Info.DeviceType == (byte)LTA1N.LTA_8DN)
             {
                 return MODEL.LTAN;
             }
 
-            if (Info.DeviceType == (byte)LTS.LTP_8000 || Info.DeviceType == (byte)LTS.LTP_8000P)
+            if ((byte)Info.DeviceType == (byte)LTS.LTP_8000 || (byte)Info.DeviceType == (byte)LTS.LTP_8000P)
             {
                 return MODEL.LT8000;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LT8500)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LT8500)
             {
                 return MODEL.LT8500;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LTA_2LLTH)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LTA_2LLTH)
             {
                 return MODEL.LTRH;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LTA_2LDLTH)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LTA_2LDLTH)
             {
                 return MODEL.LTRHD;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LT500P)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LT500P)
             {
                 return MODEL.LT500P;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LTU1)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LTU1)
             {
                 return MODEL.LTU1;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LT8005)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LT8005)
             {
                 return MODEL.LT8005;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LT8500P)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LT8500P)
             {
                 return MODEL.LT8500P;
             }
 
-            if (Info.DeviceType == (byte)LTA1N.LT5000)
+            if ((byte)Info.DeviceType == (byte)LTA1N.LT5000)
             {
                 return MODEL.LT5000;
             }

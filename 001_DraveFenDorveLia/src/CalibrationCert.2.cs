@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                             SerialNumber = SerialNumber.Substring(0, 6);
                         }
                     }
-                    LoggerModel = data.DraveFenInfo.ProductCode;
+                    LoggerModel = data.DraveFenInfo.ProductID;
                     isHumidity = data.DraveFenInfo.HumidityCapable;
                 }
             }
@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
             {
                 // A default DateTime (year 1, all zero) is treated as "no calibration data stored"
                 // for the probe.
-                if (data.DraveFenInfo.SmartProbes[ChannelIndex - 1].CalibrationDate == new DateTime())
+                if (data.DraveFenInfo.SmartProbes[ChannelIndex - 1].CalibratedOn == new DateTime())
                 {
                     notAvailable = true;
                 }
@@ -64,9 +64,9 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    SerialNumber = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].SerialNumber;
-                    LoggerModel = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].ModelNumber;
-                    CertificateDate = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].CalibrationDate;
+                    SerialNumber = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].Serialnumber;
+                    LoggerModel = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].ModelName;
+                    CertificateDate = data.DraveFenInfo.SmartProbes[ChannelIndex - 1].CalibratedOn;
                 }
             }
             else
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
             if (notAvailable == true)//data not available.
             {
                 CalCertText1.Value = InternalConstants.ResM.GetString("14765").Replace("{0}", IsProbe ? InternalConstants.ResM.GetString("18560") : InternalConstants.ResM.GetString("18451"));
-                if (data.DraveFenInfo.DeviceId == DeviceTypes.Cap_Humidity)
+                if (data.DraveFenInfo.DeviceType == DeviceTypes.Cap_Humidity)
                 {
                     CalCertText1.Value += ",";
                     CalCertText1.Value += InternalConstants.ResM.GetString("45051");

@@ -46,6 +46,12 @@ namespace DraveFen.DorveLia
             File.WriteAllBytes(FileName, result.DocumentBytes);
         }
 
+        internal void ShowPointTables(bool temperature, bool humidity)
+        {
+            CalPointsTable.Visible = temperature;
+            HumCalPointsTable.Visible = humidity;
+        }
+
         private void CalPointsTable_NeedDataSource(object sender, EventArgs e)
         {
             RefTempText.Value = "=Fields.Point";

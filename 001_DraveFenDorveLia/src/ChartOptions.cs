@@ -11,7 +11,7 @@ namespace DraveFen.DorveLia
     /// Settings.Default.ChartOptions holds the user's defaults; each document works on a deep copy.
     /// </summary>
     [Serializable]
-    public class ChartOptions
+    public partial class ChartOptions
     {
         // What the chart shows
         public bool ShowTemperature = true;

@@ -83,7 +83,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        Cradle.ConfigError = Errors.Password;
+                        Cradle.ConfigError = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_BAD_PASSWORD;
                         Cradle.FailedImage();
                         Cradle.DisplayErrorMessage(InternalConstants.ResM.GetString("ConfigPW"));
                     }

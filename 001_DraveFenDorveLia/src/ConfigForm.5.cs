@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
                     {
                         // Only every seventh interface is visited. The count is read again on each
                         // pass, so the list can shrink while this loop runs.
-                        for (int ifc = 0; ifc < DraveFenIOManager.Instance().Interfaces.Count; ifc += 7)
+                        for (int ifc = 0; ifc < InterfaceController.Instance.Interfaces.Count; ifc += 7)
                         {
                             refreshcount = 395;
                             // pollinterfaces is checked inside the loop as well, so the scan stops
@@ -41,27 +41,27 @@ namespace DraveFen.DorveLia
                             {
                                 break;
                             }
-                            else if (DraveFenIOManager.Instance().Interfaces.Count - 1 < ifc)
+                            else if (InterfaceController.Instance.Interfaces.Count - 1 < ifc)
                             {
                                 // Bounds guard that stops the scan if the interface list shrank
                                 // below the current index.
                                 break;
                             }
-                            else if (DraveFenIOManager.Instance().Interfaces[ifc].IsAvailable)
+                            else if (InterfaceController.Instance.Interfaces[ifc].Attached)
                             {
                                 // An interface with port address zero is not tested.
-                                if (DraveFenIOManager.Instance().Interfaces[ifc].Port.Address != 0)
+                                if (InterfaceController.Instance.Interfaces[ifc].Port.PortIndex != 0)
                                 {
                                     // Only NFC-V (ISO 15693) and Bluetooth Low Energy interfaces
                                     // are tested here. Every other type is skipped.
-                                    if ((DraveFenIOManager.Instance().Interfaces[ifc].Interface.Type != LTIOInterfaceType.NFCV_ISO15693) &&
-                                       (DraveFenIOManager.Instance().Interfaces[ifc].Interface.Type != LTIOInterfaceType.Bluetooth_Low_Energy))
+                                    if ((InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != LTIOInterfaceType.NFCV_ISO15693) &&
+                                       (InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != LTIOInterfaceType.Bluetooth_Low_Energy))
                                     {
                                         continue;
                                     }
                                     // The interface descriptor is passed by ref, so TestInterface
                                     // can update the stored entry in place.
-                                    DraveFenIOManager.TestInterface(DraveFenIOManager.Instance().Interfaces[ifc].Handle, ref DraveFenIOManager.Instance().Interfaces[ifc].Interface);
+                                    DraveFenIOService.TestInterface(InterfaceController.Instance.Interfaces[ifc].Handle, ref InterfaceController.Instance.Interfaces[ifc].Interface);
                                 }
                             }
                         }
@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia
                         // Starts at index 5 and steps by 6, and controls are indexed by the
                         // interface index. This relies on scroll-panel controls lining up with
                         // interface positions.
-                        for (int ifc = 5; ifc < DraveFenIOManager.Instance().Interfaces.Count; ifc += 6)
+                        for (int ifc = 5; ifc < InterfaceController.Instance.Interfaces.Count; ifc += 6)
                         {
                             if (!pollinterfaces)
                             {
@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
+                                        if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             ConnectWifiProduct(ifc);
                                             // At most one Wi-Fi product is connected per cycle.
@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
                         wificount += 5;
                         // Same scan as the connect pass but starting at index 10. Again, at most
                         // one refresh happens per cycle.
-                        for (int ifc = 10; ifc < DraveFenIOManager.Instance().Interfaces.Count; ifc += 6)
+                        for (int ifc = 10; ifc < InterfaceController.Instance.Interfaces.Count; ifc += 6)
                         {
                             if (!pollinterfaces)
                             {
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOManager.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
+                                        if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             RefreshWifiProducts();
                                             break;
@@ -172,7 +172,7 @@ namespace DraveFen.DorveLia
                             {
                                 foreach (ConfigureControl cc in InterfaceScrollPanel.PanelContainer.Controls)
                                 {
-                                    if ((cc != null) && (!cc.IsDisposed) && (devc != null) && (devc.SerialNumber == cc.InterfaceSN) && (cc.waitinginfo))
+                                    if ((cc != null) && (!cc.IsDisposed) && (devc != null) && (devc.ProductInfo.SerialNumber == cc.InterfaceSN) && (cc.waitinginfo))
                                     {
                                         cc.waitinginfo = false;
                                         processed += 1;
@@ -205,7 +205,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 cc.AllowPDFToggle = true;
                                             }
-                                            if (DraveFenIOManager.ProductNeedsWifi(devc.ProductInfo.ProductType))
+                                            if (DraveFenIOService.ProductNeedsWifi(devc.ProductInfo.ProductType))
                                             {
                                                 // Products that need Wi-Fi are connected here only
                                                 // when they were not reached over HID USB.
@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
                                             if (devc.ProductInfo.FirmwareRevision < 45)
                                             {
                                                 cc.ActiveImage();
-                                                if (DraveFenIOManager.HasErrorLogging(devc.ProductInfo))
+                                                if (DraveFenIOService.HasErrorLogging(devc.ProductInfo))
                                                 {
                                                     cc.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(17385)).Replace(Strings.ResT.Key(17410), InternalConstants.ProductName);
                                                 }
@@ -252,11 +252,11 @@ namespace DraveFen.DorveLia
                                                     cc.ReasonForFailure = InternalConstants.ResM.GetString(Strings.ResM.Key(17415)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
                                                 }
                                                 cc.CheckErrorLogging = true;
-                                                if (DraveFenIOManager.HasErrorLogging(devc.ProductInfo))
+                                                if (DraveFenIOService.HasErrorLogging(devc.ProductInfo))
                                                 {
                                                     cc.waitinginfo = false;
                                                     cc.Confirmed = true;
-                                                    cc.LoggerToolTipText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.ERROR_LOGGING_ACTIVE);
+                                                    cc.LoggerToolTipText = Errors.GetMessage(DraveFenIO.ERROR_CODES.ERROR_LOGGING_ACTIVE);
                                                 }
                                             }
                                             // loggers is indexed by cc.DeviceIndex, not by devc.
@@ -274,10 +274,10 @@ namespace DraveFen.DorveLia
                                             // On a failed read the title becomes the error text
                                             // plus the interface name. A hint is added only for
                                             // DEVICE_NOT_FOUND and DRIVER_MISSING.
-                                            cc.LoggerText = String.Concat(DraveFenIOManager.GetErrorString(devc.Result), Strings.ResT.Key(17924), devc.InterfaceName);
+                                            cc.LoggerText = String.Concat(Errors.GetMessage(devc.Result), Strings.ResT.Key(17924), devc.Interface);
                                             if ((devc.Result == DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND) || (devc.Result == DraveFenIO.ERROR_CODES.DRIVER_MISSING))
                                             {
-                                                cc.ReasonForFailure = DraveFenIOManager.GetErrorHint(devc.Result);
+                                                cc.ReasonForFailure = Errors.GetFriendlyError(devc.Result);
                                             }
                                         }
                                     }
@@ -309,7 +309,7 @@ namespace DraveFen.DorveLia
                                 if (cc.HasError)
                                 {
                                     cc.ActiveImage();
-                                    cc.LoggerToolTipText = DraveFenIOManager.GetErrorString(DraveFenIO.ERROR_CODES.READ_FAILED);
+                                    cc.LoggerToolTipText = Errors.GetMessage(DraveFenIO.ERROR_CODES.READ_FAILED);
                                 }
                                 else if (cc.NeedsDriver)
                                 {
@@ -493,7 +493,7 @@ namespace DraveFen.DorveLia
                             // in MainScrollPanel. Reordering the panel's controls changes which
                             // ones these lines affect.
                             RadLabel SummaryHeadLabel = (RadLabel)MainScrollPanel.PanelContainer.Controls[2];
-                            SummaryHeadLabel.Text = String.Concat(SummaryHeadLabel.Text, Strings.WrapText(InternalConstants.ResM.GetString(Strings.ResM.Key(19228)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName), InternalConstants.ParagraphFont, 37));
+                            SummaryHeadLabel.Text = String.Concat(SummaryHeadLabel.Text, DialogBox.WrapText(InternalConstants.ResM.GetString(Strings.ResM.Key(19228)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName), InternalConstants.ParagraphFont, 37));
                             MainScrollPanel.PanelContainer.Controls[39].Enabled = true;
                             PreserveDescriptionCheck.Enabled = true;
                             if (ReviewSettingsCheckBox.Checked)
@@ -578,7 +578,7 @@ namespace DraveFen.DorveLia
                                         // if Changes already holds text.
                                         if (multialarm)
                                         {
-                                            if (!DraveFenIOManager.HasMultiAlarm(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType))
+                                            if (!DraveFenIOService.HasMultiAlarm(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType))
                                             {
                                                 if (loggers[cc2.InterfaceProductIndex].Changes.Length > 0)
                                                 {
@@ -615,8 +615,8 @@ namespace DraveFen.DorveLia
                                             ctlconfirm.ReasonForFailure = String.Concat(hyxe);
                                             cc2.ActiveImage();
                                         }
-                                        else if ((DraveFenIOManager.IsWifiDevice(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType)) &&
-                                                 (!DraveFenIOManager.CompareWifiSettings(loggers[cc2.InterfaceProductIndex].ProductInfo, loggers[cc2.InterfaceProductIndex].WifiConfiguredBefore)))
+                                        else if ((DraveFenIOService.IsWifiDevice(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType)) &&
+                                                 (!DraveFenIOService.CompareWifiSettings(loggers[cc2.InterfaceProductIndex].ProductInfo, loggers[cc2.InterfaceProductIndex].WifiConfiguredBefore)))
                                         {
                                             cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
                                             cc2.NotAppliedImage();
@@ -633,7 +633,7 @@ namespace DraveFen.DorveLia
                                     }
                                     else if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.NOT_CONFIGURABLE)
                                     {
-                                        cc2.LoggerToolTipText = DraveFenIOManager.GetErrorString(loggers[cc2.InterfaceProductIndex].Result);
+                                        cc2.LoggerToolTipText = Errors.GetMessage(loggers[cc2.InterfaceProductIndex].Result);
                                         cc2.ActiveImage();
                                         cc2.ReasonForFailure = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(19997)), Strings.ResT.Key(20030), InternalConstants.ResM.GetString(Strings.ResM.Key(20121)));
                                         cc2.ActiveImage();
@@ -652,10 +652,10 @@ namespace DraveFen.DorveLia
                                         }
                                         else
                                         {
-                                            cc2.LoggerToolTipText = DraveFenIOManager.GetErrorString(loggers[cc2.InterfaceProductIndex].Result);
+                                            cc2.LoggerToolTipText = Errors.GetMessage(loggers[cc2.InterfaceProductIndex].Result);
                                             if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.DRIVER_MISSING)
                                             {
-                                                cc2.ReasonForFailure = DraveFenIOManager.GetErrorHint(loggers[cc2.InterfaceProductIndex].Result);
+                                                cc2.ReasonForFailure = Errors.GetFriendlyError(loggers[cc2.InterfaceProductIndex].Result);
                                             }
                                         }
                                         cc2.ActiveImage();
@@ -695,7 +695,7 @@ namespace DraveFen.DorveLia
                                 }
                             }
                             String t2Label = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(15283)), loggers[selectedlogger].ProductInfo.ProductName, Strings.ResT.Key(15268));
-                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[31]).Text = DraveFenIOManager.Split(t2Label, Strings.ResT.Key(509), true);
+                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[31]).Text = DraveFenIOService.Split(t2Label, Strings.ResT.Key(509), true);
                         }
                         pollinterfaces = true;
                     }

@@ -86,10 +86,10 @@ namespace DraveFen.DorveLia
             DraveFenIO.ERROR_CODES result = DraveFenIO.ERROR_CODES.SDK_NOT_INITIALISED;
             // Work goes ahead only while the panel control at this index still shows the same
             // interface serial number.
-            if (Interfaces[ifcindex].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex]).InterfaceSN)
+            if (InterfaceController.Instance.Interfaces[ifcindex].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex]).InterfaceSN)
             {
                 ConfigureControl control = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex];
-                if (Interfaces.Count < (ifcindex + 1))
+                if (InterfaceController.Instance.Interfaces.Count < (ifcindex + 1))
                 {
                     return;
                 }
@@ -98,14 +98,14 @@ namespace DraveFen.DorveLia
                 if ((loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_USB) ||
                         (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_UHF))
                 {
-                    result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                    result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                 }
 
                 if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG32)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
 
@@ -113,28 +113,28 @@ namespace DraveFen.DorveLia
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
                 if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG200)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
-                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(Interfaces[ifcindex].Handle, DraveFenIO.DISABLE_LO_DC_RFID_CARRIER);
+                        result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
                 if (result == DraveFenIO.ERROR_CODES.SUCCESS)
                 {
-                    if (Interfaces.Count < (ifcindex + 1))
+                    if (InterfaceController.Instance.Interfaces.Count < (ifcindex + 1))
                     {
                         return;
                     }
-                    result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
+                    result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
                     if ((this.loggers == null) || (this.loggers.Count == 0))
                     {
                         return;
                     }
-                    if (Interfaces.Count < (ifcindex + 1))
+                    if (InterfaceController.Instance.Interfaces.Count < (ifcindex + 1))
                     {
                         return;
                     }
@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
                     // NOT_SUPPORTED or BOOTMODE_AT_STARTUP, and the retry's result is final.
                     if ((result != DraveFenIO.ERROR_CODES.SUCCESS) && (result != DraveFenIO.ERROR_CODES.NOT_SUPPORTED) && (result != DraveFenIO.ERROR_CODES.BOOTMODE_AT_STARTUP))
                     {//Try once more
-                        result = DraveFenIOService.UpdateBaseProductInformation(Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
+                        result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
                     }
                 }
 
@@ -174,13 +174,13 @@ namespace DraveFen.DorveLia
                 // The LED flashes five times when the product update path succeeded and is
                 // disabled otherwise.
                 ledmode = DraveFenIO.LED_MODE.FLASH_FIVE_TIMES;
-                if (Interfaces.Count < (ifcindex + 1))
+                if (InterfaceController.Instance.Interfaces.Count < (ifcindex + 1))
                 {
                     return;
                 }
                 if (result == DraveFenIO.ERROR_CODES.SUCCESS)
                 {
-                    result = DraveFenIOService.ConnectLogger(Interfaces[ifcindex].Handle);
+                    result = DraveFenIOService.ConnectLogger(InterfaceController.Instance.Interfaces[ifcindex].Handle);
                     DraveFenIOService.StopLogger(loggers[control.InterfaceProductIndex].ProductInfo, false, "");
                 }
                 else
@@ -203,7 +203,7 @@ namespace DraveFen.DorveLia
             loggers.Clear();
             // Row 0 records interfaces found and row 1 the interface panel controls; a red cross
             // on either shows Configure Again and stops, leaving later rows untouched.
-            if (Interfaces.Count == 0)
+            if (InterfaceController.Instance.Interfaces.Count == 0)
             {
                 ConfigWizardStepsGrid.Rows[0].Cells[0].Value = InternalConstants.RedCross;
                 ConfigWizardStepsGrid.Rows[0].Tag = "";

@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
                             // Every matching entry is assigned, with no break, so when several
                             // profiles share a family, Assign is called once per match in list
                             // order. If none match, AssignedLogger keeps its earlier value.
-                            if (String.Equals(loggers[j].LoggerFamily, single.LoggerFamily))
+                            if (String.Equals(loggers[j].ProductInfo.ProductFamily, single.LoggerFamily))
                             {
                                 single.Assign(j);
                             }

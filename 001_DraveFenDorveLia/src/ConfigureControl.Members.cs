@@ -54,6 +54,60 @@ namespace DraveFen.DorveLia
         internal bool USBConnected { get; set; }
         internal bool WifiPending { get; set; }
         internal bool HasError { get; set; }
+        internal string GetVersionText(DraveFenHandle handle = null) => LoggerText;
+        internal void SetInfo(InterfaceInfo info) => InterfaceText = info.ToString();
+        internal void CallDisconnect(bool disconnect) => BoxConnected = !disconnect;
+        internal void ClickCradle() => Wired_Click(this, EventArgs.Empty);
+        internal bool CurrentSettingCheck() => Selected;
+        internal void LoggerSettingUpdate(InterfaceProduct device, bool selected) { if (selected) LoggerText = device.ProductInfo.SerialNumber; }
+        internal void ClearDiagCheck(bool error) => HasError = error;
+        internal void SetStopSummary(string title, string text, string product) => ReasonForFailure = string.Join(" ", title, text, product);
+        internal static void SetApplyFilterText(Form form, RadScrollablePanel panel) => panel.Refresh();
+        internal ERROR_CODES ConfigError { get; set; }
+        internal uint LoggerFamily { get; set; }
+        internal bool ProgramAllowed { get; set; }
+
+        internal bool PasswordEntered { get; set; }
+        internal bool MessageChanged { get; set; }
+        internal bool SettingInfo { get; set; }
+        internal bool productInfoGot { get; set; }
+        internal bool currentSection { get; set; }
+        internal bool RecordNew { get; set; }
+        internal bool IsSharedInterface { get; set; }
+        internal bool NeedsDriver { get; set; }
+        internal bool IsConfigurable { get; set; }
+        internal bool HasWifi { get; set; }
+        internal bool VersionKnown { get; set; }
+        internal bool Warning { get; set; }
+        internal bool Removed { get; set; }
+        internal bool Retry { get; set; }
+        internal bool ProductsAvailable { get; set; }
+        internal bool IsLaunched { get; set; }
+        internal bool IsLogging { get; set; }
+        internal bool HasZeroUsage { get; set; }
+        internal bool ZeroCentsecOrBufAllocErrors { get; set; }
+        internal bool SubLocationVisible { get; set; }
+        internal bool delay { get; set; }
+        internal bool MkIIConfigure { get; set; }
+        internal bool LeaveUnprogramedCheck { get; set; }
+        internal bool PreserveDescriptionCheck { get; set; }
+        internal bool IdentifyOnly { get; set; }
+        internal bool ShowNames { get; set; }
+        internal bool AllowPDFToggle { get; set; }
+        internal bool IsIntrinsicallySafe { get; set; }
+        internal bool CheckErrorLogging { get; set; }
+        internal bool Confirmed { get; set; }
+        internal bool FirstPassConfigure { get; set; }
+        internal bool ShowingProgress { get; set; }
+        internal bool HasUserID { get; set; }
+        internal bool ExternalChanged { get; set; }
+        internal bool ExternalEnabled { get; set; }
+        internal bool StartMethodWarning { get; set; }
+        internal bool WifiConfigured { get; set; }
+        internal bool TemperatureOnly { get; set; }
+        internal bool USB { get; set; }
+        internal ConfigureStatus SummaryStatus { get; private set; }
+        internal void SetSummaryStatus(ConfigureStatus status) => SummaryStatus = status;
 
         // Language set-up used by the constructor.
         static class CultureInfo
@@ -61,6 +115,8 @@ namespace DraveFen.DorveLia
             internal static void ChangeDateTimeSettings(string language, System.Globalization.CultureInfo culture) { if (culture != null) Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
+
+    internal enum ConfigureStatus { Unknown }
 
     internal static class AllLanguages
     {

@@ -202,7 +202,7 @@ namespace DraveFen.DorveLia
             set { InterfaceImageToolTip.SetToolTip(LoggerSNLabel,value); }
         }
 
-        void HideProgress()
+        internal void HideProgress()
         {
             ConfigureProgressBar.Visible = IntTable.GetEnumValue(201124) != 0;
         }

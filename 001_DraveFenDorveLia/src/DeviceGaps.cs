@@ -16,7 +16,11 @@ namespace DraveFen.DorveLia
         internal string Name = "", Header = "", SerialNumber = "", SerialNum = "", Status = "";
         internal int HIDCount;
         internal bool Busy, Connected, IsOpen, IsCradle, IsHide, IsStopped, Hibernating, Downloading, Attached, LoggerPresent,
-            FirstCheck, ThreadActive, Displayed, Downloaded, Backedup, ReportChanges;
+            FirstCheck, ThreadActive, Displayed, Downloaded, Backedup, ReportChanges,
+            DownloadPending, PreviousLoggerPresent, ReportHeartbeat, IsTLIInterface, DisableUSBPortLED, ChangeUSBPortLED,
+            clearpreviousdownload, ComPortControlled, WaitAccess;
+        internal DateTime LastAttach, connectiontime, downloadstarttime;
+        internal DOWNLOAD_STATUS DownloadStatus;
 
         /// <summary>No logger sits in the interface.</summary>
         internal bool Empty => !LoggerPresent;
@@ -133,4 +137,10 @@ namespace DraveFen.DorveLia
 
         internal static ERROR_CODES UnplugInstrument(DraveFenHandle Handle) => CloseInterface(Handle);
     }
+}
+
+namespace DraveFen.SDK.DraveFenIO
+{
+    /// <summary>Where an interface's download stands.</summary>
+    internal enum DOWNLOAD_STATUS { IDLE }
 }

@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace DraveFen.DorveLia
 {
-    internal sealed class DialogBox : RadForm
+    internal sealed partial class DialogBox : RadForm
     {
         private System.Timers.Timer closetimer;
         private CloseFormDelegate closedelegate;
@@ -99,8 +99,8 @@ namespace DraveFen.DorveLia
                 StartPosition = FormStartPosition.Manual;
                 // Both branches centre on the saved main window bounds, not on the owner, so
                 // MainForm.FormInstance must exist.
-                int startPosX = MainForm.FormInstance.MainWindowSettings.Left + MainForm.FormInstance.MainWindowSettings.Width / 2 - Width / 2;
-                int startPosY = MainForm.FormInstance.MainWindowSettings.Top + MainForm.FormInstance.MainWindowSettings.Height / 2 - Height / 2;
+                int startPosX = MainForm.MainFormInstance.MainWindowSettings.LeftX + MainForm.MainFormInstance.MainWindowSettings.Width / 2 - Width / 2;
+                int startPosY = MainForm.MainFormInstance.MainWindowSettings.TopY + MainForm.MainFormInstance.MainWindowSettings.Height / 2 - Height / 2;
 
                 //Random offset to make random display of dialog box
                 Left = startPosX + (500 - InternalConstants.RandomNumber.Next(200, 500));
@@ -111,8 +111,8 @@ namespace DraveFen.DorveLia
             else
             {
                 StartPosition = FormStartPosition.Manual;
-                int startPosX = MainForm.FormInstance.MainWindowSettings.Left + MainForm.FormInstance.MainWindowSettings.Width / 2 - Width / 2;
-                int startPosY = MainForm.FormInstance.MainWindowSettings.Top + MainForm.FormInstance.MainWindowSettings.Height / 2 - Height / 2;
+                int startPosX = MainForm.MainFormInstance.MainWindowSettings.LeftX + MainForm.MainFormInstance.MainWindowSettings.Width / 2 - Width / 2;
+                int startPosY = MainForm.MainFormInstance.MainWindowSettings.TopY + MainForm.MainFormInstance.MainWindowSettings.Height / 2 - Height / 2;
                 Left = startPosX;
                 Top = startPosY;
             }
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
         public void ShowHyperlink(string HyperlinkText, string HyperlinkURL)
         {
             // For other brands the link label stays hidden.
-            if (InternalConstants.Branding == BRANDS.DRAVEFEN)
+            if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
             {
                 // The clickable range starts at character 24 of the label text. The URL is kept as
                 // LinkData and opened on click.
@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
         //Help link on DialogBox
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            MainForm.ShowHelp(HelpID);
+            GlobalSettings.ShowHelp(HelpID);
         }
 
         private void FAQLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -266,7 +266,7 @@ namespace DraveFen.DorveLia
                     strerr[2] = "\r\n";
                     strerr[3] = se.ToString();
                     strerr[4] = "\r\n";
-                    MainForm.UpdateErrorLog(String.Concat(strerr));
+                    MainForm.WriteErrorLog(String.Concat(strerr));
                 }
             }
         }

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
             #region Generate Two Variable Report
 
 
-            if (ProductInfo.ProductType == LTProductType.THERMO3_COUNTER || ProductInfo.ProductType == LTProductType.EMD_COUNTER)
+            if (ProductInfo.ProductType == PRODUCT_TYPE.THERMO3_COUNTER || ProductInfo.ProductType == PRODUCT_TYPE.EMD_COUNTER)
             {
                 return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport2Var(this, ref LoggerReportView, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseWaterMarkForDemo != 0, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseHTMLWithAlternates != 0, LTAnalyzer.Properties.Resources.ALT_5);
             }
@@ -79,7 +79,7 @@ namespace DraveFen.DorveLia
             #region Generate Three Variable Report
 
 
-            if (ProductInfo.ProductType == LTProductType.THERMO3_IAQ)
+            if (ProductInfo.ProductType == PRODUCT_TYPE.THERMO3_IAQ)
             {
                 return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport3Var(this, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat);
             }

@@ -54,7 +54,7 @@ namespace DraveFen.DorveLia
             // The full header, alarm, events and configuration layout is sized only for product
             // codes above the table value. Otherwise the header and chart section take their
             // settings from the else branch.
-            if (ProductInfo.ProductCode > (uint)IntTable.GetEnumValue(12284))
+            if ((uint)ProductInfo.DeviceType > (uint)IntTable.GetEnumValue(12284))
             {
                 TabReport.EventsLegendText.Width = tableWidth - Unit.Pixel(IntTable.GetEnumValue(12288));
                 TabReport.Spacer1.Width = tableWidth - Unit.Pixel(IntTable.GetEnumValue(12292));
@@ -268,7 +268,7 @@ namespace DraveFen.DorveLia
             // section's final visibility whatever was set above. The LTSR chart image is used when
             // the chart is not chosen for printing, or on standard paper for product codes above
             // the table value.
-            if (!Document.Instance.ExportImport.PrintChart || (!Document.Instance.ExportImport.CustomSize && ProductInfo.ProductCode > (uint)IntTable.GetEnumValue(13184)))
+            if (!Document.Instance.ExportImport.PrintChart || (!Document.Instance.ExportImport.CustomSize && (uint)ProductInfo.DeviceType > (uint)IntTable.GetEnumValue(13184)))
             {
                 TabReport.ChartSection.Visible = IntTable.GetEnumValue(13188) != 0;
                 Image tmpImage = Common.GetLTSRChart();
@@ -418,7 +418,7 @@ namespace DraveFen.DorveLia
             // The day summary is hidden and the method ends if any one of these holds: it is not
             // chosen for printing, the product has no day summary, or the product code is zero.
             // Any step added below this point is skipped in those cases.
-            if (!Document.Instance.ExportImport.PrintDaySummary || !Common.HasDaySummary(ProductInfo) || ProductInfo.ProductCode == 0u)
+            if (!Document.Instance.ExportImport.PrintDaySummary || !Common.HasDaySummary(ProductInfo) || (uint)ProductInfo.DeviceType == 0u)
             {
                 TabReport.DaySummarySection.Visible = IntTable.GetEnumValue(13492) != 0;
                 return;

@@ -36,7 +36,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        ProcessErrorForFile(result, DocumentName);
+                        DisplayError(result, DocumentName);
                         return;
                     }
                 }
@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
                 // error before any readings are loaded.
                 if(heatstressxmlcontents.Contains(InternalConstants.TlogviewerNode(23412)))
                 {
-                    ProcessErrorForFile(DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_XL30_SAVE_TO_XML_TRIGGER_CATEGORY, DocumentName);
+                    DisplayError(DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_XL30_SAVE_TO_XML_TRIGGER_CATEGORY, DocumentName);
                     return;
                 }
                 // These lookups are outside any try block, so a missing node here throws out of
@@ -113,7 +113,7 @@ namespace DraveFen.DorveLia
                 if (!mimiconly)
                 {
                     Modified = false;
-                    DialogBox dialog = new DialogBox(new InternalMessage(InternalConstants.ResM.GetString(InternalConstants.TlogviewerNode(23611)), InternalConstants.TlogviewerNode(509), false), InternalConstants.ResM.GetString(InternalConstants.TlogviewerNode(23238)), MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.ERROR_IMAGE_DOWNLOAD);
+                    DialogBox dialog = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(InternalConstants.TlogviewerNode(23611)), InternalConstants.TlogviewerNode(509), false), InternalConstants.ResM.GetString(InternalConstants.TlogviewerNode(23238)), MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.ERROR_IMAGE_DOWNLOAD);
                     try
                     {
                         dialog.ShowDialog(this);
@@ -232,7 +232,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                ProcessErrorForFile(LTHandle.ErrorCode, DocumentName);
+                DisplayError(LTHandle.ErrorCode, DocumentName);
                 // On any other error the document stays invalid, but it keeps its data if any rows
                 // were loaded. With no rows the load stops here.
                 if(Readings.Rows.Count > 0)
@@ -262,7 +262,7 @@ namespace DraveFen.DorveLia
                     }
                 }
             }
-            if(Product_Conversion.RTProducts(ProductInfo.LoggerProductID, ProductInfo.ProductID))
+            if(Product_Conversion.RTProducts(ProductInfo.DeviceType, ProductInfo.ProductID))
             {
                 clockdisplay = false;
             }

@@ -36,7 +36,7 @@ namespace DraveFen.DorveLia
         public Document(string FileName)
         {
             #region Initialization
-            testdate = DateTime.Parse(nameof(testdate));
+            testdate = (R.DateFormatTFront ? "3:32:32 12-04-2008" : "3:32:32 04-12-2008").GetTestDate();
             string filepath = FileName;
             bool filereadsuccess = false;
             Modified = false;
@@ -172,7 +172,7 @@ namespace DraveFen.DorveLia
                 string message = InternalConstants.ResM.GetString("DraveFen.DorveLia.Forms.DialogBox.ResM");
                 string caption = InternalConstants.ResM.GetString("MessageBoxCaption.Warning");
 
-                DialogBox dlgb = new DialogBox(Functions.FormatMessage(message, "ok.gif", false), caption,
+                DialogBox dlgb = new DialogBox(InternalConstants.FormatMessage(message, "ok.gif", false), caption,
                     MessageBoxButtons.OK, RadMessageIcon.Info, 3, true, 0, true, HELP_TOPICS.CONTINUOUS_LOGGER_DATA_ERROR);
                 dlgb.ShowDialog(this);
 

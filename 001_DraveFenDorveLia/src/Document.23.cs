@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                 // whatever SensorIndex holds.
                 LTHandle = DraveFen.SDK.DraveFenIO.DraveFen.ReadCSV
                 (DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary,
-                out IsoTagDaySummary, DocumentScale, null, (short)SENSOR.INTERNAL);
+                out IsoTagDaySummary, DocumentScale, null, (short)LoggedSensors.INTERNAL);
             }
 
             readingsscale = DraveFen.SDK.DraveFenIO.DraveFen.GetScaleFromProductUnits(ApplicationSettings.GetNumericalUnitValue((int)EditObject.settings.scale));

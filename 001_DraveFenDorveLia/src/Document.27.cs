@@ -119,9 +119,9 @@ namespace DraveFen.DorveLia
                 // Both bounds are whole minutes measured from a reading's timestamp, and the int
                 // cast drops any seconds. For example, a start 30 min 45 s after that reading
                 // gives 30.
-                TimeSpan ts = LTHandle.StartTime - (DateTime)Readings.Rows[IntTable.GetEnumValue(22768)][IntTable.GetEnumValue(22772)];
+                TimeSpan ts = LTHandle.selectionStart - (DateTime)Readings.Rows[IntTable.GetEnumValue(22768)][IntTable.GetEnumValue(22772)];
                 startZoom = (int)ts.TotalMinutes;
-                ts = LTHandle.EndTime - (DateTime)Readings.Rows[IntTable.GetEnumValue(22776)][IntTable.GetEnumValue(22780)];
+                ts = LTHandle.selectionEnd - (DateTime)Readings.Rows[IntTable.GetEnumValue(22776)][IntTable.GetEnumValue(22780)];
                 endZoom = (int)ts.TotalMinutes;
                 chartArea.AxisX.ScaleView.Zoom(startZoom, endZoom);
                 IsZoomed = IntTable.GetEnumValue(22784) != 0;

@@ -19,12 +19,12 @@ namespace DraveFen.DorveLia
                 Enter();
                 if (!Application.EngineeringMode)
                 {
-                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].LowerLimit;
-                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].UpperLimit;
+                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerLimit;
+                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperLimit;
                     if (HasHumidity)
                     {
-                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)SENSOR.HUMIDITY].LowerLimit;
-                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)SENSOR.HUMIDITY].UpperLimit;
+                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].LowerLimit;
+                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].UpperLimit;
                     }
                     else
                     {
@@ -38,17 +38,17 @@ namespace DraveFen.DorveLia
                 {
                     // Engineering mode takes the sensors' Min/Max instead of
                     // LowerLimit/UpperLimit.
-                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].Min;
-                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].Max;
+                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Min;
+                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Max;
                     if (HasHumidity)
                     {
-                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)SENSOR.HUMIDITY].Min;
-                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)SENSOR.HUMIDITY].Max;
+                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].Min;
+                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].Max;
                     }
                     else
                     {
-                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].Min;
-                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)SENSOR.TEMPERATURE].Max;
+                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Min;
+                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Max;
                     }
                 }
                 // The axis limits are set before this so that autoscale or manual zoom applies

@@ -205,14 +205,14 @@ namespace DraveFen.DorveLia
       ChartArea ChartArea = this.LoggerChartView.ChartAreas[0];
       double scalemin = 1.1;
       double scalemax = 1.1;
-      double max = this.maxreading[(int)CALIBRATORS.TEMPERATURE];
-      double min = this.minreading[(int)CALIBRATORS.TEMPERATURE];
+      double max = this.maxreading[(int)LoggedSensors.TEMPERATURE];
+      double min = this.minreading[(int)LoggedSensors.TEMPERATURE];
       if (!MaxZoom)
       {
         // Must run before currentmax and currentmin are read.
         this.CurrentMinMax();
-        max = this.currentmax[(int)CALIBRATORS.TEMPERATURE];
-        min = this.currentmin[(int)CALIBRATORS.TEMPERATURE];
+        max = this.currentmax[(int)LoggedSensors.TEMPERATURE];
+        min = this.currentmin[(int)LoggedSensors.TEMPERATURE];
       }
 
       // A flat range gets a fixed step of 2.8. An inverted range falls back to a window around
@@ -230,7 +230,7 @@ namespace DraveFen.DorveLia
       {
         // The step is the whole-log span rounded up, even when only the visible range is being
         // fitted.
-        scalemin = Math.Ceiling(this.maxreading[(int)CALIBRATORS.TEMPERATURE] - this.minreading[(int)CALIBRATORS.TEMPERATURE]);
+        scalemin = Math.Ceiling(this.maxreading[(int)LoggedSensors.TEMPERATURE] - this.minreading[(int)LoggedSensors.TEMPERATURE]);
       }
 
       // IEEERemainder rounds to the nearest multiple, so it can be negative. Example: max 23.4,
@@ -257,22 +257,22 @@ namespace DraveFen.DorveLia
         double scaleylmin = ChartArea.AxisY.Minimum;
         double scaleyrmax = ChartArea.AxisY2.Maximum;
         double scaleyrmin = ChartArea.AxisY2.Minimum;
-        double rdymax = (double)this.maxreading[(int)CALIBRATORS.HUMIDITY];
-        double rdymin = (double)this.minreading[(int)CALIBRATORS.HUMIDITY];
+        double rdymax = (double)this.maxreading[(int)LoggedSensors.HUMIDITY];
+        double rdymin = (double)this.minreading[(int)LoggedSensors.HUMIDITY];
         if (!MaxZoom)
         {
-          rdymax = (double)this.currentmax[(int)CALIBRATORS.HUMIDITY];
-          rdymin = (double)this.currentmin[(int)CALIBRATORS.HUMIDITY];
+          rdymax = (double)this.currentmax[(int)LoggedSensors.HUMIDITY];
+          rdymin = (double)this.currentmin[(int)LoggedSensors.HUMIDITY];
         }
 
         // As for temperature, the humidity step comes from the whole-log range.
-        if ((double)this.minreading[(int)CALIBRATORS.HUMIDITY] == (double)this.maxreading[(int)CALIBRATORS.HUMIDITY])
+        if ((double)this.minreading[(int)LoggedSensors.HUMIDITY] == (double)this.maxreading[(int)LoggedSensors.HUMIDITY])
         {
           scalemax = 2.8;
         }
         else
         {
-          scalemax = Math.Ceiling(this.maxreading[(int)CALIBRATORS.HUMIDITY] - this.minreading[(int)CALIBRATORS.HUMIDITY]);
+          scalemax = Math.Ceiling(this.maxreading[(int)LoggedSensors.HUMIDITY] - this.minreading[(int)LoggedSensors.HUMIDITY]);
         }
 
         double rdyrmax = rdymax + (scalemax - Math.IEEERemainder(rdymax, scalemax));
@@ -286,8 +286,8 @@ namespace DraveFen.DorveLia
         // Fraction of the temperature window lying above the temperature average. The humidity
         // fraction is compared with it to pick which axis gets headroom at the top and which at
         // the bottom.
-        double humscale = (rymax - average[(int)CALIBRATORS.TEMPERATURE]) / (rymax - rymin);
-        if ((rdyrmax - average[(int)CALIBRATORS.HUMIDITY]) / (rdyrmax - rdyrmin) < humscale)
+        double humscale = (rymax - average[(int)LoggedSensors.TEMPERATURE]) / (rymax - rymin);
+        if ((rdyrmax - average[(int)LoggedSensors.HUMIDITY]) / (rdyrmax - rdyrmin) < humscale)
         {
           scalebystep = true;
         }

@@ -56,23 +56,23 @@ public partial class Document : DocumentBase
                     DataRow dataRow = dataTable.NewRow();
                     int num4 = num3;
                     dataRow["TIME"] = ExportStrings(ref num4);
-                    dataRow["MAX_TEMP"] = Math.Round(current.HiTemp, 1);
-                    dataRow["MIN_TEMP"] = Math.Round(current.LoTemp, 1);
+                    dataRow["MAX_TEMP"] = Math.Round(current.DayMaxTemperature, 1);
+                    dataRow["MIN_TEMP"] = Math.Round(current.DayMinTemperature, 1);
                     // The raw HiTemp is compared, not the rounded value, and an out-of-range day
                     // shows the cap in place of its reading. The cap itself is not rounded.
-                    if (current.HiTemp > num)
+                    if (current.DayMaxTemperature > num)
                     {
                         dataRow["MAX_TEMP"] = num;
                         // This sets the flag on the day's stats object itself, not on a copy of
                         // the row.
-                        current.flags |= READING_ATTRIBUTES.ABOVE_LIMIT;
+                        current.Attributes |= READING_ATTRIBUTES.ABOVE_LIMIT;
                     }
-                    if (current.LoTemp < num2)
+                    if (current.DayMinTemperature < num2)
                     {
                         dataRow["MIN_TEMP"] = num2;
-                        current.flags |= READING_ATTRIBUTES.BELOW_LIMIT;
+                        current.Attributes |= READING_ATTRIBUTES.BELOW_LIMIT;
                     }
-                    if (current.flags.HasFlag(READING_ATTRIBUTES.EVENT))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.EVENT))
                     {
                         dataRow["EVENTS"] = originalImage;
                     }
@@ -98,11 +98,11 @@ public partial class Document : DocumentBase
                     {
                         dataRow["LOW_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats["LOW"])), true);
                     }
-                    if (current.flags.HasFlag(READING_ATTRIBUTES.LIGHT_ALARM))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.LIGHT_ALARM))
                     {
                         dataRow["LIGHT_ALARM"] = Resources.LightAlarm;
                     }
-                    if (current.flags.HasFlag(READING_ATTRIBUTES.MOVEMENT_ALARM))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.MOVEMENT_ALARM))
                     {
                         dataRow["MOVEMENT_ALARM"] = Resources.MovementAlarm;
                     }

@@ -63,8 +63,8 @@ public partial class Document : DocumentBase
             // The sample-point number is the row index plus 24, or plus 12 when the
             // no-decimal-point flag is set. For example, the third day gives 2 * 1 + 24 = 26.
             r[Loc.GetString("SamplePointsTable")] = SamplePointCount * StepInterval + DateDiff;
-            r[Loc.GetString("MaxTempTable")] = tds.MaximumTemp;
-            r[Loc.GetString("MinTempTable")] = tds.MinimumTemp;
+            r[Loc.GetString("MaxTempTable")] = tds.DayMaxTemperature;
+            r[Loc.GetString("MinTempTable")] = tds.DayMinTemperature;
 
             // The high alarm duration is left blank unless both the cumulative and the high alarm
             // sample counts are nonzero.

@@ -105,21 +105,21 @@ namespace DraveFen.DorveLia
                             // reads the min.
                             if (e.HitTestResult.Series.Name == "Max")
                             {
-                                val = Math.Round(IsoTagDaySummary.DayStats[(int)time].max, 1);
+                                val = Math.Round(IsoTagDaySummary.DayStats[(int)time].DayMaxTemperature, 1);
                             }
                             else
                             {
-                                val = Math.Round(IsoTagDaySummary.DayStats[(int)time].min, 1);
+                                val = Math.Round(IsoTagDaySummary.DayStats[(int)time].DayMinTemperature, 1);
                             }
                         }
 
                         e.Text = string.Concat(new string[] { e.Text, "\n", e.HitTestResult.Series.LegendText, ": ", val.ToString("0.0"), p.ToString() });
                         return;
                     case ChartElementType.LegendArea:
-                        e.Text = string.Concat(new string[] { ProductInfo.ProductName, ", ", IsoTagDaySummary.DayStats.Count.ToString(), " ", InternalConstants.ResM.GetString("Title") });
+                        e.Text = string.Concat(new string[] { ProductInfo.ProductID, ", ", IsoTagDaySummary.DayStats.Count.ToString(), " ", InternalConstants.ResM.GetString("Title") });
                         return;
                     case ChartElementType.LegendItem:
-                        e.Text = string.Concat(new string[] { ProductInfo.ProductName, ", ", IsoTagDaySummary.DayStats.Count.ToString(), " ", InternalConstants.ResM.GetString("Title") });
+                        e.Text = string.Concat(new string[] { ProductInfo.ProductID, ", ", IsoTagDaySummary.DayStats.Count.ToString(), " ", InternalConstants.ResM.GetString("Title") });
                         return;
                 }
             }
@@ -146,18 +146,18 @@ namespace DraveFen.DorveLia
             {
                 if (iterator == 0)
                 {
-                    maximum = IsoTagDaySummary.DayStats[iterator].max;
-                    minimum = IsoTagDaySummary.DayStats[iterator].min;
+                    maximum = IsoTagDaySummary.DayStats[iterator].DayMaxTemperature;
+                    minimum = IsoTagDaySummary.DayStats[iterator].DayMinTemperature;
                 }
                 else
                 {
-                    if (IsoTagDaySummary.DayStats[iterator].max > maximum)
+                    if (IsoTagDaySummary.DayStats[iterator].DayMaxTemperature > maximum)
                     {
-                        maximum = IsoTagDaySummary.DayStats[iterator].max;
+                        maximum = IsoTagDaySummary.DayStats[iterator].DayMaxTemperature;
                     }
-                    if (IsoTagDaySummary.DayStats[iterator].min < minimum)
+                    if (IsoTagDaySummary.DayStats[iterator].DayMinTemperature < minimum)
                     {
-                        minimum = IsoTagDaySummary.DayStats[iterator].min;
+                        minimum = IsoTagDaySummary.DayStats[iterator].DayMinTemperature;
                     }
                 }
                 iterator += 1;

@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
                 row[DayColumn] = i + 1;
                 // MinValue marks a clock that was never set. The date is then a placeholder and
                 // the chart plots by day number instead.
-                if (ProductInfo.RealTimeClockPoweredOn == DateTime.MinValue)
+                if (IsoTagDaySummary.FirstDay == DateTime.MinValue)
                 {
                     row[TimestampOffsetColumn] = DateTime.MinValue;
                 }
@@ -33,7 +33,7 @@ namespace DraveFen.DorveLia
                     // Row i is i days after power-on, before the offset is applied. For example,
                     // the third row (i = 2) is power-on plus 2 days.
                     row[TimestampOffsetColumn] =
-                        ApplyTimestampOffset(ProductInfo.RealTimeClockPoweredOn + TimeSpan.FromDays(i), ProductInfo);
+                        ApplyTimestampOffset(IsoTagDaySummary.FirstDay + TimeSpan.FromDays(i), ProductInfo);
                 }
                 row[TemperatureColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Temperature, 1);
                 row[HumidityColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Humidity, 1);
@@ -47,7 +47,7 @@ namespace DraveFen.DorveLia
         {
             // Must use the same MinValue test as DayChartData. If they differ, the DateTime axis
             // would be bound to the MinValue placeholders.
-            ValidTime = ProductInfo.RealTimeClockPoweredOn != DateTime.MinValue;
+            ValidTime = IsoTagDaySummary.FirstDay != DateTime.MinValue;
             // Series names must be unique in the collection, so a redraw must clear the old series
             // before adding them again.
             DayChartView.Series.Clear();

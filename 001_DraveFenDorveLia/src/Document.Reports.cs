@@ -21,7 +21,7 @@ namespace DraveFen.DorveLia
             }
             // This check runs outside the try block, so a product code that fails to convert
             // throws to the caller instead of reaching ErrorReport.
-            if (Convert.ToDouble(ProductInfo.ProductCode) < Singletons.IntTable.GetDouble(9792))
+            if (Convert.ToDouble((uint)ProductInfo.DeviceType) < Singletons.IntTable.GetDouble(9792))
             {
                 //Only for IsoTag
                 return;

@@ -40,6 +40,11 @@ namespace DraveFen.DorveLia
 
         internal bool HasDocuments => HasData;
 
+        // Read by MainForm to set its commands: a document with data, opened from its own file, and its zoom-to-marks history.
+        internal bool ValidDocument => HasData;
+        internal bool OriginalDocument = true;
+        internal bool ZoomMarksHistory, ZoomMarksRedo, ZoomMarksUndo;
+
         /// <summary>Lets the user write the receiver notes that the report prints under its tables.</summary>
         protected void OpenNotesAnnotation(DocumentBase Document)
         {

@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
 
                 /* show / hide icons */
 
-                ShowCertificate.Visible = Document_DataRange.HasCalibrationCertificate( ProductInfo );
+                ShowCertificate.Visible = Functions.GetCalCertButtonEnabled( ProductInfo );
 
                 // With DRAVEFEN branding the help icon inverts its current visibility on each call,
                 // apart from the certificate icon; other brandings show the help icon only when no
@@ -190,7 +190,7 @@ namespace DraveFen.DorveLia
 
                 if (Globals.ThisAutomation.Automation)
                 {
-                    if (ThePreferences.Automation.AutoEmailFiles)
+                    if (ThePreferences.Automation.AutoEmail)
                     {
                         string logname = new Document_DownloadTools().BuildFileName(ProductInfo, ThePreferences.Automation.AutoFileDateStamp, SensorIndex);
                         // The e-mail attachment path is built from autosavefile plus a name from
@@ -201,7 +201,7 @@ namespace DraveFen.DorveLia
 
                 if (Globals.ThisAutomation.Automation)
                 {
-                    if (ThePreferences.Automation.AutoUploadFirebase)
+                    if (ThePreferences.Automation.AutoFTP)
                     {
                         MainForm.Files2Upload.Add(autosavefile);
                     }

@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
             }
 
             // Base Export
-            ERROR_CODES retValue = Handle.GetDaySummary(ref Info, App.Config.UseLocalTime, App.Config.ChartOptions.Fahrenheit, statSetting.MKT, statSetting.ActivationEnergy, statSetting.StandardDeviation, true);
+            ERROR_CODES retValue = Handle.GetDaySummary(ref Info, App.Config.UseLocalTime, App.Config.ChartOptions.Fahrenheit, statSetting.UseLoggerMKT, statSetting.MKTConstant, statSetting.StandardDeviation, true);
             bool ok;
 
             // TridDaySummary
@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             }
 
             // TicDaySummary
-            if (Info.Device_Type == (byte)DEVICE_TYPE.DEV_TICTRIDENT || Info.Device_Type == (byte)DEVICE_TYPE.DEV_TICTRIDENT_C)
+            if (Info.DeviceType == DEVICE_TYPE.DEV_TICTRIDENT || Info.DeviceType == DEVICE_TYPE.DEV_TICTRIDENT_C)
             {
                 TicDaySummary summary = new TicDaySummary();
                 ERROR_CODES err = Handle.GetTicDaySummary(ref summary);
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
             }
 
             // IsoTagDaySummary
-            if (Info.Device_Type == (byte)DEVICE_TYPE.DEV_ISOTAGTIDAL)
+            if (Info.DeviceType == DEVICE_TYPE.DEV_ISOTAGTIDAL)
             {
                 IsoTagDaySummary summary = new IsoTagDaySummary();
                 ERROR_CODES err = Handle.GetIsoTagDaySummary(ref summary);
@@ -130,19 +130,19 @@ namespace DraveFen.DorveLia
                 // IDS_PERC_CHAR_DOUBLE placeholder. Otherwise it gets "Alarm ", the control text
                 // and the limit to two decimals, e.g. 12.5 becomes "12.50". The embedded delimiter
                 // makes this header span two columns as well.
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControl, 0));
+                    Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag, 0));
             }
             // This position reads the LOWER alarm setting, while HEADERS_REC_ALARM reads the UPPER
             // one. Both build their text from HighAlarm.
             if (Position == (int)HEADERS_POS.HEADERS_REC_TOT_ALARM)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControl, 0));
+                    Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag, 0));
             }
 
             return Header;
@@ -194,28 +194,28 @@ namespace DraveFen.DorveLia
                     // Each axis reads its own ALARM_SETTINGS entry, and the placeholder is used
                     // when recording is not enabled for that axis.
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
-                            Header = string.Concat("Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl, 0));
+                            Header = string.Concat("Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_X:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
-                            Header = string.Concat("Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl, 0));
+                            Header = string.Concat("Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_Y:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
-                            Header = string.Concat("Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl, 0));
+                            Header = string.Concat("Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_Z:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
-                            Header = string.Concat("Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl, 0));
+                            Header = string.Concat("Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag, 0));
                         break;
                     default:
                         break;
@@ -226,31 +226,31 @@ namespace DraveFen.DorveLia
             {
                 // For models other than DEV_TICTRIDENT this replaces the plain accelerometer
                 // header. When recording is disabled it uses the IDS_PERC_CHAR_DOUBLE placeholder.
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Rec. Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControl, 0));
+                    Header = string.Concat("Rec. Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_X)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Rec. Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControl, 0));
+                    Header = string.Concat("Rec. Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_Y)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Rec. Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControl, 0));
+                    Header = string.Concat("Rec. Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_Z)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
-                    Header = string.Concat("Rec. Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].HighAlarm.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControl, 0));
+                    Header = string.Concat("Rec. Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag, 0));
             }
 
             return Header;
@@ -298,7 +298,7 @@ namespace DraveFen.DorveLia
         internal static void LogDraveFenOperations(ProductInfo DraveFenInfo, bool Download, string FileName = "")
         {
             // Variable Declarations
-            double firmware = Convert.ToDouble(DraveFenInfo.Firmware);
+            double firmware = Convert.ToDouble(DraveFenInfo.Version);
             // Writes one CSV row per download or configuration to a file named for the current
             // week, month or day. Each row holds only the enabled log fields, in configured order,
             // wrapped in the configured quote character.
@@ -393,9 +393,9 @@ namespace DraveFen.DorveLia
             // Assemble variable to produce the CSV String
             foreach (LogOption item in LogFields(Download))
             {
-                if (item.Enabled)
+                if (item.Checked)
                 {
-                    switch ((LOG_FIELDS)item.Field)
+                    switch ((LOG_FIELDS)item.ID)
                     {
                         case LOG_FIELDS.DATE:
                             now = DateTime.Now;
@@ -406,16 +406,16 @@ namespace DraveFen.DorveLia
                             log.Append(string.Concat(quote, now.ToString("HH:mm:ss"), quote));
                             break;
                         case LOG_FIELDS.DEVICE_MODEL:
-                            log.Append(string.Concat(quote, DraveFenInfo.ProductName, quote));
+                            log.Append(string.Concat(quote, DraveFenInfo.ProductID, quote));
                             break;
                         case LOG_FIELDS.DEVICE_SERIAL_NUMBER:
                             log.Append(string.Concat(quote, DraveFenInfo.SerialNumber, quote));
                             break;
                         case LOG_FIELDS.DEVICE_STATE:
-                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_ENABLED)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_ENABLED)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.FIRST_AL:
-                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_FIRST_AL)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_FIRST_AL)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.STOP_MODE:
                             log.Append(string.Concat(quote, Functions.EnumToString(DraveFenInfo.StopMode, false), quote));
@@ -424,21 +424,21 @@ namespace DraveFen.DorveLia
                             // Circular logging has no fixed duration, so the field stays empty but
                             // quoted. Otherwise it is SampleTime times Readings, rounded; for
                             // example, 60 and 1440 readings give 86400.
-                            if (DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_CIRCULARLOG))
+                            if (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_CIRCULARLOG))
                                 log.Append(string.Concat(quote, quote));
                             else
-                                log.Append(string.Concat(quote, Functions.DurationToString(Math.Round((double)DraveFenInfo.SampleTime * (double)DraveFenInfo.Readings), false), quote));
+                                log.Append(string.Concat(quote, Functions.DurationToString(Math.Round((double)DraveFenInfo.LogInterval * (double)DraveFenInfo.NumOfReadings), false), quote));
                             break;
                         case LOG_FIELDS.LOG_INTERVAL:
-                            log.Append(string.Concat(quote, Functions.TimeToString(Math.Round(DraveFenInfo.SampleTime), false), quote));
+                            log.Append(string.Concat(quote, Functions.TimeToString(Math.Round((double)DraveFenInfo.LogInterval), false), quote));
                             break;
                         case LOG_FIELDS.READINGS:
                             string readingsText;
                             // Readings are written without quotes, and they are blank for circular
                             // logging.
-                            if (!DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_CIRCULARLOG))
+                            if (!DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_CIRCULARLOG))
                             {
-                                uint readings = DraveFenInfo.Readings;
+                                uint readings = DraveFenInfo.NumOfReadings;
                                 readingsText = readings.ToString();
                             }
                             else
@@ -446,7 +446,7 @@ namespace DraveFen.DorveLia
                             log.Append(readingsText);
                             break;
                         case LOG_FIELDS.LOGGER_START_DELAY:
-                            log.Append(string.Concat(quote, Functions.TimeToString(Math.Round(DraveFenInfo.StartDelay), false), quote));
+                            log.Append(string.Concat(quote, Functions.TimeToString(Math.Round((double)DraveFenInfo.StartDelay), false), quote));
                             break;
                         case LOG_FIELDS.DEVICE_REC_LIMIT_T_HI:
                             log.Append(string.Concat(quote, Functions.AlarmToString(DraveFenInfo, true), quote));
@@ -465,21 +465,21 @@ namespace DraveFen.DorveLia
                             // temperature sensor flags. From that version on it comes from
                             // AlertControl.
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
-                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].Flags.HasFlag(SENSOR_FLAGS.UPPER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.UPPER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else
                                 log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.UPPER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.ALERT_T_LO:
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
-                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].Flags.HasFlag(SENSOR_FLAGS.LOWER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.LOWER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else
                                 log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.LOWER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.LOGGER_TIMEONCE:
-                            log.Append(string.Concat(quote, DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_TIMEONCE) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                            log.Append(string.Concat(quote, DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_TIMEONCE) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.HI_PROTECT:
-                            log.Append(string.Concat(quote, DraveFenInfo.DeviceState.HasFlag(DEVICE_FLAGS.DEVSTATUS_HI_PROTECT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                            log.Append(string.Concat(quote, DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_HI_PROTECT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.DEVICE_TAG:
                             log.Append(string.Concat(quote, DraveFenInfo.DeviceTag, quote));
@@ -489,7 +489,7 @@ namespace DraveFen.DorveLia
                             // The LCONTROL range is inverted, so PAUSE_DISABLED set gives IDS_OFF.
                             // Any other version writes an empty quoted field.
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
-                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].Flags.HasFlag(SENSOR_FLAGS.PAUSE_ENABLED) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.PAUSE_ENABLED) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else if (firmware >= InternalConstants.FIRMWARE_LCONTROL_MIN && firmware < InternalConstants.FIRMWARE_LCONTROL_MAX)
                                 log.Append(string.Concat(quote, DraveFenInfo.LControl.HasFlag(LCONTROL.PAUSE_DISABLED) ? InternalConstants.ResM.GetString("IDS_OFF") : InternalConstants.ResM.GetString("IDS_ON"), quote));
                             else
@@ -498,10 +498,10 @@ namespace DraveFen.DorveLia
                         case LOG_FIELDS.BATTERY_LEVEL:
                             // Battery level and hardware revision are appended without the quote
                             // characters.
-                            log.Append(DraveFenInfo.BatteryLevel);
+                            log.Append(DraveFenInfo.Battery);
                             break;
                         case LOG_FIELDS.HARDWARE_REVISION:
-                            log.Append(DraveFenInfo.HardwareRevision);
+                            log.Append(DraveFenInfo.DeviceModel);
                             break;
                         case LOG_FIELDS.FILE_NAME:
                             log.Append(string.Concat(quote, FileName, quote));
@@ -537,8 +537,8 @@ namespace DraveFen.DorveLia
             // The resource key is the field's enum name with underscores turned into spaces plus
             // "_HEADER". For example, DEVICE_SERIAL_NUMBER looks up "DEVICE SERIAL NUMBER_HEADER".
             foreach (LogOption item in LogFields(Download))
-                if (item.Enabled)
-                    Headers = string.Concat(Headers, Quote, InternalConstants.ResM.GetString(string.Concat(((LOG_FIELDS)item.Field).ToString().Replace("_", " "), "_HEADER")), Quote, delimiter);
+                if (item.Checked)
+                    Headers = string.Concat(Headers, Quote, InternalConstants.ResM.GetString(string.Concat(((LOG_FIELDS)item.ID).ToString().Replace("_", " "), "_HEADER")), Quote, delimiter);
 
             // Removes the trailing delimiter. With no enabled fields, Headers is empty, so it is
             // returned as is.

@@ -34,33 +34,33 @@ namespace DraveFen.DorveLia
             {
                 // The Count check keeps ChannelIndex inside SmartProbes. When no probe is stored
                 // for this channel, both headings keep their plain text.
-                if (data.DraveFenInfo.SmartProbes.Count > data.ChannelIndex && (int)data.DraveFenInfo.SmartProbes[data.ChannelIndex].ProbeType == IntTable.GetEnumValue(113676))
+                if (data.DraveFenInfo.SmartProbes.Count > data.ChannelIndex && (int)data.DraveFenInfo.SmartProbes[data.ChannelIndex].Productid == IntTable.GetEnumValue(113676))
                 {
                     RecordedDataLabel.Value = RecordedDataLabel.Value
                         + StringTable.GetString(17924)
                         + InternalConstants.ResM.GetString(StringTable.GetString(141975))
                         + StringTable.GetString(17924)
-                        + data.DraveFenInfo.SmartProbes[data.ChannelIndex].Description;
+                        + data.DraveFenInfo.SmartProbes[data.ChannelIndex].ModelName;
                     // The day summary heading gets the same probe suffix as the recorded data
                     // heading, so both name the same probe.
                     DaySummaryLabel.Value = DaySummaryLabel.Value
                         + StringTable.GetString(17924)
                         + InternalConstants.ResM.GetString(StringTable.GetString(141975))
                         + StringTable.GetString(17924)
-                        + data.DraveFenInfo.SmartProbes[data.ChannelIndex].Description;
+                        + data.DraveFenInfo.SmartProbes[data.ChannelIndex].ModelName;
                 }
-                else if (data.DraveFenInfo.SmartProbes.Count > data.ChannelIndex && (int)data.DraveFenInfo.SmartProbes[data.ChannelIndex].ProbeType == IntTable.GetEnumValue(113728))
+                else if (data.DraveFenInfo.SmartProbes.Count > data.ChannelIndex && (int)data.DraveFenInfo.SmartProbes[data.ChannelIndex].Productid == IntTable.GetEnumValue(113728))
                 {
                     RecordedDataLabel.Value = RecordedDataLabel.Value
                         + StringTable.GetString(17924)
                         + InternalConstants.ResM.GetString(StringTable.GetString(141975))
                         + StringTable.GetString(17924)
-                        + Convert.ToString(data.DraveFenInfo.SmartProbes[data.ChannelIndex].SerialNumber);
+                        + Convert.ToString(data.DraveFenInfo.SmartProbes[data.ChannelIndex].Serialnumber);
                     DaySummaryLabel.Value = DaySummaryLabel.Value
                         + StringTable.GetString(17924)
                         + InternalConstants.ResM.GetString(StringTable.GetString(141975))
                         + StringTable.GetString(17924)
-                        + Convert.ToString(data.DraveFenInfo.SmartProbes[data.ChannelIndex].SerialNumber);
+                        + Convert.ToString(data.DraveFenInfo.SmartProbes[data.ChannelIndex].Serialnumber);
                 }
             }
             LowAlarmLabel.Value = InternalConstants.ResM.GetString(StringTable.GetString(142220));

@@ -88,7 +88,7 @@ namespace DraveFen.DorveLia
 
         // Get calCertificateDate from the sensors:
         var calCertificateDate = ProductInfo.Sensors[0].CalibratedOn == DateTime.MinValue
-            ? ProductInfo.TestDate
+            ? ProductInfo.FirstConfig
             : ProductInfo.Sensors[0].CalibratedOn;
 
             // Dates before 1997 count as invalid. This also catches the MinValue returned for a
@@ -108,7 +108,7 @@ namespace DraveFen.DorveLia
 
             // Models whose name contains "G1" get a one-year interval from the board date, and all
             // others get two years.
-            var daysTestGranular = ProductInfo.Model.Contains("G1") ? daysTestToCalCert : daysManyGranularApartCalCert;
+            var daysTestGranular = ProductInfo.ProductID.Contains("G1") ? daysTestToCalCert : daysManyGranularApartCalCert;
 
             if (calCertificateDate == DateTime.MinValue)
             {
@@ -117,7 +117,7 @@ namespace DraveFen.DorveLia
                     errorString = InternalConstants.ResM.GetString("ButtonDateNotReady");
                     return calCertDate;
                 }
-                if (ProductInfo.Extra == 0)
+                if (ProductInfo.ExtraFlags == 0)
                 {
                     // With no stored certificate date, the date is the board date plus the
                     // interval. If that lies in the future, the current time is used.
@@ -126,7 +126,7 @@ namespace DraveFen.DorveLia
                     else
                         calCertDate = DateTime.UtcNow;
                 }
-                else if ((int)ProductInfo.Extra == 1 &&
+                else if ((int)ProductInfo.ExtraFlags == 1 &&
                          ProductInfo.HardwareVersion > 0x0400)
                 {
                     // Without calibration factors in the reading flags, the earlier of the
@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
                     // used.
                     if (!ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.CalFactors))
                     {
-                        var manyGranularCalCert = ProductInfo.CalCertificateDate;
+                        var manyGranularCalCert = ProductInfo.Sensors[0].CalibratedOn;
                         if (manyGranularCalCert < pcbaDate + daysTestGranular)
                         {
                             calCertDate = manyGranularCalCert;
@@ -193,14 +193,14 @@ namespace DraveFen.DorveLia
         {
             pcbaDate = GetPCBADate(ProductInfo, ref pcbaValid);
             var calCertificateDate = ProductInfo.Sensors[0].CalibratedOn == DateTime.MinValue
-                ? ProductInfo.TestDate
+                ? ProductInfo.FirstConfig
                 : ProductInfo.Sensors[0].CalibratedOn;
             // The button is disabled when the board date is invalid, when the device is flagged as
             // having no certificate, when there is no certificate date and Extra is 0, or when the
             // certificate date is more than a day ahead of now.
             if (!pcbaValid || (pcbaDate < testDate ||
                 (ProductInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.NoCalCertificate) ||
-                 (calCertificateDate == DateTime.MinValue && ProductInfo.Extra == 0 ||
+                 (calCertificateDate == DateTime.MinValue && ProductInfo.ExtraFlags == 0 ||
                   calCertificateDate > DateTime.UtcNow + TimeSpan.FromDays(1d)))))
                 calCertButtonEnabled = false;
 

@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
             {
               if (index >= InterfaceController.Instance.Interfaces.Count)
                 break;
-              if (!InterfaceController.Instance.Interfaces[index].Downloading && InterfaceController.Instance.Interfaces[index].Attached && InterfaceController.Instance.Interfaces[index].Interface.Interface != INTERFACE_VERSIONS.INTERFACE_VERSION_NONE)
+              if (!InterfaceController.Instance.Interfaces[index].Downloading && InterfaceController.Instance.Interfaces[index].Attached && InterfaceController.Instance.Interfaces[index].Interface.DeviceType != INTERFACE_VERSIONS.INTERFACE_VERSION_NONE)
               {
                 InterfaceInfo interfaceInfo = InterfaceController.Instance.Interfaces[index].Interface;
                 // A failed status read is taken to mean the cradle is gone: the code falls through
@@ -35,17 +35,17 @@ namespace DraveFen.DorveLia
                 if (DraveFenIOService.LTIOGetInterfaceInformation(InterfaceController.Instance.Interfaces[index].Handle, ref interfaceInfo) == ERROR_CODES.ERROR_SUCCESS)
                 {
                   InterfaceController.Instance.Interfaces[index].Interface = Functions.DeepClone<InterfaceInfo>(interfaceInfo);
-                  InterfaceController.Instance.Interfaces[index].LoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                  InterfaceController.Instance.Interfaces[index].LoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
                   // On the first successful read, Previous is seeded with the current state so a
                   // logger already seated at startup does not count as a change.
                   if (InterfaceController.Instance.Interfaces[index].FirstCheck)
                   {
                     InterfaceController.Instance.Interfaces[index].FirstCheck = false;
-                    InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                    InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
                   }
-                  if (interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT))
+                  if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT))
                   {
-                    if (interfaceInfo.Status.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_CHANGED))
+                    if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_CHANGED))
                       InterfaceController.Instance.Interfaces[index].DownloadPending = true;
                     else if (InterfaceController.Instance.Interfaces[index].LoggerPresent != InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent)
                       InterfaceController.Instance.Interfaces[index].DownloadPending = true;
@@ -107,7 +107,7 @@ namespace DraveFen.DorveLia
               // Timeout measured from LastAttach while the cradle is not in the normal polling
               // branch: 5 s for WLP200 cradles, 20 s for all others; on expiry Downloading is
               // cleared so a later pass can start again, and the LED goes to 2 Hz.
-              if (timeSpan.TotalMilliseconds > (InterfaceController.Instance.Interfaces[index].Interface.Interface == INTERFACE_VERSIONS.INTERFACE_VERSION_4_0_WLP200 ? 5000.0 : 20000.0))
+              if (timeSpan.TotalMilliseconds > (InterfaceController.Instance.Interfaces[index].Interface.DeviceType == INTERFACE_VERSIONS.INTERFACE_VERSION_4_0_WLP200 ? 5000.0 : 20000.0))
               {
                 InterfaceController.Instance.Interfaces[index].Downloading = false;
                 ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_2HZ);

@@ -65,26 +65,26 @@ namespace DraveFen.DorveLia
 								bool known = false;
 								for (int j = 0; j < Instance.Interfaces.Count; j++)
 								{
-									if (serialPort.Identifier == Instance.Interfaces[j].Header)
+									if (serialPort.SerialNumber == Instance.Interfaces[j].Header)
 									{
 										known = true;
 									}
 								}
 								if (!known)
 								{
-									ConnectPort(serialPort.Identifier, serialPort, 2);
+									ConnectPort(serialPort.SerialNumber, serialPort, 2);
 									// Only entries that are open but not yet marked connected get
 									// their lights set, so a cradle found again on a later scan is
 									// not reset.
 									for (int k = 0; k < Instance.Interfaces.Count; k++)
 									{
-										if (serialPort.Identifier == Instance.Interfaces[k].Header && !Instance.Interfaces[k].Connected && Instance.Interfaces[k].IsOpen)
+										if (serialPort.SerialNumber == Instance.Interfaces[k].Header && !Instance.Interfaces[k].Connected && Instance.Interfaces[k].IsOpen)
 										{
 											errorCode = LedsOff(k, LED_MODE.INITIAL_DETECT, false);
 											// Automatic download starts only after the first
 											// serial scan and only for port number zero; otherwise
 											// the cradle is set to ready.
-											if (ERROR_CODES.ERROR_NONE == errorCode && !firstscan && Instance.Interfaces[k].Port.Number == 0u)
+											if (ERROR_CODES.ERROR_NONE == errorCode && !firstscan && Instance.Interfaces[k].Port.PortIndex == 0u)
 											{
 												if (Instance.AutoDownload && Instance.DownloadEnabled)
 												{
@@ -118,12 +118,12 @@ namespace DraveFen.DorveLia
 								bool present = false;
 								foreach (PortInfo currentPort in allPorts)
 								{
-									if (Instance.Interfaces[index].Header == currentPort.Identifier)
+									if (Instance.Interfaces[index].Header == currentPort.SerialNumber)
 									{
 										present = true;
 									}
 								}
-								if (!present && Instance.Interfaces[index].Port.Type == COMMPORT_TYPE.RS232)
+								if (!present && Instance.Interfaces[index].Port.PortType == COMMPORT_TYPE.RS232)
 								{
 									debugLogger.writeLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + ": Closing FTDI port");
 									// While another release is running, the entry is kept and
@@ -154,14 +154,14 @@ namespace DraveFen.DorveLia
 								bool known = false;
 								for (int k = 0; k < Instance.Interfaces.Count; k++)
 								{
-									if (pinfo.Identifier == Instance.Interfaces[k].Header)
+									if (pinfo.SerialNumber == Instance.Interfaces[k].Header)
 									{
 										known = true;
 									}
 								}
 								if (!known && !CloseDown)
 								{
-									ConnectPort(pinfo.Identifier, pinfo, 5);
+									ConnectPort(pinfo.SerialNumber, pinfo, 5);
 								}
 							}
 						}
@@ -173,7 +173,7 @@ namespace DraveFen.DorveLia
 						// closed and removed, walking backwards for the same reason.
 						for (k = Instance.Interfaces.Count - 1; k >= 0; k += -1)
 						{
-							if (Instance.Interfaces[k].Port.Type == COMMPORT_TYPE.USB || Instance.Interfaces[k].Port.Type == COMMPORT_TYPE.USBCDC)
+							if (Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USB || Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USBCDC)
 							{
 								if (releasinginterfaces)
 								{

@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                                 // otherwise Convert throws and the catch ends this scan.
                                 for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                 {
-                                    if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
+                                    if (Port.PortIndex == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name))
                                     {
                                         pAlreadyOpen = true;
                                     }
@@ -55,12 +55,12 @@ namespace DraveFen.DorveLia
                                     // The list is searched again after the heartbeat. That second
                                     // search can only match if the heartbeat call added an entry
                                     // for this port, since none matched above.
-                                    Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.COMPort));
+                                    Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.PortIndex));
                                     for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                     {
-                                        if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
+                                        if (Port.PortIndex == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name))
                                         {
-                                            if (!InterfaceController.Instance.Interfaces[i].InterfaceIsOpen)
+                                            if (!InterfaceController.Instance.Interfaces[i].IsOpen)
                                             {
                                                 if (InterfaceController.Instance.Interfaces[i].IsTLIInterface)
                                                 {
@@ -87,7 +87,7 @@ namespace DraveFen.DorveLia
                                 var PortFound = false;
                                 foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                                 {
-                                    if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName) == Port.COMPort)
+                                    if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name) == Port.PortIndex)
                                     {
                                         PortFound = true;
                                     }
@@ -165,19 +165,19 @@ namespace DraveFen.DorveLia
                             bool pAlreadyOpen = false;
                             for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                             {
-                                if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
+                                if (Port.PortIndex == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name))
                                 {
                                     pAlreadyOpen = true;
                                 }
                             }
                             if (!pAlreadyOpen)
                             {
-                                Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.COMPort));
+                                Port.Interface.ReportHeartbeat(Convert.ToInt32(Port.PortIndex));
                                 for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                                 {
-                                    if (Port.COMPort == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName))
+                                    if (Port.PortIndex == Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name))
                                     {
-                                        if (!InterfaceController.Instance.Interfaces[i].InterfaceIsOpen)
+                                        if (!InterfaceController.Instance.Interfaces[i].IsOpen)
                                         {
                                             // The list index i is passed to SetLedMode as the
                                             // device index. The two must stay in the same order.
@@ -237,7 +237,7 @@ namespace DraveFen.DorveLia
                             var PortFound = false;
                             foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                             {
-                                if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].PortName) == Port.COMPort)
+                                if (Convert.ToInt32(InterfaceController.Instance.Interfaces[i].Name) == Port.PortIndex)
                                 {
                                     PortFound = true;
                                 }

@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
                             System.Threading.Thread.Sleep(InternalConstants.SleepWaitMilliseconds);
                         }
                         //If the cradle still hasn't been removed from the list
-                        if (InterfaceController.Instance.Interfaces[i].Port.ProductCode != ProductCode.Null && InterfaceController.Instance.Interfaces[i].Port.ProductCode != ProductCode.Unknown)
+                        if (InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Null && InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Unknown)
                         {
                             //Wait for no thread to be accessing the infterface list already
                             while (releasinginterfaces)
@@ -164,20 +164,20 @@ namespace DraveFen.DorveLia
                         if (err != DraveFen.SDK.DraveFenIO.ERROR_CODES.OK)
                         {
                             //Hide the instrument light status
-                            InterfaceController.Instance.Interfaces[i].Interface.InterfaceStatus |= DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.OFF;
+                            InterfaceController.Instance.Interfaces[i].Interface.StatusFlags |= DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.OFF;
                             //Clear any possible status
-                            InterfaceController.Instance.Interfaces[i].Interface.InterfaceStatus &= DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.CRADLE;
+                            InterfaceController.Instance.Interfaces[i].Interface.StatusFlags &= DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.CRADLE;
                             //Reset the status on the cradle in the cradle list
                             StateController.SetReadyStatus(InterfaceController.Instance.Interfaces[i], err);
                         }
-                        else if (InterfaceController.Instance.Interfaces[i].Interface.InterfaceStatus.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.BUILD))
+                        else if (InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.BUILD))
                         {
                             DraveFen.SDK.DraveFenIO.ERROR_CODES pluggedin = DraveFenIOService.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[i].Handle);
                         }
-                        else if (InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG100C && InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG200CM)
+                        else if (InterfaceController.Instance.Interfaces[i].Interface.ProductID != ProductCode.TREMLOG100C && InterfaceController.Instance.Interfaces[i].Interface.ProductID != ProductCode.TREMLOG200CM)
                         {
                             //Start monitoring for unplugging
-                            if (InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG100C && InterfaceController.Instance.Interfaces[i].Interface.ProductCode != ProductCode.TREMLOG200CM)
+                            if (InterfaceController.Instance.Interfaces[i].Interface.ProductID != ProductCode.TREMLOG100C && InterfaceController.Instance.Interfaces[i].Interface.ProductID != ProductCode.TREMLOG200CM)
                             {
                                 // Reached only when AUTO was set successfully and the status has
                                 // no BUILD flag. TREMLOG100C and TREMLOG200CM cradles are left in

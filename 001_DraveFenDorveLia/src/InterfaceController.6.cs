@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
                     {
                         // When a logger is present, hibernation runs on its own worker with the
                         // index as its argument, so this scan does not wait for it.
-                        if (Instance.Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
+                        if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
                         {
                             BackgroundWorker Loader = new BackgroundWorker();
 
@@ -195,7 +195,7 @@ namespace DraveFen.DorveLia
 
                     // Unlike the hibernation scan, recovery does not stop the device first; it
                     // goes straight to hibernating a present logger.
-                    if (Instance.Interfaces[i].Interface.Status.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
+                    if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
                     {
                         BackgroundWorker Loader = new BackgroundWorker();
 
@@ -250,7 +250,7 @@ namespace DraveFen.DorveLia
 
                             if (interf != null)
                             {
-                                bool TypeIsEthernet = Instance.Interfaces[i].Port.Type == DraveFen.SDK.DraveFenIO.PORT_TYPE.ETHERNET || Instance.Interfaces[i].Port.Type == DraveFen.SDK.DraveFenIO.PORT_TYPE.WIFI;
+                                bool TypeIsEthernet = Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.PORT_TYPE.ETHERNET || Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.PORT_TYPE.WIFI;
 
                                 if (Instance.Interfaces[i].Handle != null)
                                 {

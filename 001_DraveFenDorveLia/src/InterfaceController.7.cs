@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
 						Int32 aviableposition = InterfaceController.LTSERIALPORT;
 						for (Int32 i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
 						{
-							if (port.PortName.ToUpper().Equals(InterfaceController.Instance.Interfaces[i].ComPort.ToUpper()))
+							if (port.Description.ToUpper().Equals(InterfaceController.Instance.Interfaces[i].Name.ToUpper()))
 							{
 								if (InterfaceController.Instance.Interfaces[i].Interface != 0)
 								{
@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
 								// The stale entry is replaced at the same index, so the positions
 								// of other entries do not shift.
 								InterfaceController.Instance.Interfaces.RemoveAt(aviableposition);
-								InterfaceController.Instance.Interfaces.Insert(aviableposition, new AttachedInterface(port.PortName.ToUpper(), port, InterfaceController.LTSERIALPORT));
+								InterfaceController.Instance.Interfaces.Insert(aviableposition, new AttachedInterface(port.Description.ToUpper(), port, InterfaceController.LTSERIALPORT));
 								InterfaceController.releasinginterfaces = false;
 							}
 						}
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
 							{
 								break;
 							}
-							if (port.PortName.ToUpper().Equals(InterfaceController.Instance.Interfaces[ii].ComPort.ToUpper()))
+							if (port.Description.ToUpper().Equals(InterfaceController.Instance.Interfaces[ii].Name.ToUpper()))
 							{
 								if (!InterfaceController.Instance.Interfaces[ii].ComPortControlled)
 								{
@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
 						Boolean foundme = false;
 						foreach (DraveFen.SDK.DraveFenIO.PortInfo port in ports)
 						{
-							if (InterfaceController.Instance.Interfaces[i].ComPort.ToUpper().Equals(port.PortName.ToUpper()))
+							if (InterfaceController.Instance.Interfaces[i].Name.ToUpper().Equals(port.Description.ToUpper()))
 							{
 								foundme = true;
 							}

@@ -54,9 +54,9 @@ namespace DraveFen.DorveLia {
                         }
                         if (DraveFenIOService.ReadInterfaceInfo(Interfaces[index].Handle, ref Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
                             DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Interfaces[index].Interface;
-                            statusInfo.Status |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
+                            statusInfo.StatusFlags |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
                             DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Interfaces[index].Interface;
-                            clearInfo.Status &= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) (-3));
+                            clearInfo.StatusFlags &= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) (-3));
                         }
                     }
                 }

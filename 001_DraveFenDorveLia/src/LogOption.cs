@@ -15,5 +15,9 @@ namespace DraveFen.DorveLia
 		}
 		public bool Checked { get; set; }
 		public int ID { get; set;  }
+		public int Precision { get; set; }
+		public bool LowBattery { get; set; }
+		public int Status { get; set; }
+		public string Name { get; set; }
 	}
 }

@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
 			MultiReadings.Tables.Clear();
 			foreach (var Handle in MultiHandles)
 			{
-				Handle.Close();
+				Handle.Dispose();
 			}
 
 			MultiHandles.Clear();

@@ -459,12 +459,12 @@ namespace DraveFen.DorveLia
 					dialogBox.ShowDialog(this);
 				}
 				now = DateTime.Now;
-				AddHistoryLog(string.Concat(new string[] { ":'", now.ToString(), "' ", ex.Message, "." }));
+				WriteErrorLog(string.Concat(new string[] { ":'", now.ToString(), "' ", ex.Message, "." }));
 				return;
 			}
 			// Stays at FAILURE unless one of the native writers runs. A file type that matches
 			// none of them is therefore reported as an error.
-			DraveFen.SDK.DraveFenIO.ERROR_CODES errorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_FAILURE;
+			DraveFen.SDK.DraveFenIO.ERROR_CODES errorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.FAILURE;
 			bool result = false;
 			this.Cursor = Cursors.WaitCursor;
 			if (exportType == EXPORTTYPE.NONE)
@@ -609,7 +609,7 @@ namespace DraveFen.DorveLia
 				return;
 			}
 			this.Cursor = Cursors.Default;
-			if (errorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_SUCCESS)
+			if (errorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
 			{
 				UpdateStatusBar(this, fileName);
 				if (!isMultiDocument)
@@ -680,12 +680,12 @@ namespace DraveFen.DorveLia
 						dialogBox.ShowDialog(this);
 					}
 					now = DateTime.Now;
-					AddHistoryLog(string.Concat(new string[] { ":'", now.ToString(), "' ", detail, "." }));
+					WriteErrorLog(string.Concat(new string[] { ":'", now.ToString(), "' ", detail, "." }));
 				}
 				catch (Exception ex)
 				{
 					now = DateTime.Now;
-					AddHistoryLog(string.Concat(new string[] { ":'", now.ToString(), "' ", ex.Message, "." }));
+					WriteErrorLog(string.Concat(new string[] { ":'", now.ToString(), "' ", ex.Message, "." }));
 				}
 			}
 		}

@@ -12,7 +12,6 @@ using DraveFen.SDK.ImportExport;
 using Telerik.WinControls.Themes;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
-using User = DraveFen.SDK.User;
 
 namespace DraveFen.DorveLia
 {
@@ -32,7 +31,7 @@ namespace DraveFen.DorveLia
 
 				// Set new theme.
 
-                ResourceManager ResourceManager = new ResourceManager(typeof(Resources));
+                ResourceManager ResourceManager = new ResourceManager(typeof(Resources.Resources));
                 ToolStripMenuItem MenuItem = (ToolStripMenuItem)sender;
                 // The menu text is compared with localized resource strings, so matching follows
                 // the current UI language. Any text that doesn't match falls back to "DraveFen".
@@ -59,7 +58,7 @@ namespace DraveFen.DorveLia
                 }
 
                 // The choice is also stored in the settings.
-                MainApp.Settings.Theme = MainApp.Theme;
+                MainApp.Settings.CurrentTheme = MainApp.Theme;
 
                 // Apply new theme to all controls on main form.
 
@@ -89,7 +88,7 @@ namespace DraveFen.DorveLia
                 short SensorIndex = Document.SensorIndex;
                 Export DraveFenFileExport = new Export();
                 Options Options = new Options();
-                Options.ProductInfo = MainApp.Settings.ProductInfo;
+                Options.ProductInfo = Document.ProductInfo;
                 Options.Language = Document.GraphOptions.Language;
                 Options.Scale = Document.GraphOptions.MeasurementUnit;
                 DraveFenFileExport.Options = Options;
@@ -113,10 +112,10 @@ namespace DraveFen.DorveLia
                 FileName = Document.DocumentName;
                 // Builds the base path without an extension. For example, "C:\Logs\run1.dat"
                 // becomes "C:\Logs" + Slash + "run1", and each export appends its own extension.
-                FileName = Path.GetDirectoryName(FileName) + Resources.Slash + Path.GetFileNameWithoutExtension(FileName);
-                if (MainApp.Settings.ExportImport.ExportCsv)
+                FileName = Path.GetDirectoryName(FileName) + Properties.Resources.Slash + Path.GetFileNameWithoutExtension(FileName);
+                if (MainApp.Settings.Automation.EmailCSVFile)
                 {
-                    string str = FileName + Resources.FileExtensionDraveFenFileC;
+                    string str = FileName + Properties.Resources.FileExtensionDraveFenFileC;
                     // An existing export is never overwritten. Whatever is already on disk is what
                     // gets sent.
                     if (!File.Exists(str))
@@ -124,25 +123,25 @@ namespace DraveFen.DorveLia
                         Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.CSV, DraveFenFileExport, Options, SensorIndex);
                     }
                 }
-                if (MainApp.Settings.ExportImport.ExportXml)
+                if (MainApp.Settings.Automation.EmailLTFile)
                 {
-                    string str = FileName + Resources.FileExtensionDraveFenFileB;
+                    string str = FileName + Properties.Resources.FileExtensionDraveFenFileB;
                     if (!File.Exists(str))
                     {
                         Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.XML, DraveFenFileExport, Options, SensorIndex);
                     }
                 }
-                if (MainApp.Settings.ExportImport.ExportHtml)
+                if (MainApp.Settings.Automation.EmailHtmlFile)
                 {
-                    string str = FileName + Resources.FileExtensionDraveFenFileD;
+                    string str = FileName + Properties.Resources.FileExtensionDraveFenFileD;
                     if (!File.Exists(str))
                     {
                         Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.HTML, DraveFenFileExport, Options, SensorIndex);
                     }
                 }
-                if (MainApp.Settings.ExportImport.ExportText)
+                if (MainApp.Settings.Automation.EmailTextFile)
                 {
-                    string str = FileName + Resources.FileExtensionDraveFenFileZ;
+                    string str = FileName + Properties.Resources.FileExtensionDraveFenFileZ;
                     if (!File.Exists(str))
                     {
                         Export.ExportFile(str, Document.ProductInfo, EXPORTTYPE.TAB, DraveFenFileExport, Options, SensorIndex);
@@ -156,23 +155,23 @@ namespace DraveFen.DorveLia
                 {
                     // An unsaved multi-graph document is saved first so that DocumentName points
                     // to a file on disk.
-                    SaveAs(this, true); // Save the file so that it can be emailed.
+                    SaveDocument(true); // Save the file so that it can be emailed.
                 }
                 FileName = MultiDocument.DocumentName;
-                FileName = Path.GetDirectoryName(FileName) + Resources.Slash + Path.GetFileNameWithoutExtension(FileName);
+                FileName = Path.GetDirectoryName(FileName) + Properties.Resources.Slash + Path.GetFileNameWithoutExtension(FileName);
             }
-            if (MainApp.Settings.ExportImport.ExportPdf)
+            if (MainApp.Settings.Automation.EmailPDFFile)
             {
-                string str = FileName + Resources.FileExtensionPDF; // Produces the pdf filename.
+                string str = FileName + Properties.Resources.FileExtensionPDF; // Produces the pdf filename.
                 if (!File.Exists(str))
                 {
                     if (!((DocumentBase)DocumentHostWindow.Content).MultiDocument)
                     {
-                        bool PaperSizeOption = ((Document)DocumentHostWindow.Content).PrintPreview(str);
+                        bool PaperSizeOption = ((Document)DocumentHostWindow.Content).ExportToPdf(str);
                     }
                     else
                     {
-                        bool PaperSizeOption = ((MultiDoc)DocumentHostWindow.Content).PrintPreview(str);
+                        bool PaperSizeOption = ((MultiDoc)DocumentHostWindow.Content).ExportToPdf(str);
                     }
                     // Wait aprox. 10 seconds for the pdf to be found
                     DateTime Beginning = DateTime.Now;

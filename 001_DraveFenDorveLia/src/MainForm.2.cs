@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
                 // Title, size and close action are set only while the host has no tabs.
                 if(Host.TabCount==0)
                 {
-                    Host.Text = string.Format(LanguageSupport.Res.GetString("MainFormAnalyzingWindowTitle"), Doc.DocumentName);
+                    Host.Text = string.Format(InternalConstants.ResM.GetString("MainFormAnalyzingWindowTitle"), Doc.DocumentName);
 
                     this.Text = Doc.DocumentName;
 
@@ -110,12 +110,12 @@ namespace DraveFen.DorveLia
 
                 // With readings, zoom out and the real and elapsed time commands follow
                 // ValidDocument.
-                if (Doc.Readings.Count != 0)
+                if (Doc.Readings.Rows.Count != 0)
                 {
                     this.MenuStripZoomOut.Enabled = Doc.ValidDocument;
                     this.MainMenuZoomOut.Enabled = Doc.ValidDocument;
 
-                    if (Doc.SelectedTab == DiagramLib.Diagram.TabName.Temperature)
+                    if (Doc.SelectedTab == SELECTEDTAB.CHART)
                     {
                         if (Doc.ValidTime)
                         {
@@ -162,7 +162,7 @@ namespace DraveFen.DorveLia
 
                     // Multi chart here ignores ValidDocument. It needs the docking control not
                     // floating and more than one tab in the host.
-                    this.MenuStripMultiChart.Enabled = !Docking1.IsFloating 
+                    this.MenuStripMultiChart.Enabled = !DocumentDock.IsFloating 
                         && Host.TabCount > 1;
                 }
                 else
@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
 
             if (Host.TabCount == 0)
             {
-                Host.Text = string.Format(LanguageSupport.Res.GetString("MainFormAnalyzingWindowTitle"), 
+                Host.Text = string.Format(InternalConstants.ResM.GetString("MainFormAnalyzingWindowTitle"), 
                     MultiDoc.DocumentName);
                 this.Text = MultiDoc.DocumentName;
 
@@ -219,8 +219,8 @@ namespace DraveFen.DorveLia
 
             // The temperature and Power30 tabs take this branch; every other tab takes the else
             // branch.
-            if (MultiDoc.SelectedTab == DiagramLib.Diagram.TabName.Temperature 
-                || MultiDoc.SelectedTab == DiagramLib.Diagram.TabName.Power30 )
+            if (MultiDoc.SelectedTab == SELECTEDTAB.CHART 
+                || MultiDoc.SelectedTab == SELECTEDTAB.DAYCHART )
             {
                 this.MenuStripAverage.Enabled = MultiDoc.ValidDocument;
                 this.MenuStripSingleChart.Enabled = MultiDoc.ValidDocument;

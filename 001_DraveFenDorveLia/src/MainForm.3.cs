@@ -17,7 +17,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal void DocumentTabChanged(SELECTEDTAB Tab, bool RealTime)
         {
-            if (Tab == SELECTEDTAB.CHARTDOCUMENT)
+            if (Tab == SELECTEDTAB.CHART)
             {
                 CheckMenuUserProfile(this, DocumentDock.SelectedDocument);
 
@@ -61,12 +61,12 @@ namespace DraveFen.DorveLia
             }
 
             // Copy is offered only on table tabs, whatever RealTime says.
-            MenuStripCopy.Enabled = (Tab == SELECTEDTAB.TABLEDOCUMENT ? true : false);
-            MainMenuCopy.Enabled = (Tab == SELECTEDTAB.TABLEDOCUMENT ? true : false);
+            MenuStripCopy.Enabled = (Tab == SELECTEDTAB.DATA ? true : false);
+            MainMenuCopy.Enabled = (Tab == SELECTEDTAB.DATA ? true : false);
 
             // This runs after the branches above, so it decides zoom-out on its own. A chart tab
             // gets it back after the branch above disabled it, and FFT tabs get it too.
-            if (Tab == SELECTEDTAB.CHARTDOCUMENT || Tab == SELECTEDTAB.FFTDOCUMENT)
+            if (Tab == SELECTEDTAB.CHART || Tab == SELECTEDTAB.FFTDOCUMENT)
             {
                 MenuStripZoomOut.Enabled = true;
             }
@@ -101,7 +101,7 @@ namespace DraveFen.DorveLia
 
             if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
             {
-                InternalConstants.AppIcon = Resources.ResM.La_base_icon1;
+                InternalConstants.AppIcon = Properties.Resources.La_base_icon1;
                 InternalConstants.Analyzer3SoftwareURL = "http://www.dravefen.example/software/software_free_dravefen_analyser_software/";
                 InternalConstants.CompanyName = "DraveFen Recorders";
                 InternalConstants.DiagSMTPSettingsURL = "<smtp-user>:<smtp-password>";

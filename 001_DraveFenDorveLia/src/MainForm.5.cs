@@ -18,7 +18,7 @@ namespace DraveFen.DorveLia
         {
             ProgramClosing = true;
 
-            InterfaceController.Reset();
+            InterfaceController.Instance.ResetInterfaces();
 
             // Disabling the timers stops further Tick events while the form closes.
             if (documentcheck != null) { documentcheck.Enabled = false; }
@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 
                 // CloseDown is set just above, before this wait. The loop has no time limit and
                 // blocks the UI thread in 3-second sleeps until IsBusy returns false.
-                while (DraveFen.SDK.LTCustomControls.InterfaceController.IsBusy())
+                while (InterfaceController.IsActive())
                 {
                     System.Threading.Thread.Sleep(3000);
                 }
@@ -105,7 +105,7 @@ namespace DraveFen.DorveLia
                                     emailproblems[0] = emailproblems[0] + fe.Substring(0, fe.IndexOf("|")) + ", ";
                                 }
 
-                                string sendventry = Misc.GetEmailSubject(null, InternalConstants.AppConfigSettings.EmailSettings, (short)3) + InternalConstants.ResM.GetString("User Closing Program");
+                                string sendventry = Misc.GetEmailSubject(null, InternalConstants.AppConfigSettings.Automation, (short)3) + InternalConstants.ResM.GetString("User Closing Program");
                                 // The support address resource may hold several addresses
                                 // separated by ';'.
                                 Misc.SendExceptionEmails(sendventry, emailproblems, InternalConstants.ResM.GetString("Support Email").Split(new char[] { ';' }));
@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
                                 ftpproblems[0] = ftpproblems[0] + fe + ", ";
                             }
 
-                            string sendventry = Misc.GetEmailSubject(null, InternalConstants.AppConfigSettings.EmailSettings, (short)3) + InternalConstants.ResM.GetString("User Closing Program Upload");
+                            string sendventry = Misc.GetEmailSubject(null, InternalConstants.AppConfigSettings.Automation, (short)3) + InternalConstants.ResM.GetString("User Closing Program Upload");
                             Misc.SendExceptionEmails(sendventry, ftpproblems, InternalConstants.ResM.GetString("Support Email").Split(new char[] { ';' }));
                         }
                     }

@@ -35,16 +35,16 @@ namespace DraveFen.DorveLia
             this.MainMenuPageSetup = Item("MainMenuPageSetup", "Page Set&up...", MainMenuPageSetup_Click);
             this.MainMenuSend = Item("MainMenuSend", "Sen&d...", MainMenuSend_Click);
             this.MainMenuUpload = Item("MainMenuUpload", "U&pload", MainMenuUpload_Click);
-            this.MainMenuFileProperties = Item("MainMenuFileProperties", "P&roperties");
-            this.MainMenuDigitalSignatures = Item("MainMenuDigitalSignatures", "Digital Si&gnatures");
+            this.MainMenuFileProperties = Item("MainMenuFileProperties", "P&roperties", MainMenuFileProperties_Click);
+            this.MainMenuDigitalSignatures = Item("MainMenuDigitalSignatures", "Digital Si&gnatures", MainMenuDigitalSignatures_Click);
             this.MainMenuExit = Item("MainMenuExit", "E&xit", MainMenuExit_Click);
             this.MainMenuCopy = Item("MainMenuCopy", "&Copy", MenuStripCopy_Click);
             this.MainMenuZoomOut = Item("MainMenuZoomOut", "Zoom &Out", MenuStripZoomOut_Click);
-            this.MainMenuRealTime = Item("MainMenuRealTime", "&Real Time");
-            this.MainMenuElapsedTime = Item("MainMenuElapsedTime", "&Elapsed Time");
-            this.MainMenuZoomMarks = Item("MainMenuZoomMarks", "Zoom to &Marks");
-            this.MainMenuPreviousMarks = Item("MainMenuPreviousMarks", "&Previous Marks");
-            this.MainMenuNextMarks = Item("MainMenuNextMarks", "&Next Marks");
+            this.MainMenuRealTime = Item("MainMenuRealTime", "&Real Time", MenuStripRealTime_Click);
+            this.MainMenuElapsedTime = Item("MainMenuElapsedTime", "&Elapsed Time", MenuStripElapsedTime_Click);
+            this.MainMenuZoomMarks = Item("MainMenuZoomMarks", "Zoom to &Marks", MenuStripZoomMarks_Click);
+            this.MainMenuPreviousMarks = Item("MainMenuPreviousMarks", "&Previous Marks", MenuStripZoomPrevious_Click);
+            this.MainMenuNextMarks = Item("MainMenuNextMarks", "&Next Marks", MenuStripZoomNext_Click);
             this.MainMenuOptions = Item("MainMenuOptions", "&Options...", MenuStripOptions_Click);
             this.MainMenuDownload = Item("MainMenuDownload", "&Download", MainMenuDownload_Click);
             this.MainMenuConfigure = Item("MainMenuConfigure", "&Configure...", MainMenuConfigure_Click);
@@ -52,12 +52,12 @@ namespace DraveFen.DorveLia
             this.MainMenuWizard = Item("MainMenuWizard", "&Wizard...", MainMenuWizard_Click);
             this.MainMenuHibernate = Item("MainMenuHibernate", "&Hibernate...", MainMenuHibernate_Click);
             this.MainMenuProfiles = Item("MainMenuProfiles", "&Profiles...", MainMenuProfiles_Click);
-            this.MainMenuWifiWizard = Item("MainMenuWifiWizard", "Wi-Fi Wi&zard...");
+            this.MainMenuWifiWizard = Item("MainMenuWifiWizard", "Wi-Fi Wi&zard...", MainMenuWifiWizard_Click);
             this.MainMenuLogon = Item("MainMenuLogon", "Log &On...", MainMenuLogon_Click);
             this.MainMenuLogoff = Item("MainMenuLogoff", "Log O&ff", MainMenuLogoff_Click);
             this.MainMenuChangePassword = Item("MainMenuChangePassword", "&Change Password...", MainMenuChangePassword_Click);
             this.MainMenuServerSettings = Item("MainMenuServerSettings", "&Server Settings...", MainMenuServerSettings_Click);
-            this.MainMenuNewWindow = Item("MainMenuNewWindow", "&New Window");
+            this.MainMenuNewWindow = Item("MainMenuNewWindow", "&New Window", MainMenuNewWindow_Click);
             this.MainMenuCloseWindow = Item("MainMenuCloseWindow", "&Close Window", MainMenuClose_Click);
             this.MainMenuCloseAll = Item("MainMenuCloseAll", "Close &All", MainMenuCloseAll_Click);
             this.MainMenuDockAll = Item("MainMenuDockAll", "&Dock All", MainMenuDockAll_Click);
@@ -68,10 +68,10 @@ namespace DraveFen.DorveLia
             this.MainMenuSignup = Item("MainMenuSignup", "&Sign Up");
             this.MainMenuTeams = Item("MainMenuTeams", "&Teams");
             this.MainMenuHelpTopics = Item("MainMenuHelpTopics", "&Help Topics", MainMenuHelpTopics_Click);
-            this.MainMenuUserGuide = Item("MainMenuUserGuide", "&User Guide");
-            this.MainMenuDraveFenHomePage = Item("MainMenuDraveFenHomePage", "&Home Page");
-            this.MainMenuRequestHelp = Item("MainMenuRequestHelp", "&Request Help");
-            this.MainMenuCheckUpdates = Item("MainMenuCheckUpdates", "Check for &Updates...");
+            this.MainMenuUserGuide = Item("MainMenuUserGuide", "&User Guide", MainMenuUserGuide_Click);
+            this.MainMenuDraveFenHomePage = Item("MainMenuDraveFenHomePage", "&Home Page", MainMenuDraveFenHomePage_Click);
+            this.MainMenuRequestHelp = Item("MainMenuRequestHelp", "&Request Help", MainMenuRequestHelp_Click);
+            this.MainMenuCheckUpdates = Item("MainMenuCheckUpdates", "Check for &Updates...", MainMenuCheckUpdates_Click);
             this.MainMenuAbout = Item("MainMenuAbout", "&About...", MainMenuAbout_Click);
             this.radMenuSeparatorItem1 = new RadMenuSeparatorItem();
             this.radMenuSeparatorItem2 = new RadMenuSeparatorItem();
@@ -112,19 +112,19 @@ namespace DraveFen.DorveLia
             this.MenuStripSave = Button("MenuStripSave", "Save", MenuStripSave_Click);
             this.MenuStripPrint = Button("MenuStripPrint", "Print", MenuStripPrint_Click);
             this.MenuStripFileProperties = Button("MenuStripFileProperties", "Properties", null);
-            this.MenuStripDigitalSignatures = Button("MenuStripDigitalSignatures", "Signatures", null);
+            this.MenuStripDigitalSignatures = Button("MenuStripDigitalSignatures", "Signatures", MainMenuDigitalSignatures_Click);
             this.MenuStripSendMail = Button("MenuStripSendMail", "Send", MenuStripSendMail_Click);
             this.MenuStripUpload = Button("MenuStripUpload", "Upload", MenuStripUpload_Click);
             this.MenuStripCopy = Button("MenuStripCopy", "Copy", MenuStripCopy_Click);
             this.MenuStripZoomOut = Button("MenuStripZoomOut", "Zoom Out", MenuStripZoomOut_Click);
-            this.MenuStripRealTime = Button("MenuStripRealTime", "Real Time", null);
-            this.MenuStripElapsedTime = Button("MenuStripElapsedTime", "Elapsed Time", null);
-            this.MenuStripZoomMarks = Button("MenuStripZoomMarks", "Marks", null);
-            this.MenuStripZoomPrevious = Button("MenuStripZoomPrevious", "Previous", null);
-            this.MenuStripZoomNext = Button("MenuStripZoomNext", "Next", null);
+            this.MenuStripRealTime = Button("MenuStripRealTime", "Real Time", MenuStripRealTime_Click);
+            this.MenuStripElapsedTime = Button("MenuStripElapsedTime", "Elapsed Time", MenuStripElapsedTime_Click);
+            this.MenuStripZoomMarks = Button("MenuStripZoomMarks", "Marks", MenuStripZoomMarks_Click);
+            this.MenuStripZoomPrevious = Button("MenuStripZoomPrevious", "Previous", MenuStripZoomPrevious_Click);
+            this.MenuStripZoomNext = Button("MenuStripZoomNext", "Next", MenuStripZoomNext_Click);
             this.MenuStripAverage = Button("MenuStripAverage", "Average", null);
-            this.MenuStripMultiChart = Button("MenuStripMultiChart", "Multi Chart", null);
-            this.MenuStripSingleChart = Button("MenuStripSingleChart", "Single Chart", null);
+            this.MenuStripMultiChart = Button("MenuStripMultiChart", "Multi Chart", MenuStripMultiChart_Click);
+            this.MenuStripSingleChart = Button("MenuStripSingleChart", "Single Chart", MenuStripSingleChart_Click);
             this.MenuStripOptions = Button("MenuStripOptions", "Options", MenuStripOptions_Click);
             this.MenuStripUserLogon = new CommandBarToggleButton();
             this.MenuStripUserLogon.Name = "MenuStripUserLogon";
@@ -283,5 +283,31 @@ namespace DraveFen.DorveLia
         private async void MainMenuLTOLogon_Click(object sender, EventArgs e) { await Logon2LTO(false); }
         private void MainMenuAbout_Click(object sender, EventArgs e) { GetAboutWindow(); }
         private void MainMenuHelpTopics_Click(object sender, EventArgs e) { GlobalSettings.ShowHelp(HELP_TOPICS.DRAVEFEN_ANALYZER_OVERVIEW); }
+        private void MenuStripRealTime_Click(object sender, EventArgs e) { if (ActiveDocument != null) ActiveDocument.ShowRealTime(true); }
+        private void MenuStripElapsedTime_Click(object sender, EventArgs e) { if (ActiveDocument != null) ActiveDocument.ShowRealTime(false); }
+        private void MenuStripZoomMarks_Click(object sender, EventArgs e) { if (ActiveDocument != null) ActiveDocument.ZoomMarks(); }
+        private void MenuStripZoomPrevious_Click(object sender, EventArgs e) { if (ActiveDocument != null) ActiveDocument.ZoomPrevious(); }
+        private void MenuStripZoomNext_Click(object sender, EventArgs e) { if (ActiveDocument != null) ActiveDocument.ZoomNext(); }
+        private void MenuStripMultiChart_Click(object sender, EventArgs e) { OpenFilesTogether(new List<string>(currentdocuments)); }
+        private void MenuStripSingleChart_Click(object sender, EventArgs e)
+        {
+            if (DocumentDock.ActiveWindow is HostWindow window && window.Content is MultiDoc multi) OpenFilesList(new List<string>(multi.DisplayedDocuments));
+        }
+        private void MainMenuFileProperties_Click(object sender, EventArgs e) { if (DocumentDock.ActiveWindow is HostWindow window) using (FileProperties properties = new FileProperties(window, false)) properties.ShowDialog(this); }
+        private void MainMenuDigitalSignatures_Click(object sender, EventArgs e) { if (DocumentDock.ActiveWindow is HostWindow window) using (FileProperties properties = new FileProperties(window, true)) properties.ShowDialog(this); }
+        private void MainMenuNewWindow_Click(object sender, EventArgs e) { if (DocumentDock.ActiveWindow is HostWindow window && window.Content is DocumentBase document) OpenInNewWindow(document.DocumentName); }
+        private void MainMenuWifiWizard_Click(object sender, EventArgs e) { OpenWifiWizard(MODEL.Unspecified); }
+        private void MainMenuUserGuide_Click(object sender, EventArgs e) { Process.Start(System.IO.Path.Combine(InternalConstants.AppPath, InternalConstants.UserGuideFile ?? "")); }
+        private void MainMenuDraveFenHomePage_Click(object sender, EventArgs e) { Process.Start(InternalConstants.Analyzer3SoftwareURL); }
+        private void MainMenuRequestHelp_Click(object sender, EventArgs e) { Process.Start("mailto:" + InternalConstants.SupportEmail + "?subject=" + Uri.EscapeDataString(InternalConstants.SupportSubject ?? "")); }
+        private void MainMenuCheckUpdates_Click(object sender, EventArgs e) { CheckForUpdates(""); }
+
+        /// <summary>Shows the updates window (it checks the update site when it opens).</summary>
+        internal void CheckForUpdates(string Caller)
+        {
+            if (updateswindow == null || updateswindow.IsDisposed) updateswindow = new Updates();
+            updateswindow.Show(this);
+            updateswindow.BringToFront();
+        }
     }
 }

@@ -155,9 +155,9 @@ namespace DraveFen.DorveLia
                                             DraveFen.SDK.DraveFenIO.ProductInfo p = ((Document)window.Content).ProductInfo;
                                             if (p.SerialNumber == DocumentsOpened[0].SerialNumber)
                                             {
-                                                if (p.ProductType == DocumentsOpened[0].ProductType)
+                                                if (p.DeviceType == DocumentsOpened[0].ProductType)
                                                 {
-                                                    if (p.StartTime == DocumentsOpened[0].StartTime)
+                                                    if (p.RecordStart == DocumentsOpened[0].StartTime)
                                                     {
                                                         if (string.Equals(((DocumentBase)window.Content).DocumentName, DocumentsOpened[0].Open))
                                                         {
@@ -239,7 +239,7 @@ namespace DraveFen.DorveLia
                 message[2] = ": ";
                 message[3] = e.Message;
                 message[4] = ".";
-                DebugLogException(string.Concat(message));
+                WriteErrorLog(string.Concat(message));
             }
         }
     }

@@ -81,7 +81,7 @@ namespace DraveFen.DorveLia
             {
                 // The date and time formats are joined with nothing in between. Any separator must
                 // therefore come from the configured formats themselves.
-                var DateTimeFormat = Settings.Settings.ChartOptions.DateFormat + "" + Settings.Settings.ChartOptions.TimeFormat;
+                var DateTimeFormat = Settings.Default.ChartOptions.DateFormat + "" + Settings.Default.ChartOptions.TimeFormat;
                 xAxis.LabelStyle.Format = DateTimeFormat;
                 for (double r = Start; r <= Finish; r += labelRange)
                 {

@@ -14,6 +14,9 @@ namespace DraveFen.DorveLia
         Letter,
         Legal,
         Executive,
+        A1,
+        A2,
+        A5,
     }
 
     /// <summary>
@@ -23,7 +26,9 @@ namespace DraveFen.DorveLia
     public enum STANDARD_DEVIATION
     {
         SAMPLE_BASED,
-        POPULATION_BASED
+        POPULATION_BASED,
+        ALL,
+        AVG_ONLY
     }
 
 
@@ -57,14 +62,24 @@ namespace DraveFen.DorveLia
         column_active_enabled = 21,
         column_prestart_log_count = 40,
         column_started_log_count = 41,
-        column_filename = 42
+        column_filename = 42,
+        // the names ExportFormat's operations log uses
+        DATE = column_date, TIME = column_time, DEVICE_SERIAL_NUMBER = column_logger_id, DEVICE_MODEL = column_product_model,
+        DEVICE_STATE = column_active_enabled, LOG_INTERVAL = column_log_interval, LOGGING_DURATION = column_log_duration,
+        READINGS = column_log_count, LOGGER_START_DELAY = column_start_delay, ALERT_T_LO = column_lower_alerts,
+        ALERT_T_HI = column_upper_alerts, FILE_NAME = column_filename, FIRST_AL = 1001, STOP_MODE, DEVICE_REC_LIMIT_T_HI,
+        DEVICE_REC_LIMIT_T_LO, DEVICE_REC_LIMIT_H_HI, DEVICE_REC_LIMIT_H_LO, LOGGER_TIMEONCE, HI_PROTECT, DEVICE_TAG,
+        LOGGER_PAUSE, BATTERY_LEVEL, HARDWARE_REVISION
     }
     public enum TIME_FORMAT
     {
         DEFAULT,
         CUSTOM,
         HOUR12,
-        HOUR24
+        HOUR24,
+        MINUTES,
+        IS_o,
+        IS_i
     }
 
     /// <summary>
@@ -77,7 +92,12 @@ namespace DraveFen.DorveLia
         UNDEFINED = 0,
         LTD = 0x0001,
         LTDX = 0x0002,
-        BOTH = 0x0004
+        BOTH = 0x0004,
+        COMPATIBLE = 0x0008,
+        SAVE_TYPE_JUST_AS_IMAGE = 0x0010,
+        GRAPH = 0x0020,
+        TABLE = 0x0040,
+        OBSFILE = 0x0080
     }
 
     public enum SAVE_RESULT
@@ -120,7 +140,10 @@ namespace DraveFen.DorveLia
         UTRED30_16M = 23,
         TRED30_16U = 24,
         TREL30_16U = 25,
-        UTRIL  = 26
+        UTRIL  = 26,
+        // The device screens' model names (BaseProfiles).
+        LT5000, LT500P, LT8000, LT8005, LT8500, LT8500P, LTAEV20, LTAN, LTA_2, LTBI, LTBIV20, LTDA, LTDAV20, LTDP, LTDT, LTDTV20,
+        LTEH, LTEV20, LTHP, LTHP_Plus, LTI, LTIEV20, LTI_Plus, LTRH, LTRHD, LTU1, UNSUPPORTED
     }
 
     public enum SELECTEDTAB
@@ -131,7 +154,9 @@ namespace DraveFen.DorveLia
         DATA,
         SUMMARY,
         DAYSUMMARY,
-        DAYCHART
+        DAYCHART,
+        LIVEVIEWDOCUMENT,
+        FFTDOCUMENT
 
     }
 
@@ -152,6 +177,10 @@ namespace DraveFen.DorveLia
         INVALID         = 0b_0010_0000,
         UPPERALARM      = 0b_0100_0000,
         LOWERALARM      = 0b_1000_0000,
+        // Marks the options window edits (one each, from 0x100 on).
+        SELECT = 1 << 8, RECORDPOINT = 1 << 9, APPMARK = 1 << 10, SENSORMARK = 1 << 11, LTOMARK = 1 << 12, PLOTMARK = 1 << 13,
+        BEGSTRMARK = 1 << 14, ENDSTRMARK = 1 << 15, SmartMarker = 1 << 16, CallOut = 1 << 17, Alarm = 1 << 18, Min = 1 << 19,
+        Max = 1 << 20, Start = 1 << 21, HighAlarm = 1 << 22, SecondHighAlarm = 1 << 23, LowAlarm = 1 << 24,
     };
 
     

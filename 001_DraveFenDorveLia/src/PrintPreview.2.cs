@@ -1,6 +1,5 @@
 namespace DraveFen.DorveLia
 {
-    using DraveFen.DorveLia.ReportMachine;
     using System;
     using System.Collections.Generic;
     using System.Drawing.Printing;
@@ -23,7 +22,7 @@ namespace DraveFen.DorveLia
             {
                 // Only the combined mode creates a new book, before any document is made. The
                 // single-channel path keeps the current book.
-                if (CheckSinglechannel(m_Doc))
+                if (CheckSinglechannel(document))
                 {
                     printAllFiles = true;
                 }
@@ -46,11 +45,11 @@ namespace DraveFen.DorveLia
                     MakedocMulti(ref mdoc);
                 }
                 // The book is handed to the viewer only after both loops have finished.
-                if (!CheckSinglechannel(m_Doc))
+                if (!CheckSinglechannel(document))
                 {
                     Telerik.Reporting.InstanceReportSource report = new InstanceReportSource();
                     report.ReportDocument = this.reportbook;
-                    ReportViewer.ReportSource = report;
+                    PrintReportView.ReportSource = report;
                 }
             }
             catch (Exception ex)
@@ -61,7 +60,7 @@ namespace DraveFen.DorveLia
                 {
                     string helpUrl = string.Format(InternalConstants.FAQHelpQuery, Singletons.StringTable.GetString(138215));
                     string message = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(138268));
-                    dialog.AddFaqMessage(message, helpUrl);
+                    dialog.ShowHyperlink(message, helpUrl);
                     dialog.ShowDialog();
                 }
                 finally
@@ -74,35 +73,35 @@ namespace DraveFen.DorveLia
 
         private void GetPageSize()
         {
-            this.leftmargin = new Unit(m_Doc.PageSetup.LeftMargin, UnitType.Centimeter);
-            this.rightmargin = new Unit(m_Doc.PageSetup.RightMargin, UnitType.Centimeter);
-            this.topmargin = new Unit(m_Doc.PageSetup.TopMargin, UnitType.Centimeter);
-            this.bottommargin = new Unit(m_Doc.PageSetup.BottomMargin, UnitType.Centimeter);
+            this.leftmargin = new Unit(document.PageSetup.LeftMargin, UnitType.Centimeter);
+            this.rightmargin = new Unit(document.PageSetup.RightMargin, UnitType.Centimeter);
+            this.topmargin = new Unit(document.PageSetup.TopMargin, UnitType.Centimeter);
+            this.bottommargin = new Unit(document.PageSetup.BottomMargin, UnitType.Centimeter);
             // Landscape swaps the sides, so the page height comes from PaperWidth.
-            if (m_Doc.PageSetup.Landscape)
+            if (document.PageSetup.Landscape)
             {
-                if (m_Doc.PageSetup.PaperHeight > 0.0)
+                if (document.PageSetup.PaperHeight > 0.0)
                 {
-                    this.height = new Unit(m_Doc.PageSetup.PaperWidth, UnitType.Centimeter);
-                    this.width = new Unit(m_Doc.PageSetup.PaperHeight, UnitType.Centimeter);
+                    this.height = new Unit(document.PageSetup.PaperWidth, UnitType.Centimeter);
+                    this.width = new Unit(document.PageSetup.PaperHeight, UnitType.Centimeter);
                 }
                 else
                 {
                     // This value is scaled by 2.54/100 and taken as inches. For example, 850 gives
                     // 21.59 inches.
-                    this.height = new Unit((m_Doc.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
-                    this.width = new Unit((m_Doc.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
+                    this.height = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
+                    this.width = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
                 }
             }
-            else if (m_Doc.PageSetup.PaperHeight > 0.0)
+            else if (document.PageSetup.PaperHeight > 0.0)
             {
-                this.height = new Unit(m_Doc.PageSetup.PaperHeight, UnitType.Centimeter);
-                this.width = new Unit(m_Doc.PageSetup.PaperWidth, UnitType.Centimeter);
+                this.height = new Unit(document.PageSetup.PaperHeight, UnitType.Centimeter);
+                this.width = new Unit(document.PageSetup.PaperWidth, UnitType.Centimeter);
             }
             else
             {
-                this.height = new Unit((m_Doc.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
-                this.width = new Unit((m_Doc.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
+                this.height = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
+                this.width = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
             }
         }
     }

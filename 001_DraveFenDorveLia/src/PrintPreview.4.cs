@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
                     "Description:",
                     document.SensorIndex == 0 ? dsDraveFen.TaggerationMulti.DisplayDescription(document.ProductInfo) : dsDraveFen.TaggerationMulti.DisplaySensorDescription(document.ProductInfo));
 
-                if (document.ProductInfo.Type == dsDraveFen.RTD)
+                if (document.ProductInfo.DeviceType == dsDraveFen.RTD)
                 {
                     p = MainForm.PrintMultiPTindex(document.ProductInfo, document.IsoTagDaySummary, null, 0);
                     MainForm.InitReportParameters(p, MainForm.GetDescription(document), this.rL.DisplaySettings);
@@ -73,7 +73,7 @@ namespace DraveFen.DorveLia
                     // checked.
                     DraveFenIO.ERROR_CODES r = CSVext.GetSignature(document.LTHandle, ref p.Signatures);
                 }
-                else if (document.ProductInfo.Type == dsDraveFen.DraveFenGT3 || document.ProductInfo.Type == dsDraveFen.ExtTRH)
+                else if (document.ProductInfo.DeviceType == dsDraveFen.DraveFenGT3 || document.ProductInfo.DeviceType == dsDraveFen.ExtTRH)
                 {
                     p = MainForm.PrintMultiGT3(document.ProductInfo, document.TicDaySummary);
                     MainForm.InitReportParameters(p, CSVext.GetDescription(document), this.rL.DisplaySettings);
@@ -399,7 +399,7 @@ namespace DraveFen.DorveLia
             {
                 report.DocumentName = InternalConstants.ResM.GetString("Reports_ThermobuttonDayTitle");
 
-                if (document.ProductInfo.Type == dsDraveFen.RTD)
+                if (document.ProductInfo.DeviceType == dsDraveFen.RTD)
                 {
                     // The IsoTag day table keeps 80 mm for its fixed columns and splits the rest
                     // between the above and below columns, clamped to 20 to 40 mm. A 190 mm width
@@ -443,7 +443,7 @@ namespace DraveFen.DorveLia
 
 
                 }
-                else if (document.ProductInfo.Type == dsDraveFen.DraveFenGT3 || document.ProductInfo.Type == dsDraveFen.ExtTRH)
+                else if (document.ProductInfo.DeviceType == dsDraveFen.DraveFenGT3 || document.ProductInfo.DeviceType == dsDraveFen.ExtTRH)
                 {
                     // Eight alarm columns (time and trigger for four alarms) share the width after
                     // 60 mm with no clamp. For example, 190 mm gives 16.25 mm each, and a very
@@ -535,7 +535,7 @@ namespace DraveFen.DorveLia
 
             if (!MultiDoc)
             {
-                report.DeviceModel = document.ProductInfo.Type;
+                report.DeviceModel = document.ProductInfo.DeviceType;
             }
 
 

@@ -30,7 +30,7 @@ namespace DraveFen.DorveLia
                     refreshcount += 5;
                     if (refreshcount > 130)
                     {
-                        for (int i = 0; i < LT_IO_Interface.Interfaces.Count; i++)
+                        for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                         {
                             // The reset happens inside the loop. With no interfaces, the counter
                             // stays above 130 and the scan condition holds on every tick.
@@ -38,19 +38,19 @@ namespace DraveFen.DorveLia
                             // The list is re-read on every pass. This bound check stops the loop
                             // if interfaces were removed meanwhile, or if polling was switched
                             // off.
-                            if (pollinterfaces == false || (LT_IO_Interface.Interfaces.Count - 1) < i)
+                            if (pollinterfaces == false || (InterfaceController.Instance.Interfaces.Count - 1) < i)
                             {
                                 break;
                             }
-                            if (LT_IO_Interface.Interfaces[i].InterfaceRemoved)
+                            if (InterfaceController.Instance.Interfaces[i].InterfaceRemoved)
                             {
-                                if (LT_IO_Interface.Interfaces[i].Port != 0)
+                                if (InterfaceController.Instance.Interfaces[i].Port != 0)
                                 {
                                     // Only removed LTD2XX or FILE interfaces with a non-zero port
                                     // are unopened. `|` evaluates both comparisons.
-                                    if (LT_IO_Interface.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.LTD2XX | LT_IO_Interface.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.FILE)
+                                    if (InterfaceController.Instance.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.LTD2XX | InterfaceController.Instance.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.FILE)
                                     {
-                                        var returnCode = DraveFenIOService.interface_unopen(LT_IO_Interface.Interfaces[i].Handle, ref LT_IO_Interface.Interfaces[i].Interface);
+                                        var returnCode = DraveFenIOService.interface_unopen(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
                                     }
                                 }
                             }
@@ -94,7 +94,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (!c.CannotConfigure)
                                 {
-                                    if (l.Port == c.Port)
+                                    if (l.Interface == c.InterfaceSN)
                                     {
                                         if (c.readytoconfigure)
                                         {
@@ -104,7 +104,7 @@ namespace DraveFen.DorveLia
                                             // Full detection, with or without warnings, fills the
                                             // panel from ProductInfo. Any other status shows a
                                             // warning with the error text.
-                                            if (l.DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE | l.DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE_WITH_WARNINGS)
+                                            if (l.Result == DraveFenIO.ERROR_CODES.E_COMPLETE | l.Result == DraveFenIO.ERROR_CODES.E_COMPLETE_WITH_WARNINGS)
                                             {
                                                 // The sub-location is shown only when the computer
                                                 // name exceeds 16 characters and a model number
@@ -195,7 +195,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 c.ActiveImage();
                                                 c.CurrentIcon = Resources.Warning;
-                                                c.LoggerText = string.Concat(DraveFenIOService.ErrorDescriptor(l.DetectionStatus), "17924", l.Model);
+                                                c.LoggerText = string.Concat(Errors.GetMessage(l.Result), "17924", l.ProductInfo.DeviceModel);
                                                 c.readytoconfigure = true;
                                             }
                                         }
@@ -222,7 +222,7 @@ namespace DraveFen.DorveLia
                                 // setup.
                                 if (c.MessageChanged)
                                 {
-                                    c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(DraveFenIO.ERROR_CODES.HARDWARE_FAILURE);
+                                    c.ReasonForFailure = Errors.GetMessage(DraveFenIO.ERROR_CODES.HARDWARE_FAILURE);
                                 }
                                 else if (c.SettingInfo)
                                 {
@@ -359,7 +359,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (!c.CannotConfigure)
                                 {
-                                    if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMPLETE)
+                                    if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_COMPLETE)
                                     {
                                         string PDFLanguage = "";
                                         bool PDFLangfound = DraveFenIOService.GetPdfLangSupported(loggers[c.InterfaceProductIndex].ProductInfo, ref PDFLanguage);
@@ -385,26 +385,26 @@ namespace DraveFen.DorveLia
                                         {
                                             if (!DraveFenIOService.GetInstantStartActivated(loggers[c.InterfaceProductIndex].ProductInfo.DeviceType))
                                             {
-                                                if (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0)
+                                                if (loggers[c.InterfaceProductIndex].WarningText.Length > 0)
                                                 {
                                                     InterfaceProduct l = loggers[c.InterfaceProductIndex];
-                                                    l.ReasonForCannotConfigure = string.Concat(l.ReasonForCannotConfigure, "19891");
+                                                    l.WarningText = string.Concat(l.WarningText, "19891");
                                                 }
                                                 InterfaceProduct l1 = loggers[c.InterfaceProductIndex];
-                                                l1.ReasonForCannotConfigure = string.Concat(l1.ReasonForCannotConfigure, InternalConstants.ResM.GetString("19931"));
+                                                l1.WarningText = string.Concat(l1.WarningText, InternalConstants.ResM.GetString("19931"));
                                             }
                                         }
 
                                         // PDFLangfound is reused from here on to mean "a warning
                                         // outcome has been shown". A non-empty reason or a
                                         // language note produces the warning.
-                                        if (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0 | PDFLangfound)
+                                        if (loggers[c.InterfaceProductIndex].WarningText.Length > 0 | PDFLangfound)
                                         {
                                             c.ReasonForFailure = InternalConstants.ResM.GetString("19972");
                                             c.FinishedImage();
                                             // The separator between the reason and the language
                                             // note is inserted only when both are non-empty.
-                                            string[] characters = { InternalConstants.ResM.GetString("19997"), "20030", loggers[c.InterfaceProductIndex].ReasonForCannotConfigure, (loggers[c.InterfaceProductIndex].ReasonForCannotConfigure.Length > 0 && PDFLanguage.Length > 0 ? "19891" : ""), PDFLanguage };
+                                            string[] characters = { InternalConstants.ResM.GetString("19997"), "20030", loggers[c.InterfaceProductIndex].WarningText, (loggers[c.InterfaceProductIndex].WarningText.Length > 0 && PDFLanguage.Length > 0 ? "19891" : ""), PDFLanguage };
                                             c.ReasonForFailure = string.Concat(characters);
                                             c.ClearProgressBar();
                                             PDFLangfound = true;
@@ -448,27 +448,27 @@ namespace DraveFen.DorveLia
                                             LTOconfigurebackgroundworker.RunWorkerAsync(i_num);
                                         }
                                     }
-                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
+                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
                                         c.ActiveImage();
                                         c.ReasonForFailure = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("20121"));
                                         c.ClearProgressBar();
 
                                     }
-                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
+                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
                                         c.ActiveImage();
                                         c.ReasonForFailure = string.Concat(InternalConstants.ResM.GetString("19997"), "20030", InternalConstants.ResM.GetString("139133"));
                                         c.ClearProgressBar();
 
 
                                     }
-                                    else if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_SELF_TEST_ERROR)
+                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_SELF_TEST_ERROR)
                                     {
-                                        c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
-                                        c.ReasonForFailure = Utility.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                        c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
+                                        c.ReasonForFailure = Utility.ErrorDescriptor(loggers[c.InterfaceProductIndex].Result);
                                     }
                                     else
                                     {
@@ -476,7 +476,7 @@ namespace DraveFen.DorveLia
                                         // A wireless logger that failed to communicate with no BLE
                                         // mode set gets its own message and reason. Every other
                                         // status falls back to the generic error descriptor.
-                                        if (loggers[c.InterfaceProductIndex].DetectionStatus == DraveFenIO.ERROR_CODES.E_COMMUNICATIONS_ERROR)
+                                        if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_COMMUNICATIONS_ERROR)
                                         {
                                             if (loggers[c.InterfaceProductIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
                                             {
@@ -490,7 +490,7 @@ namespace DraveFen.DorveLia
                                         }
                                         if (!wirelessModeMissing)
                                         {
-                                            c.ReasonForFailure = DraveFenIOService.ErrorDescriptor(loggers[c.InterfaceProductIndex].DetectionStatus);
+                                            c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
                                         }
                                         c.ActiveImage();
                                         c.ClearProgressBar();

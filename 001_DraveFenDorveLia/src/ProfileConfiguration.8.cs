@@ -82,14 +82,14 @@ namespace DraveFen.DorveLia
             // The profile panel and the interface list are matched by index, so this only proceeds
             // when slot i in both refers to the same serial number; a mismatch skips the device
             // entirely.
-            if (globalconfig.Interfaces[i].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i]).InterfaceSN)
+            if (InterfaceController.Instance.Interfaces[i].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i]).InterfaceSN)
             {
                 LoggerConfiguration = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
                 // No break: if several entries in loggers share the serial number, the last match
                 // wins as OriginalLoggerID.
                 for (int j = 0; (j < loggers.Count); j++)
                 {
-                    if (loggers[j].SerialNumber == LoggerConfiguration.InterfaceSN)
+                    if (loggers[j].ProductInfo.SerialNumber == LoggerConfiguration.InterfaceSN)
                     {
                         LoggerConfiguration.InterfaceProductIndex = j;
                     }
@@ -99,18 +99,18 @@ namespace DraveFen.DorveLia
                 loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags = loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags & ~DraveFen.SDK.DraveFenIO.DEVICE_FLAGS.POST_LAUNCHED;
                 // The interface list can shrink while this worker runs, so the bound on i is
                 // checked again after each device call before indexing Interfaces.
-                if ((globalconfig.Interfaces.Count - 1) < i)
+                if ((InterfaceController.Instance.Interfaces.Count - 1) < i)
                 {
                     return;
                 }
-                ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
+                ec = DraveFenIOService.FT232h_Reset(InterfaceController.Instance.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
                 // loggers may have been cleared during the reset, which would make the stored
                 // OriginalLoggerID index invalid.
                 if ((loggers == null) || (loggers.Count == 0))
                 {
                     return;
                 }
-                if ((globalconfig.Interfaces.Count - 1) < i)
+                if ((InterfaceController.Instance.Interfaces.Count - 1) < i)
                 {
                     return;
                 }
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                 // is no longer there to answer.
                 if ((ec != 0) && (ec != DraveFen.SDK.DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND))
                 {
-                    ec = DraveFenIOService.FT232h_Reset(globalconfig.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
+                    ec = DraveFenIOService.FT232h_Reset(InterfaceController.Instance.Interfaces[i].Handle, loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo);
                 }
                 if ((loggers == null) || (loggers.Count == 0))
                 {
@@ -126,7 +126,7 @@ namespace DraveFen.DorveLia
                 }
                 loggers[LoggerConfiguration.InterfaceProductIndex].ErrorCode = ec;
                 LoggerConfiguration.Refresh();
-                if ((globalconfig.Interfaces.Count - 1) < i)
+                if ((InterfaceController.Instance.Interfaces.Count - 1) < i)
                 {
                     return;
                 }
@@ -134,22 +134,22 @@ namespace DraveFen.DorveLia
                 // error pattern and the device is left as is.
                 if (ec == 0)
                 {
-                    DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_INVERTED);
-                    ec = DraveFenIOService.FT_ReEnumerate(globalconfig.Interfaces[i].Handle);
+                    DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_INVERTED);
+                    ec = DraveFenIOService.FT_ReEnumerate(InterfaceController.Instance.Interfaces[i].Handle);
                     DraveFenIOService.FT232h_LED(loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo, false, "");
                 }
                 else
                 {
-                    DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_ERROR);
+                    DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_ERROR);
                 }
-                DraveFenIOService.FT232h_LED(globalconfig.Interfaces[i].Handle, ref globalconfig.Interfaces[i].Interface);
+                DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
             }
         }
 
         protected override void WizardStep1()
         {
             InterfaceController.EnumerateDevices(loggers);
-            if (globalconfig.Interfaces.Count == 0)
+            if (InterfaceController.Instance.Interfaces.Count == 0)
             {
                 ConfigWizardStepsGrid.Rows[0].Cells[1].Value = InternalConstants.RedCross;
                 ConfigureAgainButton.Enabled = false;
@@ -225,7 +225,7 @@ namespace DraveFen.DorveLia
                     {
                         for (j = 0; j < loggers.Count; j++)
                         {
-                            if (loggers[j].SerialNumber == LoggerConfiguration.InterfaceSN)
+                            if (loggers[j].ProductInfo.SerialNumber == LoggerConfiguration.InterfaceSN)
                             {
                                 LoggerConfiguration.InterfaceProductIndex = j;
                             }

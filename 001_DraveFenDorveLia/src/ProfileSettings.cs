@@ -64,6 +64,11 @@ namespace DraveFen.DorveLia
         public int FontPointColor { get; set; }
         public bool GeneralCheckUpdates { get; set; }
         public string GoogleAccessToken { get; set; }
+        public bool PDFAFormat { get; set; }
+        public string AutomationSetup { get; set; } = "";
+        public bool AutomationAuto { get; set; }
+        public string AutomationDirectory { get; set; } = "";
+        public string Language { get; set; } = "";
         public SAVE_TYPE GraphSaveAs { get; set; }
         public bool HighResCopyState { get; set; }
         public List<string> HtmlTemplates { get; set; } = new List<string>();
@@ -102,7 +107,7 @@ namespace DraveFen.DorveLia
         public bool SampleFrequency { get; set; }
         public bool SaveConfigLOG { get; set; }
         public bool SaveLOG { get; set; }
-        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE ScaleType { get; set; }
+        public SCALE_TYPE ScaleType { get; set; }
         public int SelectOpenedListSize { get; set; }
         public string SensorPrompt { get; set; }
         public DraveFen.SDK.DraveFenIO.SENSOR_SCALE SensorScale { get; set; }
@@ -126,9 +131,34 @@ namespace DraveFen.DorveLia
         internal void SaveDraveFenOnlineSettings() => SaveFile();
     }
 
-    [Serializable]
-    public class ChartOptions
+    public partial class ChartOptions
     {
+        // The options window's grid colours and the markers it edits.
+        public int TempColourArgb { get; set; }
+        public int TempNColourArgb { get; set; }
+        public int TempVColourArgb { get; set; }
+        public int TempCenColourArgb { get; set; }
+        public int VoltsColourArgb { get; set; }
+        public int InAlarmColourArgb { get; set; }
+        public int OutAlarmColourArgb { get; set; }
+        public int AuditColourArgb { get; set; }
+        public int CaptionColourArgb { get; set; }
+        public int ToolTipColourArgb { get; set; }
+        public int GridColourArgb { get; set; }
+        public int SelectMarkerSize { get; set; }
+        public int RecordPointMarkerSize { get; set; }
+        public int AppMarkerSize { get; set; }
+        public int SensorMarkerSize { get; set; }
+        public int LTOMarkerSize { get; set; }
+        public int PlotMarkerSize { get; set; }
+        public int BegStrMarkerSize { get; set; }
+        public int EndStrMarkerSize { get; set; }
+        public MarkerStyle SelectMarkerStyle { get; set; }
+        public MarkerStyle RecordPointMarkerStyle { get; set; }
+        public MarkerStyle AppMarkerStyle { get; set; }
+        public MarkerStyle SensorMarkerStyle { get; set; }
+        public MarkerStyle LTOMarkerStyle { get; set; }
+        public MarkerStyle PlotMarkerStyle { get; set; }
         public double AlarmAdd { get; set; }
         public bool AlarmLinevisible { get; set; }
         public bool AlarmMaxvisible { get; set; }
@@ -247,6 +277,7 @@ namespace DraveFen.DorveLia
 
     public partial class Automation
     {
+        public bool AutoFileDateStamp { get; set; }
         public bool AutoDownloadCheck { get; set; }
         public bool AutomationAutoDownloadCheck { get; set; }
         public bool AutomationDisableWarning { get; set; }
@@ -305,6 +336,11 @@ namespace DraveFen.DorveLia
 
     public partial class StatisticsOptions
     {
+        public StatisticsDialog.FONT_STYLE SelectedFontStyle { get; set; }
+        /// <summary>The row colours of the chart statistics and summary grids (the statistics font colour).</summary>
+        internal Color[] GetW1Colours() => new[] { FontColor };
+        internal Color[] GetW2Colours() => new[] { FontColor };
+        public List<bool> Displaystats { get; set; } = new List<bool>();
         public int ChartStatsTransparency { get; set; }
         public int Color { get; set; }
         public double Customfillvalue { get; set; }

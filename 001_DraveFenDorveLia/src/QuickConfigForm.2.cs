@@ -168,7 +168,7 @@ namespace DraveFen.DorveLia
                 RadLabel ConfiguringText = new RadLabel();
 
                 // The text is wrapped at 270 pixels to match the label's MaximumSize width.
-                string ConfigureStatusText = BaseForm.WrapText(InternalConstants.ResM.GetString(InternalStrings.ConfiguringProductStatusText).Replace(Strings.DraveFenText, InternalConstants.ProductName), InternalConstants.ParagraphFont, 270);
+                string ConfigureStatusText = DialogBox.WrapText(InternalConstants.ResM.GetString(InternalStrings.ConfiguringProductStatusText).Replace(Strings.DraveFenText, InternalConstants.ProductName), InternalConstants.ParagraphFont, 270);
 
                 ConfiguringText.Text = ConfigureStatusText;
                 ConfiguringText.AutoSize = true;
@@ -178,7 +178,7 @@ namespace DraveFen.DorveLia
                 MainScrollPanel.PanelContainer.Controls.Add(ConfiguringText);
             }
             else
-                ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = BaseForm.WrapText(InternalConstants.ResM.GetString(InternalStrings.ConfiguringProductStatusText).Replace(Strings.DraveFenText, InternalConstants.ProductName), InternalConstants.ParagraphFont, 270);
+                ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = DialogBox.WrapText(InternalConstants.ResM.GetString(InternalStrings.ConfiguringProductStatusText).Replace(Strings.DraveFenText, InternalConstants.ProductName), InternalConstants.ParagraphFont, 270);
         }
     }
 }

@@ -102,7 +102,7 @@ namespace DraveFen.DorveLia
                                 if (!controldevice.IsNullDevice())
                                 {
                                     /* Check whether the control item in the list is associated with this logger */
-                                    if (ValueEquals(iclient.ProductID, controldevice.InterfaceSN))
+                                    if (ValueEquals(iclient.ProductInfo.ProductID, controldevice.InterfaceSN))
                                     {
                                         // Only entries that are still configuring are updated.
                                         // Each match counts once towards processed, and that count
@@ -215,7 +215,7 @@ namespace DraveFen.DorveLia
                                                 /* Show the error reported for this logger */
                                                 controldevice.FailedImage();
                                                 controldevice.BackColor = InternalConstants.ColourWarningBackGround;
-                                                controldevice.LoggerText = ErrorMessage(iclient.ErrorCode) + constants.ResM(17924) + iclient.PortName;
+                                                controldevice.LoggerText = ErrorMessage(iclient.ErrorCode) + constants.ResM(17924) + iclient.Interface;
                                                 controldevice.ProgressComplete = true;
                                                 // Advice text is given only for the not-found and
                                                 // comms-failed errors. Other errors show only the
@@ -299,11 +299,11 @@ namespace DraveFen.DorveLia
                                         controldevice.ProgressComplete = false;
                                         continue;
                                     }
-                                    controldevice.Locked = true;
+                                    controldevice.ConfigPassword = true;
                                 }
                                 else
                                 {
-                                    controldevice.Locked = true;
+                                    controldevice.ConfigPassword = true;
                                 }
                             }
                         }

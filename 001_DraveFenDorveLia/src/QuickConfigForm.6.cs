@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             DraveFenIO.ERROR_CODES error = DraveFenIO.ERROR_CODES.LT_OK;
             // Proceeds only while the panel control at this index still belongs to the same cradle
             // as the settings entry at that index.
-            if (DraveFenIOService.GetSettings().Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSN)
+            if (InterfaceController.Instance.Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSN)
             {
                 ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter];
 
@@ -65,7 +65,7 @@ namespace DraveFen.DorveLia
                 {
                     // If several loggers match, the last one wins. If none matches, c.DraveFen keeps
                     // its earlier value.
-                    if (BaseForm.loggers[i].InterfaceSerial == c.InterfaceSN)
+                    if (BaseForm.loggers[i].Interface == c.InterfaceSN)
                     {
                         c.InterfaceProductIndex = i;
                     }
@@ -74,15 +74,15 @@ namespace DraveFen.DorveLia
 
                 // Cradles can be removed while this background work runs, so the interface count
                 // is checked again before each handle use.
-                if (DraveFenIOService.GetSettings().Interfaces.Count - 1 < inter)
+                if (InterfaceController.Instance.Interfaces.Count - 1 < inter)
                 {
                     return;
                 }
-                error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
+                error = DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                 if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
                 {
 
-                    if (DraveFenIOService.GetSettings().Interfaces.Count - 1 < inter)
+                    if (InterfaceController.Instance.Interfaces.Count - 1 < inter)
                     {
                         return;
                     }
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                     // more open attempt.
                     if ((int)error != (int)(DraveFenIO.ERROR_CODES.LT_OK) && (int)error != (int)(DraveFenIO.ERROR_CODES.LT_INTERFACE_IN_USE))
                     {
-                        error = DraveFenIO30.draveFen_open(DraveFenIOService.GetSettings().Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
+                        error = DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                     }
                     if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
                     {
@@ -99,7 +99,7 @@ namespace DraveFen.DorveLia
                         // show it.
                         BaseForm.loggers[c.InterfaceProductIndex].Result = error;
                         BaseForm.configureControls(c);
-                        if (DraveFenIOService.GetSettings().Interfaces.Count - 1 < inter)
+                        if (InterfaceController.Instance.Interfaces.Count - 1 < inter)
                         {
                             return;
                         }
@@ -108,17 +108,17 @@ namespace DraveFen.DorveLia
                         // disabled.
                         if ((int)error == (int)(DraveFenIO.ERROR_CODES.LT_OK))
                         {
-                            DraveFenIO30.draveFen_set_led_mode(DraveFenIOService.GetSettings().Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_ENABLE);
-                            error = DraveFenIO30.draveFen_get_led_mode(DraveFenIOService.GetSettings().Interfaces[inter].Handle);
-                            DraveFenIO30.draveFen_set_mode(BaseForm.loggers[c.InterfaceProductIndex].ProductInfo, true, "");
+                            DraveFenIOService.draveFen_set_led_mode(InterfaceController.Instance.Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_ENABLE);
+                            error = DraveFenIOService.draveFen_get_led_mode(InterfaceController.Instance.Interfaces[inter].Handle);
+                            DraveFenIOService.draveFen_set_mode(BaseForm.loggers[c.InterfaceProductIndex].ProductInfo, true, "");
                         }
                         else
                         {
-                            error = DraveFenIO30.draveFen_set_led_mode(DraveFenIOService.GetSettings().Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_DISABLE);
+                            error = DraveFenIOService.draveFen_set_led_mode(InterfaceController.Instance.Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_DISABLE);
                         }
 
                         // From here, error holds the result of the serial-number read.
-                        error = DraveFenIO30.draveFen_get_adapter_serial_number(DraveFenIOService.GetSettings().Interfaces[inter].Handle, ref DraveFenIOService.GetSettings().Interfaces[inter].Interface);
+                        error = DraveFenIOService.draveFen_get_adapter_serial_number(InterfaceController.Instance.Interfaces[inter].Handle, ref InterfaceController.Instance.Interfaces[inter].Interface);
                     }
                 }
             }
@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
         protected override void WizardStep1()
         {
             DeviceController.GetLoggers(BaseForm.loggers);
-            if (DraveFenIOService.GetSettings().Interfaces.Count == 0)
+            if (InterfaceController.Instance.Interfaces.Count == 0)
             {
                 ConfigWizardStepsGrid.Rows[0].Cells[2].Value = InternalConstants.RedCross;
                 ConfigureAgainButton.Visible = false;

@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
 						int j = 0;
 						while (j < loggers.Count)
 						{
-							if (ReferenceEquals(loggers[j].Logger, t.Logger))
+							if (ReferenceEquals(loggers[j].ProductInfo, t.IntProduct))
 							{
 								t.InterfaceProductIndex = j;
 							}

@@ -12,7 +12,7 @@ namespace DraveFen.DorveLia
         {
             if (Scale == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
                 return Session.GetLanguageString(LanguageID.IDS_DEGREE_CELSIUS);
-            if (Scale == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.PERCENT_RH)
+            if (Scale == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.HUMIDITY)
                 return Session.GetLanguageString(LanguageID.IDS_PERCENT_RH);
             if (Scale == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 return Session.GetLanguageString(LanguageID.IDS_DEGREE_FAHRENHEIT);
@@ -43,13 +43,13 @@ namespace DraveFen.DorveLia
 
             // The index i is also used for sensor 1, so sensor 1's Statistics must have at least
             // as many entries, in the same order, as sensor 0's.
-            for (int i = 0; i < DraveFenInfo.Sensors[0].Statistics.Length; i++)
+            for (int i = 0; i < DraveFenInfo.Sensors[0].Statistics.Count; i++)
             {
                 if (DraveFenInfo.Sensors[0].Statistics[i].Type == StatsType)
                 {
 					stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
 
-                    if (DraveFenInfo.Sensors.Length > 1)
+                    if (DraveFenInfo.Sensors.Count > 1)
                     {
                         stats[1] = DraveFenInfo.Sensors[1].Statistics[i];
                     }
@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
                 {
                     stats[2] = DraveFenInfo.Sensors[0].Statistics[i];
 
-                    if (DraveFenInfo.Sensors.Length > 1)
+                    if (DraveFenInfo.Sensors.Count > 1)
                     {
                         stats[2] = DraveFenInfo.Sensors[1].Statistics[i];
                     }
@@ -73,7 +73,7 @@ namespace DraveFen.DorveLia
                 stats[0] = new Statistics();
             }
 
-			string Degree = ChartManager.CleanCaption(GetScaleSymbol(DraveFenInfo.ChartOptions.ScaleType1));
+			string Degree = ChartManager.CleanCaption(GetScaleSymbol(DocumentScale));
 			
 			// Rows are shown in the order they are added: last-exceeded time, time above, event
 			// count, degree-minutes, then the optional second alarm block.
@@ -115,7 +115,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[0].HighAlarmTriggered))));
+                    heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(FormatReadingTime(stats[0].HighAlarmTriggered))));
                 }
             }
 
@@ -132,7 +132,7 @@ namespace DraveFen.DorveLia
 
                 for (int i = 0; i < Days.DayStats.Count; i++)
                 {
-                    total += DraveFenUtility.ConvertLtTimeSpanToMins(Days.DayStats[i].AlarmStats[(int)STD_INTERVALS.STD_INTERVALS_HA1_AIRQ].AboveAlert);
+                    total += DraveFenUtility.ConvertLtTimeSpanToMins(Days.DayStats[i].AlarmStats[(int)STD_INTERVALS.STD_INTERVALS_HA1_AIRQ].AlarmReadingsCount);
                 }
 
                 if (total == 0)
@@ -188,7 +188,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(ToTimeZone(stats[1].HighAlarmTriggered))));
+                        heading.AlarmInfoData = ChartManager.CleanCaption(tab + string.Format(Session.GetLanguageString(LanguageID.IDS_THRESH_LAST_exc), Utility.FormatDateTime(FormatReadingTime(stats[1].HighAlarmTriggered))));
                     }
                     data.Add(heading);
 

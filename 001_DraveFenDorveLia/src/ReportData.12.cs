@@ -7,8 +7,6 @@ using System.Data;
 using Telerik.WinControls.UI;
 using Telerik.Reporting;
 using DraveFen.SDK.DraveFenIO;
-using ReportAlarmStatsObject = DraveFen.DorveLia.ReportData.AlarmStatisticItem;
-using ReportStatsObject = DraveFen.DorveLia.ReportData.SensorStatisticItem;
 
 namespace DraveFen.DorveLia
 {
@@ -72,42 +70,42 @@ namespace DraveFen.DorveLia
             }
 
             // DateTime.MinValue means the low alarm never triggered. ISO_RH devices skip this
-            // check and use IsoDays instead.
-            if (stats[0].LowAlarmTriggered == DateTime.MinValue && DraveFenInfo.usbType != USB_TYPE.ISO_RH)
+            // check and use Days instead.
+            if (stats[0].LowAlarmTriggered == DateTime.MinValue && DraveFenInfo.DeviceType != USB_TYPE.ISO_RH)
             {
                 temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
             }
-            else if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
+            else if (DraveFenInfo.DeviceType == USB_TYPE.ISO_RH)
             {
                 // Both 0x00 and 0x80 count as no alarm. Any other value is read as minutes, so 90
                 // gives 1:30:00.
-                if (IsoDays.AlarmStats == 0x00 || IsoDays.AlarmStats == 0x80)
+                if (Days.AlarmStats == 0x00 || Days.AlarmStats == 0x80)
                 {
                     temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                 }
                 else
                 {
-                    temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(IsoDays.AlarmStats), true);
+                    temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(Days.AlarmStats), true);
                 }
 
             }
             else
             {
-                temprpt.AlarmInfoData = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                temprpt.AlarmInfoData = tab + FormatReadingTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
             }
             collection.Add(temprpt);
 
             ReportAlarmStatsObject tempts = new ReportAlarmStatsObject();
             tempts.AlarmInfoLabel = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
 
-            if (DraveFenInfo.usbType == USB_TYPE.ISO_RH)
+            if (DraveFenInfo.DeviceType == USB_TYPE.ISO_RH)
             {
                 int count = 0;
                 // Only even-indexed day entries are summed, using the low nibble of their first
                 // AlarmStats byte. For example, 0x23 adds 3.
-                for (int i = 0; i < IsoDays.DayStats.Count(); i += 2)
+                for (int i = 0; i < Days.DayStats.Count(); i += 2)
                 {
-                    count += (0x0F & IsoDays.DayStats[i].AlarmStats[0]);
+                    count += (0x0F & Days.DayStats[i].AlarmStats[0].AlarmReadingsCount);
                 }
                 if (count == 0)
                 {
@@ -115,7 +113,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.sampleInterval / 60))), true);
+                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.LogInterval / 60))), true);
                 }
 
                 collection.Add(tempts);
@@ -144,7 +142,7 @@ namespace DraveFen.DorveLia
                 temprpt = new ReportAlarmStatsObject();
                 // A literal replace of "{0}" leaves any other braces in the resource text
                 // untouched, so it cannot throw a format error.
-                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmInDegreeMin").Replace("{0}", GetUnitSymbol(GetSensorUnit()));
+                temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmInDegreeMin").Replace("{0}", GetScaleSymbol(DocumentScale));
                 // One decimal place, so 12.345 shows as "12.3".
                 temprpt.AlarmInfoData = tab + stats[0].DegreeMinutesBelow.ToString("0.0");
                 collection.Add(temprpt);
@@ -160,7 +158,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        temprpt.AlarmInfoData = tab + ToDisplayTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                        temprpt.AlarmInfoData = tab + FormatReadingTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
                     }
                     collection.Add(temprpt);
 

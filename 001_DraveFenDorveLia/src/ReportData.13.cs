@@ -76,31 +76,31 @@ namespace DraveFen.DorveLia
                 if (i < Days.DayStats.Count)
                 {
                     tableRow["id"] = i + 1;
-                    tableRow["measurement1"] = (double?)Days.DayStats[i].MaxTemperature;
-                    tableRow["measurement2"] = (double?)Days.DayStats[i].MinTemperature;
+                    tableRow["measurement1"] = (double?)Days.DayStats[i].DayMaxTemperature;
+                    tableRow["measurement2"] = (double?)Days.DayStats[i].DayMinTemperature;
                     // The cast to int drops the fraction, so a limit of 37.8 becomes 37. Only the
                     // first sensor's limits are read.
-                    int HighLimit = (int)DraveFenInfo.Sensors[0].AlarmHigh;
-                    int LowLimit = (int)DraveFenInfo.Sensors[0].AlarmLow;
+                    int HighLimit = (int)DraveFenInfo.Sensors[0].UpperAlert;
+                    int LowLimit = (int)DraveFenInfo.Sensors[0].LowerAlert;
                     // The Celsius limits are used whenever the readings are not in Fahrenheit.
-                    if (!InFahrenheit())
+                    if (DocumentScale != SENSOR_SCALE.FAHRENHEIT)
                     {
-                        HighLimit = (int)DraveFenInfo.Sensors[0].CelsiusAlarmHigh;
-                        LowLimit = (int)DraveFenInfo.Sensors[0].CelsiusAlarmLow;
+                        HighLimit = (int)DraveFenInfo.Sensors[0].UpperAlert;
+                        LowLimit = (int)DraveFenInfo.Sensors[0].LowerAlert;
                     }
-                    if (Days.DayStats[i].MaxTemperature < HighLimit)
+                    if (Days.DayStats[i].DayMaxTemperature < HighLimit)
                     {
                         tableRow["measurement3"] = HighLimit;
                     }
-                    if (Days.DayStats[i].MinTemperature < HighLimit)
+                    if (Days.DayStats[i].DayMinTemperature < HighLimit)
                     {
                         tableRow["measurement4"] = HighLimit;
                     }
-                    if (Days.DayStats[i].MaxTemperature > LowLimit)
+                    if (Days.DayStats[i].DayMaxTemperature > LowLimit)
                     {
                         tableRow["measurement5"] = LowLimit;
                     }
-                    if (Days.DayStats[i].MinTemperature > LowLimit)
+                    if (Days.DayStats[i].DayMinTemperature > LowLimit)
                     {
                         tableRow["measurement6"] = LowLimit;
                     }

@@ -6,7 +6,6 @@ using Telerik.WinControls.Data;
 
 using DraveFen;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.ExportData;
 
 namespace DraveFen.DorveLia
 {
@@ -53,7 +52,7 @@ namespace DraveFen.DorveLia
                     {
                         // Vibration: for example UtcOffsetMinutes 120 and dst_adjustment_minutes
                         // 60 gives a net shift of +60 minutes.
-                        Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.UtcOffsetMinutes)).Subtract(TimeSpan.FromMinutes(DraveFenInfo.PDFInfo.dst_adjustment_minutes));
+                        Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.TimeZone)).Subtract(TimeSpan.FromMinutes(DraveFenInfo.PDFInfo.dst_adjustment_minutes));
                         return Reading;
                     }
                 }
@@ -61,17 +60,17 @@ namespace DraveFen.DorveLia
                 {
                     // With UtcOffsetMinutes 120 and HIGHER_CHANNEL set, this adds 60 minutes, or
                     // 90 without the flag.
-                    Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.UtcOffsetMinutes - (DraveFenInfo.channel_mode.HasFlag(DEVICE_FLAGS.HIGHER_CHANNEL) ? 60 : 30)));
+                    Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.TimeZone - (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.HIGHER_CHANNEL) ? 60 : 30)));
                 }
                 switch (Properties.Settings.Default.DisplayTimeZone)
                 {
                     case DISPLAY_TIMEZONE.LT_PROGRAMMING_PC:
-                        Reading = Reading.Subtract(TimeSpan.FromMinutes(DraveFenInfo.TimeOffset));
+                        Reading = Reading.Subtract(TimeSpan.FromMinutes(DraveFenInfo.TimeZone));
                         break;
                     case DISPLAY_TIMEZONE.LT_LOGGER:
                         break;
                     case DISPLAY_TIMEZONE.LT_EXPORT_PC:
-                        DateTime missionStart = DraveFenInfo.MissionStart;
+                        DateTime missionStart = DraveFenInfo.RecordStart;
                         // Uses one offset taken at MissionStart for every reading.
                         Reading = Reading.Subtract(missionStart - missionStart.ToLocalTime());
                         break;
@@ -81,7 +80,7 @@ namespace DraveFen.DorveLia
             {
                 // Custom zone adds the base offset plus 60 minutes only if DST is in effect at
                 // MissionStart, so every reading gets the same shift.
-                Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.UtcOffsetMinutes - (DraveFenInfo.channel_mode.HasFlag(DEVICE_FLAGS.HIGHER_CHANNEL) ? 60 : 30))).Add(MainForm.SelectedTimeZone.BaseUtcOffset + TimeSpan.FromMinutes(MainForm.SelectedTimeZone.IsDaylightSavingTime(DraveFenInfo.MissionStart) ? 60 : 0));
+                Reading = Reading.Add(TimeSpan.FromMinutes(DraveFenInfo.TimeZone - (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.HIGHER_CHANNEL) ? 60 : 30))).Add(MainForm.SelectedTimeZone.BaseUtcOffset + TimeSpan.FromMinutes(MainForm.SelectedTimeZone.IsDaylightSavingTime(DraveFenInfo.RecordStart) ? 60 : 0));
             }
             return Reading;
         }

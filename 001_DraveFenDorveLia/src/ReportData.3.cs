@@ -3,10 +3,7 @@
 #pragma warning disable IDE0028
 #pragma warning disable IDE0044
 #pragma warning disable IDE0060
-using DraveFen.DatabaseInterface;
-using DraveFen.Main;
 using DraveFen.SDK;
-using DraveFen.SDK.Global;
 using DraveFen.SDK.DraveFenIO;
 using Microsoft.VisualBasic;
 using Singletons;
@@ -14,8 +11,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Text;
-using static DraveFen.DatabaseInterface.Querys;
-using static DraveFen.SDK.DraveFenIO.DraveFenIOList;
 namespace DraveFen.DorveLia
 {
 	public partial class ReportData
@@ -243,7 +238,7 @@ namespace DraveFen.DorveLia
 		/// Prefixes tab to the localised text, so state cells line up with the delay text, which
 		/// also starts with tab.
 		/// </summary>
-		private object AlarmStateText(int textId)
+		internal object AlarmStateText(int textId)
 		{
 			return InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(textId)));
 		}

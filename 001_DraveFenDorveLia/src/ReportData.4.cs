@@ -4,9 +4,6 @@ using System.Text;
 using System.Data;
 using System.ComponentModel;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.SDK.Device.TempLog;
-using DraveFen.SDK.Device.Measurement;
-using DraveFen.SDK.Util;
 
 namespace DraveFen.DorveLia
 {
@@ -41,16 +38,16 @@ namespace DraveFen.DorveLia
                 {
                     newRow[Singletons.IntTable.GetEnumValue(162168)] = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(42727));
                     newRow[Singletons.IntTable.GetEnumValue(162172)] = tab
-                        + FormatValue(this.DraveFenInfo.UpperLimit, Singletons.IntTable.GetEnumValue(162188))
+                        + FormatValue(this.DraveFenInfo.Sensors[0].UpperLimit, Singletons.IntTable.GetEnumValue(162188))
                         + InternalConstants.ResM.GetString(Singletons.StringTable.GetString(167173))
                         + tab
-                        + FormatValue(this.DraveFenInfo.LowerLimit, Singletons.IntTable.GetEnumValue(162204))
+                        + FormatValue(this.DraveFenInfo.Sensors[0].LowerLimit, Singletons.IntTable.GetEnumValue(162204))
                         + InternalConstants.ResM.GetString(Singletons.StringTable.GetString(167210))
                         + tab;
 
                     // Only one note is appended: humidity channels take precedence, and otherwise
                     // the note depends on whether any external channels exist.
-                    if (DraveFenInfo.Type == ChannelType.Humidity)
+                    if (DraveFenInfo.DeviceType == ChannelType.Humidity)
                     {
                         // This appends to what the target column already holds; an unset cell of a
                         // new row is DBNull, which adds no text.
@@ -82,7 +79,7 @@ namespace DraveFen.DorveLia
                 if (j == Singletons.IntTable.GetEnumValue(162296))
                 {
                     newRow[Singletons.IntTable.GetEnumValue(162300)] = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(138287));
-                    newRow[Singletons.IntTable.GetEnumValue(162304)] = tab + Convert.ToString(DraveFenInfo.LoggingInterval);
+                    newRow[Singletons.IntTable.GetEnumValue(162304)] = tab + Convert.ToString(DraveFenInfo.LogInterval);
                 }
                 if (j == Singletons.IntTable.GetEnumValue(162308))
                 {

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using DraveFen.SDK.DraveFenIO;
 using System.Text;
 using System.Windows.Forms;
-using DraveFen.Utility;
-using DraveFen.SDK.LocalizedText;
 
 namespace DraveFen.DorveLia
 {
@@ -22,7 +20,7 @@ namespace DraveFen.DorveLia
 		{
 			// Spaces inside the date and time formats become non-breaking spaces, so a wrapped
 			// report cell can break only between the date and the time.
-			string format = MainForm.Instance.ChartOptions.DateFormat.Replace(" ", "\u00A0") + " " + MainForm.Instance.ChartOptions.TimeFormat.Replace(" ", "\u00A0");
+			string format = InternalConstants.ChartOptions.DateFormat.Replace(" ", "\u00A0") + " " + InternalConstants.ChartOptions.TimeFormat.Replace(" ", "\u00A0");
 
 			DataTable result = new DataTable();
 			result.TableName = "LoggersData";
@@ -61,8 +59,8 @@ namespace DraveFen.DorveLia
 				// These set shared state for the current logger. IsHumidityLogger below reads
 				// DraveFenInfo.Capabilities, so these assignments must come first in each
 				// iteration.
-				DraveFenInfo.Product = (DEVICE_TYPE)(int)multilogger[(int)LoggerColumn.Product];
-				DraveFenInfo.HardwareProduct = (DEVICE_TYPE)(int)multilogger[(int)LoggerColumn.HardwareProduct];
+				DraveFenInfo.DeviceType = (DEVICE_TYPE)(int)multilogger[(int)LoggerColumn.Product];
+				DraveFenInfo.DeviceModel = (DEVICE_TYPE)(int)multilogger[(int)LoggerColumn.HardwareProduct];
 
 				DataTable readings = MainForm.MultiReadings.Tables[(int)multilogger[(int)LoggerColumn.ReadingsTable]];
 				// A logger with no readings adds no row. If no logger has readings, the table is
@@ -76,22 +74,22 @@ namespace DraveFen.DorveLia
 					// One log interval is added so that the last reading's own interval counts.
 					// For example, readings at 10:00 and 10:50 with a 600 s interval give 60
 					// minutes, not 50.
-					string duration = FormatDuration(dtTo - dtFrom + TimeSpan.FromSeconds((int)multilogger[(int)LoggerColumn.LogInterval]), false);
+					string duration = Parsing.FormatTimeSpan(dtTo - dtFrom + TimeSpan.FromSeconds((int)multilogger[(int)LoggerColumn.LogInterval]), false);
 
 					DataRow row = result.NewRow();
 					string resolution = "-";
 
-					string alarms = ((double)multilogger[(int)LoggerColumn.LowerAlarm]).ToString("0.0") + " " + InternalConstants.ResM.GetString("To") + " " + ((double)multilogger[(int)LoggerColumn.UpperAlarm]).ToString("0.0") + UnitText(TemperatureScale());
+					string alarms = ((double)multilogger[(int)LoggerColumn.LowerAlarm]).ToString("0.0") + " " + InternalConstants.ResM.GetString("To") + " " + ((double)multilogger[(int)LoggerColumn.UpperAlarm]).ToString("0.0") + GetScaleSymbol(DocumentScale);
 					// The humidity alarm range is appended only when the upper humidity alarm is
 					// above NoValue.
 					if ((double)multilogger[(int)LoggerColumn.HumidityUpperAlarm] > NoValue)
 					{
-						alarms = alarms + ", " + ((double)multilogger[(int)LoggerColumn.HumidityLowerAlarm]).ToString("0.0") + " " + InternalConstants.ResM.GetString("To") + " " + ((double)multilogger[(int)LoggerColumn.HumidityUpperAlarm]).ToString("0.0") + UnitText(SENSOR_SCALE.HUMIDITY);
+						alarms = alarms + ", " + ((double)multilogger[(int)LoggerColumn.HumidityLowerAlarm]).ToString("0.0") + " " + InternalConstants.ResM.GetString("To") + " " + ((double)multilogger[(int)LoggerColumn.HumidityUpperAlarm]).ToString("0.0") + GetScaleSymbol(SENSOR_SCALE.HUMIDITY);
 					}
 
 					if ((double)multilogger[(int)LoggerColumn.TemperatureResolution] != NoValue)
 					{
-						resolution = ((double)multilogger[(int)LoggerColumn.TemperatureResolution]).ToString("0.0") + UnitText(TemperatureScale());
+						resolution = ((double)multilogger[(int)LoggerColumn.TemperatureResolution]).ToString("0.0") + GetScaleSymbol(DocumentScale);
 					}
 					// Humidity resolution is shown only for loggers whose capabilities include
 					// humidity, and only when a value is present. Otherwise the temperature
@@ -100,7 +98,7 @@ namespace DraveFen.DorveLia
 					{
 						if ((double)multilogger[(int)LoggerColumn.HumidityResolution] != NoValue)
 						{
-							resolution = resolution + ", " + ((double)multilogger[(int)LoggerColumn.HumidityResolution]).ToString("0.0") + UnitText(SENSOR_SCALE.HUMIDITY);
+							resolution = resolution + ", " + ((double)multilogger[(int)LoggerColumn.HumidityResolution]).ToString("0.0") + GetScaleSymbol(SENSOR_SCALE.HUMIDITY);
 						}
 					}
 

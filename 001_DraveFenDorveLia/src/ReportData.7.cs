@@ -5,7 +5,6 @@ using System.Text;
 using System.ComponentModel;
 
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Shared;
 using Singletons;
 
 namespace DraveFen.DorveLia
@@ -38,7 +37,7 @@ namespace DraveFen.DorveLia
 
                 recorderInfo = string.Format("{0}{1}{2}",
                     recorderInfo
-                    , StringResources.GetString(168841), RepeatedSpacing(this, DraveFenInfo.AccessPassword, spacing));
+                    , StringResources.GetString(168841), RepeatedSpacing(this, DraveFenInfo.Password, spacing));
 
                 recorderInfo = string.Format("{0}{1}{2}",
                     recorderInfo,
@@ -129,7 +128,7 @@ namespace DraveFen.DorveLia
             string isotagInfo = string.Format("{0}:{1}",
                 InternalConstants.ResM.GetString(InternalConstants.RESM_KEY_ACCESSPASSWORD), Environment.NewLine);
             isotagInfo = string.Format("{0}{1}{2}",
-                isotagInfo, StringResources.GetString(168841), RepeatedSpacing(this, DraveFenInfo.AccessPassword, spacing));
+                isotagInfo, StringResources.GetString(168841), RepeatedSpacing(this, DraveFenInfo.Password, spacing));
             isotagInfo = string.Format("{0}{1}{2}",
                 isotagInfo, StringResources.GetString(34213), RepeatedSpacing(this, DraveFenInfo.KillPassword, spacing));
 
@@ -175,7 +174,7 @@ namespace DraveFen.DorveLia
         [DataObjectMethod(DataObjectMethodType.Select)]
         public DataTable GetMultiChartStatistics()
         {
-            return GetMultiFileChartStatistics(DraveFenInfo.LogCountInt > 0);
+            return GetMultiChartStats(DraveFenInfo.NumOfReadings > 0);
         }
 
         /// <summary>
@@ -185,7 +184,7 @@ namespace DraveFen.DorveLia
         [DataObjectMethod(DataObjectMethodType.Select)]
         public DataTable GetZoomedMultiChartStatistics()
         {
-            return GetMultiFileChartStatistics(DraveFenInfo.LogCountInt > 0);
+            return GetMultiChartStats(DraveFenInfo.NumOfReadings > 0);
         }
 
     }

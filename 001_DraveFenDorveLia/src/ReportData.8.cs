@@ -5,7 +5,6 @@ using System.Web;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using DraveFen.SDK.DraveFenIO;
-using DraveFen.Analyzer;
 
 namespace DraveFen.DorveLia
 {
@@ -51,26 +50,26 @@ namespace DraveFen.DorveLia
                     _Row[Singletons.IntTable.GetEnumValue(163564)] = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(30949));
                     _Row[Singletons.IntTable.GetEnumValue(163568)] = tab
                         + multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163572)]?.ToString()
-                        + GetUnitText(GetCurrentScale());
+                        + GetScaleSymbol(DocumentScale);
                     // The cell is cast to string and parsed with the current culture. A non-string
                     // or unparsable value throws, and the catch below handles it.
                     if (Convert.ToDouble((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163576)]) > Singletons.IntTable.GetEnumValue(163580))
                         _Row[Singletons.IntTable.GetEnumValue(163584)] = _Row[Singletons.IntTable.GetEnumValue(163588)]?.ToString()
                             + Singletons.StringTable.GetString(35789)
                             + multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163592)]?.ToString()
-                            + GetUnitText((SENSOR_SCALE)Singletons.IntTable.GetEnumValue(163596));
+                            + GetScaleSymbol((SENSOR_SCALE)Singletons.IntTable.GetEnumValue(163596));
 
                     _Row[Singletons.IntTable.GetEnumValue(163600)] = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168695));
                     // The unit is added only when the marker column holds the expected text.
                     // Otherwise the value is shown bare.
                     _Row[Singletons.IntTable.GetEnumValue(163604)] = tab
                         + multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163608)]?.ToString()
-                        + ((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163612)] == Singletons.StringTable.GetString(32724) ? GetUnitText(GetCurrentScale()) : "");
+                        + ((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163612)] == Singletons.StringTable.GetString(32724) ? GetScaleSymbol(DocumentScale) : "");
                     if (Convert.ToDouble((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163616)]) > Singletons.IntTable.GetEnumValue(163620))
                         _Row[Singletons.IntTable.GetEnumValue(163624)] = _Row[Singletons.IntTable.GetEnumValue(163628)]?.ToString()
                             + Singletons.StringTable.GetString(35789)
                             + multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163632)]?.ToString()
-                            + ((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163636)] == Singletons.StringTable.GetString(32724) ? GetUnitText((SENSOR_SCALE)Singletons.IntTable.GetEnumValue(163640)) : "");
+                            + ((string)multichartstats.Rows[index][Singletons.IntTable.GetEnumValue(163636)] == Singletons.StringTable.GetString(32724) ? GetScaleSymbol((SENSOR_SCALE)Singletons.IntTable.GetEnumValue(163640)) : "");
                 }
                 else
                 {
@@ -90,8 +89,8 @@ namespace DraveFen.DorveLia
 
         public string GetRecorderInfo(string text)
         {
-            text = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168800)).Replace(Singletons.StringTable.GetString(168841), DraveFenInfo.GetProductSerialNumber().ToString());
-            text = text.Replace(Singletons.StringTable.GetString(34213), DraveFenInfo.GetProductFirmwareVersionFormatted());
+            text = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168800)).Replace(Singletons.StringTable.GetString(168841), DraveFenInfo.SerialNumber.ToString());
+            text = text.Replace(Singletons.StringTable.GetString(34213), DraveFenInfo.Version);
 
             string replacestr = text;
             string oldstr = Singletons.StringTable.GetString(31157);
@@ -100,11 +99,11 @@ namespace DraveFen.DorveLia
             text = replacestr.Replace(oldstr, Helper.GetLoggerIDFromUint(ref UIntlogid));
             // A sensorIndex of 0 selects the first asset number, and any other value selects the
             // second.
-            text = text.Replace(Singletons.StringTable.GetString(162215), Helper.GetLoggerNAme((sensorIndex == 0) ? (DraveFenInfo.GetProductAssetNumber1()) : (DraveFenInfo.GetProductAssetNumber2())));
+            text = text.Replace(Singletons.StringTable.GetString(162215), Helper.GetLoggerNAme((sensorIndex == 0) ? (DraveFenInfo.UserInfo) : (DraveFenInfo.UserInfo2)));
             text = text.Replace(Singletons.StringTable.GetString(14765), InternalConstants.ProductName);
             // Branch order matters. The product type test wins first, then a high subtype, then a
             // zero subtype. Only other subtypes reach the formatted label.
-            if (DraveFenInfo.ProductType == Singletons.IntTable.GetEnumValue(163648))
+            if ((int)DraveFenInfo.ProductType == Singletons.IntTable.GetEnumValue(163648))
             {
                 text = text.Replace(Singletons.StringTable.GetString(148435), InternalConstants.ResM.GetString(Singletons.StringTable.GetString(32096)));
             }

@@ -84,7 +84,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168555)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.StartIndex].Time);
+					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.StartIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -92,7 +92,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168590)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.EndIndex].Time);
+					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.EndIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -117,7 +117,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(169272)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.StartIndex].Time);
+					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.StartIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(169519)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.EndIndex].Time);
+					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.EndIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 

@@ -31,7 +31,7 @@ namespace DraveFen.DorveLia
 					hour = stat.StartIndex;
 					endhour = (stat.EndIndex + 1);
 				}
-				if (stat.Type == DraveFen.SDK.DraveFenIO.STAT_TYPE.SAMPLE_RATE)
+				if (stat.Type == DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.SAMPLE_RATE)
 				{
 					hour = stat.StartIndex;
 					endhour = (stat.EndIndex + 1);
@@ -155,7 +155,7 @@ namespace DraveFen.DorveLia
 				foreach (DigitalSignature signature in Signatures)
 				{
 					EventsItem signatureEvent =  new EventsItem();
-					signatureEvent.SetDataTime(signature.AuditDate);
+					signatureEvent.SetDataTime(signature.TimeStamp);
 					signatureEvent.SetStartProgram(string.Concat(new string[]
 					{
 						InternalConstants.ResM.GetString("ResM_sign_by"),
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
 						"=",
 						InternalConstants.ResM.GetString("ResM_equals"),
 						" ",
-						signature.AuditComments,
+						signature.Description,
 						" "
 					}));
 					// The signed mark keeps this event's time out of AdjustDisplayTime when rows
@@ -189,7 +189,7 @@ namespace DraveFen.DorveLia
 			dataTable.Columns.Add("Notes",typeof(string));
 			// Double spaces inside each pattern collapse to one, and date and time are joined by
 			// two spaces.
-			string chartFormat = DraveFenInfo.ChartOptions.DatePattern.Replace("  ", " ") + "  " + DraveFenInfo.ChartOptions.TimePattern.Replace("  ", " ");
+			string chartFormat = InternalConstants.ChartOptions.DateFormat.Replace("  ", " ") + "  " + InternalConstants.ChartOptions.TimeFormat.Replace("  ", " ");
 			// Below 1000 events each row holds one event. Column 0 gets the date and time, and
 			// column 1 gets the event text.
 			if (events.Count < 1000)
@@ -205,7 +205,7 @@ namespace DraveFen.DorveLia
 					}
 					else
 					{
-						newRow[0] = AdjustDisplayTime(events[k].GetTimeEvent()).ToString(chartFormat);
+						newRow[0] = FormatReadingTime(events[k].GetTimeEvent()).ToString(chartFormat);
 					}
 					newRow[1] = events[k].GetStartProgram();
 					newRow[2] = "";
@@ -227,7 +227,7 @@ namespace DraveFen.DorveLia
 					}
 					else
 					{
-						dr[0] = AdjustDisplayTime(events[m].GetTimeEvent()).ToString(chartFormat);
+						dr[0] = FormatReadingTime(events[m].GetTimeEvent()).ToString(chartFormat);
 					}
 					dr[1] = events[m].GetStartProgram().Trim();
 					if (rightIndex < events.Count)
@@ -238,7 +238,7 @@ namespace DraveFen.DorveLia
 						}
 						else
 						{
-							dr[2] = AdjustDisplayTime(events[rightIndex].GetTimeEvent()).ToString(chartFormat);
+							dr[2] = FormatReadingTime(events[rightIndex].GetTimeEvent()).ToString(chartFormat);
 						}
 						dr[3] = events[rightIndex].GetStartProgram().Trim();
 					}

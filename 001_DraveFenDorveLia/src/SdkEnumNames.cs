@@ -113,6 +113,8 @@ namespace DraveFen.DorveLia
             public static DEVICE_TYPE DEVICE_NONE => (DEVICE_TYPE)(1103);
             public static DEVICE_TYPE Bluetooth => (DEVICE_TYPE)(1104);
             public static DEVICE_TYPE None => (DEVICE_TYPE)(1105);
+            public static DEVICE_TYPE TP_TPH => (DEVICE_TYPE)(1106);
+            public static DEVICE_TYPE Cap_Humidity => (DEVICE_TYPE)(1107);
         }
     }
     internal static class ERROR_CODES_Names
@@ -269,6 +271,7 @@ namespace DraveFen.DorveLia
         {
             public static SENSOR_SCALE DEFAULT => (SENSOR_SCALE)(1001);
             public static SENSOR_SCALE CERTIFICATE => (SENSOR_SCALE)(1002);
+            public static SENSOR_SCALE ECO_FAHRENHEIT => SENSOR_SCALE.FAHRENHEIT;
         }
     }
     internal static class COMMPORT_TYPE_Names

@@ -61,7 +61,7 @@ namespace DraveFen.DorveLia
 				DefaultChartOptionsGrid.Rows.Clear();
 			}
 
-			foreach (DataRow row in CurrentUserSettings.GetChartOptions().Rows)
+			foreach (DataRow row in AddChartOptions().Rows)
 			{
 				var newRow = DefaultChartOptionsGrid.Rows.AddNew();
 				newRow.Cells[IntTable.GetEnumValue(193132)].Value = row[IntTable.GetEnumValue(193136)];
@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
 			// If no item matches the saved language, the selection made above stays.
 			foreach (var item in LanguageDropDown.Items)
 			{
-				if ((string)item.Value == CurrentUserSettings.GetUserSettings().Language)
+				if ((string)item.Value == appData.Default.Language)
 				{
 					item.Selected = IntTable.GetEnumValue(193192) != 0;
 				}
@@ -121,18 +121,18 @@ namespace DraveFen.DorveLia
 					{
 						ChartPaletteDropDown.Items.Add(new RadListDataItem(obj.ToString()));
 					}
-					if (Convert.ToInt32(CurrentUserSettings.GetUserSettings().ChartOptions) > IntTable.GetEnumValue(193216) && ((ChartColorPalette)Convert.ToInt32(CurrentUserSettings.GetUserSettings().ChartOptions)).ToString() == obj.ToString())
+					if (Convert.ToInt32(appData.Default.ChartOptions) > IntTable.GetEnumValue(193216) && ((ChartColorPalette)Convert.ToInt32(appData.Default.ChartOptions)).ToString() == obj.ToString())
 					{
 						ChartPaletteDropDown.Items.Last().Selected = IntTable.GetEnumValue(193220) != 0;
 					}
 				}
 				num2 += IntTable.GetEnumValue(193224);
 			}
-			if (Convert.ToInt32(CurrentUserSettings.GetUserSettings().ChartOptions) == IntTable.GetEnumValue(193228))
+			if (Convert.ToInt32(appData.Default.ChartOptions) == IntTable.GetEnumValue(193228))
 			{
 				ChartPaletteDropDown.SelectedIndex = IntTable.GetEnumValue(193232);
 			}
-			if (Convert.ToInt32(CurrentUserSettings.GetUserSettings().ChartOptions) == IntTable.GetEnumValue(193236))
+			if (Convert.ToInt32(appData.Default.ChartOptions) == IntTable.GetEnumValue(193236))
 			{
 				ChartPaletteDropDown.SelectedIndex = IntTable.GetEnumValue(193240);
 			}

@@ -14,7 +14,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         private void LoadSummaryOptions()
         {
-            DataTable DT = GetStatisticsOptionsForGridView( ApplicationSettings.Default.StatisticsOptions.SummaryOptions );
+            DataTable DT = AddStatsOptions( appData.Default.StatisticsOptions.SummarySelections );
             // Clearing first means reloading replaces the rows rather than adding duplicates.
             SummaryOptionsGrid.Rows.Clear();
             foreach( DataRow row in DT.Rows )
@@ -34,7 +34,7 @@ namespace DraveFen.DorveLia
             this.SummaryOptionsGrid.CurrentColumn = null;
             this.SummaryOptionsGrid.CurrentRow = null;
 
-            DataTable DT2 = GetStatisticsOptionsForGridView( ApplicationSettings.Default.StatisticsOptions.ChartOptions );
+            DataTable DT2 = AddStatsOptions( appData.Default.StatisticsOptions.ChartSelections );
             ChartStatsOptionsGrid.Rows.Clear();
             foreach( DataRow row in DT2.Rows )
             {

@@ -14,6 +14,7 @@ using FTD2XX_NET;
 
 
 using DraveFen;
+using DraveFenIO30.Constants;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia
@@ -31,44 +32,44 @@ namespace DraveFen.DorveLia
         {
             if (ChartMarkerStyleDropDown.SelectedItem != null)
             {
-                System.Drawing.Image MarkerStyle = Resources.MarkerImage;
+                System.Drawing.Image MarkerStyle = Properties.Resources.MarkerImage;
                 // Matching is by localized display text, so these keys must be the same ones
                 // SetMarkerEnumText uses to pick the list entry. Text matching none of them keeps
                 // the default image, which is how the picture style gets its preview.
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerCircle")))
                 {
-                    MarkerStyle = Resources.MarkerImageCircle;
+                    MarkerStyle = Properties.Resources.MarkerImageCircle;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerDiamond")))
                 {
-                    MarkerStyle = Resources.MarkerImageDiamond;
+                    MarkerStyle = Properties.Resources.MarkerImageDiamond;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerCross")))
                 {
-                    MarkerStyle = Resources.MarkerImageCross;
+                    MarkerStyle = Properties.Resources.MarkerImageCross;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerRectangle")))
                 {
-                    MarkerStyle = Resources.MarkerImageRectangle;
+                    MarkerStyle = Properties.Resources.MarkerImageRectangle;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerWidthCircle")))
                 {
-                    MarkerStyle = Resources.MarkerImageWidthCircle;
+                    MarkerStyle = Properties.Resources.MarkerImageWidthCircle;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString("MarkerHeightCircle")))
                 {
-                    MarkerStyle = Resources.MarkerImageHeightCircle;
+                    MarkerStyle = Properties.Resources.MarkerImageHeightCircle;
                 }
                 // This key is read from the string table rather than written literally;
                 // SetMarkerEnumText does the same lookup, so a change here must be made in both
                 // places.
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString(Singletons.StringTable.GetString(199813))))
                 {
-                    MarkerStyle = Resources.MarkerImageTriangle;
+                    MarkerStyle = Properties.Resources.MarkerImageTriangle;
                 }
                 if (ChartMarkerStyleDropDown.SelectedItem.Text.Equals(InternalConstants.ResM.GetString(Singletons.StringTable.GetString(199836))))
                 {
-                    MarkerStyle = Resources.MarkerImageSquare;
+                    MarkerStyle = Properties.Resources.MarkerImageSquare;
                 }
                 // Passed by ref so the call can replace the image with one drawn in
                 // currentmarkercolor; assign only after it returns.

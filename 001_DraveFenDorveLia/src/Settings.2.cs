@@ -23,7 +23,7 @@ namespace DraveFen.DorveLia
       private void LoadFields(bool Loaded = false)
       {
          // Any failure stops the fill where it happened, leaving the later controls at their
-         // designer values. The message is stored in AnalyzerForm.catchexception instead of being
+         // designer values. The message is stored in Document.catchexception instead of being
          // shown or rethrown.
          try
          {
@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 
             // The line thickness is matched by item rather than by index, so the stored value has
             // to equal one of the list's items.
-            ChartLineThicknessDropDown.SelectedItem = InternalConstants.AppSettings.ChartOptions.ChartLineThickness;
+            ChartLineThicknessDropDown.SelectedValue = InternalConstants.AppSettings.ChartOptions.ChartLineThickness;
             LogFileFrequency.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.LogFileFrequency);
 
             AutomationAutoDownloadCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationAutoDownloadCheck);
@@ -117,7 +117,7 @@ namespace DraveFen.DorveLia
             // was saved.
             if (FirmwareUpdateCheck.Checked)
             {
-               if (InternalConstants.Branding == DraveFenBranding.Default)
+               if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
                {
                   OptionalUpdateCheck.Enabled = true;
                   OptionalUpdateCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.OptionalUpdateCheck);
@@ -388,7 +388,7 @@ namespace DraveFen.DorveLia
          {
             // The stored message is the current time followed by the localized prefix and then the
             // exception text.
-            AnalyzerForm.catchexception = DateTime.Now.ToString() + Localize.GetStringRes("LoadFieldsException") + ex.Message;
+            Document.catchexception = DateTime.Now.ToString() + Localize.GetStringRes("LoadFieldsException") + ex.Message;
          }
       }
       #endregion

@@ -124,7 +124,7 @@ namespace DraveFen.DorveLia
             #region UPDATES
             // The displayed item text must match an UPDATE_DAY_FREQUENCY name for the parse to
             // succeed.
-            appData.Default.UpdateDayFrequency = Functions.ParseEnum<UPDATE_DAY_FREQUENCY>(UpdateDayFrequency.SelectedItem.Text);
+            appData.Default.UpdateDayFrequency = (int)Functions.ParseEnum<UPDATE_DAY_FREQUENCY>(UpdateDayFrequency.Text);
             #endregion
 
 
@@ -204,7 +204,7 @@ namespace DraveFen.DorveLia
             // With nothing selected, the earlier multiplier is kept.
             if (ChartLineThicknessDropDown.SelectedItem != null)
             {
-                appData.Default.ChartOptions.ChartLineThicknessMultiplier = (int)ChartLineThicknessDropDown.SelectedItem;
+                appData.Default.ChartOptions.ChartLineThicknessMultiplier = (int)ChartLineThicknessDropDown.SelectedValue;
             }
 
             // Only these three indices change the units, and rangechange is set only when the
@@ -321,7 +321,7 @@ namespace DraveFen.DorveLia
             // the end, and growing it leaves the list as it is.
             while (appData.Default.RecentDocuments.Count > appData.Default.SelectOpenedListSize)
             {
-                appData.Default.RecentDocuments.Remove(appData.Default.RecentDocuments.Count - 1); //* remove extra count by last item
+                appData.Default.RecentDocuments.RemoveAt(appData.Default.RecentDocuments.Count - 1); //* remove extra count by last item
             }
 
 			#region LBD PATH

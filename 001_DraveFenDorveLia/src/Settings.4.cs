@@ -129,29 +129,29 @@ namespace DraveFen.DorveLia
         {
             // Any page not listed opens the general dialog topic.
             if (SettingsPages.SelectedPage == SettingsSummaryStats)
-                Help.Display(HELP_TOPICS.SETTINGS_SUMMARY_STAT);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_SUMMARY_STAT);
             else if (SettingsPages.SelectedPage == SettingsChartStats)
-                Help.Display(HELP_TOPICS.SETTINGS_CHART_STAT);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_CHART_STAT);
             else if (SettingsPages.SelectedPage == SettingsCharts)
-                Help.Display(HELP_TOPICS.SETTINGS_CHARTS);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_CHARTS);
             else if (SettingsPages.SelectedPage == SettingsAutomation)
-                Help.Display(HELP_TOPICS.SETTINGS_AUTOMATION);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_AUTOMATION);
             else if (SettingsPages.SelectedPage == SettingsFileFolder)
-                Help.Display(HELP_TOPICS.SETTINGS_FILE_FOLDER);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_FILE_FOLDER);
             else if (SettingsPages.SelectedPage == SettingsExportsReports)
-                Help.Display(HELP_TOPICS.SETTINGS_EXPORT_REPORT);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_EXPORT_REPORT);
             else if (SettingsPages.SelectedPage == SettingsDateTime)
-                Help.Display(HELP_TOPICS.SETTINGS_DATE_TIME);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_DATE_TIME);
             else if (SettingsPages.SelectedPage == SettingsComPorts)
-                Help.Display(HELP_TOPICS.SETTINGS_COM_PORT);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_COM_PORT);
             else if (SettingsPages.SelectedPage == SettingsUserServer)
-                Help.Display(HELP_TOPICS.SETTINGS_USER);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_USER);
             else if (SettingsPages.SelectedPage == SettingsLogs)
-                Help.Display(HELP_TOPICS.SETTINGS_LOGS);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_LOGS);
             else if (SettingsPages.SelectedPage == SettingsLTO)
-                Help.Display(HELP_TOPICS.SETTINGS_LTO);
+                GlobalSettings.ShowHelp(HELP_TOPICS.SETTINGS_LTO);
             else
-                Help.Display(HELP_TOPICS.CHART_SETTINGS_DIALOG);
+                GlobalSettings.ShowHelp(HELP_TOPICS.CHART_SETTINGS_DIALOG);
         }
 
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
@@ -197,7 +197,7 @@ namespace DraveFen.DorveLia
                 // exactly to set customedit.
                 RadListVisualItem item = form.ListElement.ElementTree.GetElementAtPoint(e.Location) as RadListVisualItem;
                 if (item != null)
-                    if (((RadItemInfo)item.Data).ToString() == "... (customize)")
+                    if (((RadListDataItem)item.Data).ToString() == "... (customize)")
                         customedit = true;
             }
         }
@@ -209,9 +209,9 @@ namespace DraveFen.DorveLia
                 // Index 0 is never restored, but the reset flag is still cleared.
                 if (rangeindex != 0)
                 {
-                    ChartZoomDropdown.SelectedIndex = ((RadItemInfo)ChartZoomDropdown.Items[rangeindex]).Index;
-                    MathEx.ZoomDropdownload(((RadItemInfo)ChartZoomDropdown.Items[rangeindex]), true);
-                    MathEx.ZoomDropdownload(((RadItemInfo)ChartZoomDropdown.Items[rangeindex]), false);
+                    ChartZoomDropdown.SelectedIndex = ((RadListDataItem)ChartZoomDropdown.Items[rangeindex]).Index;
+                    MathEx.ZoomDropdownload(((RadListDataItem)ChartZoomDropdown.Items[rangeindex]), true);
+                    MathEx.ZoomDropdownload(((RadListDataItem)ChartZoomDropdown.Items[rangeindex]), false);
                     // The restored range does not count as a user change.
                     ChartZoomDropdown.IsChanged = false;
                 }

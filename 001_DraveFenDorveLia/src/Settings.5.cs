@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
             LTMenu.UpdateUnitButton();
             LTMenu.UpdateParameterButton();
             LTMenu.UpdatePrecisionButton();
-            ExportUserOptions ExportUserOptionsForm = new ExportUserOptions();
+            ExportSettings ExportUserOptionsForm = new ExportSettings();
             ExportUserOptionsForm.StartPosition = FormStartPosition.Manual;
             // Centred on this form the same way as the customisation dialogs.
             ExportUserOptionsForm.Location = new Point((this.Left + (this.Width / 2)) - (ExportUserOptionsForm.Width / 2), (this.Top + (this.Height / 2)) - (ExportUserOptionsForm.Height / 2));
@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
         private void LogFolderBrowse_Click(object sender, EventArgs e)
         {
             // The chosen folder is written to LoggingFolderName.
-            LTSettings.BrowseForFolder(this, LoggingFolderName);
+            BrowseForFolder(LoggingFolderName);
         }
 
         private void EmailSettingsButton_Click(object sender, EventArgs e)

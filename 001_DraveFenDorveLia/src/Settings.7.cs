@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                         }
                         URLs = result.Substring(startIndex, num - startIndex);
 
-						CheckTwoWayFirmware(URLs);
+						DownloadFirmware(URLs);
                     }
                     startIndex = result.IndexOf("<OptionalURLs>", num2);
                     if (startIndex > -1)

@@ -14,7 +14,7 @@ namespace DraveFen.DorveLia
         private IContainer components;
         private RadCheckBox AutoLogonLTOCheck, AutoRegisterLTOCheck, AutoSaveReadOnlyCheck, AutoUploadLTOCheck, AutomationAutoDownloadCheck, AutomationAutoReConfigCheck, AutomationDisableWarning, AutomationDisplayCheck, AutomationEmailAutoCheck, AutomationEmailRequestCheck, AutomationFtpAutoCheck, AutomationFtpRequestCheck, AutomationShowLatestCheck, BlockLowBatteryCheck, ChartMenuHide, ChartOptionsAntiAlias, ChartOptionsDocumentReset, DewPointCheck, ExportCsvAutoCheck, ExportHtmlAutoCheck, ExportMacAutoCheck, ExportPdfAutoCheck, ExportTextAutoCheck, FirmwareUpdateCheck, GeneralCheckUpdates, HighResCopyCheck, IncludeHeadersCheck, IncludeQuotesCheck, LogConfigData, LogDownloadData, MultiDocDisplaySaveAs, OpenMultiDocsCheck, OptionalUpdateCheck, PortsDisableSerialCheck, SendCsvMailCheck, SendHtmlMailCheck, SendLtdMailCheck, SendMacMailCheck, SendPdfMailCheck, SendTextMailCheck, StatisticsIgnorePausedCheck, StatsAutoInsertChartStats, StorePendingCheck, UseDisplayClock, UsePDFTimezone, UseUSBMKT, UserServerAgreeCheck;
         private RadDropDownList AutoSaveDropDown, ChartCopyFormatDropDown, ChartLineThicknessDropDown, ChartMarkerSizeDropDown, ChartMarkerStyleDropDown, ChartMousePanDropDown, ChartMouseZoomDropDown, ChartPaletteDropDown, ChartWheelPanDropDown, ChartWheelZoomDropDown, ChartZoomDropdown, DefaultFormatDropDown, DefaultReadingsRange, DefaultTabDropDown, DisplayTimeZoneDropDown, DynamicFontDropDown, FileOverwriteDropDown, LanguageDropDown, LogFileFrequency, MultiChartLegendDropDown, ReportDefaultZoom, SelectDeviationDropDown, StatsHaxoDisplayType, StatsSelectedFont, StatsSelectedFontStyle, SummaryDPDropDown, TempRangeDropDown;
-        private RadLabel ChartColorLabel1, ChartColorLabel2, ChartMarkerStyleLabel, ServerAgreementText;
+        private RadLabel ChartColorLabel1, ChartColorLabel2, ChartColorLabel3, ChartColorLabel4, ChartColorLabel5, ChartColorLabel6, ChartColorLabel7, ChartColorLabel8, ChartColorLabel9, ChartColorLabel10, ChartColorLabel11, ChartColorLabel12, ChartColorLabel13, ChartColorLabel14, ChartColorLabel15, ChartColorLabel16, ChartMarkerStyleLabel, ServerAgreementText;
         private RadDropDownButton ChartHeadingDropDown, CustomDateBuilderDropDown, CustomTimeBuilderDropDown, FileNameDropDown, FolderNameDropDown;
         private RadTextBox ChartHeadingTextBox, CustomDateFormat, CustomTimeFormat, FileNameTextBox, FolderNameTextBox, LTOServerURL, LoggingFieldSeparator, LoggingFolderName, MKTCustomValueText, UserServerCompNameText, UserServerIPAddressText;
         private RadGridView ChartStatsOptionsGrid, DefaultChartOptionsGrid, SummaryOptionsGrid;
@@ -29,7 +29,8 @@ namespace DraveFen.DorveLia
         private RadPageViewPage SettingsAutomation, SettingsChartStats, SettingsCharts, SettingsComPorts, SettingsDateTime, SettingsExportsReports, SettingsFileFolder, SettingsLTO, SettingsLogs, SettingsSummaryStats, SettingsUserServer;
         private RadPageView SettingsPages;
         private ToolTip SettingsTTControl;
-        private bool okclick, customedit, rangechange, timezonechange, closing, markediting, checkingserver;
+        private bool okclick, customedit, rangechange, timezonechange, closing, checkingserver;
+        private MARKTYPE markediting;
         private int rangeindex;
         private Color currentmarkercolor;
         private CultureInfo selectedculture = InternalConstants.Culture;
@@ -150,6 +151,20 @@ namespace DraveFen.DorveLia
             this.TempRangeDropDown = new RadDropDownList { Name = "TempRangeDropDown", Text = "TempRangeDropDown" };
             this.ChartColorLabel1 = new RadLabel { Name = "ChartColorLabel1", Text = "ChartColorLabel1" };
             this.ChartColorLabel2 = new RadLabel { Name = "ChartColorLabel2", Text = "ChartColorLabel2" };
+            this.ChartColorLabel3 = new RadLabel { Name = "ChartColorLabel3", Text = "ChartColorLabel3" };
+            this.ChartColorLabel4 = new RadLabel { Name = "ChartColorLabel4", Text = "ChartColorLabel4" };
+            this.ChartColorLabel5 = new RadLabel { Name = "ChartColorLabel5", Text = "ChartColorLabel5" };
+            this.ChartColorLabel6 = new RadLabel { Name = "ChartColorLabel6", Text = "ChartColorLabel6" };
+            this.ChartColorLabel7 = new RadLabel { Name = "ChartColorLabel7", Text = "ChartColorLabel7" };
+            this.ChartColorLabel8 = new RadLabel { Name = "ChartColorLabel8", Text = "ChartColorLabel8" };
+            this.ChartColorLabel9 = new RadLabel { Name = "ChartColorLabel9", Text = "ChartColorLabel9" };
+            this.ChartColorLabel10 = new RadLabel { Name = "ChartColorLabel10", Text = "ChartColorLabel10" };
+            this.ChartColorLabel11 = new RadLabel { Name = "ChartColorLabel11", Text = "ChartColorLabel11" };
+            this.ChartColorLabel12 = new RadLabel { Name = "ChartColorLabel12", Text = "ChartColorLabel12" };
+            this.ChartColorLabel13 = new RadLabel { Name = "ChartColorLabel13", Text = "ChartColorLabel13" };
+            this.ChartColorLabel14 = new RadLabel { Name = "ChartColorLabel14", Text = "ChartColorLabel14" };
+            this.ChartColorLabel15 = new RadLabel { Name = "ChartColorLabel15", Text = "ChartColorLabel15" };
+            this.ChartColorLabel16 = new RadLabel { Name = "ChartColorLabel16", Text = "ChartColorLabel16" };
             this.ChartMarkerStyleLabel = new RadLabel { Name = "ChartMarkerStyleLabel", Text = "ChartMarkerStyleLabel" };
             this.ServerAgreementText = new RadLabel { Name = "ServerAgreementText", Text = "ServerAgreementText" };
             this.ChartHeadingDropDown = new RadDropDownButton { Name = "ChartHeadingDropDown", Text = "ChartHeadingDropDown" };
@@ -224,7 +239,7 @@ namespace DraveFen.DorveLia
             this.SettingsSummaryStats = new RadPageViewPage { Name = "SettingsSummaryStats", Text = "SettingsSummaryStats" };
             this.SettingsUserServer = new RadPageViewPage { Name = "SettingsUserServer", Text = "SettingsUserServer" };
 
-            Page(this.SettingsCharts, this.ChartColorLabel1, this.ChartColorLabel2, this.ChartCopyFormatDropDown, this.ChartHeadingDropDown, this.ChartHeadingTextBox, this.ChartLineThicknessDropDown, this.ChartMarkerSizeDropDown, this.ChartMarkerStyleDropDown, this.ChartMarkerStyleLabel, this.ChartMenuHide, this.ChartMousePanDropDown, this.ChartMouseZoomDropDown, this.ChartOptionsAntiAlias, this.ChartOptionsDocumentReset, this.ChartPaletteDropDown, this.ChartWheelPanDropDown, this.ChartWheelZoomDropDown, this.ChartZoomDropdown, this.DefaultChartOptionsGrid, this.DefaultFormatDropDown, this.DefaultReadingsRange, this.DefaultTabDropDown, this.DewPointCheck, this.DynamicFontDropDown, this.HighResCopyCheck, this.MarkerStyleImage, this.MultiChartLegendDropDown, this.TempRangeDropDown);
+            Page(this.SettingsCharts, this.ChartColorLabel1, this.ChartColorLabel2, this.ChartColorLabel3, this.ChartColorLabel4, this.ChartColorLabel5, this.ChartColorLabel6, this.ChartColorLabel7, this.ChartColorLabel8, this.ChartColorLabel9, this.ChartColorLabel10, this.ChartColorLabel11, this.ChartColorLabel12, this.ChartColorLabel13, this.ChartColorLabel14, this.ChartColorLabel15, this.ChartColorLabel16, this.ChartCopyFormatDropDown, this.ChartHeadingDropDown, this.ChartHeadingTextBox, this.ChartLineThicknessDropDown, this.ChartMarkerSizeDropDown, this.ChartMarkerStyleDropDown, this.ChartMarkerStyleLabel, this.ChartMenuHide, this.ChartMousePanDropDown, this.ChartMouseZoomDropDown, this.ChartOptionsAntiAlias, this.ChartOptionsDocumentReset, this.ChartPaletteDropDown, this.ChartWheelPanDropDown, this.ChartWheelZoomDropDown, this.ChartZoomDropdown, this.DefaultChartOptionsGrid, this.DefaultFormatDropDown, this.DefaultReadingsRange, this.DefaultTabDropDown, this.DewPointCheck, this.DynamicFontDropDown, this.HighResCopyCheck, this.MarkerStyleImage, this.MultiChartLegendDropDown, this.TempRangeDropDown);
             Page(this.SettingsChartStats, this.ChartStatsOptionsGrid, this.ChartStatsTransparency, this.StatsAutoInsertChartStats, this.StatsFontColor, this.StatsFontSize, this.StatsHaxoDisplayType, this.StatsSelectedFont, this.StatsSelectedFontStyle);
             Page(this.SettingsSummaryStats, this.MKTCustomValueRadio, this.MKTCustomValueText, this.MKTDefaultValueRadio, this.SelectDeviationDropDown, this.StatisticsIgnorePausedCheck, this.SummaryDPDropDown, this.SummaryOptionsGrid, this.UseUSBMKT);
             Page(this.SettingsAutomation, this.AutoSaveDropDown, this.AutoSaveReadOnlyCheck, this.AutomationAutoDownloadCheck, this.AutomationAutoReConfigCheck, this.AutomationDisableWarning, this.AutomationDisplayCheck, this.AutomationEmailAutoCheck, this.AutomationEmailRequestCheck, this.AutomationFtpAutoCheck, this.AutomationFtpRequestCheck, this.AutomationShowLatestCheck, this.BlockLowBatteryCheck, this.EmailClearQueue, this.EmailSettingsButton, this.ExportCsvAutoCheck, this.ExportCustomiseMultiButton, this.ExportHtmlAutoCheck, this.ExportMacAutoCheck, this.ExportPdfAutoCheck, this.ExportTextAutoCheck, this.FTPClearQueue, this.FtpSettingsButton, this.SendCsvMailCheck, this.SendHtmlMailCheck, this.SendLtdMailCheck, this.SendMacMailCheck, this.SendPdfMailCheck, this.SendTextMailCheck);

@@ -79,7 +79,7 @@ namespace DraveFen.DorveLia
 			}
 			if (DefaultFontColor == 0)
 			{
-				DefaultFontColor = Color.Black.ToArgb();
+				DefaultFontColor = System.Drawing.Color.Black.ToArgb();
 			}
 			if (ChartSelections == null)
 			{

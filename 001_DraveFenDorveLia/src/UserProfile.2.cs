@@ -191,16 +191,16 @@ namespace DraveFen.DorveLia
 
 				uint temp1 = BitConverter.ToUInt16(buf, offset);
 				// A value outside the three known scales leaves ScaleType unchanged.
-				switch ((SENSOR_SCALE)temp1)
+				switch ((SCALE_TYPE)temp1)
 				{
-					case SENSOR_SCALE.SENSOR_SCALE_GLOBAL:
-						instance.ScaleType = SENSOR_SCALE.SENSOR_SCALE_GLOBAL;
+					case SCALE_TYPE.SENSOR_SCALE_GLOBAL:
+						instance.ScaleType = SCALE_TYPE.SENSOR_SCALE_GLOBAL;
 						break;
-					case SENSOR_SCALE.SENSOR_SCALE_PORT:
-						instance.ScaleType = SENSOR_SCALE.SENSOR_SCALE_PORT;
+					case SCALE_TYPE.SENSOR_SCALE_PORT:
+						instance.ScaleType = SCALE_TYPE.SENSOR_SCALE_PORT;
 						break;
-					case SENSOR_SCALE.SENSOR_SCALE_RECORDER:
-						instance.ScaleType = SENSOR_SCALE.SENSOR_SCALE_RECORDER;
+					case SCALE_TYPE.SENSOR_SCALE_RECORDER:
+						instance.ScaleType = SCALE_TYPE.SENSOR_SCALE_RECORDER;
 						break;
 				}
 
@@ -883,11 +883,11 @@ namespace DraveFen.DorveLia
 					uint temp22 = BitConverter.ToUInt16(buf, offset);
 					if (temp22 == 0u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.letter;
+						instance.ExportImport.papersize = PAPERSIZE.Letter;
 					}
 					if (temp22 == 1u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.legal;
+						instance.ExportImport.papersize = PAPERSIZE.Legal;
 					}
 					if (temp22 == 2u)
 					{
@@ -935,7 +935,7 @@ namespace DraveFen.DorveLia
 					int temp24 = (int)BitConverter.ToUInt16(buf, offset);
 					offset += 0x0004;
 					if (offset + temp24 > size) { return false; }
-					UserProfile.GoogleAccessToken = Encoding.Unicode.GetString(buf, offset, temp24);
+					instance.GoogleAccessToken = Encoding.Unicode.GetString(buf, offset, temp24);
 					offset += temp24;
 				}
 

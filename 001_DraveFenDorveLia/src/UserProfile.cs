@@ -427,7 +427,7 @@ namespace DraveFen.DorveLia
                 // exception is caught and false is returned.
                 foreach (LoggerProfile profile in instance.Profiles)
                 {
-                    profile.SetDescriptions(DraveFen.SDK.DraveFenIO.CurrentCulture);
+                    profile.SetDescriptions(InternalConstants.Culture);
                 }
 
                 // Make an XML document to store the data

@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
             for (int i = 0; i < InterfaceScrollPanel.PanelContainer.Controls.Count; i++)
             {
                 ConfigureControl cc = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
-                if (cc.Loaded)
+                if (cc.Created)
                 {
                     if (!cc.ProductsAvailable)
                     {
@@ -40,7 +40,7 @@ namespace DraveFen.DorveLia
                         // match, SelectedIndex keeps its previous value.
                         for (int g = 0; g < BaseForm.loggers.Count; g++)
                         {
-                            if (BaseForm.loggers[g].ModelNumber == cc.ModelNumberMetadata)
+                            if (BaseForm.loggers[g].ProductInfo.DeviceModel == cc.DeviceModel)
                                 cc.InterfaceProductIndex = g;
 
                         }

@@ -223,7 +223,7 @@ namespace DraveFen.DorveLia
             if (InternalConstants.NeedsUICorrection || MainForm.SystemScaleValue < 1.5 || !MainForm.AllScreenSizeValid())
             {
                 // CompareMethod.Text makes the culture comparison case-insensitive.
-                if (Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", CompareMethod.Text) == 0 && !InternalConstants.NeedsUICorrection)
+                if (Microsoft.VisualBasic.Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", Microsoft.VisualBasic.CompareMethod.Text) == 0 && !InternalConstants.NeedsUICorrection)
                 {
                     if (MainForm.ScaleValue == 1.0)
                     {
@@ -244,7 +244,7 @@ namespace DraveFen.DorveLia
                 {
                     // For ja-JP, only scales 1.0 and 1.25 set a height in this branch; at any
                     // other scale the designer height is kept.
-                    if (Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", CompareMethod.Text) == 0)
+                    if (Microsoft.VisualBasic.Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", Microsoft.VisualBasic.CompareMethod.Text) == 0)
                     {
                         if (MainForm.ScaleValue == 1.0)
                         {

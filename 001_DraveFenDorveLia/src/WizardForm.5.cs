@@ -84,7 +84,7 @@ namespace DraveFen.DorveLia
                     if (BaseForm.loggers[BaseForm.selectedlogger].ProductInfo != null)
 						isEnable = InternalConstants.ProductsVsFlags[BaseForm.loggers[selectedlogger].ProductInfo.ProductCode].Contains(DraveFenIO.EXTRA_FLAGS.MULTIPLE_USAGE_CORRECTION);
 					else
-                        isEnable = ((InterfaceProduct)BaseForm.loggers[BaseForm.selectedlogger]).Devicetype == DraveFenIO.DEVICE_TYPE.BOTH;
+                        isEnable = ((InterfaceProduct)BaseForm.loggers[BaseForm.selectedlogger]).ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.BOTH;
 
                     // Panels are addressed by position up to index 5, so at least six must exist.
                     if (MainScrollPanel.PanelContainer.Controls.Count > 5)

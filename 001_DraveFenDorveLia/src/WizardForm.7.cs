@@ -34,7 +34,7 @@ namespace DraveFen.DorveLia
                     // Connect is not retried on every timer event.
                     if (refreshcount > 2)
                     {
-                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                         {
                             // The counter is reset inside the loop, so when there are no
                             // interfaces it is never reset and keeps counting up, and the pass is
@@ -42,20 +42,20 @@ namespace DraveFen.DorveLia
                             refreshcount = 0;
                             // pollinterfaces is checked again on each pass, so a stage that clears
                             // it stops the remaining Connect calls in this loop.
-                            if (!pollinterfaces || InterfaceManager.Instance.Interfaces.Count - 1 < i) //this is so it doesnt fail if the list of interfaces shrinks meanwhile
+                            if (!pollinterfaces || InterfaceController.Instance.Interfaces.Count - 1 < i) //this is so it doesnt fail if the list of interfaces shrinks meanwhile
                             {
                                 break;
                             }
-                            if (InterfaceManager.Instance.Interfaces[i].Available)
+                            if (InterfaceController.Instance.Interfaces[i].Attached)
                             {
-                                if (InterfaceManager.Instance.Interfaces[i].Port != IntPtr.Zero)
+                                if (InterfaceController.Instance.Interfaces[i].Port != IntPtr.Zero)
                                 {
                                     // Only WIFI_INTERFACE and RN_INTERFACE entries with an
                                     // available, non-zero port are reconnected; the result of
                                     // Connect is not looked at here.
-                                    if (InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.WIFI_INTERFACE || InterfaceManager.Instance.Interfaces[i].Interface.InterfaceType == DraveFenIO.INTERFACE_TYPE.RN_INTERFACE)
+                                    if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == DraveFenIO.INTERFACE_TYPE.WIFI_INTERFACE || InterfaceController.Instance.Interfaces[i].Interface.DeviceType == DraveFenIO.INTERFACE_TYPE.RN_INTERFACE)
                                     {
-                                        DraveFenIO.ERROR_CODES res = DraveFenIOService.Connect(InterfaceManager.Instance.Interfaces[i].Handle, ref InterfaceManager.Instance.Interfaces[i].Interface);
+                                        DraveFenIO.ERROR_CODES res = DraveFenIOService.Connect(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
                                     }
                                 }
                             }
@@ -69,7 +69,7 @@ namespace DraveFen.DorveLia
                     {
                         wificount++;
 
-                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                         {
                             if (!pollinterfaces)
                             {
@@ -98,7 +98,7 @@ namespace DraveFen.DorveLia
                     {
                         wificount++;
 
-                        for (int i = 0; i < InterfaceManager.Instance.Interfaces.Count; i++)
+                        for (int i = 0; i < InterfaceController.Instance.Interfaces.Count; i++)
                         {
                             if (!pollinterfaces)
                             {
@@ -166,7 +166,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (!c.Processed)
                                 {
-                                    if (string.Equals(device.SerialNumber, c.InterfaceSN))
+                                    if (string.Equals(device.ProductInfo.SerialNumber, c.InterfaceSN))
                                     {
                                         if (c.Selected)
                                         {
@@ -281,9 +281,9 @@ namespace DraveFen.DorveLia
                                                     {
                                                         c.Processed = true;
                                                         c.Warning = true;
-                                                        if (!c.LoggerToolTipText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
+                                                        if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
                                                         {
-                                                            c.LoggerToolTipText = c.LoggerToolTipText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
+                                                            c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
                                                         }
                                                         c.LoggerToolTipText = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
                                                     }
@@ -297,8 +297,8 @@ namespace DraveFen.DorveLia
                                                 if (device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
                                                 {
                                                     c.LoggerTextColor = ResizingTabs.StatusErrorColour;
-                                                    c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
+                                                    c.ImageToolTipText = Errors.GetFriendlyError(device.ErrorCode) + ", " + device.ErrorCode;
+                                                    c.LoggerToolTipText = Errors.GetFriendlyError(device.ErrorCode);
                                                 }
                                             }
                                             else if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
@@ -308,8 +308,8 @@ namespace DraveFen.DorveLia
                                                 // Here the error text comes from
                                                 // loggers[c.LoggerIndex], not from the matched
                                                 // device.
-                                                c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(loggers[c.InterfaceProductIndex].ErrorCode);
-                                                c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(loggers[c.InterfaceProductIndex].ErrorCode);
+                                                c.ImageToolTipText = Errors.GetFriendlyError(loggers[c.InterfaceProductIndex].ErrorCode);
+                                                c.LoggerToolTipText = Errors.GetFriendlyError(loggers[c.InterfaceProductIndex].ErrorCode);
                                             }
                                             else
                                             {
@@ -334,8 +334,8 @@ namespace DraveFen.DorveLia
                                                     c.DisabeldImage();
                                                     c.Enabled = false;
                                                     c.LoggerTextColor = ResizingTabs.StatusErrorColour;
-                                                    c.ImageToolTipText = DraveFenIOService.ErrorMessagLookup(device.ErrorCode) + ", " + device.ErrorDetails;
-                                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(device.ErrorCode);
+                                                    c.ImageToolTipText = Errors.GetFriendlyError(device.ErrorCode) + ", " + device.ErrorCode;
+                                                    c.LoggerToolTipText = Errors.GetFriendlyError(device.ErrorCode);
                                                     c.DeviceModel = DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UNKNOWN;
                                                 }
                                             }
@@ -369,9 +369,9 @@ namespace DraveFen.DorveLia
                                 if (c.HasError)
                                 {
                                     c.ClearProgressBar();
-                                    if (!c.LoggerToolTipText.Contains(DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
+                                    if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
                                     {
-                                        c.LoggerToolTipText = c.LoggerToolTipText + ", " + DraveFenIOService.ErrorMessagLookup(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
+                                        c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
                                     }
                                 }
                                 else if (!c.ProgressComplete && !c.PasswordEntered)
@@ -386,7 +386,7 @@ namespace DraveFen.DorveLia
                                 }
                                 else if (loggers[c.InterfaceProductIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                 {
-                                    c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(loggers[c.InterfaceProductIndex].ErrorCode);
+                                    c.LoggerToolTipText = Errors.GetFriendlyError(loggers[c.InterfaceProductIndex].ErrorCode);
                                 }
                             }
                         }
@@ -517,7 +517,7 @@ namespace DraveFen.DorveLia
                             // The preserve-description option is shown only when at least one
                             // found logger is still unprocessed.
                             PreserveDescriptionCheck.Visible = (totalfound > 0);
-                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = ResizingTabs.WrapText(string.Format(InternalConstants.ResM.GetString("ConfigurationFinishedDescription"), InternalConstants.ProductName), InternalConstants.ParagraphFont, 400);
+                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = DialogBox.WrapText(string.Format(InternalConstants.ResM.GetString("ConfigurationFinishedDescription"), InternalConstants.ProductName), InternalConstants.ParagraphFont, 400);
                             ConfigHintLabel.Text = string.Format(InternalConstants.ResM.GetString("ConfigurationFinishedHint"), InternalConstants.ProductName);
                         }
                         else
@@ -603,10 +603,10 @@ namespace DraveFen.DorveLia
                                     }
                                     else
                                     {
-                                        c.LoggerToolTipText = DraveFenIOService.ErrorMessagLookup(logger.ErrorCode);
+                                        c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
                                         if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                         {
-                                            c.LoggerToolTipText = DraveFenIOService.ErrorHintLookup(logger.ErrorCode);
+                                            c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
                                         }
                                     }
                                     c.DisabeldImage();

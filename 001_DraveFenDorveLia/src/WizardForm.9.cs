@@ -17,7 +17,7 @@ namespace DraveFen.DorveLia
     {
         protected override void WizardSetInfo(object sender, DoWorkEventArgs e)
         {
-            // tt is both the index into DraveFenIO.Interfaces and the name of that interface's
+            // tt is both the index into InterfaceController.Instance.Interfaces and the name of that interface's
             // ConfigureControl in the scroll panel.
             var tt = (int) e.Argument;
             // Stays INVALID_PARAMETER when no frequency is set (an unselected thermistor or
@@ -25,19 +25,19 @@ namespace DraveFen.DorveLia
             // and that code is recorded.
             var result = ERROR_CODES.INVALID_PARAMETER;
 
-            if (DraveFenIO.Interfaces.Count - 1 >= tt &&
+            if (InterfaceController.Instance.Interfaces.Count - 1 >= tt &&
                 InterfaceScrollPanel.PanelContainer.Controls.ContainsKey(tt.ToString(Constants.CULTURE)))
             {
                 var ctrl =
                     (ConfigureControl) InterfaceScrollPanel.PanelContainer.Controls[tt.ToString(Constants.CULTURE)];
                 // The interface count is checked again before each use of Interfaces[tt]; if the
                 // list is shorter, the method returns without recording a result.
-                if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                 if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
                     loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
                 {
                     result =
-                        DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        DraveFenIOService.SetFrequency(InterfaceController.Instance.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_FREQUENCY);
                 }
 
@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                 {
                     if (ctrl.Selected)
                     {
-                        result = DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.SetFrequency(InterfaceController.Instance.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_THERMISTOR);
                     }
                 }
@@ -54,23 +54,23 @@ namespace DraveFen.DorveLia
                 {
                     if (ctrl.Selected)
                     {
-                        result = DraveFenIOService.SetFrequency(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.SetFrequency(InterfaceController.Instance.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_TEMPERATURE);
                     }
                 }
 
                 if (result == ERROR_CODES.NO_ERROR)
                 {
-                    if (DraveFenIO.Interfaces.Count - 1 < tt) return;
-                    result = DraveFenIOService.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                    if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
+                    result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
                         loggers[ctrl.Text].ProductInfo);
                     if (loggers == null || loggers.Count == 0) return;
-                    if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                    if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                     // A failed read is retried once, except for INVALID_PARAMETER; the second
                     // result is final.
                     if (result != ERROR_CODES.NO_ERROR && result != ERROR_CODES.INVALID_PARAMETER)
                     {
-                        result = DraveFenIOService.GetLoggerInfo(DraveFenIO.Interfaces[tt].Handle,
+                        result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
                             loggers[ctrl.Text].ProductInfo);
                     }
                 }
@@ -80,30 +80,30 @@ namespace DraveFen.DorveLia
                 // attempt's outcome.
                 loggers[ctrl.Text].ErrorCode = result;
                 ctrl.Update();
-                if (DraveFenIO.Interfaces.Count - 1 < tt) return;
+                if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
 
                 if (result == ERROR_CODES.NO_ERROR)
                 {
-                    var result2 = DraveFenIOService.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                    var result2 = DraveFenIOService.SetLEDSpeed(InterfaceController.Instance.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);
-                    result = DraveFenIOService.ToggleLED(DraveFenIO.Interfaces[tt].Handle);
+                    result = DraveFenIOService.ToggleLED(InterfaceController.Instance.Interfaces[tt].Handle);
                     DorveLiaDLL.SetLoggerInfo(loggers[ctrl.Text].ProductInfo, true, "");
                 }
                 else
                 {
                     // On failure the LED is set to NONE rather than the default blink.
-                    var result3 = DraveFenIOService.SetLEDSpeed(DraveFenIO.Interfaces[tt].Handle,
+                    var result3 = DraveFenIOService.SetLEDSpeed(InterfaceController.Instance.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.NONE);
                 }
 
                 // UpdateInterface runs only for interfaces that are neither USB nor SD, and writes
                 // the mode back through the ref.
-                if (DraveFenIO.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.USB_INTERFACE)
+                if (InterfaceController.Instance.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.USB_INTERFACE)
                 {
-                    if (DraveFenIO.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
+                    if (InterfaceController.Instance.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
                     {
-                        var result4 = DraveFenIOService.UpdateInterface(DraveFenIO.Interfaces[tt].Handle,
-                            ref DraveFenIO.Interfaces[tt].Interface);
+                        var result4 = DraveFenIOService.UpdateInterface(InterfaceController.Instance.Interfaces[tt].Handle,
+                            ref InterfaceController.Instance.Interfaces[tt].Interface);
                     }
                 }
             }
@@ -119,7 +119,7 @@ namespace DraveFen.DorveLia
 
             BaseForm.ConfigureInterfaces(loggers);
 
-            if (DraveFenIO.Interfaces.Count == 0)
+            if (InterfaceController.Instance.Interfaces.Count == 0)
             {
                 // Row 0 column 3 shows whether interfaces were found; each failure enables
                 // ConfigureAgainButton for a retry.

@@ -45,6 +45,7 @@ namespace Telerik.WinControls.UI.Docking
         public HostWindow CurrentPage => this;
         public Control DockContentControl => Content;
         public Control Window => Content;
+        /// <summary>Tabs inside this host: a host here holds one page and no tab strip of its own.</summary>
         public int TabCount => 0;
     }
 
@@ -126,6 +127,7 @@ namespace Telerik.WinControls.UI.Docking
         public IList<DockWindow> Documents => DockWindows.ToList();
         public DockWindow ActiveWindow => Tabs.SelectedTab as DockWindow;
         public DockWindow SelectedDocument => ActiveWindow;
+        public bool IsFloating => ActiveWindow?.DockState == DockState.Floating;
         public event DockWindowEventHandler DockWindowAdded;
         public event DockWindowEventHandler DockWindowRemoved;
         public event DockWindowEventHandler ActiveWindowChanged;

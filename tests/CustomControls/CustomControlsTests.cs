@@ -29,7 +29,7 @@ public class CustomControlsTests
         bool probeShown = false;
         Assert.Equal(DialogResult.Yes, Answer(dialog, () =>
         {
-            probeShown = Find<CheckBox>(dialog, "ShowProbeSerialCheck").Checked && Find<CheckBox>(dialog, "TimeFormat12Hour").Checked;
+            probeShown = Find<CheckBox>(dialog, "ShowProbeSerialCheck").Checked && Find<RadioButton>(dialog, "TimeFormat12Hour").Checked;
             Find<CheckBox>(dialog, "ShowSummaryCheck").Checked = false; // also clears probe serial
             Find<RadioButton>(dialog, "DateFormatMonth").Checked = true;
             Find<CheckBox>(dialog, "IndexColumnCheck").Checked = true;

@@ -9,6 +9,13 @@ namespace DraveFen.DorveLia.Properties
         private static Image Blank => new Bitmap(1, 1);
 
         internal static string Com_Com => "Com_Com";
+        internal static string Slash => "Slash";
+        internal static string FileExtensionDraveFenFileB => "FileExtensionDraveFenFileB";
+        internal static string FileExtensionDraveFenFileC => "FileExtensionDraveFenFileC";
+        internal static string FileExtensionDraveFenFileD => "FileExtensionDraveFenFileD";
+        internal static string FileExtensionDraveFenFileZ => "FileExtensionDraveFenFileZ";
+        internal static string FileExtensionPDF => "FileExtensionPDF";
+        internal static Icon La_base_icon1 => Icon.FromHandle(new Bitmap(16, 16).GetHicon());
         internal static string Com_UnConfigTitle => "Com_UnConfigTitle";
         internal static string Com_UnknownProduct => "Com_UnknownProduct";
         internal static string DocFAQTitle => "DocFAQTitle";
@@ -27,6 +34,15 @@ namespace DraveFen.DorveLia.Properties
         internal static string strDayMin => "strDayMin";
         internal static string strDayStartOffset => "strDayStartOffset";
         internal static Image Cancel => Blank;
+        internal static Image MarkerImage => Blank;
+        internal static Image MarkerImageCircle => Blank;
+        internal static Image MarkerImageDiamond => Blank;
+        internal static Image MarkerImageCross => Blank;
+        internal static Image MarkerImageRectangle => Blank;
+        internal static Image MarkerImageWidthCircle => Blank;
+        internal static Image MarkerImageHeightCircle => Blank;
+        internal static Image MarkerImageTriangle => Blank;
+        internal static Image MarkerImageSquare => Blank;
         internal static Image alarm_unknown => Blank;
         internal static Image ChartCursor => Blank;
         internal static Image Configure => Blank;

@@ -1,7 +1,7 @@
 namespace DraveFen.DorveLia.Properties {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "15.9.0.0")]
-    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
         public Settings() {
         }
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
@@ -225,6 +225,12 @@ namespace DraveFen.DorveLia.Properties {
         public bool ShowSponsorLogoInHeader {
             get { return ((bool)(this["ShowSponsorLogoInHeader"])); }
             set { this["ShowSponsorLogoInHeader"] = value; }
+        }
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("FILE_TYPE_DOCUMENT")]
+        public global::DraveFen.DorveLia.FILE_TYPE DefaultSaveFormat {
+            get { return ((global::DraveFen.DorveLia.FILE_TYPE)(this["DefaultSaveFormat"])); }
+            set { this["DefaultSaveFormat"] = value; }
         }
         [global::System.Configuration.UserScopedSettingAttribute()]
         public global::DraveFen.DorveLia.Automation Automation {

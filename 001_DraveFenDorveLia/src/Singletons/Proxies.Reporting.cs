@@ -291,7 +291,7 @@ namespace Singletons
 	}
 	internal static class Holder011
 	{
-		internal static string FormatMessage(string format, object arg0, object arg1) => string.Format(format, arg0, arg1);
+		internal static string FormatMessage(string text0, object text1, object text2) => string.Concat(text0, text1, text2);
 	}
 	internal static class DocumentNameFormatter
 	{
@@ -330,7 +330,7 @@ namespace Singletons
 	}
 	internal static class InstanceHolder0222
 	{
-		internal static string Format(string format, object arg0) => string.Format(format, arg0);
+		internal static string Format(string text0, object text1) => string.Concat(text0, text1);
 	}
 	internal static class SingletonHolder253
 	{
@@ -490,4 +490,32 @@ namespace Singletons
 		internal static System.Data.DataRow Invoke(System.Data.DataTable table) => table.NewRow();
 		internal static System.Data.DataRow NewRow(System.Data.DataTable table) => table.NewRow();
 	}
+
+	// Report data (ReportData*.cs): one call each.
+	internal static class ExceptionText { internal static string GetExceptionText(object value) => System.Convert.ToString(value); }
+	internal static class ReportOwnerLookup
+	{
+		internal static DraveFen.SDK.DraveFenIO.SENSOR_SCALE Call(ReportData data) => data.DocumentScale;
+		internal static DraveFen.SDK.DraveFenIO.SENSOR_SCALE GetScale(ReportData data) => data.DocumentScale;
+	}
+	internal static class HolderAL { internal static string Call(ReportData data, DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale) => data.GetScaleSymbol(scale); }
+	internal static class Holder0142 { internal static string Format(ReportData data, DraveFen.SDK.DraveFenIO.ProductInfo info, DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale) => data.GetScaleSymbol(scale); }
+	internal static class InstanceHolder1178 { internal static string Format(ReportData data, DraveFen.SDK.DraveFenIO.ProductInfo info, DraveFen.SDK.DraveFenIO.SENSOR_SCALE scale) => data.GetScaleSymbol(scale); }
+	internal static class InstanceHolder1212 { internal static System.DateTime Call(ReportData data, System.DateTime time) => data.FormatReadingTime(time); }
+	internal static class ReadingsRange { internal static System.DateTime GetReadingDateTime(ReportData data, System.DateTime time) => data.FormatReadingTime(time); }
+	internal static class FieldValueReader { internal static object Read(ReportData data, int textId) => data.AlarmStateText(textId); }
+	internal static class SingletonHolder1042 { internal static STANDARD_DEVIATION Invoke(StatisticsOptions options) => options.StandardDeviation; }
+	internal static class InstanceHolder0866 { internal static double Invoke(StatisticsOptions options) => options.MKTConstant; }
+	internal static class InstanceHolder090 { internal static StatisticsSelections Invoke(StatisticsOptions options) => options.SummarySelections; }
+	internal static class BoolFormatter { internal static string Format(System.TimeSpan span, bool seconds) => Parsing.FormatTimeSpan(span, seconds); }
+	internal static class SingletonHolder052 { internal static System.TimeSpan ToText(int seconds) => System.TimeSpan.FromSeconds(seconds); }
+	internal static class SingletonHolder645 { internal static System.TimeSpan Convert(uint seconds) => System.TimeSpan.FromSeconds(seconds); }
+	internal static class MossHolder { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.DurationLimit; }
+	internal static class VineMarker { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.StartDelay; }
+	internal static class SingletonHolder1174 { internal static int Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => (int)info.StartMethod; }
+	internal static class MossRegistry { internal static bool IsMatch(DraveFen.SDK.DraveFenIO.DEVICE_TYPE type) => MainForm.IsContinuous(type); }
+	internal static class ProfileModeReader { internal static ushort Read(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProfileNumber; }
+	internal static class InstanceHolder1074 { internal static string Format(ushort value, bool unused) => value.ToString(); }
+	internal static class PrintSettings { internal static int Get(DraveFen.SDK.DraveFenIO.ProductSensor sensor) => sensor.ConsecutiveAlertDelay; }
+	internal static class ErrorReporter { internal static void ReportError(string text) => MainForm.WriteErrorLog(text); }
 }

@@ -6,7 +6,7 @@ using Calibration;
 namespace DraveFen.SDK.DraveFenIO
 {
 	[Serializable, ComVisible(true)]
-	public class IsoTagDaySummary
+	public partial class IsoTagDaySummary
 	{
 		/// <summary>
 		/// Starts empty. NumberDayStats is set separately, so nothing here keeps the two in step.

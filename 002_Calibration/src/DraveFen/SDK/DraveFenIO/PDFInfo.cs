@@ -6,7 +6,7 @@ namespace DraveFen.SDK.DraveFenIO
     /// <summary>The PDF, CSV and chart settings a logger keeps for the report it writes itself.</summary>
     [Serializable]
     [ComVisible(true)]
-    public class PDFInfo
+    public partial class PDFInfo
     {
         public PDF_OPTIONS PDFOptions;
         public PDF_EXTRA_FLAGS PDFExtraFlags;

@@ -14,7 +14,7 @@ namespace DraveFen.SDK.DraveFenIO
     /// </summary>
     [Serializable]
     [ComVisible(true)]
-    public class ProductInfo
+    public partial class ProductInfo
     {
         private DEVICE_TYPE devicetype;
         private DEVICE_FLAGS deviceflags;           

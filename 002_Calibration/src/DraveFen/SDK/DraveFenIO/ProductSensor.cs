@@ -10,7 +10,7 @@ namespace DraveFen.SDK.DraveFenIO
     /// </summary>
     [Serializable]
     [ComVisible(true)]
-    public class ProductSensor
+    public partial class ProductSensor
     {
         /// <param name="devicetype">
         /// Specifies the Sensor Type. This indication which individual sensors are available on the tag

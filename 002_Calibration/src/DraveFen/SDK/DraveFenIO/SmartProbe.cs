@@ -6,7 +6,7 @@ namespace DraveFen.SDK.DraveFenIO.PublicStructures
     /// <summary>A smart probe (or probe filter) as the logger reports it.</summary>
     [Serializable]
     [ComVisible(true)]
-    public class SmartProbe
+    public partial class SmartProbe
     {
         public PROBE_EVENT_TYPE ProbeEvent;
         public uint LogbufProbeConnected;

@@ -10,7 +10,7 @@ namespace DraveFen.SDK.DraveFenIO
     /// </summary>
     [Serializable]
     [ComVisible(true)]
-    public class Statistics
+    public partial class Statistics
     {
         public STATISTICS_TYPE Type;
         public SENSOR_SCALE Scale;

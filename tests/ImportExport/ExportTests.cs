@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
+using Xunit;
+
+public class ExportTests
+{
+    [Fact]
+    public void ExportFile_WritesTheReadingsInItsWindow_AsCSVAndXML()
+    {
+        ProductInfo info = new ProductInfo();
+        for (int i = 0; i < 4; i++)
+        {
+            SensorReading r = new SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0) };
+            if (i < 3) r.Reading.Add(20.5 + i);
+            info.Readings.Add(r);
+        }
+        Options options = new Options { CSVSeparator = ",", FirstReading = info.Readings[1].TimeStamp };
+        options.Comments.Add(new Comment(1, "door open"));
+        string csv = Path.GetTempFileName(), xml = Path.GetTempFileName();
+
+        Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.CSV, new Export(), options, 0));
+        string[] lines = File.ReadAllLines(csv);
+        Assert.Equal(4, lines.Length);
+        Assert.Equal("1," + info.Readings[1].TimeStamp + "," + 21.5.ToString("F1") + ",door open", lines[1]);
+        Assert.Equal("3," + info.Readings[3].TimeStamp + ",---,", lines[3]);
+
+        options.IndexColumn = false;
+        Assert.True(Export.ExportFile(xml, info, EXPORTTYPE.XML, new Export(), options, 0));
+        var rows = XDocument.Load(xml).Root.Elements("Reading").Select(e => e.Elements("Value").Select(v => v.Value).ToArray()).ToArray();
+        Assert.Equal(4, rows.Length);
+        Assert.Equal(new[] { info.Readings[2].TimeStamp.ToString(), 22.5.ToString("F1"), "" }, rows[2]);
+        File.Delete(csv); File.Delete(xml);
+    }
+}
