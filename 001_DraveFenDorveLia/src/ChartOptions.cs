@@ -15,6 +15,7 @@ namespace DraveFen.DorveLia
     {
         // What the chart shows
         public bool ShowTemperature = true;
+        public bool ShowChart = true;
         public bool Temperature = true;
         public bool ShowMarkers = true;
         public bool ShowEvents = true;
@@ -102,6 +103,8 @@ namespace DraveFen.DorveLia
         // Scale and range; zero minimum and maximum mean automatic
         public SENSOR_SCALE MeasurementUnit = SENSOR_SCALE.CELSIUS;
         public string Language = "";
+        public string TemperatureFormat = "0.0";
+        public string HumidityFormat = "0.0";
         public double TemperatureMin;
         public double TemperatureMax;
         public double HumidityMin;

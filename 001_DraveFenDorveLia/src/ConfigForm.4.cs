@@ -123,9 +123,9 @@ namespace DraveFen.DorveLia
 
             // Puts the step grid back on step one: row 0 checked, rows 1 and 2 unchecked, and all
             // three labels blanked. The grid must have at least three rows.
-            ConfigWizardStepsGrid.MasterTemplate.Rows[0].Cells[1].Image = global::DraveFen.Analyzer.Properties.Resources.radioButtonChecked_Blue_16;
-            ConfigWizardStepsGrid.MasterTemplate.Rows[1].Cells[1].Image = global::DraveFen.Analyzer.Properties.Resources.radioButtonUnchecked_Grey_16;
-            ConfigWizardStepsGrid.MasterTemplate.Rows[2].Cells[1].Image = global::DraveFen.Analyzer.Properties.Resources.radioButtonUnchecked_Grey_16;
+            ConfigWizardStepsGrid.MasterTemplate.Rows[0].Cells[1].Image = global::DraveFen.DorveLia.Properties.Resources.radioButtonChecked_Blue_16;
+            ConfigWizardStepsGrid.MasterTemplate.Rows[1].Cells[1].Image = global::DraveFen.DorveLia.Properties.Resources.radioButtonUnchecked_Grey_16;
+            ConfigWizardStepsGrid.MasterTemplate.Rows[2].Cells[1].Image = global::DraveFen.DorveLia.Properties.Resources.radioButtonUnchecked_Grey_16;
 
             ConfigWizardStepsGrid.MasterTemplate.Rows[0].Cells[0].Value = string.Empty;
             ConfigWizardStepsGrid.MasterTemplate.Rows[1].Cells[0].Value = string.Empty;

@@ -144,3 +144,155 @@ namespace DraveFen.SDK.DraveFenIO
     /// <summary>Where an interface's download stands.</summary>
     internal enum DOWNLOAD_STATUS { IDLE }
 }
+
+namespace DraveFen.DorveLia
+{
+    using System.ComponentModel;
+    using System.Runtime.CompilerServices;
+    using System.Threading;
+    using DraveFen.SDK.DraveFenIO;
+    using DraveFenIO = DraveFen.SDK.DraveFenIO.DraveFenIO;
+
+    sealed partial class InterfaceController
+    {
+        /// <summary>Interface number of a logger on a serial port (ConnectPort's number for RS232).</summary>
+        internal const int LTSERIALPORT = 2;
+
+        /// <summary>Downloads run while the interface service is switched on (setting InterfaceActive).</summary>
+        internal bool DownloadEnabled => Active;
+        internal bool DownloadAllowed => Active;
+
+        /// <summary>True when any interface is listed.</summary>
+        internal bool GetInterfaces() => Interfaces != null && Interfaces.Count > 0;
+
+        internal void ResetInterfaceList(bool AutoDownload)
+        {
+            ReleaseInterfaces();
+            autodownloadactive = AutoDownload;
+        }
+
+        static ERROR_CODES InterfacePresent(List<PortInfo> Ports, ref int PortCount, COMMPORT_TYPE Type) => DraveFenIOService.GetDevicePortsEx(Ports, ref PortCount, Type);
+
+        /// <summary>Lists the port's interface under its serial number (Name and Header).</summary>
+        static void ConnectPort(string Name, PortInfo Port, int HIDCount)
+        {
+            int count = Instance.Interfaces.Count;
+            AddInterface(Name, Port, HIDCount);
+            if (Instance.Interfaces.Count > count) Instance.Interfaces[count].Header = Name;
+        }
+
+        static ERROR_CODES LedsOff(int Index, LED_MODE Mode, bool Force) => DraveFenIOService.SetLEDMode(Index, Mode, Force);
+        static ERROR_CODES StopDevice(int Index, LED_MODE Mode, bool Force) => DraveFenIOService.SetLEDMode(Index, Mode, Force);
+        static ERROR_CODES SetWLP200Mode(int Index, LED_MODE Mode, bool Force) => DraveFenIOService.SetLEDMode(Index, Mode, Force);
+
+        /// <summary>Finds the cradles and USB loggers before a download pass.</summary>
+        static void DownloadInitialisation(bool Timer, bool Wizard)
+        {
+            DetectCradles(Timer, Wizard);
+            DetectUSBLoggers(Timer, Wizard);
+        }
+    }
+
+    internal static class INTERFACECONTROLLER
+    {
+        /// <summary>Longest wait for a running auto-download pass (AutoDownload's 5 s stuck limit).</summary>
+        internal const int AUTODOWNLOADINGTIMEOUT = 5000;
+        /// <summary>Time a cradle needs after connection before it is downloaded (AutoDownload's 20 s).</summary>
+        internal const int WAITTIME = 20000;
+        internal const int THREADWAITTIME = 100;
+    }
+
+    /// <summary>Product IDs of interfaces (InterfaceInfo.ProductID, PortInfo.DeviceType).</summary>
+    internal static class ProductCode
+    {
+        internal const string Null = "", Unknown = "Unknown", TREMLOG100C = "TREMLOG100C", TREMLOG200CM = "TREMLOG200CM";
+    }
+
+    internal static class GlobalFunctions
+    {
+        internal static MainForm GlobalForm => MainForm.MainFormInstance;
+    }
+
+    internal static class Debugging
+    {
+        internal static void LogError(string Text) => MainForm.WriteErrorLog(Text);
+    }
+
+    internal static class debugLogger
+    {
+        internal static void writeLine(string Text) => MainForm.WriteErrorLog(Text);
+    }
+
+    internal static class StartupWindow
+    {
+        /// <summary>USB (virtual serial) cradles are wanted: the "force USB download" setting.</summary>
+        internal static bool SelectedInterface => InterfaceController.Instance.DownloadUsb;
+    }
+
+    /// <summary>Shows the interfaces' state on the main window.</summary>
+    internal static class StateController
+    {
+        internal static void EnableClearAll(bool Enable, bool AutoDownloading) => MainForm.MainFormInstance?.SetStatus(AutoDownloading ? InternalConstants.ResM.GetString("STR_AutoDownloadUCaption") : "");
+
+        internal static void SetReadyStatus(AttachedInterface Interface, ERROR_CODES Error) => Interface.Status = Error.ToString();
+    }
+
+    /// <summary>The worker of the automatic download service.</summary>
+    internal static class AutodownloadService
+    {
+        internal static readonly BackgroundWorker Global = new BackgroundWorker { WorkerSupportsCancellation = true };
+    }
+
+    internal class ThreadController
+    {
+        static readonly ThreadController instance = new ThreadController();
+        internal static ThreadController Instance() => instance;
+        internal BackgroundWorker AddNewBackgroundWorker() => new BackgroundWorker { WorkerSupportsCancellation = true };
+        internal void DetermineBackgroundWorkerEvents(BackgroundWorker Worker) => Worker.RunWorkerCompleted += (s, e) => Worker.Dispose();
+    }
+
+    /// <summary>Interface state kept beside the SDK handle.</summary>
+    internal static class HandleState
+    {
+        internal class State
+        {
+            internal LED_MODE ledmode = LED_MODE.LED_MODE_NONE;
+            internal INTERFACE_STATUS status;
+            internal string BatteryVoltageString = "";
+        }
+
+        static readonly ConditionalWeakTable<DraveFenHandle, State> states = new ConditionalWeakTable<DraveFenHandle, State>();
+
+        internal static State Of(DraveFenHandle Handle) => states.GetValue(Handle, h => new State());
+
+        extension(DraveFenHandle Handle)
+        {
+            internal LED_MODE ledmode { get => Of(Handle).ledmode; set => Of(Handle).ledmode = value; }
+            internal INTERFACE_STATUS status { get => Of(Handle).status; set => Of(Handle).status = value; }
+            internal string BatteryVoltageString { get => Of(Handle).BatteryVoltageString; set => Of(Handle).BatteryVoltageString = value; }
+            internal DraveFenHandle Door => Handle;
+            internal ERROR_CODES LTI_HibernateLogger(LED_MODE Mode) => DraveFenIO.LT_Hibernate(Handle);
+            internal void LTI_DeInitializeLogger() => DraveFenIO.LT_CloseIO(Handle);
+            internal void LTI_ReleaseHardware() => DraveFenIO.LT_Close(Handle);
+        }
+
+        extension(PortInfo Port)
+        {
+            /// <summary>The port's interface entry: a heartbeat lists it.</summary>
+            internal PortHeartbeat Interface => new PortHeartbeat(Port);
+        }
+    }
+
+    internal class PortHeartbeat
+    {
+        readonly PortInfo port;
+        internal PortHeartbeat(PortInfo Port) => port = Port;
+        internal void ReportHeartbeat(int PortIndex) => InterfaceController.AddInterfaceFor(PortIndex.ToString(), port);
+    }
+
+    sealed partial class InterfaceController
+    {
+        internal static void AddInterfaceFor(string PortName, PortInfo Port) => AddInterface(PortName, Port);
+    }
+
+}

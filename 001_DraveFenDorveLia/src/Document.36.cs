@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                 }
 
                 ZoomToSpan(false);
-                RefreshChart();
+                LoggerChartView.RefreshChart();
                 LoggerChartView.ResumeLayout();
 
                 // Clearing ManualScale keeps a later call from reapplying this scale.

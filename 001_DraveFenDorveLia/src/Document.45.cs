@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
             // rebound to a fresh table on every call, not only on first load.
             if (gridtable != null)
                 gridtable.Dispose();
-            gridtable = new ReadingsGridTable(this, ChartRangeSelect.SelectedRange, true, false, ForceZoom);
+            gridtable = GetDataGridTable(ChartRangeSelect.SelectedIndex, true, false, ForceZoom);
 
             LoggerDataGrid.DataSource = gridtable;
 
@@ -263,7 +263,7 @@ namespace DraveFen.DorveLia
 
             // The layout refresh runs on every call, so new format strings and widths take effect
             // even when the full setup above is skipped.
-            RefreshGridLayout(this);
+            RefreshGrid();
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
 using Telerik.WinControls.UI;
 using System.Xml;
+using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -46,7 +47,7 @@ namespace DraveFen.DorveLia
             chartArea.BorderDashStyle = ChartDashStyle.Solid;
             chartArea.Position = new ElementPosition(0, 0, 100, 100);
 
-            if (MyGlobal.ThisAddIn.ChartOptions.PlotAntiAlias)
+            if (InternalConstants.AppSettings.ChartOptions.ChartOptionsAntiAlias)
                 LoggerChartView.AntiAliasing = AntiAliasingStyles.All;
             else
                 LoggerChartView.AntiAliasing = AntiAliasingStyles.None;
@@ -57,9 +58,9 @@ namespace DraveFen.DorveLia
             LoggerChartView.Images.Add(new NamedImage(Singletons.StringTable.GetString(27282), Properties.Resources.ChartCursor));
             LoggerChartView.BackColor = Color.White;
 
-            OverwriteChartAreaAxisOptions(LoggerChartView.ChartAreas[0]);
-            ChartRepainters();
-            SetWise();
+            SetGridLines();
+            SetChartMarkers();
+            SetChartAppearance();
         }
 
         private void LoadZoomed(int RowCount)
@@ -80,7 +81,7 @@ namespace DraveFen.DorveLia
 
                     double up = Convert.ToDouble(upnode.InnerXml);
                     double down = Convert.ToDouble(scaleNode.InnerXml);
-                    if (Version > 1.00)
+                    if (Convert.ToDouble(Version, System.Globalization.CultureInfo.InvariantCulture) > 1.00)
                     {
                         up = 0 + up;
                         // Saved files newer than version 1.00 store the X end as a distance back
@@ -129,16 +130,16 @@ namespace DraveFen.DorveLia
             LoggerChartView.ChartAreas[0].AxisY.StripLines.Clear();
             LoggerChartView.ChartAreas[0].AxisY2.StripLines.Clear();
 
-            OverwriteChartAreaAxisOptions(LoggerChartView.ChartAreas[0]);
-            ResetGraphTitle();
+            SetGridLines();
+            SetChartTitles(LoggerChartView);
         }
 
         internal void ResetChartDisplay(bool UpdateOptions = false)
         {
             if (UpdateOptions)
-                GraphOptions = Functions.DeepClone<ChartOptions>(MyGlobal.ThisAddIn.ChartOptions);
+                GraphOptions = Functions.DeepClone<ChartOptions>(InternalConstants.AppSettings.ChartOptions);
 
-            DocumentScale = MyGlobal.ThisAddIn.GetDisplayScaleRatio();
+            DocumentScale = (SENSOR_SCALE)MainForm.ScaleValue;
             Cursor = Cursors.WaitCursor;
             SuspendChart(LoggerChartView);
             resetchart = true;
@@ -152,13 +153,13 @@ namespace DraveFen.DorveLia
             }
 
             labelchange = true; //for legends
-            ResetAxisStyle();
+            SetLabelsXAxis();
             LoggerChartView.ContextMenuStrip.Items.Clear();
             ResetChartBackground();
-            ResetChartLimits(LoggerChartView, GraphOptions.LimitOptions, HasHumidity);
-            UpdateChartData(false);
-            ResetChartLegend();
-            ChartRepainters();
+            SetChartRange(true);
+            DrawSingleChart(false);
+            SetChartLegend();
+            SetChartMarkers();
             ResetChartCrosshair();
 
             // Cleared before the refresh so the final repaint runs as a normal one.
@@ -166,7 +167,7 @@ namespace DraveFen.DorveLia
             LoggerChartView.RefreshChart();
             // The report is regenerated only while its page is showing.
             if (DocumentView.SelectedPage == DocumentReport)
-                CreateReport(ref LoggerReportView, true, true, true, Singletons.InstanceHolder1123.Book);
+                DisplayReport(ref LoggerReportView, true, true, true, Singletons.InstanceHolder1123.Book);
             Cursor = Cursors.Default;
         }
     }

@@ -78,11 +78,7 @@ namespace DraveFen.DorveLia
             }
             this.LoggerChartView.ChartAreas.Add(new System.Windows.Forms.DataVisualization.Charting.ChartArea("Light") { Visible = false });
             this.LoggerChartView.Name = "LoggerChartView";
-            this.LoggerChartView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ZoomPanMouseDown);
-            this.LoggerChartView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ZoomPanMouseMove);
-            this.LoggerChartView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ZoomPanMouseUp);
-            this.LoggerChartView.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ZoomPanMouseWheel);
-            this.LoggerChartView.GetToolTipText += new System.EventHandler<System.Windows.Forms.DataVisualization.Charting.ToolTipEventArgs>(this.ToolTipText);
+            // The chart's mouse and tooltip events are wired by SetChartEvents (InitialiseChart).
             this.LoggerChartView2.Name = "LoggerChartView2";
             this.LoggerChartView2.Visible = false;
             this.DayChartView.Name = "DayChartView";

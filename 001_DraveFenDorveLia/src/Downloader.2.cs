@@ -10,7 +10,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 
 using DraveFen.SDK;
-using static DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.DraveFenIO;
 using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
@@ -41,13 +41,13 @@ namespace DraveFen.DorveLia
 			string strSerial = string.Empty;
 			// Long interface strings are shown by their first five characters only. A
 			// seven-character value shows five; a value of six or fewer is shown whole.
-			if (SharedHelpers.Trim(ActiveInterface) > 6)
+			if (SharedHelpers.Trim(ActiveInterface.Name) > 6)
 			{
-				strSerial = ActiveInterface.Interface.Substring(0,5);
+				strSerial = ActiveInterface.Name.Substring(0,5);
 			}
 			else
 			{
-				strSerial = ActiveInterface.Interface;
+				strSerial = ActiveInterface.Name;
 			}
 			
 			this.SetStatusTextThreadSafe(InternalConstants.ResM.GetString("DownloadingInterface") + " " + strSerial);
@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 			{
 				//get the new number of sensors as the settings might not be correct
 				System.Threading.Thread.Sleep(1000);
-				ActiveIfaceSerial += ActiveInterface.Interface;
+				ActiveIfaceSerial += ActiveInterface.Name;
 				Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 			}
 

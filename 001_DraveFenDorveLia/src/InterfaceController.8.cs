@@ -15,16 +15,16 @@ namespace DraveFen.DorveLia {
             if (autodownloadactive && !CloseDown) {
                 // The count taken before the download calls is the baseline the wait below
                 // compares against.
-                int num = Interfaces.Count;
+                int num = Instance.Interfaces.Count;
                 DateTime now = DateAndTime.Now;
-                GlobalClass.AutoAndroidDown(Interfaces, Conversions.ToBoolean(e.Argument));
+                GlobalClass.AutoAndroidDown(Instance.Interfaces, Conversions.ToBoolean(e.Argument));
                 firstscan = Conversions.ToBoolean(e.Argument);
-                GlobalClass.AutoDownload(Interfaces, Conversions.ToBoolean(e.Argument));
+                GlobalClass.AutoDownload(Instance.Interfaces, Conversions.ToBoolean(e.Argument));
                 // A false worker argument turns auto download off for later runs.
                 autodownloadactive = Conversions.ToBoolean(e.Argument);
                 // Polls every 100 ms until the list is back to its earlier size, giving up after
                 // 30 seconds.
-                while (Interfaces.Count < num) {
+                while (Instance.Interfaces.Count < num) {
                     TimeSpan span = DateAndTime.Now.Subtract(now);
                     if (span.TotalSeconds >= 30) {
                         break;
@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia {
                     Thread.Sleep(100);
                 }
             } else {
-                GlobalClass.AutoAndroidDown(Interfaces, Conversions.ToBoolean(e.Argument));
+                GlobalClass.AutoAndroidDown(Instance.Interfaces, Conversions.ToBoolean(e.Argument));
             }
             Thread.Sleep(100);
             WizardClosing = Conversions.ToBoolean(e.Cancel);
@@ -41,21 +41,21 @@ namespace DraveFen.DorveLia {
         internal static void UpdateInterfaceStatus(DraveFen.SDK.DraveFenIO.LED_MODE LedMode = DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
             // Walks from the end and rechecks the bound each pass, so a list that shrinks
             // meanwhile ends the loop.
-            for (int index = Interfaces.Count - 1; index >= 0; index -= 1) {
-                if (index >= Interfaces.Count) {
+            for (int index = Instance.Interfaces.Count - 1; index >= 0; index -= 1) {
+                if (index >= Instance.Interfaces.Count) {
                     break;
                 }
-                if (Interfaces[index] != null) {
-                    if (DraveFenIOService.IsDraveFenReader(Interfaces[index].Handle, ref Interfaces[index].Interface)) {
+                if (Instance.Interfaces[index] != null) {
+                    if (DraveFenIOService.IsDraveFenReader(Instance.Interfaces[index].Handle, ref Instance.Interfaces[index].Interface)) {
                         // With the default LED_MODE_NONE the lights are left as they are and only
                         // status is read.
                         if (LedMode != DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
-                            DraveFenIOService.ConfigureInterfaceLEDS(Interfaces[index].Handle, LedMode);
+                            DraveFenIOService.ConfigureInterfaceLEDS(Instance.Interfaces[index].Handle, LedMode);
                         }
-                        if (DraveFenIOService.ReadInterfaceInfo(Interfaces[index].Handle, ref Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
-                            DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Interfaces[index].Interface;
+                        if (DraveFenIOService.ReadInterfaceInfo(Instance.Interfaces[index].Handle, ref Instance.Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
+                            DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Instance.Interfaces[index].Interface;
                             statusInfo.StatusFlags |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
-                            DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Interfaces[index].Interface;
+                            DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Instance.Interfaces[index].Interface;
                             clearInfo.StatusFlags &= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) (-3));
                         }
                     }
@@ -68,15 +68,15 @@ namespace DraveFen.DorveLia {
             try {
                 // An index past the end or a null entry returns ERROR_NONE without device access;
                 // exceptions are swallowed.
-                if (Interfaces.Count > Index) {
-                    if (Interfaces[Index] != null) {
+                if (Instance.Interfaces.Count > Index) {
+                    if (Instance.Interfaces[Index] != null) {
                         // Only device types 20 and 0x2eed get LED configuration; others are
                         // re-read only when Update is set.
-                        if (((int)Interfaces[Index].Interface.DeviceType == 20) || ((int)Interfaces[Index].Interface.DeviceType == 0x2eed)) {
-                            result = DraveFenIOService.ConfigureInterfaceLEDS(Interfaces[Index].Handle, LedMode);
-                            result = DraveFenIOService.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                        if (((int)Instance.Interfaces[Index].Interface.DeviceType == 20) || ((int)Instance.Interfaces[Index].Interface.DeviceType == 0x2eed)) {
+                            result = DraveFenIOService.ConfigureInterfaceLEDS(Instance.Interfaces[Index].Handle, LedMode);
+                            result = DraveFenIOService.ReadInterfaceInfo(Instance.Interfaces[Index].Handle, ref Instance.Interfaces[Index].Interface);
                         } else if (Update) {
-                            result = DraveFenIOService.ReadInterfaceInfo(Interfaces[Index].Handle, ref Interfaces[Index].Interface);
+                            result = DraveFenIOService.ReadInterfaceInfo(Instance.Interfaces[Index].Handle, ref Instance.Interfaces[Index].Interface);
                         }
                     }
                 }
@@ -101,7 +101,7 @@ namespace DraveFen.DorveLia {
                 }
                 done = Conversions.ToBoolean(0);
                 result = Conversions.ToBoolean(0);
-                List<AttachedInterface>.Enumerator enumerator = Interfaces.GetEnumerator();
+                List<AttachedInterface>.Enumerator enumerator = Instance.Interfaces.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext()) {

@@ -37,6 +37,9 @@ namespace DraveFen.DorveLia
                 ? SessionData.Instance.UserProfilesPath
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DraveFen", "DorveLia");
             InternalConstants.DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "DraveFen");
+            InternalConstants.PrimaryUpdateURL = Properties.Settings.Default.UpdateURL;
+            InternalConstants.SmallFont = SystemFonts.DefaultFont;
+            InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
             Directory.CreateDirectory(InternalConstants.RoamingPath);
             Directory.CreateDirectory(InternalConstants.DataPath);
             using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))

@@ -314,6 +314,9 @@ namespace DraveFen.DorveLia
 {
     public partial class Document
     {
+        /// <summary>Writes the document's readings as an HTML table (Save As HTML).</summary>
+        internal bool ExportToHtml(string FileName) => HtmlExport.Write(FileName, DocumentName, new[] { Readings });
+
         /// <summary>The readings the document holds (MainForm tells an empty document by it).</summary>
         internal int ValidTags => Readings.Rows.Count;
 
@@ -372,6 +375,35 @@ namespace DraveFen.DorveLia
         }
     }
 
+    public partial class MultiDoc
+    {
+        /// <summary>Writes each document's readings as an HTML table (Save As HTML).</summary>
+        internal bool ExportToHtml(string FileName) => HtmlExport.Write(FileName, DocumentName, Documents.Select(d => d.Readings));
+    }
+
+    internal static class HtmlExport
+    {
+        internal static bool Write(string FileName, string Title, IEnumerable<System.Data.DataTable> Tables)
+        {
+            try
+            {
+                System.Text.StringBuilder html = new System.Text.StringBuilder("<html><head><meta charset=\"utf-8\"><title>" + System.Net.WebUtility.HtmlEncode(Title) + "</title></head><body>");
+                foreach (System.Data.DataTable table in Tables)
+                {
+                    html.Append("<table border=\"1\"><tr>");
+                    foreach (System.Data.DataColumn column in table.Columns) html.Append("<th>" + System.Net.WebUtility.HtmlEncode(column.ColumnName) + "</th>");
+                    html.Append("</tr>");
+                    foreach (System.Data.DataRow row in table.Rows)
+                        html.Append("<tr>" + string.Concat(row.ItemArray.Select(v => "<td>" + System.Net.WebUtility.HtmlEncode(Convert.ToString(v)) + "</td>")) + "</tr>");
+                    html.Append("</table>");
+                }
+                File.WriteAllText(FileName, html.Append("</body></html>").ToString());
+                return true;
+            }
+            catch (Exception) { return false; }
+        }
+    }
+
     public partial class MainForm
     {
         /// <summary>The report about to be saved (set before an automatic save, cleared after).</summary>
@@ -384,7 +416,7 @@ namespace DraveFen.DorveLia
     }
 
     /// <summary>What a document shows first and which statistics its report adds.</summary>
-    internal static class Globals
+    internal static partial class Globals
     {
         internal const int NULL = 0;
         internal static int FileType;

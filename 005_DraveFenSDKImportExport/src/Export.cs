@@ -35,11 +35,15 @@ namespace DraveFen.SDK.ImportExport
                 List<string[]> rows = new List<string[]>();
                 if (Options.Headings)
                     rows.Add(new[] { Resources.DataColumnIndexCH, Resources.DataColumnTimeCH1, Resources.DataColumnReadingsCH, Resources.DataColumnCommentCH });
-                int index = 0;
-                foreach (SensorReading reading in Info.Readings.Where(r => r.TimeStamp >= Options.FirstReading && r.TimeStamp <= Options.LastReading))
+                int index = 0, position = 0;
+                foreach (SensorReading reading in Info.Readings)
                 {
+                    // A comment's Index is the reading's 1-based row in the whole file, not in the exported window.
+                    position++;
+                    if (reading.TimeStamp < Options.FirstReading || reading.TimeStamp > Options.LastReading)
+                        continue;
                     index++;
-                    Comment comment = Options.Comments.FirstOrDefault(c => c.Index == index);
+                    Comment comment = Options.Comments.FirstOrDefault(c => c.Index == position);
                     rows.Add(new[] { index.ToString(), reading.TimeStamp.ToString(), SensorIndex < reading.Reading.Count ? reading.Reading[SensorIndex].ToString("F" + Options.Decimals) : Options.Invalid, comment != null ? comment.Text : reading.Comment });
                 }
                 if (!Options.IndexColumn)

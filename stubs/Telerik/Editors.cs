@@ -181,6 +181,7 @@ namespace Telerik.WinControls.UI
         public string Text { get; set; }
         public object Value { get; set; }
         internal RadDropDownList Owner;
+        public int Index => Owner == null ? -1 : Owner.Items.IndexOf(this);
         public bool Selected
         {
             get => Owner != null && Owner.SelectedItem == this;
@@ -195,9 +196,9 @@ namespace Telerik.WinControls.UI
         readonly ComboBox.ObjectCollection items;
         internal RadListDataItemCollection(RadDropDownList owner, ComboBox.ObjectCollection items) { this.owner = owner; this.items = items; }
         protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); items.Insert(index, item); item.Owner = owner; }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); items.RemoveAt(index); }
+        protected override void RemoveItem(int index) { this[index].Owner = null; base.RemoveItem(index); items.RemoveAt(index); }
         protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); items[index] = item; item.Owner = owner; }
-        protected override void ClearItems() { base.ClearItems(); items.Clear(); }
+        protected override void ClearItems() { foreach (RadListDataItem i in this) i.Owner = null; base.ClearItems(); items.Clear(); }
         public void Add(string text) => Add(new RadListDataItem(text));
         public void AddRange(System.Collections.Generic.IEnumerable<string> texts) { foreach (string t in texts) Add(t); }
         /// <summary>Puts the items in order of their text; the selected item stays selected.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using DraveFen.CustomControls;
 using DraveFen.SDK.DraveFenIO;
@@ -14,7 +15,11 @@ public class CustomControlsTests
     static DialogResult Answer(Form dialog, Action user)
     {
         Exception fault = null;
-        dialog.Shown += (s, e) => { try { user(); } catch (Exception x) { fault = x; dialog.Close(); } };
+        dialog.Shown += (s, e) =>
+        {
+            try { user(); } catch (Exception x) { fault = x; }
+            if (fault != null || dialog.DialogResult == DialogResult.None) dialog.Close(); // never left open
+        };
         DialogResult result = dialog.ShowDialog();
         if (fault != null) throw fault;
         return result;
@@ -48,26 +53,33 @@ public class CustomControlsTests
         Assert.Equal(DialogResult.Yes, Answer(box, () => { Assert.False(Find<Button>(box, "DecisionNo").Visible); Find<Button>(box, "DecisionYes").PerformClick(); }));
     }
 
+    static ProductInfo Make(string version, DEVICE_TYPE type, EXTRA_FLAGS flags = EXTRA_FLAGS.NONE)
+    {
+        ProductInfo p = new ProductInfo { Version = version, DeviceType = type, ExtraFlags = flags, NumberOfStarts = 1, MaxReadings = 8000 };
+        p.Sensors.Add(new ProductSensor { MeasurementUnits = SENSOR_SCALE.CELSIUS, LowerRated = -40, UpperRated = 85, LowerAlert = 2, UpperAlert = 8, MaxConsecAlertDelay = 20, MaxNonConsecAlertDelay = 20 });
+        return p;
+    }
+
+    static AlarmTabsData Load(Form form, ProductInfo info)
+    {
+        AlarmTabsData tabs = new AlarmTabsData(SENSOR_SCALE.CELSIUS, CultureInfo.InvariantCulture, false, false, false);
+        form.Controls.Add(tabs);
+        tabs.LoadAlarmSettings(info);
+        return tabs;
+    }
+
     [Fact]
     public void AlarmTabsData_LoadsTridAlarms_AndConfigTRIDWritesThemBack()
     {
-        ProductInfo Make()
-        {
-            ProductInfo p = new ProductInfo { Version = "5.2", DeviceType = DEVICE_TYPE.TRID, NumberOfStarts = 1 };
-            p.Sensors.Add(new ProductSensor { MeasurementUnits = SENSOR_SCALE.CELSIUS, LowerRated = -40, UpperRated = 85 });
-            return p;
-        }
-        ProductInfo info = Make();
+        ProductInfo info = Make("5.2", DEVICE_TYPE.TRID);
         info.AlertThreshold[0] = 8; info.AlertThreshold[1] = 2; info.AlertDelay[0] = 4;
         info.AlertControl[0] = ALERT_CONTROL.ENABLE_ALERT | ALERT_CONTROL.UPPER_ALARM | ALERT_CONTROL.ENABLE_DELAY;
         info.AlertControl[1] = ALERT_CONTROL.ENABLE_ALERT;
         using (Form form = new Form())
         {
-            AlarmTabsData tabs = new AlarmTabsData(SENSOR_SCALE.CELSIUS, CultureInfo.InvariantCulture, false, false, false);
-            form.Controls.Add(tabs);
-            tabs.LoadAlarmSettings(info);
+            AlarmTabsData tabs = Load(form, info);
             Find<CheckBox>(tabs, "TridLowAlarmCheck").Checked = false;
-            ProductInfo back = Make();
+            ProductInfo back = Make("5.2", DEVICE_TYPE.TRID);
             string warning = "";
             tabs.ConfigTRID(ref back, ref warning);
             Assert.Equal(new[] { 8.0, 2.0 }, new[] { back.AlertThreshold[0], back.AlertThreshold[1] });
@@ -75,6 +87,41 @@ public class CustomControlsTests
             Assert.False(back.AlertControl[1].HasFlag(ALERT_CONTROL.ENABLE_ALERT));
             Assert.Equal(4, back.AlertDelay[0]);
             Assert.Equal("", warning);
+        }
+    }
+
+    [Fact]
+    public void AlarmTabsData_UsricMultiAlarms_ComeBackThroughConfigUSRIC()
+    {
+        EXTRA_FLAGS flags = EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT | EXTRA_FLAGS.MULTI_SENSOR;
+        ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, flags);
+        info.AlertThreshold[0] = 9; info.AlertControl[0] = ALERT_CONTROL.ENABLE_ALERT | ALERT_CONTROL.UPPER_ALARM;
+        info.AlertThreshold[1] = 1; info.AlertControl[1] = ALERT_CONTROL.ENABLE_ALERT | ALERT_CONTROL.ENABLE_DELAY; info.AlertDelay[1] = 3;
+        using (Form form = new Form())
+        {
+            AlarmTabsData tabs = Load(form, info);
+            ProductInfo back = Make("6.5", DEVICE_TYPE.USRIC, flags);
+            string warning = "";
+            tabs.ConfigUSRIC(ref back, ref warning);
+            var enabled = Enumerable.Range(0, back.AlertControl.Length).Where(i => back.AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_ALERT))
+                .Select(i => back.AlertControl[i] + " " + back.AlertThreshold[i] + " " + (back.AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_DELAY) ? back.AlertDelay[i] : 0));
+            Assert.Equal(new[] { info.AlertControl[0] + " 9 0", info.AlertControl[1] + " 1 3" }, enabled);
+        }
+    }
+
+    [Fact]
+    public void AlarmTabsData_OldLayout_ADelayedAlarmIsWrittenLatched()
+    {
+        ProductInfo info = Make("3.1", DEVICE_TYPE.SRIC4);
+        info.Sensors[0].SensorFlags = SENSOR_FLAGS.HI_ALERT_TRIGGER;
+        info.Sensors[0].ConsecutiveAlertDelay = 4;
+        using (Form form = new Form())
+        {
+            AlarmTabsData tabs = Load(form, info);
+            ProductInfo back = Make("3.1", DEVICE_TYPE.SRIC4);
+            tabs.ConfigSRIC(ref back);
+            Assert.Equal(SENSOR_FLAGS.ALERT_LATCHED | SENSOR_FLAGS.SHOW_ALERT | SENSOR_FLAGS.HI_ALERT_TRIGGER | SENSOR_FLAGS.LO_ALERT_TRIGGER, back.Sensors[0].SensorFlags);
+            Assert.Equal(new[] { 2.0, 8.0, 4 }, new[] { back.Sensors[0].LowerAlert, back.Sensors[0].UpperAlert, back.Sensors[0].ConsecutiveAlertDelay });
         }
     }
 }

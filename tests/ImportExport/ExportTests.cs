@@ -19,7 +19,7 @@ public class ExportTests
             info.Readings.Add(r);
         }
         Options options = new Options { CSVSeparator = ",", FirstReading = info.Readings[1].TimeStamp };
-        options.Comments.Add(new Comment(1, "door open"));
+        options.Comments.Add(new Comment(2, "door open")); // document row 2: the first reading in the window
         string csv = Path.GetTempFileName(), xml = Path.GetTempFileName();
 
         Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.CSV, new Export(), options, 0));
@@ -33,6 +33,7 @@ public class ExportTests
         var rows = XDocument.Load(xml).Root.Elements("Reading").Select(e => e.Elements("Value").Select(v => v.Value).ToArray()).ToArray();
         Assert.Equal(4, rows.Length);
         Assert.Equal(new[] { info.Readings[2].TimeStamp.ToString(), 22.5.ToString("F1"), "" }, rows[2]);
+        Assert.False(Export.ExportFile(Path.Combine(csv, "in-a-file.csv"), info, EXPORTTYPE.CSV, new Export(), options, 0));
         File.Delete(csv); File.Delete(xml);
     }
 }

@@ -227,6 +227,12 @@ namespace DraveFen.DorveLia.Properties {
             set { this["ShowSponsorLogoInHeader"] = value; }
         }
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8080/update.txt")]
+        public string UpdateURL {
+            get { return ((string)(this["UpdateURL"])); }
+            set { this["UpdateURL"] = value; }
+        }
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("FILE_TYPE_DOCUMENT")]
         public global::DraveFen.DorveLia.FILE_TYPE DefaultSaveFormat {
             get { return ((global::DraveFen.DorveLia.FILE_TYPE)(this["DefaultSaveFormat"])); }

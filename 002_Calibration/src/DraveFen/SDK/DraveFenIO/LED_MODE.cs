@@ -21,5 +21,7 @@ namespace DraveFen.SDK.DraveFenIO
 		REDS = 11,
 		GREEN_BLUE = 12,
 		BLINK_RED_GR = 13,
+		/// <summary>001: leave the LEDs as they are (a default argument).</summary>
+		LED_MODE_NONE = 1002,
 	}
 }
