@@ -6,7 +6,7 @@ namespace DraveFen.DorveLia
 {
     public partial class BaseForm : Telerik.WinControls.UI.RadForm
     {
-                protected void BaseForm_Move()
+                protected internal void BaseForm_Move()
         {
 
             MainForm.Fleft = this.Left;
@@ -316,7 +316,7 @@ namespace DraveFen.DorveLia
             }
         }
 
-        protected void ConfigureCancel()
+        protected internal void ConfigureCancel()
         {
             // Controls are collected again before fonts are applied, and cancelclicked is reread
             // from the reset setting, the same way the screen starts when shown.
@@ -379,7 +379,7 @@ namespace DraveFen.DorveLia
             }
             catch
             {
-                using (DialogBox RelNotesURlDialog = new DialogBox(global::DraveFen.DorveLia.MainForm.ResM.GetString("FwRelNotesUrlFail"), global::DraveFen.DorveLia.MainForm.ResM.GetString("AlertCaption"), (int)System.Windows.Forms.MessageBoxButtons.OK, (int)global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, Properties.Settings.Default.helpfile == 1, (byte)HELP_TOPICS.HT_NONE))
+                using (DialogBox RelNotesURlDialog = new DialogBox(InternalConstants.ResM.GetString("FwRelNotesUrlFail"), InternalConstants.ResM.GetString("AlertCaption"), (int)System.Windows.Forms.MessageBoxButtons.OK, (int)global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, Properties.Settings.Default.helpfile == 1, (byte)HELP_TOPICS.HT_NONE))
                 {
                     RelNotesURlDialog.ShowDialog(this);
                 }
@@ -399,7 +399,7 @@ namespace DraveFen.DorveLia
 
         #region abstract methods
 
-        protected virtual void CheckInterfacesStart()
+        protected internal virtual void CheckInterfacesStart()
         {
             // A finished firmware scan is consumed once: the flag and displayconfig are cleared
             // and no startup worker is run on this call.

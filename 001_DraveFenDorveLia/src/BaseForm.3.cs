@@ -13,7 +13,7 @@ namespace DraveFen.DorveLia
         /// Both timers stay stopped even when the close is cancelled; they are disposed only when
         /// AllowClose lets the form close.
         /// </summary>
-        protected void BaseFormClosing(FormClosingEventArgs e)
+        protected internal void BaseFormClosing(FormClosingEventArgs e)
         {
             stepcomplete.Enabled = false;
             monitorusb.Enabled = false;

@@ -16,6 +16,7 @@ namespace DraveFen.DorveLia
         // What the chart shows
         public bool ShowTemperature = true;
         public bool ShowChart = true;
+        public bool Marked = true;
         public bool Temperature = true;
         public bool ShowMarkers = true;
         public bool ShowEvents = true;

@@ -47,7 +47,7 @@ namespace DraveFen.DorveLia
         /// Clear the controls in the window in anticipation of
         /// the configuration windows.
         /// </summary>
-        private void ClearFirmwareControls()
+        internal void ClearFirmwareControls()
         {
             firmwareavailable = ConstantTable.GetEnumValue(6352) != 0;
             abortclose = ConstantTable.GetEnumValue(6356) != 0;
@@ -73,7 +73,7 @@ namespace DraveFen.DorveLia
         /// <summary>
         /// Configure again interfaces.
         /// </summary>
-        private void ConfigureAgain_Click(object sender, EventArgs e)
+        internal void ConfigureAgain_Click(object sender, EventArgs e)
         {
             // Resets state for a new configuration round, then repaints so the form reflects it.
             repeatconfigure = ConstantTable.GetEnumValue(6380) != 0;
@@ -179,7 +179,7 @@ namespace DraveFen.DorveLia
         /// <summary>
         /// Called when the user clicks the next button.
         /// </summary>
-        private void ConfigureNextButton_Click(object sender, EventArgs e)
+        internal void ConfigureNextButton_Click(object sender, EventArgs e)
         {
             if (firmwareavailable)
             {

@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
             }
         }
         
-        private void ConfigureHelpButton_Click(object sender, EventArgs e)
+        internal void ConfigureHelpButton_Click(object sender, EventArgs e)
         {
             // The firmware topic takes priority over the wizard topics.
             if (firmwareavailable)

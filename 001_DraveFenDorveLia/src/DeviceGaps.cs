@@ -22,6 +22,16 @@ namespace DraveFen.DorveLia
         internal DateTime LastAttach, connectiontime, downloadstarttime;
         internal DOWNLOAD_STATUS DownloadStatus;
 
+        internal AttachedInterface() { }
+
+        /// <summary>An interface on a port under its name, with its interface number.</summary>
+        internal AttachedInterface(string Name, PortInfo Port, int Number)
+        {
+            this.Name = Name;
+            this.Port = Port;
+            HIDCount = Number;
+        }
+
         /// <summary>No logger sits in the interface.</summary>
         internal bool Empty => !LoggerPresent;
 
@@ -32,6 +42,11 @@ namespace DraveFen.DorveLia
     internal class InterfaceData
     {
         internal string UserView = "";
+        internal List<double> Readings = new List<double>();
+        internal List<ushort> Sensors = new List<ushort>();
+        internal string ChartOptions = "", StatsOptions = "", ReadingsDisplay = "", GraphDisplay = "", SLED = "", RLED = "", DateTimeFormat = "";
+        internal int IndType;
+        internal DateTime DateTime;
     }
 
     sealed partial class InterfaceController
@@ -80,12 +95,24 @@ namespace DraveFen.DorveLia
 
         internal static List<PortInfo> CommPortNames() => GetCOMPorts();
 
-        internal static int CheckDevices(List<PortInfo> Ports, ref ERROR_CODES Result, COMMPORT_TYPE Type)
+        /// <summary>Lists the ports; gives the SDK's result (0 = success) in Result and as the return value.</summary>
+        internal static int CheckDevices(List<PortInfo> Ports, ref int Result, COMMPORT_TYPE Type)
         {
             int count = 0;
-            Result = DraveFenIO.LT_GetPortInfo(Ports, ref count, Type);
-            return Result == ERROR_CODES.SUCCESS ? count : 0;
+            Result = (int)DraveFenIO.LT_GetPortInfo(Ports, ref count, Type);
+            return Result;
         }
+
+        /// <summary>Closes the listed interface that holds this interface information.</summary>
+        internal static ERROR_CODES CloseInterface(InterfaceInfo Info)
+        {
+            AttachedInterface found = InterfaceController.Instance.Interfaces.Find(a => a.Interface == Info);
+            return found?.Handle == null ? ERROR_CODES.NO_DRAVEFEN_ATTACHED : CloseInterface(found.Handle);
+        }
+
+
+        /// <summary>A logger sits in the interface when its status says so.</summary>
+        internal static DRAVEFEN_DETECT DraveFenDetect(InterfaceInfo Info) => Info.StatusFlags.HasFlag(INTERFACE_STATUS.PRESENT) ? DRAVEFEN_DETECT.DRAVEFEN : DRAVEFEN_DETECT.NOT_DRAVEFEN;
 
         internal static ERROR_CODES LTIOGetInterfaceInformation(DraveFenHandle Handle, ref InterfaceInfo Info) => DraveFenIO.LT_GetInterface(Handle, ref Info);
 
@@ -143,6 +170,17 @@ namespace DraveFen.SDK.DraveFenIO
 {
     /// <summary>Where an interface's download stands.</summary>
     internal enum DOWNLOAD_STATUS { IDLE }
+
+    internal enum DRAVEFEN_DETECT { DRAVEFEN, NOT_DRAVEFEN }
+}
+
+namespace DraveFen.SDK
+{
+    internal static class SDKFunctions
+    {
+        /// <summary>The SDK here needs no start: its calls open what they use.</summary>
+        internal static void Start() { }
+    }
 }
 
 namespace DraveFen.DorveLia
@@ -186,11 +224,17 @@ namespace DraveFen.DorveLia
         static ERROR_CODES SetWLP200Mode(int Index, LED_MODE Mode, bool Force) => DraveFenIOService.SetLEDMode(Index, Mode, Force);
 
         /// <summary>Finds the cradles and USB loggers before a download pass.</summary>
-        static void DownloadInitialisation(bool Timer, bool Wizard)
+        internal static void DownloadInitialisation(bool Timer, bool Wizard)
         {
             DetectCradles(Timer, Wizard);
             DetectUSBLoggers(Timer, Wizard);
         }
+    }
+
+    /// <summary>Mail handed to the system's mail program: the processing dialog waits while Processing is set.</summary>
+    internal static class MailMAPI
+    {
+        internal static bool Processing;
     }
 
     internal static class INTERFACECONTROLLER
@@ -206,6 +250,44 @@ namespace DraveFen.DorveLia
     internal static class ProductCode
     {
         internal const string Null = "", Unknown = "Unknown", TREMLOG100C = "TREMLOG100C", TREMLOG200CM = "TREMLOG200CM";
+    }
+
+    internal static class INTERFACE_VERSIONS
+    {
+        internal const INTERFACE_TYPE INTERFACE_VERSION_NONE = INTERFACE_TYPE.UNDEFINED;
+        internal const INTERFACE_TYPE INTERFACE_VERSION_4_0_WLP200 = INTERFACE_TYPE.ETHERNET;
+    }
+
+    internal static class SettingsController
+    {
+        internal static class SettingsData
+        {
+            internal static bool EnforceUSBForInstant => Properties.Settings.Default.ForceUSBDownload;
+        }
+    }
+
+    internal static class GlobalClass
+    {
+        /// <summary>Releases the interfaces on Android ports.</summary>
+        internal static void AutoAndroidDown(List<AttachedInterface> Interfaces, bool Restart)
+        {
+            foreach (AttachedInterface a in Interfaces.FindAll(i => i.Port.PortType == COMMPORT_TYPE.ANDROID))
+                if (a.Handle != null) DraveFenIOService.ReleaseInterface(a.Handle);
+        }
+
+        /// <summary>Looks for the interfaces again so that automatic download goes on.</summary>
+        internal static void AutoDownload(List<AttachedInterface> Interfaces, bool Restart)
+        {
+            if (Restart) InterfaceController.DownloadInitialisation(false, false);
+        }
+    }
+
+    internal static class MyGlobals
+    {
+        internal static class UI_AppMessages
+        {
+            internal static void Report_PortCount(List<PortInfo> Ports) => MainForm.MainFormInstance?.ShowStatus(Ports.Count.ToString());
+        }
     }
 
     internal static class GlobalFunctions
@@ -232,7 +314,7 @@ namespace DraveFen.DorveLia
     /// <summary>Shows the interfaces' state on the main window.</summary>
     internal static class StateController
     {
-        internal static void EnableClearAll(bool Enable, bool AutoDownloading) => MainForm.MainFormInstance?.SetStatus(AutoDownloading ? InternalConstants.ResM.GetString("STR_AutoDownloadUCaption") : "");
+        internal static void EnableClearAll(bool Enable, bool AutoDownloading) => MainForm.MainFormInstance?.ShowStatus(AutoDownloading ? InternalConstants.ResM.GetString("STR_AutoDownloadUCaption") : "");
 
         internal static void SetReadyStatus(AttachedInterface Interface, ERROR_CODES Error) => Interface.Status = Error.ToString();
     }
@@ -248,7 +330,12 @@ namespace DraveFen.DorveLia
         static readonly ThreadController instance = new ThreadController();
         internal static ThreadController Instance() => instance;
         internal BackgroundWorker AddNewBackgroundWorker() => new BackgroundWorker { WorkerSupportsCancellation = true };
-        internal void DetermineBackgroundWorkerEvents(BackgroundWorker Worker) => Worker.RunWorkerCompleted += (s, e) => Worker.Dispose();
+        /// <summary>Gives the worker its closing event and starts it.</summary>
+        internal void DetermineBackgroundWorkerEvents(BackgroundWorker Worker)
+        {
+            Worker.RunWorkerCompleted += (s, e) => Worker.Dispose();
+            Worker.RunWorkerAsync();
+        }
     }
 
     /// <summary>Interface state kept beside the SDK handle.</summary>

@@ -32,6 +32,13 @@ namespace DraveFen.DorveLia
     public partial class MainForm
     {
         internal void ShowRecoverWindow() => GetRecoverWindow();
+
+        // Configuration types (BaseForm.configtype) and the configure panel's rows.
+        internal const byte CT_BID = 1, CT_CLO = 2, CT_DATA = 3, CT_FRG = 4, CT_HFG = 5, CT_PROD = 6, CT_PROF = 7, CT_RFID = 8, CT_TRFG = 9,
+            CT_WIFI = 10, CT_WIR = 11, CT_RA = 12, CT_RBT = 13, CT_REL = 14, CT_RRF = 15, CT_RGPBRS = 16, CT_RSFG = 17, CT_RMODS = 18,
+            CT_RMFC = 19, CT_RMPR = 20, CT_RLCR = 21, CT_RLCAL = 22, CT_RCHE = 23, CT_RAT = 24, CT_RPFD = 25, CT_RTM = 26, CT_RSO = 27,
+            CT_RPOCO2 = 28, CT_RPOAT = 29, CT_RSCHE = 30, CT_AQ = 31, CT_AC = 32, CT_ACSL = 33, CT_ACB = 34, CT_QCS = 35, CT_T = 36;
+        internal const int ROW_PW = 0, ROW_PWTX = 1, ROW_DI1 = 2, meassgelim = 3, MB_OFFSET = 0;
     }
 
     /// <summary>Lists the attached interfaces and puts their loggers into hibernation.</summary>

@@ -167,10 +167,10 @@ namespace DraveFen.DorveLia
 
       if ( Modified )
       {
-        return DocumentSaveDirtyFile(this, ref SavedDocument, NoCancel ? false : true);
+        return ProcessAutoSave(ref SavedDocument, NoCancel ? false : true);
       }
       // An unmodified document returns Cancel without reaching the save prompt.
-      return SAVE_RESULT.Cancel;
+      return SAVE_RESULT.NOTSAVED;
     }
 
     // Runs when the Analyzer form opens.

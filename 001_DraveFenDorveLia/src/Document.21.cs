@@ -108,7 +108,7 @@ namespace DraveFen.DorveLia
             if (DocumentView.SelectedPage == DocumentSummary)
             {
                 // Ensure the stats data is updated
-                UpdateSummaryAndOptions(this);
+                DisplayStatistics();
 
                 // Hide tho show chart range dropdown button
                 ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
@@ -121,7 +121,7 @@ namespace DraveFen.DorveLia
             if (DocumentView.SelectedPage == DocumentDay)
             {
                 // Ensure the stats data is updated
-                UpdateDayStatistics(this);
+                DisplayDayStats();
 
                 // Show the text range chart dropdown button
                 ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
             if (DocumentView.SelectedPage == DocumentReport)
             {
                 //code to decide what report we should show
-                GetLoggerReport(this, ref this.LoggerReportView, Properties.Settings.Default.ReportDisplayAlarmsAndEvents, Properties.Settings.Default.ReportMinMaxDisplay, Properties.Settings.Default.ReportKey, libReportDownload);
+                DisplayReport(ref this.LoggerReportView);
 
                 // Hide tho show chart range dropdown button
                 ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
@@ -145,10 +145,10 @@ namespace DraveFen.DorveLia
                 SelectedTab = SELECTEDTAB.REPORT;
 
                 // An NTC 2000 needs the report generated a second time
-                if (ProductInfo.ProductType == (int)ReaderProductType.NTC2000)
+                if ((int)ProductInfo.ProductType == (int)ReaderProductType.NTC2000)
                 {
                     // SelectedTab is already Report when the report is generated the second time.
-                    GetLoggerReport(this,ref this.LoggerReportView, Properties.Settings.Default.ReportDisplayAlarmsAndEvents, Properties.Settings.Default.ReportMinMaxDisplay, Properties.Settings.Default.ReportKey, libReportDownload);
+                    DisplayReport(ref this.LoggerReportView);
                 }
             }
 
@@ -156,7 +156,7 @@ namespace DraveFen.DorveLia
             if (DocumentView.SelectedPage == DocumentDayChart)
             {
                 // Update the UI with the relevant day chart data
-                LoadDayChart(this);
+                DrawDayChart();
 
                 // Show the day report dropdown button
                 ChartRangeSelect.Visible = Properties.Settings.Default.DataChartDropdown;
@@ -175,8 +175,8 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal void ResetDocumentOptions()
         {
-            ResetChartOptions(this, LoggerChartView);
-            UpdateSummaryAndOptions(this);
+            ResetChartDisplay(true);
+            DisplayStatistics();
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace DraveFen.DorveLia
             }
 
             // Chart image is no longer valid
-            UpdateReport(this, false);
+            RefreshReport();
         }
 
         #region Document Events
@@ -210,12 +210,12 @@ namespace DraveFen.DorveLia
         /// </summary>
         private void Document_ResizeBegin(object sender, EventArgs e)
         {
-            ResizeBegin(this);
+            SuspendChart(LoggerChartView);
         }
 
         private void Document_ResizeEnd(object sender, EventArgs e)
         {
-            ResizeEnd(this);
+            LoggerChartView.RefreshChart();
         }
 
         #endregion //Document Events
@@ -242,7 +242,7 @@ namespace DraveFen.DorveLia
                         // Do not take the focus while annotating
                         if (AnnotationSelected == null)
                             LoggerChartView.Focus();
-                        else if (!AnnotationSelected.AnnotationMode)
+                        else if (!AnnotationSelected.IsSelected)
                             LoggerChartView.Focus();
                     }
                 }
@@ -251,7 +251,7 @@ namespace DraveFen.DorveLia
                     // Do not take the focus while annotating
                     if (AnnotationSelected == null)
                         LoggerChartView.Focus();
-                    else if (!AnnotationSelected.AnnotationMode)
+                    else if (!AnnotationSelected.IsSelected)
                         LoggerChartView.Focus();
                 }
             }
@@ -272,7 +272,7 @@ namespace DraveFen.DorveLia
                         // Hand the focus back to the chart's container
                         if (AnnotationSelected == null)
                             LoggerChartView.Parent.Focus();
-                        else if (!AnnotationSelected.AnnotationMode)
+                        else if (!AnnotationSelected.IsSelected)
                             LoggerChartView.Parent.Focus();
                     }
                 }
@@ -281,7 +281,7 @@ namespace DraveFen.DorveLia
                     // Hand the focus back to the chart's container
                     if (AnnotationSelected == null)
                         LoggerChartView.Parent.Focus();
-                    else if (!AnnotationSelected.AnnotationMode)
+                    else if (!AnnotationSelected.IsSelected)
                         LoggerChartView.Parent.Focus();
                 }
             }

@@ -95,9 +95,9 @@ namespace DraveFen.DorveLia
             {
                 // Modified is cleared only after a successful export.
                 Modified = false;
-                return SAVE_RESULT.DID_SAVE;
+                return SAVE_RESULT.SAVED;
             }
-            return SAVE_RESULT.SAVE_FAILED;
+            return SAVE_RESULT.NOTSAVED;
         }
         private SAVE_RESULT ProcessAutoSave(ref string SavedDocument, bool ShowCancel)
         {
@@ -147,17 +147,17 @@ namespace DraveFen.DorveLia
                                 // After a failed save, the result depends on whether cancelling is
                                 // allowed.
                                 if (ShowCancel)
-                                    return SAVE_RESULT.USER_CANCEL;
-                                return SAVE_RESULT.AUTOSAVE_ON_CLOSE;
+                                    return SAVE_RESULT.CANCELED;
+                                return SAVE_RESULT.NOTSAVED;
                             }
                             Modified = false;
-                            return SAVE_RESULT.DID_SAVE;
+                            return SAVE_RESULT.SAVED;
                         }
                         else if (dr == DialogResult.Cancel)
                         {
-                            return SAVE_RESULT.USER_CANCEL;
+                            return SAVE_RESULT.CANCELED;
                         }
-                        return SAVE_RESULT.AUTOSAVE_ON_CLOSE;
+                        return SAVE_RESULT.NOTSAVED;
                     }
                     finally
                     {
@@ -190,14 +190,14 @@ namespace DraveFen.DorveLia
                             if (dlg != null) ((IDisposable)dlg).Dispose();
                         }
                         if (ShowCancel)
-                            return SAVE_RESULT.USER_CANCEL;
-                        return SAVE_RESULT.AUTOSAVE_ON_CLOSE;
+                            return SAVE_RESULT.CANCELED;
+                        return SAVE_RESULT.NOTSAVED;
                     }
                     Modified = false;
-                    return SAVE_RESULT.DID_SAVE;
+                    return SAVE_RESULT.SAVED;
                 }
             }
-            return SAVE_RESULT.AUTOSAVE_ON_CLOSE;
+            return SAVE_RESULT.NOTSAVED;
         }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {

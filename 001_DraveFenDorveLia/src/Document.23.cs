@@ -125,13 +125,13 @@ namespace DraveFen.DorveLia
         private void Document_FormClosing(object Sender, FormClosingEventArgs e)
         {
             string foldersource = string.Empty;
-            SAVE_RESULT result = SAVE_RESULT.NOT_SAVED;
+            SAVE_RESULT result = SAVE_RESULT.NOTSAVED;
 
             // Saving is decided before any teardown. When closing all documents, the helper is
             // told so through closeall.
-            result = DocumentSaveHelper.SaveBeforeClosing(this, out foldersource, ((MainForm)Application.OpenForms[0]).closeall);
+            result = ModifiedCancel(ref foldersource, ((MainForm)Application.OpenForms[0]).closeall);
 
-            if (result == SAVE_RESULT.CANCELLED)
+            if (result == SAVE_RESULT.CANCELED)
             {
                 // Cancelling here leaves the document fully intact, because nothing has been
                 // disposed yet.
@@ -257,7 +257,7 @@ namespace DraveFen.DorveLia
 
         internal void PreviewGridView(ref RadGridView GridView)
         {
-            GridTabsHelper.RefreshGridView(GridView);
+            GridView.Refresh();
         }
 
         #region Start Addition
@@ -284,7 +284,7 @@ namespace DraveFen.DorveLia
             // toggle.
             ChartAreaPanel.Width = ChartAreaPanel.Width - chartpanelwidth;
             ChartControlsPanel.Visible = true;
-            ChartPanel();
+            SizeChart();
         }
 
         private void ChartControlsPanel_Collapsed(object sender, EventArgs e)
@@ -295,7 +295,7 @@ namespace DraveFen.DorveLia
             ChartControlsPanel.ExpandDirection = RadDirection.Left;
             ChartControlsPanel.AnimationType = CollapsiblePanelAnimationType.SlideLeftRight;
             ChartAreaPanel.Width = ChartAreaPanel.Width + chartpanelwidth;
-            ChartPanel();
+            SizeChart();
         }
 
         private void ChartControlsToggle_Click(object sender, EventArgs e)
@@ -322,7 +322,7 @@ namespace DraveFen.DorveLia
 
         public void SelectChartTab(bool forceUpdate)
         {
-            SelectTab(SELECTEDTAB.HEADER, forceUpdate);
+            SelectTab(SELECTEDTAB.CHART, forceUpdate);
         }
 
         public void SelectTab(SELECTEDTAB selected, bool forceUpdate)
@@ -332,7 +332,7 @@ namespace DraveFen.DorveLia
             {
                 SelectedTab = selected;
 
-                if (selected == SELECTEDTAB.HEADER)
+                if (selected == SELECTEDTAB.CHART)
                 {
                     // HEADER maps to the chart page and ANALYSIS to the report page.
                     DocumentView.SelectedPage = DocumentChart;
@@ -343,7 +343,7 @@ namespace DraveFen.DorveLia
                         DocumentView.SelectedPage = DocumentData;
                     }
                     else
-                        if (selected == SELECTEDTAB.ANALYSIS)
+                        if (selected == SELECTEDTAB.REPORT)
                         {
                             DocumentView.SelectedPage = DocumentReport;
                         }
@@ -364,7 +364,7 @@ namespace DraveFen.DorveLia
 
         private void ShowCertificate_Click(object sender, EventArgs e)
         {
-            GlobalCertificate(this, false, DocumentName, false, false, null);
+            DisplayCalCert(false, DocumentName, false, false, null);
         }
 
         private void CalCertHelp_MouseClick(object sender, MouseEventArgs e)

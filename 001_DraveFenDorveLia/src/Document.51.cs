@@ -5,6 +5,7 @@ using Google.Apis.Gmail.v1;
 using Google.Apis.Gmail.v1.Data;
 using Google.Apis.Upload;
 using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
 using Telerik.ReportViewer.WinForms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -102,7 +103,7 @@ namespace DraveFen.DorveLia
             // device-type checks.
             if (ProductInfo.SpecialProduct == SP_WILLOW_1_5)
             {
-                DisplayWillowReport(NoResize, ref ReportView, Print, NoPreview, Reports);
+                DisplayProductReport(NoResize, ref ReportView, Print, NoPreview, Reports);
             }
             else if (ProductInfo.SpecialProduct == SP_BLUEBERRY_1 || ProductInfo.SpecialProduct == SP_BLUEBERRY_2)
             {
@@ -110,15 +111,15 @@ namespace DraveFen.DorveLia
             }
             else if (ProductInfo.DeviceType == SP_IXDAVEL1 || ProductInfo.DeviceType == SP_IXDAVEL2 || ProductInfo.DeviceType == SP_IXDAVEL3)
             {
-                DisplayQRLogReport_IXDAVEL(NoResize, ref ReportView, Print, NoPreview, Reports);
+                DisplayProductReport(NoResize, ref ReportView, Print, NoPreview, Reports);
             }
             else if (ProductInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.TEMP_8050) || LT2350.PlatformIs(ProductInfo.DeviceType))
             {
-                DisplayQRLogReport_8050(NoResize, ref ReportView, Print, NoPreview, Reports);
+                DisplayProductReport(NoResize, ref ReportView, Print, NoPreview, Reports);
             }
             else
             {
-                DisplayQRLogReport(NoResize, ref ReportView, Print, NoPreview, Reports);
+                DisplayProductReport(NoResize, ref ReportView, Print, NoPreview, Reports);
             }
         }
     }

@@ -59,9 +59,9 @@ namespace DraveFen.DorveLia
                 // The duration count is only derived for measurement periods above 60, using
                 // integer division. A period of 300 gives 5 and a period of 90 gives 1. At 60 or
                 // less the stored count is kept.
-                if (ProductInfo.PDFInfo.MeasurementPeriod > 60u)
+                if (ProductInfo.PDFInfo.Interval > 60u)
                 {
-                    opt.DurationCount = ProductInfo.PDFInfo.MeasurementPeriod / 60u;
+                    opt.DurationCount = ProductInfo.PDFInfo.Interval / 60u;
                 }
             }
 
@@ -101,7 +101,7 @@ namespace DraveFen.DorveLia
                 template.ShowGroupPanel = false;
                 // There is one value column per sensor, except in multi-sensor mode, which always
                 // gets exactly two.
-                int i = ProductInfo.Sensors;
+                int i = ProductInfo.Sensors.Count;
                 if (MultiSensor)
                 {
                     i = 2;

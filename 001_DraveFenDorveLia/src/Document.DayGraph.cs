@@ -33,7 +33,7 @@ namespace DraveFen.DorveLia
                     // Row i is i days after power-on, before the offset is applied. For example,
                     // the third row (i = 2) is power-on plus 2 days.
                     row[TimestampOffsetColumn] =
-                        ApplyTimestampOffset(IsoTagDaySummary.FirstDay + TimeSpan.FromDays(i), ProductInfo);
+                        InfoDateConverter.Convert(IsoTagDaySummary.FirstDay + TimeSpan.FromDays(i), ProductInfo);
                 }
                 row[TemperatureColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Temperature, 1);
                 row[HumidityColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Humidity, 1);
@@ -122,11 +122,11 @@ namespace DraveFen.DorveLia
                 daychartarea.AxisX.Maximum = dt.Rows.Count;
             }
             daychartarea.AxisY2.Enabled = AxisEnabled.True;
-            SetYAxisAuto();
-            ShowAutoScaleYAxis(DayChartView.ChartAreas[0]);
-            ShowGraphRescaleYAxisRad2();
-            ShowGraphRescaleYAxisRad3();
-            RefreshDayChart();
+            SetInitialRange();
+            FormatDayChart();
+            SetDayChartLegend();
+            CustomiseDayChartLabels();
+            DayChartView.RefreshChart();
 
             dayrendered = true;
         }

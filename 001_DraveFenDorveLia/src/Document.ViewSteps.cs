@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen.SDK.DraveFenIO;
+using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia
 {
@@ -31,6 +32,43 @@ namespace DraveFen.DorveLia
     // The chart steps Document.Chart.cs calls that no other file holds.
     public partial class Document
     {
+        // Special products and models the report dispatch (Document.51) names; no product of the SDK carries them.
+        private const uint SP_WILLOW_1_5 = uint.MaxValue, SP_BLUEBERRY_1 = uint.MaxValue - 1, SP_BLUEBERRY_2 = uint.MaxValue - 2;
+        private const DEVICE_TYPE SP_IXDAVEL1 = (DEVICE_TYPE)(-1), SP_IXDAVEL2 = (DEVICE_TYPE)(-2), SP_IXDAVEL3 = (DEVICE_TYPE)(-3);
+
+        private void DisplayQR_QC_Reports(ref Telerik.ReportViewer.WinForms.ReportViewer ReportView, bool Print, string FileName, DraveFen.SDK.ImportExport.EXPORTTYPE Type, bool NoPreview, Telerik.Reporting.ReportBook Reports) =>
+            DisplayProductReport(false, ref ReportView, Print, NoPreview, Reports);
+
+        /// <summary>The chart's grid lines as the data page's settings ask.</summary>
+        private static void UpdateDataGridControl(Document Document, bool Grids, ChartDashStyle Style)
+        {
+            ChartArea area = Document.LoggerChartView.ChartAreas[0];
+            area.AxisX.MajorGrid.Enabled = area.AxisY.MajorGrid.Enabled = Grids;
+            area.AxisX.MajorGrid.LineDashStyle = area.AxisY.MajorGrid.LineDashStyle = Style;
+        }
+
+        // The range selector's choice in effect (a ChartTimeRanges index).
+        private int ChartRange;
+
+        /// <summary>Notes a closing document's chart in the program's log.</summary>
+        private static void Log(Chart Chart, bool LastDocument) => Store.LogMessage(Chart.Name + (LastDocument ? ": closed, no document left" : ": closed"));
+
+        /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
+        private static class Task
+        {
+            internal static ERROR_CODES ReadStatistics(DraveFenHandle Handle, ref ProductInfo Info, UserProfile Options, uint First, uint Last) =>
+                DraveFenIO.LT_GenerateCustomStats(Handle, ref Info, false, First, Last);
+
+            internal static ERROR_CODES ReadStatistics(DraveFenHandle Handle, ref ProductInfo Info, UserProfile Options, bool Marked, bool Minimum, bool Maximum, bool Average, bool Rated) =>
+                DraveFenIO.LT_GenerateStatistics(Handle, ref Info, Rated, Options.StatisticsOptions.IgnoreNonValidated, Options.StatisticsOptions.IgnorePaused, Options.StatisticsOptions.IgnorePreStart, 83.144, !Marked);
+
+            internal static ERROR_CODES UpdateStatistics(Document Document, ref ProductInfo Info) => DraveFenIO.LT_GenerateStatistics(Document.LTHandle, ref Info, false);
+
+            internal static string CopyGridView(Document Document, RadGridView Grid, bool All) => Document.CopyAllToString(Grid);
+
+            internal static void HideUnitsCommentRow(Document Document) => Document.UpdateChildViewCaptionVisibility(false);
+        }
+
         private void SetChartEvents(Chart Chart)
         {
             Chart.MouseDown += ZoomPanMouseDown;
@@ -74,5 +112,61 @@ namespace DraveFen.DorveLia
             UserChartFormating.SetAmountForScrollBar(this, MinX, MaxX, MinY, MaxY, MinY2, MaxY2);
             SetChartMarkers();
         }
+    }
+
+    /// <summary>The 2350 platform (Document.51): no device type of the SDK is one.</summary>
+    internal static class LT2350
+    {
+        internal static bool PlatformIs(DEVICE_TYPE Type) => false;
+    }
+
+    /// <summary>Reader families the document tells apart (Document.21); the SDK's loggers are none of them:
+    /// their family and subtype stay at or below the first two, and NTC2000 matches no product type.</summary>
+    internal enum ReaderProductType { UW99 = 0, UW270 = 0, NTC2000 = -1 }
+
+    /// <summary>Choices of the chart range selector (Document.Grapher's cases: 1 the last day, 2 all readings).</summary>
+    internal static class ChartTimeRanges
+    {
+        internal const int OneDay = 1, Always = 2;
+    }
+
+    internal static class LTAnalyzerCommon
+    {
+        internal static class Returns
+        {
+            /// <summary>The chart takes the focus only while the program is the active one.</summary>
+            internal static bool ChartActiveValue() => Form.ActiveForm != null;
+        }
+    }
+
+    internal static partial class Utilities
+    {
+        internal static UserProfile UserOptions() => UserProfile.Instance;
+    }
+
+    public partial class StatisticsOptions
+    {
+        // Which statistics the summary reads (Document.56).
+        public bool Minimum { get; set; } = true;
+        public bool Maximum { get; set; } = true;
+        public bool Average { get; set; } = true;
+    }
+
+    internal static class SummaryFormatting
+    {
+        internal static void SetColor(Document Document) => Document.LoggerStatisticsGrid.TableElement.AlternatingRowColor = InternalConstants.AlternatingGridRow;
+    }
+}
+
+namespace DraveFen.DorveLia.Resources
+{
+    /// <summary>Texts of the statistics grid (Document.56); each text is its own name.</summary>
+    internal static class ResourceTemp
+    {
+        internal static string LiveStatisticsGraph100 => nameof(LiveStatisticsGraph100);
+        internal static string LiveStatisticsGraph782 => nameof(LiveStatisticsGraph782);
+        internal static string ExceptionErrorMessage53 => nameof(ExceptionErrorMessage53);
+        internal static string StatisticsText8 => nameof(StatisticsText8);
+        internal static string StatisticsText49 => nameof(StatisticsText49);
     }
 }

@@ -40,8 +40,8 @@ namespace DraveFen.DorveLia
             StartPosition = FormStartPosition.Manual;
             // Centre of the saved main window minus half this dialog, so the dialog starts centred
             // over it; e.g. Left 100, Width 800, dialog Width 300 gives 350.
-            int maxright = Properties.Settings.Default.MainWindowSettings.Left + Properties.Settings.Default.MainWindowSettings.Width / 2 - Width / 2;
-            int maxbottom = Properties.Settings.Default.MainWindowSettings.Top + Properties.Settings.Default.MainWindowSettings.Height / 2 - Height / 2;
+            int maxright = Properties.Settings.Default.MainWindowSettings.LeftX + Properties.Settings.Default.MainWindowSettings.Width / 2 - Width / 2;
+            int maxbottom = Properties.Settings.Default.MainWindowSettings.TopY + Properties.Settings.Default.MainWindowSettings.Height / 2 - Height / 2;
             position = Position;
             SetPosition(maxright, maxbottom);
             percentage = 100;

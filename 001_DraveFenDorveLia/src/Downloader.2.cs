@@ -63,7 +63,7 @@ namespace DraveFen.DorveLia
 			
 			// One retry after a one-second pause covers a logger that did not answer the first
 			// query. A second failure falls through to the no-comms branch at the end.
-			if(Result != ERROR_CODES.ERR_NONE)
+			if(Result != ERROR_CODES.SUCCESS)
 			{
 				//get the new number of sensors as the settings might not be correct
 				System.Threading.Thread.Sleep(1000);
@@ -71,7 +71,7 @@ namespace DraveFen.DorveLia
 				Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 			}
 
-			if(Result == ERROR_CODES.ERR_NONE)
+			if(Result == ERROR_CODES.SUCCESS)
 			{
                 this.SetInterfaceType(ActiveInterface, InternalConstants.ResInfSensors);
                 //we have comms and we have the number of sensors
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                         {
                             if (DraveFenIOService.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22)
                             {
-                                ERROR_CODES LedResult = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                                ERROR_CODES LedResult = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
                                 ERROR_CODES EndResult = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                             }
                             ActiveInterface.Displayed = false;
@@ -143,7 +143,7 @@ namespace DraveFen.DorveLia
                     // whose query failed with command-failed or no-comms.
                     if (NumSensors == 1 && (GetInterfaceType(ActiveInterface.Interface) == INTERFACE_LTI_V20 || GetInterfaceType(ActiveInterface.Interface) == INTERFACE_LTI_USB22))
                     {
-                        if (Result == ERROR_CODES.ERR_COMMAND_FAILED || Result == ERROR_CODES.ERR_NO_COMMS)
+                        if (Result == ERROR_CODES.FAILURE || Result == ERROR_CODES.COMMS_ERROR)
                         {
                             //we may have the settings wrong, so do another retry with a two sensor setting
                             int WaitLoops = GetInterfaceType(ActiveInterface.Interface) == INTERFACE_LTI_USB22 ? 50 : 100;
@@ -162,7 +162,7 @@ namespace DraveFen.DorveLia
 
                                 Result = DraveFenIOService.Network_Get_Logger_Info(ActiveInterface.Handle, ref Readings, ref DataFlags, ref NumSensors, ref MultiInterface);
 
-                                if (Result == ERROR_CODES.ERR_NONE || Result == ERROR_CODES.ERR_COMMAND_FAILED || Result == ERROR_CODES.ERR_NO_COMMS)
+                                if (Result == ERROR_CODES.SUCCESS || Result == ERROR_CODES.FAILURE || Result == ERROR_CODES.COMMS_ERROR)
                                 {
                                     cnt2 = NumSensors;
                                 }
@@ -178,13 +178,13 @@ namespace DraveFen.DorveLia
                         {
                             // A failed final query means comms are gone. The firmware-update
                             // prompt takes over and nothing is saved.
-                            if (Result != ERROR_CODES.ERR_NONE)
+                            if (Result != ERROR_CODES.SUCCESS)
                             {
                                 //check the firmware version
                                 MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                                 return;    //we no longer have comms, so get out here
                             }
-							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
 							ActiveInterface.Downloaded = false;
 							ActiveInterface.Displayed = false;
 							ActiveInterface.Backedup = false;
@@ -202,7 +202,7 @@ namespace DraveFen.DorveLia
                         short SensorNumber = 0;
 
 
-                        if (Device.AllReadings(ActiveInterface).Count > 0 || (Result == ERROR_CODES.ERR_COMMAND_FAILED || Result == ERROR_CODES.ERR_NO_COMMS) && Result == ERROR_CODES.ERR_NONE)
+                        if (Device.AllReadings(ActiveInterface).Count > 0 || (Result == ERROR_CODES.FAILURE || Result == ERROR_CODES.COMMS_ERROR) && Result == ERROR_CODES.SUCCESS)
                         {
 							// In automation the per-device backed-up, displayed and downloaded
 							// entries are left untouched.
@@ -228,7 +228,7 @@ namespace DraveFen.DorveLia
 
 									if (PasswordResult == RES_NONE)
 									{
-										Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+										Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
 										Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
 										Device.DisplayedAdd(ActiveInterface, false);
 										DownLoadComplete = false;
@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
                             // automation the logger is left in its current state.
                             if ((DraveFenIOService.Get_Interface_Type(ActiveInterface.Interface) != INTERFACE_LTI_SU22) && (!InternalConstants.Automation))
                             {
-                                Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                                Result = DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
                                 Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                             }
                                 
@@ -650,7 +650,7 @@ namespace DraveFen.DorveLia
 							ActiveInterface.Displayed = false;
 							ActiveInterface.Downloaded = false;
 							ActiveInterface.Backedup = false;
-							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
 							Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
 						}
                         Time = DateTimeToTKDTString(DateTime.Now);
@@ -672,7 +672,7 @@ namespace DraveFen.DorveLia
                         ActiveInterface.Downloaded = false;
                         ActiveInterface.Displayed = false;
                         ActiveInterface.Backedup = false;
-                        DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                        DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
                         Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                         MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                     }
@@ -684,7 +684,7 @@ namespace DraveFen.DorveLia
                     ActiveInterface.Displayed = false;
                     ActiveInterface.Downloaded = false;
                     ActiveInterface.Backedup = false;
-                    DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.LED_MODE_READY);
+                    DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
                     Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
                     MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                 }

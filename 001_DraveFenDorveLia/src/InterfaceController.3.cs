@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
 											// the cradle is set to ready.
 											if (ERROR_CODES.ERROR_NONE == errorCode && !firstscan && Instance.Interfaces[k].Port.PortIndex == 0u)
 											{
-												if (Instance.AutoDownload && Instance.DownloadEnabled)
+												if (Instance.GetVolume() && Instance.DownloadEnabled)
 												{
 													Thread thread = new Thread(new ParameterizedThreadStart(DownLoadCradle));
 													// The download thread runs in a single-threaded
@@ -184,7 +184,7 @@ namespace DraveFen.DorveLia
 									releasinginterfaces = true;
 									if (Instance.Interfaces[k].Handle != null && !Instance.Interfaces[k].Handle.Disposed && !CloseDown)
 									{
-										((FTDI)Instance.Interfaces[k].Handle).Close();
+										DraveFenIOService.CloseInterface(Instance.Interfaces[k].Handle);
 										Instance.Interfaces[k].Handle.Dispose();
 									}
 									Instance.Interfaces.RemoveAt(k);

@@ -186,11 +186,11 @@ namespace DraveFen.DorveLia
                                             // completed scan, so cradles already plugged in at
                                             // startup never start one. Only entries with Port 0
                                             // qualify.
-                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success & !firstscan && InterfaceController.Instance.Interfaces[i].Port == 0u)
+                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success & !firstscan && InterfaceController.Instance.Interfaces[i].Port.PortIndex == 0u)
                                             {
                                                 // Holding Shift while a cradle is connected
                                                 // suppresses the automatic download for that cradle.
-                                                if (InterfaceController.Instance.AutoDownload && InterfaceController.Instance.DownloadAllowed && !Control.ModifierKeys.HasFlag(Keys.Shift))
+                                                if (InterfaceController.Instance.GetVolume() && InterfaceController.Instance.DownloadAllowed && !Control.ModifierKeys.HasFlag(Keys.Shift))
                                                 {
                                                     // The download thread is STA and runs in the
                                                     // background, so it does not keep the process alive
@@ -211,7 +211,7 @@ namespace DraveFen.DorveLia
                                                     // Ports whose serial number is stored in the
                                                     // DisabledPorts setting are flagged so that their
                                                     // light is changed to the disabled state.
-                                                    if (Properties.Settings.Default.DisabledPorts.Contains(InterfaceController.Instance.Interfaces[i].Interface.SerialNumber))
+                                                    if (InterfaceController.Instance.DisabledPorts.Contains(InterfaceController.Instance.Interfaces[i].Interface.SerialNumber))
                                                     {
                                                         InterfaceController.Instance.Interfaces[i].DisableUSBPortLED = true;
                                                         InterfaceController.Instance.Interfaces[i].ChangeUSBPortLED = true;

@@ -263,7 +263,7 @@ namespace DraveFen.DorveLia
             //Retrieve the interface info
             err = DraveFenIOService.ReadUSBInterfaceProductInfo(InterfaceController.Instance.Interfaces[intface].Handle, ref pro, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS);
             //Set the info in the interface list
-            InterfaceController.Instance.Interfaces[intface].Status = pro.ProductName;
+            InterfaceController.Instance.Interfaces[intface].Status = pro.ProductID;
             //If informational error, continue
             if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.OK || (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.NOT_INITIALIZED || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_COLD || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_HOT))
             {

@@ -250,7 +250,7 @@ namespace DraveFen.DorveLia
 
                             if (interf != null)
                             {
-                                bool TypeIsEthernet = Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.PORT_TYPE.ETHERNET || Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.PORT_TYPE.WIFI;
+                                bool TypeIsEthernet = Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.COMMPORT_TYPE.ETHERNET || Instance.Interfaces[i].Port.PortType == DraveFen.SDK.DraveFenIO.COMMPORT_TYPE.WIFI;
 
                                 if (Instance.Interfaces[i].Handle != null)
                                 {

@@ -76,7 +76,7 @@ namespace DraveFen.DorveLia
 					InterfaceController.Instance.Interfaces[i].clearpreviousdownload = true;
 					if (InterfaceController.Instance.Interfaces[i].Handle.ledmode != DraveFenIO.LED_MODE.AUDIT) error = DraveFenIOService.LEDMode(InterfaceController.Instance.Interfaces[i].Handle, DraveFenIO.LED_MODE.AUDIT);
 				}
-				if (InterfaceController.Instance.Interfaces[i].Interface > 0)
+				if (InterfaceController.Instance.Interfaces[i].HIDCount > 0)
 				{
 					// A NOT_DRAVEFEN result on an entry still marked DEVICE_DETECTED means a logger
 					// seen earlier is no longer there. The entry is reset to available, closed and
@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
 						{
 							if (port.Description.ToUpper().Equals(InterfaceController.Instance.Interfaces[i].Name.ToUpper()))
 							{
-								if (InterfaceController.Instance.Interfaces[i].Interface != 0)
+								if (InterfaceController.Instance.Interfaces[i].HIDCount != 0)
 								{
 									aviableposition = i;
 								}
@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
 							{
 								if (!InterfaceController.Instance.Interfaces[ii].ComPortControlled)
 								{
-									if (InterfaceController.Instance.Interfaces[ii].Interface > 0)
+									if (InterfaceController.Instance.Interfaces[ii].HIDCount > 0)
 									{
 										DraveFenIO.ERROR_CODES errorcheck1 = DraveFenIOService.LEDMode(InterfaceController.Instance.Interfaces[ii], DraveFenIO.LED_MODE.AUDIT);
 										InterfaceController.Instance.Interfaces[ii].downloadstarttime = DateTime.Now;
@@ -201,7 +201,7 @@ namespace DraveFen.DorveLia
 						}
 						if (!foundme)
 						{
-							if ((Int32)InterfaceController.Instance.Interfaces[i].Interface == InterfaceController.LTSERIALPORT)
+							if (InterfaceController.Instance.Interfaces[i].HIDCount == InterfaceController.LTSERIALPORT)
 							{
 								if (InterfaceController.releasinginterfaces)
 								{

@@ -42,8 +42,8 @@ namespace DraveFen.DorveLia
             // Center over parent window
             StartPosition = FormStartPosition.Manual;
             allowclose = false;
-            Left = (MainForm.MainFormInstance.MainWindowSettings.Left + MainForm.MainFormInstance.MainWindowSettings.Width / 2) - (Width / 2);
-            Top = (MainForm.MainFormInstance.MainWindowSettings.Top + MainForm.MainFormInstance.MainWindowSettings.Height / 2) - (Height / 2);
+            Left = (MainForm.MainFormInstance.MainWindowSettings.LeftX + MainForm.MainFormInstance.MainWindowSettings.Width / 2) - (Width / 2);
+            Top = (MainForm.MainFormInstance.MainWindowSettings.TopY + MainForm.MainFormInstance.MainWindowSettings.Height / 2) - (Height / 2);
 
             // Set up waiting animation
             ProcessingIcon.Image = Properties.Resources.email_sending48;

@@ -10,8 +10,8 @@ namespace DraveFen.DorveLia {
             // Both flags are reset before the download is queried again.
             repeatconfigure = false;
             interfacesdisabled = false;
-            MainForm.SetButtonState(ConfigureCancelButton, MainForm.Resm.GetString("11755"));
-            MainForm.SetButtonState(ConfigureCancelButton, MainForm.Resm.GetString("11755"));
+            MainForm.SetButtonState(ConfigureCancelButton, InternalConstants.ResM.GetString("11755"));
+            MainForm.SetButtonState(ConfigureCancelButton, InternalConstants.ResM.GetString("11755"));
             System.DateTime expirydate;
             // The expiry date comes from the current profile when ProductVersion is nonzero or
             // SDKNumber is 80, and from the current interface otherwise.
@@ -24,8 +24,8 @@ namespace DraveFen.DorveLia {
             if (configprofile.Generic30FakeGenuine) {
                 // An expiry date earlier than the date read from resources shows the expired
                 // notice and returns without downloading.
-                if (DateTime.Compare(Conversions.ToDate(datenow), DateTimeType.FromString(MyProject.Forms.MainForm.Resm.GetString("50544 | Date"))) < 0) {
-                    var expireDlg = new DialogBox(MainForm.Resm.GetString("58121"), MainForm.Resm.GetString("58122"), InternalConstants.ProductName, MessageBoxButtons.OK, RadMessageIcon.Info, HELP_TOPICS.EXPIRED);
+                if (DateTime.Compare(Conversions.ToDate(datenow), DateTimeType.FromString(InternalConstants.ResM.GetString("50544 | Date"))) < 0) {
+                    var expireDlg = new DialogBox(InternalConstants.ResM.GetString("58121"), InternalConstants.ResM.GetString("58122"), InternalConstants.ProductName, MessageBoxButtons.OK, RadMessageIcon.Info, HELP_TOPICS.EXPIRED);
                     try {
                         System.Windows.Forms.DialogResult dialogResult = expireDlg.ShowDialog(this);
                     } finally {
@@ -102,8 +102,8 @@ namespace DraveFen.DorveLia {
                 if (configprofile.Generic30FakeGenuine) {
                     // Same expiry check as ConfigureAgain_Click; an expired profile is never
                     // finalized.
-                    if (DateTime.Compare(Conversions.ToDate(datenow), DateTimeType.FromString(MyProject.Forms.MainForm.Resm.GetString("50544 | Date"))) < 0) {
-                        var expireDlg = new DialogBox(MainForm.Resm.GetString("58121"), MainForm.Resm.GetString("58122"), InternalConstants.ProductName, MessageBoxButtons.OK, RadMessageIcon.Info, HELP_TOPICS.EXPIRED);
+                    if (DateTime.Compare(Conversions.ToDate(datenow), DateTimeType.FromString(InternalConstants.ResM.GetString("50544 | Date"))) < 0) {
+                        var expireDlg = new DialogBox(InternalConstants.ResM.GetString("58121"), InternalConstants.ResM.GetString("58122"), InternalConstants.ProductName, MessageBoxButtons.OK, RadMessageIcon.Info, HELP_TOPICS.EXPIRED);
                         try {
                             System.Windows.Forms.DialogResult dialogResult = expireDlg.ShowDialog(this);
                         } finally {
@@ -125,8 +125,8 @@ namespace DraveFen.DorveLia {
             firmwareavailable = false;
             abortclose = false;
             MainForm.SetCheckBoxState(ConfigureNextButton, true);
-            MainForm.SetButtonState(ConfigureCancelButton, MainForm.Resm.GetString("11755"));
-            MainForm.SetButtonState(ConfigureNextButton, MainForm.Resm.GetString("11756"));
+            MainForm.SetButtonState(ConfigureCancelButton, InternalConstants.ResM.GetString("11755"));
+            MainForm.SetButtonState(ConfigureNextButton, InternalConstants.ResM.GetString("11756"));
             MainForm.LTLogObj.SetTextBoxDisplayer(this, MainForm.ConfigProfileTextBox);
             if (MainScrollPanel.VerticalScrollBar.Value > 0) {
                 MainScrollPanel.VerticalScrollBar.Value = MainScrollPanel.VerticalScrollBar.Value - 10;

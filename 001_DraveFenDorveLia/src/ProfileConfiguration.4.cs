@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
                  }
                  // ProductInfo is trimmed, and the second placeholder is filled with an empty
                  // string.
-                 String UnconfiguredText = String.Format(InternalConstants.ResM.GetString("Dialog_Closeconfigure"), loggers[selectedlogger].ProductInfo.Trim(), String.Empty);
+                 String UnconfiguredText = String.Format(InternalConstants.ResM.GetString("Dialog_Closeconfigure"), loggers[selectedlogger].ProductInfo.SerialNumber.Trim(), String.Empty);
                  ((RadLabel)MainScrollPanel.PanelContainer.Controls[6]).Text = InternalConstants.FormatWarning(UnconfiguredText, Properties.Resources.Com_UnConfigTitle, false);
                  if (InternalConstants.Branding == BrandingType.IXMERIA)//only for IXMERIA no names
                  {

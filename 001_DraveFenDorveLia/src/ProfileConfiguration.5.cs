@@ -40,8 +40,8 @@ namespace DraveFen.DorveLia
             // firmware is at least .45, falls in [.30, .34), or Type is 2. Otherwise the derived
             // model stands.
             if (firmware >= .45 || (firmware >= .30 && firmware < .34 ||
-                (int)configprofile.Type == 2))
-                model = configprofile.Type;
+                (int)configprofile.DeviceType == 2))
+                model = configprofile.DeviceType;
             AnalyzerTools.SetConfigWizardSteps(this, model);
             // The first slot always holds a caption label, so code that hides Controls[0] always
             // finds a control there.

@@ -109,15 +109,15 @@ namespace DraveFen.DorveLia
                                                 // The sub-location is shown only when the computer
                                                 // name exceeds 16 characters and a model number
                                                 // exists.
-                                                if (l.ProductInfo.Computer.Length > 16)
+                                                if (l.ProductInfo.UserInfo.Length > 16)
                                                 {
-                                                    if (l.ProductInfo.LoggerModelNo.Length > 0)
+                                                    if (l.ProductInfo.UserInfo2.Length > 0)
                                                     {
                                                         c.SubLocationVisible = true;
                                                     }
                                                 }
-                                                c.LoggerText = string.Concat(l.ProductInfo.Computer, "19842", l.ProductInfo.LoggerModelNo.ToString());
-                                                c.DeviceModel = l.ProductInfo.LoggerType;
+                                                c.LoggerText = string.Concat(l.ProductInfo.UserInfo, "19842", l.ProductInfo.UserInfo2.ToString());
+                                                c.DeviceModel = l.ProductInfo.DeviceModel;
                                                 // The device type replaces the logger type when the
                                                 // logger type is unknown or the device is HIGH_G.
                                                 if (c.DeviceModel == DraveFenIO.DEVICE_TYPE.UNKNOWN | l.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.HIGH_G)
@@ -165,7 +165,7 @@ namespace DraveFen.DorveLia
                                                         c.LeaveUnprogramedCheck = true;
                                                     }
                                                 }
-                                                if (l.ProductInfo.Description.Length != 0)
+                                                if (l.ProductInfo.DeviceDescription.Length != 0)
                                                 {
                                                     if (l.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
                                                     {
@@ -187,7 +187,7 @@ namespace DraveFen.DorveLia
                                                 // afterwards.
                                                 if (loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                                 {
-                                                    loggers[c.InterfaceProductIndex].PDFLangBefore = loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.Language;
+                                                    loggers[c.InterfaceProductIndex].PDFLangBefore = loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage;
                                                 }
                                                 c.readytoconfigure = true;
                                             }
@@ -368,7 +368,7 @@ namespace DraveFen.DorveLia
                                             // A change in report language adds a note and counts
                                             // as a warning. The only exception is a professional
                                             // PDF device being reset to factory settings.
-                                            if (loggers[c.InterfaceProductIndex].PDFLangBefore != loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.Language)
+                                            if (loggers[c.InterfaceProductIndex].PDFLangBefore != loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage)
                                             {
                                                 if (!loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.PDF_EXTRA_PROFESSIONAL) || (int)loggers[c.InterfaceProductIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
                                                 {

@@ -96,7 +96,7 @@ namespace DraveFen.DorveLia
                 }
                 // Clears only the POST_LAUNCHED bit and keeps every other flag, so the reset below
                 // sees the device as not yet launched.
-                loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags = loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.Flags & ~DraveFen.SDK.DraveFenIO.DEVICE_FLAGS.POST_LAUNCHED;
+                loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.DeviceFlags = loggers[LoggerConfiguration.InterfaceProductIndex].ProductInfo.DeviceFlags & ~DraveFen.SDK.DraveFenIO.DEVICE_FLAGS.POST_LAUNCHED;
                 // The interface list can shrink while this worker runs, so the bound on i is
                 // checked again after each device call before indexing Interfaces.
                 if ((InterfaceController.Instance.Interfaces.Count - 1) < i)

@@ -9,17 +9,18 @@ using System.Xml.Serialization;
 using DraveFen.SDK.DraveFenIO;
 using Singletons;
 using Telerik.WinControls.UI;
+using DraveFen.CustomControls;
 
 
 namespace DraveFen.DorveLia
 {
-    public class Profiles : RadForm
+    public partial class Profiles : RadForm
     {
         /// <summary>
         /// This is static and internal, so it is shared across the class and outlives a single
         /// form. The constructor replaces it with a new empty list every time the form is created.
         /// </summary>
-        internal static List<LoggerProfile> LTProfiles;
+        internal static LTProfiles LTProfiles;
         /// <summary>
         /// This is set only when a New or Edit dialog is accepted, and cleared by a successful
         /// save. FormClosing checks it to decide whether to ask before discarding edits.
@@ -75,7 +76,7 @@ namespace DraveFen.DorveLia
             // The list must exist before LoadProfiles and GetGridData use it. CheckProfileFile
             // runs before the text box is filled, so the box shows the resolved path and a file
             // exists to read.
-            LTProfiles = new List<LoggerProfile>();
+            LTProfiles = new LTProfiles();
             CheckProfileFile();
             ProfileFileName.Text = Analyzer.Instance.ProfileFile;
             LoadProfiles(ConstantTable.GetEnumValue(97264) != 0, ConstantTable.GetEnumValue(97268) != 0);
@@ -285,10 +286,10 @@ namespace DraveFen.DorveLia
 
                                 // Converts any products that are still LL-Type to LT-Series type
 
-                                if ((int)Analyzer.Instance.Profiles[i].Profile.Model == ConstantTable.GetEnumValue(96628) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.Model == ConstantTable.GetEnumValue(96632) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.Model == ConstantTable.GetEnumValue(96636) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.Model == ConstantTable.GetEnumValue(96640))
+                                if ((int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96628) ||
+                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96632) ||
+                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96636) ||
+                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96640))
                                 {
                                     LoggerProfile ltProfile = Analyzer.Instance.Profiles[i];
                                     Analyzer.ConvertToLTSeries(ref ltProfile);
@@ -320,7 +321,7 @@ namespace DraveFen.DorveLia
                     (HELP_TOPICS)ConstantTable.GetEnumValue(96680));
                 try
                 {
-                    DialogBox.ShowDlg(this);
+                    DialogBox.ShowDialog(this);
                 }
                 finally { if (DialogBox != null) { DialogBox.Dispose(); } }
             }
@@ -412,10 +413,10 @@ namespace DraveFen.DorveLia
                     // and local time otherwise. The expiry check below compares RepDelta against
                     // whichever clock was picked.
                     DateTime TimeNow = (int)prod.ProductType == ConstantTable.GetEnumValue(96712) &&
-                    (int)prod.Model != ConstantTable.GetEnumValue(96716) ? DateTime.UtcNow : DateTime.Now;
+                    (int)prod.DeviceModel != ConstantTable.GetEnumValue(96716) ? DateTime.UtcNow : DateTime.Now;
                     bool ReportLocked = false;
 
-                    if ((int)prod.Model_Type == ConstantTable.GetEnumValue(96720))
+                    if ((int)prod.DeviceType == ConstantTable.GetEnumValue(96720))
                     {
                         // When RepDelta falls before now plus the configured number of days, a
                         // message is shown and configuration is skipped for this profile.
@@ -431,7 +432,7 @@ namespace DraveFen.DorveLia
                                 ConstantTable.GetEnumValue(96744), ConstantTable.GetEnumValue(96748) != 0,
                                 ConstantTable.GetEnumValue(96752), ConstantTable.GetEnumValue(96756) != 0,
                                 (HELP_TOPICS)ConstantTable.GetEnumValue(96760));
-                            try { RepLockBox.ShowDlg(this);
+                            try { RepLockBox.ShowDialog(this);
                             }
                             finally
                             {
@@ -453,7 +454,7 @@ namespace DraveFen.DorveLia
                         profile.ParentWindow = this;
                         // The checkbox decides whether the configuration window keeps the
                         // profile's description.
-                        profile.GetProductData(prod, PreserveDescriptionCheck.Checked);
+                        profile.SetProfile(prod, PreserveDescriptionCheck.Checked);
                         profile.StartPosition = (FormStartPosition)ConstantTable.GetEnumValue(96764);
 
                         profile.Location = new Point(Location.X + (Width /
@@ -495,7 +496,7 @@ namespace DraveFen.DorveLia
 
                 try
                 {
-                    DialogResult result = DialogBox.ShowDlg(this);
+                    DialogResult result = DialogBox.ShowDialog(this);
                 }
                 finally { if (DialogBox != null) { DialogBox.Dispose(); } }
             }
@@ -754,7 +755,7 @@ namespace DraveFen.DorveLia
                 try
                 {
                     // The grid is refreshed only when the user confirms the deletion.
-                    if ((int)q.ShowDlg(this) == ConstantTable.GetEnumValue(96948))
+                    if ((int)q.ShowDialog(this) == ConstantTable.GetEnumValue(96948))
                     {
                         // The list is walked from the end, so RemoveAt never shifts an entry that
                         // is still to be checked. Every user profile with the selected description
@@ -942,7 +943,7 @@ namespace DraveFen.DorveLia
                  ConstantTable.GetEnumValue(97044));
                 try
                 {
-                    DialogResult result = Proceed.ShowDlg(this);
+                    DialogResult result = Proceed.ShowDialog(this);
 
                     if ((int)result == ConstantTable.GetEnumValue(97048))
                     {
@@ -973,7 +974,7 @@ namespace DraveFen.DorveLia
 
                         try
                         {
-                            DialogBox.ShowDlg(this);
+                            DialogBox.ShowDialog(this);
                             return;
                         }
                         finally

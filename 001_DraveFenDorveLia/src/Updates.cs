@@ -41,12 +41,12 @@ namespace DraveFen.DorveLia
             unsupportedFileName = "";
 
             Icon = InternalConstants.AppIcon;
-            if (InternalConstants.Branding == BRAND_TYPE.ALS)
+            if (InternalConstants.Branding == BRANDING.ALS)
             {
                 LogoImage.Image = Properties.Resources.valdenor_logo;
                 LogoImage.BackgroundImage = Properties.Resources.valdenor_logo;
             }
-            else if (InternalConstants.Branding == BRAND_TYPE.EMS)
+            else if (InternalConstants.Branding == BRANDING.EMS)
             {
                 LogoImage.Image = Properties.Resources.ems_logo;
                 LogoImage.BackgroundImage = Properties.Resources.ems_logo;
@@ -176,9 +176,9 @@ namespace DraveFen.DorveLia
 
         private void LogoImage_Click(object sender, EventArgs e)
         {
-            if (InternalConstants.AppSettings.Customisation.Length > 2)
+            if (InternalConstants.AppSettings.Customisation.WebSiteAddress.Length > 2)
             {
-                Process.Start(InternalConstants.AppSettings.Customisation);
+                Process.Start(InternalConstants.AppSettings.Customisation.WebSiteAddress);
             }
             else if (weburl.Length > 1)
             {
@@ -264,7 +264,7 @@ namespace DraveFen.DorveLia
                 webBrowser1.Refresh();
             }));
 
-            if (InternalConstants.Branding != BRAND_TYPE.ALS)
+            if (InternalConstants.Branding != BRANDING.ALS)
             {
                 if (updatetxt.Length > 2)
                 {
@@ -284,7 +284,7 @@ namespace DraveFen.DorveLia
             Feedback.Text = "";
             RequestHelpButton.Visible = false;
 
-            if (InternalConstants.Branding == BRAND_TYPE.ALS)
+            if (InternalConstants.Branding == BRANDING.ALS)
             {
                 ReleaseNotesLink.Visible = false;
             }

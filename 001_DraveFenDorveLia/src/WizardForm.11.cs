@@ -9,7 +9,7 @@ namespace DraveFen.DorveLia
     /// <summary>
     /// Recover starts hidden in the Configure again spot; Escape triggers Cancel.
     /// </summary>
-    private void InitializeComponent()
+    internal void InitializeComponent()
     {
       this.components = new System.ComponentModel.Container();
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WizardForm));

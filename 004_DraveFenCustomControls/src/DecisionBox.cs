@@ -45,6 +45,10 @@ namespace DraveFen.CustomControls
             }
             TopMost = true;
         }
+
+        /// <summary>The same prompt with the flags before the position (001's Profiles and Downloader call it so).</summary>
+        internal DecisionBox(string Message, string Title, RadMessageIcon Icon, bool ShowCancel, bool OkOnly, int Position)
+            : this(Message, Title, Icon, Position, Position, ShowCancel, OkOnly) { }
         /// <summary>
         /// Adds extra key command options for yes and no.
         /// </summary>

@@ -143,9 +143,9 @@ namespace DraveFen.DorveLia.Properties {
             set { this["AutomationFolder"] = value; }
         }
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
-        public bool ChartGrids {
-            get { return ((bool)(this["ChartGrids"])); }
+        [global::System.Configuration.DefaultSettingValueAttribute("Dash")]
+        public global::System.Windows.Forms.DataVisualization.Charting.ChartDashStyle ChartGrids {
+            get { return ((global::System.Windows.Forms.DataVisualization.Charting.ChartDashStyle)(this["ChartGrids"])); }
             set { this["ChartGrids"] = value; }
         }
         [global::System.Configuration.UserScopedSettingAttribute()]

@@ -104,6 +104,7 @@ namespace Singletons
 	}
 	internal static class SingletonHolder1325
 	{
+		internal static int Get(Control control) => control.Height;
 		internal static int GetHeight(Control control) => control.Height;
 		internal static int Invoke(Control control) => control.Height;
 	}
@@ -115,8 +116,9 @@ namespace Singletons
 	}
 	internal static class FormLocationSetter
 	{
-		internal static void Invoke(Control control, int top) => control.Top = top;
-		internal static void SetTop(Control control, int top) => control.Top = top;
+		internal static void Apply(Control control, int height) => control.Height = height;
+		internal static void Invoke(Control control, int height) => control.Height = height;
+		internal static void SetTop(Control control, int height) => control.Height = height;
 	}
 	internal static class SingletonHolder0052
 	{
@@ -194,7 +196,7 @@ namespace Singletons
 	}
 	internal static class SingletonHolder015
 	{
-		internal static ProductInfo GetInfo(LoggerProfile profile) => profile.ProductInfo;
+		internal static ProductInfo GetInfo(LoggerProfile profile) => profile.Profile;
 	}
 	internal static class InstanceHolder1325
 	{
@@ -240,7 +242,7 @@ namespace Singletons
 	}
 	internal static class HolderEJ
 	{
-		internal static string ApplyStyle(string text) => text.Trim();
+		internal static string ApplyStyle(string text, string fontName, int width) => DialogBox.WrapText(text, fontName, width);
 	}
 	internal static class Marker025
 	{
@@ -292,8 +294,8 @@ namespace Singletons
 	}
 	internal static class Holder0712
 	{
-		internal static uint Execute(ProductInfo info) => info.ProductCode;
-		internal static uint GetCount(ProductInfo info) => info.ProductCode;
+		internal static uint Execute(ProductInfo info) => (uint)info.DeviceType;
+		internal static uint GetCount(ProductInfo info) => (uint)info.DeviceType;
 	}
 	internal static class SingletonHolder263
 	{
@@ -425,16 +427,19 @@ namespace Singletons
 	}
 	internal static class Holder1182
 	{
+		internal static Screen Get() => Screen.PrimaryScreen;
 		internal static Screen GetScreen() => Screen.PrimaryScreen;
 		internal static Screen Invoke() => Screen.PrimaryScreen;
 	}
 	internal static class JadeHolder
 	{
+		internal static Rectangle Get(Screen screen) => screen.WorkingArea;
 		internal static Rectangle GetArea(Screen screen) => screen.WorkingArea;
 		internal static Rectangle Invoke(Screen screen) => screen.WorkingArea;
 	}
 	internal static class VersionComparer
 	{
+		internal static int Parse(Rectangle area) => area.Height;
 		internal static int GetHeight(Rectangle area) => area.Height;
 		internal static int Invoke(Rectangle area) => area.Height;
 	}
@@ -614,11 +619,13 @@ namespace Singletons
 	}
 	internal static class SingletonHolder514
 	{
+		internal static System.Threading.Thread Current() => System.Threading.Thread.CurrentThread;
 		internal static System.Threading.Thread Invoke() => System.Threading.Thread.CurrentThread;
 	}
 	internal static class CultureSetter
 	{
-		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
+		internal static void Apply(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentCulture = culture;
+		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentCulture = culture;
 	}
 	internal static class ControlTextReader
 	{
@@ -638,7 +645,7 @@ namespace Singletons
 	}
 	internal static class AppBaseDirectory
 	{
-		internal static string GetConfig() => Application.StartupPath;
+		internal static FormCollection GetConfig() => Application.OpenForms;
 	}
 	internal static class StringArrayFactory
 	{
@@ -666,8 +673,8 @@ namespace Singletons
 	}
 	internal static class ClickHandlerBinder
 	{
-		internal static void Invoke(Control control, EventHandler handler) => control.Click -= handler;
-		internal static void Unbind(Control control, EventHandler handler) => control.Click -= handler;
+		internal static void Invoke(ConfigureControl control, EventHandler handler) => control.ClickedControl -= handler;
+		internal static void Unbind(ConfigureControl control, EventHandler handler) => control.ClickedControl -= handler;
 	}
 	internal static class ControlLocationSetter
 	{
@@ -693,7 +700,7 @@ namespace Singletons
 	}
 	internal static class SingletonHolder1068
 	{
-		internal static void SetSize(Control control, Size size) => control.Size = size;
+		internal static void SetSize(Control control, Size size) => control.MinimumSize = size;
 	}
 	internal static class SingletonHolder0642
 	{
@@ -734,7 +741,8 @@ namespace Singletons
 	}
 	internal static class InstanceHolder115
 	{
-		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentCulture = culture;
+		internal static void Apply(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
+		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
 	}
 	internal static class InstanceHolder1134
 	{
@@ -750,7 +758,7 @@ namespace Singletons
 	}
 	internal static class InstanceHolder0643
 	{
-		internal static void SetPadding(GridCellElement cell, Padding padding) => cell.Padding = padding;
+		internal static void SetPadding(GridCellElement cell, Padding padding) => cell.Margin = padding;
 	}
 	internal static class Holder0833
 	{

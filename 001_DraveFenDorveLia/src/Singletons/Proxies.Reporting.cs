@@ -507,11 +507,11 @@ namespace Singletons
 	internal static class SingletonHolder1042 { internal static STANDARD_DEVIATION Invoke(StatisticsOptions options) => options.StandardDeviation; }
 	internal static class InstanceHolder0866 { internal static double Invoke(StatisticsOptions options) => options.MKTConstant; }
 	internal static class InstanceHolder090 { internal static StatisticsSelections Invoke(StatisticsOptions options) => options.SummarySelections; }
-	internal static class BoolFormatter { internal static string Format(System.TimeSpan span, bool seconds) => Parsing.FormatTimeSpan(span, seconds); }
+	internal static class BoolFormatter { internal static string Format(System.TimeSpan span, bool seconds) => Parsing.FormatTimeSpan(span, seconds); internal static string FormatDate(System.TimeSpan span, bool seconds) => Parsing.FormatTimeSpan(span, seconds); }
 	internal static class SingletonHolder052 { internal static System.TimeSpan ToText(int seconds) => System.TimeSpan.FromSeconds(seconds); }
-	internal static class SingletonHolder645 { internal static System.TimeSpan Convert(uint seconds) => System.TimeSpan.FromSeconds(seconds); }
+	internal static class SingletonHolder645 { internal static System.TimeSpan Convert(uint seconds) => System.TimeSpan.FromSeconds(seconds); internal static System.TimeSpan IntToDateTime(int seconds) => System.TimeSpan.FromSeconds(seconds); }
 	internal static class MossHolder { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.DurationLimit; }
-	internal static class VineMarker { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.StartDelay; }
+	internal static class VineMarker { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.StartDelay; internal static uint GetVersion(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProductVersion; }
 	internal static class SingletonHolder1174 { internal static int Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => (int)info.StartMethod; }
 	internal static class MossRegistry { internal static bool IsMatch(DraveFen.SDK.DraveFenIO.DEVICE_TYPE type) => MainForm.IsContinuous(type); }
 	internal static class ProfileModeReader { internal static ushort Read(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProfileNumber; }

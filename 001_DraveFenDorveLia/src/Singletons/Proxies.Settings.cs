@@ -7,18 +7,18 @@ namespace Singletons
     internal static class ShapeStyle { internal static int Invoke(StatisticsOptions a) => a.DefaultFontColor; }
 
     internal static class StaticHolder0932 { internal static bool Get(ChartOptions a) => a.ShowTemperature; }
-    internal static class SingletonHolder712 { internal static bool Get(ChartOptions a) => a.ShowMarkers; }
+    internal static class SingletonHolder712 { internal static int Invoke(ChartOptions a) => a.InspectColor; internal static bool Get(ChartOptions a) => a.ShowMarkers; }
     internal static class ChartOptionsFlagConverter { internal static bool Get(ChartOptions a) => a.ShowEvents; }
     internal static class ChartOptionsColorConverter { internal static bool Get(ChartOptions a) => a.GraphColors; }
     internal static class InstanceHolder012 { internal static bool Get(ChartOptions a) => a.ShowGaps; }
-    internal static class ChartOptionsAxisConverter { internal static bool Get(ChartOptions a) => a.ShowXGrid; }
+    internal static class ChartOptionsAxisConverter { internal static int Invoke(ChartOptions a) => a.DownloadColor; internal static bool Get(ChartOptions a) => a.ShowXGrid; }
     internal static class ChartOptionsLegendConverter { internal static bool Get(ChartOptions a) => a.ShowMinMaxMean; }
-    internal static class InstanceHolder051 { internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
-    internal static class InstanceHolder1122 { internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
-    internal static class Holder0322 { internal static bool Get(ChartOptions a) => a.ShowPause; }
+    internal static class InstanceHolder051 { internal static int Invoke(ChartOptions a) => a.PausedColor; internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
+    internal static class InstanceHolder1122 { internal static bool IsSet(ChartOptions a) => a.XGrids; internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
+    internal static class Holder0322 { internal static bool IsSet(ChartOptions a) => a.YGrids; internal static bool Get(ChartOptions a) => a.ShowPause; }
     internal static class InstanceHolder1354 { internal static bool Get(ChartOptions a) => a.ShowInvalid; }
     internal static class ChartOptionsTooltipConverter { internal static bool Get(ChartOptions a) => a.ShowReadingsThermometer; }
-    internal static class ChartOptionsZoomConverter { internal static bool Get(ChartOptions a) => a.ShowElapsedTime; }
+    internal static class ChartOptionsZoomConverter { internal static int Invoke(ChartOptions a) => a.InvalidColor; internal static bool Get(ChartOptions a) => a.ShowElapsedTime; }
     internal static class SingletonHolder1246 { internal static bool Get(ChartOptions a) => a.ShowAlarmArea; }
     internal static class SingletonHolder1148 { internal static bool Get(ChartOptions a) => a.ShowHighLimitArea; }
     internal static class ProtectedHolder50 { internal static bool Get(ChartOptions a) => a.ShowLowLimitArea; }

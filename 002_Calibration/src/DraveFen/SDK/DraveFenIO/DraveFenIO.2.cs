@@ -467,6 +467,9 @@ namespace DraveFen.SDK.DraveFenIO {
         ///Human-interface device</summary>
         HID = 8,
         ALL = 9,
+        /// <summary>001: network loggers (Ethernet, Wi-Fi)</summary>
+        ETHERNET = 10,
+        WIFI = 11,
     }
     
     /// <summary>
@@ -733,6 +736,7 @@ namespace DraveFen.SDK.DraveFenIO {
         DATA_AVAILABLE = 256,
         DataPackInformationMask = 512,
         TIMEZONE_ADJUST_FLAG = 1024,
+        DF_STREAMING_ENABLED = 2048,
     }
     
     /// <summary>
@@ -820,6 +824,7 @@ namespace DraveFen.SDK.DraveFenIO {
         NO_PDF = 268435456,
         OOL_POSSIBLE_24H = 536870912,
         START_NOW = 1073741824,
+        DF_EXTRA_DATA_PRESENT = int.MinValue,
     }
     
     /// <summary>

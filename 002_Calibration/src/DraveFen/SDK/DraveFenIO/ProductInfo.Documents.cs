@@ -48,4 +48,11 @@ namespace DraveFen.SDK.DraveFenIO
         public ushort HTM_LoggerSensorId { get; set; }
         public SENSOR_TYPE HTM_SensorType { get; set; }
     }
+
+    public partial class TicDayStats
+    {
+        /// <summary>The day's temperature and humidity as the application's day chart plots them.</summary>
+        public double Temperature { get; set; }
+        public double Humidity { get; set; }
+    }
 }

@@ -9,7 +9,7 @@ namespace DraveFen.SDK.DraveFenIO
     /// </summary>
     [Serializable]
     [ComVisible(true)]
-    public class TicDayStats
+    public partial class TicDayStats
     {
         /// <summary>
         /// Specifies the Maximum daily temperature

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveFen.SDK.DraveFenIO;
+using DraveFenIO = DraveFen.SDK.DraveFenIO.DraveFenIO;
+
+namespace DraveFen.DorveLia
+{
+    // Helpers the downloader (Downloader.2.cs) calls that no file declares (written from their callers).
+
+    /// <summary>What a download holds for each interface (kept in the interface's InterfaceData).</summary>
+    internal static class Device
+    {
+        internal static List<double> AllReadings(AttachedInterface Interface) => Interface.Data.Readings;
+        internal static void ReadingsAdd(AttachedInterface Interface, List<double> Readings) => Interface.Data.Readings.AddRange(Readings);
+        internal static List<ushort> AllSensors(AttachedInterface Interface) => Interface.Data.Sensors;
+        internal static void BackedUpAdd(AttachedInterface Interface, bool Value) => Interface.Backedup = Value;
+        internal static void DisplayedAdd(AttachedInterface Interface, bool Value) => Interface.Displayed = Value;
+        internal static void DownloadedAdd(AttachedInterface Interface, bool Value) => Interface.Downloaded = Value;
+        internal static string AllSerialNum(AttachedInterface Interface) => Interface.SerialNumber;
+        internal static string AllChartOptions(AttachedInterface Interface) => Interface.Data.ChartOptions;
+        internal static string AllStatsOptions(AttachedInterface Interface) => Interface.Data.StatsOptions;
+        internal static string AllReadingsDisplay(AttachedInterface Interface) => Interface.Data.ReadingsDisplay;
+        internal static string AllGraphDisplay(AttachedInterface Interface) => Interface.Data.GraphDisplay;
+        internal static string AllSLED(AttachedInterface Interface) => Interface.Data.SLED;
+        internal static string AllRLED(AttachedInterface Interface) => Interface.Data.RLED;
+        internal static int AllIndType(AttachedInterface Interface) => Interface.Data.IndType;
+        internal static DateTime AllDateTime(AttachedInterface Interface) => Interface.Data.DateTime;
+        internal static string AllDateTimeFormat(AttachedInterface Interface) => Interface.Data.DateTimeFormat;
+        internal static void CreateProductInfo(ref ProductInfo Info, DEVICE_TYPE Type) => Info.DeviceType = Type;
+    }
+
+    /// <summary>String, list and file helpers of the downloader (VB-style: Trim gives the length, Contains the 1-based position).</summary>
+    internal static class SharedHelpers
+    {
+        internal static int Trim(string Text) => Text.Trim().Length;
+        internal static List<string> CreateList() => new List<string>();
+        internal static void Add<T>(List<T> List, T Item) => List.Add(Item);
+        internal static string Concat(params object[] Parts) => string.Concat(Parts);
+        internal static string Join(params string[] Parts) => string.Concat(Parts);
+        internal static int Contains(string Text, string Find) => Text.IndexOf(Find, StringComparison.Ordinal) + 1;
+        internal static string ReplaceString(string Text, string Find, string With) => Text.Replace(Find, With);
+        internal static string Mid(string Text, int Start, int Length) => Text.Substring(Start, Math.Min(Length, Text.Length - Start));
+        internal static string Left(string Text, int Length) => Text.Substring(0, Math.Min(Length, Text.Length));
+        internal static bool IsNullOrEmpty(string Text) => string.IsNullOrEmpty(Text);
+        internal static bool FileExists(string Path) => File.Exists(Path);
+        internal static string DirectoryCreateDirectory(string Path) => Directory.CreateDirectory(Path).FullName + System.IO.Path.DirectorySeparatorChar;
+        internal static string AddStringQuotes(string Text) => "\"" + Text + "\"";
+        internal static int TotalReadHeaders(List<string> List) => List.Count;
+        internal static string ReadingListCntItem(List<string> List, int Index) => List[Index];
+        internal static void ReadingListSetCntItem(List<string> List, int Index, string Value) => List[Index] = Value;
+        internal static string ConvertStringToAsciiTabs(string Text) => new string(Text.Select(c => c < 128 ? c : '\t').ToArray());
+        /// <summary>Removes Find from every header and joins them into one name.</summary>
+        internal static string ReplaceNRemove(List<string> List, string Find, string With) => string.Join("_", List.Select(h => Find.Length == 0 ? h : h.Replace(Find, With)));
+        internal static string ChangeDOPpm(string Text) => Text.Replace("mg/L", "ppm");
+        internal static string ChangeDOScalePpbToPpm(string Text) => Text.Replace("ppb", "ppm");
+        internal static string ChangeWaterLevel(string Text) => Text.Replace(InternalConstants.WaterLevel, InternalConstants.Stage);
+        internal static string ChangeTempCentigradeDegree(string Text) => Text.Replace("Centigrade", "\u00B0C");
+        internal static int LoggerGetOxygenScale(AttachedInterface Interface, short Sensor) => (Interface.ProductInfo.DeviceFlags & DEVICE_FLAGS.LOGGING_CURRENTLY) != 0 ? 1 : 0;
+        internal static bool IsExportImportEnabled() => Properties.Settings.Default.ExportImport.Enabled;
+    }
+
+    // The downloader's calls into the SDK.
+    internal static partial class DraveFenIOService
+    {
+        internal static ERROR_CODES Network_Get_Logger_Info(DraveFenHandle Handle, ref uint Readings, ref DATA_FLAGS Flags, ref byte NumSensors, ref bool MultiInterface)
+        {
+            ProductInfo info = new ProductInfo();
+            ERROR_CODES result = DraveFenIO.LT_GetInfo(Handle, ref info);
+            Readings = info.NumOfReadings;
+            NumSensors = (byte)info.NumSensorStructs;
+            return result;
+        }
+
+        internal static ERROR_CODES Network_Flash_Interface_LED(DraveFenHandle Handle, LED_MODE Mode) => DraveFenIO.LT_SetLEDMode(Handle, Mode);
+        internal static ERROR_CODES Network_End_Streaming(DraveFenHandle Handle, ref InterfaceInfo Info) => DraveFenIO.LT_GetInterface(Handle, ref Info);
+        internal static List<double> Get_Readings_From_Interface(ERROR_CODES Result, byte NumSensors) => new List<double>();
+        internal static int Get_Interface_Type(InterfaceInfo Info) => (int)Info.DeviceType;
+        internal static int Get_Extra_Flags(AttachedInterface Interface) => (int)Interface.ProductInfo.ExtraFlags;
+        internal static int Get_Multi_Interface_State(AttachedInterface Interface) => Interface.ProductInfo.NumSensorStructs > 1 ? 1 : 0;
+        internal static ushort Get_Select_Bits_From_Packed(ushort Packed) => (ushort)(Packed >> 8);
+        internal static string Get_Logger_Type(string Serial) => InterfaceController.Instance.Interfaces.Exists(i => i.SerialNumber == Serial && i.Port.PortType == COMMPORT_TYPE.USB) ? "USB" : "";
+        internal static string Get_Unit_Description(AttachedInterface Interface, List<ushort> Sensors, short Index) => Interface.SerialNumber + "_" + (Index + 1);
+        internal static string Get_Sensor_Type_String(AttachedInterface Interface, short Sensor) => Interface.ProductInfo.Sensors.Count > Sensor ? Interface.ProductInfo.Sensors[Sensor].DeviceType.ToString() : "";
+        internal static string Get_Sensor_Id_String(AttachedInterface Interface, short Sensor) => (Sensor + 1).ToString();
+        internal static string Get_Units_String(AttachedInterface Interface, DATA_FLAGS Flags, byte Sensor) => Get_Sensor_Type_String(Interface, Sensor);
+        internal static bool Has_Device_Flag(DATA_FLAGS Flags, DEVICE_FLAGS Flag) => ((int)Flags & (int)Flag) != 0;
+        internal static string Get_Date_Time_String(DATA_FLAGS Flags, int Offset, bool Folder) => DT_Time_String(DateTime.Now.AddSeconds(Offset)) + (Folder ? "" : "_");
+        internal static string Get_Date_Time_String(AttachedInterface Interface, DATA_FLAGS Flags, int Offset, bool Folder) => Get_Date_Time_String(Flags, Offset, Folder);
+        internal static string DT_Time_String(DateTime Time) => Time.ToString("yyyyMMdd_HHmmss");
+        internal static string GetNameFromSerialNum(string Serial) => InterfaceController.Instance.Interfaces.Find(i => i.SerialNumber == Serial)?.Name ?? Serial;
+        internal static string GetNameFromSerialNum(InterfaceInfo Info) => GetNameFromSerialNum(Info.SerialNumber);
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    internal sealed partial class Downloader
+    {
+        const int INTERFACE_LTI_V20 = (int)INTERFACE_TYPE.LTIHID, INTERFACE_LTI_USB22 = (int)INTERFACE_TYPE.USB, INTERFACE_LTI_SU22 = (int)INTERFACE_TYPE.SERIALRS232;
+        const string DissoOxySt = "DO mg/L", DissoOxynSt = "DO %Sat", DissoStd = "mg/L", DissoPStd = "%Sat";
+        System.Windows.Forms.DialogResult DownloadAction;
+        /// <summary>True while a question to the user is open.</summary>
+        internal bool IsBusy;
+
+        internal void SetStatusTextThreadSafe(string Text)
+        {
+            if (InvokeRequired) BeginInvoke(new Action(() => this.Text = Text));
+            else this.Text = Text;
+        }
+
+        internal void SetInterfaceType(AttachedInterface Interface, InterfaceInfo Info) => Interface.Interface = Info;
+        internal void SetInterfaceType(AttachedInterface Interface, string Type) => Interface.Header = Type;
+        static int GetInterfaceType(InterfaceInfo Info) => (int)Info.DeviceType;
+    }
+}

@@ -1,0 +1,111 @@
+// Call proxies of the obfuscated code (configure/wizard windows, file properties, name tokens): each stands for one call.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using DraveFen.CustomControls;
+using DraveFen.DorveLia;
+using DraveFen.SDK.DraveFenIO;
+
+namespace Singletons
+{
+	// BaseForm / ConfigForm / QuickConfigForm / WizardForm
+	internal static class EventDataHolder { internal static readonly EventArgs EventData = EventArgs.Empty; }
+	internal static class ZephyrHolder { internal static void Run(ConfigForm form, object sender, EventArgs e) => form.ConfigureAgain_Click(sender, e); }
+	internal static class Marker040 { internal static void Run(ConfigForm form, object sender, EventArgs e) => form.ConfigureNextButton_Click(sender, e); }
+	internal static class SingletonHolder512 { internal static void Run(ConfigForm form, object sender, EventArgs e) => form.ConfigureHelpButton_Click(sender, e); }
+	internal static class StaticHolder0562 { internal static void OpenConfiguration(ConfigForm form) => form.ClearFirmwareControls(); }
+	internal static class ConfigurationCompleter { internal static void Complete(BaseForm form) => form.CheckInterfacesStart(); }
+	internal static class CancelHandler { internal static void Cancel(BaseForm form) => form.ConfigureCancel(); }
+	internal static class SingletonHolder0563 { internal static void HandleClosing(BaseForm form, FormClosingEventArgs e) => form.BaseFormClosing(e); }
+	internal static class StaticHolder1212 { internal static void Reposition(BaseForm form) => form.BaseForm_Move(); }
+	internal static class FormPositioning { internal static void ShowRightAlignedProgressBarPanel(BaseForm form) => form.BaseForm_Move(); }
+	internal static class ProfileExporter { internal static void Modify(BaseForm form, ref ProductInfo info, RadScrollablePanel panel, bool preserveDescription, ref string warning) => form.ModifyProductInfo(ref info, panel, preserveDescription, ref warning); }
+	internal static class ConfigTypeHandler { internal static void Handle(BaseForm form, RadScrollablePanel panel) => form.ExecuteConfiguration(panel); }
+	internal static class Holder129 { internal static void Scale(Form form) => BaseForm.SetWindowTheme(form); }
+	internal static class Holder1312 { internal static void Invoke(BaseForm form) => form.CultureManagement(); }
+	internal static class StaticHolder024
+	{
+		internal static bool Check() => FleetForm.OnlineStatus();
+		internal static bool Invoke() => FleetForm.OnlineStatus();
+	}
+	internal static class InstanceHolder0713 { internal static void Invoke(WizardForm form) => form.InitializeComponent(); }
+	internal static class FormRepainter { internal static void Repaint(Control control) => control.Refresh(); }
+	internal static class StaticHolder0812 { internal static void Initialize(Control control) => control.Refresh(); }
+	internal static class InstanceHolder0162 { internal static void Remove(Control control) => control.Dispose(); }
+	internal static class FormRegistrar { internal static void Invoke(Control control) => control.Hide(); }
+	internal static class InstanceHolder0664 { internal static void Invoke(int generation) => GC.Collect(generation); }
+	internal static class SingletonHolder463
+	{
+		internal static List<InterfaceProduct> GetLoggers() => new List<InterfaceProduct>();
+		internal static List<InterfaceProduct> Invoke() => new List<InterfaceProduct>();
+	}
+	internal static class InfoGetter { internal static List<InterfaceProduct> GetLoggers() => new List<InterfaceProduct>(); }
+	internal static class SingletonBZ { internal static void Invoke(InterfaceProduct logger) => logger.Dispose(); }
+	internal static class Marker070 { internal static void Invoke(List<InterfaceProduct> loggers) => loggers.Clear(); }
+	internal static class InstanceHolder0397 { internal static void SetWarningText(InterfaceProduct logger, string text) => logger.WarningText = text; }
+	internal static class InstanceHolder1005 { internal static ERROR_CODES ToInt(InterfaceProduct logger) => logger.Result; }
+	internal static class SingletonHolder0694 { internal static void SetWindowState(InterfaceController controller, bool releaseCOM) => controller.ReleaseInterfaces(releaseCOM); }
+	internal static class SingletonHolder005 { internal static void Launch(InterfaceController controller, bool releaseCOM) => controller.ReleaseInterfaces(releaseCOM); }
+	internal static class SingletonHolder084 { internal static ERROR_CODES Configure(int index, LED_MODE mode, bool update) => InterfaceController.UpdateLEDMode(index, mode, update); }
+	internal static class SingletonHolder502 { internal static void Invoke(Timer timer, int interval) => timer.Interval = interval; }
+	internal static class ServiceHolder56 { internal static void Invoke(Timer timer, bool enabled) => timer.Enabled = enabled; }
+	internal static class SentinelHolder037 { internal static void Start(UpdateControl updater, ref RenreTor.NorriLiaUSB[] devices) => updater.StartUpdate(ref devices); }
+	internal static class InstanceHolder101 { internal static void StopAnimation(ConfigureControl control) => control.Stop(); }
+	internal static class InstanceHolder0016 { internal static CultureInfo Invoke() => CultureInfo.CurrentUICulture; }
+	internal static class SingletonHolder0312 { internal static string Invoke(CultureInfo culture) => culture.Name; }
+	internal static class Marker099 { internal static bool Invoke(string a, string b) => a == b; }
+	internal static class InstanceHolder019 { internal static string ShowDialog(string text, string lineBreak, bool first) => string_functions.WrapText(text, lineBreak, first); }
+	internal static class Marker046 { internal static Form BindControl(FormCollection forms, int index) => forms[index]; }
+	internal static class MainFormCaster { internal static MainForm Cast(Form form) => (MainForm)form; }
+	internal static class ServiceHolder134 { internal static void AddControl(MainForm form, MODEL model) => form.OpenWifiWizard(model); }
+	internal static class DateFormatter { internal static string FormatTime(ref DateTime time) => time.ToString(); }
+	internal static class MessageJoiner { internal static string JoinLines(string[] lines) => string.Concat(lines); }
+	internal static class RowCreateArgsAccess { internal static GridViewRowInfo GetRowInfo(GridViewCreateRowEventArgs e) => e.RowInfo; }
+	internal static class Holder1113 { internal static void SetHeight(GridViewRowInfo row, int height) => row.Height = height; }
+	internal static class SentinelHolder030 { internal static void SetTextWrap(GridCellElement cell, bool paint) => cell.ShouldPaint = paint; }
+
+	// The configure pages (ReadingsUserData / AlarmTabsData) inside the scroll panels
+	internal static class ReadingsUserDataCaster { internal static ReadingsUserData Cast(Control control) => (ReadingsUserData)control; }
+	internal static class AlarmTabsDataCast { internal static AlarmTabsData CastToAlarmTabsData(Control control) => (AlarmTabsData)control; }
+	internal static class ConfirmationDialog { internal static bool Confirm(ReadingsUserData data) => data.CheckDateTime(); }
+	internal static class OxlipHolder { internal static void Apply(ReadingsUserData data, ref ProductInfo info, bool preserveDescription, ref string warning) => data.ChangeConfiguration(ref info, preserveDescription, ref warning); }
+	internal static class InstanceHolder1266 { internal static int GetCapacity(ReadingsUserData data) => data.ReadingCount; }
+	internal static class SentinelHolder088 { internal static bool GetValue(ReadingsUserData data) => data.UpgradeLogger(); }
+	internal static class ControlValueSetter { internal static void SetValue(ConfigureControl control, bool upgrade) => control.UpgradeLogger = upgrade; }
+	internal static class InstanceHolder034 { internal static void Apply(AlarmTabsData data, ref ProductInfo info) => data.ConfigTRIX(ref info); }
+	internal static class IvoryThicket { internal static void Apply(AlarmTabsData data, ref ProductInfo info) => data.ConfigHAXO(ref info); }
+	internal static class ServiceHolder50 { internal static void Apply(AlarmTabsData data, ref ProductInfo info) => data.ConfigSRIC(ref info); }
+	internal static class InstanceHolder067 { internal static void Apply(AlarmTabsData data, ref ProductInfo info) => data.ConfigTRIL(ref info); }
+	internal static class InstanceHolder1237 { internal static void Apply(AlarmTabsData data, ref ProductInfo info, ref string warning) => data.ConfigTRID(ref info, ref warning); }
+	internal static class SingletonHolder0174 { internal static void Apply(AlarmTabsData data, ref ProductInfo info, ref string warning, bool preserveDescription) => data.ConfigUSRIC(ref info, ref warning, preserveDescription); }
+	internal static class Holder0213 { internal static bool GetShowWizard(AlarmTabsData data) => data.WifiWizard; }
+
+	// File properties: digital signatures
+	internal static class ProtectedHolder49 { internal static string Invoke(DigitalSignature s) => s.UserName; }
+	internal static class SentinelHolder112 { internal static string Invoke(DigitalSignature s) => s.FullName; }
+	internal static class InstanceHolder1056 { internal static string Invoke(DigitalSignature s) => s.Description; }
+	internal static class SignatureStatusReader { internal static SIGNATURE_FLAGS Invoke(DigitalSignature s) => s.SignatureFlags; }
+	internal static class SignatureIssuerReader { internal static string Invoke(DigitalSignature s) => s.Issuer; }
+	internal static class SignatureValidityReader { internal static string Invoke(DigitalSignature s) => s.Signature; }
+	internal static class SingletonHolder1292 { internal static void Invoke(GridTableElement table, int height) => table.RowHeight = height; }
+	internal static class InstanceHolder0286 { internal static void Invoke(GridViewTemplate template, bool allow) => template.AllowAddNewRow = allow; }
+	internal static class InstanceHolder0802 { internal static void Invoke(GridViewTemplate template, bool allow) => template.AllowDeleteRow = allow; }
+	internal static class Holder1183 { internal static void Invoke(GridViewTemplate template, bool allow) => template.AllowEditRow = allow; }
+	internal static class SingletonAZ { internal static void Invoke(RadGridView grid, GridViewRowInfo row) => grid.CurrentRow = row; }
+	internal static class InstanceHolder0793 { internal static void Invoke(RadGridView grid, bool show) => grid.ShowGroupPanel = show; }
+	internal static class InstanceHolder116 { internal static void Invoke(RadGridView grid, bool enable) => grid.EnableGrouping = enable; }
+
+	// Functions: name tokens
+	internal static class NookBox
+	{
+		internal static string Format(ProductInfo info, string text, short sensorIndex) => Functions.NameStringReplace(info, text, sensorIndex);
+		internal static string GetSensorText(ProductInfo info, string text, short sensorIndex) => Functions.NameStringReplace(info, text, sensorIndex);
+	}
+	internal static class OpalMarker { internal static object GetValue(IDictionary variables, string name) => variables[name]; }
+	internal static class StringNormalizer { internal static string Normalize(string text) => text.Trim(); }
+	internal static class SingletonHolder1354 { internal static DateTime GetFirstTime(ProductInfo info) => info.FirstReading; }
+	internal static class InstanceHolder0784 { internal static DateTime GetLastTime(ProductInfo info) => info.LastReading; }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DraveFen.SDK.DraveFenIO;
+using Xunit;
+
+// The SDK's public calls (DraveFenIO.LT_*) as a program makes them, with no logger attached:
+// the FTDI stand-in names no device.
+public class DraveFenIOTests
+{
+    static DraveFenHandle AttachedToNoLogger()
+    {
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        Assert.Equal(ERROR_CODES.ERROR_DEVICE, DraveFenIO.LT_AttachIO(handle, new PortInfo()));
+        return handle;
+    }
+
+    [Fact]
+    public void GetPortInfo_WithNoLogger_ListsNoPort()
+    {
+        var ports = new List<PortInfo>();
+        int count = -1;
+        DraveFenIO.LT_GetPortInfo(ports, ref count, COMMPORT_TYPE.ALL);
+        Assert.Empty(ports);
+        Assert.Equal(0, count);
+    }
+
+    [Fact]
+    public void AttachIO_RefusesAnUnknownPortType_AndFindsNoLoggerOnUsb()
+    {
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        Assert.Equal(ERROR_CODES.ERROR_NOT_SUPPORTED, DraveFenIO.LT_AttachIO(handle, new PortInfo { PortType = COMMPORT_TYPE.UNDEFINED }));
+        Assert.Equal(ERROR_CODES.ERROR_DEVICE, DraveFenIO.LT_AttachIO(handle, new PortInfo()));
+        Assert.False(DraveFenIO.LT_IsOpenIO(handle));
+        DraveFenIO.LT_CloseIO(handle);
+        DraveFenIO.LT_Close(handle);
+        Assert.Equal(ERROR_CODES.NO_DRAVEFEN_ATTACHED, DraveFenIO.LT_AttachIO(null, new PortInfo()));
+    }
+
+    [Fact]
+    public void GetErrorInfo_NamesThePortThatFailedToOpen()
+    {
+        string details = null;
+        Assert.Equal(ERROR_CODES.ERROR_DEVICE, DraveFenIO.LT_GetErrorInfo(AttachedToNoLogger(), ref details));
+        Assert.StartsWith("FAIL_OPEN_PORT", details);
+    }
+
+    [Fact]
+    public void GetData_AndGetSDKMemory_WithNoLogger_ReportItMissing()
+    {
+        DraveFenHandle handle = AttachedToNoLogger();
+        var info = new ProductInfo();
+        var memory = new SDKMemory();
+        Assert.Equal(ERROR_CODES.ERROR_UNKOWN_DEVICE, DraveFenIO.LT_GetData(handle, ref info));
+        Assert.Equal(ERROR_CODES.NO_DRAVEFEN_ATTACHED, DraveFenIO.LT_GetSDKMemory(handle, 0, ref memory));
+    }
+
+    [Fact]
+    public void GenerateStatistics_RunsOverAProductWithoutSensors_AndNeedsAHandle()
+    {
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        var info = new ProductInfo();
+        Assert.Equal(ERROR_CODES.SUCCESS, DraveFenIO.LT_GenerateStatistics(handle, ref info, false));
+        Assert.Equal(ERROR_CODES.SUCCESS, DraveFenIO.LT_GenerateCustomStats(handle, ref info, false, 0, 0));
+        Assert.Equal(ERROR_CODES.NO_DRAVEFEN_ATTACHED, DraveFenIO.LT_GenerateStatistics(null, ref info, false));
+    }
+
+    [Fact]
+    public void Hibernate_WithNoLogger_IsNotSupported()
+    {
+        Assert.Equal(ERROR_CODES.FILE_NOT_SUPPORTED, DraveFenIO.LT_Hibernate(DraveFenIO.LT_OpenAccess()));
+    }
+
+    [Fact]
+    public void WrongLicenceKey_GrantsNoCalibrationRights()
+    {
+        string message = "";
+        Record.Exception(() => DraveFenIO.LT_ResetAuthorisation("ABCDEFGHIJKLMNOPQRST", ref message));
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        var calibration = new ProductCalibration();
+        Assert.Equal(ERROR_CODES.USER_IS_NOT_SUPERUSER, handle.UploadCalibration(calibration));
+        Assert.Equal(ERROR_CODES.ERROR_NOT_SUPERUSER, handle.ReadCalibration(ref calibration));
+    }
+
+    [Fact]
+    public void SaveData_AndSaveConfigSettings_RefuseAProductTheyCannotWrite()
+    {
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        string path = Path.Combine(Path.GetTempPath(), "h18-" + Guid.NewGuid() + ".ltd");
+        Assert.Equal(ERROR_CODES.INVALID_OPERATION, DraveFenIO.LT_SaveData(handle, path, new ProductInfo()));
+        Assert.Equal(ERROR_CODES.PRODUCTID_INVALID_OR_NOT_FOUND, DraveFenIO.LT_SaveConfigSettings(handle, path));
+        Assert.Equal("unsupported device.", handle.ErrorDetails);
+        Assert.False(File.Exists(path));
+    }
+
+    [Fact]
+    public void AddSignature_NeedsEveryField_ThenAnOpenFile()
+    {
+        DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
+        var signature = new DigitalSignature { UserID = 1, UserName = "user", Issuer = "issuer", Signature = "signed" };
+        Assert.Equal(ERROR_CODES.ERROR_INVALID_DATA, DraveFenIO.LT_AddSignature(handle, signature));
+        signature.TimeStamp = DateTime.Now;
+        Assert.Equal(ERROR_CODES.ERROR_PROTECTED, DraveFenIO.LT_AddSignature(handle, signature));
+        var signatures = new List<DigitalSignature>();
+        Assert.Equal(ERROR_CODES.SUCCESS, DraveFenIO.LT_GetSignatures(handle, ref signatures));
+        Assert.Empty(signatures);
+    }
+
+    [Fact]
+    public void LogOnUser_WithNoServerSet_FailsToConnect_AndLogsNobodyOn()
+    {
+        var user = new UserAccount();
+        Assert.Equal(ERROR_CODES.ERROR_ESTABLISH_TCP, DraveFenIO.LT_LogOnUser(ref user, "user", "secret"));
+        Assert.Equal(ERROR_CODES.ERROR_ESTABLISH_TCP, DraveFenIO.LT_ChangePassword(user, "secret2"));
+        Assert.Equal(ERROR_CODES.ERROR_ESTABLISH_TCP, DraveFenIO.LT_LogOffUser("user"));
+        Assert.False(Calibration.Session.Instance.LoggedOn);
+    }
+}
