@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
 
         // Hide RH label if single light logger and always show.
 
-        ChartSpot1_ShowRH(this, (ChartRange != ChartTimeRanges.Always) || (ProductInfo.ProductID > PRODUCT_IDS.L32H) || Indicator);
+        ChartSpot1_ShowRH(this, (ChartRange != ChartTimeRanges.Always) || (string.CompareOrdinal(ProductInfo.ProductID, PRODUCT_IDS.L32H) > 0) || Indicator);
 
         // Resets the expand/collapse Data Table button.
 
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
         return;
       }
       // When neither condition holds, the report page keeps whatever visibility it already had.
-      if ( ( ProductInfo.ProductID > PRODUCT_IDS.L32H ) || Indicator )        // T12 or inline events logger indicator
+      if ( ( string.CompareOrdinal(ProductInfo.ProductID, PRODUCT_IDS.L32H) > 0 ) || Indicator )        // T12 or inline events logger indicator
       {
         DocumentReport.Item.Visibility = ElementVisibility.Visible;         // allow selection of Report only
         return;
@@ -138,15 +138,15 @@ namespace DraveFen.DorveLia
 
           // Deleted mark.
 
-          if ( Bit.IsSet((int)Reading.ReadingAttributes, READING_ATTRIBUTES.DELETED) ||
-               Bit.IsSet((int)Reading.ReadingAttributes, READING_ATTRIBUTES.INVALID) )
+          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.DELETED) ||
+               Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.INVALID) )
           {
             return false;                                       // ignore
           }
 
           // Sensor value mark bit.
 
-          if ( Bit.IsSet((int)Reading.ReadingAttributes, READING_ATTRIBUTES.MARK_USER | READING_ATTRIBUTES.MARK_BUTTON) )
+          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.MARK_USER | READING_ATTRIBUTES.MARK_BUTTON) )
           {
             return true;                                        // set
           }
@@ -155,7 +155,7 @@ namespace DraveFen.DorveLia
       }
 
       // Has dialog box marks.
-
+      return false;
     }
 
     // Attempts to close the document.
@@ -185,7 +185,7 @@ namespace DraveFen.DorveLia
       {
         // Inside this branch Indicator is false, so only the product ID decides the first
         // argument.
-        DataTableSize_Expand(this, ( ProductInfo.ProductID <= PRODUCT_IDS.L32H ) || Indicator, false);
+        DataTableSize_Expand(this, ( string.CompareOrdinal(ProductInfo.ProductID, PRODUCT_IDS.L32H) <= 0 ) || Indicator, false);
         ReportBegin(this);
         ReportCurrentUnits(this);
         ChartXaxis_ResetZoom(this, true);
@@ -203,7 +203,7 @@ namespace DraveFen.DorveLia
           // This runs only on the first load of an analyzer file. The fourth child of the
           // annotations root is read and decompressed as the analysis data.
           string AnalysisData = Cryptographics.Decompress(
-            Resources.ExtractFromXML(((XmlElement)xmlannotations.DocumentElement).ChildNodes[3]));
+            ((XmlElement)xmlannotations.DocumentElement).ChildNodes[3].InnerText);
 
           if ( !SDK.DraveFenIOLib64.FullscaleMarkers(ref LoggerChartView, xmlannotations, AnalysisData) )
           {
@@ -218,7 +218,7 @@ namespace DraveFen.DorveLia
 
             DialogBox = new DialogBox(InternalConstants.ResM.GetString(InternalConstants.SYSTEM_ERR_030),
               InternalConstants.ResM.GetString(InternalConstants.SYSTEM_ERR_017), MessageBoxButtons.OK, RadMessageIcon.Error,
-              HELP_TOPICS.SYSTEM_ERROR_ANALYZER_CHART_INVALID, false);
+              HelpTopic: HELP_TOPICS.SYSTEM_ERROR_ANALYZER_CHART_INVALID, ShowHelpbutton: false);
 
             // Do not open the file.
 
@@ -236,7 +236,7 @@ namespace DraveFen.DorveLia
         if ( ProductInfo.ProductID == PRODUCT_IDS.L8C )
         {
           ChartControlsPanel.Collapsed = false;
-          Control_SizeChanged(null, EventArgs.Empty);
+          ChartResize(null, EventArgs.Empty);
           ChartControlsPanel.Collapsed = true;
         }
       }

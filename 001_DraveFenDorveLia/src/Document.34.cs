@@ -17,7 +17,7 @@ namespace DraveFen.DorveLia
 		{
 			labelchange = false;
 
-			string sMarkerLabelFormat = UserSettings.Current.ChartOptions.DateFormat + Singletons.StringTable.GetString(17924) + UserSettings.Current.ChartOptions.TimeFormat;
+			string sMarkerLabelFormat = UserProfile.Instance.ChartOptions.DateFormat + Singletons.StringTable.GetString(17924) + UserProfile.Instance.ChartOptions.TimeFormat;
 
 			if (LoggerChartView.Series[0].Points.Count == 2)
 			{
@@ -139,7 +139,7 @@ namespace DraveFen.DorveLia
             {
                 markerinterval = 1;
             }
-            Zoom();
+            SetChartAppearance(true);
         }
 
 		void SetMenuOptions()
@@ -169,7 +169,7 @@ namespace DraveFen.DorveLia
                     // stored size by more than 5 pixels; smaller changes only stretch the chart.
                     if (ChartAreaPanel.Width < this.documentwidth - 5 || ChartAreaPanel.Width > this.documentwidth + 5
                         || ChartAreaPanel.Height < this.documentheight - 5 || ChartAreaPanel.Height > this.documentheight + 5)
-                        RedrawChart(true);
+                        SetChartAppearance(true);
                 }
             }
         }

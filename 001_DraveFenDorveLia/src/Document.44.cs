@@ -43,22 +43,22 @@ namespace DraveFen.DorveLia
 					}
 				} else if (!AxisRangeValidator.Check((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
 					// This setting chooses which pair of sensor bounds applies. Both pairs come
-					// from the same sensor, sensorIndex, for every row.
+					// from the same sensor, SensorIndex, for every row.
 					if (SingletonDZ.Invoke(SingletonHolder0322.Get())) {
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28876))) < Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex))) {
+						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28876))) < Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
 							// A value below the lower bound is replaced by the bound offset by a
 							// constant, not by the bound itself.
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28880)), (object)(Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex)) - ConstantTable.GetDoubleValue(28884)));
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28880)), (object)(Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28884)));
 						}
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28892))) > SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28896)), (object)(SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex)) + ConstantTable.GetDoubleValue(28900)));
+						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28892))) > SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28896)), (object)(SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28900)));
 						}
 					} else {
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28908))) < InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28912)), (object)(InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex)) - ConstantTable.GetDoubleValue(28916)));
+						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28908))) < InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28912)), (object)(InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28916)));
 						}
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28924))) > SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28928)), (object)(SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, sensorIndex)) + ConstantTable.GetDoubleValue(28932)));
+						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28924))) > SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28928)), (object)(SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28932)));
 						}
 					}
 				} else {

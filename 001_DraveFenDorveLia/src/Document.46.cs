@@ -36,14 +36,14 @@ namespace DraveFen.DorveLia
             {
                 MyDataTable.Columns.Add(InternalConstants.Date, typeof(int));
                 MyDataTable.Columns.Add(InternalConstants.Time, typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagTempCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagRHCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagLightCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagBatteryCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagProbeCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagDewpointCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagVPDCol"), typeof(int));
-                MyDataTable.Columns.Add(Localisation.GetString("DocFlagAlarmCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagTempCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagRHCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagLightCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagBatteryCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagProbeCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagDewpointCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagVPDCol"), typeof(int));
+                MyDataTable.Columns.Add(InternalConstants.ResM.GetString("DocFlagAlarmCol"), typeof(int));
             }
 
             // A zoomed or forced view ignores Selection; bounds are inclusive and truncated to
@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
                 {
                     if (((TimeSpan)MyRow[InternalConstants.TotalSeconds]).TotalSeconds >= min)
                         if (((TimeSpan)MyRow[InternalConstants.TotalSeconds]).TotalSeconds <= max)
-                            AddRow(MyRow, ref MyDataTable, NeedEvents, FlagColumns);
+                            PopulateRow(MyRow, ref MyDataTable, NeedEvents, FlagColumns);
                 }
             }
             else
@@ -69,7 +69,7 @@ namespace DraveFen.DorveLia
                     // keeps rows from index 5 on, 3 keeps rows 0 to 4, 2 and 4 keep none, and any
                     // value outside 1 to 4 keeps every row.
                     if (Selection < 1 || Selection > 4 || (Selection == 1 && total >= ProductInfo.StartDelay) || (Selection == 3 && total < ProductInfo.StartDelay))
-                        AddRow(dr, ref MyDataTable, NeedEvents, FlagColumns);
+                        PopulateRow(dr, ref MyDataTable, NeedEvents, FlagColumns);
                     total += 1;
                 }
             }
@@ -112,7 +112,7 @@ namespace DraveFen.DorveLia
                 for (int i = 0; i < Comments.Entries.Count; i++)
                 {
                     // Comments are keyed by 1-based record number, i.e. row index plus one.
-                    if (Comments.Entries[i].Record == roweditindex + 1)
+                    if (Comments.Entries[i].Index == roweditindex + 1)
                     {
                         exists = true;
                         if (e.Value != null)

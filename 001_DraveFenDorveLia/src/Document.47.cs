@@ -51,7 +51,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (InstanceHolder522.AreEqual(ItemTextGetter.Mid(HolderDM.GetText(cell), ConstantTable.GetEnumValue(29820), ConstantTable.GetEnumValue(29824)), StringResources.GetString(15179)))
                                 {
-                                    var sensor = HolderCY.GetSensor(ProductInfo.Sensors, sensorIndex);
+                                    var sensor = HolderCY.GetSensor(ProductInfo.Sensors, SensorIndex);
 
                                     double limit = SingletonHolder935.GetFirstLimit(sensor) + ConstantTable.GetDouble(29828);
                                     // A limit is found by comparing formatted text, so it matches

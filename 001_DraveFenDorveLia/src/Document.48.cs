@@ -3,6 +3,7 @@ namespace DraveFen.DorveLia;
 using System;
 using Telerik.WinControls.UI;
 using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
 using System.Data;
 using System.Linq;
 using System.Text;
@@ -65,11 +66,11 @@ public partial class Document : DocumentBase
 
             // The true branch copies a value already stored in newrow, so this statement must stay
             // after the flag columns above are filled.
-            newrow[IntTable.GetEnumValue(30128)] = !((double)row[IntTable.GetEnumValue(30132)] >= SingletonHolder54.GetMinimum(ProductInfo.Sensors[sensorIndex])) && ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30136)] & IntTable.GetEnumValue(30140)) <= IntTable.GetEnumValue(30144)
+            newrow[IntTable.GetEnumValue(30128)] = !((double)row[IntTable.GetEnumValue(30132)] >= SingletonHolder54.GetMinimum(ProductInfo.Sensors[SensorIndex])) && ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30136)] & IntTable.GetEnumValue(30140)) <= IntTable.GetEnumValue(30144)
                 ? newrow[IntTable.GetEnumValue(30148)]
                 : IntTable.GetEnumValue(30152);
             // A NaN reading fails the <= test, so it falls through to the attribute check.
-            newrow[IntTable.GetEnumValue(30156)] = (double)row[IntTable.GetEnumValue(30160)] <= SensorMaximum.GetMaximum(ProductInfo.Sensors[sensorIndex]) || ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30164)] & IntTable.GetEnumValue(30168)) > IntTable.GetEnumValue(30172)
+            newrow[IntTable.GetEnumValue(30156)] = (double)row[IntTable.GetEnumValue(30160)] <= SensorMaximum.GetMaximum(ProductInfo.Sensors[SensorIndex]) || ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30164)] & IntTable.GetEnumValue(30168)) > IntTable.GetEnumValue(30172)
                 ? IntTable.GetEnumValue(30180)
                 : newrow[IntTable.GetEnumValue(30176)];
         }
@@ -102,7 +103,7 @@ public partial class Document : DocumentBase
         // Comment indices are shifted by a fixed offset before indexing Readings.Rows, and an
         // index outside the table throws.
         foreach (Comment item in Comments.Entries)
-            Readings.Rows[item.Index - IntTable.GetEnumValue(30184)][IntTable.GetEnumValue(30188)] = StaticHolder137.Convert(item.CommentVal);
+            Readings.Rows[item.Index - IntTable.GetEnumValue(30184)][IntTable.GetEnumValue(30188)] = StaticHolder137.Convert(item.Text);
     }
 
     private void ChartCursorMoved(double x, double y1, double y2)

@@ -49,8 +49,8 @@ namespace DraveFen.DorveLia
                     // Zoom settings matter only to the viewer, so they are skipped when printing.
                     if (!Print)
                     {
-                        ReportView.ZoomPercent = UserSettings.Instance.PageSetup.ZoomPercent;
-                        ReportView.ZoomMode = (ZoomMode)UserSettings.Instance.PageSetup.ZoomMode;
+                        ReportView.ZoomPercent = UserProfile.Instance.PageSetup.ZoomPercent;
+                        ReportView.ZoomMode = (ZoomMode)UserProfile.Instance.PageSetup.ZoomMode;
                     }
                     ReportData ReportDat = new ReportData(ProductInfo, IsoTagDaySummary, i2, null);
                     ReportDat.DocumentScale = DocumentScale;
@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
                         // only. The full view fills values for the whole log.
                         if (FirstInterval > LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9836)].AxisX.Minimum / loginterval || LastInterval < LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9840)].AxisX.Maximum / loginterval)
                         {
-                            LTHandle.LoadEvents(ref ProductInfo, UserSettings.Instance.EventOptions, FirstInterval, LastInterval);
+                            LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.EventOptions, FirstInterval, LastInterval);
                         }
                         else
                         {
@@ -136,7 +136,7 @@ namespace DraveFen.DorveLia
                     {
                         if (FirstInterval > LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9880)].AxisX.Minimum / loginterval || LastInterval < LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9884)].AxisX.Maximum / loginterval)
                         {
-                            ERROR_CODES ec = LTHandle.LoadEvents(ref ProductInfo, UserSettings.Instance.EventOptions, FirstInterval, LastInterval);
+                            ERROR_CODES ec = LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.EventOptions, FirstInterval, LastInterval);
                         }
                         else
                         {

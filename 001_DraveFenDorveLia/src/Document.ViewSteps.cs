@@ -53,6 +53,59 @@ namespace DraveFen.DorveLia
         /// <summary>Notes a closing document's chart in the program's log.</summary>
         private static void Log(Chart Chart, bool LastDocument) => Store.LogMessage(Chart.Name + (LastDocument ? ": closed, no document left" : ": closed"));
 
+        // Document.20's range, load and focus steps, on the document's own chart and grid steps.
+        private double ViewXmin, ViewXmax, ViewYmin, ViewYmax;
+
+        private static void ChartXaxis_ResetZoom(Document Document, bool Reset)
+        {
+            if (Reset) Document.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ZoomReset();
+        }
+
+        private static void ChartYaxis_ResetZoom(Document Document, bool Reset, bool Reset2)
+        {
+            ChartArea area = Document.LoggerChartView.ChartAreas[0];
+            if (Reset) area.AxisY.ScaleView.ZoomReset();
+            if (Reset2) area.AxisY2.ScaleView.ZoomReset();
+        }
+
+        private static void ChartAlarmArea_ResetZoom(Document Document, bool Reset)
+        {
+            if (Reset) Document.SetChartMarkers();
+        }
+
+        private static void ChartXaxis_ScrollResize(Document Document, bool Resize)
+        {
+            if (Resize) Document.CreateCustomScroller(true);
+        }
+
+        private static void Chart_Scroll(Document Document) => Document.SetChartAppearance();
+
+        private static void ChartSpot1_ShowRH(Document Document, bool Show) =>
+            Document.LoggerChartView.ChartAreas[0].AxisY2.Enabled = Show ? AxisEnabled.True : AxisEnabled.False;
+
+        private static void DataTableSize_Expand(Document Document, bool Expand, bool Collapse) => Document.LoggerDataGrid.AutoSizeRows = Expand;
+
+        private static void ReportBegin(Document Document) => Document.RefreshReport();
+        private static void ReportCurrentUnits(Document Document) => UpdateTimeStampForFahrenheit(Document);
+        private static void CurrentStatisticsUnits(Document Document, Chart Chart) => Document.DisplayStatistics();
+        private static void CompareStatisticsUnits(Document Document) => Document.RefreshDaySummary();
+        private static void ChartReadingsFormating(Document Document) => Document.FormatData();
+        private static void FormatChanging(Document Document) => Document.FormatDataGrid();
+        private static void DefineGraph(Document Document, Chart Chart) => Document.DrawSingleChart(true);
+
+        /// <summary>The wheel over the document's pages scrolls nothing on the chart.</summary>
+        private static void DocumentMouseDisable(Document Document, Control View) =>
+            View.MouseWheel += (sender, e) => { if (e is HandledMouseEventArgs args) args.Handled = true; };
+
+        /// <summary>Takes the focus from the chart, so its keys stop acting once its page is left.</summary>
+        private static void ChartFocus(Document Document, Chart Chart, string Action)
+        {
+            if (Chart.Focused) Document.DocumentView.Focus();
+        }
+
+        // The chart panel's size when the chart was last laid out (SetChartAppearance, SizeChart).
+        private int documentwidth, documentheight;
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {
@@ -139,6 +192,42 @@ namespace DraveFen.DorveLia
         }
     }
 
+    /// <summary>Product IDs Document.20 compares with (the IDs are ordered as text).</summary>
+    internal static class PRODUCT_IDS
+    {
+        internal const string L32H = nameof(L32H), L8C = nameof(L8C);
+    }
+
+    internal static class Bit
+    {
+        /// <summary>True when one of the reading's attributes has a bit of Flags.</summary>
+        internal static bool IsSet(System.Collections.Generic.IEnumerable<READING_ATTRIBUTES> Attributes, READING_ATTRIBUTES Flags) =>
+            System.Linq.Enumerable.Any(Attributes, attribute => (attribute & Flags) != 0);
+    }
+
+    internal static class Cryptographics
+    {
+        /// <summary>Base64 text of gzip-compressed UTF-8 text, back to the text.</summary>
+        internal static string Decompress(string Text)
+        {
+            using (var input = new System.IO.MemoryStream(System.Convert.FromBase64String(Text)))
+            using (var gzip = new System.IO.Compression.GZipStream(input, System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new System.IO.StreamReader(gzip, System.Text.Encoding.UTF8))
+                return reader.ReadToEnd();
+        }
+    }
+
+    /// <summary>Elapsed-time and logger-time labels of the chart's X axis (Document.34).</summary>
+    internal static class TimeFormatting
+    {
+        internal static System.TimeSpan SecondsToElapsedTime(int Seconds, bool Negative) => System.TimeSpan.FromSeconds(Negative ? -Seconds : Seconds);
+        internal static string FormatElapsedTime(System.TimeSpan Elapsed) => string.Format("{0}:{1:hh\\:mm\\:ss}", (int)Elapsed.TotalDays, Elapsed);
+        internal static System.DateTime ToLoggerLocalTime(System.DateTime Time, ProductInfo Product) => InfoDateConverter.Convert(Time, Product);
+    }
+
+    /// <summary>Document.46's range choice that is none of the selector's indexes: the selector's own choice.</summary>
+    internal enum ChartDataSetComboChoices { Recommended = -1 }
+
     internal static partial class Utilities
     {
         internal static UserProfile UserOptions() => UserProfile.Instance;
@@ -168,5 +257,15 @@ namespace DraveFen.DorveLia.Resources
         internal static string ExceptionErrorMessage53 => nameof(ExceptionErrorMessage53);
         internal static string StatisticsText8 => nameof(StatisticsText8);
         internal static string StatisticsText49 => nameof(StatisticsText49);
+    }
+}
+
+namespace DraveFen.SDK
+{
+    internal static class DraveFenIOLib64
+    {
+        /// <summary>Analysis data of an analyzer file fits the chart when there is some and the chart has readings to mark.</summary>
+        internal static bool FullscaleMarkers(ref System.Windows.Forms.DataVisualization.Charting.Chart Chart, System.Xml.XmlDocument Annotations, string AnalysisData) =>
+            !string.IsNullOrEmpty(AnalysisData) && Chart.Series.Count > 0;
     }
 }

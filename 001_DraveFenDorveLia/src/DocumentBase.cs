@@ -122,10 +122,10 @@ namespace DraveFen.DorveLia
     {
         // State the MultiDoc partials share and the first commit does not declare.
         private bool hashumidity, hasShifted, dataGridFirstLoad = true, showchartlegend = true, firstload = true, reportneedsrefresh;
-        private string pdfLegend = "";
+        internal string pdfLegend = "";
         private string subtitle = "";
         private int chartsizeadjust;
-        private System.Data.DataTable statstable = new System.Data.DataTable();
+        internal System.Data.DataTable statstable = new System.Data.DataTable();
         private Telerik.Reporting.Drawing.Unit previouswidth;
         private List<OldAnnotation> oldannotations;
     }

@@ -10,7 +10,7 @@ namespace DraveFen.DorveLia
     // Helpers the downloader (Downloader.2.cs) calls that no file declares (written from their callers).
 
     /// <summary>What a download holds for each interface (kept in the interface's InterfaceData).</summary>
-    internal static class Device
+    internal partial class Device
     {
         internal static List<double> AllReadings(AttachedInterface Interface) => Interface.Data.Readings;
         internal static void ReadingsAdd(AttachedInterface Interface, List<double> Readings) => Interface.Data.Readings.AddRange(Readings);

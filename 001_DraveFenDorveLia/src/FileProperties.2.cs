@@ -33,7 +33,7 @@ namespace DraveFen.DorveLia
             LTLogger ltl = document.ProductInfo;
             var mySensors = ltl.Sensors;
 
-            string format = UserSettings.Current.ChartOptions.DateFormat + " " + UserSettings.Current.ChartOptions.TimeFormat;
+            string format = UserProfile.Instance.ChartOptions.DateFormat + " " + UserProfile.Instance.ChartOptions.TimeFormat;
             // Index of the last statistics entry of the first sensor. With an empty Statistics
             // list this is -1, which the recorded-range row checks before using it; the
             // USB_TEMP/USB_WIND branch reads it without that check.
@@ -95,12 +95,12 @@ namespace DraveFen.DorveLia
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Highest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Lowest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
 
                 alarm1Label = "Alarm 1";
@@ -121,22 +121,22 @@ namespace DraveFen.DorveLia
                 // Any control other than ALERTS_HIGH is shown with "<", so a disabled alert also
                 // reads as a low limit. All four slots are indexed directly, so AlertControl and
                 // AlertThreshold must hold at least four entries.
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm2Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm3Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm4Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserSettings.Current.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
                 newRow.Cells[2].Value = "";
             }
             else
@@ -238,17 +238,17 @@ namespace DraveFen.DorveLia
                 int offsetSeconds = (int)offset.TotalMinutes * 60;
                 downloadTime = downloadTime + TimeSpan.FromSeconds(offsetSeconds);
             }
-            else if (UserSettings.Current.TimeZoneSetting == TimeZoneOption.Configuration)
+            else if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.Configuration)
             {
                 downloadTime = downloadTime + TimeSpan.FromSeconds(configurationOffset);
             }
-            else if (UserSettings.Current.TimeZoneSetting != TimeZoneOption.Utc)
+            else if (UserProfile.Instance.TimeZoneSetting != TimeZoneOption.Utc)
             {
-                if (UserSettings.Current.TimeZoneSetting == TimeZoneOption.Download)
+                if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.Download)
                 {
                     downloadTime = downloadTime + TimeSpan.FromSeconds(downloadOffset);
                 }
-                else if (UserSettings.Current.TimeZoneSetting == TimeZoneOption.LocalTime)
+                else if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.LocalTime)
                 {
                     // Uses the machine's current UTC offset, not the offset in effect at the
                     // download date, so times across a daylight-saving change can differ by an

@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
 			// These colours are stored in shared constants, so every control that reads them later
 			// picks them up, not only this form.
 			InternalConstants.AlternatingGridRow = Color.WhiteSmoke;
-			InternalConstants.LoadingAnimation = Color.Black;
+			InternalConstants.MenuLabelColor = Color.Black;
 			ContextMenuResources.GetResourceForContextMenu(this).ForeColor = InternalConstants.ChartLabelColor;
 			MenuStripCommands.ForeColor = InternalConstants.ChartLabelColor;
 			MainMenu.ForeColor = InternalConstants.ChartLabelColor;
@@ -69,12 +69,12 @@ namespace DraveFen.DorveLia
 		/// </summary>
 		internal void SetupControls(bool FirstRun)
 		{
-			if ((Settings.Get().Automation == 1) || (Settings.Get().Automation >= 2))
+			if ((MainApp.Settings.UserServerSettings.Automation == 1) || (MainApp.Settings.UserServerSettings.Automation >= 2))
 			{
 				string toolTipText = string.Empty;
-				if (Settings.Get().Automation == 1)
+				if (MainApp.Settings.UserServerSettings.Automation == 1)
 				{
-					if (Settings.Get().Automation >= 2)
+					if (MainApp.Settings.UserServerSettings.Automation >= 2)
 						toolTipText = InternalConstants.ResM.GetString("strUploadFileAutomationWithEmail");
 					else
 						toolTipText = InternalConstants.ResM.GetString("strUploadFileAutomationOnly");
@@ -110,7 +110,7 @@ namespace DraveFen.DorveLia
 				{
 					if (!((DocumentBase)hostWindow.Content).MultiDocument)
 					{
-						SingleDocument document = (SingleDocument)hostWindow.Content;
+						Document document = (Document)hostWindow.Content;
 						if ((int)document.SelectedTab == 1 || (int)document.SelectedTab == 0)
 						{
 							document.DisplayGraphs();
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
 					}
 					else
 					{
-						CombinedDocument document = (CombinedDocument)hostWindow.Content;
+						MultiDoc document = (MultiDoc)hostWindow.Content;
 						if ((int)document.SelectedTab == 1 || (int)document.SelectedTab == 0)
 						{
 							document.DisplayGraphs();
@@ -136,9 +136,9 @@ namespace DraveFen.DorveLia
 		{
 			if ((DocumentDock.ActiveWindow == null) || DocumentDock.ActiveWindow.IsDisposed)
 				return;
-			else if (!(Settings.Get().Automation == 1))
+			else if (!(MainApp.Settings.UserServerSettings.Automation == 1))
 			{
-				if (!(Settings.Get().Automation >= 2))
+				if (!(MainApp.Settings.UserServerSettings.Automation >= 2))
 				{
 					return;
 				}
@@ -150,38 +150,38 @@ namespace DraveFen.DorveLia
 				string documentName = "";
 				if (!((DocumentBase)hostWindow.Content).MultiDocument)
 				{
-					SingleDocument document = (SingleDocument)hostWindow.Content;
+					Document document = (Document)hostWindow.Content;
 					documentName = document.DocumentName;
-					if (Settings.Get().Automation == 1)
+					if (MainApp.Settings.UserServerSettings.Automation == 1)
 					{
-						string strProfile = Output.ReplaceStringTag(document.ProductInfo, Settings.Get().Automation, document.SensorIndex);
-						Files2Email.Add(Output.FormEmailGenSubject(documentName, DraveFen.USBInterface.Constants.DATEMASK, strProfile));
+						string strProfile = Output.ReplaceStringTag(document.ProductInfo, MainApp.Settings.UserServerSettings.Automation, document.SensorIndex);
+						Files2Email.Add(Output.FormEmailGenSubject(documentName, InternalConstants.DefaultTempDateFormat, strProfile));
 					}
-					if (Settings.Get().Automation >= 2)
+					if (MainApp.Settings.UserServerSettings.Automation >= 2)
 					{
 						Files2Upload.Add(documentName);
 					}
 				}
 				else
 				{
-					CombinedDocument document = (CombinedDocument)hostWindow.Content;
+					MultiDoc document = (MultiDoc)hostWindow.Content;
 					// An unsaved combined view is saved before its name is queued.
 					if (!document.Saved)
 					{
-						SaveAnalyzerView(this, true);
+						SaveDocument(true);
 					}
 
 					documentName = document.DocumentName;
 
-					if (Settings.Get().Automation == 1)
+					if (MainApp.Settings.UserServerSettings.Automation == 1)
 					{
 						// A combined view passes no product info and sensor index 0. Unlike the
 						// single-document path, its profile also goes through ReplaceURLCodes.
-						string strProfile = Output.ReplaceStringTag(null, Settings.Get().Automation, (short)0);
+						string strProfile = Output.ReplaceStringTag(null, MainApp.Settings.UserServerSettings.Automation, (short)0);
 						strProfile = Output.ReplaceURLCodes (strProfile);
-						Files2Email.Add(Output.FormEmailGenSubject(documentName, DraveFen.USBInterface.Constants.DATEMASK, strProfile));
+						Files2Email.Add(Output.FormEmailGenSubject(documentName, InternalConstants.DefaultTempDateFormat, strProfile));
 					}
-					if (Settings.Get().Automation >= 2)
+					if (MainApp.Settings.UserServerSettings.Automation >= 2)
 					{
 						Files2Upload.Add(documentName);
 					}

@@ -8,7 +8,7 @@ using DraveFen.SDK;
 using Telerik.WinControls;
 using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
-using static DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -16,7 +16,7 @@ namespace DraveFen.DorveLia
     {
         ERROR_CODES UserLogon()
         {
-            ERROR_CODES Error = ERROR_CODES.NO_ERROR;
+            ERROR_CODES Error = ERROR_CODES.SUCCESS;
             UserLogon Dlg = new UserLogon(false);
 
             try
@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
 
                     if (dr == DialogResult.Yes)
                     {
-                        Error = DraveFenIO.UserServerRegisterUser(ref DraveFenIO.GlobalInstance().currentuser, Dlg.UserName, Dlg.PassWord);
+                        Error = DraveFenIO.LT_LogOnUser(ref DraveFenIO.GlobalInstance().currentuser, Dlg.UserName, Dlg.PassWord);
                     }
 
                     if (Error == ERROR_CODES.USER_DOES_NOT_EXIST)
@@ -55,15 +55,15 @@ namespace DraveFen.DorveLia
                         finally { if (AskReg != null) { AskReg.Dispose(); } }
                     }
 
-                    if (Error == ERROR_CODES.NO_ERROR)
+                    if (Error == ERROR_CODES.SUCCESS)
                     {
-                        AnalyzerSettings.UserServerGetduALERTSettings(Settings.UserServerSettings, Dlg.UserName);
+                        AnalyzerSettings.UserServerGetduALERTSettings(MainApp.Settings.UserServerSettings, Dlg.UserName);
                         // Ends the loop after this pass.
                         t = 0;
 
                         // Automation off turns the auto-download toggle off and disables the
                         // download commands.
-                        if (!Convert.ToBoolean(Settings.Automation))
+                        if (!Convert.ToBoolean(MainApp.Settings.Automation.AutomationAutoDownloadCheck))
                         {
                             AutoDownloadToggle.ToggleState = ToggleState.Off;
                             EnableDownloadCommands(false);
@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
 
                     // These errors end the loop with no retry. Any other error leads to one more
                     // pass if this was the first.
-                    if (Error == ERROR_CODES.ACCESS_DENIED || Error == ERROR_CODES.USER_NOT_APPROVED)
+                    if (Error == ERROR_CODES.ERROR_ACCESS_DENIED || Error == ERROR_CODES.USER_NOT_APPROVED)
                     {                        
                         t = 0;
                         continue;
@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
 
         internal void UserLogoff()
         {
-           ERROR_CODES Error = DraveFenIO.UserServerSignout(DraveFenIO.GlobalInstance().currentuser.Username);
+           ERROR_CODES Error = DraveFenIO.LT_LogOffUser(DraveFenIO.GlobalInstance().currentuser.UserName);
 
             Description.Clear();            
 
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
             // is not blocked. Processing is already true when this method returns.
             new Thread(new ThreadStart(() =>
             {
-                ProcessingDialog PD = new ProcessingDialog(true, null, false, string.Empty);
+                ProcessingDialog PD = new ProcessingDialog(true, null, false, null);
 
                 PD.TopMost = true;
                 DialogResult dr = PD.ShowDialog();
@@ -128,12 +128,12 @@ namespace DraveFen.DorveLia
                 {
                     if (Height > 0)
                     {
-                        Settings.MainWindowSettings.Top = Top;
-                        Settings.MainWindowSettings.Left = Left;
-                        Settings.MainWindowSettings.Width = Width;
-                        Settings.MainWindowSettings.Height = Height;
+                        MainApp.Settings.MainWindowSettings.TopY = Top;
+                        MainApp.Settings.MainWindowSettings.LeftX = Left;
+                        MainApp.Settings.MainWindowSettings.Width = Width;
+                        MainApp.Settings.MainWindowSettings.Height = Height;
 
-                        Settings.SaveSettings();
+                        MainApp.Settings.SaveFile();
                     }
                 }
             }
@@ -156,8 +156,8 @@ namespace DraveFen.DorveLia
         {
             // Stays NO_ERROR when IgnoreUserServer is set, so the normal path below runs without
             // asking the server.
-            ERROR_CODES USR = ERROR_CODES.NO_ERROR;
-            DraveFenIO.AUTHORITY_FLAGS userFlags;
+            ERROR_CODES USR = ERROR_CODES.SUCCESS;
+            AUTHORITY_FLAGS userFlags;
 
             if (!IgnoreUserServer)
             { 
@@ -167,10 +167,10 @@ namespace DraveFen.DorveLia
             if (USR == ERROR_CODES.USER_SERVER_NOT_REGISTERED)
             {
                 // Saves only when the value actually changes.
-                if (Settings.UserServerSettings.Automation != 0)
+                if (MainApp.Settings.UserServerSettings.Automation != 0)
                 {
-                    Settings.UserServerSettings.Automation = 0;
-                    Settings.SaveSettings();
+                    MainApp.Settings.UserServerSettings.Automation = 0;
+                    MainApp.Settings.SaveFile();
                 }
 
                 MenuStripUserLogon.Enabled = false;
@@ -184,7 +184,7 @@ namespace DraveFen.DorveLia
                 AFlags= userFlags;
                 return;
             }
-            if (USR == ERROR_CODES.ACCESS_DENIED || USR == ERROR_CODES.USER_NOT_APPROVED)
+            if (USR == ERROR_CODES.ERROR_ACCESS_DENIED || USR == ERROR_CODES.USER_NOT_APPROVED)
             {
                 DialogBox AccessDenied = new DialogBox(InternalConstants.ResM.GetString("CaptionUSERMENU"), InternalConstants.ResM.GetString("MessageUSERREGISTER"), MessageBoxButtons.YesNo, RadMessageIcon.Question, (int)DialogResult.Yes, true, 0, false, (HELP_TOPICS)IDH.IDH_DIALOG_ACCESS_DENIED);
                 try
@@ -204,10 +204,10 @@ namespace DraveFen.DorveLia
                 // Signs on only when the server check passed, no authority flags are set yet and
                 // the call is not right after a logoff. This keeps a logoff from being followed at
                 // once by a new logon prompt.
-                if (USR == ERROR_CODES.NO_ERROR && userFlags == 0x00 && !LoggedOff)
+                if (USR == ERROR_CODES.SUCCESS && userFlags == 0x00 && !LoggedOff)
                 {
-                    USR = UserServerLogin(this);
-                    if (USR == ERROR_CODES.NO_ERROR)
+                    USR = UserLogon();
+                    if (USR == ERROR_CODES.SUCCESS)
                     {
                         MenuStripUserLogon.Image = Properties.Resources.UserLogoff;
                         MenuStripUserLogon.ToolTipText = InternalConstants.ResM.GetString("CaptionUSERLOGOFF");
@@ -217,7 +217,7 @@ namespace DraveFen.DorveLia
                     }
                     else if (USR == ERROR_CODES.USER_SERVER_DIS_CONNECTED)
                     {
-                        DialogResult DR = new Message().ShowDialog(this);
+                        DialogResult DR = new DialogBox(InternalConstants.ResM.GetString("MessageUSERSERVERDISCONNECTED"), InternalConstants.ResM.GetString("CaptionUSERLOGON"), MessageBoxButtons.YesNo, RadMessageIcon.Question).ShowDialog(this);
                         if (DR == DialogResult.Yes)
                         {
                             MenuStripUserLogon.Image = Properties.Resources.UserLogoff;
@@ -235,7 +235,7 @@ namespace DraveFen.DorveLia
                     // Read again because the server logon above can change the user's authority.
                     userFlags = DraveFenIO.UserServerDetermineAuthorityFlags();
                     // Audit saving is on only for flags above LT_NONE_ACCESS.
-                    bool SaveAudit = userFlags > DraveFenIO.AUTHORITY_FLAGS.LT_NONE_ACCESS;
+                    bool SaveAudit = userFlags > AUTHORITY_FLAGS.NONE;
                     EnableAllCommands(SaveAudit, userFlags);
                 }
                 else
@@ -251,7 +251,7 @@ namespace DraveFen.DorveLia
                 // AFlags keeps the flags used to enable the commands.
                 AFlags=userFlags;
 
-                if (Convert.ToBoolean(Settings.DraveFenOnlineSettings))
+                if (Convert.ToBoolean(MainApp.Settings.DraveFenOnlineSettings.Enabled))
                 {
                     EnableDisableAutoDownload(false);
                 }

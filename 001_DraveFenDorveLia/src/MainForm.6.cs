@@ -10,7 +10,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using DraveFen;
 using DraveFen.DorveLia;
-using DraveFen.Report;
 using DraveFenIO30;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -56,7 +55,7 @@ namespace DraveFen.DorveLia
 
                         this.generalSettings1.RecentDocuments.Insert(0,sDocument);
 
-                        FindDocuments(this);
+                        CheckDocuments();
                     }
                     else
                     {
@@ -64,12 +63,12 @@ namespace DraveFen.DorveLia
                             MessageBoxButtons.OK, RadMessageIcon.Error, true, "", false, default(HELP_TOPICS));
                         try
                         {
-                            DialogResult res=dlgbox.Show(this);
+                            DialogResult res=dlgbox.ShowDialog(this);
                             // If the path is no longer in the list, IndexOf gives -1 and the
                             // indexer throws; the outer catch then logs it, FindDocuments is
                             // skipped, and the finally still disposes the dialog.
                             this.generalSettings1.RecentDocuments.Remove(this.generalSettings1.RecentDocuments[this.generalSettings1.RecentDocuments.IndexOf(sDocument)]);
-                            FindDocuments(this);
+                            CheckDocuments();
                         }
                         finally
                         {
@@ -118,9 +117,9 @@ namespace DraveFen.DorveLia
                             // The content is cast to DockDocumentHostWindow before its type is
                             // known. The MultiDocument flag decides whether it is treated as that
                             // or as a Document.
-                            if (((Hosting.DockDocumentHostWindow)wind.Content).MultiDocument)
+                            if (((DocumentBase)wind.Content).MultiDocument)
                             {
-                                if (((Hosting.DockDocumentHostWindow)wind.Content).Annotating)
+                                if (((DocumentBase)wind.Content).Annotating)
                                     GlobalSettings.ShowHelp((HELP_TOPICS)OnlineHelp.Enum.annotatepage_data_analyzer);
                                 else
                                     GlobalSettings.ShowHelp((HELP_TOPICS)OnlineHelp.Enum.formatpage_data_analyzer);
@@ -296,7 +295,7 @@ namespace DraveFen.DorveLia
         private void ThemeSelecterOption_Click(object sender, EventArgs e)
         {
 
-            OnChangeThemeChangeTheme(this, sender, e);
+            SelectTheme(sender, e);
         
         }
 

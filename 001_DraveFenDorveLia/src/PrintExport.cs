@@ -30,15 +30,15 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>What a preview form shows, by the kind of page: the preview's own chart, table and report calls.</summary>
+    /// <summary>What a preview form shows, by the kind of page: the page size from the page setup, then the preview's own chart, table and report calls.</summary>
     internal static class FormMgr
     {
         internal static void RepositionForm(Form form) => form.StartPosition = FormStartPosition.CenterParent;
-        internal static void LoadPrintSettings(PrintPreview form, ref Chart chart, bool print, bool addToReportBook) => form.PreviewChart(ref chart, print, addToReportBook);
-        internal static void LoadPrintSettings(PrintPreview form, bool print = false, bool xls = false) => form.PreviewTable(print, xls);
+        internal static void LoadPrintSettings(PrintPreview form, ref Chart chart, bool print, bool addToReportBook) { form.GetPageSize(); form.PreviewChart(ref chart, print, addToReportBook); }
+        internal static void LoadPrintSettings(PrintPreview form, bool print = false, bool xls = false) { form.GetPageSize(); form.PreviewTable(print, xls); }
         internal static void LoadPrintSettings(PrintPreview form, Document document, ref ReportViewer view, bool noResize, bool print, bool noPreview, ReportBook book) => document.DisplayReport(ref view, noResize, print, noPreview, book);
         internal static void LoadPrintSettings(PrintPreview form, Document document, ref ReportViewer view, bool noResize, bool print, ReportBook book) => document.DisplayReport(ref view, noResize, print, false, book);
-        internal static void LoadPrintSettings(PrintPreview form, MultiDoc multidoc, ref ReportViewer view, bool print, bool xls, ReportBook book) => form.PreviewTable(print, xls);
+        internal static void LoadPrintSettings(PrintPreview form, MultiDoc multidoc, ref ReportViewer view, bool print, bool xls, ReportBook book) => LoadPrintSettings(form, print, xls);
     }
 
     /// <summary>The print preferences the preview reads.</summary>

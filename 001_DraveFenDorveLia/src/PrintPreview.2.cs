@@ -71,7 +71,7 @@ namespace DraveFen.DorveLia
             }
         }
 
-        private void GetPageSize()
+        internal void GetPageSize()
         {
             this.leftmargin = new Unit(document.PageSetup.LeftMargin, UnitType.Centimeter);
             this.rightmargin = new Unit(document.PageSetup.RightMargin, UnitType.Centimeter);

@@ -55,7 +55,7 @@ namespace DraveFen.DorveLia
                 // Multi decides the extra table column (humidity or third statistics column). For
                 // a single document it is true for IsoTag products or loggers with more than one
                 // sensor.
-                Multi = (dsDraveFen.TaggerationMulti.IsoTag(document.ProductInfo) || (document.ProductInfo.Sensors > 1));
+                Multi = (dsDraveFen.TaggerationMulti.IsoTag(document.ProductInfo) || (document.ProductInfo.Sensors.Count > 1));
 
                 report.SourceTextBox.Value = string.Format(InternalConstants.ResM.GetString("Reports_DataSource"), "File Opened from:", document.DocumentName);
                 report.PathTextBox.Value = string.Format(InternalConstants.ResM.GetString("Reports_DataSource"), "File Path:", Path.GetDirectoryName(document.DocumentName));

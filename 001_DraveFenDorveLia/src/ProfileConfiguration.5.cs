@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
+using DraveFen.CustomControls;
 
 namespace DraveFen.DorveLia
 {
@@ -56,17 +57,17 @@ namespace DraveFen.DorveLia
             // on.
             if (MainScrollPanel.PanelContainer.Controls.Count < 2)
             {
-                config1 = new Readings((DEVICE_TYPE)0, false);
+                config1 = new ReadingsUserData((DEVICE_TYPE)0, false);
                 config1.ReadingsConfigurationGroup.Text = InternalConstants.ResM.GetString("sReadingsConfiguration");
                 config1.SetHideHibernate(false);
                 config1.AllChannelsRadio.Checked = false;
-                config2 = ConfigIdentification
+                config2 = AlarmTabsData
                     .Instance(Thread.CurrentThread.CurrentCulture, InternalConstants.WindowsCulture, false,
                     InternalConstants.HideFahrenheit, false, (int)InternalConstants.Branding, false);
                 config2.configGroup.Text = InternalConstants.ResM.GetString("sIdentificationLabel");
                 config1.ChannelSelectionChanged += 
                     new EventHandler(Readings_ChannelSelectionChanged);
-                config2.ChannelSelectionChanged += 
+                config2.UpdateChannelSelection += 
                     new EventHandler(Readings_ChannelSelectionChanged);
                 RadLabel AdvHelpLabel = AnalyzerTools.GetCaptionLabel();
                 AdvHelpLabel.Location = new Point(10, 18);
@@ -112,11 +113,11 @@ namespace DraveFen.DorveLia
                 MainScrollPanel.PanelContainer.Controls.Add(pbCalHelp);
                 return;
             }
-            (MainScrollPanel.PanelContainer.Controls[3] as Readings)
+            (MainScrollPanel.PanelContainer.Controls[3] as ReadingsUserData)
                 .SetLibraryChannels(configprofile, false);
-            (MainScrollPanel.PanelContainer.Controls[4] as ConfigIdentification)
+            (MainScrollPanel.PanelContainer.Controls[4] as AlarmTabsData)
                 .SetCulture(Thread.CurrentThread.CurrentCulture);
-            (MainScrollPanel.PanelContainer.Controls[4] as ConfigIdentification)
+            (MainScrollPanel.PanelContainer.Controls[4] as AlarmTabsData)
                 .SetDataSource(configprofile);
         }
     }

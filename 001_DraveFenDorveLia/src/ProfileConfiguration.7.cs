@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
                                             else
                                             {
                                                 c.ActiveImage();
-                                                c.CurrentIcon = Resources.Warning;
+                                                c.CurrentIcon = Properties.Resources.Warning;
                                                 c.LoggerText = string.Concat(Errors.GetMessage(l.Result), "17924", l.ProductInfo.DeviceModel);
                                                 c.readytoconfigure = true;
                                             }
@@ -226,7 +226,7 @@ namespace DraveFen.DorveLia
                                 }
                                 else if (c.SettingInfo)
                                 {
-                                    c.CurrentIcon = Resources.Warning;
+                                    c.CurrentIcon = Properties.Resources.Warning;
                                     c.NotAppliedImage();
                                 }
                                 else if (!c.productInfoGot)

@@ -162,7 +162,7 @@ namespace DraveFen.DorveLia
           loggers.Clear();
         }
         MainForm.FormUpdate(this, 0);
-        MainForm.ConfigForm = null;
+        MainForm.MainFormInstance.pconfigwindow = null;
         if (InterfaceScrollPanel.PanelContainer.Controls != null)
         {
           // Runs backwards because disposing a WinForms control removes it from its parent's

@@ -495,7 +495,7 @@ namespace DraveFen.DorveLia
     }
 
     [Serializable]
-    public class UserServerSettings
+    public partial class UserServerSettings
     {
         public int UserServerAgreeUseCheck { get; set; }
         public string UserServerComputerName { get; set; }

@@ -117,7 +117,7 @@ namespace DraveFen.DorveLia
                                             // A partial read is treated like success here, so
                                             // whatever product details were read are still applied
                                             // to the entry.
-                                            if ((iclient.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS) || (iclient.ErrorCode == DraveFenIO.ERROR_CODES.PARTIAL_READ))
+                                            if ((iclient.Result == DraveFenIO.ERROR_CODES.SUCCESS) || (iclient.Result == DraveFenIO.ERROR_CODES.PARTIAL_READ))
                                             {
                                                 // The user ID is flagged only when a serial number
                                                 // is also present.
@@ -220,7 +220,7 @@ namespace DraveFen.DorveLia
                                                 // Advice text is given only for the not-found and
                                                 // comms-failed errors. Other errors show only the
                                                 // title.
-                                                if ((iclient.ErrorCode == DraveFenIO.ERROR_CODES.LOGGER_NOT_FOUND) || (iclient.ErrorCode == DraveFenIO.ERROR_CODES.COMMS_FAILED))
+                                                if ((iclient.Result == DraveFenIO.ERROR_CODES.LOGGER_NOT_FOUND) || (iclient.Result == DraveFenIO.ERROR_CODES.COMMS_FAILED))
                                                 {
                                                     controldevice.ReasonForFailure = ErrorAdvice(iclient.ErrorCode);
                                                 }
@@ -389,7 +389,7 @@ namespace DraveFen.DorveLia
                                 {
                                     InterfaceProduct iclient = loggers[controldevice.InterfaceProductIndex];
 
-                                    if (iclient.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS)
+                                    if (iclient.Result == DraveFenIO.ERROR_CODES.SUCCESS)
                                     {
                                         // Cloud products whose wifi settings differ from the ones
                                         // set earlier get a wifi warning instead of the normal

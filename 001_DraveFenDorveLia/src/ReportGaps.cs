@@ -37,7 +37,7 @@ namespace DraveFen.DorveLia
         internal static string CleanCaption(string caption) => UtilityMethods.RemoveHotKey(caption);
     }
 
-    internal static class Utility
+    internal static partial class Utility
     {
         internal static string FormatDateTime(DateTime date) => date.ToString(InternalConstants.ChartOptions.DateFormat + " " + InternalConstants.ChartOptions.TimeFormat);
     }
@@ -278,6 +278,157 @@ namespace DraveFen.DorveLia
 
         /// <summary>A temperature certificate shows no humidity table.</summary>
         internal static void BatteryCableFix(CalibrationCert cert) => cert.ShowPointTables(true, false);
+    }
+    // The table preview's helpers (PrintPreview.4), written from their callers.
+    internal static class dsDraveFen
+    {
+        internal const DEVICE_TYPE RTD = DEVICE_TYPE.IS0TAG, DraveFenGT3 = DEVICE_TYPE.TICT, ExtTRH = DEVICE_TYPE.TIC20;
+
+        internal static class TaggerationMulti
+        {
+            internal static bool IsoTag(ProductInfo info) => info.DeviceType == RTD;
+            internal static string DisplaySerialNum(ProductInfo info) => info.SerialNumber;
+            internal static string DisplayDescription(ProductInfo info) => info.DeviceDescription;
+            internal static string DisplaySensorDescription(ProductInfo info) => info.SensorDescription;
+            internal static string DisplayTemperatureUnits(SENSOR_SCALE scale) => new ReportData(null).GetScaleSymbol(scale);
+        }
+    }
+
+    internal static class CSVext
+    {
+        internal static ERROR_CODES GetSignature(DraveFenHandle handle, ref List<DigitalSignature> signatures) => DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GetSignatures(handle, ref signatures);
+        internal static string GetDescription(Document document) => MainForm.GetDescription(document);
+        internal static void FillReportParameters(ReportData data, SENSOR_SCALE scale) => data.SetSensorScale(scale);
+    }
+
+    internal static class FileOpen
+    {
+        /// <summary>A combined report shows humidity when one of its loggers has it.</summary>
+        internal static bool IsReportMultiChart(MultiDoc multidoc) => multidoc.Documents.Any(d => d.HasHumidity);
+    }
+
+    public partial class ReportData
+    {
+        // Tables the table report lists (bound by name, so public).
+        public DataTable DataList, Statistics;
+        public string Description;
+    }
+
+    public partial class MainForm
+    {
+        internal static System.Drawing.Printing.PrinterSettings printerSettings = new System.Drawing.Printing.PrinterSettings();
+
+        internal static string GetDescription(Document document) => document.SensorIndex == 0 ? document.ProductInfo.DeviceDescription : document.ProductInfo.SensorDescription;
+
+        internal static ReportData PrintMultiPTindex(ProductInfo info, IsoTagDaySummary days, Image chart, int sensorIndex) => new ReportData(info, days, chart, null) { sensorIndex = sensorIndex };
+        internal static ReportData PrintMultiGT3(ProductInfo info, TicDaySummary days) => new ReportData(info);
+        internal static ReportData PrintRecordsToString(ProductInfo info, Image chart, DataTable list, int sensorIndex) => new ReportData(info, null, null, chart) { DataList = list, sensorIndex = sensorIndex };
+
+        /// <summary>The combined readings of the shown loggers (MultiReadings' table n belongs to MultiProducts' row n).</summary>
+        internal static ReportData PrintRecordsToStringMulti(DataTable products, Image chart, List<string> displayed, List<int> sensorIndexes, string dateFormat, bool unused, DataTable stats)
+        {
+            ReportData p = new ReportData(null, null, null, chart) { multiloggers = products, multichartstats = stats };
+            p.DataList = ReportTables.List("Serial", "Date", "Time", "Elapsed", "Humidity", "Temperature", "Events", "Comment");
+            for (int row = 0; row < MultiReadings.Tables.Count && row < products.Rows.Count; row++)
+            {
+                string serial = Convert.ToString(products.Rows[row]["SerialNo"]);
+                if (!displayed.Contains(serial)) continue;
+                DateTime first = DateTime.MinValue;
+                foreach (DataRow r in MultiReadings.Tables[row].Rows)
+                {
+                    DateTime time = ReportTables.Get(r, "ReadingTime") is DateTime t ? t : DateTime.MinValue;
+                    if (first == DateTime.MinValue) first = time;
+                    p.DataList.Rows.Add(p.DataList.Rows.Count + 1, serial, time.ToString(dateFormat), time.ToString(InternalConstants.ChartOptions.TimeFormat), (time - first).ToString(),
+                        ReportTables.Get(r, Colum.Humidity.RdrCol), ReportTables.Get(r, Colum.Temperature.RdrCol), ReportTables.Get(r, "ReadRecordInfo"), ReportTables.Get(r, "Comment"));
+                }
+            }
+            return p;
+        }
+
+        internal static void InitReportParameters(ReportData data, string description, ChartOptions displaySettings) => data.Description = description;
+
+        /// <summary>The report lists the report data.</summary>
+        internal static void AddReportParameters(TableReport report, ReportData data)
+        {
+            report.data = data;
+            report.DataSource = data;
+        }
+    }
+
+    /// <summary>The readings as the table report lists them: a number, then text columns.</summary>
+    internal static class ReportTables
+    {
+        internal static DataTable List(params string[] columns)
+        {
+            DataTable list = new DataTable("DataList");
+            list.Columns.Add("Index", typeof(int));
+            foreach (string c in columns) list.Columns.Add(c);
+            return list;
+        }
+
+        internal static object Get(DataRow row, string column) => row.Table.Columns.Contains(column) ? row[column] : null;
+
+        /// <summary>A document's readings from the first on (Timestamp, Reading1/2, READING_ATTRIBUTE, Comment columns).</summary>
+        internal static DataTable Readings(DataTable readings, int first)
+        {
+            DataTable list = List("Date", "Time", "Dewpoint", "Events", "Notes", "Reading2", "Reading1");
+            for (int i = first; readings != null && i < readings.Rows.Count; i++)
+            {
+                DataRow r = readings.Rows[i];
+                DateTime time = Get(r, "Timestamp") is DateTime t ? t : DateTime.MinValue;
+                list.Rows.Add(i + 1, time.ToString(InternalConstants.ChartOptions.DateFormat), time.ToString(InternalConstants.ChartOptions.TimeFormat), Get(r, "Dewpoint"),
+                    Get(r, "READING_ATTRIBUTE"), Get(r, "Comment"), Get(r, "Reading2"), Get(r, "Reading1"));
+            }
+            return list;
+        }
+
+        /// <summary>The rows of a grid as text, columns Stats1, Stats2...</summary>
+        internal static DataTable Grid(Telerik.WinControls.UI.RadGridView grid)
+        {
+            DataTable table = new DataTable("Statistics");
+            for (int c = 0; c < Math.Max(3, grid.ColumnCount); c++) table.Columns.Add("Stats" + (c + 1));
+            foreach (System.Windows.Forms.DataGridViewRow row in grid.Rows)
+                table.Rows.Add(row.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => (object)Convert.ToString(c.Value)).ToArray());
+            return table;
+        }
+    }
+
+    internal static class PrintTableNames
+    {
+        extension(DraveFenHandle handle)
+        {
+            /// <summary>The log in the chosen scale, then its statistics with the MKT constant (the SDK takes no local-time or deviation choice).</summary>
+            internal ERROR_CODES GetDaySummary(ref ProductInfo info, bool localTime, bool fahrenheit, bool mkt, double mktConstant, STANDARD_DEVIATION deviation, bool unused)
+            {
+                ERROR_CODES result = DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GetData(handle, ref info, fahrenheit ? SENSOR_SCALE.FAHRENHEIT : SENSOR_SCALE.CELSIUS);
+                return result != ERROR_CODES.SUCCESS ? result : DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GenerateStatistics(handle, ref info, false, true, false, true, mktConstant);
+            }
+
+            internal ERROR_CODES GetIsoTagDaySummary(ref IsoTagDaySummary summary) => DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GetDaySummaryIsoTag(handle, ref summary);
+        }
+
+        extension(Document document)
+        {
+            internal DataTable GetData(int first, bool dates, bool times, bool events) => ReportTables.Readings(document.Readings, first);
+            internal DataTable DataList => ReportTables.Readings(document.Readings, 0);
+            internal DataTable Statistics => ReportTables.Grid(document.LoggerStatisticsGrid);
+            internal string GetDaySummaryDescription(bool unused) => MainForm.GetDescription(document);
+        }
+
+        extension(MultiDoc multidoc)
+        {
+            internal List<int> GetSensorIndexes() => multidoc.Documents.Select(d => (int)d.SensorIndex).ToList();
+            internal string GetDateFormatMulti(MultiDoc doc, bool date, bool time) => InternalConstants.ChartOptions.DateFormat;
+            internal bool IsElapsedMode => multidoc.GraphOptions.ShowElapsedTime;
+        }
+    }
+
+    public partial class PrintPreview
+    {
+        // The preview's display options: the chart options of the user's profile.
+        private ChartOptions ChartOptions => InternalConstants.ChartOptions;
+        private PrintPreview rL => this;
+        private ChartOptions DisplaySettings => InternalConstants.ChartOptions;
     }
 }
 

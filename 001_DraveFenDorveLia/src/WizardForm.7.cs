@@ -180,10 +180,10 @@ namespace DraveFen.DorveLia
                                             // These warning codes are treated like success: the
                                             // logger is usable, it just has no data, has not
                                             // started, or has stopped.
-                                            if (device.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS
-                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_NO_DATA
-                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_NOT_STARTED
-                                                || device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_LOGGER_STOPPED)
+                                            if (device.Result == DraveFenIO.ERROR_CODES.SUCCESS
+                                                || device.Result == DraveFenIO.ERROR_CODES.WARNING_NO_DATA
+                                                || device.Result == DraveFenIO.ERROR_CODES.WARNING_NOT_STARTED
+                                                || device.Result == DraveFenIO.ERROR_CODES.WARNING_LOGGER_STOPPED)
                                             {
                                                 if (device.ProductInfo.FirmwareVersion.Length > 0)
                                                 {
@@ -221,7 +221,7 @@ namespace DraveFen.DorveLia
                                                 // WARNING_NO_DATA).
                                                 if (device.ProductInfo.ReadingCount > 0
                                                     || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
-                                                    && device.ErrorCode != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
+                                                    && device.Result != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
                                                 {
                                                     c.FinishedImage();
                                                     c.LoggerToolTipText = InternalConstants.ResM.GetString("LoggerReady");
@@ -294,14 +294,14 @@ namespace DraveFen.DorveLia
                                                 }
                                                 // A clock error keeps the logger usable but shows
                                                 // the error colour, message and hint.
-                                                if (device.ErrorCode == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
+                                                if (device.Result == DraveFenIO.ERROR_CODES.WARNING_CLOCK_ERROR)
                                                 {
                                                     c.LoggerTextColor = ResizingTabs.StatusErrorColour;
                                                     c.ImageToolTipText = Errors.GetFriendlyError(device.ErrorCode) + ", " + device.ErrorCode;
                                                     c.LoggerToolTipText = Errors.GetFriendlyError(device.ErrorCode);
                                                 }
                                             }
-                                            else if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
+                                            else if (device.Result == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
                                             {
                                                 c.LoggerTextColor = ResizingTabs.StatusErrorColour;
                                                 c.DisabeldImage();
@@ -325,7 +325,7 @@ namespace DraveFen.DorveLia
                                                 // A comms failure offers reconnect; any other error
                                                 // disables the control and resets its type to
                                                 // UNKNOWN, which later excludes it from configuring.
-                                                if (device.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                                if (device.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                                 {
                                                     c.InactiveImage();
                                                 }
@@ -384,7 +384,7 @@ namespace DraveFen.DorveLia
                                         c.ConfigPassword = false;
                                     }
                                 }
-                                else if (loggers[c.InterfaceProductIndex].ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                 {
                                     c.LoggerToolTipText = Errors.GetFriendlyError(loggers[c.InterfaceProductIndex].ErrorCode);
                                 }
@@ -540,7 +540,7 @@ namespace DraveFen.DorveLia
                             if (!c.Processed)
                             {
                                 InterfaceProduct logger = loggers[c.InterfaceProductIndex];
-                                if (logger.ErrorCode == DraveFenIO.ERROR_CODES.SUCCESS)
+                                if (logger.Result == DraveFenIO.ERROR_CODES.SUCCESS)
                                 {
                                     string s = "";
                                     // s receives the override text used in the warning hint below.
@@ -594,7 +594,7 @@ namespace DraveFen.DorveLia
                                 {
                                     // A running logger that is still recording gets a specific
                                     // hint instead of the generic error text.
-                                    if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_LOGGER_RUNNING
+                                    if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_LOGGER_RUNNING
                                         && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
                                         && logger.ProductInfo.RecordingStatus == DraveFenIO.RECORDING_STATUS.RECORDING_STATUS_RECORDING)
                                     {
@@ -604,14 +604,14 @@ namespace DraveFen.DorveLia
                                     else
                                     {
                                         c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
-                                        if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                        if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                         {
                                             c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
                                         }
                                     }
                                     c.DisabeldImage();
                                     c.Refresh();
-                                    if (logger.ErrorCode == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                    if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
                                     {
                                         c.InactiveImage();
                                     }

@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
                 if (loggers == null || loggers.Count == 0) return;
                 // The error code is stored before ctrl.Update() so the control shows this
                 // attempt's outcome.
-                loggers[ctrl.Text].ErrorCode = result;
+                loggers[ctrl.Text].Result = result;
                 ctrl.Update();
                 if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
 

@@ -96,16 +96,26 @@ namespace DraveFen.DorveLia
             DescriptionTextBox = Text(pageHeaderSection1);
             SerialNumTextBox = Text(pageHeaderSection1);
             EventsLegendText = Text(detail);
-            DataListTable = Grid<Table>(detail, 7, new ReportItem[] { ListDateLabel = new TextBox(), ListDewpointLabel = new TextBox(), ListEventsLabel = new TextBox(), ListIndexLabel = new TextBox(), ListNotesLabel = new TextBox(), ListTimeLabel = new TextBox() }, ListDateText = new TextBox(), ListDewpointText = new TextBox(), ListEventsText = new TextBox(), ListNotesText = new TextBox(), ListTimeText = new TextBox());
-            MultiChartReadingsTable = Grid<Table>(detail, 9, new ReportItem[] { MultiListCommentLabel = new TextBox(), MultiListDateLabel = new TextBox(), MultiListElapsedLabel = new TextBox(), MultiListEventsLabel = new TextBox(), MultiListHumLabel = new TextBox(), MultiListIndexLabel = new TextBox(), MultiListSerialLabel = new TextBox(), MultiListTempLabel = new TextBox(), MultiListTimeLabel = new TextBox() }, MultiListCommentText = new TextBox(), MultiListDateText = new TextBox(), MultiListElapsedText = new TextBox(), MultiListEventsText = new TextBox(), MultiListHumText = new TextBox(), MultiListSerialNumText = new TextBox(), MultiListTempText = new TextBox(), MultiListTimeText = new TextBox());
+            // Columns in the order the preview sizes them (index, date, time, dewpoint, events, notes, second reading), then the reading.
+            DataListTable = Grid<Table>(detail, 8, new ReportItem[] { ListIndexLabel = F("#"), ListDateLabel = F("Date"), ListTimeLabel = F("Time"), ListDewpointLabel = F("Dewpoint"), ListEventsLabel = F("Events"), ListNotesLabel = F("Notes"), F("Reading 2"), F("Reading") },
+                F("=Fields.Index"), ListDateText = F("=Fields.Date"), ListTimeText = F("=Fields.Time"), ListDewpointText = F("=Fields.Dewpoint"), ListEventsText = F("=Fields.Events"), ListNotesText = F("=Fields.Notes"), F("=Fields.Reading2"), F("=Fields.Reading1"));
+            MultiChartReadingsTable = Grid<Table>(detail, 9, new ReportItem[] { MultiListIndexLabel = F("#"), MultiListSerialLabel = F("Serial"), MultiListDateLabel = F("Date"), MultiListTimeLabel = F("Time"), MultiListElapsedLabel = F("Elapsed"), MultiListHumLabel = F("Humidity"), MultiListTempLabel = F("Temperature"), MultiListEventsLabel = F("Events"), MultiListCommentLabel = F("Comment") },
+                F("=Fields.Index"), MultiListSerialNumText = F("=Fields.Serial"), MultiListDateText = F("=Fields.Date"), MultiListTimeText = F("=Fields.Time"), MultiListElapsedText = F("=Fields.Elapsed"), MultiListHumText = F("=Fields.Humidity"), MultiListTempText = F("=Fields.Temperature"), MultiListEventsText = F("=Fields.Events"), MultiListCommentText = F("=Fields.Comment"));
             DaySummaryTable = Grid<Table>(detail, 8, new ReportItem[] { DayA1TimeHeader = new TextBox(), DayA2TimeHeader = new TextBox(), DayA3TimeHeader = new TextBox(), DayA4TimeHeader = new TextBox(), DayA1TrigHeader = new TextBox(), DayA2TrigHeader = new TextBox(), DayA3TrigHeader = new TextBox(), DayA4TrigHeader = new TextBox(), DayAboveHeader = new TextBox(), DayBelowHeader = new TextBox(), DayMaxH = new TextBox(), DayMinH = new TextBox(), DayOffsetH = new TextBox() }, DayAlarm1Time = new TextBox(), DayAlarm2Time = new TextBox(), DayAlarm3Time = new TextBox(), DayAlarm4Time = new TextBox(), DayAlarm1Trigger = new TextBox(), DayAlarm2Trigger = new TextBox(), DayAlarm3Trigger = new TextBox(), DayAlarm4Trigger = new TextBox(), DaySummaryAbove = new PictureBox(), DaySummaryAboveTrigger = new TextBox(), DaySummaryBelow = new PictureBox(), DaySummaryBelowTrigger = new TextBox(), DaySummaryDate = new TextBox());
             IsotagDayTable = Grid<Table>(detail, 4, new ReportItem[] { IMaxHeader = new TextBox(), IMinHeader = new TextBox(), IOffsetHeader = new TextBox() });
-            TictDayTable = Grid<Table>(detail, 1, NoHeaders);
-            SummaryStatisticsTable = Grid<Table>(detail, 3, NoHeaders, SummaryStats1 = new TextBox(), SummaryStats2 = new TextBox(), SummaryStats3 = new TextBox());
+            TictDayTable = Grid<Table>(detail, 9, NoHeaders);
+            SummaryStatisticsTable = Grid<Table>(detail, 3, NoHeaders, SummaryStats1 = F("=Fields.Stats1"), SummaryStats2 = F("=Fields.Stats2"), SummaryStats3 = F("=Fields.Stats3"));
+            Bind(DataListTable, "DataList");
+            Bind(MultiChartReadingsTable, "DataList");
+            Bind(SummaryStatisticsTable, "Statistics");
+            // Only the table of the previewed tab is shown (the preview sets it visible).
+            foreach (Table table in new[] { DataListTable, MultiChartReadingsTable, DaySummaryTable, IsotagDayTable, TictDayTable, SummaryStatisticsTable }) table.Visible = false;
             PageNumberLabel = Text(pageFooter);
             PathTextBox = Text(pageFooter);
             SourceTextBox = Text(pageFooter);
         }
+
+        private static TextBox F(string value) => new TextBox { Value = value };
 
         internal bool multichart;
         internal SELECTEDTAB Tab;

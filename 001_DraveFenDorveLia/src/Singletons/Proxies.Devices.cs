@@ -31,6 +31,11 @@ namespace Singletons
 		internal static bool Check() => FleetForm.OnlineStatus();
 		internal static bool Invoke() => FleetForm.OnlineStatus();
 	}
+	// Downloader
+	internal static class SingletonHolder0223 { internal static void Initialize(Downloader form) => form.InitializeComponent(); }
+	internal static class SingletonHolder27 { internal static DecisionBox Create2(string message, string title, Telerik.WinControls.RadMessageIcon icon, bool showCancel, bool okOnly, int position) => new DecisionBox(message, title, icon, showCancel, okOnly, position); }
+	internal static class Marker119 { internal static void Apply(Form form, bool topMost) => form.TopMost = topMost; }
+	internal static class SingletonHolder664 { internal static DialogResult Show(Form form, IWin32Window owner) => form.ShowDialog(owner); }
 	internal static class InstanceHolder0713 { internal static void Invoke(WizardForm form) => form.InitializeComponent(); }
 	internal static class FormRepainter { internal static void Repaint(Control control) => control.Refresh(); }
 	internal static class StaticHolder0812 { internal static void Initialize(Control control) => control.Refresh(); }
@@ -53,7 +58,28 @@ namespace Singletons
 	internal static class SingletonHolder502 { internal static void Invoke(Timer timer, int interval) => timer.Interval = interval; }
 	internal static class ServiceHolder56 { internal static void Invoke(Timer timer, bool enabled) => timer.Enabled = enabled; }
 	internal static class SentinelHolder037 { internal static void Start(UpdateControl updater, ref RenreTor.NorriLiaUSB[] devices) => updater.StartUpdate(ref devices); }
-	internal static class InstanceHolder101 { internal static void StopAnimation(ConfigureControl control) => control.Stop(); }
+	internal static class InstanceHolder101
+	{
+		internal static void Invoke(ConfigureControl control) => control.Stop();
+		internal static void StopAnimation(ConfigureControl control) => control.Stop();
+	}
+	internal static class MallowHolder { internal static void Reset(ConfigureControl control) => control.NotAppliedImage(); }
+	internal static class FallowThicket { internal static bool IsConfigured(ConfigureControl control) => control.Disabled; }
+	internal static class SingletonHolder425 { internal static void Show(BaseForm form, RadScrollablePanelContainer panel, RadButton next, RadButton cancel) => ResizingTabs.ResumeBasedonConfiguration(form, panel, next, cancel); }
+	internal static class InstanceHolder0496
+	{
+		internal static void Apply(ConfigureControl control) => control.Start();
+		internal static void Invoke(ConfigureControl control) => control.Start();
+	}
+	internal static class TextureBrush
+	{
+		internal static void Invoke(ConfigureControl control, bool selected) => control.Selected = selected;
+		internal static void SetValue(ConfigureControl control, bool selected) => control.Selected = selected;
+	}
+	internal static class ModeSetter { internal static void SetMode(ConfigureControl control, int seconds) => control.SetTimetoComplete(seconds); }
+	internal static class SingletonHolder0282 { internal static bool IsSelected(AttachedInterface ifc) => ifc.Attached; }
+	internal static class SingletonHolder862 { internal static bool Check(UserProfile profile) => profile.FirmwareUpdateCheck; }
+	internal static class SentinelHolder080 { internal static readonly object State = DBNull.Value; }
 	internal static class InstanceHolder0016 { internal static CultureInfo Invoke() => CultureInfo.CurrentUICulture; }
 	internal static class SingletonHolder0312 { internal static string Invoke(CultureInfo culture) => culture.Name; }
 	internal static class Marker099 { internal static bool Invoke(string a, string b) => a == b; }

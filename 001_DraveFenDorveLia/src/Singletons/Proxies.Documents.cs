@@ -10,7 +10,10 @@ namespace Singletons
 	internal static class Holder0162 { internal static void Invoke(iS0TagReport report) => report.ReportTimeZoneAutoSize(); }
 	internal static class InstanceHolder0956 { internal static void Execute(FullReportMulti report) => report.ReportTimeZoneAutoSize(); }
 	internal static class SingletonHolder0194 { internal static void UpdateTimeZone(SimpleReport report) => report.ReportTimeZoneAutoSize(); }
+	internal static class ReportTableBuilder { internal static void Invoke(FullIsotagReport report) => report.ReportTimeZoneAutoSize(); }
 	internal static class SingletonHolder485 { internal static void Invoke(FullIsotagReport report) => report.SummaryAutoSize(); }
+
+	internal static class TransformData { internal static string GetTempFilePath() => System.IO.Path.GetTempFileName(); }
 
 	// Readings grid
 	internal static class Holder0912 { internal static GridViewColumnCollection Invoke(RadGridView grid) => grid.Columns; }
@@ -33,6 +36,7 @@ namespace Singletons
 	internal static class UmbraHolder { internal static int Invoke(ChartOptions options) => options.InspectMarkerStyle; }
 	internal static class InvalidMarkerProvider { internal static int Invoke(ChartOptions options) => options.InvalidMarkerStyle; }
 	internal static class SingletonHolder85 { internal static int Invoke(ChartOptions options) => options.PausedMarkerStyle; }
+	internal static class ChartTitleService { internal static string GetChartTitleText(Title title) => title.Text; }
 	internal static class LegendShapeProvider { internal static Color Create() => Color.Blue; }
 	internal static class ServiceHolder27 { internal static Color Create() => Color.Crimson; }
 }

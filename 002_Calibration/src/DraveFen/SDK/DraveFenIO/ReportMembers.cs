@@ -17,6 +17,8 @@ namespace DraveFen.SDK.DraveFenIO
         public int ExternalChannelsCount { get; set; }
         public uint Capabilities { get; set; }
         public TimeSpan TimeToFill { get; set; }
+        /// <summary>The product's unit preference (the logger's temperature units), by the preference's name.</summary>
+        public SENSOR_SCALE this[string preference] => TempUnits;
     }
 
     public partial class ProductSensor
