@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             try
             {
                 DateTime certdate = new DateTime(2016,10,1);
-                double Version = loggers[selectedlogger].ProductInfo.Hardware.Build();
+                double Version = loggers[selectedlogger].ProductInfo.HardwareVersion;
                 DateTime UploadCalCertDate=DateTime.MinValue;
                 string UploadCalCertText = string.Empty;
                 DateTime ClockFirstSetDateTime=DateTime.MinValue;
@@ -43,7 +43,7 @@ namespace DraveFen.DorveLia
                     if (!loggers[selectedlogger].ProductInfo.ExtraFlags.HasFlag(EXTRA_FLAGS.G5_2_1_UPLOAD_CAL_BLOCK) && 
                         UploadCalCertText.Length > 0)
                     {
-                        using (DialogBox MyDialog = new DialogBox(StringUtils.Escape(UploadCalCertText), InternalConstants.ResM.GetString("_Users_Logs_Logger_Calibration")))
+                        using (DialogBox MyDialog = new DialogBox(StringUtils.Escape(UploadCalCertText), InternalConstants.ResM.GetString("_Users_Logs_Logger_Calibration"), MessageBoxButtons.OK, RadMessageIcon.Info))
                         {
                             MyDialog.ShowDialog();
                         }
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
                     {
                         UploadCalCertText = InternalConstants.ResM.GetString("_UploadCalCert_Product_No_Factory_calibration_is_supported");
                     }
-                    using (DialogBox MyDialog = new DialogBox(StringUtils.Escape(UploadCalCertText), InternalConstants.ResM.GetString("_Users_Logs_Logger_Calibration")))
+                    using (DialogBox MyDialog = new DialogBox(StringUtils.Escape(UploadCalCertText), InternalConstants.ResM.GetString("_Users_Logs_Logger_Calibration"), MessageBoxButtons.OK, RadMessageIcon.Info))
                     {
                         DialogResult Res = MyDialog.ShowDialog();
                     }
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
                     RepData.SetSensorScale(SENSOR_SCALE.DEFAULT);
                     CalibrationCert CalCert = new CalibrationCert();
                     CalCert.Culture = InternalConstants.Culture;
-                    CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductCode();
+                    CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductID;
                     // UploadCalCertDate stays DateTime.MinValue unless the hardware branch above
                     // read it from the logger.
                     CalCert.CertificateDate = UploadCalCertDate;
@@ -147,7 +147,7 @@ namespace DraveFen.DorveLia
                                 ProbeNumber.ToString() });
                                 CalCert = new CalibrationCert();
                                 CalCert.Culture = InternalConstants.Culture;
-                                CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductCode();
+                                CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductID;
                                 CalCert.CertificateDate = UploadCalCertDate;
                                 CalCert.SetReport(RepData, false, ProbeNumber, false);
                                 Inst1 = new InstanceReportSource();
@@ -157,15 +157,15 @@ namespace DraveFen.DorveLia
                                 // A PDF is written only for a probe with a calibration date set,
                                 // calibration type 0 or 1, and automation turned on in the
                                 // preferences.
-                                if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationDate != DateTime.MinValue)
+                                if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibratedOn != DateTime.MinValue)
                                 {
-                                    if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationType == 0 ||
-                                        loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationType == 1)
+                                    if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Calinstallkey == 0 ||
+                                        loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Calinstallkey == 1)
                                     {
-                                        if (ModifyPreferences.ModifyPreferences.ReadPreferences().Automation == true)
+                                        if (UserProfile.Instance.Automation.AutoSaveCalCert == true)
                                         {
-                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, ModifyPreferences.ModifyPreferences.ReadPreferences().AutomationPath, 0);
-                                            if (!ChilkatConstants.EmptyString(COMPort))
+                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.InnerExportImport.ChosenSavePath, 0);
+                                            if (!string.IsNullOrEmpty(COMPort))
                                             {
                                                 // When the resolved path has no parent directory,
                                                 // such as a bare root, the data path is used
@@ -175,15 +175,15 @@ namespace DraveFen.DorveLia
                                             string SavePath = Path.Combine(COMPort, InternalConstants.ResM.GetString("_Library_Automation_Save_Path"));
                                             // Falls back to the base folder when the combined save
                                             // path still has no parent directory.
-                                            if (!ChilkatConstants.EmptyString(SavePath) && Path.GetDirectoryName(SavePath) == null)
+                                            if (!string.IsNullOrEmpty(SavePath) && Path.GetDirectoryName(SavePath) == null)
                                             {
                                                 SavePath = COMPort;
                                             }
                                             // File name is product code, underscore, serial
                                             // number, a space and the serial-number label, then
                                             // ".pdf". The file goes into SavePath.
-                                            string ResultFilePath = Path.Combine(SavePath, loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].ProductCode +
-                                                               "_" + loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].SerialNumber +
+                                            string ResultFilePath = Path.Combine(SavePath, loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Productid +
+                                                               "_" + loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Serialnumber +
                                                                " " + InternalConstants.ResM.GetString("_Library_Information_Label_Serial_Number") + ".pdf");
                                             SavePDF SavePDFToFile = new SavePDF();
                                             SavePDFToFile.ReportSource = Inst1;
@@ -203,32 +203,32 @@ namespace DraveFen.DorveLia
                                     ProbeNumber.ToString() });
                                 CalCert = new CalibrationCert();
                                 CalCert.Culture = InternalConstants.Culture;
-                                CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductCode();
+                                CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductID;
                                 CalCert.CertificateDate = UploadCalCertDate;
                                 CalCert.SetReport(RepData, false, ProbeNumber, false);
                                 Inst1 = new InstanceReportSource();
                                 Inst1.ReportDocument = CalCert;
                                 Cert.CalCertView2.ReportSource = Inst1;
                                 Cert.CalCertView2.RefreshReport();
-                                if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationDate != DateTime.MinValue)
+                                if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibratedOn != DateTime.MinValue)
                                 {
-                                    if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationType == 0 ||
-                                        loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].CalibrationType == 1)
+                                    if (loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Calinstallkey == 0 ||
+                                        loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Calinstallkey == 1)
                                     {
-                                        if (ModifyPreferences.ModifyPreferences.ReadPreferences().Automation == true)
+                                        if (UserProfile.Instance.Automation.AutoSaveCalCert == true)
                                         {
-                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, ModifyPreferences.ModifyPreferences.ReadPreferences().AutomationPath, 0);
-                                            if (!ChilkatConstants.EmptyString(COMPort))
+                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.InnerExportImport.ChosenSavePath, 0);
+                                            if (!string.IsNullOrEmpty(COMPort))
                                             {
                                                 if (Path.GetDirectoryName(COMPort) == null) COMPort = InternalConstants.DataPath;
                                             }
                                             string SavePath = Path.Combine(COMPort, InternalConstants.ResM.GetString("_Library_Automation_Save_Path"));
-                                            if (!ChilkatConstants.EmptyString(SavePath) && Path.GetDirectoryName(SavePath) == null)
+                                            if (!string.IsNullOrEmpty(SavePath) && Path.GetDirectoryName(SavePath) == null)
                                             {
                                                 SavePath = COMPort;
                                             }
-                                            string ResultFilePath = Path.Combine(SavePath, loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].ProductCode +
-                                                                "_" + loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].SerialNumber +
+                                            string ResultFilePath = Path.Combine(SavePath, loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Productid +
+                                                                "_" + loggers[selectedlogger].ProductInfo.SmartProbes[ProbeNumber - 1].Serialnumber +
                                                                 " " + InternalConstants.ResM.GetString("_Library_Information_Label_Serial_Number") + ".pdf");
                                             SavePDF SavePDFToFile = new SavePDF();
                                             SavePDFToFile.ReportSource = Inst1;

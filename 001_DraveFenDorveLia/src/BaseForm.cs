@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
         protected void Alarms_FileGenerationChanged(object sender, EventArgs e)
         {
             if(config2 != null)
-                config1.UpdateReadingsSE();        
+                if (config2.GeneratingFiles) config1.ClearDownloadPassword();        
         }
 
         protected void Alarms_CSVHelpClicked(object sender, EventArgs e)
@@ -114,50 +114,29 @@ namespace DraveFen.DorveLia
             InternalConstants.ShowHelp((HELP_TOPICS)Singletons.ConstantTable.GetEnumValue(2336));
         }
 
-        /// <summary>
-        /// Only the first logger in the list decides which channel bits drive the alarm settings,
-        /// so loggers must hold at least one entry and both config objects must be set.
-        /// </summary>
         protected void Readings_ChannelSelectionChanged(object sender, EventArgs e)
         {
-            if(loggers[0] is DraveFenINS)
-            {
-                // For this type the new sensor bit and the thermocouple channel bit control the
-                // two alarm flags, and either flag is true whenever its bit is set.
-                config2.DisplayConf05Series= (config1.ChanneSelection & ReadingsUserData.ChannelSelect.NEW_SENSOR) != 0;
-                config2.ThermocoupleChecked = (config1.ChanneSelection & ReadingsUserData.ChannelSelect.THERMOCOUPLE_CHANNEL) != 0;
-            }
-            else
-            if(loggers[0] is DraveFenREDWIFI || loggers[0] is DraveFenREDUSB || loggers[0] is DraveFenTRIPWIFI || loggers[0] is DraveFenTRIPUSB)
-            {
-                // These four types use the external probe and thermocouple bits instead.
-                config2.DisplayConf05Series = (config1.ChanneSelection & ReadingsUserData.ChannelSelect.EXTERNAL_PROBE) != 0;
-                config2.ThermocoupleChecked = (config1.ChanneSelection & ReadingsUserData.ChannelSelect.THERMOCOUPLE) != 0;
-            }
-            else
-            {
-                // Any other logger type clears both flags, so earlier values are not carried over.
-                config2.DisplayConf05Series= false; config2.ThermocoupleChecked = false;  
-            }
-            
+            // The alarm tabs follow the channels the readings page logs.
+            config2.EnableCH1Controls(!config1.IsCH2Only());
+            config2.EnableCH2Controls(!config1.IsCH1Only());
         }
 
         protected void Readings_DownloadPWChanged(object sender, EventArgs e)
         {
             if (config1 != null)
-                config2.UpdateReadingsDPW();
+                if (config1.DownloadPW) config2.DisableFiles();
         }
 
         protected void Readings_LogIntervalChanged(object sender, EventArgs e)
         {
             // Copies the readings log interval to the alarm settings so alarm timing follows the
             // interval the logger records at.
-            config2.IntervalSeconds = config1.LogInterval();
+            config2.UpdateLogInterval(config1.LogInterval);
         }
         protected void Readings_UpdateChanged(object sender, EventArgs e)
         {
             // Mirrors the readings update setting into the alarm settings.
-            config2.Update = config1.Update();
+            config2.UpdateControls(config1.UpgradeLogger());
         }
     }
 

@@ -110,6 +110,7 @@ namespace DraveFen.DorveLia
         public double TemperatureMax;
         public double HumidityMin;
         public double HumidityMax;
+        public CHART_RANGE Range;
         public DateTime StartDate = DateTime.MinValue;
         public DateTime EndDate = DateTime.MaxValue;
     }

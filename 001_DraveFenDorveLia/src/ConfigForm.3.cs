@@ -121,7 +121,7 @@ namespace DraveFen.DorveLia
                 config1.Rrate = 0;
                 config1.TimeMode = 0;
                 config1.RDelay = InternalConstants.ResM.GetString("Hours", InternalConstants.Fcultureinfo);
-                config2 = new ConfigValues(new DraveFen.SDK.Preferences.Preferences(),
+                config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale,
                 InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int) InternalConstants.Branding, false);
                 config2.InitialTitle = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Fcultureinfo);
                 config2.WifiWizardPresent = InternalConstants.WifiWizardPresent;

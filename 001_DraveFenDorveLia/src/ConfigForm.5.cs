@@ -264,7 +264,7 @@ namespace DraveFen.DorveLia
                                             // configuring to detect a language change.
                                             if (loggers[cc.InterfaceProductIndex].ProductInfo.PDFInfo != null)
                                             {
-                                                loggers[cc.InterfaceProductIndex].PDFLangBefore = loggers[cc.InterfaceProductIndex].ProductInfo.PDFInfo.Language;
+                                                loggers[cc.InterfaceProductIndex].PDFLangBefore = loggers[cc.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage;
                                             }
                                         }
                                         else
@@ -560,9 +560,9 @@ namespace DraveFen.DorveLia
                                         {
                                             // A changed PDF language on a logger without MULTILANG
                                             // is added to the choice text and forces the warning.
-                                            if (loggers[cc2.InterfaceProductIndex].PDFLangBefore != loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.Language)
+                                            if (loggers[cc2.InterfaceProductIndex].PDFLangBefore != loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage)
                                             {
-                                                if (!loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.ExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.MULTILANG))
+                                                if (!loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.MULTILANG))
                                                 {
                                                     if (choice.Length > 0)
                                                     {

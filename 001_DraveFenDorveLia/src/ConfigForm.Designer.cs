@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
             string errmsg = "";
             bool cancelled = SelectedButton == ButtonPressed.CANCEL;
             ConfigUtil.UpdateLoggerProfile(this, ref loggers[selectedlogger].ProductInfo, MainScrollPanel, cancelled, ref errmsg);
-            loggers[selectedlogger].SetDirty(errmsg);
+            loggers[selectedlogger].WarningText = errmsg;
             if (loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L30 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L50 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L60 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L70 ||
                 loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L90 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L100 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L120 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.L200)
             {
@@ -54,11 +54,11 @@ namespace DraveFen.DorveLia
             {
                 if (loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.SN1 || loggers[selectedlogger].ProductInfo.LTVersion == DraveFen_LTVersion.SN2)
                 {
-                    loggers[selectedlogger].ProductInfo.PDFInfo.ChartScaling = PDF_CHART_SCALING.Off;
-                    loggers[selectedlogger].ProductInfo.PDFInfo.PDFOptions = PDF_CHART_OPTIONS.Off;
-                    loggers[selectedlogger].ProductInfo.PDFInfo.UsbFileControl = USB_FILE_CONTROL.OnMapping;
-                    loggers[selectedlogger].ProductInfo.PDFInfo.ExtraFlags = PDF_EXTRA_FLAGS.Off;
-                    loggers[selectedlogger].ProductInfo.PDFInfo.PdfMode = PDF_OPTIONS.DEFAULT;
+                    loggers[selectedlogger].ProductInfo.PDFInfo.ChartYAxisScaling = PDF_CHART_SCALING.AUTOMATIC;
+                    loggers[selectedlogger].ProductInfo.PDFInfo.ChartOptions = PDF_CHART_OPTIONS.NONE;
+                    loggers[selectedlogger].ProductInfo.PDFInfo.FileControl = USB_FILE_CONTROL.OnMapping;
+                    loggers[selectedlogger].ProductInfo.PDFInfo.PDFExtraFlags = PDF_EXTRA_FLAGS.NONE;
+                    loggers[selectedlogger].ProductInfo.PDFInfo.PDFOptions = PDF_OPTIONS.NONE;
                 }
                 InitUtils.EnableDisableChartType(this, loggers[selectedlogger].ProductInfo, connected);
             }

@@ -18,7 +18,7 @@ namespace DraveFen.DorveLia
         internal bool Busy, Connected, IsOpen, IsCradle, IsHide, IsStopped, Hibernating, Downloading, Attached, LoggerPresent,
             FirstCheck, ThreadActive, Displayed, Downloaded, Backedup, ReportChanges,
             DownloadPending, PreviousLoggerPresent, ReportHeartbeat, IsTLIInterface, DisableUSBPortLED, ChangeUSBPortLED,
-            clearpreviousdownload, ComPortControlled, WaitAccess;
+            clearpreviousdownload, ComPortControlled, WaitAccess, InterfaceRemoved;
         internal DateTime LastAttach, connectiontime, downloadstarttime;
         internal DOWNLOAD_STATUS DownloadStatus;
 
@@ -382,4 +382,35 @@ namespace DraveFen.DorveLia
         internal static void AddInterfaceFor(string PortName, PortInfo Port) => AddInterface(PortName, Port);
     }
 
+}
+
+namespace DraveFen.DorveLia
+{
+    using DraveFen.SDK.DraveFenIO;
+
+    partial class Device
+    {
+        static readonly Device instance = new Device();
+        internal static Device ins() => instance;
+
+        /// <summary>The USB (HID) logger that holds a configuration, when one is plugged in.</summary>
+        internal AttachedInterface GetConfigurationDevice() => InterfaceController.Instance.Interfaces?.Find(i => i.Port.PortType == COMMPORT_TYPE.HID && i.LoggerPresent);
+        internal bool HasConfigurationDevice() => GetConfigurationDevice() != null;
+        internal Device AsConfigurationDevice() => this;
+
+        /// <summary>Looks for USB loggers while a configuration device is present (or when forced).</summary>
+        internal void PassiveDetectAndProcessTimer(bool Present, bool Force)
+        {
+            if (Present || Force) InterfaceController.DetectUSBLoggers(true, false);
+        }
+    }
+
+    internal class UsbConfig
+    {
+        static readonly UsbConfig instance = new UsbConfig();
+        internal static UsbConfig ins() => instance;
+
+        /// <summary>Looks for USB (LTU30) loggers.</summary>
+        internal void DetectLTU30() => InterfaceController.DetectUSBLoggers(true, false);
+    }
 }

@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
     }
 
     /// <summary>Logging and help requests of the update window.</summary>
-    internal static class Utils
+    internal static partial class Utils
     {
         internal static void Run(string Message) => File.AppendAllText(Path.Combine(InternalConstants.RoamingPath, "updates.log"), Message);
 

@@ -66,7 +66,7 @@ namespace DraveFen.DorveLia
             // This runs before the cut-off below, so anything it sets is in place when the chart
             // data is cut.
             if (FirstLoad) UserChartFormating.FactoryCropOptions(this);
-            charttable = this.CutoffChartData(ChartRangeSelect.SelectedIndex);
+            charttable = this.GetDataGridTable(ChartRangeSelect.SelectedIndex);
             LoggerChartView.DataSource = charttable;
             // This walks from the end of the collection toward the front, so each RemoveAt leaves
             // the indices still to be visited unchanged.

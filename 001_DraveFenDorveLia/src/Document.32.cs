@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen.SDK;
 using DraveFen.SDK.DraveFenIO;
@@ -13,11 +14,11 @@ namespace DraveFen.DorveLia
         {
             ChartArea ChartArea;
 
-            ChartArea = LoggerChartView.ChartAreas[Reports.GRAPH1];
+            ChartArea = LoggerChartView.ChartAreas[InternalConstants.MainArea];
             if (ChartArea != null)
             {
-                Enter();
-                if (!Application.EngineeringMode)
+                OnEnter(EventArgs.Empty);
+                if (!Globals.EngineeringMode)
                 {
                     ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerLimit;
                     ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperLimit;
@@ -38,17 +39,17 @@ namespace DraveFen.DorveLia
                 {
                     // Engineering mode takes the sensors' Min/Max instead of
                     // LowerLimit/UpperLimit.
-                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Min;
-                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Max;
+                    ChartArea.AxisY.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerRated;
+                    ChartArea.AxisY.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperRated;
                     if (HasHumidity)
                     {
-                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].Min;
-                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].Max;
+                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].LowerRated;
+                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.HUMIDITY].UpperRated;
                     }
                     else
                     {
-                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Min;
-                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].Max;
+                        ChartArea.AxisY2.Minimum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerRated;
+                        ChartArea.AxisY2.Maximum = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperRated;
                     }
                 }
                 // The axis limits are set before this so that autoscale or manual zoom applies

@@ -1,4 +1,5 @@
 using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
 using System;
 
 
@@ -48,7 +49,7 @@ namespace DraveFen.DorveLia
                             DataPoint dataPoint = LoggerChartView.Series[0].Points[e.HitTestResult.PointIndex];
                             TimeSpan date = dataPoint.XValue.ToLocalDateTime();
                             double Y = dataPoint.YValues[0];
-                            DraveFen.SDK.DraveFenIO.SENSOR_SCALE temperatureScale = DeviceConfigDocument.ChartOptions.TemperatureScale;
+                            DraveFen.SDK.DraveFenIO.SENSOR_SCALE temperatureScale = GraphOptions.MeasurementUnit;
 
                             // Empty points show no tooltip at all.
                             if (dataPoint.IsEmpty)
@@ -82,10 +83,10 @@ namespace DraveFen.DorveLia
                             }
 
                             if (!RealTime)
-                                e.Text = TimeString(date, false) + ", " + ConversionService.ConvertYValueToFormattedString(Y, DeviceConfigDocument.ChartOptions.TemperatureScale);
+                                e.Text = TimeString(date, false) + ", " + ConversionService.ConvertYValueToFormattedString(Y, GraphOptions.MeasurementUnit);
                             else
                             {
-                                string str = GetOtherInfo(DeviceConfigDocument.ChartOptions.TemperatureScale, FormatConstants.VERBOSE, AppSettings.TempDisplaySetting);
+                                string str = GetOtherInfo(GraphOptions.MeasurementUnit, FormatConstants.VERBOSE, InternalConstants.AppSettings.ScaleType);
                                 e.Text = GetSaleReading(ref date, ProductInfo) + ", " + str;
                             }
                             // A NaN reading keeps the time text but skips the temperature suffix.
@@ -98,7 +99,7 @@ namespace DraveFen.DorveLia
                             // point's pixel row, or when the value maps to pixel 0.
                             if (e.Y == e.HitTestResult.ChartArea.AxisY.ValueToPixelPosition(Y) || e.HitTestResult.ChartArea.AxisY.ValueToPixelPosition(Y) == 0d)
                                 e.Text += ", "
-                                + ResM.GetString(Constants.LongResM_FORMAT_Temperature_2) + ConversionService.ConvertYValueToFormattedString(Y, temperatureScale);
+                                + InternalConstants.ResM.GetString(Constants.LongResM_FORMAT_Temperature_2) + ConversionService.ConvertYValueToFormattedString(Y, temperatureScale);
 
                         }
 
@@ -113,15 +114,15 @@ namespace DraveFen.DorveLia
 
                     case ChartElementType.LegendItem:
                         {
-                            e.Text = GetOtherInfo(ProductInfo, DeviceConfigDocument.ChartOptions.TemperatureScale, FormatConstants.TERSE,
-                                ResM.GetString(Constants.LongResM_UNIT_SECONDS), InternalConstants.DefaultTempDateFormat);
+                            e.Text = GetOtherInfo(ProductInfo, GraphOptions.MeasurementUnit, FormatConstants.TERSE,
+                                InternalConstants.ResM.GetString(Constants.LongResM_UNIT_SECONDS), InternalConstants.DefaultTempDateFormat);
                             break;
                         }
 
                     case ChartElementType.Axis:
                         {
-                            e.Text = GetOtherInfo(ProductInfo, DeviceConfigDocument.ChartOptions.TemperatureScale, FormatConstants.TERSE,
-                                ResM.GetString(Constants.LongResM_UNIT_SECONDS), InternalConstants.DefaultTempDateFormat);
+                            e.Text = GetOtherInfo(ProductInfo, GraphOptions.MeasurementUnit, FormatConstants.TERSE,
+                                InternalConstants.ResM.GetString(Constants.LongResM_UNIT_SECONDS), InternalConstants.DefaultTempDateFormat);
                             break;
                         }
 
@@ -141,7 +142,7 @@ namespace DraveFen.DorveLia
             catch (Exception ex)
             {
                 // Any failure is logged and the event's text is left as it was.
-                Logs.Log(StringFunctions.UCase(Constants.Method_Entered_) + nameof(ToolTipText), LogLevels.logERROR, ex.Message);
+                Store.LogMessage(nameof(ToolTipText) + ": " + ex.Message);
             }
         }
 

@@ -95,9 +95,9 @@ namespace DraveFen.DorveLia
             }
             DialogResult test = CSForm.ShowDialog();
 
-            // Only this chart is redrawn, and only when ManualScale is set and the dialog was not
+            // Only this chart is redrawn, and only when manualscale is set and the dialog was not
             // applied to all charts.
-            if ((ManualScale) && (!CSForm.ApplyToAllCharts))
+            if ((manualscale) && (!CSForm.ApplyToAllCharts))
             {
                 markzoom = true;
                 this.Cursor = Cursors.WaitCursor;
@@ -121,8 +121,8 @@ namespace DraveFen.DorveLia
                 LoggerChartView.RefreshChart();
                 LoggerChartView.ResumeLayout();
 
-                // Clearing ManualScale keeps a later call from reapplying this scale.
-                ManualScale = false;
+                // Clearing manualscale keeps a later call from reapplying this scale.
+                manualscale = false;
                 this.Cursor = Cursors.Default;
                 ((MainForm)Application.OpenForms[0]).UpdateZoomButtons();
             }

@@ -147,14 +147,14 @@ namespace DraveFen.DorveLia
 
             LoggerChartView.ChartAreas[0].AxisX.ScaleView.Zoom(startdatetime, lastdatetime);
 
-            if(Sessions.AppSettings.StatisticsOptions)
+            if (InternalConstants.AppSettings.StatisticsOptions != null)
             {
-                DocumentStatisticsUpdate();
+                DisplayStatistics();
             }
 
-            ConfigZoomedYAxisChart(true, true);
+            ZoomToYReadings(true);
 
-            ReportFunctions.ResetAndBindReport(this, ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
+            DisplayReport(ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
 
             return true;
         }
@@ -239,14 +239,14 @@ namespace DraveFen.DorveLia
 
             LoggerChartView.ChartAreas[0].AxisX.ScaleView.Zoom(startdatetime, lastdatetime);
 
-            if (Sessions.AppSettings.StatisticsOptions)
+            if (InternalConstants.AppSettings.StatisticsOptions != null)
             {
-                DocumentStatisticsUpdate();
+                DisplayStatistics();
             }
 
-            ConfigZoomedYAxisChart(true, true);
+            ZoomToYReadings(true);
 
-            ReportFunctions.ResetAndBindReport(this, ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
+            DisplayReport(ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
 
             return true;
         }
@@ -266,12 +266,12 @@ namespace DraveFen.DorveLia
             }
 
             // Temperature limits are kept in Celsius and converted to the document scale.
-            chartArea.AxisY.ScaleView.Zoom(HelpFunctions.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 1), HelpFunctions.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 1));
+            chartArea.AxisY.ScaleView.Zoom(ScaleAxisValue(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 1), ScaleAxisValue(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 1));
             
             if (!HasHumidity)
             {
                 // Without humidity the secondary axis shows the temperature range.
-                chartArea.AxisY2.ScaleView.Zoom(HelpFunctions.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 1), HelpFunctions.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 1));
+                chartArea.AxisY2.ScaleView.Zoom(ScaleAxisValue(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 1), ScaleAxisValue(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 1));
             }
             else
             {
@@ -284,7 +284,7 @@ namespace DraveFen.DorveLia
 
             // Reads the bounds back from the views, so axes that were not zoomed keep their
             // current limits.
-            HelpFunctions.ScaleToSeries(this, chartArea.AxisX.ScaleView.ViewMinimum, chartArea.AxisX.ScaleView.ViewMaximum, chartArea.AxisY.ScaleView.ViewMinimum, chartArea.AxisY.ScaleView.ViewMaximum, chartArea.AxisY2.ScaleView.ViewMinimum, chartArea.AxisY2.ScaleView.ViewMaximum);
+            RecreateChartPlotLines(chartArea.AxisX.ScaleView.ViewMinimum, chartArea.AxisX.ScaleView.ViewMaximum, chartArea.AxisY.ScaleView.ViewMinimum, chartArea.AxisY.ScaleView.ViewMaximum, chartArea.AxisY2.ScaleView.ViewMinimum, chartArea.AxisY2.ScaleView.ViewMaximum);
         }
     }
 }

@@ -15,9 +15,9 @@ namespace DraveFen.DorveLia
 			if (zoomstack.Count > 0)
 			{
 				var pzo = zoomstack.Pop();
-				chartarea.AxisX.ScaleView.Zoom(pzo.MinX, pzo.MaxX);
-				chartarea.AxisY.ScaleView.Zoom(pzo.MinY, pzo.MaxY);
-				chartarea.AxisY2.ScaleView.Zoom(pzo.MinY2, pzo.MaxY2);
+				chartarea.AxisX.ScaleView.Zoom(pzo.Xstart, pzo.Xend);
+				chartarea.AxisY.ScaleView.Zoom(pzo.YPrimaryStart, pzo.YPrimaryEnd);
+				chartarea.AxisY2.ScaleView.Zoom(pzo.YSecondaryStart, pzo.YSecondaryEnd);
 				return;
 			}
 
@@ -180,7 +180,7 @@ namespace DraveFen.DorveLia
 			}
 			catch (Exception ex)
 			{
-				DorveLiaMainWindow.SendErrorToDraveFen(TableName + " ZoomMouseDown() Error at " + startx + "," + starty + ": " + ex.Message);
+				MainForm.WriteErrorLog(Name + " ZoomMouseDown() Error at " + startx + "," + starty + ": " + ex.Message);
 			}
 		}
 	}

@@ -23,7 +23,7 @@ namespace DraveFen.DorveLia
             {
                 if (WheelZoom)
                 {
-                    if (GraphOptions != CHART_RANGE.DAILY_RANGE)
+                    if (GraphOptions.Range != CHART_RANGE.DAILY_RANGE)
                         return;
                 }
             }
@@ -32,18 +32,18 @@ namespace DraveFen.DorveLia
             if (zoomstack.Count <= 1)
             {
                 if (!WheelZoom)
-                    GraphOptions = CHART_RANGE.DAILY_RANGE;
+                    GraphOptions.Range = CHART_RANGE.DAILY_RANGE;
             }
-            SaveZoomState(new PanZoomObject());
-            viewareachart_cmbZoomRange(LoggerChartView);
+            ZoomStackPush(new PanZoomObject());
+            ZoomOutStep();
             // zoomout stays true only while the range override and the grid refresh run, and is
             // cleared straight after.
             zoomout = true;
-            last_override_range();
-            populate_chart_datagrid(true);
+            SetChartRange();
+            FormatDataGrid(false, true);
             LoggerChartView.Focus();
             zoomout = false;
-            ResetDownTime();
+            mousedown = DateTime.MinValue;
         }
 
         internal void ZoomReset()

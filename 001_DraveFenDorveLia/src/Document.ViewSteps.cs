@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen.SDK.DraveFenIO;
@@ -106,6 +107,76 @@ namespace DraveFen.DorveLia
         // The chart panel's size when the chart was last laid out (SetChartAppearance, SizeChart).
         private int documentwidth, documentheight;
 
+        /// <summary>The chart's scaling steps of SetChartRange (Document.32).</summary>
+        private static class DraveFenDataFunction
+        {
+            internal static void AutoScaleGraph(Document Document, bool Reset, bool Secondary) => Document.ZoomToYReadings(Reset);
+
+            internal static double ConvertScale(double Value, SENSOR_SCALE From, SENSOR_SCALE To, int Decimals) => ScaleAxisValue(Value, From, To, Decimals);
+
+            internal static void StoreGraphZoom(Document Document, double MaxX, double MinX, double MinY, double MaxY, double MinY2, double MaxY2) =>
+                Document.ZoomStackPush(new PanZoomObject { Xstart = MinX, Xend = MaxX, YPrimaryStart = MinY, YPrimaryEnd = MaxY, YSecondaryStart = MinY2, YSecondaryEnd = MaxY2 });
+        }
+
+        // Set once the first draw has zoomed to the logging period (Document.27).
+        private bool IsZoomed;
+
+        private static class DocumentDataBindings
+        {
+            /// <summary>The chart takes the readings as its data until DrawSingleChart cuts them to the chosen range.</summary>
+            internal static void CreateDataBindings(Document Document, System.Data.DataTable Readings) => Document.LoggerChartView.DataSource = Readings;
+        }
+
+        // Zoom and pan state of the chart's mouse handlers (Document.49, DraveFen_Analyzer.Document.Charting).
+        private DateTime CustomZoomMinX, CustomZoomMaxX;
+        private bool zooming;
+        private Keys zoommodkey = Keys.None, panmodkey = Keys.Shift;
+
+        private enum Panning { pan, zoom }
+
+        private static void Changepan(Document Document, Panning Mode) => Document.zooming = Mode == Panning.zoom;
+
+        private static class ChartCallerIO
+        {
+            /// <summary>Keeps the zoomed view on the zoom stack and shows the statistics of the readings in it.</summary>
+            internal static void CalculateStatisticsForInterval(Document Document, double MaxX, double MinX, double MaxY, double MinY, double MaxY2, double MinY2)
+            {
+                Document.ZoomStackPush(new PanZoomObject { Xstart = MinX, Xend = MaxX, YPrimaryStart = MinY, YPrimaryEnd = MaxY, YSecondaryStart = MinY2, YSecondaryEnd = MaxY2 });
+                Document.DisplayStatistics();
+            }
+        }
+
+        /// <summary>Once a zoom ends, the chart's statistics note shows the new view.</summary>
+        private void CursorAndIntervalStatisticTimer(bool Running)
+        {
+            if (!Running) SetAnnotationStatsText();
+        }
+
+        // Texts of the chart's tooltips (Document.35).
+        private static string TimeString(TimeSpan Time, bool Long) => TimeFormatting.FormatElapsedTime(Time);
+
+        private int GetTemperature(string SeriesName) => LoggerChartView.Series.IndexOf(SeriesName);
+
+        /// <summary>The clock time of a reading that lies Time after the first reading.</summary>
+        private string GetSaleReading(ref TimeSpan Time, ProductInfo Product) => ((DateTime)Readings.Rows[0]["Timestamp"] + Time).ToString(InternalConstants.Culture);
+
+        private static string GetOtherInfo(ProductInfo Product) => Product.ProductID + " " + Product.SerialNumber;
+
+        private static string GetOtherInfo(ProductInfo Product, SENSOR_SCALE Scale, FormatConstants Format, string Seconds, string DateFormat) =>
+            GetOtherInfo(Product) + ", " + Product.LogInterval + " " + Seconds;
+
+        private static string GetOtherInfo(SENSOR_SCALE Scale, FormatConstants Format, object Display) => ConversionService.UnitText(Scale);
+
+        private enum FormatConstants { VERBOSE, TERSE }
+
+        private static class ConversionService
+        {
+            internal static string UnitText(SENSOR_SCALE Scale) => Scale == SENSOR_SCALE.FAHRENHEIT ? "\u00B0F" : Scale == SENSOR_SCALE.HUMIDITY ? "%RH" : "\u00B0C";
+
+            internal static string ConvertYValueToFormattedString(double Value, SENSOR_SCALE Scale) =>
+                Value.ToString(Scale == SENSOR_SCALE.HUMIDITY ? ActiveReportingSession.ChartOptions.HumidityFormat : ActiveReportingSession.ChartOptions.TemperatureFormat, InternalConstants.WindowsCulture) + UnitText(Scale);
+        }
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {
@@ -154,9 +225,10 @@ namespace DraveFen.DorveLia
         /// <summary>A temperature axis value saved in one scale, shown in another.</summary>
         private static double ScaleAxisValue(double Value, SENSOR_SCALE From, SENSOR_SCALE To, int Decimals)
         {
-            if (From == To) return Value;
+            if (From == To || (From != SENSOR_SCALE.CELSIUS && From != SENSOR_SCALE.FAHRENHEIT)) return Value;
             if (To == SENSOR_SCALE.FAHRENHEIT) return System.Math.Round(Value * 9 / 5 + 32, Decimals);
-            return System.Math.Round((Value - 32) * 5 / 9, Decimals);
+            if (To == SENSOR_SCALE.CELSIUS) return System.Math.Round((Value - 32) * 5 / 9, Decimals);
+            return Value;
         }
 
         /// <summary>After a zoom: scroll steps follow the new view, and the markers are drawn for it.</summary>
@@ -227,6 +299,36 @@ namespace DraveFen.DorveLia
 
     /// <summary>Document.46's range choice that is none of the selector's indexes: the selector's own choice.</summary>
     internal enum ChartDataSetComboChoices { Recommended = -1 }
+
+    internal static partial class Globals
+    {
+        /// <summary>Charts scale to the sensors' rated range instead of their limits (Document.32).</summary>
+        internal static bool EngineeringMode;
+    }
+
+    internal static partial class Constants
+    {
+        // Resource keys of the tooltip texts (Document.35).
+        internal const string LongResM_FORMAT_Temperature_2 = nameof(LongResM_FORMAT_Temperature_2), LongResM_UNIT_SECONDS = nameof(LongResM_UNIT_SECONDS);
+        internal static string APP_NAME => Application.ProductName;
+    }
+
+    internal static class DebugWriter
+    {
+        internal enum LogType { General }
+        internal static string MakeMessage(string[] Parts) => string.Join(" | ", Parts);
+        internal static void WriteDebugText(LogType Type, string Text) => Store.LogMessage(Type + ": " + Text);
+    }
+
+    internal static class SensorScaleNames
+    {
+        /// <summary>A time offset in seconds from the first reading (the chart's X value).</summary>
+        internal static TimeSpan ToLocalDateTime(this double Seconds) => TimeSpan.FromSeconds(Seconds);
+
+        /// <summary>The scale a sensor of the product is configured in, or UNKNOWN when there is no such sensor.</summary>
+        internal static SENSOR_SCALE GetInfo_Configured_Temperature_Scale(this ProductInfo Product, int Sensor) =>
+            Sensor >= 0 && Sensor < Product.Sensors.Count ? Product.Sensors[Sensor].MeasurementUnits : SENSOR_SCALE.UNKNOWN;
+    }
 
     internal static partial class Utilities
     {

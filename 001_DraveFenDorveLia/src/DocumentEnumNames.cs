@@ -96,6 +96,7 @@ namespace DraveFen.DorveLia
         extension(SENSOR_SCALE)
         {
             public static SENSOR_SCALE TEMPERATURE => SENSOR_SCALE.CELSIUS;
+            public static SENSOR_SCALE UNKNOWN => SENSOR_SCALE.USERDEFINED;
         }
     }
     internal static class ERROR_CODES_DocumentNames

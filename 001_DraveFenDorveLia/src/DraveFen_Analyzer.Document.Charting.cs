@@ -37,7 +37,7 @@ public  partial class Document
                 {					
                     if (LoggerChartView.Series.Count > ConstantTable.GetEnumValue(30628))
                     {
-                        UpdateRangeInformation();
+                        DisplayStatistics();
                     }
                 }
                 if (e.Button == zoombutton)
@@ -233,10 +233,10 @@ public  partial class Document
                     {
                         // A wheel step at or below the threshold returns to the normal view
                         // instead of zooming.
-                        SwitchToNormal(false);
+                        ZoomReset();
                     }
 
-                    SetStartEndRangeButtonState(false, false);
+                    ((MainForm)Application.OpenForms[0]).UpdateZoomButtons();
                 }
 
                 //pan

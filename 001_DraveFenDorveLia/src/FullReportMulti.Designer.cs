@@ -76,5 +76,8 @@ namespace DraveFen.DorveLia
             CurrentTimeTextBox = Text(pageFooter);
             PageNumberLabel = Text(pageFooter);
         }
+
+        /// <summary>The time zone line grows to show all of its text.</summary>
+        internal void ReportTimeZoneAutoSize() => ReadingsTimeZone.CanGrow = true;
     }
 }

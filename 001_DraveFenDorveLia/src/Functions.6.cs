@@ -37,7 +37,7 @@ namespace DraveFen.DorveLia
             bool blnSaveProfiles = false;
 
             if (ClearProfiles)
-                Profiles.LTProfiles = new List<LoggerProfile>();
+                Profiles.LTProfiles = new LTProfiles();
 
             XmlDocument profilesXMLDoc = new XmlDocument();
             try

@@ -2,7 +2,7 @@ using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
-    sealed class InterfaceProduct
+    sealed partial class InterfaceProduct
     {
         public InterfaceProduct()
         {

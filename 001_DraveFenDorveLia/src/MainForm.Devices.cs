@@ -59,12 +59,8 @@ namespace DraveFen.DorveLia
 
         internal static void HelpInformation(HELP_TOPICS Topic) => GlobalSettings.ShowHelp(Topic);
 
-        /// <summary>Puts the firmware updater away; its device list is dropped.</summary>
-        internal static void ResetFirmwareDisplay(UpdateControl Updater, ref RenreTor.NorriLiaUSB[] Devices)
-        {
-            if (Updater != null) Updater.Visible = false;
-            Devices = null;
-        }
+        /// <summary>Starts the firmware update of the devices on the updater (as ConfigForm's Next does).</summary>
+        internal static void ResetFirmwareDisplay(UpdateControl Updater, ref RenreTor.NorriLiaUSB[] Devices) => Updater.StartUpdate(ref Devices);
 
         /// <summary>Writes the profile to the loggers (the configure step).</summary>
         internal static void FinalizeConfigProfile(ProfileConfiguration Form) => Form.QueryConfigure();

@@ -22,6 +22,10 @@ namespace DraveFen.DorveLia
         /// <summary>The signed-on user's description, cleared at log-off.</summary>
         private readonly StringBuilder Description = new StringBuilder();
 
+        // What the downloader queues: uploads (unless automation disables the button) and cloud uploads.
+        internal static bool DisableUploadButton => UserProfile.Instance.Automation.DisableUploadButton;
+        internal static bool DraveFenOnlineSettings => UserProfile.Instance.DraveFenOnlineSettings.AutoUploadLTO;
+
         /// <summary>Whether the audit of the user's actions is saved.</summary>
         private bool AuditDatabase;
 

@@ -20,9 +20,10 @@ namespace DraveFen.DorveLia
         private PrintPreview preview;
         private PrintPreview Preview => preview == null || preview.IsDisposed ? preview = new PrintPreview() : preview;
 
-        internal void PrintDocument(ref Document document) => Preview.Print(ref document);
-        internal void PrintMultidoc(ref MultiDoc multidoc) => Preview.Print(ref multidoc);
-        internal void PrintAll(List<Document> documents, List<MultiDoc> multidocs) => Preview.PrintAll(documents, multidocs);
+        // The preview form loads the pages; what it leaves in its viewer goes to the printer.
+        internal void PrintDocument(ref Document document) { Preview.Print(ref document); preview.PrintLoaded(); }
+        internal void PrintMultidoc(ref MultiDoc multidoc) { Preview.Print(ref multidoc); preview.PrintLoaded(); }
+        internal void PrintAll(List<Document> documents, List<MultiDoc> multidocs) { Preview.PrintAll(documents, multidocs); preview.PrintLoaded(); }
 
         internal static void ExecuteSetup(Form owner)
         {
@@ -75,6 +76,11 @@ namespace DraveFen.DorveLia
         internal System.Collections.Hashtable DeviceInfo;
 
         internal void SaveAsPDF() => File.WriteAllBytes(FileName, new ReportProcessor().RenderReport("PDF", ReportSource, DeviceInfo).DocumentBytes);
+
+        // The names the document's PDF export uses: the file, the report's tags (as the device info) and the save.
+        internal string DataFormat { get => FileName; set => FileName = value; }
+        internal System.Collections.Hashtable ReportingTags { get => DeviceInfo; set => DeviceInfo = value; }
+        internal void ExportPDF() => SaveAsPDF();
     }
 
     /// <summary>Paper sizes (hundredths of an inch) of the program's paper choices.</summary>

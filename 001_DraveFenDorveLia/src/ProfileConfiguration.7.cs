@@ -44,11 +44,11 @@ namespace DraveFen.DorveLia
                             }
                             if (InterfaceController.Instance.Interfaces[i].InterfaceRemoved)
                             {
-                                if (InterfaceController.Instance.Interfaces[i].Port != 0)
+                                if (InterfaceController.Instance.Interfaces[i].Port.PortIndex != 0)
                                 {
                                     // Only removed LTD2XX or FILE interfaces with a non-zero port
                                     // are unopened. `|` evaluates both comparisons.
-                                    if (InterfaceController.Instance.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.LTD2XX | InterfaceController.Instance.Interfaces[i].Interface == LT_IO_Base.INTERFACE_TYPE.FILE)
+                                    if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == LT_IO_Base.INTERFACE_TYPE.LTD2XX | InterfaceController.Instance.Interfaces[i].Interface.DeviceType == LT_IO_Base.INTERFACE_TYPE.FILE)
                                     {
                                         var returnCode = DraveFenIOService.interface_unopen(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
                                     }
@@ -241,7 +241,7 @@ namespace DraveFen.DorveLia
                                 // get their accessory connection state applied.
                                 if (DraveFenIOService.is_singleuse(loggers[c.InterfaceProductIndex].ProductInfo.DeviceType))
                                 {
-                                    if ((int)loggers[c.InterfaceProductIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
+                                    if ((int)loggers[c.InterfaceProductIndex].ResetTo != (int)RESET_TO.FACTORY_RESET)
                                     {
                                         SetAccessoryConnectionState(loggers[c.InterfaceProductIndex].ProductInfo);
                                     }
@@ -303,7 +303,7 @@ namespace DraveFen.DorveLia
                         {
                             displayconfig = false;
                         }
-                        stepcomplete(true);
+                        stepcomplete.Enabled = true;
                     }
                 }
 
@@ -370,7 +370,7 @@ namespace DraveFen.DorveLia
                                             // PDF device being reset to factory settings.
                                             if (loggers[c.InterfaceProductIndex].PDFLangBefore != loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage)
                                             {
-                                                if (!loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.PDF_EXTRA_PROFESSIONAL) || (int)loggers[c.InterfaceProductIndex].ResetTo != (int)DraveFenIO.FACTORY_RESET)
+                                                if (!loggers[c.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.PDF_EXTRA_PROFESSIONAL) || (int)loggers[c.InterfaceProductIndex].ResetTo != (int)RESET_TO.FACTORY_RESET)
                                                 {
                                                     PDFLanguage = string.Concat(PDFLanguage, InternalConstants.ResM.GetString("19896"));
                                                     PDFLangfound = true;
@@ -527,8 +527,8 @@ namespace DraveFen.DorveLia
                 if (cancelclicked)
                 {
                     cancelclicked = false;
-                    monitorusb(false);
-                    stepcomplete(false);
+                    monitorusb.Enabled = false;
+                    stepcomplete.Enabled = false;
                     Cancel();
                 }
             }
@@ -536,7 +536,7 @@ namespace DraveFen.DorveLia
             {
                 // Exceptions are logged and the timer keeps running. A stage whose flags stayed
                 // set is retried on the next tick.
-                DraveFen.Report.log.Instance.Write(Utility.ErrorDescriptor(15293, 0, er));
+                LogErrorWindow.LogMessage(Utility.ErrorDescriptor(15293, 0, er));
             }
 
         }

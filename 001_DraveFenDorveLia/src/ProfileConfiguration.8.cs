@@ -124,7 +124,7 @@ namespace DraveFen.DorveLia
                 {
                     return;
                 }
-                loggers[LoggerConfiguration.InterfaceProductIndex].ErrorCode = ec;
+                loggers[LoggerConfiguration.InterfaceProductIndex].ErrorCode = ec.ToString();
                 LoggerConfiguration.Refresh();
                 if ((InterfaceController.Instance.Interfaces.Count - 1) < i)
                 {

@@ -31,11 +31,19 @@ namespace DraveFen.DorveLia
         /// <summary>True when every listed interface has a logger read into the logger list.</summary>
         private bool AllInterfacesPresent() => loggers != null && loggers.Count > 0 && loggers.Count >= InterfaceController.Instance.Interfaces.Count;
 
-        /// <summary>Offers the firmware update for the interfaces: Next updates, Cancel skips.</summary>
+        /// <summary>Offers the firmware update for the USB loggers found (Next updates, Cancel skips); with none, asks to plug in.</summary>
         private void UpdateInterfaces(Form Owner, Control Panel, RadButton Next, RadButton Cancel)
         {
+            devices = null;
+            if (RenreTor.Methods.GetDevices(ref devices) != RenreTor.RESULT.OK || devices == null || devices.Length == 0)
+            {
+                devices = null;
+                LabelPlugIn();
+                return;
+            }
             firmwareavailable = true;
-            Panel.Controls.Add(new RadLabel { Text = InternalConstants.ResM.GetString("FirmwareUpdateAvailable"), AutoSize = true });
+            Updater = new UpdateControl { Dock = DockStyle.Top };
+            Panel.Controls.Add(Updater);
             MainForm.SetButtonState(Next, InternalConstants.ResM.GetString("Update"));
             MainForm.SetCheckBoxState(Cancel, true);
         }
@@ -181,8 +189,8 @@ namespace DraveFen.DorveLia
 
     internal static class DraveFenDevices
     {
-        /// <summary>The recovery tools: the program's own recovery window.</summary>
-        internal static object[] GetRecoveryTools() => new object[] { Application.ExecutablePath };
+        /// <summary>The recovery tools installed beside the program (none: an empty list).</summary>
+        internal static object[] GetRecoveryTools() => System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "*Recover*.exe");
     }
 
     internal static class LogErrorWindow
@@ -235,11 +243,82 @@ namespace DraveFen.DorveLia
     }
 }
 
-namespace DraveFen.Report
+namespace DraveFen.DorveLia
 {
-    internal class log
+    using System.Windows.Forms;
+    using DraveFen.SDK.DraveFenIO;
+
+    /// <summary>What a logger is reset to when configured.</summary>
+    internal enum RESET_TO { NONE, FACTORY_RESET }
+
+    sealed partial class InterfaceProduct
     {
-        internal static readonly log Instance = new log();
-        internal void Write(string Text) => DraveFen.DorveLia.MainForm.WriteErrorLog(Text);
+        internal RESET_TO ResetTo { get; set; }
+
+        /// <summary>Single-use loggers are configured without asking for the same logger again.</summary>
+        internal bool ProductNoNeedSamelogger => DraveFenIOService.is_singleuse(ProductInfo.DeviceType);
+
+        /// <summary>True when this logger sits in the clicked interface panel.</summary>
+        internal bool ProductMatchAllInterfaces(ConfigureControl Cradle) =>
+            Cradle.InterfaceSN == ProductInfo.SerialNumber || (BaseForm.loggers != null && Cradle.InterfaceProductIndex == BaseForm.loggers.IndexOf(this));
+
+        public void Dispose() => Clear();
+    }
+
+    internal static class LT_IO_Base
+    {
+        internal static class INTERFACE_TYPE
+        {
+            internal const DraveFen.SDK.DraveFenIO.INTERFACE_TYPE LTD2XX = DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.FTDI;
+            internal const DraveFen.SDK.DraveFenIO.INTERFACE_TYPE FILE = DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.VIRTUAL;
+        }
+    }
+
+    internal static class BrandingType
+    {
+        /// <summary>A branding that shows no names (no BRANDING member holds it).</summary>
+        internal const BRANDING IXMERIA = (BRANDING)15;
+    }
+
+    internal static class AnalyzerTranslations
+    {
+        /// <summary>A moved window keeps the display's culture for its texts.</summary>
+        internal static void SetFromDisplaySystemSettings(Form Window) => Window.RightToLeft = InternalConstants.Culture.TextInfo.IsRightToLeft ? RightToLeft.Yes : RightToLeft.No;
+    }
+
+    public partial class ProfileConfiguration
+    {
+        private static void restoreMinMaxImages(Form Window)
+        {
+            Window.MinimizeBox = true;
+            Window.MaximizeBox = true;
+        }
+    }
+
+    sealed partial class InterfaceController
+    {
+        /// <summary>Finds the interfaces and reads their loggers into the list.</summary>
+        internal static void EnumerateDevices(List<InterfaceProduct> Loggers)
+        {
+            DownloadInitialisation(false, true);
+            Loggers.Clear();
+            Loggers.AddRange(InfoGetter.GetLoggers());
+        }
+    }
+
+    sealed partial class DialogBox
+    {
+        /// <summary>A message with a second line of detail.</summary>
+        internal DialogBox(string Message, string Detail, string Title, MessageBoxButtons Buttons, Telerik.WinControls.RadMessageIcon Icon, HELP_TOPICS Topic)
+            : this(Message + System.Environment.NewLine + Detail, Title, Buttons, Icon, 0, true, 0, true, Topic) { }
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    internal static partial class Global
+    {
+        /// <summary>A device window has closed: the main window comes back.</summary>
+        internal static void CloseApp(System.Windows.Forms.Form Window) => MainForm.DisplayStartForm(MainForm.FormRef(), false);
     }
 }

@@ -62,6 +62,10 @@ namespace DraveFen.DorveLia
         public ATTRIBUTES Attributes;
         public MODEL Model;
         public string ProductInfo;
+
+        /// <summary>Keeps the profile in the user's profile list.</summary>
+        internal void Save() { if (!UserProfile.Instance.Profiles.Contains(this)) UserProfile.Instance.Profiles.Add(this); }
+        internal ProductInfo CloneProduct() => Functions.DeepClone<ProductInfo>(Profile);
     }
 
     public enum ATTRIBUTES { NONE, PROTECTED }

@@ -35,3 +35,40 @@ namespace DraveFen.DorveLia
         }
     }
 }
+
+namespace DraveFen.DorveLia
+{
+    using DraveFen.CustomControls;
+    using DraveFen.SDK.DraveFenIO;
+    using Telerik.WinControls.UI;
+
+    /// <summary>Asks for a logger's password; a match sets the owner's PasswordVerified.</summary>
+    internal class Password : RadForm
+    {
+        readonly PasswordData data = new PasswordData();
+        readonly string expected;
+        readonly PasswordBox entry = new PasswordBox { Dock = DockStyle.Top };
+
+        /// <summary>The password of the logger in Info.</summary>
+        internal Password(ProductInfo Info, BaseForm Parent, bool ShowHint, bool ReadOnly) : this(Info.Password ?? "", Info.SerialNumber, Parent, ShowHint, ReadOnly)
+        {
+            data.ProductInfo = Info;
+        }
+
+        /// <summary>The new password typed for the logger shown in Device, entered again to confirm it.</summary>
+        internal Password(string Expected, string Device, BaseForm Parent, bool ShowHint, bool ReadOnly)
+        {
+            expected = Expected;
+            data.Sender = Parent;
+            Text = Device;
+            var ok = new RadButton { Text = InternalConstants.ResM.GetString("OK"), Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            ok.Click += (s, e) => { if (data.Sender is BaseForm f) f.PasswordVerified = entry.Text == expected; };
+            Controls.Add(ok);
+            Controls.Add(entry);
+            AcceptButton = ok;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
+        internal void SetParentId(BaseForm Parent) => data.Sender = Parent;
+    }
+}

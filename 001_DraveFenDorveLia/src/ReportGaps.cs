@@ -312,6 +312,8 @@ namespace DraveFen.DorveLia
         // Tables the table report lists (bound by name, so public).
         public DataTable DataList, Statistics;
         public string Description;
+        /// <summary>The document's PDF export names the statistics table so.</summary>
+        internal DataTable LoggerStatisticsGridView { get => Statistics; set => Statistics = value; }
     }
 
     public partial class MainForm
@@ -429,6 +431,13 @@ namespace DraveFen.DorveLia
         private ChartOptions ChartOptions => InternalConstants.ChartOptions;
         private PrintPreview rL => this;
         private ChartOptions DisplaySettings => InternalConstants.ChartOptions;
+
+        /// <summary>Prints the report the viewer holds (pages printed on loading leave it empty), then empties it.</summary>
+        internal void PrintLoaded()
+        {
+            if (PrintReportView.ReportSource != null) new Telerik.Reporting.Processing.ReportProcessor().PrintReport(PrintReportView.ReportSource, MainForm.printerSettings);
+            PrintReportView.ReportSource = null;
+        }
     }
 }
 

@@ -31,7 +31,7 @@ namespace DraveFen.DorveLia
         internal enum Enum { graph_data_analyzer = HELP_TOPICS.CHART_SETTINGS_DIALOG, data_data_analyzer = HELP_TOPICS.ANALYZE_TAB, stats_data_analyzer = HELP_TOPICS.STATISTICS, merge_data_analyzer = HELP_TOPICS.QV_CHART, compress_data_analyzer = HELP_TOPICS.WND_VIEW, summary_data_analyzer = HELP_TOPICS.OVERVIEW_TAB, exceptoinsummary_data_analyzer = HELP_TOPICS.SETTINGS_SUMMARY_STAT, create_report_data_analyzer = HELP_TOPICS.REPORT_TAB, formatpage_data_analyzer = HELP_TOPICS.CUSTOM_CHART, annotatepage_data_analyzer = HELP_TOPICS.ANNOT_WINDOW }
     }
 
-    internal static class Global
+    internal static partial class Global
     {
         internal static System.Resources.ResourceManager ResM => InternalConstants.ResM;
         internal static class ContentName { internal const HELP_TOPICS MainForm = HELP_TOPICS.DRAVEFEN_ANALYZER_OVERVIEW; }

@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections;
+using DraveFen.CustomControls;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -27,7 +28,7 @@ namespace DraveFen.DorveLia
 
             // Index 1 of the main panel is expected to be the alarm tabs and index 0 the readings
             // data.
-            multialarm = ((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[1]).MultipleAlarms;
+            multialarm = ((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[1]).MultiAlarmsSet();
 
             for (int i = 0; i < InterfaceScrollPanel.PanelContainer.Controls.Count; i++)
             {
@@ -56,7 +57,7 @@ namespace DraveFen.DorveLia
 
                                 // product requirement not met
                                 msg += InternalConstants.ProductName;
-                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductName + " ";
+                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductID + " ";
                                 // Placeholder {1} takes the device limit and {0} takes the
                                 // requested count. For example, 5000 requested against a limit of
                                 // 4000 gives 4000 for {1} and 5000 for {0}.
@@ -67,14 +68,14 @@ namespace DraveFen.DorveLia
                             }
 
                             // A MaxMemoryReadings of 0 or less means no memory limit is checked.
-                            if (BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings > 0 && readingCount > BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings)
+                            if (BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings > 0 && readingCount > BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings)
                             {
                                 continueAnyway = true;
 
                                 // product requirement not met
                                 msg += InternalConstants.ProductName;
-                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductName + " ";
-                                msg += InternalConstants.ResM.GetString("ConfigInitialText").Replace("{0}", BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxMemoryReadings.ToString());
+                                msg += " " + BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.ProductID + " ";
+                                msg += InternalConstants.ResM.GetString("ConfigInitialText").Replace("{0}", BaseForm.loggers[cc.InterfaceProductIndex].ProductInfo.MaxReadings.ToString());
                                 msg += "\r\n";
                             }
                         }
@@ -108,7 +109,7 @@ namespace DraveFen.DorveLia
                 for (int i = 0; i < InterfaceScrollPanel.PanelContainer.Controls.Count; i++)
                 {
                     ConfigureControl cc = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[i];
-                    DoCreateConfiguration(cc, MainScrollPanel, PreserveDescriptionCheck.Checked);
+                    LoggerChecks(cc, MainScrollPanel, PreserveDescriptionCheck.Checked);
                 }
 
                 this.ConfigHintLabel.Text = "";
@@ -131,9 +132,9 @@ namespace DraveFen.DorveLia
                     Control mCtrl = (Control)c.Current;
                     // Controls of any other type are left untouched.
                     if (mCtrl as ReadingsUserData != null)
-                        ((ReadingsUserData)mCtrl).ThemeChanged(null, EventArgs.Empty);
+                        ((ReadingsUserData)mCtrl).ReadingsUserData_VisibleChanged(null, EventArgs.Empty);
                     if (mCtrl as AlarmTabsData != null)
-                        ((AlarmTabsData)mCtrl).ThemeChanged(null, EventArgs.Empty);
+                        ((AlarmTabsData)mCtrl).AlarmTabsData_VisibleChanged(null, EventArgs.Empty);
                 }
             }
             finally
@@ -201,7 +202,7 @@ namespace DraveFen.DorveLia
                 }
                 InterfaceScrollPanel.PanelContainer.Controls.Clear();
             }
-            base.WizardForm_FormClosing(e);
+            BaseFormClosing(e);
         }
 
         private void WizardForm_Move(object sender, EventArgs e)
@@ -229,7 +230,7 @@ namespace DraveFen.DorveLia
             // The wizard is only hidden, not closed. The first open form is expected to be the
             // MainForm.
             Hide();
-            ((MainForm)Application.OpenForms[0]).Recover();
+            ((MainForm)Application.OpenForms[0]).ShowRecoverWindow();
         }
 
         #region IDisposable

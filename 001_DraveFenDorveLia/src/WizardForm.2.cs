@@ -37,7 +37,7 @@ namespace DraveFen.DorveLia
 
             // With devices null, a later firmware Next resets instead of updating.
             devices = null;
-            this.ShowPlaceHolderText();
+            this.DisplayInitialText();
             ConfigureNextButton.Text = InternalConstants.ResM.GetString("PageStringNext");
             ConfigureCancelButton.Text = InternalConstants.ResM.GetString("PageStringCancel");
             ConfigureAgainButton.Visible = false;
@@ -108,16 +108,16 @@ namespace DraveFen.DorveLia
             {
                 if (firmwareavailable)
                 {
-                    MainForm.DisplayHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
+                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
                 }
                 else
                 {
-                    MainForm.DisplayHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
+                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
                 }
             }
             else
             {
-                MainForm.DisplayHelp(HELP_TOPICS.CONFIGURE_HELP);
+                InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURE_HELP);
             }
         }
 
@@ -175,11 +175,11 @@ namespace DraveFen.DorveLia
                     }
                     if (finalpass)
                     {
-                        this.ShowConfigurationSummary();
+                        this.DisplayConfiguredText();
                     }
                     else
                     {
-                        ConfigureUnits(DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNKNOWN, InterfaceScrollPanel, false);
+                        ActivateType(DraveFen.SDK.DraveFenIO.DEVICE_TYPE.UNKNOWN, InterfaceScrollPanel, false);
                     }
                     // This is set after either branch, so the next Next click takes the
                     // configscreen path.
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
 
         private void ConfigWindow_Shown(object sender, EventArgs e)
         {
-            this.InitializeSummaryVisible();
+            BaseFormShown();
 
             // Row 1 is hidden in download mode, and the count check keeps Rows[1] in range.
             if (ConfigWizardStepsGrid.Rows.Count > 1)

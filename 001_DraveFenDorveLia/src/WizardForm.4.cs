@@ -7,6 +7,7 @@ using DraveFen;
 using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls.UI;
 using Singletons;
+using DraveFen.CustomControls;
 
 namespace DraveFen.DorveLia
 {
@@ -49,14 +50,14 @@ namespace DraveFen.DorveLia
                     MainScrollPanel.PanelContainer.Controls.Add(l);
                     // config1 and config2 are created only on the first call; later calls keep the
                     // same instances.
-                    config1 = new Config1((DEVICE_TYPE)IntTable.GetEnumValue(139660), IntTable.GetEnumValue(139664) != 0);
-                    config1.display(InternalConstants.ResM.GetString(StringTable.GetString(15414)));
-                    config2 = new Config2(new DraveFen.SDK.DraveFenIO.Language(ApplicationCultureInfo),
+                    config1 = new ReadingsUserData((DEVICE_TYPE)IntTable.GetEnumValue(139660), IntTable.GetEnumValue(139664) != 0);
+                    config1.Text = (InternalConstants.ResM.GetString(StringTable.GetString(15414)));
+                    config2 = new AlarmTabsData(UserProfile.Instance.SensorScale,
                         InternalConstants.WindowsCulture, IntTable.GetEnumValue(139668) != 0,
                         InternalConstants.HideFahrenheit, IntTable.GetEnumValue(139672) != 0,
                         (int)InternalConstants.Branding, IntTable.GetEnumValue(139676) != 0);
-                    config2.display(InternalConstants.ResM.GetString(StringTable.GetString(15459)));
-                    config2.display(InternalConstants.WifiWizardPresent);
+                    config2.Text = (InternalConstants.ResM.GetString(StringTable.GetString(15459)));
+                    config2.WifiWizardPresent = InternalConstants.WifiWizardPresent;
                     RefreshWizard(this);
                 }
                 else

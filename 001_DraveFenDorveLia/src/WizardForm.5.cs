@@ -13,6 +13,7 @@ namespace DraveFen.DorveLia
     using Telerik.WinControls.Primitives;
     using Telerik.WinControls.UI;
     using Telerik.WinControls;
+    using DraveFen.CustomControls;
     using DraveFenIO = DraveFen.SDK.DraveFenIO;
 
     #endregion namespaces
@@ -82,7 +83,7 @@ namespace DraveFen.DorveLia
 
                     // With no ProductInfo, the device type decides whether panel 1 is enabled.
                     if (BaseForm.loggers[BaseForm.selectedlogger].ProductInfo != null)
-						isEnable = InternalConstants.ProductsVsFlags[BaseForm.loggers[selectedlogger].ProductInfo.ProductCode].Contains(DraveFenIO.EXTRA_FLAGS.MULTIPLE_USAGE_CORRECTION);
+						isEnable = InternalConstants.ProductsVsFlags[(int)BaseForm.loggers[selectedlogger].ProductInfo.DeviceType].Contains(DraveFenIO.EXTRA_FLAGS.MULTIPLE_USAGE_CORRECTION);
 					else
                         isEnable = ((InterfaceProduct)BaseForm.loggers[BaseForm.selectedlogger]).ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.BOTH;
 
@@ -101,10 +102,10 @@ namespace DraveFen.DorveLia
 							MainScrollPanel.PanelContainer.Controls[5].Visible = true;
 						}
 					}
-                    labelTitleMainHearder.Text = loggername + BaseForm.productType;
+                    labelTitleMainHearder.Text = loggername + GetTypeString(BaseForm.loggers[selectedlogger].ProductInfo.DeviceType);
                     if (MainScrollPanel.PanelContainer.Controls.Count > 5)
                     {
-                        if (InternalConstants.ProductsVsFlags[BaseForm.loggers[selectedlogger].ProductInfo.ProductCode].Contains(DraveFenIO.EXTRA_FLAGS.MULTIPLE_USAGE_CORRECTION))
+                        if (InternalConstants.ProductsVsFlags[(int)BaseForm.loggers[selectedlogger].ProductInfo.DeviceType].Contains(DraveFenIO.EXTRA_FLAGS.MULTIPLE_USAGE_CORRECTION))
                         {
                             MainScrollPanel.PanelContainer.Controls[3].Visible = true;
                             // Panel 5 is shown only for branding 6, even when the product supports
@@ -125,7 +126,7 @@ namespace DraveFen.DorveLia
             {
 				// Any failure in the click handler is shown to the user with a timestamp and the
 				// full exception text instead of being rethrown.
-				ModernDialog.ShowMessage(string.Concat(new string[]
+				MessageBox.Show(string.Concat(new string[]
 				{
 					" \r\n\r\nDate/Time:\t",
 					DateTime.Now.ToString(),
@@ -150,14 +151,14 @@ namespace DraveFen.DorveLia
             stepcomplete.Tick += new EventHandler(TimerTick);
             monitorusb = new System.Windows.Forms.Timer();
             monitorusb.Tick += new EventHandler(TimerTickUSB);
-			task1finished = new Task1FinishDelegate(Step1Finish);
-            task2finished = new Task2FinishDelegate(Step2Finish);
-            stopprogress = new StopProgress(StopProgressBar);
-            this.Text = string.Format(MDIForm.appTitle + " - " + (string)InternalConstants.ResM.GetObject("RadDiagorticCerter1.Text") + " - " + InternalConstants.ProductName);
+			task1finished = new Task1FinishDelegate((id, response) => Step1Finish());
+            task2finished = new Task2FinishDelegate((value, colindex) => Step2Finish());
+            stopprogress = new StopProgress(() => StopProgressBar(selectedlogger));
+            this.Text = string.Format(Application.ProductName + " - " + (string)InternalConstants.ResM.GetObject("RadDiagorticCerter1.Text") + " - " + InternalConstants.ProductName);
             ConfigTTControl.SetToolTip(ConfigWizardStepsGrid, String.Format((string)InternalConstants.ResM.GetObject("TextRightClickHint"), InternalConstants.ProductName));
             ConfigTTControl.IsBalloon = false;
             ConfigTTControl.ShowAlways = true;
-            ConfigTTControl.SetToolTip(PreserveDescriptionCheck, String.Format((string)InternalConstants.ResM.GetObject("TextConfigMessageBox"), DraveFenIOService.GetTagString(DraveFenIO.TAGS[(int)InternalConstants.Branding])));
+            ConfigTTControl.SetToolTip(PreserveDescriptionCheck, String.Format((string)InternalConstants.ResM.GetObject("TextConfigMessageBox"), InternalConstants.Branding.ToString()));
             controls.LoadDefaultConfigControls(this);
             controls.LoadMainConfigControls(this);
             controls.LoadMainConfigControlsRev1(this);
@@ -166,13 +167,13 @@ namespace DraveFen.DorveLia
 
         protected override void RegisterEvents()
         {
-            config1.UpdatingChanged += new EventHandler(Readings_LogIntervalChanged);
-            config1.UpdateForConfigChanges += new EventHandler(Readings_UpdateChanged);
-            config1.DownloadPasswordChanged += new EventHandler(Readings_DownloadPWChanged);
+            config1.LogIntervalChanged += new EventHandler(Readings_LogIntervalChanged);
+            config1.UpdateChanged += new EventHandler(Readings_UpdateChanged);
+            config1.DownloadPWChanged += new EventHandler(Readings_DownloadPWChanged);
             config1.ChannelSelectionChanged += new EventHandler(Readings_ChannelSelectionChanged);
             config2.FileGenerationChanged += new EventHandler(Alarms_FileGenerationChanged);
             // Both config panels share one channel-selection handler.
-            config2.ChannelSelectionChanged += new EventHandler(Readings_ChannelSelectionChanged);
+            config2.UpdateChannelSelection += new EventHandler(Readings_ChannelSelectionChanged);
             config2.CSVHelpClicked += new EventHandler(Alarms_CSVHelpClicked);
         }
 

@@ -1,5 +1,7 @@
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
+using Telerik.WinControls;
+using DraveFen.CustomControls;
 
 namespace DraveFen.DorveLia {
     public partial class WizardForm : BaseForm {
@@ -57,12 +59,10 @@ namespace DraveFen.DorveLia {
             using (var downloadstop = new DecisionBox(
                 InternalConstants.ResM.GetString("2687"),
                 InternalConstants.ResM.GetString("1031"),
-                false,
-                InternalConstants.ResM.GetString("2688"),
                 RadMessageIcon.Exclamation,
                 false,
                 false,
-                false)) {
+                0)) {
                 downloadstop.Cursor = Cursors.Arrow;
                 return downloadstop.ShowDialog(this);
             }

@@ -48,7 +48,7 @@ namespace DraveFen.DorveLia
                             }
                             if (InterfaceController.Instance.Interfaces[i].Attached)
                             {
-                                if (InterfaceController.Instance.Interfaces[i].Port != IntPtr.Zero)
+                                if (InterfaceController.Instance.Interfaces[i].Port != null)
                                 {
                                     // Only WIFI_INTERFACE and RN_INTERFACE entries with an
                                     // available, non-zero port are reconnected; the result of
@@ -140,7 +140,7 @@ namespace DraveFen.DorveLia
                 if (gettinginfo)
                 {
                     //wait for the task 2 to complete before this is valid
-                    task2finished.WaitOne();
+                    task2finished("", 0);
                     gettinginfo = false;
                 }
 
@@ -148,7 +148,7 @@ namespace DraveFen.DorveLia
                 // stage exactly once, until waiting is cleared again.
                 if (!waiting)
                 {
-                    task1finished.Join();
+                    task1finished(0, "");
                     waiting = true;
                     gettinginfo = true;
                     waitinginfo = true;
@@ -185,17 +185,17 @@ namespace DraveFen.DorveLia
                                                 || device.Result == DraveFenIO.ERROR_CODES.WARNING_NOT_STARTED
                                                 || device.Result == DraveFenIO.ERROR_CODES.WARNING_LOGGER_STOPPED)
                                             {
-                                                if (device.ProductInfo.FirmwareVersion.Length > 0)
+                                                if (device.ProductInfo.Version.Length > 0)
                                                 {
-                                                    if (device.ProductInfo.HardwareVersion.Length > 0)
+                                                    if (device.ProductInfo.HardwareVersion > 0)
                                                     {
                                                         // The version counts as known only when both
                                                         // firmware and hardware strings are non-empty.
                                                         c.VersionKnown = true;
                                                     }
                                                 }
-                                                c.ImageToolTipText = device.ProductInfo.FirmwareVersion + " / " + device.ProductInfo.HardwareVersion.ToString();
-                                                c.DeviceModel = device.ProductInfo.ProductType;
+                                                c.ImageToolTipText = device.ProductInfo.Version + " / " + device.ProductInfo.HardwareVersion.ToString();
+                                                c.DeviceModel = device.ProductInfo.DeviceType;
                                                 // ProductType is preferred, but DeviceType wins when
                                                 // the product type is unknown or the device reports
                                                 // Q30.
@@ -219,8 +219,8 @@ namespace DraveFen.DorveLia
                                                 // && binds tighter than ||, so this reads:
                                                 // ReadingCount > 0, or (UTRED/UTREL and not
                                                 // WARNING_NO_DATA).
-                                                if (device.ProductInfo.ReadingCount > 0
-                                                    || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
+                                                if (device.ProductInfo.NumOfReadings > 0
+                                                    || (device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
                                                     && device.Result != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
                                                 {
                                                     c.FinishedImage();
@@ -237,7 +237,7 @@ namespace DraveFen.DorveLia
                                                 }
                                                 // A battery level below 2 on a running logger blocks
                                                 // start and marks the control done.
-                                                if (device.ProductInfo.BatteryLevel < 2)
+                                                if (device.ProductInfo.Battery < 2)
                                                 {
                                                     if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN))
                                                     {
@@ -256,7 +256,7 @@ namespace DraveFen.DorveLia
                                                         if (!c.PasswordEntered && !BaseForm.download)
                                                         {
                                                             if (!device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
-                                                                || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUNPENDING) && device.ProductInfo.ReadingCount == 0)
+                                                                || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUNPENDING) && device.ProductInfo.NumOfReadings == 0)
                                                             {
                                                                 c.ConfigPassword = true;
                                                             }
@@ -265,13 +265,13 @@ namespace DraveFen.DorveLia
                                                 }
                                                 // TRED, UTRIX and LTI loggers are never offered for
                                                 // start from this wizard.
-                                                if (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_TRED
-                                                    || (device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRIX || device.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_LTI))
+                                                if (device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_TRED
+                                                    || (device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRIX || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_LTI))
                                                 {
                                                     c.StartAllowed = false;
                                                     c.Processed = true;
                                                 }
-                                                else if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
+                                                else if ((device.ProductInfo.NumOfReadings > 0 || !BaseForm.download) && device.ProductInfo.NumOfReadings < device.ProductInfo.MaxReadings)
                                                 {
                                                     c.Enabled = true;
                                                     c.ClearProgressBar();
@@ -313,7 +313,7 @@ namespace DraveFen.DorveLia
                                             }
                                             else
                                             {
-                                                if ((device.ProductInfo.ReadingCount > 0 || !BaseForm.download) && device.ProductInfo.MemoryUsedPercent < 100)
+                                                if ((device.ProductInfo.NumOfReadings > 0 || !BaseForm.download) && device.ProductInfo.NumOfReadings < device.ProductInfo.MaxReadings)
                                                 {
                                                     c.Enabled = true;
                                                     c.ClearProgressBar();
@@ -464,7 +464,7 @@ namespace DraveFen.DorveLia
                             }
                             ResizingTabs.ShowConfigurationResults(this, InterfaceScrollPanel);
                         }
-                        else if (AppSettings.Instance.AutoUpdateFirmware && !skipupdate && InternalConstants.FirmwareFiles != null && !updated)
+                        else if (UserProfile.Instance.FirmwareUpdateCheck && !skipupdate && InternalConstants.FirmwareFiles != null && !updated)
                         {
                             firmwarescancomplete = false;
                             pollinterfaces = false;
@@ -580,7 +580,7 @@ namespace DraveFen.DorveLia
                                         c.Refresh();
                                     }
 
-                                    if (AppSettings.Instance.DraveFenOnlineSettings.Enabled)
+                                    if (UserProfile.Instance.DraveFenOnlineSettings.Enabled)
                                     {
                                         // Registration runs on a new BackgroundWorker for each
                                         // logger and is not awaited, so results may arrive after
@@ -596,7 +596,7 @@ namespace DraveFen.DorveLia
                                     // hint instead of the generic error text.
                                     if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_LOGGER_RUNNING
                                         && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
-                                        && logger.ProductInfo.RecordingStatus == DraveFenIO.RECORDING_STATUS.RECORDING_STATUS_RECORDING)
+                                        && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY))
                                     {
                                         c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("LoggerStillRecording");
                                         c.LoggerToolTipText = InternalConstants.ResM.GetString("LoggerRunning");

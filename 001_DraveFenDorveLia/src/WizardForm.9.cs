@@ -26,22 +26,22 @@ namespace DraveFen.DorveLia
             var result = ERROR_CODES.INVALID_PARAMETER;
 
             if (InterfaceController.Instance.Interfaces.Count - 1 >= tt &&
-                InterfaceScrollPanel.PanelContainer.Controls.ContainsKey(tt.ToString(Constants.CULTURE)))
+                InterfaceScrollPanel.PanelContainer.Controls.ContainsKey(tt.ToString(System.Globalization.CultureInfo.InvariantCulture)))
             {
                 var ctrl =
-                    (ConfigureControl) InterfaceScrollPanel.PanelContainer.Controls[tt.ToString(Constants.CULTURE)];
+                    (ConfigureControl) InterfaceScrollPanel.PanelContainer.Controls[tt.ToString(System.Globalization.CultureInfo.InvariantCulture)];
                 // The interface count is checked again before each use of Interfaces[tt]; if the
                 // list is shorter, the method returns without recording a result.
                 if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
-                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
-                    loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
+                    loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
                 {
                     result =
                         DraveFenIOService.SetFrequency(InterfaceController.Instance.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_FREQUENCY);
                 }
 
-                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_THERMISTOR)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_THERMISTOR)
                 {
                     if (ctrl.Selected)
                     {
@@ -50,7 +50,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if (loggers[ctrl.Text].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_TEMPERATURE)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_TEMPERATURE)
                 {
                     if (ctrl.Selected)
                     {
@@ -63,7 +63,7 @@ namespace DraveFen.DorveLia
                 {
                     if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                     result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
-                        loggers[ctrl.Text].ProductInfo);
+                        loggers[ctrl.InterfaceProductIndex].ProductInfo);
                     if (loggers == null || loggers.Count == 0) return;
                     if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                     // A failed read is retried once, except for INVALID_PARAMETER; the second
@@ -71,14 +71,14 @@ namespace DraveFen.DorveLia
                     if (result != ERROR_CODES.NO_ERROR && result != ERROR_CODES.INVALID_PARAMETER)
                     {
                         result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
-                            loggers[ctrl.Text].ProductInfo);
+                            loggers[ctrl.InterfaceProductIndex].ProductInfo);
                     }
                 }
 
                 if (loggers == null || loggers.Count == 0) return;
                 // The error code is stored before ctrl.Update() so the control shows this
                 // attempt's outcome.
-                loggers[ctrl.Text].Result = result;
+                loggers[ctrl.InterfaceProductIndex].Result = result;
                 ctrl.Update();
                 if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
 
@@ -87,7 +87,7 @@ namespace DraveFen.DorveLia
                     var result2 = DraveFenIOService.SetLEDSpeed(InterfaceController.Instance.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);
                     result = DraveFenIOService.ToggleLED(InterfaceController.Instance.Interfaces[tt].Handle);
-                    DorveLiaDLL.SetLoggerInfo(loggers[ctrl.Text].ProductInfo, true, "");
+                    DorveLiaDLL.SetLoggerInfo(loggers[ctrl.InterfaceProductIndex].ProductInfo, true, "");
                 }
                 else
                 {

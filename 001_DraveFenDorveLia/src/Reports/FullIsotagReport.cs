@@ -129,5 +129,11 @@ namespace DraveFen.DorveLia
             PathTextBox = Text(pageFooter);
             SourceTextBox = Text(pageFooter);
         }
+
+        /// <summary>The time zone line grows to show all of its text.</summary>
+        internal void ReportTimeZoneAutoSize() => ReadingsTimeZone.CanGrow = true;
+
+        /// <summary>The summary statistics grow to show all of their text.</summary>
+        internal void SummaryAutoSize() => SummaryStats1.CanGrow = SummaryStats2.CanGrow = true;
     }
 }

@@ -93,5 +93,8 @@ namespace DraveFen.DorveLia
         {
             UpdateStyle();
         }
+
+        /// <summary>The time zone line grows to show all of its text.</summary>
+        internal void ReportTimeZoneAutoSize() => ReadingsTimeZone.CanGrow = true;
     }
 }

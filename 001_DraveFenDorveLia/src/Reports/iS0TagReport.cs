@@ -108,5 +108,8 @@ namespace DraveFen.DorveLia
             StatsProduct = info;
             StatsType = type;
         }
+
+        /// <summary>The time zone line grows to show all of its text.</summary>
+        internal void ReportTimeZoneAutoSize() => ReadingsTimeZone.CanGrow = true;
     }
 }

@@ -22,5 +22,7 @@ namespace DraveFen.SDK.DraveFenIO
 		FORMAT_TIME = 2,
 		FORMAT_DATE_TIME = 3,
 		PF_TAG89 = 64,
+		/// <summary>001: a professional PDF logger.</summary>
+		PDF_EXTRA_PROFESSIONAL = 128,
 	}
 }

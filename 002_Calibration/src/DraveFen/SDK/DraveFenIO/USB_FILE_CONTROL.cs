@@ -16,6 +16,7 @@ namespace DraveFen.SDK.DraveFenIO
 		PDF = 1,
 		LTD = 2,
 		CSV = 4,
+		OnMapping = 8,
 		REGENERATE = 128,
 	}
 }

@@ -1,0 +1,118 @@
+using System;
+using DraveFen.SDK.DraveFenIO;
+using Telerik.WinControls.UI;
+
+namespace DraveFen.DorveLia
+{
+    // Members and helpers the configure window (ConfigForm*, BaseForm*) calls that no file declares (written from their callers).
+
+    internal enum ButtonPressed { NONE, CANCEL, RECOVER_SETTINGS }
+
+    public partial class ConfigForm
+    {
+        /// <summary>The last button that decides how the profile is saved.</summary>
+        ButtonPressed SelectedButton;
+        /// <summary>A logger is attached to the selected interface.</summary>
+        bool connected;
+    }
+
+    /// <summary>Reads the configure window's settings into a logger's ProductInfo.</summary>
+    internal static class ConfigUtil
+    {
+        internal static void UpdateLoggerProfile(ConfigForm Form, ref ProductInfo Info, RadScrollablePanel Panel, bool Cancelled, ref string ErrorMessage)
+        {
+            if (!Cancelled) Form.ModifyProductInfo(ref Info, Panel, false, ref ErrorMessage);
+        }
+
+        /// <summary>Puts the selected logger back to the settings it came with.</summary>
+        internal static void InitCompanyDefaults(ConfigForm Form) => Form.ClearFirmwareControls();
+    }
+
+    internal static class InitUtils
+    {
+        /// <summary>The PDF chart options apply only while a logger is connected.</summary>
+        internal static void EnableDisableChartType(ConfigForm Form, ProductInfo Info, bool Connected)
+        {
+            if (!Connected && Info.PDFInfo != null) Info.PDFInfo.ChartOptions = PDF_CHART_OPTIONS.NONE;
+        }
+    }
+
+    /// <summary>The default profile kept in the registry for the LT30 series.</summary>
+    internal static class SDRegistry
+    {
+        internal static LoggerProfile GetDefaultProfileFromCraft30Registry()
+        {
+            string text = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\DraveFen\Craft30")?.GetValue("DefaultProfile") as string;
+            return new LoggerProfile { ProductInfo = text, Profile = new ProductInfo() };
+        }
+    }
+
+    /// <summary>Message-box texts by number (a table: holds no text, gives the key).</summary>
+    internal static class res_man
+    {
+        internal static string MsgboxString(int Key) => Key.ToString();
+    }
+
+    internal static partial class Utils
+    {
+        /// <summary>An LT30-series logger takes its settings from the stored default profile.</summary>
+        internal static void ConvertToL30CfgIfNecessary(LoggerProfile Profile, ProductInfo Info)
+        {
+            if (Info.LTVersion != DraveFen_LTVersion.UNDEFINED) Profile.Profile = Info;
+        }
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>What the configure panel shows (kept in its Tag).</summary>
+    internal enum ConstantsGUI { Configured, ConfiguringRetry }
+
+    internal static partial class Constants
+    {
+        // Layout of the configure window's text and steps grid.
+        internal const int TextIndentCorrectionFactor = 20, ConfigOperationInfoLocationX = 10, ConfigOperationInfoLocationY = 10,
+            GridOperationIDCol = 0, GridOperationTypeCol = 1, IDWidthMultiplyer = 20, TypeWidthMultiplyer = 80, BoxHeight = 70;
+        internal const int GridOperationInfoStep1 = 1, GridOperationInfoStep2 = 2, GridOperationInfoStep3 = 3;
+        internal const string DefaultWifiName = "";
+    }
+
+    /// <summary>The program's display preferences the configure window reads.</summary>
+    internal static class Preferences
+    {
+        internal static string Theme => Telerik.WinControls.ThemeResolutionService.ApplicationThemeName;
+        internal static string ConfigFileName => System.IO.Path.Combine(InternalConstants.DataPath, "Configure.cfg");
+    }
+
+    /// <summary>Writes the configure window's start-up settings file.</summary>
+    internal static class ConfigString
+    {
+        internal static string DefaultConfigString(string FileName) => "ShowWizardAtStart=True" + Environment.NewLine + "ConfigFile=" + FileName;
+        internal static void WriteParameter(string FileName, string Text) => System.IO.File.WriteAllText(FileName, Text);
+    }
+
+    internal static partial class Common
+    {
+        internal static string ConfigFile => Preferences.ConfigFileName;
+        internal static void ShowWizardAtStartSetting(string FileName, bool Show) => Properties.Settings.Default.ShowWizard = Show;
+        internal static void CheckBackGroundColor(System.Windows.Forms.Control Control, string Theme) => Control.BackColor = System.Drawing.SystemColors.Control;
+        internal static void DisplaySettings(ConfigForm Form, RadScrollablePanel Main, RadScrollablePanel Interfaces, RadButton Save) => Save.Visible = Interfaces.PanelContainer.Controls.Count > 0;
+    }
+
+    /// <summary>Text and fonts of the configure window's labels.</summary>
+    internal static class LTCustomControls
+    {
+        internal static class CreateXML
+        {
+            internal static string CreateInfoText(string Text, string MaxProductName, string ProductName) => Text.Replace(MaxProductName ?? ProductName, ProductName);
+            internal static System.Drawing.Font GetFont(string Name) => new System.Drawing.Font(string.IsNullOrEmpty(Name) ? System.Drawing.SystemFonts.DefaultFont.Name : Name, 9f);
+            internal static void SetFont(RadLabel Label, string Text, string FontName) { Label.Text = Text; Label.Font = GetFont(FontName); }
+        }
+    }
+
+    /// <summary>The grid's texts come from the program's resources.</summary>
+    internal class CustomMessages : Telerik.WinControls.UI.Localization.RadGridLocalizationProvider
+    {
+        public override string GetLocalizedString(string id) => InternalConstants.ResM.GetString(id) ?? id;
+    }
+}
