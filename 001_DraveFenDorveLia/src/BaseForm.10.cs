@@ -39,9 +39,9 @@ namespace DraveFen.DorveLia
                                 {
                                     ConfigureControl device = (ConfigureControl)Panel.PanelContainer.Controls[i];
                                     device.devSerial(InterfaceController.Instance.Interfaces[i].Interface.SerialNumber); //Sets the device serial 
-                                    device.IconChange(Resources.SerialUSB); //Sets the device icon
+                                    device.IconChange(Properties.Resources.usbinterfaceactive); //Sets the device icon
                                     device.ClearProgressBar();
-                                    device.DisplayErrorMessage(InternalConstants.ResM["Q"]); //Sets device resolution text
+                                    device.DisplayErrorMessage(InternalConstants.ResM.GetString("Q")); //Sets device resolution text
                                     device.RecordNew = true;
                                     // A simulated interface never reaches the status query, unlock
                                     // or background read below.
@@ -99,10 +99,10 @@ namespace DraveFen.DorveLia
                             // Tiles of interfaces that are not Ready are shown as busy and get
                             // RecordNew set to false.
                             ConfigureControl busydev = (ConfigureControl)Panel.PanelContainer.Controls[i];
-                            busydev.DisplayErrorMessage(InternalConstants.ResM["y"]);
-                            busydev.IconChange(Resources.SerialUSB);
+                            busydev.DisplayErrorMessage(InternalConstants.ResM.GetString("y"));
+                            busydev.IconChange(Properties.Resources.usbinterfaceinactive);
                             busydev.ClearProgressBar();
-                            busydev.DisplayErrorMessage(InternalConstants.ProductName + "" + InternalConstants.ResM["y"]);
+                            busydev.DisplayErrorMessage(InternalConstants.ProductName + "" + InternalConstants.ResM.GetString("y"));
                             busydev.RecordNew = false;
                             #endregion
                         }

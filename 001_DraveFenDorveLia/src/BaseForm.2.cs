@@ -18,7 +18,7 @@ namespace DraveFen.DorveLia
             // Each integer setting counts as on only when it equals 1. Any other value turns the
             // feature off.
             cancelclicked = Properties.Settings.Default.reset == 1;
-            DraveFen.DraveFenIO.usb_device.Diagnostic = Properties.Settings.Default.diagnostics == 1;
+            LT_Product_Update_IO.usb_device.Diagnostic = Properties.Settings.Default.diagnostics == 1;
 
             // Each time the screen is shown, it starts with no profile name.
             this.ProfileName = "";
@@ -365,7 +365,7 @@ namespace DraveFen.DorveLia
             {
                 // The timestamp uses the current culture's date format, and only the exception
                 // message is logged.
-                DraveFen.DorveLia.DebugLog.DebugLog.SetLog(String.Concat("Process Error In_", DateTime.Now.ToString(), "_", "Error_", ex.Message, "_in Configuration"));
+                MainForm.WriteErrorLog(String.Concat("Process Error In_", DateTime.Now.ToString(), "_", "Error_", ex.Message, "_in Configuration"));
             }
         }
 
@@ -379,7 +379,7 @@ namespace DraveFen.DorveLia
             }
             catch
             {
-                using (DialogBox RelNotesURlDialog = new DialogBox(InternalConstants.ResM.GetString("FwRelNotesUrlFail"), InternalConstants.ResM.GetString("AlertCaption"), (int)System.Windows.Forms.MessageBoxButtons.OK, (int)global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, Properties.Settings.Default.helpfile == 1, (byte)HELP_TOPICS.HT_NONE))
+                using (DialogBox RelNotesURlDialog = new DialogBox(InternalConstants.ResM.GetString("FwRelNotesUrlFail"), InternalConstants.ResM.GetString("AlertCaption"), System.Windows.Forms.MessageBoxButtons.OK, global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, 0, Properties.Settings.Default.helpfile == 1, HELP_TOPICS.HT_NONE))
                 {
                     RelNotesURlDialog.ShowDialog(this);
                 }

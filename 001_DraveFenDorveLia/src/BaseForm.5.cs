@@ -20,7 +20,7 @@ namespace DraveFen.DorveLia
             {
                 // Profile saving is offered only for TEMPTALE_4_GP loggers, and every other device
                 // type leaves the option off.
-                if (loggers[selectedlogger].ProductInfo.Type() == DEVICE_TYPE.TEMPTALE_4_GP)
+                if (loggers[selectedlogger].ProductInfo.DeviceType == DEVICE_TYPE.TEMPTALE_4_GP)
                 {
                     show = true;
                 }
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
         protected string GetProductURL(ProductInfo Info)
         {
             // Type is read once and then compared against each table value in turn.
-            DEVICE_TYPE Type = Info.Type();
+            DEVICE_TYPE Type = Info.DeviceType;
 
             if ((int)Type == ConstantTable.GetEnumValue(4568) || (int)Type == ConstantTable.GetEnumValue(4572))
                 return StringResources.GetString(16270);

@@ -44,7 +44,7 @@ namespace DraveFen.DorveLia
                 // RunWorkerAsync. A non-int argument throws here and ends up in the catch.
                 index = (int)e.Argument;
 
-                filename = MscOps.Global.CreateTempFileName();
+                filename = Path.GetTempFileName();
 
                 cnt = 0;
 
@@ -53,9 +53,8 @@ namespace DraveFen.DorveLia
                 while (cnt < loggers.Count)
                 {
 
-                    // If the logger's interface is not an InterfaceProduct.Interface, the as-cast
-                    // yields null and the comparison throws. That is then logged as lto_failed.
-                    if ((loggers[cnt].Interface as InterfaceProduct.Interface).Handle == SingletonHolder443.GetSettings().Interfaces[index].Handle)
+                    // The logger is matched by the handle it was read through.
+                    if (loggers[cnt].Handle == SingletonHolder443.GetSettings().Interfaces[index].Handle)
                     {
                         found = true;
                         break;
@@ -73,12 +72,12 @@ namespace DraveFen.DorveLia
                     filename = Path.Combine(
                         filename,
                         Regex.Replace(
-                            ((InterfaceProduct)loggers[cnt]).ProductInfo,
+                            ((InterfaceProduct)loggers[cnt]).ProductInfo.SerialNumber,
                             Globals.explodedcharpattern,
                             string.Format(" {0:yyyy.dd.MM} ", DateTime.Now),
                             RegexOptions.IgnoreCase));
 
-                    error_code = ErrorHandler.CatchError(SingletonHolder443.GetSettings().Interfaces[index].Handle, filename);
+                    error_code = DraveFen.SDK.DraveFenIO.DraveFenIO.LT_SaveData(SingletonHolder443.GetSettings().Interfaces[index].Handle, filename);
 
                     // A restricted file name is still queued for processing, the same as success.
                     // Every other code is only logged.
@@ -97,7 +96,7 @@ namespace DraveFen.DorveLia
                                 InternalConstants.Kmeansageeol
                                 };
 
-                        ErrorLogging.AddMessage2Log(string.Join(InternalConstants.S, cleanfile));
+                        MainForm.WriteErrorLog(string.Join(InternalConstants.S, cleanfile));
                     }
                 }
                 else
@@ -109,7 +108,7 @@ namespace DraveFen.DorveLia
                             InternalConstants.Kmeansageeol
                             };
 
-                    ErrorLogging.AddMessage2Log(string.Join(InternalConstants.S, lto_failed));
+                    MainForm.WriteErrorLog(string.Join(InternalConstants.S, lto_failed));
                 }
 
             }
@@ -122,7 +121,7 @@ namespace DraveFen.DorveLia
                         InternalConstants.Kmeansageeol
                         };
 
-                ErrorLogging.AddMessage2Log(string.Join(InternalConstants.S, message));
+                MainForm.WriteErrorLog(string.Join(InternalConstants.S, message));
             }
 
         }

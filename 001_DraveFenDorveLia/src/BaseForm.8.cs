@@ -26,15 +26,15 @@ namespace DraveFen.DorveLia
             DialogResult dialogResult = profilesaveas.ShowDialog();
             if (ProfileName == string.Empty)
             {
-                DateTime created = (Info.Type == PRODUCT_TYPE.LT30Programmer && Info.DeviceType != DEVICE_TYPE.USB) ? DateTime.UtcNow : DateTime.Now;
+                DateTime created = (Info.ProductType == PRODUCT_TYPE.LT30Programmer && Info.DeviceType != DEVICE_TYPE.USB) ? DateTime.UtcNow : DateTime.Now;
                 if (Info.DeviceType == DEVICE_TYPE.USB)
                 {
                     // A profile dated more than one minute after the local clock means the logger
                     // was changed since it was read. With a clock at 10:00:00, a profile dated
                     // 10:01:30 is refused. The early return leaves ProfileName set.
-                    if (Info.ProfileDate > created.Add(TimeSpan.FromMinutes(1)))
+                    if (Info.FirstConfig > created.Add(TimeSpan.FromMinutes(1)))
                     {
-                        using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.LoggerChanged), InternalConstants.ProductName, PromptPassword: false))
+                        using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.LoggerChanged), InternalConstants.ProductName, MessageBoxButtons.OK, RadMessageIcon.Exclamation))
                         {
                             dialog.ShowDialog(this);
                         }
@@ -44,7 +44,7 @@ namespace DraveFen.DorveLia
                 // The profile list is loaded only once, before the first name check.
                 if (Profiles.LTProfiles == null)
                 {
-                    Profiles.GetProfiles();
+                    Profiles.CheckProfileFile();
                     Methods.ServiceProfiles(ref Profiles.LTProfiles, Directory.Exists(InternalConstants.ProfilesPath), this, offline: false);
                 }
                 // The result is 1 for no name, 2 for a slash and 3 for a backquote. Any other
@@ -52,21 +52,21 @@ namespace DraveFen.DorveLia
                 int num = Methods.ValidateProfileName(Info, ProfileName);
                 if (num == 1)
                 {
-                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoProfileName), InternalConstants.ResM.GetString(Strings.ProfileError1), PromptPassword: false))
+                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoProfileName), InternalConstants.ResM.GetString(Strings.ProfileError1), MessageBoxButtons.OK, RadMessageIcon.Exclamation))
                     {
                         dialog.ShowDialog(this);
                     }
                 }
                 if (num == 2)
                 {
-                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoForwardSlash) + " /" + InternalConstants.ResM.GetString(Strings.NoBackSlash), InternalConstants.ResM.GetString(Strings.ProfileError1), PromptPassword: false))
+                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoForwardSlash) + " /" + InternalConstants.ResM.GetString(Strings.NoBackSlash), InternalConstants.ResM.GetString(Strings.ProfileError1), MessageBoxButtons.OK, RadMessageIcon.Exclamation))
                     {
                         dialog.ShowDialog(this);
                     }
                 }
                 if (num == 3)
                 {
-                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoBackQuote), InternalConstants.ResM.GetString(Strings.ProfileError1), PromptPassword: false))
+                    using (DialogBox dialog = new(InternalConstants.ResM.GetString(Strings.NoBackQuote), InternalConstants.ResM.GetString(Strings.ProfileError1), MessageBoxButtons.OK, RadMessageIcon.Exclamation))
                     {
                         dialog.ShowDialog(this);
                     }
@@ -104,14 +104,14 @@ namespace DraveFen.DorveLia
         {
             // This flag stops UpdateSSIDs from starting a second scan while one is running.
             gettingssids = true;
-            // The value passed to UpdateSSIDs is used as an index into BLEAdapters.Interfaces.
+            // The value passed to UpdateSSIDs is used as an index into InterfaceController.Instance.Interfaces.
             int device_index = (int)e.Argument;
             List<string> ssids = new();
 
-            if(DraveFen.SDK.ble.BleDotNet.GetSsids(BLEAdapters.Interfaces[device_index].Handle, ref ssids) == 0)
+            if(DraveFenIO.LT_GetBroadcastSSIDs(InterfaceController.Instance.Interfaces[device_index].Handle, ref ssids) == ERROR_CODES.SUCCESS)
             {
                 // A non-zero result keeps the previous SSID list.
-                BLEAdapters.wifissids = ssids;
+                InterfaceController.Instance.wifissids = ssids;
             }
             gettingssids = false;
         }

@@ -22,27 +22,27 @@ namespace DraveFen.DorveLia
             int i;
 
             i = (int)e.Argument;
-            InterfaceProduct loggerinterface = LoggerInterfaces.Create(InterfaceController.Instance.Interfaces[i].Handle, InterfaceController.Instance.Interfaces[i].Interface);
+            InterfaceProduct loggerinterface = new InterfaceProduct(InterfaceController.Instance.Interfaces[i].Name, InterfaceController.Instance.Interfaces[i].Interface.DeviceType);
 
             // After an update, a USB device is restarted before its info is read. The result is
             // not checked, and the info read follows either way.
             if (updated)
             {
-                if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.USB)
+                if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.USB)
                 {
                     ERROR_CODES err = InterfaceController.ETriggerRestart(InterfaceController.Instance.Interfaces[i].Handle);
                 }
             }
             ERROR_CODES eRet = InterfaceController.EGetInfo(InterfaceController.Instance.Interfaces[i].Handle, ref loggerinterface.ProductInfo, Program.isHid);
 
-            if (object.Equals(InterfaceController.Instance.Interfaces[i].Interface, (int)InterfaceId.WIFI))
+            if (object.Equals(InterfaceController.Instance.Interfaces[i].Interface.DeviceType, INTERFACE_TYPE.WIFI))
             {
                 if (loggerinterface.ProductInfo.NetworkInfo != null)
                 {
                     // A Wi-Fi device counts as configured when its SSID is empty or differs from
                     // the default name, ignoring case. With no network info it counts as not
                     // configured.
-                    if (loggerinterface.ProductInfo.NetworkInfo.WifiConfig.GetSSID().Length == 0 || String.Compare(loggerinterface.ProductInfo.NetworkInfo.WifiConfig.GetSSID(), Constants.DefaultWifiName, true) != 0)
+                    if (loggerinterface.ProductInfo.NetworkInfo.GetSSID().Length == 0 || String.Compare(loggerinterface.ProductInfo.NetworkInfo.GetSSID(), Constants.DefaultWifiName, true) != 0)
                     {
                         loggerinterface.WifiConfiguredBefore = true;
                     }
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
                     // below stops at the first pair whose serial matches.
                     if (loggers[j] != null)
                     {
-                        if (!loggers[j].Serial.Equals(loggerinterface.ProductInfo.Serial))
+                        if (!loggers[j].ProductInfo.SerialNumber.Equals(loggerinterface.ProductInfo.SerialNumber))
                         {
                             continue;
                         }
@@ -86,11 +86,11 @@ namespace DraveFen.DorveLia
                         // A device already on USB, or an HSTL product, keeps its current
                         // interface. Otherwise USB or BLE takes over, unless the device is on
                         // Wi-Fi and acts as host.
-                        if (loggers[j].ConnectedInterface != (int)InterfaceId.USB && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLInList && loggers[j].ProductInfo.Product != DraveFenProducts.HSTLEX)
+                        if (loggers[j].InterfaceType != INTERFACE_TYPE.USB && loggers[j].ProductInfo.DeviceType != DraveFenProducts.HSTLInList && loggers[j].ProductInfo.DeviceType != DraveFenProducts.HSTLEX)
                         {
-                            if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.USB)
+                            if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.USB)
                             {
-                                if (loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                if (loggers[j].InterfaceType != INTERFACE_TYPE.WIFI)
                                 {
                                     loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
@@ -99,9 +99,9 @@ namespace DraveFen.DorveLia
                                     loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
                             }
-                            else if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                            else if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.BLUETOOTH)
                             {
-                                if (loggers[j].ConnectedInterface != (int)InterfaceId.WIFI)
+                                if (loggers[j].InterfaceType != INTERFACE_TYPE.WIFI)
                                 {
                                     loggers[j].UpdateInterface(InterfaceController.Instance.Interfaces[i].Interface, InterfaceController.Instance.Interfaces[i].Handle, loggerinterface.ProductInfo);
                                 }
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
                         // read.
                         if (loggers[j].ExternalI2CFlash == IS_SUPPORTED.UNDEFINED)
                         {
-                            loggers[j].ExternalI2CFlash = loggerinterface.ProductInfo.I2CFlash;
+                            loggers[j].ExternalI2CFlash = loggerinterface.ExternalI2CFlash;
                         }
                     }
 
@@ -124,11 +124,11 @@ namespace DraveFen.DorveLia
                     // reflects the latest read.
                     loggers[j + 1] = loggerinterface;
 
-                    if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.WIFI)
                     {
                         loggers[j + 1].ErrorCode = GetConnectionStatus((int)i);
                     }
-                    else if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE)
+                    else if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.BLUETOOTH)
                     {
                         loggers[j + 1].ErrorCode = GetConnectionStatus((int)i);
                     }
@@ -141,14 +141,14 @@ namespace DraveFen.DorveLia
                     // Both calls pass the index i, not the handle.
                     if (eRet == ERROR_CODES.NO_ERROR)
                     {
-                        if (loggers[j].ProductInfo.PID != DraveFenPIDType.BOOT_LOADER)
+                        if ((InterfaceController.Instance.Interfaces[i].Interface.StatusFlags & INTERFACE_STATUS.INTERFACE_BOOTLOADED) == 0)
                         {
-                            ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j].ProductInfo.LedMode, out loggers[j].ProductInfo.LedModeEnabled);
+                            ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j].LedMode, out loggers[j].LedModeEnabled);
                         }
                     }
                     else
                     {
-                        ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j + 1].ProductInfo.LedMode, out loggers[j + 1].ProductInfo.LedModeEnabled);
+                        ERROR_CODES err = InterfaceController.EGetLedMode(i, out loggers[j + 1].LedMode, out loggers[j + 1].LedModeEnabled);
                     }
                     break;
                 }
@@ -198,9 +198,9 @@ namespace DraveFen.DorveLia
 
                 configureControl.SetInfo(InterfaceController.Instance.Interfaces[i].Interface);
                 // LAN ports are labelled WLAN or LAN, depending on whether the interface is Wi-Fi.
-                if ((Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.LAN)
+                if (InterfaceController.Instance.Interfaces[i].Port.PortType == COMMPORT_TYPE.ETHERNET)
                 {
-                    if (InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.WIFI)
+                    if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.WIFI)
                     {
                         configureControl.DisplayErrorMessage("WLAN - " + Utilities.GetDescription(InterfaceController.Instance.Interfaces[i].Interface));
                     }
@@ -210,9 +210,9 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if ((Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.USB || (Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.BLE || (Interfaces)InterfaceController.Instance.Interfaces[i].Port == Interfaces.DONGLE)
+                if (InterfaceController.Instance.Interfaces[i].Port.PortType == COMMPORT_TYPE.USB || InterfaceController.Instance.Interfaces[i].Port.PortType == COMMPORT_TYPE.BLUETOOTH || InterfaceController.Instance.Interfaces[i].Port.PortType == COMMPORT_TYPE.SERIALBLUETOOTH)
                 {
-                    if (Utilities.ConvertToIntegerBasedOnBits(InterfaceController.Instance.Interfaces[i].Interface) == (int)InterfaceType.STL)
+                    if (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.VIRTUAL)
                     {
                         configureControl.DisplayErrorMessage(InternalConstants.ProductName);
                     }
@@ -225,14 +225,14 @@ namespace DraveFen.DorveLia
                 configureControl.SetBootModeText("");
                 configureControl.SetVersionText(configureControl.GetVersionText(InterfaceController.Instance.Interfaces[i].Handle));
 
-                if ((uint)((Interfaces)InterfaceController.Instance.Interfaces[i].Port & Interfaces.USB) > (uint)Interfaces.ALL)
+                if ((uint)(InterfaceController.Instance.Interfaces[i].Port.PortType & COMMPORT_TYPE.USB) > (uint)COMMPORT_TYPE.ALL)
                 {
                     bootmodefound = true;
-                    configureControl.SetBootModeText(Path.Combine(InternalConstants.ResM, "BootMode_Y.png"));
+                    configureControl.SetBootModeText(Path.Combine(InternalConstants.AppFolder, "BootMode_Y.png"));
                 }
                 else
                 {
-                    configureControl.SetBootModeText(Path.Combine(InternalConstants.ResM, "BootMode_N.png"));
+                    configureControl.SetBootModeText(Path.Combine(InternalConstants.AppFolder, "BootMode_N.png"));
                 }
                 configureControl.SetVersionText(configureControl.GetVersionText());
                 configureControl.SetBootModeText(configureControl.GetBootModeText());
@@ -242,7 +242,7 @@ namespace DraveFen.DorveLia
 
                 // On Windows in HID mode, BLE entries can be used only while a Bluetooth dongle is
                 // connected.
-                if (CrossPlatform.IsWindows && InterfaceController.Instance.Interfaces[i].Interface == (int)InterfaceId.BLE && Program.isHid == true)
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && InterfaceController.Instance.Interfaces[i].Interface.DeviceType == INTERFACE_TYPE.BLUETOOTH && Program.isHid == true)
                 {
                     configureControl.DisabeldImage();
                     configureControl.Enabled = (MainForm.BluetoothDongleConnected == true);

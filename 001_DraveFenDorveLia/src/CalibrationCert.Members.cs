@@ -19,6 +19,9 @@ namespace DraveFen.DorveLia
         internal string SerialNumber, LoggerModel;
         internal bool isHumidity, isProbe, notAvailable, recalibrated;
         internal DateTime CertificateDate;
+        /// <summary>The upload's note on the certificate (the logger's product code).</summary>
+        internal readonly CertInstructions Instructions = new CertInstructions();
+        internal sealed class CertInstructions { internal string Text; }
 
         internal string DisplayName { get => DocumentName; set => DocumentName = value; }
         internal CultureInfo ReportCulture { get => Culture; set => Culture = value; }

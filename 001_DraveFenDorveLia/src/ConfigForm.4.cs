@@ -39,7 +39,7 @@ namespace DraveFen.DorveLia
             this.config1.SetControls(this);
             this.config2.SetControls(this);
             this.config3.SetControls(this);
-            this.ConfigureStepsGrid.SetGrid(this);
+            this.ConfigWizardStepsGrid.SetGrid(this);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
             config1.ChannelSelectionChanged += new System.EventHandler(Readings_ChannelSelectionChanged);
 
             config2.FileGenerationChanged += new System.EventHandler(Alarms_FileGenerationChanged);
-            config2.ChannelSelectionChanged += new System.EventHandler(Readings_ChannelSelectionChanged);
+            config2.UpdateChannelSelection += new System.EventHandler(Readings_ChannelSelectionChanged);
 
             config2.CSVHelpClicked += new System.EventHandler(Alarms_CSVHelpClicked);
         }
@@ -144,14 +144,14 @@ namespace DraveFen.DorveLia
 
             // The firmware list check runs only when all three conditions hold. Otherwise Next is
             // hidden and the wizard goes straight to the pre-configuration.
-            if ((FirmwareFiles.HasData()) && (!skipupdate) && (InternalConstants.FirmwareFiles != null))
+            if ((InternalConstants.FirmwareFiles.HasData()) && (!skipupdate) && (InternalConstants.FirmwareFiles != null))
             {
-                this.PerformConfigListCheck(MainScrollPanel.PanelContainer, ConfigureNextButton, ConfigureCancelButton);
+                ResizingTabs.ResumeBasedonConfiguration(this, MainScrollPanel.PanelContainer, ConfigureNextButton, ConfigureCancelButton);
             }
             else
             {
                 ConfigureNextButton.Visible = false;
-                this.GetPreConfiguration();
+                this.ClearFirmwareControls();
             }
         }
 

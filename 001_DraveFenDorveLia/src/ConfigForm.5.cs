@@ -54,8 +54,8 @@ namespace DraveFen.DorveLia
                                 {
                                     // Only NFC-V (ISO 15693) and Bluetooth Low Energy interfaces
                                     // are tested here. Every other type is skipped.
-                                    if ((InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != LTIOInterfaceType.NFCV_ISO15693) &&
-                                       (InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != LTIOInterfaceType.Bluetooth_Low_Energy))
+                                    if ((InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != DraveFenIO.INTERFACE_TYPE.NFCV_ISO15693) &&
+                                       (InterfaceController.Instance.Interfaces[ifc].Interface.DeviceType != DraveFenIO.INTERFACE_TYPE.BLUETOOTH))
                                     {
                                         continue;
                                     }
@@ -92,7 +92,7 @@ namespace DraveFen.DorveLia
                                     {
                                         if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
-                                            ConnectWifiProduct(ifc);
+                                            UpdateSSIDs(ifc);
                                             // At most one Wi-Fi product is connected per cycle.
                                             break;
                                         }
@@ -120,7 +120,7 @@ namespace DraveFen.DorveLia
                                     {
                                         if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
-                                            RefreshWifiProducts();
+                                            UpdateSSIDList();
                                             break;
                                         }
                                     }
@@ -187,19 +187,19 @@ namespace DraveFen.DorveLia
                                             // built when either one is empty.
                                             if (devc.ProductInfo.SerialNumber.Length > 0)
                                             {
-                                                if (devc.ProductInfo.ProductName.Length > 0)
+                                                if (devc.ProductInfo.ProductID.Length > 0)
                                                 {
                                                     cc.ShowNames = true;
                                                 }
                                             }
-                                            cc.LoggerText = String.Concat(devc.ProductInfo.SerialNumber, Strings.ResT.Key(19842), devc.ProductInfo.ProductName);
+                                            cc.LoggerText = String.Concat(devc.ProductInfo.SerialNumber, Strings.ResT.Key(19842), devc.ProductInfo.ProductID);
                                             cc.DeviceModel = devc.ProductInfo.DeviceType;
                                             // The product type replaces the device code when the
                                             // device type is NIL or the product is UPCC_T2. Later
                                             // branching on DeviceCode depends on this.
-                                            if ((cc.DeviceModel == DraveFenIO.DEVICE_TYPE.NIL) || (devc.ProductInfo.ProductType == DraveFenIO.DEVICE_TYPE.UPCC_T2))
+                                            if ((cc.DeviceModel == DraveFenIO.DEVICE_TYPE.NIL) || (devc.ProductInfo.DeviceModel == DraveFenIO.DEVICE_TYPE.UPCC_T2))
                                             {
-                                                cc.DeviceModel = devc.ProductInfo.ProductType;
+                                                cc.DeviceModel = devc.ProductInfo.DeviceModel;
                                             }
                                             if (devc.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.SHOW_PDF_TOGGLE))
                                             {
@@ -209,7 +209,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 // Products that need Wi-Fi are connected here only
                                                 // when they were not reached over HID USB.
-                                                if (devc.Interface != LTIOInterfaceType.HID_USB)
+                                                if (devc.InterfaceType != DraveFenIO.INTERFACE_TYPE.HID)
                                                 {
                                                     ProductConnect(devc.ProductInfo);
                                                 }
@@ -223,7 +223,7 @@ namespace DraveFen.DorveLia
                                                     cc.Enabled = true;
                                                 }
                                             }
-                                            if (devc.ProductInfo.FirmwareVersion.Length != 0)
+                                            if (devc.ProductInfo.Version.Length != 0)
                                             {
                                                 // The intrinsically-safe mark requires a firmware
                                                 // version string, the INTRINSIC flag and a control
@@ -345,7 +345,7 @@ namespace DraveFen.DorveLia
                                         if (!repeatconfigure)
                                         {
                                             passclick = true;
-                                            CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
+                                            ActivateType(cc2.DeviceModel, InterfaceScrollPanel, false);
                                             cc2.ShowReconfiguration = false;
                                         }
                                         else if ((cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.UPCC_T2) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S4) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S3))
@@ -355,10 +355,10 @@ namespace DraveFen.DorveLia
                                             // any value other than int.MinValue.
                                             if ((firstType == cc2.DeviceModel) || ((int)firstType != int.MinValue))
                                             {
-                                                if (FormForType(cc2.DeviceModel))
+                                                if (CheckType(cc2.DeviceModel))
                                                 {
                                                     passclick = true;
-                                                    CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
+                                                    ActivateType(cc2.DeviceModel, InterfaceScrollPanel, false);
                                                     cc2.ShowReconfiguration = false;
                                                 }
                                                 else
@@ -377,10 +377,10 @@ namespace DraveFen.DorveLia
                                             // they match firstType.
                                             if (firstType == cc2.DeviceModel)
                                             {
-                                                if (FormForType(cc2.DeviceModel))
+                                                if (CheckType(cc2.DeviceModel))
                                                 {
                                                     passclick = true;
-                                                    CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
+                                                    ActivateType(cc2.DeviceModel, InterfaceScrollPanel, false);
                                                     cc2.ShowReconfiguration = false;
                                                 }
                                                 else
@@ -393,10 +393,10 @@ namespace DraveFen.DorveLia
                                                 cc2.ShowReconfiguration = false;
                                             }
                                         }
-                                        else if (FormForType(cc2.DeviceModel))
+                                        else if (CheckType(cc2.DeviceModel))
                                         {
                                             passclick = true;
-                                            CreateProductConfigurationControl(cc2.DeviceModel, InterfaceScrollPanel, false);
+                                            ActivateType(cc2.DeviceModel, InterfaceScrollPanel, false);
                                         }
                                     }
                                     else
@@ -434,7 +434,7 @@ namespace DraveFen.DorveLia
                                 repeatconfigure = false;
                                 // A repeat run goes straight to the final screen and clears
                                 // repeatconfigure.
-                                ShowFinalScreen();
+                                DisplayConfiguredText();
                             }
                         }
                         else
@@ -442,7 +442,7 @@ namespace DraveFen.DorveLia
                             displayconfig = false;
                         }
                         this.Cursor = Cursors.Default;
-                        stepcomplete.Value = true;
+                        stepcomplete.Enabled = true;
                     }
                 }
                 // Waits until every control has shown all its details. Controls still inside the
@@ -478,7 +478,7 @@ namespace DraveFen.DorveLia
                             ConfigureNextButton.Visible = true;
                             ConfigureAgainButton.Visible = true;
                             PreserveDescriptionCheck.Enabled = true;
-                            SaveProfileButton.Visible = enhanced();
+                            SaveProfileButton.Visible = SaveProfileEnabled();
                             SetMonitorUSB();
                             ConfigHintLabel.Text = InternalConstants.ResM.GetString(Strings.ResM.Key(19866)).Replace(Strings.ResT.Key(24), InternalConstants.ProductName);
                         }
@@ -502,7 +502,7 @@ namespace DraveFen.DorveLia
                                 MainScrollPanel.PanelContainer.Controls[48].Enabled = true;
                                 ConfigureNextButton.Visible = true;
                                 ConfigureAgainButton.Visible = true;
-                                SaveProfileButton.Visible = enhanced();
+                                SaveProfileButton.Visible = SaveProfileEnabled();
                                 if (PreserveDescriptionCheck.Checked)
                                 {
                                     MainScrollPanel.PanelContainer.Controls[49].Show();
@@ -562,7 +562,7 @@ namespace DraveFen.DorveLia
                                             // is added to the choice text and forces the warning.
                                             if (loggers[cc2.InterfaceProductIndex].PDFLangBefore != loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.PDFLanguage)
                                             {
-                                                if (!loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.MULTILANG))
+                                                if (!loggers[cc2.InterfaceProductIndex].ProductInfo.PDFInfo.PDFExtraFlags.HasFlag(DraveFenIO.PDF_EXTRA_FLAGS.CAN_PDF_LANGUAGE))
                                                 {
                                                     if (choice.Length > 0)
                                                     {
@@ -580,16 +580,16 @@ namespace DraveFen.DorveLia
                                         {
                                             if (!DraveFenIOService.HasMultiAlarm(loggers[cc2.InterfaceProductIndex].ProductInfo.ProductType))
                                             {
-                                                if (loggers[cc2.InterfaceProductIndex].Changes.Length > 0)
+                                                if (loggers[cc2.InterfaceProductIndex].WarningText.Length > 0)
                                                 {
                                                     InterfaceProduct hxel = loggers[cc2.InterfaceProductIndex];
-                                                    hxel.Changes = hxel.Changes + Strings.ResT.Key(19891);
+                                                    hxel.WarningText = hxel.WarningText + Strings.ResT.Key(19891);
                                                 }
                                                 InterfaceProduct hpx = loggers[cc2.InterfaceProductIndex];
-                                                hpx.Changes = hpx.Changes + InternalConstants.ResM.GetString(Strings.ResM.Key(19931));
+                                                hpx.WarningText = hpx.WarningText + InternalConstants.ResM.GetString(Strings.ResM.Key(19931));
                                             }
                                         }
-                                        if ((loggers[cc2.InterfaceProductIndex].Changes.Length > 0) || (hopdescriptions))
+                                        if ((loggers[cc2.InterfaceProductIndex].WarningText.Length > 0) || (hopdescriptions))
                                         {
                                             cc2.LoggerToolTipText = InternalConstants.ResM.GetString(Strings.ResM.Key(19972));
                                             cc2.NotAppliedImage();
@@ -600,9 +600,9 @@ namespace DraveFen.DorveLia
                                             String[] hyxe = new String[5];
                                             hyxe[0] = InternalConstants.ResM.GetString(Strings.ResM.Key(19997));
                                             hyxe[1] = Strings.ResT.Key(20030);
-                                            hyxe[2] = loggers[cc2.InterfaceProductIndex].Changes;
+                                            hyxe[2] = loggers[cc2.InterfaceProductIndex].WarningText;
                                             String triple;
-                                            if ((loggers[cc2.InterfaceProductIndex].Changes.Length > 0) && (choice.Length > 0))
+                                            if ((loggers[cc2.InterfaceProductIndex].WarningText.Length > 0) && (choice.Length > 0))
                                             {
                                                 triple = Strings.ResT.Key(19891);
                                             }
@@ -688,13 +688,13 @@ namespace DraveFen.DorveLia
                             if (MainScrollPanel.PanelContainer.Controls.Count > 21)
                             {
                                 MainScrollPanel.PanelContainer.Controls[11].Visible = showPDF;
-                                if (InternalConstants.Branding == 1)
+                                if ((int)InternalConstants.Branding == 1)
                                 {
                                     MainScrollPanel.PanelContainer.Controls[6].Visible = true;
                                     MainScrollPanel.PanelContainer.Controls[10].Enabled = true;
                                 }
                             }
-                            String t2Label = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(15283)), loggers[selectedlogger].ProductInfo.ProductName, Strings.ResT.Key(15268));
+                            String t2Label = String.Concat(InternalConstants.ResM.GetString(Strings.ResM.Key(15283)), loggers[selectedlogger].ProductInfo.ProductID, Strings.ResT.Key(15268));
                             ((RadLabel)MainScrollPanel.PanelContainer.Controls[31]).Text = DraveFenIOService.Split(t2Label, Strings.ResT.Key(509), true);
                         }
                         pollinterfaces = true;
@@ -706,14 +706,14 @@ namespace DraveFen.DorveLia
                 if (cancelclicked)
                 {
                     cancelclicked = false;
-                    monitorusb.Value = true;
-                    stepcomplete.Value = true;
-                    CancelClick();
+                    monitorusb.Enabled = true;
+                    stepcomplete.Enabled = true;
+                    ConfigureCancel();
                 }
             }
             catch (Exception exp)
             {
-                log(Strings.ResT.Key(20235) + DateTime.Now.ToString() + Strings.ResT.Key(4113) + exp.ToString() + Strings.ResT.Key(4178));
+                MainForm.WriteErrorLog(Strings.ResT.Key(20235) + DateTime.Now.ToString() + Strings.ResT.Key(4113) + exp.ToString() + Strings.ResT.Key(4178));
                 this.Cursor = Cursors.Default;
             }
         }

@@ -94,7 +94,7 @@ namespace DraveFen.DorveLia
     internal static partial class Common
     {
         internal static string ConfigFile => Preferences.ConfigFileName;
-        internal static void ShowWizardAtStartSetting(string FileName, bool Show) => Properties.Settings.Default.ShowWizard = Show;
+        internal static void ShowWizardAtStartSetting(string FileName, bool Show) => ConfigString.WriteParameter(FileName, "ShowWizardAtStart=" + Show);
         internal static void CheckBackGroundColor(System.Windows.Forms.Control Control, string Theme) => Control.BackColor = System.Drawing.SystemColors.Control;
         internal static void DisplaySettings(ConfigForm Form, RadScrollablePanel Main, RadScrollablePanel Interfaces, RadButton Save) => Save.Visible = Interfaces.PanelContainer.Controls.Count > 0;
     }
@@ -114,5 +114,67 @@ namespace DraveFen.DorveLia
     internal class CustomMessages : Telerik.WinControls.UI.Localization.RadGridLocalizationProvider
     {
         public override string GetLocalizedString(string id) => InternalConstants.ResM.GetString(id) ?? id;
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    public partial class ConfigForm
+    {
+        /// <summary>Opens the logger found on a network interface.</summary>
+        void ProductConnect(ProductInfo Info) => DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces.Find(i => i.SerialNumber == Info.SerialNumber)?.Handle, Info);
+
+        /// <summary>Shows the hint of the review step.</summary>
+        void ReviewHintTemplate() => ConfigHintLabel.Text = InternalConstants.ResM.GetString("ReviewHint")?.Replace(Strings.DraveFenText, InternalConstants.ProductName);
+
+        /// <summary>True when the logger's description (user info) will change; Choice gets the new one.</summary>
+        bool Check_HopDescriptions(ProductInfo Info, ref string Choice)
+        {
+            Choice = config1 == null ? "" : config1.GetDescription();
+            return Choice.Length > 0 && Choice != Info.UserInfo;
+        }
+
+        /// <summary>A logger on a leased (licensed) trip set-up may only be configured while its lease holds.</summary>
+        void showlicensecheck()
+        {
+            if ((loggers[selectedlogger].ProductInfo.DeviceFlags & DEVICE_FLAGS.LEASE_CONTROL) != 0)
+                ConfigHintLabel.Text = InternalConstants.ResM.GetString("LeaseControl");
+        }
+
+        /// <summary>The logger writes its PDF in the language set for it.</summary>
+        static bool ProductIsMultiLang(ProductInfo Info) => Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CAN_PDF_LANGUAGE);
+
+        void SetMonitorUSB() => monitorusb.Enabled = true;
+
+        void RemoveConfigureControl(ConfigureControl Control)
+        {
+            InterfaceScrollPanel.PanelContainer.Controls.Remove(Control);
+            Control.Close();
+        }
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    public partial class ConfigForm
+    {
+        /// <summary>A further settings page of the window (none for this window).</summary>
+        System.Windows.Forms.Control config3;
+
+        internal void AddSettingsControl(System.Windows.Forms.Control Control)
+        {
+            if (Control.Parent == null) MainScrollPanel.PanelContainer.Controls.Add(Control);
+        }
+
+        internal void SetStepsGrid() => InitialGrid();
+    }
+
+    internal static class ConfigFormControls
+    {
+        /// <summary>Places a settings page in the window's settings panel.</summary>
+        internal static void SetControls(this System.Windows.Forms.Control Control, ConfigForm Form) { if (Control != null) Form.AddSettingsControl(Control); }
+        internal static void SetGrid(this RadGridView Grid, ConfigForm Form) => Form.SetStepsGrid();
+        internal static void ClearData(this DraveFen.CustomControls.ReadingsUserData Readings) => Readings.SetDescription("");
+        internal static bool HasData(this FirmwareFile[] Files) => Files != null && Files.Length > 0;
     }
 }

@@ -30,6 +30,7 @@ namespace DraveFen.DorveLia
         internal void SetBootModeText(string text) => ImageToolTipText = text;
         internal string GetBootModeText() => ImageToolTipText;
         internal void ResetInterfaceForNextLogger(bool clear) { Selected = !clear; ClearProgressBar(); }
+        internal new string ProductName { get { return LoggerText; } set { LoggerText = value; } }
         internal DateTime ConfigurationTime { get; set; }
         internal int BatteryValue { get; set; }
         internal string ProductID { get; set; }

@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
                 if (!string.IsNullOrEmpty(InternalConstants.DataPath))
                 {
                     string strFileName = Path.GetFileName(d);
-                    string strTempPath = Functions.SelectedPath(App.GetPath(), (short)ApplicationData.LocationInfo.Remembered);
+                    string strTempPath = App.GetPath();
                     if (!Directory.Exists(strTempPath))
                     {
                         strTempPath = InternalConstants.DataPath;
@@ -70,17 +70,17 @@ namespace DraveFen.DorveLia
                     // The caller gets the final path through the ref parameter.
                     SavedDocument = d;
                 }
-                retVal = Export.ExportToLTD(this, d);
+                retVal = SaveToFile(d);
             }
             if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
             {
                 string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG")
                     , d, retVal.ToString());
                 // The handle is added to the message only when it is positive.
-                if ((int)LTHandle > 0) strErrMsg += @" Handle: " + LTHandle;
+                if (LTHandle != null) strErrMsg += @" Handle: " + LTHandle;
                 DialogBox dlg = new DialogBox(strErrMsg, InternalConstants.ResM.GetString("ERR_ERROR")
                     , MessageBoxButtons.OK
-                    , Telerik.WinControls.RadMessageIcon.Exclamation, false, false, false, HELP_TOPICS.ERR_SAVENGTERMINAL);
+                    , Telerik.WinControls.RadMessageIcon.Exclamation, selfcenter: false, ShowHelpbutton: false, HelpTopic: HELP_TOPICS.ERR_SAVENGTERMINAL);
                 try
                 {
                     dlg.Owner = this;
@@ -108,10 +108,10 @@ namespace DraveFen.DorveLia
             {
                 if (Functions.UsingNetworkPath(App.GetPath()))
                 {
-                    DecisionBox dlg = new DecisionBox(String.Format(InternalConstants.ResM.GetString("TXT_NETWORKLOSTSAVE")
+                    DraveFen.CustomControls.DecisionBox dlg = new DraveFen.CustomControls.DecisionBox(String.Format(InternalConstants.ResM.GetString("TXT_NETWORKLOSTSAVE")
                         , Functions.ProductNameFromLTD(this), App.GetPath(), InternalConstants.MY_PRODUCT_NAME)
                         , InternalConstants.ResM.GetString("MNU_SAVEAS")
-                        , Telerik.WinControls.RadMessageIcon.Question, false, ShowCancel, false, HELP_TOPICS.ERR_NETWORKLOSTSAVE);
+                        , Telerik.WinControls.RadMessageIcon.Question, ShowCancel, false, 0);
                     try
                     {
                         dr = dlg.ShowDialog(this);
@@ -126,15 +126,15 @@ namespace DraveFen.DorveLia
                             // This is a bare file name with no folder.
                             string doc = strFileName;
                             SavedDocument = doc;
-                            SDK.DraveFenIO.ERROR_CODES retVal = Export.ExportToLTD(this, doc);
+                            SDK.DraveFenIO.ERROR_CODES retVal = SaveToFile(doc);
                             if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
                             {
                                 dr = DialogResult.Cancel;
                                 string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG"), doc, retVal.ToString());
-                                if ((int)LTHandle > 0) strErrMsg += @" Handle: " + LTHandle;
+                                if (LTHandle != null) strErrMsg += @" Handle: " + LTHandle;
                                 DialogBox dlg1 = new DialogBox(strErrMsg, InternalConstants.ResM.GetString("ERR_ERROR")
                                     , MessageBoxButtons.OK
-                                    , Telerik.WinControls.RadMessageIcon.Exclamation, false, false, false, HELP_TOPICS.ERR_SAVENGTERMINAL);
+                                    , Telerik.WinControls.RadMessageIcon.Exclamation, selfcenter: false, ShowHelpbutton: false, HelpTopic: HELP_TOPICS.ERR_SAVENGTERMINAL);
                                 try
                                 {
                                     dlg1.Owner = this;
@@ -171,15 +171,15 @@ namespace DraveFen.DorveLia
                     if (FileType == FILE_TYPE.ELITE_EXP) strFileName = "Elite-" + DocumentName.Substring(7);
                     string doc = strFileName;
                     SavedDocument = doc;
-                    SDK.DraveFenIO.ERROR_CODES retVal = Export.ExportToLTD(this, doc);
+                    SDK.DraveFenIO.ERROR_CODES retVal = SaveToFile(doc);
                     if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
                     {
                         dr = DialogResult.Cancel;
                         string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG"), doc, retVal.ToString());
-                        if ((int)LTHandle > 0) strErrMsg += @" Handle: " + LTHandle;
+                        if (LTHandle != null) strErrMsg += @" Handle: " + LTHandle;
                         DialogBox dlg = new DialogBox(strErrMsg, InternalConstants.ResM.GetString("ERR_ERROR")
                             , MessageBoxButtons.OK
-                            , Telerik.WinControls.RadMessageIcon.Exclamation, false, false, false, HELP_TOPICS.ERR_SAVENGTERMINAL);
+                            , Telerik.WinControls.RadMessageIcon.Exclamation, selfcenter: false, ShowHelpbutton: false, HelpTopic: HELP_TOPICS.ERR_SAVENGTERMINAL);
                         try
                         {
                             dlg.Owner = this;
@@ -228,7 +228,7 @@ namespace DraveFen.DorveLia
             // consumed here.
             if (keyData == Keys.Escape && Annotating)
             {
-                CustomChart.SetIsAnnotatingAndRender(this, null, ANNOTATION_ACTION_STATE.ANNOTATION_ACTION_NONE);
+                Annotating = false;
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
@@ -236,14 +236,13 @@ namespace DraveFen.DorveLia
         {
             if (chartrefresh)
             {
-                if (Functions.DataIsStored(this))
+                if (HasData)
                 {
-                    CustomChart.RefreshInitChart(this, SelectedTab == InternalConstants.ANALYZE_TAB);
+                    ResetChartDisplay();
                     // The report viewer is built only for VarType values above ST_OMNI6 in enum
                     // order.
-                    if (ProductInfo.VarType > SDK.DraveFenIO.VAR_TYPE.ST_OMNI6)
-                        Functions.InitLoggerReportViewer(this, ref LoggerReportView, SelectedTab == InternalConstants.REPORT_TAB
-                            , ExportToPDF, ExportToDOCX, ExportToXLS, null);
+                    if (SelectedTab == InternalConstants.REPORT_TAB)
+                        DisplayReport(ref LoggerReportView);
                     // The flag is cleared only once data is stored, so later calls retry until
                     // then.
                     chartrefresh = false;

@@ -106,18 +106,18 @@ namespace DraveFen.DorveLia
                 // The index is read again before each check, and each check is separate.
                 if (GetCurrInspectionIndex() == PrevInspectionIndex)
                 {
-                    ZoomInspectionClosed(false);
+                    ZoomPreviousMark();
                 }
                 if (GetCurrInspectionIndex() == CurrInspectionIndex)
                 {
-                    ZoomInspectionCurrent(false, false);
+                    ZoomInspectionLast(false, false);
                 }
                 if (GetCurrInspectionIndex() == NextInspectionIndex)
                 {
-                    ZoomInspectionNext(false);
+                    ZoomNextMark();
                 }
 
-                ZoomToSpan(false);
+                SetChartAppearance();
                 LoggerChartView.RefreshChart();
                 LoggerChartView.ResumeLayout();
 
@@ -137,10 +137,10 @@ namespace DraveFen.DorveLia
             this.Cursor = Cursors.WaitCursor;
             LoggerChartView.SuspendLayout();
 
-            bool alarms = ZoomReset(true, false);
-            ResetChartLabels(true);
+            bool alarms = ZoomInspectionLast(true, false);
+            SetLabelsXAxis();
             labelchange = false;
-            ZoomToSpan(false);
+            SetChartAppearance();
             LoggerChartView.ResumeLayout();
             this.Cursor = Cursors.Default;
 
@@ -149,7 +149,7 @@ namespace DraveFen.DorveLia
             if (zoomstack.Count < 1)
             {
                 ChartArea area = LoggerChartView.ChartAreas[0];
-                PushZoom(area.AxisX.ScaleView.ViewMaximum, area.AxisX.ScaleView.ViewMinimum,
+                ChartCallerIO.CalculateStatisticsForInterval(this, area.AxisX.ScaleView.ViewMaximum, area.AxisX.ScaleView.ViewMinimum,
                     area.AxisY.ScaleView.ViewMaximum, area.AxisY.ScaleView.ViewMinimum,
                     area.AxisY2.ScaleView.ViewMaximum, area.AxisY2.ScaleView.ViewMinimum);
             }

@@ -177,6 +177,25 @@ namespace DraveFen.DorveLia
                 Value.ToString(Scale == SENSOR_SCALE.HUMIDITY ? ActiveReportingSession.ChartOptions.HumidityFormat : ActiveReportingSession.ChartOptions.TemperatureFormat, InternalConstants.WindowsCulture) + UnitText(Scale);
         }
 
+        // The inspection segment the custom scale dialog works on (Document.36).
+        private const int PrevInspectionIndex = -1, CurrInspectionIndex = 0, NextInspectionIndex = 1;
+        private int inspectionindex = CurrInspectionIndex;
+        private int GetCurrInspectionIndex() => inspectionindex;
+
+        private static class CommonMembers
+        {
+            internal static bool IsInspectable(Document Document) => Document.HasMarks();
+            /// <summary>The time of the whole second nearest to Time, counted from the first reading.</summary>
+            internal static DateTime GetNearestReading(DateTime First, DateTime Time) => First.AddSeconds(Math.Round((Time - First).TotalSeconds));
+            internal static SENSOR_SCALE TempUnits(ProductInfo Product) => Product.Sensors.Count > 0 ? Product.Sensors[0].MeasurementUnits : SENSOR_SCALE.CELSIUS;
+        }
+
+        // Document.22's save and key steps.
+        private bool Floated => Parent is Telerik.WinControls.UI.Docking.HostWindow host && host.DockState == Telerik.WinControls.UI.Docking.DockState.Floating;
+
+        /// <summary>Writes the document's logger data to FileName (as MainForm.SaveDocumentData does).</summary>
+        private ERROR_CODES SaveToFile(string FileName) => LTHandle.Open(FileName);
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {
@@ -328,6 +347,50 @@ namespace DraveFen.DorveLia
         /// <summary>The scale a sensor of the product is configured in, or UNKNOWN when there is no such sensor.</summary>
         internal static SENSOR_SCALE GetInfo_Configured_Temperature_Scale(this ProductInfo Product, int Sensor) =>
             Sensor >= 0 && Sensor < Product.Sensors.Count ? Product.Sensors[Sensor].MeasurementUnits : SENSOR_SCALE.UNKNOWN;
+    }
+
+    /// <summary>The chart's custom scale dialog (Document.ZoomCustom): it holds the ranges the document gives it.</summary>
+    internal class CustomScale : Telerik.WinControls.UI.RadForm
+    {
+        internal Document Chart;
+        internal DateTime DataMax, DataMin, ViewMin, ViewMax;
+        internal int Interval;
+        internal SENSOR_SCALE Units;
+        internal double TempMax, TempMin, TempTickMin, TempTickMax, HumTickMin, HumTickMax;
+        internal bool Zoomed, MainTicks;
+        internal bool ApplyToAllCharts { get; set; }
+
+        internal CustomScale(bool AllCharts, bool Humidity, bool Multi)
+        {
+            ApplyToAllCharts = AllCharts;
+        }
+
+        internal void AddChartInfo(Document Document) => Chart = Document;
+        internal void ConfigureMainTicks() => MainTicks = true;
+
+        internal void ConfigureMinMax(DateTime Max, DateTime Min, DateTime NewMin, DateTime NewMax, int LogInterval, SENSOR_SCALE TempUnits)
+        {
+            DataMax = Max; DataMin = Min; ViewMin = NewMin; ViewMax = NewMax; Interval = LogInterval; Units = TempUnits;
+        }
+
+        internal void ConfigureTempRange(double Max, double Min) { TempMax = Max; TempMin = Min; }
+        internal void ConfigureTempTicks(double Min, double Max, bool IsZoomed) { TempTickMin = Min; TempTickMax = Max; Zoomed = IsZoomed; }
+        internal void ConfigureHumTicks(double Min, double Max) { HumTickMin = Min; HumTickMax = Max; }
+    }
+
+    internal static partial class App
+    {
+        internal static bool IsNetworkWorking() => System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+        /// <summary>The folder documents are saved in.</summary>
+        internal static string GetPath() => InternalConstants.DataPath;
+        internal static void ShowHelpTopic(HELP_TOPICS Topic) => GlobalSettings.ShowHelp(Topic);
+    }
+
+    internal sealed partial class Functions
+    {
+        /// <summary>A UNC path (two backslashes, then the server) lies on the network.</summary>
+        internal static bool UsingNetworkPath(string Path) => Path != null && Path.StartsWith(@"\\");
+        internal static string ProductNameFromLTD(Document Document) => Document.ProductInfo.ProductID;
     }
 
     internal static partial class Utilities

@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
             if (!BaseForm.loggers.Count.Equals(0))
             {
                 if (BaseForm.loggers[0].LoggingEnded.Equals(false))
-                    supress = BaseForm.loggers[0].ProductInfo.Contains(PCUSB_Product_Update.supressed);
+                    supress = BaseForm.loggers[0].ProductInfo.ExtraFlags.HasFlag(PCUSB_Product_Update.supressed);
                 else
                     supress = true;
             }

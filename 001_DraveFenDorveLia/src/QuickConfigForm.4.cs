@@ -14,7 +14,7 @@ namespace DraveFen.DorveLia
             bool ConfigurationApplied = false;
 
             ConfigureControl Cradle = (ConfigureControl)sender;
-            StopProgressBar(InterfaceScrollPanel);
+            StopProgressBar(InterfaceScrollPanel.PanelContainer.Controls.IndexOf(Cradle));
             if (loggers.Count == 0) { return; }
             // Defaults to the first logger, so it stays selected when no logger matches the
             // clicked cradle.
@@ -48,7 +48,7 @@ namespace DraveFen.DorveLia
             ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = InterfaceFuncs.FormatLoggerMessage(msg, " ", false);
             // The L2EH branding shows the control at index 1 and stops. All other brandings show
             // index 2, so these indexes depend on the order of controls in the panel.
-            if ((int)InternalConstants.Branding == (int)BaseForm.Branding.L2EH)
+            if ((int)InternalConstants.Branding == (int)BRANDING.L2EH)
             {
                 MainScrollPanel.PanelContainer.Controls[1].Visible = true;
                 return;
@@ -62,9 +62,9 @@ namespace DraveFen.DorveLia
             stepcomplete.Tick += new System.EventHandler(TimerTick);
             monitorusb = new System.Windows.Forms.Timer();
             monitorusb.Tick += new System.EventHandler(TimerTickUSB);
-            task1finished = Step1Finish;
-            task2finished = Step2Finish;
-            stopprogress = StopProgressBar;
+            task1finished = (id, response) => Step1Finish();
+            task2finished = (value, colindex) => Step2Finish();
+            stopprogress = () => StopProgressBar(selectedlogger);
             this.Text = InternalConstants.ResM.GetString("IDS_CONFIG_WIZARD_TITLE") + " - " + InternalConstants.ProductName;
             // The tooltip appears after 10 ms and is shown even when the form is not active.
             ConfigTTControl.AutomaticDelay = 10;
@@ -90,15 +90,15 @@ namespace DraveFen.DorveLia
                             // outcome.
                             if (PasswordVerified)
                             {
-                                ReAttachVendorSettings(Cradle, true);
-                                RestartProcessAttachEvents(Cradle);
+                                Cradle.ActiveImage();
+                                Cradle.ClearDiagCheck(false);
                             }
                             else
                             {
-                                DetachVendorSettings(Cradle);
-                                SetLoggerRecord(Cradle, LoggerRecord.CreateCompactRecord());
-                                SetLocationTxt(Cradle, InternalConstants.ResM.GetString("IDS_ENSURELOGGERSAME"));
-                                SetStatusTxt(Cradle, false);
+                                Cradle.Selected = false;
+                                Cradle.Refresh();
+                                Cradle.DisplayErrorMessage(InternalConstants.ResM.GetString("IDS_ENSURELOGGERSAME"));
+                                Cradle.ClearDiagCheck(true);
                                 this.Cursor = Cursors.Default;
                             }
                         }

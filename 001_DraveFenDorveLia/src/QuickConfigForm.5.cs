@@ -46,9 +46,9 @@ namespace DraveFen.DorveLia
                             {
                                 // Only entries with a positive port are pinged. Zero or negative
                                 // ports are skipped.
-                                if (InterfaceController.Instance.Interfaces[i].Port > 0)
+                                if (InterfaceController.Instance.Interfaces[i].Port != null)
                                 {
-                                    if ((InterfaceController.Instance.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.USB) || (InterfaceController.Instance.Interfaces[i].Interface == DraveFenIO.DEVICE_TYPE.Bluetooth))
+                                    if ((InterfaceController.Instance.Interfaces[i].Interface.DeviceType == DraveFenIO.INTERFACE_TYPE.USB) || (InterfaceController.Instance.Interfaces[i].Interface.DeviceType == DraveFenIO.INTERFACE_TYPE.BLUETOOTH))
                                     {
                                         // The ping may rewrite the interface type through the ref
                                         // argument. The returned error code is not used here.
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
                 {
                     // This runs whenever gettinginfo is true, and the flag is cleared straight
                     // away so the finish handler runs only once.
-                    task2finished();
+                    task2finished("", 0);
                     gettinginfo = false;
                 }
 
@@ -82,7 +82,7 @@ namespace DraveFen.DorveLia
                     // This block runs whenever waiting is false, and it also clears waitinginfo.
                     // When waiting is false, the logger-information stage below is skipped in the
                     // same tick.
-                    task1finished();
+                    task1finished(0, "");
                     waiting = false;
                     gettinginfo = false;
                     waitinginfo = false;
@@ -102,7 +102,7 @@ namespace DraveFen.DorveLia
                                 if (!controldevice.IsNullDevice())
                                 {
                                     /* Check whether the control item in the list is associated with this logger */
-                                    if (ValueEquals(iclient.ProductInfo.ProductID, controldevice.InterfaceSN))
+                                    if (string.Equals(iclient.ProductInfo.ProductID, controldevice.InterfaceSN))
                                     {
                                         // Only entries that are still configuring are updated.
                                         // Each match counts once towards processed, and that count
@@ -123,21 +123,21 @@ namespace DraveFen.DorveLia
                                                 // is also present.
                                                 if (iclient.ProductInfo.SerialNumber.Length > 0)
                                                 {
-                                                    if (iclient.ProductInfo.UserID.Length > 0)
+                                                    if (iclient.ProductInfo.UserInfo.Length > 0)
                                                     {
                                                         controldevice.HasUserID = true;
                                                     }
                                                 }
 
-                                                controldevice.LoggerText = iclient.ProductInfo.SerialNumber + constants.ResM(19842) + iclient.ProductInfo.UserID.ToString();
+                                                controldevice.LoggerText = iclient.ProductInfo.SerialNumber + constants.ResM(19842) + iclient.ProductInfo.UserInfo.ToString();
                                                 controldevice.ProductID = iclient.ProductInfo.ProductID;
 
                                                 // The ProductID from the product info is replaced by
                                                 // the intermediate product ID for USB entries, or
                                                 // when the intermediate type is undefined.
-                                                if ((controldevice.DeviceModel == DraveFenIO.DEVICE_TYPE.USB) || (iclient.ProductInfo.IntermediateProductID == DraveFenIO.ANALYSIS_PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE))
+                                                if ((controldevice.DeviceModel == DraveFenIO.DEVICE_TYPE.USB) || (iclient.ProductInfo.ProductType == DraveFenIO.PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE))
                                                 {
-                                                    controldevice.ProductID = iclient.ProductInfo.IntermediateProductID;
+                                                    controldevice.ProductID = iclient.ProductInfo.ProductID;
                                                 }
 
                                                 if (iclient.ProductInfo.ExtraFlags.HasFlag(DraveFenIO.EXTRA_FLAGS.TemperatureOnly)) controldevice.TemperatureOnly = true;
@@ -145,7 +145,7 @@ namespace DraveFen.DorveLia
                                                 // This warning applies only to hardware older than
                                                 // the given version that still reports humidity. It
                                                 // also marks the entry complete.
-                                                if (iclient.ProductInfo.HardwareVersion < DraveFenIO.HARDWARE_VERSION_LTI2.NO_FIXED_SHT25)
+                                                if (iclient.ProductInfo.HardwareVersion < (int)DraveFenIO.HARDWARE_VERSION_LTI2.NO_FIXED_SHT25)
                                                 {
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.HasHumidity))
                                                     {
@@ -160,7 +160,7 @@ namespace DraveFen.DorveLia
                                                 // always switches to the new event mode and gets a
                                                 // message. Only loggers with a probe are also marked
                                                 // complete and shown in warning colours.
-                                                if (iclient.ProductInfo.FirmwareVersion < DraveFenIO.FIRMWARE_VERSION.EXTERNAL_PROBE_SUPPORT)
+                                                if (iclient.ProductInfo.ProductVersion < (uint)DraveFenIO.FIRMWARE_VERSION.EXTERNAL_PROBE_SUPPORT)
                                                 {
                                                     controldevice.DateTimeImage();
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.HasExternalProbe))
@@ -184,11 +184,11 @@ namespace DraveFen.DorveLia
                                                 // An uninitialised start method is set to start
                                                 // instantly for wireless-capable loggers. Any other
                                                 // logger gets a start warning instead.
-                                                if (iclient.ProductInfo.StartMethod == DraveFenIO.START_METHOD.UNINITIALISED)
+                                                if (iclient.ProductInfo.StartMethod == DraveFenIO.START_METHOD.UNDEFINED)
                                                 {
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WirelessCapable))
                                                     {
-                                                        iclient.ProductInfo.StartMethod = DraveFenIO.START_METHOD.INSTANTLY;
+                                                        iclient.ProductInfo.StartMethod = DraveFenIO.START_METHOD.FAST_START;
                                                     }
                                                     else
                                                     {
@@ -199,7 +199,7 @@ namespace DraveFen.DorveLia
                                                     }
                                                 }
 
-                                                if (iclient.ProductInfo.CloudID.Length != 0)
+                                                if (iclient.ProductInfo.NetworkInfo != null)
                                                 {
                                                     if (iclient.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.CloudLogger))
                                                     {
@@ -215,14 +215,14 @@ namespace DraveFen.DorveLia
                                                 /* Show the error reported for this logger */
                                                 controldevice.FailedImage();
                                                 controldevice.BackColor = InternalConstants.ColourWarningBackGround;
-                                                controldevice.LoggerText = ErrorMessage(iclient.ErrorCode) + constants.ResM(17924) + iclient.Interface;
+                                                controldevice.LoggerText = Errors.GetTitle(iclient.Result) + constants.ResM(17924) + iclient.Interface;
                                                 controldevice.ProgressComplete = true;
                                                 // Advice text is given only for the not-found and
                                                 // comms-failed errors. Other errors show only the
                                                 // title.
                                                 if ((iclient.Result == DraveFenIO.ERROR_CODES.LOGGER_NOT_FOUND) || (iclient.Result == DraveFenIO.ERROR_CODES.COMMS_FAILED))
                                                 {
-                                                    controldevice.ReasonForFailure = ErrorAdvice(iclient.ErrorCode);
+                                                    controldevice.ReasonForFailure = Errors.GetMessage(iclient.Result);
                                                 }
                                             }
                                         }
@@ -271,7 +271,7 @@ namespace DraveFen.DorveLia
 
                                 // The entry's InterfaceDevice is used as an index into loggers, so
                                 // it must be a valid position in that list.
-                                if (IsWifiProduct(loggers[controldevice.InterfaceProductIndex].ProductInfo.IntermediateProductID))
+                                if (DraveFenIOService.IsWifiDevice(loggers[controldevice.InterfaceProductIndex].ProductInfo.ProductType))
                                 {
                                     if (loggers[controldevice.InterfaceProductIndex].WifiStatus != DraveFenIO.WIFI_STATUS.READ)
                                     {
@@ -394,7 +394,7 @@ namespace DraveFen.DorveLia
                                         // Cloud products whose wifi settings differ from the ones
                                         // set earlier get a wifi warning instead of the normal
                                         // summary.
-                                        if (IsCloudProduct(iclient.ProductInfo.IntermediateProductID) && !WifiSettingsMatch(iclient.ProductInfo, iclient.WifiConfiguredBefore))
+                                        if (IsCloudProduct(iclient.ProductInfo.ProductType) && !DraveFenIOService.CompareWifiSettings(iclient.ProductInfo, iclient.WifiConfiguredBefore))
                                         {
                                             controldevice.LoggerToolTipText = constants.ResM(19972);
                                             controldevice.NotAppliedImage();
@@ -411,13 +411,13 @@ namespace DraveFen.DorveLia
                                     }
                                     else
                                     {
-                                        controldevice.LoggerToolTipText = ErrorMessage(iclient.ErrorCode);
+                                        controldevice.LoggerToolTipText = Errors.GetTitle(iclient.Result);
                                         controldevice.FailedImage();
                                         controldevice.Refresh();
                                     }
 
                                     /* Register the logger with DraveFen Online by making single call to our web service to register the device */
-                                    if (Settings.Default.DraveFenOnlineSettings)
+                                    if (Settings.Default.DraveFenOnlineSettings.Enabled)
                                     {
                                         // A new worker is started for each logger so that
                                         // registration with the web service does not block the UI
@@ -477,7 +477,7 @@ namespace DraveFen.DorveLia
             {
                 // The failure is logged with the time and the exception text. Processing resumes
                 // on the next tick.
-                new Logger(string.Concat(new string[]
+                Singletons.ErrorReporter.ReportError(string.Concat(new string[]
                 {
                     constants.ResM(20235),
                     DateTime.Now.ToString(),

@@ -61,7 +61,7 @@ namespace DraveFen.DorveLia
                 ConfigureControl c = (ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter];
 
                 //look for the logger on this interface
-                for (int i = 0; i < BaseForm.loggers.Length; i++)
+                for (int i = 0; i < BaseForm.loggers.Count; i++)
                 {
                     // If several loggers match, the last one wins. If none matches, c.DraveFen keeps
                     // its earlier value.
@@ -79,7 +79,7 @@ namespace DraveFen.DorveLia
                     return;
                 }
                 error = DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
-                if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
+                if (BaseForm.loggers != null && BaseForm.loggers.Count > 0)
                 {
 
                     if (InterfaceController.Instance.Interfaces.Count - 1 < inter)
@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
                     {
                         error = DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                     }
-                    if (BaseForm.loggers != null && BaseForm.loggers.Length > 0)
+                    if (BaseForm.loggers != null && BaseForm.loggers.Count > 0)
                     {
                         // The open result is stored before configureControls so the control can
                         // show it.
@@ -168,7 +168,7 @@ namespace DraveFen.DorveLia
                 }
                 ConfigWizardStepsGrid.Rows[1].Cells[2].Value = InternalConstants.LoadingAnimation;
                 BaseForm.waitinginfo = true;
-                BaseForm.getinfostart = Environment.TickCount;
+                BaseForm.getinfostart = DateTime.Now;
                 return;
             }
             ConfigureAgainButton.Visible = true;

@@ -40,7 +40,7 @@ namespace DraveFen.DorveLia
 							j += 1;
 						}
 
-						if (loggers[t.InterfaceProductIndex].ProductInfo.ProductCode < 2048)
+						if ((int)loggers[t.InterfaceProductIndex].ProductInfo.DeviceType < 2048)
 						{
 							t.ActiveImage();
 							if (Utility.IsTrix(loggers[t.InterfaceProductIndex].ProductInfo))
@@ -69,8 +69,8 @@ namespace DraveFen.DorveLia
 							// Readings / 60 is taken before multiplying by Interval, and the
 							// product is read as minutes. For example, 120 readings at interval 5
 							// give 10 minutes, or 600 seconds.
-							TimeSpan span = TimeSpan.FromMinutes((int)(loggers[t.InterfaceProductIndex].ProductInfo.Readings / (uint)60 *
-								loggers[t.InterfaceProductIndex].ProductInfo.Interval));
+							TimeSpan span = TimeSpan.FromMinutes((int)(loggers[t.InterfaceProductIndex].ProductInfo.NumOfReadings / (uint)60 *
+								loggers[t.InterfaceProductIndex].ProductInfo.LogInterval));
 							int seconds = (int)span.TotalSeconds;
 
 							// Only a duration above Limit warns and disables the panel. An equal

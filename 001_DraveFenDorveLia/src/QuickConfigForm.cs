@@ -221,7 +221,7 @@ namespace DraveFen.DorveLia
             BaseForm.waiting = false; //Flag to indicate if we are waiting for a logger to respond.
             BaseForm.gettinginfo = false; //Flag that indicates if logger information has been retrieved.
             BaseForm.waitinginfo = false;
-            stepcomplete = -1;
+            stepcomplete.Enabled = false;
             b_searchforloggersdone = false;
             // WizardStartup runs on a worker thread with no completion handler. Progress is
             // reported only through stepcomplete and b_searchforloggersdone, which are reset just
@@ -286,7 +286,7 @@ namespace DraveFen.DorveLia
         /// <param name="e">The event arguments.</param>
         private void ConfigureHelpButton_Click(object sender, EventArgs e)
         {
-            HelpProcess.DisplayHelpTopic(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
+            InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
         }
 
         /// <summary>

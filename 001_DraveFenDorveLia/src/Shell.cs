@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
 
     internal static class ProgramSettings { internal static UserProfile AppSettings => UserProfile.Instance; }
 
-    internal static class App
+    internal static partial class App
     {
         internal static UserProfile Config => UserProfile.Instance;
         internal static UserProfile LO => UserProfile.Instance;

@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
             if (continueAnyway)
             {
                 this.BringToFront();
-                using (DialogBox dialogBox = new DialogBox(TrimMessage(msg, "\r\n", false), InternalConstants.ResM.GetString("ApplicationName"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.None))
+                using (DialogBox dialogBox = Globals.CreateDialogBox(TrimMessage(msg, "\r\n", false), InternalConstants.ResM.GetString("ApplicationName"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.None))
                 {
                     DialogResult result = dialogBox.ShowDialog(this);
                 }
@@ -217,9 +217,9 @@ namespace DraveFen.DorveLia
             if (MainScrollPanel.PanelContainer.Controls.Count > 0)
             {
                 if (PreserveDescriptionCheck.Checked)
-                    ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[0]).PreserveDescription();
+                    ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[0]).SetDescription(console2password.ProductInfo.UserInfo);
                 else
-                    ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[0]).EmptyDescription();
+                    ((ReadingsUserData)MainScrollPanel.PanelContainer.Controls[0]).SetDescription("");
             }
         }
 

@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
                         {
                             utility.RefreshScreen(this, Cradle.Device, InterfaceScrollPanel, isEnable == true);
                             Cradle.LoggerSettingUpdate(Cradle.Device, Cradle.CurrentSettingCheck());
-                            Cradle.DisplayErrorMessage(console2password.ProductInfo);
+                            Cradle.DisplayErrorMessage(console2password.WarningText);
                             // Realign after the settings update, because refreshed panels may
                             // change their layout.
                             controls.AlignConfigControls(this);

@@ -19,7 +19,7 @@ namespace DraveFen.DorveLia
         {
             try
             {
-                ManagementObjectCollection q = new ManagementObjectSearcher(new SelectQuery("SELECT * FROM Win32_USBControllerDevice"), 
+                ManagementObjectCollection q = new ManagementObjectSearcher(null, new SelectQuery("SELECT * FROM Win32_USBControllerDevice"), 
                     new EnumerationOptions(null, new TimeSpan(0, 0, 5), 1, true, false, false, false, true, false, false)).Get();
 
                 int temp = 0;
@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
             catch(Exception ex)
             {
                 // On failure the stored count stays unchanged, so the next tick compares again.
-                LtUtilities.ShowErrorMessage(ex.Message);
+                Singletons.ErrorReporter.ReportError(ex.Message);
             }
         }
 
@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
 
             if (controls > 1)
             {
-                ((PictureBox)MainScrollPanel.PanelContainer.Controls[1]).Image = CommonConstants.DravefenIntfInstance.wifissids;
+                ((DraveFen.CustomControls.AlarmTabsData)MainScrollPanel.PanelContainer.Controls[1]).UpdateWifiDropDown(BLEAdapters.wifissids);
             }
         }
 

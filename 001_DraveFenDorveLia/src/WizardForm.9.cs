@@ -33,15 +33,15 @@ namespace DraveFen.DorveLia
                 // The interface count is checked again before each use of Interfaces[tt]; if the
                 // list is shorter, the method returns without recording a result.
                 if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
-                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
-                    loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo.DeviceType == (DraveFenIO.DEVICE_TYPE)(int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_USB ||
+                    loggers[ctrl.InterfaceProductIndex].ProductInfo.DeviceType == (DraveFenIO.DEVICE_TYPE)(int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_SD)
                 {
                     result =
                         DraveFenIOService.SetFrequency(InterfaceController.Instance.Interfaces[tt].Handle,
                             (int) Constants.DEFAULT_FREQUENCIES.DEFAULT_FREQUENCY);
                 }
 
-                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_THERMISTOR)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo.DeviceType == (DraveFenIO.DEVICE_TYPE)(int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_THERMISTOR)
                 {
                     if (ctrl.Selected)
                     {
@@ -50,7 +50,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if (loggers[ctrl.InterfaceProductIndex].ProductInfo == (int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_TEMPERATURE)
+                if (loggers[ctrl.InterfaceProductIndex].ProductInfo.DeviceType == (DraveFenIO.DEVICE_TYPE)(int) DraveFen.SDK.DraveFenIO.PRODUCT.LT_TEMPERATURE)
                 {
                     if (ctrl.Selected)
                     {
@@ -87,7 +87,7 @@ namespace DraveFen.DorveLia
                     var result2 = DraveFenIOService.SetLEDSpeed(InterfaceController.Instance.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);
                     result = DraveFenIOService.ToggleLED(InterfaceController.Instance.Interfaces[tt].Handle);
-                    DorveLiaDLL.SetLoggerInfo(loggers[ctrl.InterfaceProductIndex].ProductInfo, true, "");
+                    DraveFenIOService.draveFen_set_mode(loggers[ctrl.InterfaceProductIndex].ProductInfo, true, "");
                 }
                 else
                 {
@@ -98,9 +98,9 @@ namespace DraveFen.DorveLia
 
                 // UpdateInterface runs only for interfaces that are neither USB nor SD, and writes
                 // the mode back through the ref.
-                if (InterfaceController.Instance.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.USB_INTERFACE)
+                if (InterfaceController.Instance.Interfaces[tt].Interface.DeviceType != (DraveFenIO.INTERFACE_TYPE)(int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.USB_INTERFACE)
                 {
-                    if (InterfaceController.Instance.Interfaces[tt].Interface != (int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
+                    if (InterfaceController.Instance.Interfaces[tt].Interface.DeviceType != (DraveFenIO.INTERFACE_TYPE)(int) DraveFen.SDK.DraveFenIO.INTERFACE_MODES.SD_INTERFACE)
                     {
                         var result4 = DraveFenIOService.UpdateInterface(InterfaceController.Instance.Interfaces[tt].Handle,
                             ref InterfaceController.Instance.Interfaces[tt].Interface);

@@ -18,5 +18,8 @@ namespace DraveFen.SDK.DraveFenIO
 		LTIHID = 7,
 		FTDI = 8,
 		ETHERNET = 9,
+		/// <summary>001: a Wi-Fi logger reached over the network.</summary>
+		WIFI = 10,
+		NFCV_ISO15693 = 11,
 	}
 }

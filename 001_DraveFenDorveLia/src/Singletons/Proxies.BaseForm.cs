@@ -1,0 +1,10 @@
+// Obfuscator call proxies of the BaseForm files: each is one call of the project.
+using DraveFen.DorveLia;
+using DraveFen.SDK.DraveFenIO;
+
+namespace Singletons
+{
+	internal static class Holder030 { internal static bool IsSupported(ProductInfo info) => BaseProfiles.GetModel(info) != MODEL.Unspecified; }
+	internal static class SingletonHolder245 { internal static void ShowWarning(ConfigureControl control) => control.NotAppliedImage(); }
+	internal static class BirchKeeper { internal static void SetLedMode(LED_MODE mode) => InterfaceController.UpdateInterfaceStatus(mode); }
+}
