@@ -31,10 +31,10 @@ namespace DraveFen.DorveLia
 			ConfigureControl lConfig;
 			string[] btmsg = { "Use", InternalConstants.ParagraphFont, "folder, and set " + InternalConstants.ProductName + " to" };
 			var btpart = string.Join(" ", btmsg);
-			var done = "Done".Localize();
-			var next = "Next".Localize();
+			var done = InternalConstants.ResM.GetString("Done");
+			var next = InternalConstants.ResM.GetString("Next");
 			var selecontrol = 1;
-			var helptext = "Help".Localize();
+			var helptext = InternalConstants.ResM.GetString("Help");
 			var lightstring = "";
 			Boolean checkconfig;
 
@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
 					// CAMLOG text is built from the selected logger's ProductInfo and then
 					// replaced by a battery message when the light status is down or up. Other
 					// brands get a numbered 1-2-3 text instead.
-					if (InternalConstants.Branding == AppBranding.CAMLOG)
+					if (InternalConstants.Branding == BRANDING.CAMLOG)
 					{
 						lightstring = IOSupport.SourceFile1(loggers[selectedlogger].ProductInfo);
 						if (lConfig.LightStatus == SDK.Status.StatusCode.DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES)
@@ -100,7 +100,7 @@ namespace DraveFen.DorveLia
 					// null gives false.
 					checkconfig = Convert.ToBoolean(lConfig.InterfaceSN);
 
-					if (InternalConstants.Branding == AppBranding.CAMLOG)
+					if (InternalConstants.Branding == BRANDING.CAMLOG)
 					{
 						checkconfig = true;
 					}
@@ -112,14 +112,12 @@ namespace DraveFen.DorveLia
 						if (lConfig.LightStatus != SDK.Status.StatusCode.DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES)
 						{
 
-							if (InternalConstants.Branding != AppBranding.CAMLOG)
+							if (InternalConstants.Branding != BRANDING.CAMLOG)
 							{
-								// Convert.ToUInt32 throws on a ProductInfo that is not numeric.
-								// This branch is reached only after ProductInfo has already passed
-								// the Boolean conversion above.
-								if (Convert.ToUInt32(loggers[selectedlogger].ProductInfo) == SDK.DraveFenIO.SmartProbe)
+								// Loggers with smart probes get the probe text.
+								if ((loggers[selectedlogger].ProductInfo.ExtraFlags & EXTRA_FLAGS.SUPPORTS_MULTI_PROBE) != 0)
 								{
-									string[] smpmsg = { "Please", btpart, loggers[selectedlogger].ProductInfo, InternalConstants.ApplicationFont, "folder, and set " + InternalConstants.ProductName + " to" };
+									string[] smpmsg = { "Please", btpart, loggers[selectedlogger].ProductInfo.ProductID, InternalConstants.ApplicationFont, "folder, and set " + InternalConstants.ProductName + " to" };
 									var temppart = string.Join(" ", smpmsg);
 									lightstring = string.Format("{0} {1} {2} 2. {3} {4} {5}.", temppart, IOSupport.DeviceInterface(lConfig.LogLightConfig), batteryPart, IOSupport.DeviceInterface(lConfig.LogLightConfig), done, helptext);
 								}
@@ -144,7 +142,7 @@ namespace DraveFen.DorveLia
 			// visibility and the CommonLanguage arguments.
 			var externalLoggings = Convert.ToBoolean(loggers[selectedlogger].ProductInfo);
 
-			if (InternalConstants.Branding == AppBranding.CAMLOG)
+			if (InternalConstants.Branding == BRANDING.CAMLOG)
 			{
 				externalLoggings = true;
 			}
@@ -154,10 +152,10 @@ namespace DraveFen.DorveLia
 			// decides whether the certificate button and icon are shown.
 			if (InternalConstants.ProductId == AppProduct.LT1000P)
 				if (loggers[selectedlogger].ProductClass == SDK.DeviceProductClass.SERIES_1000)
-					if (loggers[selectedlogger].ProductInfo == SDK.DraveFenIO.Analyze1000wV3)
+					if (loggers[selectedlogger].ProductInfo.DeviceType == DraveFenProducts.Analyze1000wV3)
 						calcertificate = IOSupport.CalCertificate(this, IOSupport.SDKDeviceFamilyCode(IOSupport.GetGUIDofDraveFenDeviceList(selectedlogger)));
 
-			if (InternalConstants.Branding == AppBranding.CAMLOG)
+			if (InternalConstants.Branding == BRANDING.CAMLOG)
 			{
 				var onlycamlog = IOSupport.OnlyCAMLOG();
 				if (onlycamlog == 0)
@@ -183,7 +181,7 @@ namespace DraveFen.DorveLia
 					//Adds Text label
 					var helptitle = new RadLabel();
 					helptitle.Text = lightstring;
-					helptitle.Font = ConfigTTControl.ApplicationFont;
+					helptitle.Font = Font;
 					helptitle.Size = new Size(750, 75);
 					helptitle.AutoSize = false;
 					// selecontrol is 1, so positions are taken from the first panel. The help
@@ -207,7 +205,7 @@ namespace DraveFen.DorveLia
 					//Adds Configure Configure Config2 at the end of layers
 					var configtext2 = new RadLabel();
 					config2 = IOSupport.CreateConfigureControl(InternalConstants.WindowsCulture, !IOSupport.HideFahrenheit, (int)InternalConstants.Branding, InternalConstants.WifiWizardPresent);
-					config2.ToolTipText = "Status2".Localize();
+					config2.ToolTipText = InternalConstants.ResM.GetString("Status2");
 					config2.Configurator.SetProgramDisableStatus(!InternalConstants.WifiWizardPresent);
 					// config2.TabIndex comes from CreateConfigureControl. It must be at least 2,
 					// or the index goes negative and throws.
@@ -216,7 +214,7 @@ namespace DraveFen.DorveLia
 					// bottom edge.
 					if (config2.Location.Y + 230 < Panel.Bottom)
 					{
-						config2.Font = ConfigTTControl.ApplicationFont;
+						config2.Font = Font;
 						config2.ProductInfo = loggers[selectedlogger].ProductInfo;
 						config2.Visible = (loggers[selectedlogger].DeviceClass == SDK.DeviceClass.STANDARD_DEVICE_CLASS);
 						Panel.Controls.Add(config2);
@@ -236,7 +234,7 @@ namespace DraveFen.DorveLia
 
 					ButtonProfile.Visible = calcertificate;
 					var caliconpictures = new PictureBox();
-					caliconpictures.Image = IconsPictures.CertificateProfile();
+					caliconpictures.Image = Properties.Resources.Help;
 					// The icon's Y is taken from InfoButton rather than from the certificate
 					// button.
 					caliconpictures.Location = new Point(ButtonProfile.Location.X + configwidthsize10, InfoButton.Location.Y);
@@ -246,7 +244,7 @@ namespace DraveFen.DorveLia
 					Panel.Controls.Add(ButtonProfile);
 					Panel.Controls.Add(caliconpictures);
 					var smartprobeicon = new PictureBox();
-					smartprobeicon.Image = IconsPictures.CertificateProfile();
+					smartprobeicon.Image = Properties.Resources.Help;
 					smartprobeicon.Location = new Point(Interfaces.PanelContainer.Controls[selecontrol - 1].Location.X + infobuttonx, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y + infobuttony);
 					smartprobeicon.Click += SmartProbeHelp_Clicked;
 					AllTTControls(ConfigTTControl, smartprobeicon, "Configure Certificate Help");
@@ -259,7 +257,7 @@ namespace DraveFen.DorveLia
 					helptextsmartprobe.ForeColor = Color.ForestGreen;
 					helptextsmartprobe.AutoSize = false;
 
-					if (InternalConstants.Branding == AppBranding.CAMLOG)
+					if (InternalConstants.Branding == BRANDING.CAMLOG)
 						helptextsmartprobe.Visible = true;
 
 					Panel.Controls.Add(helptextsmartprobe);
@@ -273,11 +271,11 @@ namespace DraveFen.DorveLia
 				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Configurator.SetExtraFlags(true, IOSupport.GermanInterfaceFlag == 2);
 				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Configurator.SetDeviceFlagsForAppProduct(loggers[selectedlogger].ProductInfo, IOSupport.OneButtonDevice());
 				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Location = new Point(((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Location.X, ((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Location.Y - 20);
-				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Font = ConfigTTControl.ApplicationFont;
+				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Font = Font;
 				((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).interfacePicture.Visible = externalLoggings;
 
 				// Only BIOSENTINEL keeps the arrow button and the second instruction visible.
-				if (InternalConstants.Branding != AppBranding.BIOSENTINEL)
+				if (InternalConstants.Branding != BRANDING.BIOSENTINEL)
 				{
 					((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).ArrowButton.Visible = false;
 					((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).Instruction2.Visible = false;
@@ -285,11 +283,11 @@ namespace DraveFen.DorveLia
 
 				//Puts Finish Text Lable
 				var configtext1 = new RadLabel();
-				configtext1.Text = loggers[selectedlogger].ProductInfo;
+				configtext1.Text = loggers[selectedlogger].ProductInfo.ProductID;
 				configtext1.Font = configheaderfont;
 				configtext1.Location = new Point(10, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y + Interfaces.PanelContainer.Controls[selecontrol - 1].Size.Height + 8);
 				configtext1.TextAlignment = ContentAlignment.TopLeft;
-				if (InternalConstants.Branding == AppBranding.CAMLOG)
+				if (InternalConstants.Branding == BRANDING.CAMLOG)
 				{
 					((ConfigureControl)Interfaces.PanelContainer.Controls[selecontrol - 1]).interfacePicture.Visible = false;
 				}
@@ -303,16 +301,16 @@ namespace DraveFen.DorveLia
 				// config2 sits configsize + 35 px below the first panel's top. configtext2 is
 				// placed a further configsize + 8 px below that.
 				config2.Location = new Point(10, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y + configsize + 35);
-				config2.ToolTipText = "Status2".Localize();
+				config2.ToolTipText = InternalConstants.ResM.GetString("Status2");
 				config2.Configurator.SetProgramDisableStatus(!InternalConstants.WifiWizardPresent);
-				if (InternalConstants.Branding == AppBranding.CAMLOG)
+				if (InternalConstants.Branding == BRANDING.CAMLOG)
 				{
 					configtext1.Visible = false;
 					config2.Visible = false;
 				}
 				//Puts the  lable
 				var configtext2 = new RadLabel();
-				configtext2.Text = loggers[selectedlogger].ProductInfo;
+				configtext2.Text = loggers[selectedlogger].ProductInfo.ProductID;
 				configtext2.Font = configheaderfont;
 				configtext2.Location = new Point(10, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y + configsize + 35 + configsize + 8);
 				configtext2.TextAlignment = ContentAlignment.TopLeft;
@@ -322,11 +320,11 @@ namespace DraveFen.DorveLia
 				ButtonProfile.Font = configheaderfont;
 				ButtonProfile.Size = new Size(160, 30);
 				ButtonProfile.TextAlignment = ContentAlignment.MiddleCenter;
-				ButtonProfile.ButtonElement.ToolTipText = "CalibrationProfile".Localize();
+				ButtonProfile.ButtonElement.ToolTipText = InternalConstants.ResM.GetString("CalibrationProfile");
 				ButtonProfile.Click += CalCertificate_Clicked;
 				ButtonProfile.Visible = calcertificate;
 				var caliconpictures = new PictureBox();
-				caliconpictures.Image = IconsPictures.CertificateProfile();
+				caliconpictures.Image = Properties.Resources.Help;
 				// ButtonProfile has no Location set, so it stays at the default (0,0) and the icon
 				// lands at (170,0).
 				caliconpictures.Location = new Point(ButtonProfile.Location.X + 170, ButtonProfile.Location.Y);
@@ -334,7 +332,7 @@ namespace DraveFen.DorveLia
 				AllTTControls(ConfigTTControl, caliconpictures, "Configure Certificate Help");
 				caliconpictures.Visible = calcertificate;
 				var smartprobeicon = new PictureBox();
-				smartprobeicon.Image = IconsPictures.CertificateProfile();
+				smartprobeicon.Image = Properties.Resources.Help;
 				smartprobeicon.Location = new Point(Interfaces.PanelContainer.Controls[selecontrol - 1].Location.X + 140, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y + 9);
 				smartprobeicon.Click += SmartProbeHelp_Clicked;
 				smartprobeicon.Visible = false;
@@ -342,7 +340,7 @@ namespace DraveFen.DorveLia
 				//Adds Text label
 				var helptitle = new RadLabel();
 				helptitle.Text = lightstring;
-				helptitle.Font = ConfigTTControl.ApplicationFont;
+				helptitle.Font = Font;
 				helptitle.Size = new Size(750, 75);
 				helptitle.AutoSize = false;
 				helptitle.Location = new Point(200, Interfaces.PanelContainer.Controls[selecontrol - 1].Location.Y - 60);
@@ -362,7 +360,7 @@ namespace DraveFen.DorveLia
 				helptextsmartprobe.AutoSize = false;
 
 				//Add all the lables/ControlColllections etc
-				if (InternalConstants.Branding != AppBranding.CAMLOG)
+				if (InternalConstants.Branding != BRANDING.CAMLOG)
 				{
 					Panel.Controls.Add(configtext1);
 				}
@@ -377,7 +375,7 @@ namespace DraveFen.DorveLia
 				Panel.Controls.Add(caliconpictures);
 				Panel.Controls.Add(helptitle);
 
-				if (InternalConstants.Branding != AppBranding.CAMLOG)
+				if (InternalConstants.Branding != BRANDING.CAMLOG)
 				{
 					Panel.Controls.Add(config2);
 				}
@@ -391,17 +389,17 @@ namespace DraveFen.DorveLia
 			// The same CommonLanguage call runs again below, after the BIOSENTINEL heading and
 			// title updates.
 			IOSupport.CommonLanguage(externalLoggings ? 1 : 0, externalLoggings ? 1 : 0);
-			if (InternalConstants.Branding == AppBranding.BIOSENTINEL)
+			if (InternalConstants.Branding == BRANDING.BIOSENTINEL)
 			{
 				// The heading text depends on whether the OEM is for temperature. The form title
 				// becomes the OEM name followed by its interface details.
 				if (IOSupport.OEMIsForTemperature())
 				{
-					IOSupport.Set_Name_Text(panelheading, "SampleData".Localize());
+					IOSupport.Set_Name_Text(panelheading, InternalConstants.ResM.GetString("SampleData"));
 				}
 				else
 				{
-					IOSupport.Set_Name_Text(panelheading, "HumidityData".Localize());
+					IOSupport.Set_Name_Text(panelheading, InternalConstants.ResM.GetString("HumidityData"));
 				}
 
 				IOSupport.Set_Name_Text(this, IOSupport.OEM() + " " + IOSupport.OEMInterfaceDetails());
@@ -409,7 +407,7 @@ namespace DraveFen.DorveLia
 
 			IOSupport.CommonLanguage(externalLoggings ? 1 : 0, externalLoggings ? 1 : 0);
 			IOSupport.HidingAbortUSB(this);
-			if (InternalConstants.Branding == AppBranding.TELTALE)
+			if (InternalConstants.Branding == BRANDING.TELTALE)
 			{
 				IOSupport.ButtonLangTextChange(this);
 			}

@@ -55,7 +55,7 @@ namespace DraveFen.DorveLia
               }
               // configtype is set once per ConfigureControl, not once per call, but every pass
               // through the same branch writes the same value.
-              configtype = (byte)DEVICE_TYPE.Sample;
+              configtype = (byte)DeviceTypes.Sample;
             }
 
             // Sample_2_3, Sample_maginal and Sample_2_3_new share one set of panels, so any of
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.Sample;
+              configtype = (byte)DeviceTypes.Sample;
             }
 
             // This is a non-short-circuit |, which gives the same result as || here because both
@@ -112,7 +112,7 @@ namespace DraveFen.DorveLia
                 }
                 // Profile mode always records the TP category, even when every shown control is
                 // TP_1_1_2.
-                configtype = (byte)DEVICE_TYPE.TP;
+                configtype = (byte)DeviceTypes.TP;
               }
               else
               {
@@ -143,7 +143,7 @@ namespace DraveFen.DorveLia
                   ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
                 }
 
-                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP) ? DEVICE_TYPE.TP : DEVICE_TYPE.TP_1_1_2);
+                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP) ? DeviceTypes.TP : DeviceTypes.TP_1_1_2);
 
               }
             }
@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_2_3;
+              configtype = (byte)DeviceTypes.TP_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH_1_1_2)
             {
@@ -178,7 +178,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TPH_1_1_2;
+              configtype = (byte)DeviceTypes.TPH_1_1_2;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TPH)
             {
@@ -192,7 +192,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TPH;
+              configtype = (byte)DeviceTypes.TPH;
             }
             // TP_Sample, TP_Standard, TP_Contact and TPH_LCD share panels; any of them shows
             // controls of all four types and records the single TP_TPH category.
@@ -208,7 +208,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_TPH;
+              configtype = (byte)DeviceTypes.TP_TPH;
             }
             // A DraveFen_HAL_RHT type shows controls that report Humidity, not DraveFen_HAL_RHT.
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.DraveFen_HAL_RHT)
@@ -223,7 +223,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.DraveFen_HAL_RHT;
+              configtype = (byte)DeviceTypes.DraveFen_HAL_RHT;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD)
             {
@@ -237,7 +237,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_LD;
+              configtype = (byte)DeviceTypes.TP_LD;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_Marginal | Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LIR_1)
             {
@@ -251,7 +251,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.LDR;
+              configtype = (byte)DeviceTypes.LDR;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_L)
             {
@@ -265,7 +265,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_L;
+              configtype = (byte)DeviceTypes.TP_L;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_standard)
             {
@@ -279,7 +279,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_LD_standard;
+              configtype = (byte)DeviceTypes.TP_LD_standard;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_LD_NTC)
             {
@@ -293,7 +293,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_LD_NTC;
+              configtype = (byte)DeviceTypes.TP_LD_NTC;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA)
             {
@@ -307,7 +307,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.Mx1x_mA;
+              configtype = (byte)DeviceTypes.mx1x_mA;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V)
             {
@@ -321,7 +321,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_Voltage_0to3V;
+              configtype = (byte)DeviceTypes.TP_Voltage_0to3V;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_010V)
             {
@@ -335,7 +335,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.Mx1x_010V;
+              configtype = (byte)DeviceTypes.mx1x_010V;
             }
             
             // TP_X_DPDT is accepted as a Type, but in profile mode a TP_X_DPDT control fails the
@@ -367,7 +367,7 @@ namespace DraveFen.DorveLia
                 {
                   ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
                 }
-                configtype = (byte)DEVICE_TYPE.TP_X;
+                configtype = (byte)DeviceTypes.TP_X;
               }
               else
               {
@@ -402,7 +402,7 @@ namespace DraveFen.DorveLia
                 }
                 // TP_X and TP_X_1_2 map to the TP_X category; TP_X_DPDT and TP_X_1_1_2 map to
                 // TP_X_DPDT.
-                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2) ? DEVICE_TYPE.TP_X : DEVICE_TYPE.TP_X_DPDT);
+                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X || Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_X_1_2) ? DeviceTypes.TP_X : DeviceTypes.TP_X_DPDT);
 
               }
             }
@@ -419,7 +419,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_NTC;
+              configtype = (byte)DeviceTypes.TP_NTC;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3)
             {
@@ -433,7 +433,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.LDR_3;
+              configtype = (byte)DeviceTypes.LDR_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_N)
             {
@@ -447,7 +447,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_N;
+              configtype = (byte)DeviceTypes.TP_N;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DDDT)
             {
@@ -461,7 +461,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_DDDT;
+              configtype = (byte)DeviceTypes.TP_DDDT;
             }
             // TP_2_3 reaches this branch after the TP_2_3 / TPH_2_3 branch above has already acted
             // on the same control. Whatever this branch does replaces that earlier result.
@@ -492,7 +492,7 @@ namespace DraveFen.DorveLia
                 {
                   ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
                 }
-                configtype = (byte)DEVICE_TYPE.TP_2_3;
+                configtype = (byte)DeviceTypes.TP_2_3;
               }
               else
               {
@@ -525,7 +525,7 @@ namespace DraveFen.DorveLia
                 }
 
                 // TPO_2_3 and TP_2_3_redchip both record the TPO_2_3 category.
-                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3) ? DEVICE_TYPE.TP_2_3 : DEVICE_TYPE.TPO_2_3);
+                configtype = (byte)((Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_2_3) ? DeviceTypes.TP_2_3 : DeviceTypes.TPO_2_3);
 
               }
             }
@@ -541,7 +541,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.Mx1x_010V_2_3;
+              configtype = (byte)DeviceTypes.mx1x_010V_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.Mx1x_mA_2_3)
             {
@@ -555,7 +555,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.Mx1x_mA_2_3;
+              configtype = (byte)DeviceTypes.mx1x_mA_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_NTC_2_3)
             {
@@ -569,7 +569,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_NTC_2_3;
+              configtype = (byte)DeviceTypes.TP_NTC_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_Voltage_0to3V_2_3)
             {
@@ -583,7 +583,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_Voltage_0to3V_2_3;
+              configtype = (byte)DeviceTypes.TP_Voltage_0to3V_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.LDR_3_2_3)
             {
@@ -597,7 +597,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.LDR_3_2_3;
+              configtype = (byte)DeviceTypes.LDR_3_2_3;
             }
             if (Type == DraveFen.SDK.DraveFenIO.DEVICE_TYPE.TP_DPDT)
             {
@@ -611,7 +611,7 @@ namespace DraveFen.DorveLia
                 ListOfConfiguras.ClearConfigure(this, Selectedcontrol);
 
               }
-              configtype = (byte)DEVICE_TYPE.TP_DPDT;
+              configtype = (byte)DeviceTypes.TP_DPDT;
             }
 
           }

@@ -4,10 +4,19 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using DraveFen.CustomControls;
 using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Timer = System.Windows.Forms.Timer;
+
+namespace DraveFen.SDK
+{
+    // Names BaseForm.4 gives the logger's battery light and classes.
+    namespace Status { internal enum StatusCode { DRAVEFEN_LIGHT_STATUS_UP_BATTERIES, DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES } }
+    internal enum DeviceProductClass { STANDARD, SERIES_1000 }
+    internal enum DeviceClass { STANDARD_DEVICE_CLASS, SPECIAL_DEVICE_CLASS }
+}
 
 namespace DraveFen.DorveLia
 {
@@ -105,7 +114,71 @@ namespace DraveFen.DorveLia
 
         private static class DraveFenProducts
         {
-            internal const DEVICE_TYPE HSTLInList = (DEVICE_TYPE)1101, HSTLEX = (DEVICE_TYPE)1102;
+            internal const DEVICE_TYPE HSTLInList = (DEVICE_TYPE)1101, HSTLEX = (DEVICE_TYPE)1102, Analyze1000wV3 = (DEVICE_TYPE)1103;
+        }
+
+        // Layout of the setup instructions (DisplayFormControls), as its single-panel branch places them.
+        private string batteryPart = InternalConstants.ResM.GetString("BatteryPart");
+        private bool calcertificate;
+        private Control panelheading;
+        private readonly PictureBox InfoButton = new PictureBox();
+        private System.Drawing.Font configheaderfont => new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold);
+        private const int configheight = 30, configsize = Constants.BoxHeight, configwidthsize10 = 170, infobuttonx = 140, infobuttony = 9;
+
+        private static void AllTTControls(ToolTip Tip, Control Control, string Text) => Tip.SetToolTip(Control, Text);
+
+        protected void CalHelp_Clicked(object sender, EventArgs e) => InternalConstants.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
+
+        private void SmartProbeHelp_Clicked(object sender, EventArgs e) => InternalConstants.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
+
+        /// <summary>The texts, controls and settings the setup instructions are built from.</summary>
+        private static class IOSupport
+        {
+            internal static bool HideFahrenheit => UserProfile.Instance.CurrentUnits == SENSOR_SCALE.CELSIUS;
+            /// <summary>2 when the program speaks German (the text then says Next instead of Done).</summary>
+            internal static int GermanInterfaceFlag => InternalConstants.WindowsCulture.TwoLetterISOLanguageName == "de" ? 2 : 0;
+            internal static string SourceFile1(ProductInfo Info) => Info.ProductID;
+            internal static string DeviceInterface(string Interface) => Interface;
+            internal static string DeviceInterface(ProductInfo Info) => Info.Password;
+            internal static string SelectionText(int Step) => Step.ToString(InternalConstants.Culture);
+            internal static string OEM() => InternalConstants.ProductName;
+            internal static string OEMInterfaceDetails() => Application.ProductVersion;
+            internal static bool OEMIsForTemperature() => UserProfile.Instance.CurrentUnits == SENSOR_SCALE.CELSIUS || UserProfile.Instance.CurrentUnits == SENSOR_SCALE.FAHRENHEIT;
+            internal static int OnlyCAMLOG() => InternalConstants.Branding == BRANDING.CAMLOG ? 1 : 0;
+            /// <summary>The selected logger can only be started by its button.</summary>
+            internal static bool OneButtonDevice() => loggers[selectedlogger].ProductInfo.StartMethodSupported == START_METHOD.BUTTON;
+            internal static ProductInfo GetGUIDofDraveFenDeviceList(int Index) => loggers[Index].ProductInfo;
+            internal static ProductInfo SDKDeviceFamilyCode(ProductInfo Info) => Info;
+            internal static bool CalCertificate(BaseForm Form, ProductInfo Info) => Functions.GetCalCertButtonEnabled(Info);
+            internal static bool SetBooleanConfig(Control Control, bool On) => Control.Enabled = On;
+            internal static void Set_Name_Text(Control Control, string Text) => Control.Text = Text;
+            internal static void SetRegValue(int Value, string Name) => Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\" + InternalConstants.ProductName).SetValue(Name, Value);
+            internal static void ElementY(BaseForm Form) => Form.PerformLayout();
+            internal static void CommonLanguage(int External, int Picture) => Thread.CurrentThread.CurrentUICulture = InternalConstants.WindowsCulture;
+            internal static void HidingAbortUSB(BaseForm Form) => Form.monitorusb?.Stop();
+            internal static void ButtonLangTextChange(BaseForm Form) => FormStyling.StyleForm(Form);
+
+            /// <summary>The heading label above the instructions.</summary>
+            internal static Control NewGetVersionInfo(BaseForm Form)
+            {
+                RadLabel heading = new RadLabel { Location = new System.Drawing.Point(10, 10), AutoSize = true };
+                Form.Controls.Add(heading);
+                return heading;
+            }
+
+            internal static AlarmTabsData CreateConfigureControl(System.Globalization.CultureInfo Culture, bool ShowFahrenheit, int Branding, bool WifiWizard) =>
+                new AlarmTabsData(UserProfile.Instance.CurrentUnits, Culture, false, !ShowFahrenheit, true, Branding) { WifiWizardPresent = WifiWizard };
+        }
+
+        /// <summary>Settings a device screen's control takes from the logger it shows.</summary>
+        internal sealed class Configurator
+        {
+            private readonly Control control;
+            internal Configurator(Control Control) => control = Control;
+            /// <summary>The Wi-Fi wizard is offered only while the program leaves it enabled.</summary>
+            internal void SetProgramDisableStatus(bool Disabled) { if (control is AlarmTabsData alarms) alarms.WifiWizard = !Disabled; }
+            internal void SetExtraFlags(bool Visible, bool Next) => control.Visible = Visible;
+            internal void SetDeviceFlagsForAppProduct(ProductInfo Info, bool OneButton) { if (control is AlarmTabsData alarms && !OneButton) alarms.LoadAlarmSettings(Info); }
         }
 
         private static class StringUtils
@@ -165,6 +238,8 @@ namespace DraveFen.DorveLia
 
     sealed partial class InterfaceProduct
     {
+        internal DraveFen.SDK.DeviceProductClass ProductClass;
+        internal DraveFen.SDK.DeviceClass DeviceClass;
         /// <summary>The handle the logger was last read through.</summary>
         internal DraveFenHandle Handle;
 
@@ -194,6 +269,22 @@ namespace DraveFen.DorveLia
 
     internal static class BaseFormNames
     {
+        extension(ConfigureControl Control)
+        {
+            /// <summary>The battery light: down when the logger reports a low battery.</summary>
+            internal DraveFen.SDK.Status.StatusCode LightStatus => Control.Device != null && DraveFenIOService.IsBatteryLow(Control.Device.ProductInfo)
+                ? DraveFen.SDK.Status.StatusCode.DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES : DraveFen.SDK.Status.StatusCode.DRAVEFEN_LIGHT_STATUS_UP_BATTERIES;
+            internal string LogLightConfig => Control.InterfaceText;
+            internal BaseForm.Configurator Configurator => new BaseForm.Configurator(Control);
+        }
+
+        extension(AlarmTabsData Alarms)
+        {
+            internal BaseForm.Configurator Configurator => new BaseForm.Configurator(Alarms);
+            internal string ToolTipText { get => Alarms.AccessibleDescription; set => Alarms.AccessibleDescription = value; }
+            internal ProductInfo ProductInfo { set => Alarms.LoadAlarmSettings(value); }
+        }
+
         extension(App)
         {
             /// <summary>The window and every control inside it.</summary>

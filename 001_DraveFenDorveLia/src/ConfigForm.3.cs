@@ -118,12 +118,12 @@ namespace DraveFen.DorveLia
                 DispayInitialLabel();
                 // With no logger, the current values are reset to defaults and a fresh
                 // ConfigValues is built for the next attempt.
-                config1.Rrate = 0;
+                config1.LogInterval = 0;
                 config1.TimeMode = 0;
                 config1.RDelay = InternalConstants.ResM.GetString("Hours", InternalConstants.Fcultureinfo);
                 config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale,
                 InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int) InternalConstants.Branding, false);
-                config2.InitialTitle = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Fcultureinfo);
+                config2.Text = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Fcultureinfo);
                 config2.WifiWizardPresent = InternalConstants.WifiWizardPresent;
                 ConfigWizardStepsGrid.ClearSelection();
                 return;

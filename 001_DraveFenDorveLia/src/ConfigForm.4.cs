@@ -24,10 +24,10 @@ namespace DraveFen.DorveLia
             monitorusb = new System.Windows.Forms.Timer();
             monitorusb.Tick += new System.EventHandler(TimerTickUSB);
 
-            task1finished = new BaseForm.Task1FinishDelegate(Step1Finish);
-            task2finished = new BaseForm.Task2FinishDelegate(Step2Finish);
+            task1finished = (id, response) => Step1Finish();
+            task2finished = (value, colindex) => Step2Finish();
 
-            stopprogress = new BaseForm.StopProgress(StopProgressBar);
+            stopprogress = () => StopProgressBar(selectedlogger);
 
             this.Text = (InternalConstants.ResM.GetString("ConfigTitle") + InternalConstants.ProductName);
 

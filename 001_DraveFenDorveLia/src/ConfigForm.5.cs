@@ -147,14 +147,14 @@ namespace DraveFen.DorveLia
                 if (gettinginfo)
                 {
                     // task2finished runs once per gettinginfo request.
-                    task2finished();
+                    task2finished("", 0);
                     gettinginfo = false;
                 }
                 if (!waiting)
                 {
                     // task1finished runs once when waiting is false. It resets the info flags, so
                     // this tick skips the info-collection phase below.
-                    task1finished();
+                    task1finished(0, "");
                     waiting = true;
                     gettinginfo = false;
                     waitinginfo = false;

@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             {
                 if (selectedlogger < loggers.Count)
                 {
-                    if ((PRODUCT_TYPE)loggers[selectedlogger].ProductInfo == PRODUCT_TYPE.RAPID_USB)
+                    if (loggers[selectedlogger].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.RAPID_USB)
                     {
                         enabled = true;
                     }
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
             // be an AlarmTabsData.
             if(controls > 0)
             {
-                ((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).UpdateSSIDs(wifissids);
+                ((DraveFen.CustomControls.AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).UpdateWifiDropDown(InterfaceController.Instance.wifissids);
             }
         }
 
@@ -95,13 +95,13 @@ namespace DraveFen.DorveLia
                 }
                 // RAPID_USB and RAPID_UHF always disable the carrier, while LOG32, LOG100 and
                 // LOG200 do so only over USB.
-                if ((loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_USB) ||
-                        (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.RAPID_UHF))
+                if ((loggers[control.InterfaceProductIndex].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.RAPID_USB) ||
+                        (loggers[control.InterfaceProductIndex].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.RAPID_UHF))
                 {
                     result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                 }
 
-                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG32)
+                if (loggers[control.InterfaceProductIndex].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.LOG32)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
@@ -109,14 +109,14 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG100)
+                if (loggers[control.InterfaceProductIndex].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.LOG100)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
                         result = DraveFenIOService.USBSetLoDCRFIDCarrier(InterfaceController.Instance.Interfaces[ifcindex].Handle, DraveFenIOService.DISABLE_LO_DC_RFID_CARRIER);
                     }
                 }
-                if (loggers[control.InterfaceProductIndex].ProductInfo == (int)PRODUCT_TYPE.LOG200)
+                if (loggers[control.InterfaceProductIndex].ProductInfo.ProductType == DraveFen.SDK.DraveFenIO.PRODUCT_TYPE.LOG200)
                 {
                     if (control.USB)
                     {//Only for USB connected logger interfaces
@@ -129,8 +129,8 @@ namespace DraveFen.DorveLia
                     {
                         return;
                     }
-                    result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
-                    if ((this.loggers == null) || (this.loggers.Count == 0))
+                    result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, loggers[control.InterfaceProductIndex].ProductInfo);
+                    if ((loggers == null) || (loggers.Count == 0))
                     {
                         return;
                     }
@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
                     // NOT_SUPPORTED or BOOTMODE_AT_STARTUP, and the retry's result is final.
                     if ((result != DraveFenIO.ERROR_CODES.SUCCESS) && (result != DraveFenIO.ERROR_CODES.NOT_SUPPORTED) && (result != DraveFenIO.ERROR_CODES.BOOTMODE_AT_STARTUP))
                     {//Try once more
-                        result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, this.loggers[control.InterfaceProductIndex].ProductInfo);
+                        result = DraveFenIOService.UpdateBaseProductInformation(InterfaceController.Instance.Interfaces[ifcindex].Handle, loggers[control.InterfaceProductIndex].ProductInfo);
                     }
                 }
 
@@ -153,13 +153,13 @@ namespace DraveFen.DorveLia
                 {
                     System.Threading.Thread.Sleep(100);
                 }
-                if ((this.loggers == null) || (this.loggers.Count == 0))
+                if ((loggers == null) || (loggers.Count == 0))
                 {
                     return;
                 }
                 loggers[control.InterfaceProductIndex].Result = result;
 
-                if (Instance.DraveFenOnlineSettings)
+                if (UserProfile.Instance.DraveFenOnlineSettings.DraveFenOnlineAutoRegisterCheck)
                 {
                     //Issue a background worker to register the logger online
                     System.ComponentModel.BackgroundWorker BW = new System.ComponentModel.BackgroundWorker();

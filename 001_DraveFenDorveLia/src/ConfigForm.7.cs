@@ -1,4 +1,5 @@
 using System;
+using DraveFen.CustomControls;
 using System.Data;
 using System.Drawing;
 using System.Text;
@@ -31,7 +32,7 @@ namespace DraveFen.DorveLia
             try
             {
                 //This form will change each loggers configuration
-                multialarm = ((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).MultiAlarm;
+                multialarm = ((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).MultiAlarmsSet();
                 //For each control
                 for (int i = 0; i < InterfaceScrollPanel.PanelContainer.Controls.Count; i++)
                 {
@@ -70,7 +71,7 @@ namespace DraveFen.DorveLia
                                 unknownlogstart,
                                 InternalConstants.ProductName,
                                 StringTable.GetString(20419),
-                                loggers[single.InterfaceProductIndex].ProductInfo.ProductName, 
+                                loggers[single.InterfaceProductIndex].ProductInfo.ProductID, 
                                 StringTable.GetString(20030)
                             };
                             // Text is appended to the earlier text rather than replacing it, so
@@ -90,7 +91,7 @@ namespace DraveFen.DorveLia
                                 unknownlogstart,
                                 InternalConstants.ProductName,
                                 StringTable.GetString(20419),
-                                loggers[single.InterfaceProductIndex].ProductInfo.ProductName, 
+                                loggers[single.InterfaceProductIndex].ProductInfo.ProductID, 
                                 StringTable.GetString(20030)
                             };
                             unknownlogstart = string.Concat(str2);
@@ -168,7 +169,7 @@ namespace DraveFen.DorveLia
                 // Errors are logged and swallowed, so a failure partway through can leave some
                 // buttons or panels already changed.
                 String[] errstr = { StringTable.GetString(20560), DateTime.Now.FormatFullDateTime(), InternalConstants.NewLine, ex.Message, InternalConstants.NewLine };
-                DebugLog.WriteEntry(string.Concat(errstr));
+                MainForm.WriteErrorLog(string.Concat(errstr));
                 // Resets the cursor so a failed run does not leave it in a busy state.
                 Cursor = Cursors.Default;
             }
@@ -180,21 +181,21 @@ namespace DraveFen.DorveLia
             if (firmwareavailable)
             {
                 //if installing firmware, then this topic.
-                ShowHelp(HELP_TOPICS.DorveLiaFirmwareUpdate);
+                InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaFirmwareUpdate);
             }
             else
             {
                 if (showwizard)
                 {
                     //Special case for loggers with no trigger and configured from assistant
-                    if (((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).NoTrigger)
+                    if (((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).IsWifiPageSelected())
                     {
-                        ShowHelp(HELP_TOPICS.DorveLiaNoTriggerConfigurationWizardConfigureMenu);
+                        InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaNoTriggerConfigurationWizardConfigureMenu);
                         return;
                     }
                 }
                 //if there are loggers to configure, then this topic
-                ShowHelp(HELP_TOPICS.DorveLiaConfigureMenu);
+                InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaConfigureMenu);
             }
         }
         /// <summary>
@@ -208,11 +209,11 @@ namespace DraveFen.DorveLia
             {
                 if (single is ReadingsUserData)
                 {
-                    ((ReadingsUserData)single).ThemeChanged(null, EventArgs.Empty);
+                    ((ReadingsUserData)single).ReadingsUserData_VisibleChanged(null, EventArgs.Empty);
                 }
                 if (single is AlarmTabsData)
                 {
-                    ((AlarmTabsData)single).ThemeChanged(null, EventArgs.Empty);
+                    ((AlarmTabsData)single).AlarmTabsData_VisibleChanged(null, EventArgs.Empty);
                 }
             }
         }

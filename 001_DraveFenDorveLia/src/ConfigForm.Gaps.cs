@@ -1,5 +1,6 @@
 using System;
 using DraveFen.SDK.DraveFenIO;
+using System.Windows.Forms;
 using Telerik.WinControls.UI;
 
 namespace DraveFen.DorveLia
@@ -176,5 +177,83 @@ namespace DraveFen.DorveLia
         internal static void SetGrid(this RadGridView Grid, ConfigForm Form) => Form.SetStepsGrid();
         internal static void ClearData(this DraveFen.CustomControls.ReadingsUserData Readings) => Readings.SetDescription("");
         internal static bool HasData(this FirmwareFile[] Files) => Files != null && Files.Length > 0;
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    /// <summary>Resource names of the configure window's status texts.</summary>
+    internal static class SplashForm
+    {
+        internal const string sInitialise = "sInitialise", sConfiguringLogger = "sConfiguringLogger";
+    }
+
+    public partial class ConfigForm
+    {
+        bool LeftToRightLayout => !RightToLeftLayout;
+
+        void SetLabelText(string Name) => ConfigHintLabel.Text = InternalConstants.ResM.GetString(Name);
+
+        /// <summary>Lists the interfaces in the panel; gives how many it shows.</summary>
+        int GetInterfacePanelControls(BaseForm Form, RadScrollablePanel Panel)
+        {
+            WizardStep1(Panel);
+            return Panel.PanelContainer.Controls.Count;
+        }
+
+        void DeleteInterfaces(BaseForm Form, RadScrollablePanel Panel)
+        {
+            foreach (System.Windows.Forms.Control control in Panel.PanelContainer.Controls) (control as ConfigureControl)?.Close();
+            Panel.PanelContainer.Controls.Clear();
+        }
+
+        void RepeatConfiguration(BaseForm Form) => ConfigureAgain_Click(Form, EventArgs.Empty);
+
+        /// <summary>Stops the user changing the settings pages while the loggers are being configured.</summary>
+        void DisableControls(BaseForm Form) { foreach (System.Windows.Forms.Control control in MainScrollPanel.PanelContainer.Controls) control.Enabled = false; }
+
+        /// <summary>Shows the settings page for the logger's type when its entry is selected.</summary>
+        void SetExpandPanel(ConfigureControl Control, RadScrollablePanel Panel, bool PreserveDescription)
+        {
+            if (Control.Selected) ActivateType(Control.DeviceModel, Panel);
+        }
+
+        void ResizePanelControls(RadScrollablePanel Panel)
+        {
+            foreach (System.Windows.Forms.Control control in Panel.PanelContainer.Controls) control.Width = Panel.PanelContainer.ClientSize.Width;
+        }
+    }
+
+    internal static class DateTimeTexts
+    {
+        internal static string FormatFullDateTime(this DateTime Time) => Time.ToString("F", InternalConstants.Culture);
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    // DialogBox forms the configure window uses.
+    internal sealed partial class DialogBox
+    {
+        /// <summary>A dialog whose buttons, icon and help topic are given afterwards (object initializer).</summary>
+        internal DialogBox(string Message, string Title, bool RightToLeftText)
+            : this(Message, Title, MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info, 0, false)
+        {
+            RightToLeft = RightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+        }
+
+        /// <summary>A dialog with a caption above the message, as the configure window asks it.</summary>
+        internal DialogBox(string Message, string Title, bool RightToLeftText, string Caption, MessageBoxButtons Buttons, Telerik.WinControls.RadMessageIcon Icon, int TimeOut, bool SelfCenter, bool ShowHelpbutton, HELP_TOPICS HelpTopic)
+            : this(string.IsNullOrEmpty(Caption) ? Message : Caption + Environment.NewLine + Message, Title, Buttons, Icon, TimeOut, SelfCenter, 0, ShowHelpbutton, HelpTopic)
+        {
+            RightToLeft = RightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+        }
+
+        internal MessageBoxButtons Buttons { set { DialogCancel.Visible = value != MessageBoxButtons.OK; } }
+        internal new Telerik.WinControls.RadMessageIcon Icon { set { GetIcon(value); } }
+        /// <summary>Whether the dialog takes the focus when shown.</summary>
+        internal bool ShowActivation { get; set; } = true;
+        protected override bool ShowWithoutActivation => !ShowActivation;
+        internal HELP_TOPICS Topic { set { HelpID = value; } }
     }
 }

@@ -38,8 +38,8 @@ namespace DraveFen.DorveLia
 
             // Set before InitializeComponent so that anything created there sees the configured
             // culture and UI culture.
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(InternalConstants.Culture);
-            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(InternalConstants.WindowsCulture);
+            Thread.CurrentThread.CurrentCulture = InternalConstants.Culture;
+            Thread.CurrentThread.CurrentUICulture = InternalConstants.WindowsCulture;
 
             //
             // The InitializeComponent() call is required for Windows Forms designer support.
@@ -57,14 +57,14 @@ namespace DraveFen.DorveLia
                     if (System.Globalization.CultureInfo.CurrentUICulture.Name == "es-MX") enlargeheight = 70;
                     else if (MainForm.ScaleValue == 1.25)
                     {
-                        if (InternalConstants.Culture.Equals("en-US", StringComparison.Ordinal)) enlargeheight = 55;
+                        if (InternalConstants.Culture.Name.Equals("en-US", StringComparison.Ordinal)) enlargeheight = 55;
                         else enlargeheight = 65;
                     }
                     else if (MainForm.ScaleValue == 1.5) enlargeheight = 60;
                 }
                 else
                 {
-                    if (InternalConstants.Culture.Equals("en-US", StringComparison.Ordinal))
+                    if (InternalConstants.Culture.Name.Equals("en-US", StringComparison.Ordinal))
                     {
                         if (MainForm.ScaleValue == 1.25) enlargeheight = 45;
                         else if (MainForm.ScaleValue == 1.5) enlargeheight = 70;
@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
                     // Null entries in the list are skipped.
                     if (inf == null) continue;
 
-                    inf.Ls = null;
+                    inf.Clear();
                 }
                 loggers.Clear();
             }

@@ -19,17 +19,17 @@ namespace DraveFen.DorveLia
         /// </summary>
         void GetColumnsRows(Unit PageFooterHeight, Unit DataHeaderHeight, Unit DataRowHeight)
         {
-            leftmargin = PageSetup.LeftMargin; 
-            rightmargin = PageSetup.RightMargin; 
-            topmargin = PageSetup.TopMargin; 
-            bottommargin = PageSetup.BottomMargin;
+            leftmargin = this.PageSetup.Left; 
+            rightmargin = this.PageSetup.Right; 
+            topmargin = this.PageSetup.Top; 
+            bottommargin = this.PageSetup.Bottom;
             fullwidth = width - leftmargin - rightmargin;
             fullheight = height - topmargin - bottommargin;
             testdate = new DateTime(2011, 8, 9);//arbitrary date to convert
             // Only the character count of the formatted date matters, at 6 units per character.
             // For example, a 10-character date gives 60.
-            datelength = (int)(testdate.ToString(ChartOptions.DateFormat()).Length * 6.00);
-            timelength = (int)(testdate.ToString(ChartOptions.TimeFormat).Length * 6.00);
+            datelength = (int)(testdate.ToString(InternalConstants.AppSettings.ChartOptions.DateFormat).Length * 6.00);
+            timelength = (int)(testdate.ToString(InternalConstants.AppSettings.ChartOptions.TimeFormat).Length * 6.00);
             
             // Example: date 60 + time 48 + index 10 gives 118, so 7 columns need a width above
             // 827.
@@ -79,30 +79,30 @@ namespace DraveFen.DorveLia
         {
             if (ChartRangeSelect.SelectedIndex==0)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.MMKT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.MMKT, DocumentScale);
             }
             if (ChartRangeSelect.SelectedIndex==1)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.KT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.KT, DocumentScale);
             }
             if (ChartRangeSelect.SelectedIndex == 2)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.HKT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.HKT, DocumentScale);
             }
         }
         void GetStatsType(FullReportMulti Report)
         {
             if (ChartRangeSelect.SelectedIndex == 0)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.MMKT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.MMKT, DocumentScale);
             }
             if (ChartRangeSelect.SelectedIndex == 1)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.KT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.KT, DocumentScale);
             }
             if (ChartRangeSelect.SelectedIndex == 2)
             {
-                DorveLia.GetStatsType(Report, ProductInfo, STATISTICS_TYPE.HKT, DocumentScale);
+                clsConvertStats.GetStatisticsTypeXmlNode(Report, ProductInfo, STATISTICS_TYPE.HKT, DocumentScale);
             }
         }
     }

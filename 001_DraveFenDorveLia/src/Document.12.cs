@@ -2,6 +2,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -24,14 +25,14 @@ namespace DraveFen.DorveLia
         private void ReportAdjustSize(FullReport TabReport)
         {
             //Table width
-            Unit PageLeft = new Unit(Document.Instance.PageSetup.LeftMargin, UnitType.Inch);
-            Unit PageRight = new Unit(Document.Instance.PageSetup.RightMargin, UnitType.Inch);
-            Unit PageTop = new Unit(Document.Instance.PageSetup.TopMargin, UnitType.Inch);
-            Unit PageBottom = new Unit(Document.Instance.PageSetup.BottomMargin, UnitType.Inch);
+            Unit PageLeft = new Unit(UserProfile.Instance.PageSetup.Left, UnitType.Inch);
+            Unit PageRight = new Unit(UserProfile.Instance.PageSetup.Right, UnitType.Inch);
+            Unit PageTop = new Unit(UserProfile.Instance.PageSetup.Top, UnitType.Inch);
+            Unit PageBottom = new Unit(UserProfile.Instance.PageSetup.Bottom, UnitType.Inch);
 
             // The paper width and height are wrapped as inches below, the same unit as the
             // margins.
-            PaperSize PaperKind = Setting.PageSetting.GetPaperSize(Document.Instance.ExportImport.PaperKind, Document.Instance.ExportImport.CustomSize);
+            PaperSize PaperKind = Setting.PageSetting.GetPaperSize(UserProfile.Instance.ExportImport.PaperKind, UserProfile.Instance.ExportImport.CustomSize);
 
             Unit adjPageUnit = new Unit(PaperKind.Width, UnitType.Inch);
             // This is the printable width. For example, 8.5 in paper with 1 in margins on both
@@ -268,7 +269,7 @@ namespace DraveFen.DorveLia
             // section's final visibility whatever was set above. The LTSR chart image is used when
             // the chart is not chosen for printing, or on standard paper for product codes above
             // the table value.
-            if (!Document.Instance.ExportImport.PrintChart || (!Document.Instance.ExportImport.CustomSize && (uint)ProductInfo.DeviceType > (uint)IntTable.GetEnumValue(13184)))
+            if (!UserProfile.Instance.ExportImport.PrintChart || (!UserProfile.Instance.ExportImport.CustomSize && (uint)ProductInfo.DeviceType > (uint)IntTable.GetEnumValue(13184)))
             {
                 TabReport.ChartSection.Visible = IntTable.GetEnumValue(13188) != 0;
                 Image tmpImage = Common.GetLTSRChart();
@@ -297,7 +298,7 @@ namespace DraveFen.DorveLia
                 TabReport.DataListTable3.ColumnGroups[IntTable.GetEnumValue(13252)].Visible = IntTable.GetEnumValue(13256) != 0;
                 TabReport.DataListTable3.ColumnGroups[IntTable.GetEnumValue(13260)].ReportItem.Width = Unit.Pixel(IntTable.GetEnumValue(13264));
             }
-            if (!Document.Instance.ExportImport.PrintDataList)
+            if (!UserProfile.Instance.ExportImport.PrintDataList)
             {
                 TabReport.detail.Visible = IntTable.GetEnumValue(13268) != 0;
             }
@@ -366,7 +367,7 @@ namespace DraveFen.DorveLia
                 TabReport.SummaryAutoSize();
                 TabReport.detail.Height = TabReport.DataListTable.Height + Unit.Pixel(IntTable.GetEnumValue(13376));
             }
-            if (!Document.Instance.ExportImport.PrintSummary)
+            if (!UserProfile.Instance.ExportImport.PrintSummary)
             {
                 TabReport.SummaryFooter.Visible = IntTable.GetEnumValue(13380) != 0;
             }
@@ -418,7 +419,7 @@ namespace DraveFen.DorveLia
             // The day summary is hidden and the method ends if any one of these holds: it is not
             // chosen for printing, the product has no day summary, or the product code is zero.
             // Any step added below this point is skipped in those cases.
-            if (!Document.Instance.ExportImport.PrintDaySummary || !Common.HasDaySummary(ProductInfo) || (uint)ProductInfo.DeviceType == 0u)
+            if (!UserProfile.Instance.ExportImport.PrintDaySummary || !Common.HasDaySummary(ProductInfo) || (uint)ProductInfo.DeviceType == 0u)
             {
                 TabReport.DaySummarySection.Visible = IntTable.GetEnumValue(13492) != 0;
                 return;

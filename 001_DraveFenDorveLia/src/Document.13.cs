@@ -1,3 +1,4 @@
+using System.Drawing.Printing;
 using System.Data;
 using System.Drawing;
 using System.Text;

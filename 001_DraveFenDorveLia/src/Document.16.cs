@@ -169,7 +169,7 @@ namespace DraveFen.DorveLia
             }
             // The day summary table is filled only for a PDF export with ExportImport. The section
             // itself stays hidden in both branches.
-            if (pdfreport && RepSettings.ExportImport)
+            if (pdfreport && InternalConstants.AppSettings.ExportImport.Exportdata)
             {
                 TabReport.DaySummarySection.Visible = false;
                 TabReport.DaySummaryTable.Width = fullwidth;

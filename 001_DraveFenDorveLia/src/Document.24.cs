@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             Callout.ClipToChartArea = LoggerChartView.ChartAreas[0].Name;
             // Text of 40 characters or fewer is centred vertically. Longer text is aligned to the
             // top.
-            if (Annotation.Data.Length <= 40)
+            if (Annotation.Text.Length <= 40)
             {
                 Callout.Alignment = ContentAlignment.MiddleLeft;
             }
@@ -33,13 +33,13 @@ namespace DraveFen.DorveLia
                 Callout.Alignment = ContentAlignment.TopLeft;
             }
             // Integer division: 45 characters gives 2.
-            Callout.AnchorY = (Annotation.Data.Length / 20) + 0;
+            Callout.AnchorY = (Annotation.Text.Length / 20) + 0;
             Callout.CalloutStyle = CalloutStyle.Rectangle;
             Callout.Font = new Font(FontFamily.GenericSansSerif, 8);
             Callout.LineColor = Color.Maroon;
             Callout.BackColor = Color.PapayaWhip;
             Callout.LineColor = Color.Maroon;
-            TimeSpan ts = Annotation.Date - (DateTime)Readings.Rows[0][0];
+            TimeSpan ts = Annotation.XTime - (DateTime)Readings.Rows[0][0];
             // Offset from the first reading in log intervals, rounded. For example, 3600 s with a
             // 60 s interval gives step 60.
             int timestep = (int)Math.Round(ts.TotalSeconds / loginterval, 0);
@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
                 // new point.
                 LoggerChartView.Series[LoggerChartView.Series.Count - 1].Points.Add(point);
                 Callout.SetAnchor(LoggerChartView.Series[LoggerChartView.Series.Count - 1].Points[LoggerChartView.Series[LoggerChartView.Series.Count - 1].Points.Count - 1]);
-                Callout.Text = Annotation.Data;
+                Callout.Text = Annotation.Text;
                 int seriesindex = LoggerChartView.Series.Count - 1;
                 // The name is "series_step", for example "3_60".
                 Callout.Name = String.Concat(seriesindex.ToString(), "_", timestep.ToString());
@@ -140,7 +140,7 @@ namespace DraveFen.DorveLia
             // While annotating, the selection is mirrored into the window's list and focus returns
             // to the chart.
             if (Annotating)
-                annotatewindow.comboBox1.SelectedItem = AnnotationSelected;
+                annotatewindow.comboBox1.SelectedValue = AnnotationSelected;
             else
             {
                 AnnotationSelected.IsSelected = true;

@@ -40,14 +40,14 @@ namespace DraveFen.DorveLia
                                 // they are cleared.
                                 if (num2 >= this.LoggerChartView.ChartAreas[0].AxisX.Minimum / this.loginterval || num3 <= this.LoggerChartView.ChartAreas[0].AxisX.Maximum / this.loginterval)
                                 {
-                                    Tools.SetStatistics(this.LTHandle, ref this.ProductInfo, GeneralSettings.Current.StatisticsMode, num2, num3);
+                                    Tools.SetStatistics(this.LTHandle, ref this.ProductInfo, UserProfile.Instance.StatisticsOptions.DeviationMode, num2, num3);
                                 }
                                 else
                                 {
                                     Tools.ClearStatistics(this, ref this.ProductInfo);
                                 }
                             }
-                            text = this.GetStatisticsText();
+                            text = this.GetChartStatistics();
                             flag = true;
                         }
                         if (text.Length > 0)
@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
         {
             // This runs after every paint, so zooming refreshes the statistics label. It is
             // skipped when statisticsannotation is set or the option is off.
-            if (!this.statisticsannotation && GeneralSettings.Current.StatisticsOptions.ShowOnChart)
+            if (!this.statisticsannotation && UserProfile.Instance.StatisticsOptions.StatsHaxoAutoInsert)
             {
                 this.SetAnnotationStatsText();
             }

@@ -37,7 +37,7 @@ namespace DraveFen.DorveLia
             // the reset.
             zoomstack.Clear();
 
-            if (AllCharts) {ZoomAllCharts();}
+            if (AllCharts) {UpdateAllCharts();}
         }
     }
 }

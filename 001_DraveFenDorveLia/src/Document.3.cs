@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
                 else
                 {
                     // Only the main certificate is exported.
-                    CalibrationCert.Export(TransformData.GetTempFilePath(), irs, ExportType.PDF);
+                    CalibrationCert.Export(TransformData.GetTempFilePath(), irs, DraveFen.SDK.ImportExport.EXPORTTYPE.PDF);
                 }
 
                 return true;
@@ -219,7 +219,7 @@ namespace DraveFen.DorveLia
                 End = timeAxis.ScaleView.ViewMaximum;
             }
 
-            double f = (End - Start) / DayChartLabelCount;
+            double f = (End - Start) / NumberXDayIntervals();
             if (ValidTime)
             {
                 // Days are counted from the axis minimum, not the view start, so day numbers stay
@@ -282,7 +282,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                string TimeFormat = InputForm.Config.ChartOptions.GetTimeFormatString();
+                string TimeFormat = InternalConstants.AppSettings.ChartOptions.TimeFormat;
                 timeAxis.LabelStyle.Format = TimeFormat;
                 for (double i = Start; i <= End; i += f)
                 {

@@ -36,7 +36,7 @@ namespace DraveFen.DorveLia
             legendinspect = legenddownload = legendpaused = legendinvalid = legendclock = false;
             // With no readings there is nothing to mark, but OnError still runs, just as it does
             // at the end of a normal pass.
-            if (Readings.Rows.Count == 0) { OnError(); return; }
+            if (Readings.Rows.Count == 0) { SetChartLegend(); return; }
             if (LoggerChartView.PaletteCustomColors == null)
                 LoggerChartView.ApplyPaletteColors();
             // Walk backwards so RemoveAt does not shift annotations that have not been checked
@@ -450,7 +450,7 @@ namespace DraveFen.DorveLia
             }
             // OnError runs after every redraw, including the early return when there are no
             // readings.
-            OnError();
+            SetChartLegend();
         }
     }
 }

@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
       ChartArea ChartArea = this.LoggerChartView.ChartAreas["ChartArea1"];
       if (Reset)
       {
-        this.ZoomStackClear();
+        this.ClearZoomStack();
       }
 
       // The Y views are fitted before MinMaxFromReading reads them.
@@ -184,7 +184,7 @@ namespace DraveFen.DorveLia
         this.UpdateAllCharts();
       }
 
-      this.MinMaxFromReading(ChartArea.AxisX.ScaleView.ViewMinimum, ChartArea.AxisX.ScaleView.ViewMaximum, ChartArea.AxisY.ScaleView.ViewMinimum, ChartArea.AxisY.ScaleView.ViewMaximum, ChartArea.AxisY2.ScaleView.ViewMinimum, ChartArea.AxisY2.ScaleView.ViewMaximum);
+      this.RecreateChartPlotLines(ChartArea.AxisX.ScaleView.ViewMinimum, ChartArea.AxisX.ScaleView.ViewMaximum, ChartArea.AxisY.ScaleView.ViewMinimum, ChartArea.AxisY.ScaleView.ViewMaximum, ChartArea.AxisY2.ScaleView.ViewMinimum, ChartArea.AxisY2.ScaleView.ViewMaximum);
     }
 
     /// <summary>

@@ -51,12 +51,12 @@ namespace DraveFen.DorveLia
         {
             // The shared container handler receives whatever contextmenuinvoker currently holds as
             // the copy source.
-            ContainerEvents.CopyAll(this, contextmenuinvoker);
+            CopyAllToClipboard(contextmenuinvoker);
         }
         
         private void CopyClick2(object sender, EventArgs e)
         {
-            ContainerEvents.Copy(this, contextmenuinvoker);
+            CopySelected(contextmenuinvoker);
         }
         
 
@@ -144,8 +144,8 @@ namespace DraveFen.DorveLia
                                 // date-time format.
                                 var Format = Row.VisibleCells[VisibleColumnCount].ColumnInfo.Name ==
                                              Singletons.StringTable.GetString(27273)
-                                    ? Panels.OptionsModel().ChartOptions.DateFormat
-                                    : Panels.OptionsModel().ChartOptions.DateTimeFormat;
+                                    ? InternalConstants.AppSettings.ChartOptions.DateFormat
+                                    : InternalConstants.AppSettings.ChartOptions.DateFormat + " " + InternalConstants.AppSettings.ChartOptions.TimeFormat;
                                 // The unboxing cast requires the cell to hold a DateTime.
                                 var Date = (DateTime) Row.VisibleCells[VisibleColumnCount].Value;
                                 Line.Append(Date.ToString(Format));
@@ -233,8 +233,8 @@ namespace DraveFen.DorveLia
                             {
                                 var Format = Row.VisibleCells[VisibleColumnCount].ColumnInfo.Name ==
                                              Singletons.StringTable.GetString(27273)
-                                    ? Panels.OptionsModel().ChartOptions.DateFormat
-                                    : Panels.OptionsModel().ChartOptions.DateTimeFormat;
+                                    ? InternalConstants.AppSettings.ChartOptions.DateFormat
+                                    : InternalConstants.AppSettings.ChartOptions.DateFormat + " " + InternalConstants.AppSettings.ChartOptions.TimeFormat;
                                 var Date = (DateTime) Row.VisibleCells[VisibleColumnCount].Value;
                                 Line.Append(Date.ToString(Format));
                             }

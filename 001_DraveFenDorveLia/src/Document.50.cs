@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                 log[2] = InternalConstants.MessageText;
                 log[3] = ex.Message;
                 log[4] = InternalConstants.Newline;
-                Logger.LogThis(String.Concat(log));
+                MainForm.WriteErrorLog(String.Concat(log));
             }
         }
     }

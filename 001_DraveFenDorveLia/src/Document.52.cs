@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
 
                         ReportData RD = clsDataChannel.GetReportData(ProductInfo, ChartImage, null, SensorIndex);
                         clsDataChannel.SetReportDataDocumentScale(RD, DocumentScale);
-                        DraveFen.SDK.DraveFenIO.ERROR_CODES iRes = LTHandle.GetStartTime(ref RD.Signatures);
+                        DraveFen.SDK.DraveFenIO.ERROR_CODES iRes = LTHandle.GetSignatures(ref RD.Signatures);
                         SimpleReport r = new SimpleReport();
 
                         clsMake.SetReportDataToReport(r, RD);

@@ -19,7 +19,7 @@ namespace DraveFen.DorveLia
 			catch (Exception ex)
 			{
 				DateTime dateTime = DateTime.Now;
-				CodeErrorLog.Log(dateTime.ToString() + "DorveLia.document.openreportnotes," + ex.Message);
+				MainForm.WriteErrorLog(dateTime.ToString() + "DorveLia.document.openreportnotes," + ex.Message);
 			}
 		}
 

@@ -42,7 +42,7 @@ namespace DraveFen.DorveLia
         {
             string value = string.Empty;
             // There is no break, so if several statistics share the type, the last match wins.
-            for (int index = 0; index < ProductInfo.Sensors[SensorIndex].Statistics.Length; index++) {
+            for (int index = 0; index < ProductInfo.Sensors[SensorIndex].Statistics.Count; index++) {
                 if (ProductInfo.Sensors[SensorIndex].Statistics[index].Type == (STATISTICS_TYPE)Enum.ToObject(
                         typeof(STATISTICS_TYPE), Enum.ToObject(typeof(STATISTICS_TYPE), 1))) {
                     value = this.formatStatisticValue(index);
@@ -61,7 +61,7 @@ namespace DraveFen.DorveLia
                     type = (STATISTICS_TYPE)Enum.ToObject(typeof(STATISTICS_TYPE), 10);
                 }
 
-                for (int index = 0; index < ProductInfo.Sensors[SensorIndex].Statistics.Length; index++) {
+                for (int index = 0; index < ProductInfo.Sensors[SensorIndex].Statistics.Count; index++) {
                     if (ProductInfo.Sensors[SensorIndex].Statistics[index].Type == type) {
                         value = this.formatStatisticValue(index);
                     }
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
 
         private void CopyClick(object sender, EventArgs e)
         {
-            this.CopyContent(this.contextmenuinvoker);
+            this.CopySelected(this.contextmenuinvoker);
         }
 
         private void CopyAllRows(RadGridView radGridView)
@@ -106,11 +106,11 @@ namespace DraveFen.DorveLia
                             DateTime d_time = (DateTime)rowInfo.Cells[index].Value;
                             // Formatting follows the chart options of the active document, not
                             // necessarily this one.
-                            string custom_date_time = DateTimeConverter.FormatDateTime(ref d_time, ((Document)ActiveDocumentHost.ActiveDocument).ChartOptions);
+                            string custom_date_time = d_time.ToString(InternalConstants.AppSettings.ChartOptions.DateFormat);
                             // FormatDateTime takes the value by ref, so it is reloaded before
                             // FormatTime to start from the cell's value.
                             d_time = (DateTime)rowInfo.Cells[index].Value;
-                            string d_timeString = DateTimeConverter.FormatTime(ref d_time, ((Document)ActiveDocumentHost.ActiveDocument).ChartOptions);
+                            string d_timeString = d_time.ToString(InternalConstants.AppSettings.ChartOptions.TimeFormat);
                             stringBuilder.Append(custom_date_time);
                             StringBuilder sb1 = stringBuilder.Append("\t");
                             stringBuilder.Append(d_timeString);
@@ -204,8 +204,8 @@ namespace DraveFen.DorveLia
             {
                 // Clears columns and relations from any earlier build before recreating them.
                 LoggerStatisticsGrid.MasterTemplate.Reset();
-                this.CreateSummaryVisualObjects();
-                GridViewTemplate viewTemplate = this.CreateSummaryChildTemplate();
+                this.SetupMasterForUnbound();
+                GridViewTemplate viewTemplate = this.SetupChildForUnbound();
                 // Child rows attach to the parent row whose "Column 1" value equals theirs.
                 GridViewRelation rowViewRelation = new GridViewRelation(LoggerStatisticsGrid.MasterTemplate, viewTemplate);
                 rowViewRelation.RelationName = "SummaryRelation";

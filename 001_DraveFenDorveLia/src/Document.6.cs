@@ -34,7 +34,7 @@ namespace DraveFen.DorveLia
                         return;
                     case ChartElementType.DataPoint:
                         DataPoint d = (DataPoint)e.HitTestResult.Object;
-                        SENSOR_SCALE p = AnalyzerSettings.Instance.SensorScale;
+                        SENSOR_SCALE p = GraphOptions.MeasurementUnit;
                         double val = d.YValues[0],
                             time = d.XValue;
                         ChartArea chartArea = DayChartView.ChartAreas[0];
@@ -80,7 +80,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             // ChartOptions is used as the DateTime format string.
-                            string mode = AnalyzerSettings.Instance.ChartOptions.ToString();
+                            string mode = InternalConstants.AppSettings.ChartOptions.DateFormat + " " + InternalConstants.AppSettings.ChartOptions.TimeFormat;
                             DateTime DT = DateTime.FromOADate(d.XValue);
                             timespan = DateTime.FromOADate(d.XValue) - DateTime.FromOADate(MouseTime);
 
@@ -132,7 +132,7 @@ namespace DraveFen.DorveLia
                 L.Add(": ");
                 L.Add(ex.ToString());
                 // The error is only logged, so the tooltip text stays as set before the failure.
-                DraveFenRoot.Debug(string.Concat(L));
+                Store.LogMessage(string.Concat(L));
             }
         }
         private void ZoomYAxis()

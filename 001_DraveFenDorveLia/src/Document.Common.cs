@@ -39,7 +39,7 @@ namespace DraveFen.DorveLia
             {
                 Caption = Error.ToString() + "-" + InternalConstants.ResM.GetString("ID_CORRUPTFILE");
                 Msg = InternalConstants.ResM.GetString("ID_FILECORRUPTSAVEQUIT");
-                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, MessageBoxDefaultButton.Button1, false, HELP_TOPICS.APP);
+                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, selfcenter: false, HelpTopic: HELP_TOPICS.APP);
                 dlgBox.ShowDialog(this);
 
                 DialogResult result = dlgBox.DialogResult;
@@ -51,7 +51,7 @@ namespace DraveFen.DorveLia
                     || (Error == ERROR_CODES.EFILECORRUPT) || (Error == ERROR_CODES.EBADMEMFILE)
                     || (Error == ERROR_CODES.EPARAMINVALID) || (Error == ERROR_CODES.EFILESTREAM)))
             {
-                TelerikMessageBox.Show(RadMessageBox.GetTextToShow(AppObj.ResM.GetString("ID_FILECORRUPT")), Text);
+                RadMessageBox.Show(RadMessageBox.GetTextToShow(InternalConstants.ResM.GetString("ID_FILECORRUPT")), Text);
                 return;
             }
             else if (Error == ERROR_CODES.EFILEOPEN)
@@ -59,12 +59,12 @@ namespace DraveFen.DorveLia
                 // For EFILEOPEN the corrupt-file notice follows only when the user answers Yes.
                 Caption = InternalConstants.ResM.GetString("ID_CORRUPTFILE");
                 Msg = InternalConstants.ResM.GetString("ID_FILECORRUPTSAVEQUIT");
-                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, MessageBoxDefaultButton.Button1, false, HELP_TOPICS.APP);
+                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, selfcenter: false, HelpTopic: HELP_TOPICS.APP);
                 dlgBox.ShowDialog(this);
 
                 if (dlgBox.DialogResult == DialogResult.Yes)
                 {
-                    TelerikMessageBox.Show(RadMessageBox.GetTextToShow(AppObj.ResM.GetString("ID_FILECORRUPT")), Text);
+                    RadMessageBox.Show(RadMessageBox.GetTextToShow(InternalConstants.ResM.GetString("ID_FILECORRUPT")), Text);
                     return;
                 }
             }
@@ -78,12 +78,12 @@ namespace DraveFen.DorveLia
                 Msg = InternalConstants.ResM.GetString("ID_REOPENFILE");
                 Caption = InternalConstants.ResM.GetString("ID_CORRUPTFILE");
 
-                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, MessageBoxDefaultButton.Button1, false, HELP_TOPICS.APP);
+                DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, selfcenter: false, HelpTopic: HELP_TOPICS.APP);
                 dlgBox.ShowDialog(this);
 
                 if (dlgBox.DialogResult == DialogResult.Yes)
                 {
-                    TelerikMessageBox.Show(RadMessageBox.GetTextToShow(AppObj.ResM.GetString("ID_FILECORRUPT")), Text);
+                    RadMessageBox.Show(RadMessageBox.GetTextToShow(InternalConstants.ResM.GetString("ID_FILECORRUPT")), Text);
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         private void LoadComments(XmlDocument XMLFile)
         {
-            System.Xml.Serialization.XmlSerializer commentXmlSer = new System.Xml.Serialization.XmlSerializer(typeof(DraveFen.Comments));
+            System.Xml.Serialization.XmlSerializer commentXmlSer = new System.Xml.Serialization.XmlSerializer(typeof(DraveFen.DorveLia.Comments));
 
             // The document element must be named commentText; its inner text holds the serialized
             // Comments XML.
@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
             // Rewind after the flush; otherwise Deserialize starts at the end and finds no data.
             stream.Seek(0, SeekOrigin.Begin);
 
-            Comments = (DraveFen.Comments)commentXmlSer.Deserialize(stream);
+            Comments = (DraveFen.DorveLia.Comments)commentXmlSer.Deserialize(stream);
             // A null result is replaced so Comments is never left null.
             if (Comments == null)
             {

@@ -196,6 +196,49 @@ namespace DraveFen.DorveLia
         /// <summary>Writes the document's logger data to FileName (as MainForm.SaveDocumentData does).</summary>
         private ERROR_CODES SaveToFile(string FileName) => LTHandle.Open(FileName);
 
+        /// <summary>Every open document window redraws its chart (the main window's zoom-all).</summary>
+        private void UpdateAllCharts()
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                foreach (Document document in FindDocuments(form))
+                    if (document != this) document.ResetChartDisplay();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Document> FindDocuments(Control Parent)
+        {
+            foreach (Control child in Parent.Controls)
+            {
+                if (child is Document document) yield return document;
+                else foreach (Document inner in FindDocuments(child)) yield return inner;
+            }
+        }
+
+        /// <summary>The readings' extremes for the view (ZoomToYReadings): the whole log's, which hold every view.</summary>
+        private void CurrentMinMax()
+        {
+            currentmax = (double[])maxreading.Clone();
+            currentmin = (double[])minreading.Clone();
+        }
+
+        // The day chart's look (Document.4), as the logger chart's.
+        private void ApplyChartDefaults(Chart Chart)
+        {
+            Chart.BackColor = System.Drawing.Color.White;
+            Chart.AntiAliasing = InternalConstants.AppSettings.ChartOptions.ChartOptionsAntiAlias ? AntiAliasingStyles.All : AntiAliasingStyles.None;
+        }
+
+        private void InitialiseDayChart() => SetDayChartLegend();
+
+        /// <summary>Takes the chart notes made from an old annotation off the chart.</summary>
+        private void RemoveAnnotation(OldAnnotation Mark)
+        {
+            for (int i = LoggerChartView.Annotations.Count - 1; i >= 0; i--)
+                if (LoggerChartView.Annotations[i] is TextAnnotation note && note.Text == Mark.Text) LoggerChartView.Annotations.RemoveAt(i);
+        }
+
+        // Y axis divisions of the day chart when the options give none (Document.6).
+        private const int DefaultGraphOption = 5;
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {
@@ -391,6 +434,80 @@ namespace DraveFen.DorveLia
         /// <summary>A UNC path (two backslashes, then the server) lies on the network.</summary>
         internal static bool UsingNetworkPath(string Path) => Path != null && Path.StartsWith(@"\\");
         internal static string ProductNameFromLTD(Document Document) => Document.ProductInfo.ProductID;
+    }
+
+    internal static class GlobalPlotFormat
+    {
+        internal static readonly System.Drawing.Color MAJOR_TICK_MARK_COLOR = System.Drawing.Color.DimGray, MINOR_TICK_MARK_COLOR = System.Drawing.Color.Silver;
+    }
+
+    internal static class NumberNames
+    {
+        internal static int ToInt(this float Value) => Convert.ToInt32(Value);
+    }
+
+    internal static class DraveFenInput
+    {
+        /// <summary>Product codes the certificate window tells apart (Document.3).</summary>
+        internal enum DraveFenProdCodes { LT_PROD_UNKNOWN, LT_PROD_TC, LT_PROD_4TC, LT_PROD_68MHZ }
+
+        /// <summary>The code whose name ends in the product's ID, or LT_PROD_UNKNOWN.</summary>
+        internal static DraveFenProdCodes GetProductCode(ProductInfo Product) =>
+            Enum.TryParse("LT_PROD_" + Product.ProductID, true, out DraveFenProdCodes code) ? code : DraveFenProdCodes.LT_PROD_UNKNOWN;
+    }
+
+    internal static class LogSummaryFunctions
+    {
+        /// <summary>The date of the product's oldest sensor calibration; Message stays as it is.</summary>
+        internal static DateTime CalibrationCertificate(ProductInfo Product, ref string Message)
+        {
+            DateTime oldest = DateTime.MaxValue;
+            foreach (ProductSensor sensor in Product.Sensors)
+                if (sensor.CalibratedOn < oldest) oldest = sensor.CalibratedOn;
+            return Product.Sensors.Count > 0 ? oldest : DateTime.MinValue;
+        }
+    }
+
+    internal static class TextNames
+    {
+        /// <summary>The text with the extension added after it when Add is set.</summary>
+        internal static string AddExtension(this string Text, string Extension, bool Add) => Add ? Text + Extension : Text;
+    }
+
+    internal static class AxisScale
+    {
+        /// <summary>A round step (1, 2 or 5 times a power of ten) that splits Range into 2 to 10 parts.</summary>
+        internal static double GetInterval(double Range)
+        {
+            double step = Math.Pow(10, Math.Floor(Math.Log10(Range)));
+            if (Range / step < 2) return step / 5;
+            if (Range / step < 5) return step / 2;
+            return step;
+        }
+    }
+
+    internal static class ChartUtilities
+    {
+        internal static void ResetZoom(Chart Chart)
+        {
+            foreach (ChartArea area in Chart.ChartAreas)
+            {
+                area.AxisX.ScaleView.ZoomReset(0);
+                area.AxisY.ScaleView.ZoomReset(0);
+                area.AxisY2.ScaleView.ZoomReset(0);
+            }
+        }
+    }
+
+    /// <summary>Shows the receiver notes that the report prints under its tables (Document.53).</summary>
+    internal sealed class ReportNotes : Telerik.WinControls.UI.RadForm
+    {
+        internal ReportNotes(string Notes)
+        {
+            Text = InternalConstants.ResM.GetString("ReportNotes");
+            Size = new System.Drawing.Size(420, 300);
+            Controls.Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = Notes });
+        }
     }
 
     internal static partial class Utilities

@@ -1,3 +1,4 @@
+using System.Drawing.Printing;
 using Singletons;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using DraveFen.CustomControls;
 
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -34,7 +35,7 @@ namespace DraveFen.DorveLia
 			ERROR_CODES Result;
 			byte NumSensors = 0;
 			bool MultiInterface = false;
-            Time = InternalConstants.ResM.GetString("CheckingInterface");
+            SetStatusTextThreadSafe(InternalConstants.ResM.GetString("CheckingInterface"));
 			this.SetInterfaceType(ActiveInterface,ActiveInterface.Interface);
 
             string ActiveIfaceSerial = "";
@@ -133,7 +134,7 @@ namespace DraveFen.DorveLia
                         }
                     }
                     //attach the new logger info
-                    Time = ConvertSecsToDateTimeString(Readings, NumSensors, GetInterfaceType(ActiveInterface.Interface));
+                    SetStatusTextThreadSafe(ConvertSecsToDateTimeString(Readings, NumSensors, GetInterfaceType(ActiveInterface.Interface)));
 
                     // Re-read after the user decision, because the logger state may have changed
                     // while the dialog was open.
@@ -424,7 +425,7 @@ namespace DraveFen.DorveLia
                                 if (SharedHelpers.FileExists(Wholefile))
                                 {
                                     Go = false;
-                                    DecisionBox FileOverWrite = new DecisionBox(InternalConstants.ResM.GetString("FileExistDesc"), InternalConstants.ResM.GetString("DialogRadMessage"), false);
+                                    DecisionBox FileOverWrite = new DecisionBox(InternalConstants.ResM.GetString("FileExistDesc"), InternalConstants.ResM.GetString("DialogRadMessage"), RadMessageIcon.Question, 0, 0, false);
                                     try
                                     {
                                         FileOverWrite.TopMost = true;
@@ -634,7 +635,7 @@ namespace DraveFen.DorveLia
                             {
                                 //This link will open the file when the automation mode has ended
                                 DocDetails LoggerFile = new DocDetails();
-                                LoggerFile.SetDeviceType((BaseInformationalDevice.DeviceType)Device.AllIndType(ActiveInterface));
+                                LoggerFile.SetDeviceType((DEVICE_TYPE)Device.AllIndType(ActiveInterface));
                                 LoggerFile.SetDateTime(Device.AllDateTime(ActiveInterface));
                                 LoggerFile.SetDateTimeFormat(Device.AllDateTimeFormat(ActiveInterface));
                                 LoggerFile.SetFilePath(Wholefile);
@@ -653,7 +654,7 @@ namespace DraveFen.DorveLia
 							DraveFenIOService.Network_Flash_Interface_LED(ActiveInterface.Handle, LED_MODE.GREEN);
 							Result = DraveFenIOService.Network_End_Streaming(ActiveInterface.Handle, ref ActiveInterface.Interface);
 						}
-                        Time = DateTimeToTKDTString(DateTime.Now);
+                        SetStatusTextThreadSafe(DateTimeToTKDTString(DateTime.Now));
                         ActiveInterface.Displayed = false;
                         // Any exception from the presentation refresh is discarded, so a display
                         // failure does not undo a completed save.

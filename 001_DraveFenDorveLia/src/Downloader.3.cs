@@ -24,14 +24,14 @@ namespace DraveFen.DorveLia
 			// Texts longer than 30 characters are replaced by the interface name.
 			if (activeinterface.ToString().Length > 30)
 			{
-				Message = device_interface.Name(activeinterface.Interface);
+				Message = DraveFenIOService.GetNameFromSerialNum(activeinterface.Interface);
 			}
 			else
 			{
 				Message = activeinterface.ToString();
 			}
 
-            CustomDialog Close = new CustomDialog(DialogPosition, Time, this, RadMessageIcon.Error, activeinterface.ToString(), Message);
+            DownloadDialog Close = new DownloadDialog(DialogPosition, Time, this, RadMessageIcon.Error, activeinterface.ToString(), Message);
 			Close.ShowDialog();
 
 			StartPosition = FormStartPosition.Manual;
@@ -48,7 +48,7 @@ namespace DraveFen.DorveLia
 
 
 		//Show the error message on the screen
-		private void DisplayError(ERROR_CODES Status,ref InterfaceInfo Info)
+		internal void DisplayError(ERROR_CODES Status,ref InterfaceInfo Info)
 		{
 
 			string status = string.Empty;
@@ -60,10 +60,10 @@ namespace DraveFen.DorveLia
 			// generic download-error dialog does not appear as well.
 			bool show = true;
 			bool radhelp = false;
-			HELP_TOPICS num = HelpTopic(Status);
+			HELP_TOPICS num = Errors.GetHelpID(Status);
 			if (Status == ERROR_CODES.LOGGER_PROBLEM)
 			{
-                device_interface.InterfaceInfo(activeinterface.Handle, ref status);
+                DraveFenIO.LT_GetErrorInfo(activeinterface.Handle, ref status);
 				// InStr returning 0 means the marker is absent, so data stays empty. Otherwise
 				// data keeps the text from the marker to the end, and it feeds both the caption
 				// and the help query.
@@ -73,7 +73,7 @@ namespace DraveFen.DorveLia
 				status = string_functions.Trim(status);
 				radhelp = true;
 				HelpQuery = InternalConstants.FAQHelpQuery;
-				if (InternalConstants.Branding != 2580858)
+				if ((int)InternalConstants.Branding != 2580858)
 				{
 					// Spaces become '+' so the text can be appended as a query string. With that
 					// Branding value the bare FAQ query is used.
@@ -92,7 +92,7 @@ namespace DraveFen.DorveLia
                 Status == ERROR_CODES.ERR_SETTING_CLOCK || Status == ERROR_CODES.ERR_BUFFER_TOO_SMALL)
 			{
 				show = false;
-				status = string.Concat(InternalConstants.ResM.GetString(InternalConstants.wo_InsufficientData), InternalConstants.TextSpace, device_interface.Name(Info));
+				status = string.Concat(InternalConstants.ResM.GetString(InternalConstants.wo_InsufficientData), InternalConstants.TextSpace, DraveFenIOService.GetNameFromSerialNum(Info));
 				((MainForm)Application.OpenForms[0]).ShowStatus(status);
 			}
 			else if (Status == ERROR_CODES.NEW_LOGGER)
@@ -119,26 +119,26 @@ namespace DraveFen.DorveLia
 			{
 				// This branch keeps show set but leaves radhelp false, so the error dialog appears
 				// without a help link.
-				status = string.Concat(InternalConstants.ResM.GetString(InternalConstants.wo_InsufficientData), InternalConstants.TextSeparator, device_interface.Desc(Status));
+				status = string.Concat(InternalConstants.ResM.GetString(InternalConstants.wo_InsufficientData), InternalConstants.TextSeparator, Errors.GetFriendlyError(Status));
 			}
 			else
 			{
-				status = device_interface.Desc(Status);
+				status = Errors.GetFriendlyError(Status);
 				radhelp = true;
 				HelpQuery = InternalConstants.FAQHelpQuery;
-				if (InternalConstants.Branding != 2580858)
+				if ((int)InternalConstants.Branding != 2580858)
 				{
 					HelpQuery = string.Format("{0}{1}{2}{3}", HelpQuery, InternalConstants.htmtiptl, status.Replace(' ', '+'), InternalConstants.htmtiptr);
 				}
 			}
 			// Interface types 4 and 5 skip the LED reset and the refresh of Info. Because Info is
 			// passed by ref, the caller sees the refreshed data.
-			if (device_interface.InterfaceType(activeinterface.Interface) != 4)
+			if (DraveFenIOService.Get_Interface_Type(activeinterface.Interface) != 4)
 			{
-				if (device_interface.InterfaceType(activeinterface.Interface) != 5)
+				if (DraveFenIOService.Get_Interface_Type(activeinterface.Interface) != 5)
 				{
-					hardware_interface.LED_Mode(activeinterface.Handle, LED_MODE.RED_GREEN_ON);
-					device_interface.InterfaceInfo(activeinterface.Handle, ref Info);
+					DraveFenIO.LT_SetLEDMode(activeinterface.Handle, LED_MODE.RED_GREEN_ON);
+					DraveFenIO.LT_GetInterface(activeinterface.Handle, ref Info);
 				}
 			}
 			// These tests are disabled for every status, including the branches that already
@@ -153,7 +153,7 @@ namespace DraveFen.DorveLia
 				{
 					if (radhelp)
 					{
-						Msg.SetHelp(temp, HelpQuery);
+						Msg.ShowHyperlink(temp, HelpQuery);
 					}
 					Msg.ShowDialog();
 				}
@@ -219,7 +219,7 @@ namespace DraveFen.DorveLia
 			{
 				// Failures while closing are logged as "CloseForm()#time#message:" and are not
 				// rethrown.
-				message_queue.Add(string.Concat(new string[]
+				MainForm.WriteErrorLog(string.Concat(new string[]
 				{
 					"CloseForm()#",
 					DateTime.Now.ToString(),

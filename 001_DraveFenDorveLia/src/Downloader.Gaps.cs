@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DraveFen.SDK.DraveFenIO;
 using DraveFenIO = DraveFen.SDK.DraveFenIO.DraveFenIO;
 
@@ -45,7 +46,7 @@ namespace DraveFen.DorveLia
         internal static string Left(string Text, int Length) => Text.Substring(0, Math.Min(Length, Text.Length));
         internal static bool IsNullOrEmpty(string Text) => string.IsNullOrEmpty(Text);
         internal static bool FileExists(string Path) => File.Exists(Path);
-        internal static string DirectoryCreateDirectory(string Path) => Directory.CreateDirectory(Path).FullName + System.IO.Path.DirectorySeparatorChar;
+        internal static DirectoryInfo DirectoryCreateDirectory(string Path) => Directory.CreateDirectory(Path);
         internal static string AddStringQuotes(string Text) => "\"" + Text + "\"";
         internal static int TotalReadHeaders(List<string> List) => List.Count;
         internal static string ReadingListCntItem(List<string> List, int Index) => List[Index];
@@ -82,8 +83,8 @@ namespace DraveFen.DorveLia
         internal static ushort Get_Select_Bits_From_Packed(ushort Packed) => (ushort)(Packed >> 8);
         internal static string Get_Logger_Type(string Serial) => InterfaceController.Instance.Interfaces.Exists(i => i.SerialNumber == Serial && i.Port.PortType == COMMPORT_TYPE.USB) ? "USB" : "";
         internal static string Get_Unit_Description(AttachedInterface Interface, List<ushort> Sensors, short Index) => Interface.SerialNumber + "_" + (Index + 1);
-        internal static string Get_Sensor_Type_String(AttachedInterface Interface, short Sensor) => Interface.ProductInfo.Sensors.Count > Sensor ? Interface.ProductInfo.Sensors[Sensor].DeviceType.ToString() : "";
-        internal static string Get_Sensor_Id_String(AttachedInterface Interface, short Sensor) => (Sensor + 1).ToString();
+        internal static string Get_Sensor_Type_String(AttachedInterface Interface, int Sensor) => Interface.ProductInfo.Sensors.Count > Sensor ? Interface.ProductInfo.Sensors[Sensor].DeviceType.ToString() : "";
+        internal static string Get_Sensor_Id_String(AttachedInterface Interface, int Sensor) => (Sensor + 1).ToString();
         internal static string Get_Units_String(AttachedInterface Interface, DATA_FLAGS Flags, byte Sensor) => Get_Sensor_Type_String(Interface, Sensor);
         internal static bool Has_Device_Flag(DATA_FLAGS Flags, DEVICE_FLAGS Flag) => ((int)Flags & (int)Flag) != 0;
         internal static string Get_Date_Time_String(DATA_FLAGS Flags, int Offset, bool Folder) => DT_Time_String(DateTime.Now.AddSeconds(Offset)) + (Folder ? "" : "_");
@@ -113,5 +114,87 @@ namespace DraveFen.DorveLia
         internal void SetInterfaceType(AttachedInterface Interface, InterfaceInfo Info) => Interface.Interface = Info;
         internal void SetInterfaceType(AttachedInterface Interface, string Type) => Interface.Header = Type;
         static int GetInterfaceType(InterfaceInfo Info) => (int)Info.DeviceType;
+    }
+}
+
+namespace DraveFen.DorveLia
+{
+    internal delegate void CloseFormDelegate();
+
+    internal sealed partial class Downloader
+    {
+        const int RES_NONE = 0;
+        /// <summary>Only the latest readings are taken; the logger is left as it is.</summary>
+        bool ActualOnly;
+        readonly System.Windows.Forms.Timer CloseTimer = new System.Windows.Forms.Timer();
+        /// <summary>PDF files made from the download.</summary>
+        readonly List<string> PDFList = new List<string>();
+
+        void CallBeginInvoke(Delegate Method) => BeginInvoke(Method);
+
+        /// <summary>Asks whether to stop a streaming interface and download it.</summary>
+        void CheckInterface_AskDownload()
+        {
+            IsBusy = true;
+            DownloadAction = ShowDownloadStop();
+            IsBusy = false;
+        }
+
+        /// <summary>The time the download takes: readings x sensors at the interface's rate.</summary>
+        static string ConvertSecsToDateTimeString(uint Readings, byte Sensors, int InterfaceType) =>
+            TimeSpan.FromSeconds(Readings * Math.Max((int)Sensors, 1) / (InterfaceType == INTERFACE_LTI_USB22 ? 200.0 : 100.0)).ToString(@"hh\:mm\:ss");
+
+        static string DateTimeToTKDTString(DateTime Time) => Time.ToString("G", InternalConstants.Culture);
+
+        static string SaveTypeSaveFilePath(SAVE_TYPE Type) => Type == SAVE_TYPE.ST_XML ? InternalConstants.ExceXml : InternalConstants.ExceCsv;
+
+        /// <summary>Heading line of one sensor's variables in the exported file.</summary>
+        static string GettingVariable(AttachedInterface Interface, short Sensor) =>
+            SharedHelpers.AddStringQuotes(DraveFenIOService.Get_Sensor_Id_String(Interface, Sensor)) + "," + SharedHelpers.AddStringQuotes(DraveFenIOService.Get_Sensor_Type_String(Interface, Sensor));
+
+        void EndTypeGettingVar(short Sensor) => SetStatusTextThreadSafe(" ");
+
+        /// <summary>Shows the downloaded documents in the main window.</summary>
+        void ApplyPresentationChanges() => MainForm.MainFormInstance?.Refresh();
+
+        /// <summary>The download window has no designer layout: it holds its components only.</summary>
+        internal void InitializeComponent() => components = new System.ComponentModel.Container();
+    }
+
+    /// <summary>Asks for a logger's download password.</summary>
+    internal static class InputPassword
+    {
+        internal static DialogResult ShowDialog(string Serial, Form Owner, bool ShowHint, bool ReadOnly)
+        {
+            ProductInfo info = BaseForm.loggers?.Find(l => l.ProductInfo.SerialNumber == Serial)?.ProductInfo ?? new ProductInfo { SerialNumber = Serial };
+            using (Password dialog = new Password(info, Owner as BaseForm, ShowHint, ReadOnly)) return dialog.ShowDialog(Owner);
+        }
+    }
+
+    public partial class MainForm
+    {
+        // What an automatic download saves (the user's settings).
+        internal static SAVE_TYPE SaveReadings => UserProfile.Instance.FileSaveType;
+        internal static SAVE_TYPE SaveType => UserProfile.Instance.FileSaveType;
+        internal static bool DocumentsToPDFOnDownload => UserProfile.Instance.FileSaveType.HasFlag(SAVE_TYPE.SAVE_TYPE_JUST_AS_IMAGE);
+        internal static bool BitStatRestSettingsToDraveFenDocuments => true;
+        internal static bool BitStatOnDocDraveFenDocuments => true;
+
+        /// <summary>Tells the user that the interface stopped answering during a download (its firmware may need an update).</summary>
+        internal static void DisplayUpdateFirmwareLTI(Downloader Owner, ERROR_CODES Result, ref InterfaceInfo Info) =>
+            MainFormInstance?.ShowStatus(Errors.GetMessage(Result) + " " + Info.SerialNumber + " " + Info.FirmwareVersion);
+    }
+
+    // The downloader's file writing (the SDK saves the logger's data file).
+    internal static partial class DraveFenIOService
+    {
+        internal static ERROR_CODES SaveFile(string FileName, DraveFenHandle Handle, ref List<double> Readings, string ChartOptions, string StatsOptions, string ReadingsDisplay, string GraphDisplay, bool Settings) =>
+            DraveFenIO.LT_SaveData(Handle, FileName);
+        internal static ERROR_CODES SaveFile(string FileName, string RLED, string SLED, DraveFenHandle Handle, ref List<double> Readings, string ChartOptions, string StatsOptions, string ReadingsDisplay, string GraphDisplay, bool Settings) =>
+            DraveFenIO.LT_SaveData(Handle, FileName);
+        internal static ERROR_CODES SaveLayout(DraveFenHandle Handle, ref List<double> Readings, string ChartOptions, string StatsOptions, string ReadingsDisplay, string GraphDisplay, bool Settings) =>
+            DraveFenIO.LT_SaveConfigSettings(Handle, System.IO.Path.Combine(InternalConstants.DataPath, "Layout.cfg"));
+        internal static ERROR_CODES SaveFileExtras(List<double> Readings, DraveFenHandle Handle, string FileName, short Sensor, bool Settings) =>
+            DraveFenIO.LT_SaveConfigSettings(Handle, FileName + InternalConstants.InfoCsv);
     }
 }

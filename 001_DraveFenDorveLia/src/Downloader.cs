@@ -1,3 +1,5 @@
+using DraveFen.CustomControls;
+
 namespace DraveFen.DorveLia;
 
 internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm

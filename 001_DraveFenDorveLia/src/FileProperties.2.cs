@@ -30,7 +30,7 @@ namespace DraveFen.DorveLia
             const string numberFormat = "0.0";
 
             Document document = (Document)window.Content;
-            LTLogger ltl = document.ProductInfo;
+            ProductInfo ltl = document.ProductInfo;
             var mySensors = ltl.Sensors;
 
             string format = UserProfile.Instance.ChartOptions.DateFormat + " " + UserProfile.Instance.ChartOptions.TimeFormat;
@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Model").Replace("{0}", InternalConstants.ProductName) + labelEnd;
             // An empty model name falls back to the product name, so the row is never blank when
             // either is set.
-            newRow.Cells[1].Value = ltl.ModelName.Length > 0 ? ltl.ModelName : ltl.ProductName;
+            newRow.Cells[1].Value = ltl.ProductID.Length > 0 ? ltl.ProductID : ltl.DeviceType.ToString();
             newRow.Cells[2].Value = "";
 
             newRow = PropertiesList.Rows.AddNew();
@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
             newRow = PropertiesList.Rows.AddNew();
             newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_UserId") + labelEnd;
             // SensorIndex 0 is the main unit; any other index shows the probe's user id.
-            newRow.Cells[1].Value = document.SensorIndex == 0 ? ltl.UserId : ltl.ProbeUserId;
+            newRow.Cells[1].Value = document.SensorIndex == 0 ? ltl.UserInfo : ltl.UserInfo2;
             newRow.Cells[2].Value = "";
 
             // A borderless empty row acts as a visual spacer between groups.
@@ -83,7 +83,7 @@ namespace DraveFen.DorveLia
             int configurationOffset, downloadOffset;
             // These two products get a daily summary and four alarm cards instead of reading
             // counts, times and ranges.
-            if (ltl.ProductId == ProductID.USB_TEMP || ltl.ProductId == ProductID.USB_WIND)
+            if (ltl.DeviceType == DEVICE_TYPE.TIC20 || ltl.DeviceType == DEVICE_TYPE.TICT)
             {
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Days") + labelEnd;
@@ -95,12 +95,12 @@ namespace DraveFen.DorveLia
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Highest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Lowest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
 
                 alarm1Label = "Alarm 1";
@@ -108,7 +108,7 @@ namespace DraveFen.DorveLia
                 alarm3Label = "Alarm 3";
                 alarm4Label = "Alarm 4";
                 // USB_WIND reuses the same four alert slots but labels them as thresholds.
-                if (ltl.ProductId == ProductID.USB_WIND)
+                if (ltl.DeviceType == DEVICE_TYPE.TICT)
                 {
                     alarm1Label = "Threshold 1";
                     alarm2Label = "Threshold 2";
@@ -121,22 +121,22 @@ namespace DraveFen.DorveLia
                 // Any control other than ALERTS_HIGH is shown with "<", so a disabled alert also
                 // reads as a low limit. All four slots are indexed directly, so AlertControl and
                 // AlertThreshold must hold at least four entries.
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm2Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm3Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm4Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.ALERTS_HIGH) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.TemperatureUnit);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
                 newRow.Cells[2].Value = "";
             }
             else
@@ -146,44 +146,44 @@ namespace DraveFen.DorveLia
                 uint count;
                 // Count rows are added only when nonzero, so the grid skips them rather than
                 // showing 0.
-                if (ltl.NumberOfReadings > 0u)
+                if (ltl.NumOfReadings > 0u)
                 {
                     newRow = PropertiesList.Rows.AddNew();
                     newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Readings") + labelEnd;
-                    count = ltl.NumberOfReadings;
+                    count = ltl.NumOfReadings;
                     newRow.Cells[1].Value = count.ToString();
                     newRow.Cells[2].Value = "";
                 }
-                if (ltl.NumberOfMarkedReadings > 0u)
+                if (NumberOfMarkedReadings(document) > 0u)
                 {
                     newRow = PropertiesList.Rows.AddNew();
                     newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_MarkedReadings") + labelEnd;
-                    count = ltl.NumberOfMarkedReadings;
+                    count = NumberOfMarkedReadings(document);
                     newRow.Cells[1].Value = count.ToString();
                     newRow.Cells[2].Value = "";
                 }
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_FirstReading") + labelEnd;
-                DateTime begin = ConvertToDisplayTime(ltl.FirstReadingTime, ltl);
+                DateTime begin = InfoDateConverter.Convert(ltl.FirstReading, ltl);
                 newRow.Cells[1].Value = begin.ToString(format);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_LastReading") + labelEnd;
-                DateTime end = ConvertToDisplayTime(ltl.LastReadingTime, ltl);
+                DateTime end = InfoDateConverter.Convert(ltl.LastReading, ltl);
                 newRow.Cells[1].Value = end.ToString(format);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_SensorRange") + labelEnd;
-                newRow.Cells[1].Value = mySensors[sensorIdx].MinimumValue.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[sensorIdx].MaximumValue.ToString(numberFormat) + " " + GetUnitText(document.DocumentScale);
+                newRow.Cells[1].Value = mySensors[sensorIdx].LowerRated.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[sensorIdx].UpperRated.ToString(numberFormat) + " " + GetUnitText(document.DocumentScale);
                 // The third column is used only when a single-sensor view has a second sensor,
                 // labelled with the humidity unit; otherwise it stays empty and is removed at the
                 // end.
                 if (!multi && mySensors.Count > 1)
                 {
-                    newRow.Cells[2].Value = mySensors[1].MinimumValue.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[1].MaximumValue.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_HumidityUnit");
+                    newRow.Cells[2].Value = mySensors[1].LowerRated.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[1].UpperRated.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_HumidityUnit");
                 }
                 else
                 {
@@ -226,29 +226,29 @@ namespace DraveFen.DorveLia
 
             newRow = PropertiesList.Rows.AddNew();
             newRow.Cells[0].Value = "Download time";
-            downloadTime = ltl.DownloadTime;
-            configurationOffset = ltl.ConfigurationUtcOffset;
-            downloadOffset = ltl.DownloadUtcOffset;
+            downloadTime = ltl.Downloaded;
+            configurationOffset = ltl.TimeZone * 60;
+            downloadOffset = ltl.DownloadedTimeZone * 60;
             if (MainForm.CustomOffset)
             {
                 // SelectedTimeZone must parse as a TimeSpan, otherwise Parse throws. The cast
                 // truncates to whole minutes before converting to seconds, so "05:30:45" adds 330
                 // minutes (19800 s).
-                TimeSpan offset = TimeSpan.Parse(MainForm.SelectedTimeZone);
+                TimeSpan offset = MainForm.SelectedTimeZone.BaseUtcOffset;
                 int offsetSeconds = (int)offset.TotalMinutes * 60;
                 downloadTime = downloadTime + TimeSpan.FromSeconds(offsetSeconds);
             }
-            else if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.Configuration)
+            else if (UserProfile.Instance.DisplayTimeZone == DISPLAY_TIMEZONE.LT_PROGRAMMING_PC)
             {
                 downloadTime = downloadTime + TimeSpan.FromSeconds(configurationOffset);
             }
-            else if (UserProfile.Instance.TimeZoneSetting != TimeZoneOption.Utc)
+            else if (UserProfile.Instance.DisplayTimeZone != DISPLAY_TIMEZONE.GMT)
             {
-                if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.Download)
+                if (UserProfile.Instance.DisplayTimeZone == DISPLAY_TIMEZONE.LT_EXPORT_PC)
                 {
                     downloadTime = downloadTime + TimeSpan.FromSeconds(downloadOffset);
                 }
-                else if (UserProfile.Instance.TimeZoneSetting == TimeZoneOption.LocalTime)
+                else if (UserProfile.Instance.DisplayTimeZone == DISPLAY_TIMEZONE.COMPUTERTIME)
                 {
                     // Uses the machine's current UTC offset, not the offset in effect at the
                     // download date, so times across a daylight-saving change can differ by an

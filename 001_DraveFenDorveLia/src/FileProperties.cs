@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
                     // both tables always have the same row count.
                     dataTable.Rows.Add(new object[]
                     {
-                        s.UTCTime.ToString(dateFormat),
+                        s.TimeStamp.ToString(dateFormat),
                         InstanceHolder1056.Invoke(s),
                         ProtectedHolder49.Invoke(s)
                     });
@@ -68,9 +68,9 @@ namespace DraveFen.DorveLia
                         SignatureStatusReader.Invoke(s),
                         SignatureIssuerReader.Invoke(s),
                         SignatureValidityReader.Invoke(s),
-                        s.UTCTime.ToString(dateFormat),
+                        s.TimeStamp.ToString(dateFormat),
                         InstanceHolder1056.Invoke(s),
-                        s.Flags.HasFlag(SIGNATURE_FLAGS.Reset) ? Res(39325) : Res(39455)
+                        s.SignatureFlags.HasFlag(SIGNATURE_FLAGS.Reset) ? Res(39325) : Res(39455)
                     });
                 }
                 // Order matters: Tables[0] becomes the master grid and Tables[1] the nested

@@ -14,6 +14,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using System.Management;
 using System.Net.Mail;
+using DraveFen.CustomControls;
 #endregion
 
 namespace DraveFen.DorveLia
@@ -72,34 +73,34 @@ namespace DraveFen.DorveLia
                                 {
                                     profileSerialiser = new XmlSerializer(typeof(DraveFen.SDK.DraveFenIO.ProductInfo));
 
-                                    TextReader trProductInfo = new StringReader(profile.LoggerInfoXml);
+                                    TextReader trProductInfo = new StringReader(Analyzer.ByteArrayIO.Str2Bytes(profile.ProductInfo));
                                     DraveFen.SDK.DraveFenIO.ProductInfo pi = (DraveFen.SDK.DraveFenIO.ProductInfo)profileSerialiser.Deserialize(trProductInfo);
 
-                                    profile.LoggerInfo = pi;
+                                    profile.Profile = pi;
 
                                     trProductInfo.Close();
 
                                     // Use the info in ProductInfo to instantiate the various info classes
-                                    NetworkInfo_UART networkInfoUart = (NetworkInfo_UART)pi.GetInfo(NETWORK_INFO_TYPE.UART);
-                                    NetworkInfoSettings_UART networkInfoSettingsUart = (NetworkInfoSettings_UART)pi.GetInfoSettings(NETWORK_INFO_TYPE.UART);
+                                    NetworkInfo networkInfoUart = pi.NetworkInfo;
+                                    NetworkInfo networkInfoSettingsUart = pi.NetworkInfo;
 
                                     // Save the instantiated classes the ProductInfo
-                                    if (networkInfoUart != null) profile.LoggerInfo.SetInfo(networkInfoUart.Type, networkInfoUart);
-                                    if (networkInfoSettingsUart != null) profile.LoggerInfo.SetInfoSettings(networkInfoSettingsUart.Type, networkInfoSettingsUart);
+                                    if (networkInfoUart != null) profile.Profile.NetworkInfo = networkInfoUart;
+                                    if (networkInfoSettingsUart != null) profile.Profile.NetworkInfo = networkInfoSettingsUart;
 
                                     // Every WPA entry with no authentication is set to WPA2-PSK.
                                     // This change alone does not set blnSaveProfiles, so it is
                                     // written to disk only if another rule in this block asks for
                                     // a save.
-                                    if (profile.LoggerInfo.NetworkInfo != null && profile.LoggerInfo.NetworkInfo.NetworkInfo_UART != null)
+                                    if (profile.Profile.NetworkInfo != null)
                                     {
-                                        IEnumerator<WPASetting> enumerator = profile.LoggerInfo.NetworkInfo.NetworkInfo_UART.WPASettings.GetEnumerator();
+                                        IEnumerator<WPASetting> enumerator = profile.Profile.NetworkInfo.WPASettings.GetEnumerator();
                                         while (enumerator.MoveNext())
                                         {
                                             WPASetting current = enumerator.Current;
-                                            if (current.Authentication == WIFI_AUTH_METHOD.WIFI_AUTH_NONE)
+                                            if (current.AuthMethod == WIFI_AUTH_METHOD.WIFI_AUTH_NONE)
                                             {
-                                                current.Authentication = WIFI_AUTH_METHOD.WIFI_AUTH_WPA2PSK;
+                                                current.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_WPA2PSK;
                                             }
                                         }
                                     }
@@ -107,11 +108,11 @@ namespace DraveFen.DorveLia
                                     // A legacy profile of any of these product types causes the
                                     // whole list to be rewritten in the current format once
                                     // loading ends.
-                                    if (profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.API_SINGLE_USE_LOGGER
-                                        || profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.API_READER
-                                        || profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.API_CABLE
-                                        || profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.API_REUSEABLE_LOGGER
-                                        || profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.API_RADIO_READER)
+                                    if (profile.Profile.ProductType == PRODUCT_TYPE.API_SINGLE_USE_LOGGER
+                                        || profile.Profile.ProductType == PRODUCT_TYPE.API_READER
+                                        || profile.Profile.ProductType == PRODUCT_TYPE.API_CABLE
+                                        || profile.Profile.ProductType == PRODUCT_TYPE.API_REUSEABLE_LOGGER
+                                        || profile.Profile.ProductType == PRODUCT_TYPE.API_RADIO_READER)
                                         
                                     {
                                         blnSaveProfiles = true;
@@ -120,11 +121,11 @@ namespace DraveFen.DorveLia
                                     // Legacy DACONTROL profiles always get the WPA network flag,
                                     // whether or not it was already set, and always trigger a
                                     // rewrite.
-                                    if (profile.LoggerInfo.ProductType == PRODUCT_MODEL_TYPE.DACONTROL)
+                                    if (profile.Profile.ProductType == PRODUCT_TYPE.DACONTROL)
                                     {
-                                        if (!profile.LoggerInfo.Flags.HasFlag(DACONTROL_FLAGS.DACF_NetworkIsWPA))
+                                        if (!profile.Profile.DAControl.HasFlag(DACONTROL_FLAGS.DACF_NetworkIsWPA))
                                         {
-                                            profile.LoggerInfo.Flags |= DACONTROL_FLAGS.DACF_NetworkIsWPA;
+                                            profile.Profile.DAControl |= DACONTROL_FLAGS.DACF_NetworkIsWPA;
                                         }
                                         blnSaveProfiles = true;
                                     }
@@ -135,7 +136,7 @@ namespace DraveFen.DorveLia
                                 var regularProfileEnum = Profiles.LTProfiles.GetEnumerator();
                                 while (regularProfileEnum.MoveNext())
                                 {
-                                    if (regularProfileEnum.Current.LoggerModel == profile.LoggerInfo.Model)
+                                    if (regularProfileEnum.Current.Model == profile.Model)
                                     {
                                         blnSameProfileFound = true;
                                     }
@@ -151,14 +152,14 @@ namespace DraveFen.DorveLia
                                     while (regularProfileEnum.MoveNext())
                                     {
                                         LoggerProfile current = regularProfileEnum.Current;
-                                        if (current.LoggerModel == profile.LoggerInfo.Model)
+                                        if (current.Model == profile.Model)
                                         {
                                             blnSameProfileFound = true;
                                             if (SkipDuplicates == false)
                                             {
                                                 // A blank name and a whitespace-only name take the
                                                 // same path: the rename prompt.
-                                                if (current.LoggerName == null || current.LoggerName.Trim().Length == 0)
+                                                if (current.Description == null || current.Description.Trim().Length == 0)
                                                 {
                                                     DecisionBox alertDialog = new DecisionBox(
                                                                                                     InternalConstants.ResM.GetString("LTLOCID_MSG_DUPLICATE_PROFILE_FOUND"),
@@ -178,19 +179,19 @@ namespace DraveFen.DorveLia
 
                                                     if (result == DialogResult.OK)
                                                     {
-                                                        current.LoggerName = profile.LoggerInfo.Model;
+                                                        current.Description = profile.Model.ToString();
                                                         current.ProfileVersion = profile.ProfileVersion;
-                                                        current.LoggerInfo = profile.LoggerInfo;
+                                                        current.Profile = profile.Profile;
                                                         // The tick count is cast to ushort, so only its low
                                                         // 16 bits are passed. The value wraps every 65,536
                                                         // ticks, which is about 6.5 ms.
-                                                        DraveFen.WindowsService.Message.AddValueToPacket(current.LoggerInfo, true, (ushort)DateTime.Now.AddSeconds(0.0).ToUniversalTime().Ticks);
+                                                        DraveFen.WindowsService.Message.AddValueToPacket(current.Profile, true, (ushort)DateTime.Now.AddSeconds(0.0).ToUniversalTime().Ticks);
                                                     }
                                                 }
                                                 else
                                                 {
                                                     DecisionBox alertDialog = new DecisionBox(
-                                                                                                    "\"" + current.LoggerName + "\" " + InternalConstants.ResM.GetString("LTLOCID_MSG_PROFILE_EXISTS_REPLACE_ONLY"),
+                                                                                                    "\"" + current.Description + "\" " + InternalConstants.ResM.GetString("LTLOCID_MSG_PROFILE_EXISTS_REPLACE_ONLY"),
                                                                                                     InternalConstants.ResM.GetString("LTLOCID_MSG_IMPORT_RESULT"),
                                                                                                     false, false, InternalConstants.ResM.GetString("LTLOCID_OPTION_REPLACE"));
                                                     DialogResult result;
@@ -210,10 +211,10 @@ namespace DraveFen.DorveLia
                                                         // On Replace, the existing entry keeps its place in
                                                         // the list and takes the incoming model, name and
                                                         // info.
-                                                        current.LoggerModel = profile.LoggerInfo.Model;
-                                                        current.LoggerName = profile.LoggerName;
-                                                        current.LoggerInfo = profile.LoggerInfo;
-                                                        DraveFen.WindowsService.Message.AddValueToPacket(current.LoggerInfo, true, (ushort)DateTime.Now.AddSeconds(0.0).ToUniversalTime().Ticks);
+                                                        current.Model = profile.Model;
+                                                        current.Description = profile.Description;
+                                                        current.Profile = profile.Profile;
+                                                        DraveFen.WindowsService.Message.AddValueToPacket(current.Profile, true, (ushort)DateTime.Now.AddSeconds(0.0).ToUniversalTime().Ticks);
                                                     }
                                                 }
                                             }
@@ -229,7 +230,7 @@ namespace DraveFen.DorveLia
                         }
                         catch (Exception ex)
                         {
-                            Logger.LogError(ex.Message);
+                            MainForm.WriteErrorLog(ex.Message);
                             blnResult = false;
                         }
                     }
@@ -253,24 +254,24 @@ namespace DraveFen.DorveLia
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogError("Error copying profiles" + ex.Message);
+                        MainForm.WriteErrorLog("Error copying profiles" + ex.Message);
                     }
 
                     try
                     {
                         // The whole in-memory list is saved. With ClearProfiles false, that
                         // includes profiles that were already in the list before this load.
-                        Profiles.Save(ProfilesPath, Profiles.LTProfiles);
+                        Analyzer.FileIO.WriteAllText(ProfilesPath, Profiles.LTProfiles);
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogError("Error saving converted profiles" + ex.Message);
+                        MainForm.WriteErrorLog("Error saving converted profiles" + ex.Message);
                     }
                 }
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex.Message);
+                MainForm.WriteErrorLog(ex.Message);
                 blnResult = false;
             }
             return blnResult;

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
         }
         catch (Exception ex)
         {
-            ExceptionReport("Exception in GetPCBADate at " + DateTime.Now.ToString() + " - " +
+            MainForm.WriteErrorLog("Exception in GetPCBADate at " + DateTime.Now.ToString() + " - " +
                             ex.ToString() + "\r\n");
             valid = false;
         }
@@ -161,7 +161,7 @@ namespace DraveFen.DorveLia
             }
             catch (Exception ex)
             {
-            ExceptionReport("Exception in GetCalCertDate at " + DateTime.Now.ToString() + " - " +
+            MainForm.WriteErrorLog("Exception in GetCalCertDate at " + DateTime.Now.ToString() + " - " +
                             ex.ToString() + "\r\n");
                 errorString = InternalConstants.ResM.GetString("ButtonDateNotReady");
                 return calCertDate;
@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
         internal static bool GetCalCertButtonEnabled(ProductInfo ProductInfo)
     {
             // This branding never enables the certificate button.
-            if (InternalConstants.Branding == Brandings.DraveFen)
+            if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
                 return false;
 
             var calCertButtonEnabled = true;
@@ -214,7 +214,7 @@ namespace DraveFen.DorveLia
         {
             // After an exception the result keeps whatever value it held when the exception was
             // thrown.
-            ExceptionReport("Exception in GetCalCertButtonEnabled at " + DateTime.Now.ToString() + " - " +
+            MainForm.WriteErrorLog("Exception in GetCalCertButtonEnabled at " + DateTime.Now.ToString() + " - " +
                             ex.ToString() + "\r\n");
             }
             return calCertButtonEnabled;
@@ -222,7 +222,7 @@ namespace DraveFen.DorveLia
 
         internal static bool GetCalCertButtonEnabledFile(ProductInfo ProductInfo)
     {
-            if (InternalConstants.Branding == Brandings.DraveFen)
+            if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
                 return false;
             var pcbaValid = true;
             var calCertButtonEnabled = true;

@@ -21,7 +21,7 @@ namespace DraveFen.DorveLia
             // for it, so the later code only ever sees a concrete selection value.
             if (Selection == (int_)MainForm.SelectionOptions.Everything)
             {
-                Selection = Convert.ToInt32(ChartRangeSelect);
+                Selection = ChartRangeSelect.SelectedIndex;
             }
 
             //Create DataTable
@@ -173,9 +173,9 @@ namespace DraveFen.DorveLia
                                     tp[Colum.DataLocation.ColName] = aReading[Colum.DataLocation.RdrCol];
 
                                     DateTime readingTime = (DateTime)aReading["ReadingTime"];
-                                    tp[Colum.Date.ColName] = readingTime.ToString(MainForm.ActiveDocument().ChartOptions.DateFormat);
+                                    tp[Colum.Date.ColName] = readingTime.ToString(GraphOptions.DateFormat);
                                     readingTime = (DateTime)aReading["ReadingTime"];
-                                    tp[Colum.Time.ColName] = readingTime.ToString(MainForm.ActiveDocument().ChartOptions.TimeFormat);
+                                    tp[Colum.Time.ColName] = readingTime.ToString(GraphOptions.TimeFormat);
                                     tp[Colum.DataCount.ColName] = aReading[Colum.DataCount.RdrCol];
 
                                     // Humidity is clamped to the range 0 to 100 so the chart can
@@ -209,7 +209,7 @@ namespace DraveFen.DorveLia
                                     // the measured one. NaN readings are left unchanged.
                                     if (!double.IsNaN((double)tp[Colum.Temperature.ColName]))
                                     {
-                                        if (MainForm.ActiveDocument().IsCelsius)
+                                        if (UserProfile.Instance.SensorScale == DraveFenIO.SENSOR_SCALE.CELSIUS)
                                         {
                                             // The lower bound is applied first and the upper bound
                                             // second, so a reading that carries both alarm bits
@@ -353,7 +353,7 @@ namespace DraveFen.DorveLia
                                         {
                                             // Chart option change events appear in the alert text
                                             // only while the active document shows events.
-                                            if (MainForm.ActiveDocument().ChartOptions.ShowEvents)
+                                            if (GraphOptions.ShowEvents)
                                             {
                                                 alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagNewChartOptions");
                                                 firstEvent = false;

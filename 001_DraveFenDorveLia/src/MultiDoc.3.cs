@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.Reporting;
+using System.Windows.Forms.DataVisualization.Charting;
 
 namespace DraveFen.DorveLia
 {
@@ -24,7 +25,7 @@ namespace DraveFen.DorveLia
             InitializeSingleSelectDataGridView();
             // The two flags come from the document type being LTCLASS_OMNI and from USBLogVersion
             // holding the exact string "True"; any other text counts as false.
-            initChartPanel(ChartControlsPanel, doc.dravefen_type == LTClassLibrary.LTCLASS_TYPE.LTCLASS_OMNI ? true : false, GlobalOptions.USBLogVersion == "True" ? true : false);
+            initChartPanel(ChartControlsPanel, dravefen_type == LTClassLibrary.LTCLASS_TYPE.LTCLASS_OMNI ? true : false, GlobalOptions.USBLogVersion == "True" ? true : false);
             Initiate_MultiSelect_Report(MultiChartView);
             SetGraphFormatting();
             multiChartDataView.Initialize();
@@ -64,7 +65,7 @@ namespace DraveFen.DorveLia
                     }
                 }
             }
-            MultiChartPageView.TabAlignment = ((DocumentMulti)doc).docmulti_tabalignment;
+            MultiChartPageView.TabAlignment = docmulti_tabalignment;
             // Offsets are multiplied by MainForm.ScaleValue so the range selector stays 32 units
             // from the left edge and the bottom at any display scale.
             ChartRangeSelect.Location = new Point((int)(32 * MainForm.ScaleValue), Size.Height - (int)(32 * MainForm.ScaleValue));

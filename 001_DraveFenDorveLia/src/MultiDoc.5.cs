@@ -70,7 +70,7 @@ namespace DraveFen.DorveLia
                     var lbl = new CustomLabel();
                     lbl.FromPosition = r - rangeEnd;
                     lbl.ToPosition = r + rangeEnd;
-                    lbl.Text = FormatElapsedTime(elapsed, true);
+                    lbl.Text = TimeFormatting.FormatElapsedTime(elapsed);
                     lbl.ForeColor = InternalConstants.ChartLabelColor;
                     xAxis.CustomLabels.Add(lbl);
                 }

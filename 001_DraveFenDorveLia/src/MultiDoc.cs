@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Telerik.Reporting;
 using Telerik.WinControls.UI.Export;
 using Telerik.WinControls.UI.Docking;
+using DraveFen.SDK.ImportExport;
 
 namespace DraveFen.DorveLia
 {

@@ -145,9 +145,9 @@ namespace DraveFen.DorveLia
             monitorusb = new System.Windows.Forms.Timer();
             monitorusb.Tick += new EventHandler(TimerTickUSB);
             // The step delegates are created once here and reused for every configuration run.
-            task1finished = new Task1FinishDelegate(Step1Finish);
-            task2finished = new Task2FinishDelegate(Step2Finish);
-            stopprogress = new StopProgress(StopProgressBar);
+            task1finished = (id, response) => Step1Finish();
+            task2finished = (value, colindex) => Step2Finish();
+            stopprogress = () => StopProgressBar(selectedlogger);
             this.Text = String.Format(Properties.Resources.Interface_Str + " - [{0}]", String.Format(InternalConstants.ResM.GetString("ProfileConfigDes_3"), String.Empty, InternalConstants.ProductName));
             // The delay is in milliseconds, so tooltips stay up for 20 seconds.
             ConfigTTControl.AutoPopDelay = 20000;

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
                 // flagged.
                 if (gettinginfo)
                 {
-                    task2finished.Set();
+                    task2finished("", 0);
                     gettinginfo = false;
                 }
 
@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia
                 // flags are cleared with it.
                 if (!waiting)
                 {
-                    task1finished.Set();
+                    task1finished(0, "");
                     waiting = false;
                     gettinginfo = false;
                     waitinginfo = false;

@@ -61,8 +61,6 @@ namespace DraveFen.DorveLia
 
         private void InitializeLibraryAccess() => InterfaceController.GottenCradles = false;
 
-        private void CalHelp_Clicked(object sender, EventArgs e) => InternalConstants.ShowHelp(HELP_TOPICS.NONE);
-
         /// <summary>Reads a logger whose information is missing again.</summary>
         private void ConfigSubSection(ConfigureControl c)
         {

@@ -62,6 +62,7 @@ namespace DraveFen.DorveLia
         public ATTRIBUTES Attributes;
         public MODEL Model;
         public string ProductInfo;
+        public int ProfileVersion;
 
         /// <summary>Keeps the profile in the user's profile list.</summary>
         internal void Save() { if (!UserProfile.Instance.Profiles.Contains(this)) UserProfile.Instance.Profiles.Add(this); }

@@ -138,7 +138,7 @@ namespace DraveFen.DorveLia
 
             string FleetText = InternalConstants.ResM.GetString(InternalStrings.FleetManagementInTransitText) + FleetForm.ProductLogoHeader(BaseForm.loggers[0].ProductInfo) + Strings.DisplayDot;
             ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text = ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text.Replace(InternalConstants.ResM.GetString(InternalStrings.FleetManagementQuestionText), FleetText);
-            if (InternalConstants.Branding.Equals(InternalStrings.ObberaInstrumentBranding))
+            if (InternalConstants.Branding == BRANDING.OBBERA)
                 MainScrollPanel.PanelContainer.Controls[1].Visible = false;
             else
                 MainScrollPanel.PanelContainer.Controls[1].Visible = true;
@@ -150,7 +150,7 @@ namespace DraveFen.DorveLia
             MainScrollPanel.PanelContainer.Controls[CertPDFLinkButtonLocation + 1].Enabled = true;
 
             // This branding overrides the flag and hides both buttons.
-            if (InternalConstants.Branding.Equals(InternalStrings.ObberaInstrumentBranding))
+            if (InternalConstants.Branding == BRANDING.OBBERA)
             {
                 MainScrollPanel.PanelContainer.Controls[CertPDFLinkButtonLocation].Enabled = false;
                 MainScrollPanel.PanelContainer.Controls[CertPDFLinkButtonLocation].Visible = false;

@@ -221,7 +221,7 @@ namespace DraveFen.DorveLia
             BaseForm.waiting = false; //Flag to indicate if we are waiting for a logger to respond.
             BaseForm.gettinginfo = false; //Flag that indicates if logger information has been retrieved.
             BaseForm.waitinginfo = false;
-            stepcomplete.Enabled = false;
+            stepcomplete.Tag = -1;
             b_searchforloggersdone = false;
             // WizardStartup runs on a worker thread with no completion handler. Progress is
             // reported only through stepcomplete and b_searchforloggersdone, which are reset just

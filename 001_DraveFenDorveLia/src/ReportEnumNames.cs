@@ -24,6 +24,16 @@ namespace DraveFen.DorveLia
         extension(STATISTICS_TYPE)
         {
             public static STATISTICS_TYPE SAMPLE_RATE => (STATISTICS_TYPE)1001;
+            // Kinetic temperature statistics the documents ask for (Document.11); the SDK computes none of them.
+            public static STATISTICS_TYPE MMKT => (STATISTICS_TYPE)1101;
+            public static STATISTICS_TYPE KT => (STATISTICS_TYPE)1102;
+            public static STATISTICS_TYPE HKT => (STATISTICS_TYPE)1103;
+            public static STATISTICS_TYPE INST_LOGGED => (STATISTICS_TYPE)1104;
+            public static STATISTICS_TYPE INST_MAX => (STATISTICS_TYPE)1105;
+            public static STATISTICS_TYPE INST_MIN => (STATISTICS_TYPE)1106;
+            public static STATISTICS_TYPE ALL_TIME => (STATISTICS_TYPE)1107;
+            public static STATISTICS_TYPE LAST_YEAR => (STATISTICS_TYPE)1108;
+            public static STATISTICS_TYPE LAST_30DAYS => (STATISTICS_TYPE)1109;
             public static STATISTICS_TYPE THC_SENSOR_TYPE => (STATISTICS_TYPE)1002;
             public static STATISTICS_TYPE BATTERY_LEVEL => (STATISTICS_TYPE)1003;
             public static STATISTICS_TYPE ISOTAG_TEMP_DEGREE_MINUTES_VERIFIED => (STATISTICS_TYPE)1004;

@@ -92,7 +92,7 @@ namespace DraveFen.DorveLia
     internal static class USB_PRODUCT { internal const PRODUCT_TYPE USB_CO2_30 = (PRODUCT_TYPE)1001, USB_HCIAQ = PRODUCT_TYPE.THERMO3_IAQ; }
     internal static class USB_TYPE { internal const DEVICE_TYPE ISO_RH = DEVICE_TYPE.IS0TAG; }
     internal static class DEVICE_TYPES { internal const DEVICE_TYPE THERMISTOR = (DEVICE_TYPE)1101, CONTINUOUS = (DEVICE_TYPE)1102; }
-    internal static class DeviceTypes { internal const DEVICE_TYPE Cap_Humidity = (DEVICE_TYPE)1103; }
+    internal static partial class DeviceTypes { internal const DEVICE_TYPE Cap_Humidity = (DEVICE_TYPE)1103; }
     internal static class ChannelType { internal const DEVICE_TYPE Humidity = (DEVICE_TYPE)1104; }
     internal static class PRODUCT_FAMILY { internal const uint VIBRATION = 1001; }
 

@@ -10,7 +10,7 @@ namespace DraveFen.DorveLia
     // Shell classes that MainForm and the shell files call and that the first commit lacks, written from their callers.
 
     /// <summary>Which maker's edition this is; InternalConstants.Branding holds it.</summary>
-    internal enum BRANDING { GENERIC, DRAVEFEN_ANALYSER, ADL_TAG, OEM, INTEGRATED_LANGUAGE, Fairy, Obnevik, LTAnalyzer, Factory_Test, L2EH, ONSET, BRAVOTRO, FENNOVIA, ALS, EMS }
+    internal enum BRANDING { GENERIC, DRAVEFEN_ANALYSER, ADL_TAG, OEM, INTEGRATED_LANGUAGE, Fairy, Obnevik, LTAnalyzer, Factory_Test, L2EH, ONSET, BRAVOTRO, FENNOVIA, ALS, EMS, CAMLOG, BIOSENTINEL, TELTALE, OBBERA }
 
     /// <summary>Help topics the program's windows open.</summary>
     internal enum HELP_TOPICS

@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
 
             if (controls > 1)
             {
-                ((DraveFen.CustomControls.AlarmTabsData)MainScrollPanel.PanelContainer.Controls[1]).UpdateWifiDropDown(BLEAdapters.wifissids);
+                ((DraveFen.CustomControls.AlarmTabsData)MainScrollPanel.PanelContainer.Controls[1]).UpdateWifiDropDown(InterfaceController.Instance.wifissids);
             }
         }
 

@@ -12,7 +12,7 @@ namespace DraveFen.SDK.DraveFenIO
 {
     // Names 001's configure screens compare with; the SDK holds no values for them.
     public enum PRODUCT { LT_USB, LT_SD, LT_THERMISTOR, LT_TEMPERATURE }
-    public enum INTERFACE_MODES { USB_INTERFACE = INTERFACE_TYPE.USB, SD_INTERFACE = INTERFACE_TYPE.FTDI }
+    public enum INTERFACE_MODES { USB_INTERFACE = INTERFACE_TYPE.USB, SD_INTERFACE = INTERFACE_TYPE.UNDEFINED }
     public enum HARDWARE_VERSION_LTI2 { NO_FIXED_SHT25 }
     public enum FIRMWARE_VERSION { EXTERNAL_PROBE_SUPPORT }
     public enum WIFI_STATUS { NOT_READ, READ }
@@ -144,6 +144,12 @@ namespace DraveFen.DorveLia
 
     internal enum BREAK_REASONS { COLLECTING, BOOTMODE }
 
+    internal static class PCUSB_Product_Update
+    {
+        /// <summary>The logger holds a calibration block (its certificate can be shown).</summary>
+        internal static EXTRA_FLAGS supressed => EXTRA_FLAGS.G5_2_1_UPLOAD_CAL_BLOCK;
+    }
+
     internal static class DLAnalyzer
     {
         /// <summary>A logger that is still logging keeps its running settings: Text gets the reason.</summary>
@@ -172,7 +178,7 @@ namespace DraveFen.DorveLia
         internal enum DEFAULT_LED_STATE { DEFAULT = LED_MODE.BLINK_GREEN, NONE = LED_MODE.OFF }
     }
 
-    internal static partial class Functions
+    internal sealed partial class Functions
     {
         internal static void SetCursor(Control Control) => Control.Cursor = Cursors.Default;
     }
@@ -213,6 +219,23 @@ namespace DraveFen.DorveLia
         private void SoftwareUpdate() => MainForm.MainFormInstance?.CheckForUpdates(InternalConstants.PrimaryUpdateURL);
         private static void RefreshWizard(Control Form) => Form.Refresh();
         internal override void ShowResults() => DisplayConfiguredText();
+
+        /// <summary>First showing: the wizard's timers, grid and pages, then the interface scan.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            LoadControls();
+            RegisterEvents();
+            base.OnShown(e);
+            StartWizard(download);
+        }
+
+        /// <summary>Starts the wizard in the given mode: the mode's texts, then a new interface scan driven by the step timer.</summary>
+        internal void StartWizard(bool Download)
+        {
+            DisplayForm(Download);
+            CheckInterfacesStart();
+            stepcomplete.Enabled = true;
+        }
 
         private static class utility
         {
@@ -298,6 +321,16 @@ namespace DraveFen.DorveLia
         private Form parentform => Owner ?? MainForm.MainFormInstance;
 
         private int CertPDFLinkButtonLocation => MainScrollPanel.PanelContainer.Controls.IndexOfKey("Info3Label");
+
+        /// <summary>First showing: the timers, the steps grid and the first text; the step timer then drives the screen.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            LoadControls();
+            InitialGrid();
+            DisplayInitialText();
+            base.OnShown(e);
+            stepcomplete.Enabled = true;
+        }
 
         private void CloseQuickConfig() => CloseHideForm();
         private void StartRegularFormatProcess(object sender, EventArgs e) => ConfigureNextButton_Click(sender, e);

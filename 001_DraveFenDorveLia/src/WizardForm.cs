@@ -155,7 +155,7 @@ namespace DraveFen.DorveLia
         /// This returns one of two fixed flags, depending on whether the dialog's result equals one
         /// specific value. Every other result gives the second flag.
         /// </summary>
-        private bool DownloadPassword(ProductInfo Info)
+        internal bool DownloadPassword(ProductInfo Info)
         {
             if ((int)DillHolder.Invoke(PasswordFactory.Invoke(Info, this, ConstantTable.GetEnumValue(138988) != 0, ConstantTable.GetEnumValue(138992) != 0)) == ConstantTable.GetEnumValue(138996))
             {

@@ -49,6 +49,9 @@ namespace DraveFen.CustomControls
         /// <summary>The same prompt with the flags before the position (001's Profiles and Downloader call it so).</summary>
         internal DecisionBox(string Message, string Title, RadMessageIcon Icon, bool ShowCancel, bool OkOnly, int Position)
             : this(Message, Title, Icon, Position, Position, ShowCancel, OkOnly) { }
+        /// <summary>The prompt with its own text on the Yes button (001's Functions.LoadProfiles: Rename, Replace).</summary>
+        internal DecisionBox(string Message, string Title, bool ShowCancel, bool OkOnly, string YesText)
+            : this(Message, Title, RadMessageIcon.Question, 0, 0, ShowCancel, OkOnly) { DecisionYes.Text = YesText; }
         /// <summary>
         /// Adds extra key command options for yes and no.
         /// </summary>

@@ -82,6 +82,8 @@ namespace DraveFen.DorveLia.Properties
         internal static Image logo => Blank;
         internal static Image nav_arrow_left => Blank;
         internal static Image nav_arrow_right => Blank;
+        internal static Image radioButtonChecked_Blue_16 => Blank;
+        internal static Image radioButtonUnchecked_Grey_16 => Blank;
         internal static Image usbbatterycheck => Blank;
         internal static Image usbdateimage => Blank;
         internal static Image usberror => Blank;

@@ -9,7 +9,7 @@ namespace DraveFen.DorveLia
     /// Base of the program's reports: the report data, the images they show, the page setup, and
     /// the helpers the reports' layouts are built with (each item on its own line of its section).
     /// </summary>
-    public class BaseReport : Report
+    public partial class BaseReport : Report
     {
         internal ReportData data;
         internal string timezone;

@@ -127,8 +127,8 @@ namespace Singletons
 	// Functions: name tokens
 	internal static class NookBox
 	{
-		internal static string Format(ProductInfo info, string text, short sensorIndex) => Functions.NameStringReplace(info, text, sensorIndex);
-		internal static string GetSensorText(ProductInfo info, string text, short sensorIndex) => Functions.NameStringReplace(info, text, sensorIndex);
+		internal static string Format(ProductInfo info, string text, short sensorIndex) => DraveFen.DorveLia.Functions.NameStringReplace(info, text, sensorIndex);
+		internal static string GetSensorText(ProductInfo info, string text, short sensorIndex) => DraveFen.DorveLia.Functions.NameStringReplace(info, text, sensorIndex);
 	}
 	internal static class OpalMarker { internal static object GetValue(IDictionary variables, string name) => variables[name]; }
 	internal static class StringNormalizer { internal static string Normalize(string text) => text.Trim(); }

@@ -15,5 +15,14 @@ namespace DraveFen.SDK.DraveFenIO
 		PRESENT = 1,
 		CHANGED = 2,
 		INTERFACE_BOOTLOADED = 4,
+		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		OFF = 1 << 3,
+		CRADLE = 1 << 4,
+		OK = 1 << 5,
+		NOT_CONFIGURED_IP = 1 << 6,
+		Initialised = 1 << 7,
+		Ready = 1 << 8,
+		Locked = 1 << 9,
+		AVAILABLE = 1 << 10,
 	}
 }

@@ -23,5 +23,16 @@ namespace DraveFen.SDK.DraveFenIO
 		BLINK_RED_GR = 13,
 		/// <summary>001: leave the LEDs as they are (a default argument).</summary>
 		LED_MODE_NONE = 1002,
+		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		LED_INVERTED = 1001,
+		AUTO = 1003,
+		NONE = 1004,
+		LED_ENABLE = 1005,
+		LED_DISABLE = 1006,
+		NOT_CHANGED = 1007,
+		ACTIVATION = 1008,
+		AUDIT = 1009,
+		CONLED_IDLE = 1010,
+		DISABLED = 1011,
 	}
 }

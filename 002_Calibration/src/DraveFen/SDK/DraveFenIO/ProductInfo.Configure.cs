@@ -9,6 +9,9 @@ namespace DraveFen.SDK.DraveFenIO
         public int ReaderVersion { get; set; }
         public int FirmwareRevision { get; set; }
         public BATTERY_STATE BatteryState { get; set; }
+        /// <summary>Highest settings version the logger takes (0: any), and the interim one (0: none).</summary>
+        public int SupportedVersion { get; set; }
+        public uint InterimVersion { get; set; }
     }
 
     public enum BATTERY_STATE { OK, LOW }

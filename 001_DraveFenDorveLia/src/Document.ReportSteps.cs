@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Globalization;
+using System.Windows.Forms.DataVisualization.Charting;
+using DraveFen.SDK.DraveFenIO;
+using Telerik.Reporting;
+using Telerik.ReportViewer.WinForms;
+
+namespace DraveFen.DorveLia
+{
+    // The report steps DisplayProductReport (Document.52) calls that no other file holds: each is
+    // one call of the report viewer, the report, the chart or the SDK.
+    internal static class clsDataChannel
+    {
+        internal static ReportSource GetReportSource(ReportViewer View) => View.ReportSource;
+        internal static void SetReportSource(ReportViewer View, ReportSource Source) => View.ReportSource = Source;
+        internal static void SetReportSource(InstanceReportSource Source, Report Report) => Source.ReportDocument = Report;
+        internal static void Add(List<Report> Reports, Report Report) => Reports.Add(Report);
+        internal static void SetCulture(Report Report, CultureInfo Culture) => Report.Culture = Culture;
+        internal static void SetChartImage(PictureBox Picture, Image Chart) => Picture.Value = Chart;
+        internal static void ProcessDocument(ReportViewer View) => View.RefreshReport();
+        internal static ReportData GetReportData(ProductInfo Product, Image Chart, IsoTagDaySummary Days, short Sensor) => new ReportData(Product, Days, null, Chart);
+        internal static void SetReportDataDocumentScale(ReportData Data, SENSOR_SCALE Scale) => Data.DocumentScale = Scale;
+    }
+
+    internal static class clsMake
+    {
+        internal static void SetReportDataToReport(SimpleReport Report, ReportData Data) => Report.DataSource = Data;
+        internal static void UpdateChartImageFromProductInfo(SimpleReport Report, Image Chart) => Report.LoggerChartImage.Value = Chart;
+        internal static void SetReportGraphOptions(SimpleReport Report, ChartOptions Options) => Report.LoggerChartImage.Visible = Options.ShowChart;
+    }
+
+    internal static class clsMakeChart
+    {
+        internal static double GetChartMaximumXValue(Chart Chart) => Chart.ChartAreas[0].AxisX.Maximum;
+        internal static ChartOptions GetReportGraphOptions(ChartOptions Options) => Options;
+        internal static void SaveImage(Document Document, Chart Chart, string FileName) => Chart.SaveImage(InternalConstants.RoamingPath + FileName, ChartImageFormat.Bmp);
+    }
+
+    internal static class clsMakeReport
+    {
+        internal static void SetReportViewerReportRefreshedToTriggerRedraw(ReportViewer View, EventHandler Redraw) => View.Paint += (sender, e) => Redraw(sender, e);
+
+        internal static void PrintReport(PrintDocument Document, ReportSource Source, string Printer)
+        {
+            if (!string.IsNullOrEmpty(Printer)) Document.PrinterSettings.PrinterName = Printer;
+            new Telerik.Reporting.Processing.ReportProcessor().PrintReport(Source, Document.PrinterSettings);
+        }
+    }
+
+    internal static class clsPageSetup
+    {
+        /// <summary>The viewer shows the report's whole page for a chosen paper, at the user's zoom otherwise.</summary>
+        internal static void SetPaperSize(ReportViewer View, int PaperKind) => View.ZoomPercent = UserProfile.Instance.PageSetup.ZoomPercent > 0 ? UserProfile.Instance.PageSetup.ZoomPercent : View.ZoomPercent;
+        internal static int GetScaleMode(int PaperKind) => (int)(PaperKind == 0 ? ZoomMode.Percent : ZoomMode.FullPage);
+    }
+
+    internal static class clsConvertStats
+    {
+        /// <summary>The number of readings the report covers.</summary>
+        internal static int DT2I(ProductInfo Product) => (int)Product.NumOfReadings;
+        internal static bool SignaturesRequired(ProductInfo Product, bool Required) => Required;
+        internal static double ConvertDataChannelToString(double Value) => Convert.ToDouble(Value);
+
+        /// <summary>Which statistics of which product the report shows.</summary>
+        internal static void GetStatisticsTypeXmlNode(BaseReport Report, ProductInfo Product, STATISTICS_TYPE Type, SENSOR_SCALE Scale)
+        {
+            Report.StatsProduct = Product;
+            Report.StatsType = Type;
+        }
+    }
+
+    internal static class clsGeneral
+    {
+        internal static FILE_TYPE ChannelFileType(ProductInfo Product) => FILE_TYPE.TLOG;
+    }
+
+    internal static class ReadingsRetrieveExtension
+    {
+        /// <summary>Reads the product's readings again from the handle (the whole log; the SDK reads no part of it).</summary>
+        internal static ERROR_CODES ReadingsRetrieve(this DraveFenHandle Handle, ref ProductInfo Product, FILE_TYPE Type, uint First, uint Last) =>
+            DraveFenIO.LT_GetData(Handle, ref Product, SENSOR_SCALE.CELSIUS);
+    }
+
+    internal static partial class Common
+    {
+        /// <summary>The picture a report shows where the chart is not printed: the program's logo.</summary>
+        internal static Image GetLTSRChart() => LogoImageHolder.LogoImage;
+    }
+
+    public partial class BaseReport
+    {
+        /// <summary>Which statistics of which product the report shows.</summary>
+        internal ProductInfo StatsProduct;
+        internal STATISTICS_TYPE StatsType;
+    }
+
+    /// <summary>Where DisplayProductReport writes what goes wrong.</summary>
+    internal static class ERRORS
+    {
+        internal static void Write(string Text) => MainForm.WriteErrorLog(Text);
+    }
+
+    internal static class LTV3
+    {
+        internal static class CReportNode
+        {
+            /// <summary>The receiver's notes node of a document's report XML.</summary>
+            internal const string REPORTNODE_RECEIVER = "//Receiver";
+        }
+    }
+
+    internal static class ProgramOptions
+    {
+        /// <summary>The footer text a report carries (what it is used for): none is set.</summary>
+        internal static object GetOptionValue(string Name) => UserProfile.Instance.ExportImport.CustomDateTimeFormat == null ? "" : "";
+        internal static bool ShouldSpaceGridSections() => false;
+    }
+
+    internal static class BuildNumber
+    {
+        /// <summary>The program's name and version, as reports print them.</summary>
+        internal static string Name => System.Windows.Forms.Application.ProductName + " " + System.Windows.Forms.Application.ProductVersion;
+    }
+
+    internal static class FormConfig
+    {
+        internal static class MainConfig
+        {
+            /// <summary>The printer reports go to: the system's default printer.</summary>
+            internal static string ReportPrinter => new PrinterSettings().PrinterName;
+        }
+    }
+
+    internal static class AnalyzerMobileContainer
+    {
+        internal static readonly PrintDocument ReportPrintDocument = new PrintDocument();
+    }
+
+    /// <summary>The TIC day table's view of a day's alarm statistics (Document.41): the first alarm is the
+    /// high temperature alarm, the second the low one, as TicDaySummary.AlarmSettings lists them.</summary>
+    internal static class TicAlarmStatsNames
+    {
+        extension(List<TicAlarmStats> Stats)
+        {
+            public TicAlarmStats HighTempStats => Stats.Count > 0 ? Stats[0] : new TicAlarmStats();
+            public TicAlarmStats LowTempStats => Stats.Count > 1 ? Stats[1] : new TicAlarmStats();
+            public int CumulativeSampleCount => System.Linq.Enumerable.Sum(Stats, stat => (int)stat.AlarmReadingsCount);
+        }
+
+        extension(TicAlarmStats Stats)
+        {
+            public ushort SampleCount => Stats.AlarmReadingsCount;
+            public ushort AlarmEvents => Stats.AlarmTriggeredTime;
+        }
+
+        /// <summary>A time of the day summary, in seconds, as text.</summary>
+        internal static string DACorrectedTimes(this TicDaySummary Summary, double Seconds) => TimeSpan.FromSeconds(Seconds).ToString();
+    }
+
+    /// <summary>What a strip line of the chart stands for (Document.25 recolours the bands by it).</summary>
+    internal sealed class StripLineTag
+    {
+        internal int TagType;
+        internal Color BackColor;
+    }
+
+    public partial class Document
+    {
+        // Set while the statistics note is being placed on the chart by hand (Document.25).
+        private bool statisticsannotation;
+
+        private static class Tools
+        {
+            internal static ERROR_CODES SetStatistics(DraveFenHandle Handle, ref ProductInfo Product, STANDARD_DEVIATION Mode, uint First, uint Last) =>
+                DraveFenIO.LT_GenerateCustomStats(Handle, ref Product, false, First, Last);
+
+            internal static void ClearStatistics(Document Document, ref ProductInfo Product)
+            {
+                foreach (ProductSensor sensor in Product.Sensors) sensor.Statistics.Clear();
+            }
+
+            internal static void SaveChartImage(Document Document, Chart Chart, string Name) => Document.BitmaptoClipboard(Chart, Name);
+        }
+
+        private ExportImport GetPageSetup() => InternalConstants.AppSettings.ExportImport;
+
+        private void GetProductStart(ref ProductInfo Product) => DraveFenIO.LT_GetInfo(LTHandle, ref Product, DocumentScale);
+
+        /// <summary>The report shows the document's comments and events as the readings hold them.</summary>
+        private static void SetReportStatistics(BaseReport Report, ProductInfo Product, STATISTICS_TYPE Type, SENSOR_SCALE Scale) =>
+            clsConvertStats.GetStatisticsTypeXmlNode(Report, Product, Type, Scale);
+
+        private void SetReportStatistics(UHADOReport Report) => GetStatsType(Report);
+
+        /// <summary>The report carries the program's logo as its company's.</summary>
+        private static void SetReportCompanyInfo(BaseReport Report) => Report.LogoImage = LogoImageHolder.LogoImage;
+
+        private void GetStatsType(TICReport Report)
+        {
+            if (ChartRangeSelect.SelectedIndex == 0) SetReportStatistics(Report, ProductInfo, STATISTICS_TYPE.INST_LOGGED, DocumentScale);
+            if (ChartRangeSelect.SelectedIndex == 1) SetReportStatistics(Report, ProductInfo, STATISTICS_TYPE.INST_MAX, DocumentScale);
+            if (ChartRangeSelect.SelectedIndex == 2) SetReportStatistics(Report, ProductInfo, STATISTICS_TYPE.INST_MIN, DocumentScale);
+        }
+
+        private void GetLoggedEvents(SimpleReport Report) => Report.DocumentName = DocumentName;
+
+        private void FormatReportDocument(SimpleReport Report, bool Display) => ReportAdjustSize(Report, Display);
+
+        // How far the report's chart image has got (GetChartImage); no window shows it.
+        private int reportprogress;
+
+        // The report's options (Document.55): titles, logo and footer of the product report.
+        private void setReportTitles(SimpleReport Report) => Report.DocumentName = DocumentName;
+        private static void setReportLogo(SimpleReport Report) => SetReportCompanyInfo(Report);
+        private static void setReportFooter(SimpleReport Report, string UsedFor) => Report.PathTextBox.Value = UsedFor;
+        private static ReportSource getReportInstance(ReportSource Source) => new InstanceReportSource { ReportDocument = ((InstanceReportSource)Source).ReportDocument };
+
+        /// <summary>A statistic of the document's sensor as lowest / average / highest in the chart's number format.</summary>
+        private string formatStatisticValue(int Index)
+        {
+            Statistics statistic = ProductInfo.Sensors[SensorIndex].Statistics[Index];
+            string format = ActiveReportingSession.ChartOptions.TemperatureFormat;
+            return statistic.Lowest.ToString(format) + " / " + statistic.Average.ToString(format) + " / " + statistic.Highest.ToString(format);
+        }
+
+        // The gap between a report table's cells (Document.16), beside Bandssep's between bands.
+        private static readonly Telerik.Reporting.Drawing.Unit Infix = Telerik.Reporting.Drawing.Unit.Mm(1);
+
+        /// <summary>Writes the chart to a PNG file (Document.7's day chart image).</summary>
+        private static void ExportChart(Chart Chart, string FileName) => Chart.SaveImage(FileName, ChartImageFormat.Png);
+        private void UpdateProgressBar(int Step) => reportprogress += Step;
+    }
+}
