@@ -25,9 +25,9 @@ namespace DraveFen.DorveLia
             {
                 if (ResetY)
                 {
-                    if (GraphOptions.ChartOptions == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE)
-                        SetAutoScale(true, true);
-                    else if (GraphOptions.ChartOptions == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.HUMIDITY)
+                    if (GraphOptions.MeasurementUnit == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE)
+                        DraveFenDataFunction.AutoScaleGraph(this, true, true);
+                    else if (GraphOptions.MeasurementUnit == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.HUMIDITY)
                     {
                         manualscale = false;
                         // The temperature chart area holds both scales, with AxisY for temperature
@@ -54,7 +54,7 @@ namespace DraveFen.DorveLia
                         }
                         // This must come after both Zoom calls so the stored Y and Y2 bounds are
                         // the new view limits.
-                        setOptions(area.AxisX.Minimum,
+                        RecreateChartPlotLines(area.AxisX.Minimum,
                             area.AxisX.Maximum,
                             area.AxisY.ScaleView.ViewMinimum,
                             area.AxisY.ScaleView.ViewMaximum,

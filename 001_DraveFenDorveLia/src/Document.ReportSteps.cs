@@ -79,6 +79,10 @@ namespace DraveFen.DorveLia
 
     internal static class ReadingsRetrieveExtension
     {
+        /// <summary>Reads the product's readings and their events again from the handle (the whole log).</summary>
+        internal static ERROR_CODES LoadEvents(this DraveFenHandle Handle, ref ProductInfo Product, StatisticsOptions Options, uint First, uint Last) =>
+            DraveFenIO.LT_GetData(Handle, ref Product, SENSOR_SCALE.CELSIUS);
+
         /// <summary>Reads the product's readings again from the handle (the whole log; the SDK reads no part of it).</summary>
         internal static ERROR_CODES ReadingsRetrieve(this DraveFenHandle Handle, ref ProductInfo Product, FILE_TYPE Type, uint First, uint Last) =>
             DraveFenIO.LT_GetData(Handle, ref Product, SENSOR_SCALE.CELSIUS);
@@ -114,9 +118,9 @@ namespace DraveFen.DorveLia
 
     internal static class ProgramOptions
     {
-        /// <summary>The footer text a report carries (what it is used for): none is set.</summary>
-        internal static object GetOptionValue(string Name) => UserProfile.Instance.ExportImport.CustomDateTimeFormat == null ? "" : "";
-        internal static bool ShouldSpaceGridSections() => false;
+        /// <summary>The user setting of that name, or empty text when the settings have none.</summary>
+        internal static object GetOptionValue(string Name) => Properties.Settings.Default.Properties[Name] != null ? Properties.Settings.Default[Name] : "";
+        internal static bool ShouldSpaceGridSections() => GetOptionValue(nameof(ShouldSpaceGridSections)) is bool space && space;
     }
 
     internal static class BuildNumber
@@ -212,11 +216,19 @@ namespace DraveFen.DorveLia
         // How far the report's chart image has got (GetChartImage); no window shows it.
         private int reportprogress;
 
+        // The ISO tag report's steps (Document.Reports).
+        private void PopulateDayChart(iS0TagReport Report) => Report.Change_TimeChart(GetDayChartImage(true));
+        private void PopulateWeeksChart(iS0TagReport Report) => Report.Change_LogIntervalChart(GetChartImage(true));
+        private void FillIS0Values(ref ProductInfo Product) => DraveFenIO.LT_GenerateStatistics(LTHandle, ref Product, false);
+        private static string GetReportTitle(string FileName) => System.IO.Path.GetFileNameWithoutExtension(FileName);
+        private static string GetReportSubTitle(ProductInfo Product, bool Serial) => Serial ? Product.ProductID + " " + Product.SerialNumber : Product.ProductID;
+        private static string GetValidFileName(string FileName) => string.Join("_", FileName.Split(System.IO.Path.GetInvalidPathChars()));
+
         // The report's options (Document.55): titles, logo and footer of the product report.
         private void setReportTitles(SimpleReport Report) => Report.DocumentName = DocumentName;
-        private static void setReportLogo(SimpleReport Report) => SetReportCompanyInfo(Report);
-        private static void setReportFooter(SimpleReport Report, string UsedFor) => Report.PathTextBox.Value = UsedFor;
-        private static ReportSource getReportInstance(ReportSource Source) => new InstanceReportSource { ReportDocument = ((InstanceReportSource)Source).ReportDocument };
+        private void setReportLogo(SimpleReport Report) => SetReportCompanyInfo(Report);
+        private void setReportFooter(SimpleReport Report, string UsedFor) => Report.PathTextBox.Value = UsedFor;
+        private ReportSource getReportInstance(ReportSource Source) => new InstanceReportSource { ReportDocument = ((InstanceReportSource)Source).ReportDocument };
 
         /// <summary>A statistic of the document's sensor as lowest / average / highest in the chart's number format.</summary>
         private string formatStatisticValue(int Index)

@@ -13,7 +13,7 @@ namespace DraveFen.DorveLia
         {
             if (!dayrendered)
             {
-                RenderDayChart();
+                DrawDayChart();
             }
             if (IsoTagDaySummary == null)
             {
@@ -30,14 +30,14 @@ namespace DraveFen.DorveLia
             // so the on-screen chart keeps its legend.
             string SavedLegend = DayChartView.Series[Singletons.IntTable.GetEnumValue(9800)].LegendText;
             DayChartView.Series[Singletons.IntTable.GetEnumValue(9804)].LegendText = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(22190));
-            System.Drawing.Image i = GetChartView(NoResize);
+            System.Drawing.Image i = GetDayChartImage(NoResize);
             System.Drawing.Image i2 = null;
             DayChartView.Series[Singletons.IntTable.GetEnumValue(9808)].LegendText = SavedLegend;
             // For older package revisions i2 stays null, and that null is passed to ReportData and
             // Change_LogIntervalChart.
             if (ProductInfo.PackageRevision > (uint)Singletons.IntTable.GetEnumValue(9812))
             {
-                i2 = GetLoggingIntervalView(NoResize);
+                i2 = GetChartImage(NoResize);
             }
             try
             {
@@ -50,11 +50,11 @@ namespace DraveFen.DorveLia
                     if (!Print)
                     {
                         ReportView.ZoomPercent = UserProfile.Instance.PageSetup.ZoomPercent;
-                        ReportView.ZoomMode = (ZoomMode)UserProfile.Instance.PageSetup.ZoomMode;
+                        ReportView.ZoomMode = (ZoomMode)UserProfile.Instance.PageSetup.DefaultZoom;
                     }
                     ReportData ReportDat = new ReportData(ProductInfo, IsoTagDaySummary, i2, null);
                     ReportDat.DocumentScale = DocumentScale;
-                    LTHandle.AppendSignatures(ref ReportDat.Signatures);
+                    LTHandle.GetSignatures(ref ReportDat.Signatures);
                     iS0TagReport Rep = new iS0TagReport();
                     Rep.SetReportData(ReportDat);
                     Rep.ChangeCulture(InternalConstants.Culture);
@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
                         // only. The full view fills values for the whole log.
                         if (FirstInterval > LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9836)].AxisX.Minimum / loginterval || LastInterval < LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9840)].AxisX.Maximum / loginterval)
                         {
-                            LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.EventOptions, FirstInterval, LastInterval);
+                            LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.StatisticsOptions, FirstInterval, LastInterval);
                         }
                         else
                         {
@@ -136,7 +136,7 @@ namespace DraveFen.DorveLia
                     {
                         if (FirstInterval > LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9880)].AxisX.Minimum / loginterval || LastInterval < LoggerChartView.ChartAreas[Singletons.IntTable.GetEnumValue(9884)].AxisX.Maximum / loginterval)
                         {
-                            ERROR_CODES ec = LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.EventOptions, FirstInterval, LastInterval);
+                            ERROR_CODES ec = LTHandle.LoadEvents(ref ProductInfo, UserProfile.Instance.StatisticsOptions, FirstInterval, LastInterval);
                         }
                         else
                         {
@@ -165,7 +165,7 @@ namespace DraveFen.DorveLia
                 Msg[Singletons.IntTable.GetEnumValue(9912)] = Singletons.StringTable.GetString(4178);
                 // string.Concat adds no separators, so any spacing must already be in the message
                 // parts.
-                ErrorReport(string.Concat(Msg));
+                MainForm.WriteErrorLog(string.Concat(Msg));
             }
         }
     }

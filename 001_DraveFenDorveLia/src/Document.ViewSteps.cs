@@ -239,6 +239,9 @@ namespace DraveFen.DorveLia
         // Y axis divisions of the day chart when the options give none (Document.6).
         private const int DefaultGraphOption = 5;
 
+        /// <summary>A saved axis limit in the document's scale; an unset (zero) limit takes the fallback.</summary>
+        private static double setArea(double Value, SENSOR_SCALE From, SENSOR_SCALE To, double Fallback) => Value == 0 ? Fallback : ScaleAxisValue(Value, From, To, 1);
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {
@@ -371,6 +374,7 @@ namespace DraveFen.DorveLia
     internal static partial class Constants
     {
         // Resource keys of the tooltip texts (Document.35).
+        internal const string REPORT_USED_FOR = nameof(REPORT_USED_FOR);
         internal const string LongResM_FORMAT_Temperature_2 = nameof(LongResM_FORMAT_Temperature_2), LongResM_UNIT_SECONDS = nameof(LongResM_UNIT_SECONDS);
         internal static string APP_NAME => Application.ProductName;
     }
@@ -485,6 +489,11 @@ namespace DraveFen.DorveLia
             return step;
         }
     }
+
+    // Fallback axis limits of Document.Grapher's CheckBounds: a logger's temperature range, the humidity scale and the sample axis.
+    internal static class TempSensorRange { internal const double MIN = -40, MAX = 85; }
+    internal static class HumSensorRange { internal const double MIN = 0, MAX = 100; }
+    internal enum SampleRange { MIN = 0, MAX = 100 }
 
     internal static class ChartUtilities
     {

@@ -197,7 +197,7 @@ namespace DraveFen.DorveLia
                         // empty, so readings already held are not replaced.
                         if (Device.AllReadings(ActiveInterface).Count == 0)
                         {
-                            Device.ReadingsAdd(ActiveInterface, DraveFenIOService.Get_Readings_From_Interface(Result, NumSensors));
+                            Device.ReadingsAdd(ActiveInterface, DraveFenIOService.Get_Readings_From_Interface(ActiveInterface, NumSensors));
                         }
                         var ReadingsIn = Device.AllReadings(ActiveInterface);
                         short SensorNumber = 0;
@@ -466,7 +466,7 @@ namespace DraveFen.DorveLia
                                 // all-file upload or e-mail.
                                 if (InternalConstants.Automation || MainForm.OpenDocumentsOnDownload || MainForm.DocumentsToPDFOnDownload || MainForm.ExportUploadAction == Export_Upload_Action.UploadToZip || MainForm.ExportUploadAction == Export_Upload_Action.EmailAsZip || MainForm.ExportUploadAction == Export_Upload_Action.UploadAll || MainForm.ExportUploadAction == Export_Upload_Action.EmailAll)
                                 {
-                                    DraveFenIOService.SaveFileExtras(ReadingsIn, ActiveInterface.Handle, Wholefile, SensorNumber, MainForm.BitStatOnDocDraveFenDocuments);
+                                    ExportFormat.GenerateFiles(ActiveInterface.ProductInfo, ActiveInterface.Handle, Wholefile, SensorNumber);
                                 }
 
                                 List<string> FILEList = SharedHelpers.CreateList();

@@ -68,7 +68,10 @@ namespace DraveFen.DorveLia
         internal static ERROR_CODES Network_Get_Logger_Info(DraveFenHandle Handle, ref uint Readings, ref DATA_FLAGS Flags, ref byte NumSensors, ref bool MultiInterface)
         {
             ProductInfo info = new ProductInfo();
-            ERROR_CODES result = DraveFenIO.LT_GetInfo(Handle, ref info);
+            // Like the SDK's other LT_ calls, no handle means no logger attached.
+            ERROR_CODES result = Handle == null ? ERROR_CODES.NO_DRAVEFEN_ATTACHED : DraveFenIO.LT_GetInfo(Handle, ref info);
+            AttachedInterface owner = InterfaceController.Instance.Interfaces.Find(i => i.Handle == Handle);
+            if (owner != null) owner.ProductInfo = info;
             Readings = info.NumOfReadings;
             NumSensors = (byte)info.NumSensorStructs;
             return result;
@@ -76,7 +79,14 @@ namespace DraveFen.DorveLia
 
         internal static ERROR_CODES Network_Flash_Interface_LED(DraveFenHandle Handle, LED_MODE Mode) => DraveFenIO.LT_SetLEDMode(Handle, Mode);
         internal static ERROR_CODES Network_End_Streaming(DraveFenHandle Handle, ref InterfaceInfo Info) => DraveFenIO.LT_GetInterface(Handle, ref Info);
-        internal static List<double> Get_Readings_From_Interface(ERROR_CODES Result, byte NumSensors) => new List<double>();
+        /// <summary>Downloads the logger's readings (every channel of every reading, in order).</summary>
+        internal static List<double> Get_Readings_From_Interface(AttachedInterface Interface, byte NumSensors)
+        {
+            ProductInfo info = Interface.ProductInfo;
+            ERROR_CODES result = DraveFenIO.LT_GetData(Interface.Handle, ref info);
+            Interface.ProductInfo = info;
+            return result != ERROR_CODES.SUCCESS || info.Readings == null ? new List<double>() : info.Readings.SelectMany(r => r.Reading).ToList();
+        }
         internal static int Get_Interface_Type(InterfaceInfo Info) => (int)Info.DeviceType;
         internal static int Get_Extra_Flags(AttachedInterface Interface) => (int)Interface.ProductInfo.ExtraFlags;
         internal static int Get_Multi_Interface_State(AttachedInterface Interface) => Interface.ProductInfo.NumSensorStructs > 1 ? 1 : 0;
@@ -178,11 +188,9 @@ namespace DraveFen.DorveLia
         internal static SAVE_TYPE SaveType => UserProfile.Instance.FileSaveType;
         internal static bool DocumentsToPDFOnDownload => UserProfile.Instance.FileSaveType.HasFlag(SAVE_TYPE.SAVE_TYPE_JUST_AS_IMAGE);
         internal static bool BitStatRestSettingsToDraveFenDocuments => true;
-        internal static bool BitStatOnDocDraveFenDocuments => true;
 
-        /// <summary>Tells the user that the interface stopped answering during a download (its firmware may need an update).</summary>
-        internal static void DisplayUpdateFirmwareLTI(Downloader Owner, ERROR_CODES Result, ref InterfaceInfo Info) =>
-            MainFormInstance?.ShowStatus(Errors.GetMessage(Result) + " " + Info.SerialNumber + " " + Info.FirmwareVersion);
+        /// <summary>Shows the user why the download stopped (the SDK's result).</summary>
+        internal static void DisplayUpdateFirmwareLTI(Downloader Owner, ERROR_CODES Result, ref InterfaceInfo Info) => Owner.DisplayError(Result, ref Info);
     }
 
     // The downloader's file writing (the SDK saves the logger's data file).
@@ -194,7 +202,48 @@ namespace DraveFen.DorveLia
             DraveFenIO.LT_SaveData(Handle, FileName);
         internal static ERROR_CODES SaveLayout(DraveFenHandle Handle, ref List<double> Readings, string ChartOptions, string StatsOptions, string ReadingsDisplay, string GraphDisplay, bool Settings) =>
             DraveFenIO.LT_SaveConfigSettings(Handle, System.IO.Path.Combine(InternalConstants.DataPath, "Layout.cfg"));
-        internal static ERROR_CODES SaveFileExtras(List<double> Readings, DraveFenHandle Handle, string FileName, short Sensor, bool Settings) =>
-            DraveFenIO.LT_SaveConfigSettings(Handle, FileName + InternalConstants.InfoCsv);
+    }
+
+    // Helpers Downloader.3.cs calls under names no other file has (written from its callers).
+    internal static class string_functions
+    {
+        internal static int InStr(string Text, string Find) => Microsoft.VisualBasic.Strings.InStr(Text, Find);
+        internal static string Mid(string Text, int Start) => Microsoft.VisualBasic.Strings.Mid(Text, Start);
+        internal static string Trim(string Text) => Microsoft.VisualBasic.Strings.Trim(Text);
+        internal static string WrapText(string Text, int Width, bool KeepBreaks) => DialogBox.WrapText(Text, InternalConstants.BasicFont, Width);
+        internal static string WrapText(string Text, string FontName, bool KeepBreaks) => DialogBox.WrapText(Text, FontName, InternalConstants.LineBreak);
+    }
+
+    /// <summary>The interface's COM, analysis and clock tests: nothing in this build starts them, so switching them off has nothing to stop.</summary>
+    internal static class interface_device
+    {
+        internal static void COM_EnableTest(AttachedInterface Interface, bool Enable) { }
+        internal static void Analyze_EnableTest(AttachedInterface Interface, bool Enable) { }
+        internal static void RTC_EnableTest(AttachedInterface Interface, bool Enable) { }
+    }
+
+    internal static class set_buttons
+    {
+        internal static void ButtonsChanged(Form Window) => FormStyling.StyleForm(Window);
+    }
+
+    internal static class doc_page
+    {
+        internal static void setfocusedButton(Form Window, bool Focus) { if (Focus) Window.SelectNextControl(Window, true, true, true, true); }
+    }
+
+    internal static class settings_db
+    {
+        /// <summary>The download window runs no close timer of its own here: nothing to stop.</summary>
+        internal static void StopTimer(int Delay) { }
+    }
+
+    internal sealed partial class DialogBox
+    {
+        /// <summary>Shows a message with an OK button.</summary>
+        internal static DialogResult ShowDialog(string Message, string Title, bool SelfCenter)
+        {
+            using (DialogBox box = new DialogBox(Message, Title, MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Error, 0, SelfCenter)) return box.ShowDialog();
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace DraveFen.DorveLia
         // text pieces
         internal const string Space = " ", TextSpace = " ", S = " ", TextSeparator = ": ", StatusSeparator = ": ", PathSeparator = "\\";
         internal static readonly string LineFeed = Environment.NewLine, Newline = Environment.NewLine, NewLine = Environment.NewLine;
-        internal static int LineBreak;
+        internal static int LineBreak = 400;
         internal const string PdfFileExt = ".pdf", TxtFileExt = ".txt", PdfPdf = ".pdf", HtmlHtm = ".htm", ExceCsv = ".csv", ExceXml = ".xml",
             Exceptioncsv = "_exception.csv", InfoCsv = "_info.csv", ProfileFileType = ".ltp", ProfileFileTypeXML = ".xml";
         internal const string PortOut0 = "0", PortOut25 = "25", PortOut465 = "465", PortOut587 = "587", UnInitialized = "";

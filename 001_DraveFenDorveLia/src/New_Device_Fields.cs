@@ -97,7 +97,9 @@ namespace DraveFen.DorveLia
         SAVE_TYPE_JUST_AS_IMAGE = 0x0010,
         GRAPH = 0x0020,
         TABLE = 0x0040,
-        OBSFILE = 0x0080
+        OBSFILE = 0x0080,
+        ST_CSV = 0x0100,
+        ST_XML = 0x0200
     }
 
     public enum SAVE_RESULT

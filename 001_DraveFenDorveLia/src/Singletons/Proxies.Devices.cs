@@ -33,6 +33,7 @@ namespace Singletons
 	}
 	// Downloader
 	internal static class SingletonHolder0223 { internal static void Initialize(Downloader form) => form.InitializeComponent(); }
+	internal static class SingletonHolder097 { internal static void Attach(Downloader form, AttachedInterface logger) => form.CheckInterface(logger); }
 	internal static class SingletonHolder27 { internal static DecisionBox Create2(string message, string title, Telerik.WinControls.RadMessageIcon icon, bool showCancel, bool okOnly, int position) => new DecisionBox(message, title, icon, showCancel, okOnly, position); }
 	internal static class Marker119 { internal static void Apply(Form form, bool topMost) => form.TopMost = topMost; }
 	internal static class SingletonHolder664 { internal static DialogResult Show(Form form, IWin32Window owner) => form.ShowDialog(owner); }

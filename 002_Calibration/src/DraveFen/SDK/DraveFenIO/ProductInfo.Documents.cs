@@ -35,6 +35,8 @@ namespace DraveFen.SDK.DraveFenIO
         public uint LastInspection { get; set; }
         public uint FirstReadingHumidity { get; set; }
         public uint highlightstart { get; set; }
+        /// <summary>The logger firmware package revision the ISO tag report asks for.</summary>
+        public uint PackageRevision { get; set; }
     }
 
     // The sensor's identity for the heat-stress (HTM) view and for the base view; the document
