@@ -17,6 +17,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 
 using DraveFen.SDK.DraveFenIO;
+using DraveFen.SDK.ImportExport;
 
 
 
@@ -51,7 +52,7 @@ namespace DraveFen.DorveLia
 
             // Width and height come from this paper size, which accounts for the rotated setting.
             // Later they set the report page size.
-            papersize = new PaperSize(((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportPaperSize, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportRotated);
+            papersize = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.ExportPaperSize);
 
             height = new Unit(papersize.Height);
             width  = new Unit(papersize.Width);
@@ -69,7 +70,7 @@ namespace DraveFen.DorveLia
 
             if (ProductInfo.ProductType == PRODUCT_TYPE.THERMO3_COUNTER || ProductInfo.ProductType == PRODUCT_TYPE.EMD_COUNTER)
             {
-                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport2Var(this, ref LoggerReportView, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseWaterMarkForDemo != 0, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseHTMLWithAlternates != 0, LTAnalyzer.Properties.Resources.ALT_5);
+                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport2Var(this, ref LoggerReportView, Properties.Settings.Default.ExportImport.UseWaterMarkForDemo != 0, FileName, (EXPORTTYPE)Properties.Settings.Default.PDFExportFormat, Properties.Settings.Default.ExportImport.UseHTMLWithAlternates != 0, LTAnalyzer.Properties.Resources.ALT_5);
             }
 
 
@@ -81,7 +82,7 @@ namespace DraveFen.DorveLia
 
             if (ProductInfo.ProductType == PRODUCT_TYPE.THERMO3_IAQ)
             {
-                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport3Var(this, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat);
+                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport3Var(this, FileName, (EXPORTTYPE)Properties.Settings.Default.PDFExportFormat);
             }
 
 
@@ -97,10 +98,10 @@ namespace DraveFen.DorveLia
                 // four-variable report for the current sensor.
                 if (ProductInfo.ProductSubType == LTProductSubType.EMD_SERIES_2_THERMO4 || (ProductInfo.ProductSubType == LTProductSubType.EMD_SERIES_2_THERMO2 || ProductInfo.ProductSubType == LTProductSubType.EMD_SERIES_2_EXT_THERMO2 || ProductInfo.ProductSubType == LTProductSubType.EMD_SERIES_2_TEMPERATURE_HUMIDITY))
                 {
-                    return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateSeries2Report(this, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat);
+                    return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateSeries2Report(this, FileName, (EXPORTTYPE)Properties.Settings.Default.PDFExportFormat);
                 }
 
-                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport4Var(this, FileName, (EXPORTTYPE)Common.CommonSettings.Default.PDFExportFormat, SensorIndex);
+                return DraveFen.LTAnalyzer.LTAnalyzer_App.GenerateReport4Var(this, FileName, (EXPORTTYPE)Properties.Settings.Default.PDFExportFormat, SensorIndex);
             }
 
 
@@ -110,7 +111,7 @@ namespace DraveFen.DorveLia
             #region Special FullReport
 
 
-            Image chartimage = DraveFen.LTAnalyzer.LTAnalyzer_App.LoadReportChartImage(this, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportChartMaximised != 0);
+            Image chartimage = DraveFen.LTAnalyzer.LTAnalyzer_App.LoadReportChartImage(this, Properties.Settings.Default.ExportImport.ExportChartMaximised != 0);
 
             LoggerChartView.Legends[0].Enabled = true;
 
@@ -126,9 +127,9 @@ namespace DraveFen.DorveLia
 
                 // The export paper size setting is used as an index into PAPERKIND, so it must lie
                 // within that table.
-                report.PageSettings.PaperKind  = PaperSize.PAPERKIND[ (int)((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportPaperSize ];
+                report.PageSettings.PaperKind  = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.ExportPaperSize).Kind;
                 report.PageSettings.PaperSize  = new SizeU(width, height);
-                report.PageSettings.Landscape  = ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportRotated;
+                report.PageSettings.Landscape  = Properties.Settings.Default.ExportImport.ExportRotated;
 
 
                 report.Culture = InternalConstants.Culture;
@@ -142,9 +143,9 @@ namespace DraveFen.DorveLia
                 LTAnalyzer.LTAnalyzer_App.GetFileGuidPassword(this, LTAnalyzer.LTAnalyzer_App.GetCurrentTimeText(LTAnalyzer.LTAnalyzer_App.GetCurrentTimeText(report.SourceTextBox.Value, report.PathTextBox.Value), report.CurrentTimeTextBox.Value), report.ListIndexLabel.Value, report.ListIndexText.Value);
 
 
-                ReportData reportdata = new ReportData(ProductInfo, chartimage, LTAnalyzer.LTAnalyzer_App.GetDocumentPropertiesAndTemperatureHumidity(this, ChartRangeSelect.SelectedIndex, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).FocusChartLogRange != 0, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).SummaryShowRemoteCommStats != 0, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).AlwaysShowReadingUnits != 0), SensorIndex);
+                ReportData reportdata = new ReportData(ProductInfo, chartimage, LTAnalyzer.LTAnalyzer_App.GetDocumentPropertiesAndTemperatureHumidity(this, ChartRangeSelect.SelectedIndex, Properties.Settings.Default.ExportImport.FocusChartLogRange != 0, Properties.Settings.Default.ExportImport.SummaryShowRemoteCommStats != 0, Properties.Settings.Default.ExportImport.AlwaysShowReadingUnits != 0), SensorIndex);
 
-                reportdata.ReportScale = DocumentScale;
+                reportdata.DocumentScale = DocumentScale;
 
 
                 reportdata.ColumnCount = columns;
@@ -154,23 +155,23 @@ namespace DraveFen.DorveLia
                 DraveFen.LTAnalyzer.LTAnalyzer_App.LoadReportSignatures(LTHandle, ref reportdata.Signatures);
 
 
-                if (((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportStatisticsGrid)
+                if (Properties.Settings.Default.ExportImport.ExportStatisticsGrid)
                 {
                     LTAnalyzer.LTAnalyzer_App.LoadDocumentProperties(this);
-                    reportdata.LoggerStatisticsGridView = DataGridExport.GenerateStatisticsDataTable(this, LoggerStatisticsGrid, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).DisplayAlarmDurations != 0);
+                    reportdata.LoggerStatisticsGridView = DataGridExport.GenerateStatisticsDataTable(this, LoggerStatisticsGrid, Properties.Settings.Default.ExportImport.DisplayAlarmDurations != 0);
                 }
 
 
                 // Trid day summaries are attached only when even log points are exported, the
                 // product reports a Trid version above NULL and it is a Trid product. All three
                 // checks must pass.
-                if (((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportEvenLogPoints)
+                if (Properties.Settings.Default.ExportImport.ExportEvenLogPoints)
                 {
                     if (ProductInfo.TridVersion > (uint)Globals.NULL)
                     {
                         if (LTAnalyzer.LTAnalyzer_App.IsTridProduct(ProductInfo))
                         {
-                            reportdata.SetTridDaySummaries(LTAnalyzer.LTAnalyzer_App.GetReportDecodedData(this, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).OverrideTridDaySuics != 0), TridDaySummary);
+                            reportdata.SetTridDaySummaries(LTAnalyzer.LTAnalyzer_App.GetReportDecodedData(this, Properties.Settings.Default.ExportImport.OverrideTridDaySuics != 0), TridDaySummary);
                         }
                     }
                 }
@@ -182,13 +183,13 @@ namespace DraveFen.DorveLia
                 // The logo goes in the header only for products with the app functionality, a
                 // MAC-based subtype and one of the header logo settings. All other cases put it in
                 // the footer.
-                if (Document_App.CheckAppFunctionality(ProductInfo.ProductType, ProductInfo.ProductSubType) && IsMacBasedProduct(ProductInfo.ProductSubType) && (Common.CommonSettings.Default.ShowSponsorLogoInHeader || Common.CommonSettings.Default.ShowSponsorLogoOnly))
+                if (Document_App.CheckAppFunctionality(ProductInfo.ProductType, ProductInfo.ProductSubType) && IsMacBasedProduct(ProductInfo.ProductSubType) && (Properties.Settings.Default.ShowSponsorLogoInHeader || Properties.Settings.Default.ShowSponsorLogoOnly))
                 {
-                    report.HeaderSponsorLogo = LTAnalyzer.LTAnalyzer_App.LoadReportSponsorLogo(ProductInfo, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseReportSponsorLogo != 0);
+                    report.HeaderSponsorLogo = LTAnalyzer.LTAnalyzer_App.LoadReportSponsorLogo(ProductInfo, Properties.Settings.Default.ExportImport.UseReportSponsorLogo != 0);
                 }
                 else
                 {
-                    report.FooterSponsorLogo = LTAnalyzer.LTAnalyzer_App.LoadReportSponsorLogo(ProductInfo, ((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).UseReportSponsorLogo != 0);
+                    report.FooterSponsorLogo = LTAnalyzer.LTAnalyzer_App.LoadReportSponsorLogo(ProductInfo, Properties.Settings.Default.ExportImport.UseReportSponsorLogo != 0);
                 }
 
 
@@ -211,17 +212,17 @@ namespace DraveFen.DorveLia
                 }
 
 
-                if (((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportComposite)
+                if (Properties.Settings.Default.ExportImport.ExportComposite)
                 {
                     report.UseCompositeReport();
                 }
                 else if (ProductInfo.TridVersion == 0u)
                 {
-                    if (!((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportComposite && !((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportTimeSpanSummaryPreserveFocus)
+                    if (!Properties.Settings.Default.ExportImport.ExportComposite && !Properties.Settings.Default.ExportImport.ExportTimeSpanSummaryPreserveFocus)
                     {
-                        if (!((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportStatisticsGrid)
+                        if (!Properties.Settings.Default.ExportImport.ExportStatisticsGrid)
                         {
-                            if (!((GlobalSettings.Document)Common.CommonSettings.Default.ExportImport).ExportEvenLogPoints)
+                            if (!Properties.Settings.Default.ExportImport.ExportEvenLogPoints)
                             {
                                 report.UseCompositeReport();
                             }
@@ -250,7 +251,7 @@ namespace DraveFen.DorveLia
                     // properties instead.
                     if ((PreviousLogInterval > LoggerChartView.ChartAreas[(int)ChartViewAreas.ChartAreaSimpleView].AxisX.Minimum / loginterval) || (PresentLogInterval < LoggerChartView.ChartAreas[(int)ChartViewAreas.ChartAreaSimpleView].AxisX.Maximum / loginterval))
                     {
-                        LTAnalyzer.LTAnalyzer_App.GetDownloadDataRange(LTHandle, ref ProductInfo, (LoggingDelays)Common.CommonSettings.Default.DownloadDataRange, PreviousLogInterval, PresentLogInterval);
+                        LTAnalyzer.LTAnalyzer_App.GetDownloadDataRange(LTHandle, ref ProductInfo, (LoggingDelays)Properties.Settings.Default.DownloadDataRange, PreviousLogInterval, PresentLogInterval);
                     }
                     else
                     {

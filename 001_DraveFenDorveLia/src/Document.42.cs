@@ -81,7 +81,7 @@ namespace DraveFen.DorveLia
             for (int i = InternalConstants.TridDdlocationDay; i < InternalConstants.IsoDlocationCount; i += InternalConstants.TridDayMultiodPattern)
             {
                 Helpers.DayGridRowAdd(Helpers.DayGridRowGet(LoggerDaysGrid, i),
-                    Helpers.TridDayRowFormat(i, TridDaySummaries[i / InternalConstants.TridDayMultiodPattern],
+                    Helpers.TridDayRowFormat(i, TridDaySummary.DayStats[i / InternalConstants.TridDayMultiodPattern],
                     InvokeRequired));
             }
 

@@ -22,6 +22,22 @@ namespace DraveFen.DorveLia
     {
         /// <summary>Files on the PDF list are exported when they open.</summary>
         public bool Enabled { get; set; }
+        // What Document.GeneratePDF's full report shows (flags as 0/1 where the report tests them so).
+        public int AlwaysShowReadingUnits { get; set; }
+        public int DisplayAlarmDurations { get; set; }
+        public int ExportChartMaximised { get; set; }
+        public int FocusChartLogRange { get; set; }
+        public int OverrideTridDaySuics { get; set; }
+        public int SummaryShowRemoteCommStats { get; set; }
+        public int UseHTMLWithAlternates { get; set; }
+        public int UseReportSponsorLogo { get; set; }
+        public int UseWaterMarkForDemo { get; set; }
+        public int ExportPaperSize { get; set; }
+        public bool ExportRotated { get; set; }
+        public bool ExportComposite { get; set; }
+        public bool ExportEvenLogPoints { get; set; }
+        public bool ExportStatisticsGrid { get; set; }
+        public bool ExportTimeSpanSummaryPreserveFocus { get; set; }
     }
 
     public partial class Document

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Telerik.WinControls.UI;
+using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
@@ -63,6 +64,18 @@ namespace DraveFen.DorveLia
     internal static class Helpers
     {
         internal static GridViewRowInfo DayGridRowGet(RadGridView Grid, int Index) => Grid.Rows[Index];
+
+        // The values of a day summary row (Document.42): the day's date, then its highest and lowest temperature.
+        internal static object[] IsoDayRowFormat(int Row, IsoTagDaySummary Summary, bool Invoke) =>
+            DayRow(Summary.FirstDay, Summary.DayStats, (Row - InternalConstants.IsoDdlocationDay) / InternalConstants.IsoDayMultiodPattern);
+
+        internal static object[] TicDayRowFormat(int Row, ProductInfo Product, TicDaySummary Summary, bool Invoke) =>
+            DayRow(Product.FirstConfig, Summary.DayStats, (Row - InternalConstants.TicDdlocationDay) / InternalConstants.TicDayMultiodPattern);
+
+        internal static object[] TridDayRowFormat(int Row, TridDayStats Day, bool Invoke) => new object[] { Day.PeriodMaxTemp, Day.PeriodMinTemp, Day.DurationAboveUpperAlert, Day.DurationBelowLowerAlert };
+
+        private static object[] DayRow(DateTime First, System.Collections.Generic.List<TicDayStats> Days, int Day) =>
+            Day >= 0 && Day < Days.Count ? new object[] { First.AddDays(Day).ToString("d", InternalConstants.Culture), Days[Day].DayMaxTemperature, Days[Day].DayMinTemperature } : new object[0];
         internal static void DayGridCellBackColorSet(GridViewRowInfo Row, Color Color) => Row.DefaultCellStyle.BackColor = Color;
         internal static void DayGridCellForeColorSet(GridViewRowInfo Row, Color Color) => Row.DefaultCellStyle.ForeColor = Color;
 

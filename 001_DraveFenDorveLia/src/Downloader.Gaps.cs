@@ -15,7 +15,7 @@ namespace DraveFen.DorveLia
     {
         internal static List<double> AllReadings(AttachedInterface Interface) => Interface.Data.Readings;
         internal static void ReadingsAdd(AttachedInterface Interface, List<double> Readings) => Interface.Data.Readings.AddRange(Readings);
-        internal static List<ushort> AllSensors(AttachedInterface Interface) => Interface.Data.Sensors;
+        internal static List<ushort> AllSensors(AttachedInterface Interface) => Interface.ProductInfo.Sensors?.Select(s => s.Identifier).ToList() ?? Interface.Data.Sensors;
         internal static void BackedUpAdd(AttachedInterface Interface, bool Value) => Interface.Backedup = Value;
         internal static void DisplayedAdd(AttachedInterface Interface, bool Value) => Interface.Displayed = Value;
         internal static void DownloadedAdd(AttachedInterface Interface, bool Value) => Interface.Downloaded = Value;
@@ -26,7 +26,7 @@ namespace DraveFen.DorveLia
         internal static string AllGraphDisplay(AttachedInterface Interface) => Interface.Data.GraphDisplay;
         internal static string AllSLED(AttachedInterface Interface) => Interface.Data.SLED;
         internal static string AllRLED(AttachedInterface Interface) => Interface.Data.RLED;
-        internal static int AllIndType(AttachedInterface Interface) => Interface.Data.IndType;
+        internal static int AllIndType(AttachedInterface Interface) => (int)Interface.ProductInfo.DeviceType;
         internal static DateTime AllDateTime(AttachedInterface Interface) => Interface.Data.DateTime;
         internal static string AllDateTimeFormat(AttachedInterface Interface) => Interface.Data.DateTimeFormat;
         internal static void CreateProductInfo(ref ProductInfo Info, DEVICE_TYPE Type) => Info.DeviceType = Type;
@@ -58,7 +58,7 @@ namespace DraveFen.DorveLia
         internal static string ChangeDOScalePpbToPpm(string Text) => Text.Replace("ppb", "ppm");
         internal static string ChangeWaterLevel(string Text) => Text.Replace(InternalConstants.WaterLevel, InternalConstants.Stage);
         internal static string ChangeTempCentigradeDegree(string Text) => Text.Replace("Centigrade", "\u00B0C");
-        internal static int LoggerGetOxygenScale(AttachedInterface Interface, short Sensor) => (Interface.ProductInfo.DeviceFlags & DEVICE_FLAGS.LOGGING_CURRENTLY) != 0 ? 1 : 0;
+        internal static int LoggerGetOxygenScale(AttachedInterface Interface, short Sensor) => Interface.ProductInfo.Sensors.Count > Sensor ? (int)Interface.ProductInfo.Sensors[Sensor].MeasurementUnits : 0;
         internal static bool IsExportImportEnabled() => Properties.Settings.Default.ExportImport.Enabled;
     }
 
@@ -70,7 +70,7 @@ namespace DraveFen.DorveLia
             ProductInfo info = new ProductInfo();
             // Like the SDK's other LT_ calls, no handle means no logger attached.
             ERROR_CODES result = Handle == null ? ERROR_CODES.NO_DRAVEFEN_ATTACHED : DraveFenIO.LT_GetInfo(Handle, ref info);
-            AttachedInterface owner = InterfaceController.Instance.Interfaces.Find(i => i.Handle == Handle);
+            AttachedInterface owner = Handle == null ? null : InterfaceController.Instance.Interfaces.Find(i => i.Handle == Handle);
             if (owner != null) owner.ProductInfo = info;
             Readings = info.NumOfReadings;
             NumSensors = (byte)info.NumSensorStructs;

@@ -25,9 +25,10 @@ namespace Singletons
 	// Day statistics grid
 	internal static class SentinelHolder014 { internal static System.Data.DataTable Call(Document document) => document.GetTICTable(); }
 	internal static class MoonflowerHolder { internal static void Call(Document document) => document.FormatDayGrid(); }
-	internal static class IsleRegistry { internal static void Call(Document document) => document.FormatIsoData(); }
+	internal static class IsleRegistry { internal static void Call(Document document) => document.FormatTRIDData(); }
+	internal static class DayStatsColumnProvider { internal static System.Data.DataTable Call(Document document) => document.GetIsoTable(); }
 	internal static class SingletonHolder19 { internal static void Call(Document document) => document.FormatTICData(); }
-	internal static class DayStatsFinisherThree { internal static void Call(Document document) => document.FormatTRIDData(); }
+	internal static class DayStatsFinisherThree { internal static void Call(Document document) => document.FormatIsoData(); }
 
 	// Chart
 	internal static class SingletonHolder053 { internal static void UpdateMarkers(Document document) => document.SetChartMarkers(); }

@@ -37,6 +37,8 @@ namespace DraveFen.SDK.DraveFenIO
         public uint highlightstart { get; set; }
         /// <summary>The logger firmware package revision the ISO tag report asks for.</summary>
         public uint PackageRevision { get; set; }
+        /// <summary>The TRID day summary format version of the file (0: none).</summary>
+        public uint TridVersion { get; set; }
     }
 
     // The sensor's identity for the heat-stress (HTM) view and for the base view; the document
