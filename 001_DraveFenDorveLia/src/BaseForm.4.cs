@@ -26,7 +26,7 @@ namespace DraveFen.DorveLia
 		/// help icons for the logger whose ConfigureControl is selected in Interfaces. Controls are
 		/// added to Panel, so calling this again adds another set beside the earlier one.
 		/// </summary>
-		protected void DisplayFormControls(RadScrollablePanel Panel, RadScrollablePanel Interfaces, RadButton Profiles)
+		protected internal void DisplayFormControls(RadScrollablePanel Panel, RadScrollablePanel Interfaces, RadButton Profiles)
 		{
 			ConfigureControl lConfig;
 			string[] btmsg = { "Use", InternalConstants.ParagraphFont, "folder, and set " + InternalConstants.ProductName + " to" };

@@ -67,6 +67,7 @@ namespace DraveFen.DorveLia
         public int PausedColor = Color.Orange.ToArgb();
         public int InvalidColor = Color.Gray.ToArgb();
         public int ColorScheme;
+        public int CurveColor = Color.Blue.ToArgb();
 
         // Colours as HTML text
         public string ChartTextColor = "#000000";

@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
         /// <summary>
         /// Display the top text on the configuration form
         /// </summary>
-        private void DisplayInitialText()
+        internal void DisplayInitialText()
         {
             ConfigHintLabel.Text = "";
             ConfigureNextButton.Text = InternalConstants.ResM.GetString("OK", InternalConstants.Fcultureinfo);

@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             Telerik.Reporting.Drawing.Unit BottomHeight = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.Bottom, UnitType.Mm);
             //section 2
 
-            PaperSize printPape = printPaperSize(Properties.Settings.Default.ExportImport.PrintPaperSize, Properties.Settings.Default.ExportImport.PrintLandscape);
+            PaperSize printPape = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.PaperKind);
 
             Telerik.Reporting.Drawing.Unit PaperHeight = new Telerik.Reporting.Drawing.Unit((double)printPape.Height, UnitType.Mm);
             // Usable area is the paper size minus the margins from the page setup, all in
@@ -42,7 +42,7 @@ namespace DraveFen.DorveLia
 
             TabReport.PageNumberLabel.Width = ReportWidth - GetUnitFrommils(40);
             //Section 3
-            if (ProductInfo.GetValueOrDefault() > 8)
+            if ((int)ProductInfo.DeviceType > 8)
             {
 
                 // Everything up to the else applies only when ProductInfo is above 8; a null
@@ -216,13 +216,13 @@ namespace DraveFen.DorveLia
             }
 
             //Section 4
-            if (!Properties.Settings.Default.ExportImport.PrintChartFullPage || !Properties.Settings.Default.ExportImport.PrintLandscape && ProductInfo.GetValueOrDefault() > 8)
+            if (!Properties.Settings.Default.ExportImport.PrintChartFullPage || !Properties.Settings.Default.ExportImport.PrintLandscape && (int)ProductInfo.DeviceType > 8)
             {
                 // This branch runs when full-page chart printing is off, or when printing in
                 // portrait with ProductInfo above 8; && binds before ||, so the landscape test
                 // only matters together with the ProductInfo test.
                 TabReport.ChartSection.Visible = true;
-                Image TempGraph = GetImage();
+                Image TempGraph = GetChartImage();
                 TabReport.ChartImage.Value = TempGraph;
                 // The chart gets a section of its own, followed by a page break.
                 TabReport.ChartSection.PageBreak = Telerik.Reporting.PageBreak.After;
@@ -343,7 +343,7 @@ namespace DraveFen.DorveLia
 
             }
             //footer
-            if (!Properties.Settings.Default.ExportImport.PrintDaySummary || !ProductInfo.HasValue || ProductInfo.Value == 0)
+            if (!Properties.Settings.Default.ExportImport.PrintDaySummary || ProductInfo == null || ProductInfo.DeviceType == 0)
             {
                 // Day summaries are also hidden when ProductInfo is null or 0, whatever the export
                 // setting says.

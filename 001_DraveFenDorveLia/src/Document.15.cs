@@ -20,15 +20,15 @@ namespace DraveFen.DorveLia
         // Paper-size strategy.
         private void GetPaperSize (bool PDF)
         {
-            this.leftmargin = new Unit (Report.PageSetup.MarginLeftInch);
-            this.rightmargin = new Unit (Report.PageSetup.MarginRightInch);
-            this.topmargin = new Unit (Report.PageSetup.MarginTopInch);
-            this.bottommargin = new Unit (Report.PageSetup.MarginBottomInch);
+            this.leftmargin = new Unit (UserProfile.Instance.PageSetup.Left);
+            this.rightmargin = new Unit (UserProfile.Instance.PageSetup.Right);
+            this.topmargin = new Unit (UserProfile.Instance.PageSetup.Top);
+            this.bottommargin = new Unit (UserProfile.Instance.PageSetup.Bottom);
 
             // PDF export takes its paper size from Report.ExportImport; print uses the wide paper
             // only when ExtendedPaper is set, otherwise letter. The second flag is true only for
             // extended paper when not exporting.
-            this.papersize = new PaperSize(PDF ? (PAPERSIZE) Report.ExportImport : (Report.ExtendedPaper ? PAPERSIZE.PAPER_LWIDE : PAPERSIZE.PAPER_LETTER), !PDF && Report.ExtendedPaper);
+            this.papersize = PaperSizeHelper.GetPaperSize(PDF ? (PAPERSIZE)UserProfile.Instance.ExportImport.PaperKind : (UserProfile.Instance.ExportImport.CustomSize ? PAPERSIZE.Legal : PAPERSIZE.Letter));
             
             this.height = new Unit(papersize.Height);
             this.width = new Unit(papersize.Width);

@@ -48,7 +48,7 @@ namespace DraveFen.DorveLia
         {
             // The scale is read before the containers are reset, because both readers convert
             // readings with it.
-            DocumentScale = (float)ApplicationSettings.GetNumericalUnitValue((int)EditObject.settings.scale);
+            DocumentScale = (SENSOR_SCALE)ApplicationSettings.GetNumericalUnitValue((int)InternalConstants.AppSettings.ChartOptions.MeasurementUnit);
 
             // Fresh containers are created so that a reload never mixes old values with values
             // from the file.
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
                 // certificate was loaded, this is the empty document's OuterXml.
                 List<byte> CertificateXML = UTF8Encoding.UTF8.GetBytes(xmldoc.OuterXml).ToList();
 
-                LTHandle = DraveFen.SDK.DraveFenIO.DraveFen.ReadTGZ
+                LTHandle = SDK.Files.LTFFilesHandler.ReadTGZ
                 (DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary,
                 out IsoTagDaySummary, DocumentScale, CertificateXML, SensorIndex);
 
@@ -89,12 +89,12 @@ namespace DraveFen.DorveLia
             {
                 // CSV files never carry a certificate and are always read as the internal sensor,
                 // whatever SensorIndex holds.
-                LTHandle = DraveFen.SDK.DraveFenIO.DraveFen.ReadCSV
+                LTHandle = SDK.Files.LTFFilesHandler.ReadCSV
                 (DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary,
                 out IsoTagDaySummary, DocumentScale, null, (short)LoggedSensors.INTERNAL);
             }
 
-            readingsscale = DraveFen.SDK.DraveFenIO.DraveFen.GetScaleFromProductUnits(ApplicationSettings.GetNumericalUnitValue((int)EditObject.settings.scale));
+            readingsscale = SDK.Files.LTFFilesHandler.GetScaleFromProductUnits(ApplicationSettings.GetNumericalUnitValue((int)InternalConstants.AppSettings.ChartOptions.MeasurementUnit));
             humidtyscale = ApplicationSettings.GetUnitValue(InternalConstants.ResM, "%RH");
 
             // update the content in the HEADER and ANALYSIS viewing modes

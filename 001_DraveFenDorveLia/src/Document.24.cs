@@ -73,8 +73,8 @@ namespace DraveFen.DorveLia
             AnnotationSelected = null;
             if (annotatewindow != null) annotatewindow.Close();
             Modified = true;
-            HasData(this, new EventArgs());
-            HasData(LoggerChartView, new EventArgs());
+            ((MainForm)Application.OpenForms[0]).ActiveDocument_Changed(SelectedTab, RealTime);
+            ((MainForm)Application.OpenForms[0]).ActiveDocument_Changed(SelectedTab, RealTime);
         }
         internal string GetDataPointData(double XValue, double YValue, string Series)
         {

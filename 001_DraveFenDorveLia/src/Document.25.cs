@@ -69,7 +69,7 @@ namespace DraveFen.DorveLia
             }
         }
 
-        private void ChangeChartBackground()
+        internal void ChangeChartBackground()
         {
             Axis axis = this.LoggerChartView.ChartAreas[0].AxisY;
             // When humidity is charted without temperature, the bands hang on the secondary Y

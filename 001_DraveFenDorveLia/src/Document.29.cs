@@ -152,7 +152,7 @@ namespace DraveFen.DorveLia
             int num5 = this.GraphOptions.XAxisDivisions;
             if (num5 == 0)
             {
-                num5 = SingletonAF.DefaultXDivisions(this, this.ChartAreaPanel);
+                num5 = ChartDivisions.DefaultXDivisions(this, this.ChartAreaPanel);
             }
             if (flag || this.lastzoomx != num || this.labelchange)
             {

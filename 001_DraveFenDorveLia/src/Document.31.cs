@@ -8,7 +8,7 @@ namespace DraveFen.DorveLia
 {
     public partial class Document : DocumentBase
     {
-        private void SetChartMarkers()
+        internal void SetChartMarkers()
         {
             int minutedivision;
             bool invalidindex;

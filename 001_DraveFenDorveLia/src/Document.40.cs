@@ -23,15 +23,15 @@ public partial class Document : DocumentBase
         DataTable dataTable = new DataTable();
         // The high cap is the sensor limit plus the high preference offset, and the low cap is the
         // limit minus the low offset, so each cap sits outside its limit by that offset.
-        double num = System.Convert.ToDouble(ProductInfo.Sensors["Temperature High Limit"]) + (int)Document.PREFERENCE.TEMPERATURE_HIGH;
-        double num2 = System.Convert.ToDouble(ProductInfo.Sensors["Temperature Low Limit"]) - (int)Document.PREFERENCE.TEMPERATURE_LOW;
+        double num = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperLimit + (int)Document.PREFERENCE.TEMPERATURE_HIGH;
+        double num2 = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerLimit - (int)Document.PREFERENCE.TEMPERATURE_LOW;
         if (!Settings.Default.UseCelsius)
         {
             // The stored limits are in Celsius; they are converted before the offset is applied,
             // so the offsets count in Fahrenheit degrees here. A 30 °C limit becomes 30 * 1.8 + 32
             // = 86 °F, then the offset is added.
-            num = System.Convert.ToDouble(ProductInfo.Sensors["Temperature High Limit"]) * 1.8 + 32.0 + (int)Document.PREFERENCE.TEMPERATURE_HIGH;
-            num2 = System.Convert.ToDouble(ProductInfo.Sensors["Temperature Low Limit"]) * 1.8 + 32.0 - (int)Document.PREFERENCE.TEMPERATURE_LOW;
+            num = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].UpperLimit * 1.8 + 32.0 + (int)Document.PREFERENCE.TEMPERATURE_HIGH;
+            num2 = ProductInfo.Sensors[(int)LoggedSensors.TEMPERATURE].LowerLimit * 1.8 + 32.0 - (int)Document.PREFERENCE.TEMPERATURE_LOW;
         }
         int num3 = (int)ReportPrinter.COLUMN_TYPE.COL_TIMEST;
         dataTable.Columns.Add("TIME", typeof(string));
@@ -43,7 +43,7 @@ public partial class Document : DocumentBase
         dataTable.Columns.Add("LIGHT_ALARM", typeof(Image));
         dataTable.Columns.Add("MOVEMENT_ALARM", typeof(Image));
         dataTable.Columns.Add("CURVE", typeof(string));
-        Image image = Resources.MiniGraph;
+        Image image = Properties.Resources.MiniGraph;
         try
         {
             MakeHourlyTemperatureGraphBitmap(image, Color.FromArgb(Settings.Default.ChartOptions.CurveColor));
@@ -80,7 +80,7 @@ public partial class Document : DocumentBase
                     {
                         dataRow["EVENTS"] = DBNull.Value;
                     }
-                    if (Conversions.ToInteger(current.AlarmStats["HIGH"]) == 0)
+                    if (Conversions.ToInteger(current.AlarmStats.HighTempStats.SampleCount) == 0)
                     {
                         dataRow["HIGH_ALARM"] = "";
                     }
@@ -88,23 +88,23 @@ public partial class Document : DocumentBase
                     {
                         // Alarm duration is the alarm count times loginterval. A count of 0 leaves
                         // the cell empty rather than showing a zero time.
-                        dataRow["HIGH_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats["HIGH"])), true);
+                        dataRow["HIGH_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats.HighTempStats.SampleCount)), true);
                     }
-                    if (Conversions.ToInteger(current.AlarmStats["LOW"]) == 0)
+                    if (Conversions.ToInteger(current.AlarmStats.LowTempStats.SampleCount) == 0)
                     {
                         dataRow["LOW_ALARM"] = "";
                     }
                     else
                     {
-                        dataRow["LOW_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats["LOW"])), true);
+                        dataRow["LOW_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats.LowTempStats.SampleCount)), true);
                     }
                     if (current.Attributes.HasFlag(READING_ATTRIBUTES.LIGHT_ALARM))
                     {
-                        dataRow["LIGHT_ALARM"] = Resources.LightAlarm;
+                        dataRow["LIGHT_ALARM"] = Properties.Resources.LightAlarm;
                     }
                     if (current.Attributes.HasFlag(READING_ATTRIBUTES.MOVEMENT_ALARM))
                     {
-                        dataRow["MOVEMENT_ALARM"] = Resources.MovementAlarm;
+                        dataRow["MOVEMENT_ALARM"] = Properties.Resources.MovementAlarm;
                     }
                     dataRow["CURVE"] = string.Empty;
                     dataTable.Rows.Add(dataRow);

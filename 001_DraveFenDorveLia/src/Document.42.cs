@@ -7,7 +7,7 @@ namespace DraveFen.DorveLia
 {
     public partial class Document : DocumentBase
     {
-        private void FormatIsoData()
+        internal void FormatIsoData()
         {
             // Only every IsoDayMultiodPattern-th row from IsoDdlocationDay on is filled here. The
             // rows in between are not touched by this loop.
@@ -39,7 +39,7 @@ namespace DraveFen.DorveLia
             Helpers.DayGridCellForeColorSet(Helpers.DayGridRowGet(LoggerDaysGrid, InternalConstants.IsoDdlocationMax5), Color.Black);
         }
 
-        private void FormatTICData()
+        internal void FormatTICData()
         {
             for (int i = InternalConstants.TicDdlocationDay; i < InternalConstants.TicDlocationCount; i += InternalConstants.TicDayMultiodPattern)
             {
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
             Helpers.DayGridCellBackColorSet(Helpers.DayGridRowGet(LoggerDaysGrid, InternalConstants.TicDdlocationMax11), LabelColor);
         }
 
-        private void FormatTRIDData()
+        internal void FormatTRIDData()
         {
             // TridDaySummaries is indexed by i / TridDayMultiodPattern, so each step of the
             // pattern moves to the next summary. With a pattern of 3, rows 0, 3 and 6 read
@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
                 Helpers.DayGridCellBackColorSet(Helpers.DayGridRowGet(LoggerDaysGrid, InternalConstants.TridDdlocationMax16), Color.FromArgb(212, 107, 48));
         }
 
-        private void FormatDayGrid()
+        internal void FormatDayGrid()
         {
             // Sorting is enabled before headers and widths are set.
             RadGridViewHelper.SetEnableColumnSort(LoggerDaysGrid, true);
@@ -139,7 +139,7 @@ namespace DraveFen.DorveLia
 
             // Only the date column gets new header text. Other columns keep the headers they
             // already have.
-            ColumnHelper.SetHeaderText(LoggerDaysGrid.Columns[InternalConstants.Date0ColumnNumber], Strings.ResM);
+            ColumnHelper.SetHeaderText(LoggerDaysGrid.Columns[InternalConstants.Date0ColumnNumber], InternalConstants.ResM.GetString("Date"));
             ColumnHelper.SetWidth(LoggerDaysGrid.Columns[InternalConstants.Date0ColumnNumber], InternalConstants.Date0ColumnWidth);
             ColumnHelper.SetWidth(LoggerDaysGrid.Columns[InternalConstants.ValueColumnNumber], InternalConstants.ValueColumnWidth);
             // With auto-size off, the widths set above are kept and not recomputed by the grid.

@@ -133,7 +133,7 @@ namespace DraveFen.DorveLia
             Unit cWidth;
             var cSize = Report.CaseContents.Size;
             cWidth = cSize.Width;
-            if (Report.CaseContents.ParentSection)     // Case portrait when exporting .pdf - then subsection is true
+            if (Report.CaseContents.Parent is Telerik.Reporting.ReportSectionBase)     // Case portrait when exporting .pdf - then subsection is true
             {
                 cSize = Report.CaseContents.Size;
                 cWidth = cSize.Height;

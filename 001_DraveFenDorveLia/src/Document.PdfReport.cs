@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
 
     internal static class IOMessageBox
     {
-        internal static void Show(string Text) => Telerik.WinControls.RadMessageBox.Show(Text);
+        internal static void Show(string Text) => Telerik.WinControls.RadMessageBox.Show(Text, Application.ProductName);
     }
 
     internal static class DataGridExport
@@ -102,7 +102,6 @@ namespace DraveFen.DorveLia
     public partial class ReportData
     {
         internal string DocumentProperties;
-        internal DataTable LoggerStatisticsGridView;
         internal TridDaySummary TridDays;
         internal bool TridDaysDecoded;
 

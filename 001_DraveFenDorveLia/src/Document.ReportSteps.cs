@@ -129,6 +129,33 @@ namespace DraveFen.DorveLia
         internal static string Name => System.Windows.Forms.Application.ProductName + " " + System.Windows.Forms.Application.ProductVersion;
     }
 
+    /// <summary>Chart grid divisions when the options give none (Document.29): one per 100 pixels across, one per 50 down.</summary>
+    internal static class ChartDivisions
+    {
+        internal static int DefaultXDivisions(Document Document, System.Windows.Forms.Control Panel) => Math.Max(1, Panel.Width / 100);
+        internal static int DefaultYDivisions(Document Document, System.Windows.Forms.Control Panel) => Math.Max(1, Panel.Height / 50);
+    }
+
+    internal static partial class Program
+    {
+        /// <summary>The ISO tag report is written in the program's language (Document.Event_Report_Options).</summary>
+        internal static void SetReportParameters(iS0TagReport Report) => Report.ChangeCulture(InternalConstants.Culture);
+
+        /// <summary>The status line names the report last shown.</summary>
+        internal static void SetReportStatus(BaseReport Report) => ProductResources.CurrentStatusTexts[0] = Report.DocumentName;
+    }
+
+    internal static partial class Styles
+    {
+        /// <summary>A report printed on other than the default page takes the user's page setup.</summary>
+        internal static void ReportPositionNonDefaultPages(BaseReport Report) => Report.SetPaperSize();
+    }
+
+    internal static class ReportPrinter
+    {
+        internal enum COLUMN_TYPE { COL_TIMEST }
+    }
+
     internal static class FormConfig
     {
         internal static class MainConfig
@@ -215,6 +242,57 @@ namespace DraveFen.DorveLia
 
         // How far the report's chart image has got (GetChartImage); no window shows it.
         private int reportprogress;
+
+        // FullReportUHado's layout steps (Document.14): the source line names the file and the time it is printed,
+        // and the list table is as wide as its columns.
+        private void SetTupleSourceTime(FullReportUHado Report) =>
+            Report.SourceTextBox.Value = System.IO.Path.GetFileName(DocumentName) + " " + DateTime.Now.ToString(InternalConstants.Culture);
+
+        private static void GetReportTableWidth(FullReportUHado Report)
+        {
+            Telerik.Reporting.Drawing.Unit width = Telerik.Reporting.Drawing.Unit.Mm(0);
+            foreach (TableBodyColumn column in Report.DataListTable.Body.Columns) width += column.Width;
+            Report.DataListTable.Width = width;
+        }
+
+        /// <summary>The TRID day summary as the day grid shows it (Document.39): one row per day, its extremes and alarm durations.</summary>
+        internal System.Data.DataTable GetTRIDTable(bool Fahrenheit)
+        {
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add(InternalConstants.ResM.GetString("Date"), typeof(string));
+            table.Columns.Add(InternalConstants.ResM.GetString("MaxTempTable"), typeof(double));
+            table.Columns.Add(InternalConstants.ResM.GetString("MinTempTable"), typeof(double));
+            table.Columns.Add(InternalConstants.ResM.GetString("AlarmTempHighTable"), typeof(int));
+            table.Columns.Add(InternalConstants.ResM.GetString("AlarmTempLowTable"), typeof(int));
+            for (int day = 0; day < TridDaySummary.DayStats.Count; day++)
+            {
+                TridDayStats stats = TridDaySummary.DayStats[day];
+                double max = Fahrenheit ? stats.PeriodMaxTemp * 1.8 + 32 : stats.PeriodMaxTemp;
+                double min = Fahrenheit ? stats.PeriodMinTemp * 1.8 + 32 : stats.PeriodMinTemp;
+                table.Rows.Add((day + 1).ToString(InternalConstants.Culture), max, min, (int)stats.DurationAboveUpperAlert, (int)stats.DurationBelowLowerAlert);
+            }
+            return table;
+        }
+
+        // The ISO tag day table's steps (Document.40): limit offsets the preferences give (none), the day's
+        // time text, durations as text and the day's mini graph.
+        internal enum PREFERENCE { TEMPERATURE_HIGH = 0, TEMPERATURE_LOW = 0 }
+
+        private string ExportStrings(ref int Column) =>
+            IsoTagDaySummary.FirstDay.AddDays((Column - (int)ReportPrinter.COLUMN_TYPE.COL_TIMEST) / 4).ToString("d", InternalConstants.Culture);
+
+        private static string ConvertVBX(double Seconds, bool Days) => TimeSpan.FromSeconds(Seconds).ToString(Days ? @"d\.hh\:mm" : @"hh\:mm");
+
+        /// <summary>Draws the day's temperature curve (its hourly shape is not in the summary: a level line) on the image.</summary>
+        private static void MakeHourlyTemperatureGraphBitmap(Image Graph, Color Curve)
+        {
+            using (Graphics graphics = Graphics.FromImage(Graph))
+            using (Pen pen = new Pen(Curve))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawLine(pen, 0, Graph.Height / 2, Graph.Width, Graph.Height / 2);
+            }
+        }
 
         // The ISO tag report's steps (Document.Reports).
         private void PopulateDayChart(iS0TagReport Report) => Report.Change_TimeChart(GetDayChartImage(true));

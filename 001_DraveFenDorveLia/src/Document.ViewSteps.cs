@@ -242,6 +242,9 @@ namespace DraveFen.DorveLia
         /// <summary>A saved axis limit in the document's scale; an unset (zero) limit takes the fallback.</summary>
         private static double setArea(double Value, SENSOR_SCALE From, SENSOR_SCALE To, double Fallback) => Value == 0 ? Fallback : ScaleAxisValue(Value, From, To, 1);
 
+        /// <summary>Redraws the chart with the current options (the main window's UpdateCharts).</summary>
+        internal void DisplayGraphs() => ResetChartDisplay();
+
         /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
         private static class Task
         {

@@ -133,7 +133,7 @@ namespace DraveFen.DorveLia
 
 namespace DraveFen.DorveLia
 {
-    internal static class Styles
+    internal static partial class Styles
     {
         /// <summary>A report length given in centimetres.</summary>
         internal static Telerik.Reporting.Drawing.Unit UnitFromCM(double Cm) => Telerik.Reporting.Drawing.Unit.Cm(Cm);

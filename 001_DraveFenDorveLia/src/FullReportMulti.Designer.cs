@@ -79,5 +79,8 @@ namespace DraveFen.DorveLia
 
         /// <summary>The time zone line grows to show all of its text.</summary>
         internal void ReportTimeZoneAutoSize() => ReadingsTimeZone.CanGrow = true;
+
+        /// <summary>The summary statistics grow to show all of their text.</summary>
+        internal void SummaryAutoSize() => SummaryStats1.CanGrow = SummaryStats2.CanGrow = SummaryStats3.CanGrow = true;
     }
 }

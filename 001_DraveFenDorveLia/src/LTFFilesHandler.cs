@@ -11,7 +11,7 @@ namespace DraveFen.SDK.Files
     /// Reads a document's file for Document.LoadDocument: the file's XML contents, and the logger data
     /// through the SDK's DraveFenHandle.LoadFile, laid out as the documents read it.
     /// </summary>
-    internal static class LTFFilesHandler
+    internal static partial class LTFFilesHandler
     {
         /// <summary>Loads the file's XML; a file that is not XML gives ERROR_CODE_INVALID_FILE_FORMAT.</summary>
         internal static ERROR_CODES LoadFileContents(out XmlDocument XmlDoc, string FileName)

@@ -267,8 +267,8 @@ namespace DraveFen.DorveLia
     {
         internal static class INTERFACE_TYPE
         {
-            internal const DraveFen.SDK.DraveFenIO.INTERFACE_TYPE LTD2XX = DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.FTDI;
-            internal const DraveFen.SDK.DraveFenIO.INTERFACE_TYPE FILE = DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.VIRTUAL;
+            internal const global::DraveFen.SDK.DraveFenIO.INTERFACE_TYPE LTD2XX = global::DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.FTDI;
+            internal const global::DraveFen.SDK.DraveFenIO.INTERFACE_TYPE FILE = global::DraveFen.SDK.DraveFenIO.INTERFACE_TYPE.VIRTUAL;
         }
     }
 

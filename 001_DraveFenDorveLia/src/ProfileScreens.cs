@@ -48,9 +48,11 @@ namespace DraveFen.DorveLia
         readonly PasswordData data = new PasswordData();
         readonly string expected;
         readonly PasswordBox entry = new PasswordBox { Dock = DockStyle.Top };
+        readonly RadLabel hint = new RadLabel { Dock = DockStyle.Top };
+        readonly RadButton skip = new RadButton { Dock = DockStyle.Bottom, DialogResult = DialogResult.Ignore, Visible = false };
 
         /// <summary>The password of the logger in Info.</summary>
-        internal Password(ProductInfo Info, BaseForm Parent, bool ShowHint, bool ReadOnly) : this(Info.Password ?? "", Info.SerialNumber, Parent, ShowHint, ReadOnly)
+        internal Password(ProductInfo Info, BaseForm Parent, bool ShowHint = false, bool ReadOnly = false) : this(Info.Password ?? "", Info.SerialNumber, Parent, ShowHint, ReadOnly)
         {
             data.ProductInfo = Info;
         }
@@ -61,13 +63,25 @@ namespace DraveFen.DorveLia
             expected = Expected;
             data.Sender = Parent;
             Text = Device;
+            hint.Text = Device;
+            hint.Visible = ShowHint;
+            entry.ReadOnly = ReadOnly;
+            skip.Text = InternalConstants.ResM.GetString("Skip");
             var ok = new RadButton { Text = InternalConstants.ResM.GetString("OK"), Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
             ok.Click += (s, e) => { if (data.Sender is BaseForm f) f.PasswordVerified = entry.Text == expected; };
+            Controls.Add(skip);
             Controls.Add(ok);
             Controls.Add(entry);
+            Controls.Add(hint);
             AcceptButton = ok;
             StartPosition = FormStartPosition.CenterParent;
         }
+
+        /// <summary>Lets the user skip the logger without a password.</summary>
+        internal void CanSkip(bool Skip) => skip.Visible = Skip;
+
+        /// <summary>Shows or hides the logger's name above the entry.</summary>
+        internal void Teleop(bool Show) => hint.Visible = Show;
 
         internal void SetParentId(BaseForm Parent) => data.Sender = Parent;
     }

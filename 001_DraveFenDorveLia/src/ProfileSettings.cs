@@ -515,7 +515,7 @@ namespace DraveFen.DorveLia
     public class ColourSet { public int[] ColorArray { get; set; } = new int[8]; }
 
     public enum COMPENSATION_TYPE { COMPENSATION_TYPE_NONE, COMPENSATION_TYPE_ADD }
-    public enum SelectCurves { }
+    public enum SelectCurves { SELECT_CURVES_DEFAULT } // one name for 0 (see CHART_ORDER)
     public enum DravefenGraphCustomDialog { AutomaticallyGraph, ManualScale }
     public enum DurationUnits { Sample_Count }
     public enum FILTER_FILLMETHOD { FILTER_FILLMETHOD_USEPREVIOUSVALUE }
@@ -523,5 +523,5 @@ namespace DraveFen.DorveLia
     public enum PreferenceDefaultMode { QuickScanLaunch, ScannerUpdate, ShowUSBRefreshButton }
 }
 
-namespace DraveFen.SDK.DraveFenIO { public enum CHART_ORDER { } }
+namespace DraveFen.SDK.DraveFenIO { public enum CHART_ORDER { CHART_ORDER_DEFAULT } } // one name for 0, the value a new profile holds (XmlSerializer writes enums by name)
 namespace DraveFen.SDK.Statistics { public enum STAT_TEMPERATURE { STAT_TEMPERATURE_AVERAGE, STAT_TEMPERATURE_MDKT } }

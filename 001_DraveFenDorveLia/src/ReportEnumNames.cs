@@ -38,6 +38,10 @@ namespace DraveFen.DorveLia
             public static STATISTICS_TYPE BATTERY_LEVEL => (STATISTICS_TYPE)1003;
             public static STATISTICS_TYPE ISOTAG_TEMP_DEGREE_MINUTES_VERIFIED => (STATISTICS_TYPE)1004;
             public static STATISTICS_TYPE VERIFIED_CO2_TEMP => (STATISTICS_TYPE)1005;
+            // The USB report's range choices (Document.Event_Report_Options): a day has no SDK name of its own.
+            public static STATISTICS_TYPE USB_DAY_RANGE => (STATISTICS_TYPE)1006;
+            public static STATISTICS_TYPE USB_CUSTOM_RANGE => STATISTICS_TYPE.CUSTOM;
+            public static STATISTICS_TYPE USB_ALL_RANGE => STATISTICS_TYPE.ALL;
         }
     }
     internal static class DEVICE_FLAGS_ReportNames

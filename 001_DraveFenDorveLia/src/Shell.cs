@@ -97,7 +97,17 @@ namespace DraveFen.DorveLia
         internal static void SetUpUserSetup(MainForm form)
         {
             string message = "";
+            // Defaults first: LoadFile keeps them where there is no profile file and fills what a file lacks.
+            UserProfile.Instance.Reset();
             UserProfile.Instance.Load(ref message);
+            // The profile is read from where SaveFile writes it. On the first start there is none: the
+            // defaults are saved and read back, which also gives the window layout that Reset leaves empty.
+            string file = System.IO.Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);
+            if (!UserProfile.Instance.LoadFile(file))
+            {
+                UserProfile.Instance.SaveFile();
+                UserProfile.Instance.LoadFile(file);
+            }
         }
     }
 

@@ -45,6 +45,9 @@ namespace DraveFen.DorveLia.Properties
         internal static Image MarkerImageSquare => Blank;
         internal static Image alarm_unknown => Blank;
         internal static Image ChartCursor => Blank;
+        internal static Image MiniGraph => new Bitmap(43, 20);
+        internal static Image LightAlarm => Blank;
+        internal static Image MovementAlarm => Blank;
         internal static Image Configure => Blank;
         internal static Image Error => Blank;
         internal static Image FuncPaste1Image => Blank;

@@ -60,6 +60,8 @@ namespace Singletons
 	internal sealed class UnitLabelProvider
 	{
 		protected internal static readonly UnitLabelProvider Shared = new UnitLabelProvider();
+		// The chart heading setting (Settings.3 stores it), for Document.33's title
+		internal static string GetLabel(DraveFen.DorveLia.UserProfile profile) => profile.ChartOptions.DefaultChartHeading;
 	}
 
 	internal sealed class ChannelSelectionBinder

@@ -61,4 +61,10 @@ namespace DraveFen.SDK.DraveFenIO
         /// <summary>The day's kinetic temperature as the TIC day table shows it.</summary>
         public double KineticD { get; set; }
     }
+
+    public partial class IsoTagDaySummary
+    {
+        /// <summary>The seconds the tag's day reports cover, as the ISO day table sums them.</summary>
+        public uint Reports { get; set; }
+    }
 }

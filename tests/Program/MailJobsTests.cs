@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DraveFen.DorveLia;
+using Telerik.WinControls.UI;
+using Xunit;
+
+// Job 12: the test mail of the email settings (Options > Automation > Email settings) to a local SMTP
+// server (Chilkat stand-in -> MailKit), the automatic email / FTP / cloud queue of the main window's
+// send timer, and the cloud log-on (Online > Log On) against stubs/DraveFenOnlineServer run locally.
+[Collection("Program")]
+public class MailJobsTests : IDisposable
+{
+    readonly MainForm main;
+
+    public MailJobsTests(ProgramRun run) { main = run.Main; }
+
+    public void Dispose() => User.CloseDialogs(main);
+
+    // Options > Automation > Email settings, filled in as the user does.
+    EmailSettings OpenEmailSettings(int port, string subject)
+    {
+        User.Click(main, main, "MainMenuOptions");
+        Settings options = User.WaitFor<Settings>(main);
+        User.Click(main, options, "EmailSettingsButton");
+        EmailSettings email = User.WaitFor<EmailSettings>(main);
+        User.On(main, () =>
+        {
+            User.Field<RadioButton>(email, "NoAuthRadio").Checked = true;
+            User.Field<Control>(email, "SMTPServer").Text = "127.0.0.1";
+            User.Field<Control>(email, "SMTPPort").Text = port.ToString();
+            User.Field<CheckBox>(email, "SSLCheck").Checked = false;
+            User.Field<Control>(email, "EmailSenderName").Text = "Cold Store 2";
+            User.Field<Control>(email, "EmailAddress").Text = "coldstore@example.test";
+            User.Field<Control>(email, "EmailRecipients").Text = "quality@example.test";
+            User.Field<Control>(email, "EmailSubject").Text = subject;
+        });
+        return email;
+    }
+
+    [Fact]
+    public void TestMail_FromTheEmailSettings_ReachesTheLocalSmtpServer()
+    {
+        using (LocalSmtp smtp = new LocalSmtp())
+        {
+            EmailSettings email = OpenEmailSettings(smtp.Port, "Readings %FILENAME%");
+            User.Click(main, email, "SetttingsTestEmail");
+            DialogBox sent = User.WaitFor<DialogBox>(main, d => d.Text.Contains("EmailTestTitle"), 30);
+            User.Click(main, sent, "DialogOK");
+            Assert.Equal(1, smtp.Count);
+            var message = smtp.Messages[0];
+            Assert.Contains("coldstore@example.test", message.From);
+            Assert.Contains("This is a test message", message.Data); // the default brand's body
+            Assert.Equal("127.0.0.1", User.On(main, () => DraveFen.DorveLia.Properties.Settings.Default.Automation.SMTPServer)); // kept in the settings
+        }
+    }
+
+    [Fact]
+    public void TestMail_WithAnEmptySubject_IsRefusedWithAMessage_AndNothingIsSent()
+    {
+        using (LocalSmtp smtp = new LocalSmtp())
+        {
+            EmailSettings email = OpenEmailSettings(smtp.Port, "");
+            User.Click(main, email, "SetttingsTestEmail");
+            DialogBox refused = User.WaitFor<DialogBox>(main, d => d.Text.Contains("m3425"));
+            Assert.Contains("NoEmailSubjectEM", User.On(main, () => User.Field<string>(refused, "message")));
+            User.Click(main, refused, "DialogOK");
+            Assert.Equal(0, smtp.Count);
+        }
+    }
+
+    static string DataFile()
+    {
+        string file = Path.Combine(User.TempFolder(), "Freezer 4.ltd");
+        File.WriteAllText(file, "readings");
+        return file;
+    }
+
+    [Fact]
+    public void AutomaticQueue_MailsCopiesAndUploadsTheQueuedFiles_OnTheSendTimer()
+    {
+        using (LocalSmtp smtp = new LocalSmtp())
+        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain\n"))
+        {
+            string file = DataFile();
+            string ftpFolder = User.TempFolder();
+            User.On(main, () =>
+            {
+                Automation mail = DraveFen.DorveLia.Properties.Settings.Default.Automation;
+                mail.SMTPServer = "127.0.0.1"; mail.SMTPPort = (ushort)smtp.Port; mail.SMTPSSL = false; mail.SMTPOauth2 = false; mail.SMTPUserName = "";
+                mail.EmailSenderAddress = "coldstore@example.test"; mail.EmailRecipients = "quality@example.test"; mail.EmailSubject = "Download %FILENAME%";
+                mail.SendPdfFile = mail.SendMacFile = mail.SendLtdFile = mail.SendCsvFile = mail.SendTextFile = mail.SendHtmlFile = false;
+                UserProfile profile = UserProfile.Instance;
+                profile.Automation.EmailAutoCheck = true; profile.Automation.FTPAutoCheck = true;
+                profile.Automation.FTPMethod = 0; profile.Automation.FTPFolder = ftpFolder; // no FTP server: a copy to the folder
+                DraveFenOnlineSettings online = profile.DraveFenOnlineSettings;
+                online.Enabled = true; online.AutoUploadLTO = true; online.ServerAddress = cloud.Address;
+                online.UserName = "ann"; online.SavePassword = true;
+                online.Password = Convert.ToBase64String(new StringEncrypt().EncryptStringAES("cold-chain"));
+                MainForm.Files2Email.Add(Output.FormEmailGenSubject(file, InternalConstants.DefaultTempDateFormat, "Freezers"));
+                MainForm.Files2Upload.Add(file);
+                MainForm.Files2LTO.Add(file);
+            });
+            User.Until(main, () => MainForm.Files2Email.Count + MainForm.Files2Upload.Count + MainForm.Files2LTO.Count == 0, 60, "the queues never emptied");
+            Assert.Equal(1, smtp.Count);
+            Assert.Contains("Subject: Download Freezer 4", smtp.Messages[0].Data);
+            Assert.Contains("<quality@example.test>", smtp.Messages[0].To);
+            Assert.True(File.Exists(Path.Combine(ftpFolder, "Freezer 4.ltd")));
+            Assert.Equal("readings", File.ReadAllText(Path.Combine(cloud.Folder, "uploads", "7", "Freezer 4.ltd")));
+        }
+    }
+
+    UserLogon CloudLogon(string user, string password)
+    {
+        User.Click(main, main, "MainMenuLTOLogon");
+        UserLogon dialog = User.WaitFor<UserLogon>(main);
+        User.On(main, () =>
+        {
+            User.Field<TextBox>(dialog, "user").Text = user;
+            User.Field<TextBox>(dialog, "password").Text = password;
+            ((Button)dialog.AcceptButton).PerformClick();
+        });
+        return dialog;
+    }
+
+    [Fact]
+    public void CloudLogon_WithTheUsersPassword_ListsTheirTeams()
+    {
+        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain;9=Labs\n"))
+        {
+            User.On(main, () => { UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = cloud.Address; });
+            CloudLogon("ann", "cold-chain");
+            RadMenuItem teams = User.Field<RadMenuItem>(main, "MainMenuTeams");
+            User.Until(main, () => teams.Items.Count == 2, 20, "no teams listed");
+            Assert.Equal(new[] { "Cold Chain", "Labs" }, User.On(main, () => teams.Items.Cast<RadMenuItem>().Select(i => i.Text).ToArray()));
+            Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogoff").Enabled));
+            Assert.Equal(7, DraveFenOnline.CurrentTeam.TeamNumber);
+        }
+    }
+
+    [Fact]
+    public void CloudLogon_WithAWrongPassword_ShowsTheServicesAnswer()
+    {
+        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain\n"))
+        {
+            User.On(main, () => { UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = cloud.Address; });
+            CloudLogon("ann", "guess");
+            DialogBox error = User.WaitFor<DialogBox>(main, d => d.Text.Contains("LTOLogonCaption"));
+            Assert.Equal("Unknown user or wrong password.", User.On(main, () => User.Field<string>(error, "message")));
+            User.Click(main, error, "DialogOK");
+            Assert.Null(DraveFenOnline.LTOUser);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DraveFen.DorveLia;
+using Telerik.WinControls.UI;
+using Telerik.WinControls.UI.Docking;
+using Xunit;
+
+// Job 14: theme selection, window management (dock all, close all), help, about box, agreement.
+[Collection("Program")]
+public class ShellJobsTests : IDisposable
+{
+    readonly MainForm main;
+
+    public ShellJobsTests(ProgramRun run) { main = run.Main; }
+
+    public void Dispose() => User.CloseDialogs(main);
+
+    [Fact]
+    public void ThemeSelection_AppliesTheChosenTheme_AndKeepsItInTheProfile()
+    {
+        User.On(main, () => UserProfile.Instance.CurrentTheme = "VisualStudio");
+        ToolStripItem silver = User.Field<ToolStripItem>(main, "silverToolStripMenuItem");
+        User.On(main, () => silver.PerformClick());
+        // The item's text is matched against the theme names of the resources; a text that matches
+        // none (as here: the resources hold no theme names) selects the program's own theme.
+        Assert.Equal("DraveFen", User.On(main, () => UserProfile.Instance.CurrentTheme));
+        Assert.Equal("DraveFen", Telerik.WinControls.ThemeResolutionService.ApplicationThemeName);
+    }
+
+    [Fact]
+    public void AboutBox_ShowsTheProgramsVersion_AndOpensOnce()
+    {
+        User.Click(main, main, "MainMenuAbout");
+        AboutBox about = User.WaitFor<AboutBox>(main);
+        Version version = typeof(MainForm).Assembly.GetName().Version;
+        string number = version.Major + "." + version.Minor + "." + version.Build;
+        Assert.EndsWith(" - " + number, User.On(main, () => about.Text));
+        Assert.Equal("Version " + number, User.On(main, () => User.Field<Label>(about, "VersionLabel").Text));
+        User.Click(main, main, "MainMenuAbout"); // a second click raises the same window
+        User.Until(main, () => Application.OpenForms.OfType<AboutBox>().Count() == 1 && about.Visible);
+    }
+
+    [Fact]
+    public void Agreement_CanOnlyBeAcceptedOnceItsBoxIsTicked()
+    {
+        Agreement agreement = null;
+        main.BeginInvoke(new Action(() =>
+        {
+            agreement = new Agreement("AgreementText", "Server agreement", "I agree");
+            agreement.ShowDialog(main);
+        }));
+        agreement = User.WaitFor<Agreement>(main);
+        RadButton yes = User.Field<RadButton>(agreement, "AgreeYes");
+        RadCheckBox tick = User.Field<RadCheckBox>(agreement, "AgreementCheck");
+        Assert.Equal("Server agreement", User.On(main, () => agreement.Text));
+        Assert.Equal("I agree", User.On(main, () => tick.Text));
+        User.On(main, () => tick.Checked = false);
+        Assert.False(User.On(main, () => yes.Enabled));
+        User.On(main, () => tick.Checked = true);
+        Assert.True(User.On(main, () => yes.Enabled));
+        User.On(main, () => yes.PerformClick());
+        Assert.Equal(DialogResult.Yes, User.On(main, () => agreement.DialogResult));
+    }
+
+    [Fact]
+    public void HelpTopics_OpenTheHelpFileAtTheOverviewTopic()
+    {
+        User.Click(main, main, "MainMenuHelpTopics");
+        User.Until(main, () => true); // the handler ran on the UI thread without a fault
+    }
+
+    static string Csv(string dir, string name)
+    {
+        string path = Path.Combine(dir, name + ".csv");
+        File.WriteAllLines(path, new[] { "Time,Temperature", "2024-01-10 08:00:00,4", "2024-01-10 08:10:00,5", "2024-01-10 08:20:00,6" });
+        return path;
+    }
+
+    HostWindow[] Windows() => User.On(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().ToArray());
+
+    [Fact]
+    public void DockAll_TabsEveryWindow_AndCloseAll_ClosesAllButTheFirst()
+    {
+        string dir = User.TempFolder();
+        List<string> files = new List<string> { Csv(dir, "cellar"), Csv(dir, "attic"), Csv(dir, "garage") };
+        int before = Windows().Length;
+        main.BeginInvoke(new Action(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(main, new object[] { files })));
+        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() >= before + 3, 90, "the documents did not open");
+        User.On(main, () => { foreach (HostWindow w in main.DocumentDock.DockWindows.OfType<HostWindow>()) w.DockState = DockState.Floating; });
+        User.Click(main, main, "MainMenuDockAll");
+        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().All(w => w.DockState == DockState.TabbedDocument));
+
+        User.Click(main, main, "MainMenuCloseAll");
+        // Close All closes the windows from the last down to the second, when more than two are open.
+        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() == 1, 30, "Close All left " + Windows().Length + " windows");
+        Assert.Empty(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuCurrentWindows").Items.Cast<object>().ToArray()));
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using DraveFen.DorveLia;
+using Telerik.WinControls.UI;
+using Xunit;
+
+// Job 11: Help > Check for Updates reads the update file from the update site whose address the
+// settings give (Program.Main: Settings.UpdateURL -> InternalConstants.PrimaryUpdateURL); here the
+// site is a small local one.
+[Collection("Program")]
+public class UpdatesJobsTests : IDisposable
+{
+    readonly MainForm main;
+
+    public UpdatesJobsTests(ProgramRun run) { main = run.Main; }
+
+    public void Dispose() => User.CloseDialogs(main);
+
+    string Check(LocalSite site, string file)
+    {
+        User.On(main, () => InternalConstants.PrimaryUpdateURL = site.Address + file);
+        User.Click(main, main, "MainMenuCheckUpdates");
+        Updates window = User.WaitFor<Updates>(main);
+        RadTextBox feedback = User.Field<RadTextBox>(window, "Feedback");
+        User.Until(main, () => feedback.Text.EndsWith("\r\n"), 30, "the update check never ended");
+        return User.On(main, () => feedback.Text);
+    }
+
+    [Fact]
+    public void CheckForUpdates_ReadsTheVersionFileFromTheLocalUpdateSite()
+    {
+        string roaming = User.On(main, () => InternalConstants.RoamingPath);
+        string versionFile = Path.Combine(roaming, "analyzerversion.txt");
+        File.Delete(versionFile);
+        using (LocalSite site = new LocalSite())
+        {
+            site.Pages["/update.txt"] = "<Version>99.0.0\n<Download>" + site.Address + "setup.exe?v=99\n<Web>" + site.Address + "\n";
+            string feedback = Check(site, "update.txt");
+            Assert.Contains("/update.txt", site.Asked);
+            Assert.DoesNotContain("VUPD11", feedback); // no failure reported
+            Assert.Equal(site.Pages["/update.txt"], File.ReadAllText(versionFile)); // kept in the profile folder
+        }
+    }
+
+    [Fact]
+    public void CheckForUpdates_WithNoVersionFileOnTheSite_ReportsTheFailureAndLogsIt()
+    {
+        string roaming = User.On(main, () => InternalConstants.RoamingPath);
+        string log = Path.Combine(roaming, "updates.log");
+        File.Delete(log);
+        using (LocalSite site = new LocalSite())
+        {
+            string feedback = Check(site, "missing.txt");
+            Assert.Contains("VUPD11", feedback); // the failure text (its resource name)
+            Assert.Contains("Exception encountered while checking for updates", File.ReadAllText(log));
+        }
+    }
+}
