@@ -121,18 +121,18 @@ namespace DraveFen.DorveLia
 					{
 						ChartPaletteDropDown.Items.Add(new RadListDataItem(obj.ToString()));
 					}
-					if (Convert.ToInt32(appData.Default.ChartOptions) > IntTable.GetEnumValue(193216) && ((ChartColorPalette)Convert.ToInt32(appData.Default.ChartOptions)).ToString() == obj.ToString())
+					if (Convert.ToInt32(appData.Default.ChartOptions.CurrentColourPalette) > IntTable.GetEnumValue(193216) && ((ChartColorPalette)Convert.ToInt32(appData.Default.ChartOptions.CurrentColourPalette)).ToString() == obj.ToString())
 					{
 						ChartPaletteDropDown.Items.Last().Selected = IntTable.GetEnumValue(193220) != 0;
 					}
 				}
 				num2 += IntTable.GetEnumValue(193224);
 			}
-			if (Convert.ToInt32(appData.Default.ChartOptions) == IntTable.GetEnumValue(193228))
+			if (Convert.ToInt32(appData.Default.ChartOptions.CurrentColourPalette) == IntTable.GetEnumValue(193228))
 			{
 				ChartPaletteDropDown.SelectedIndex = IntTable.GetEnumValue(193232);
 			}
-			if (Convert.ToInt32(appData.Default.ChartOptions) == IntTable.GetEnumValue(193236))
+			if (Convert.ToInt32(appData.Default.ChartOptions.CurrentColourPalette) == IntTable.GetEnumValue(193236))
 			{
 				ChartPaletteDropDown.SelectedIndex = IntTable.GetEnumValue(193240);
 			}

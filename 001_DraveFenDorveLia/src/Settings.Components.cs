@@ -45,12 +45,8 @@ namespace DraveFen.DorveLia
             LoadImageFormats();
             LoadLineStyles();
             LoadMarkerStlyes();
-            LoadPalettes();
-            LoadControls();
+            LoadControls();         // also loads the language, palettes, chart colours and summary options
             LoadToolTips();
-            LoadLanguage();
-            LoadSummaryOptions();
-            LoadChartOptions();
             LoadFields();
             if (SelectedTab >= 0) SelectTab(SelectedTab);
         }

@@ -28,7 +28,8 @@ public sealed class ProgramRun : IDisposable
         Thread ui = new Thread(() =>
         {
             Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
-            typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } });
+            try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } }); }
+            catch (Exception x) { lock (Faults) Faults.Add(x); File.AppendAllText("/tmp/h36.diag", x + "\n"); }
         });
         ui.SetApartmentState(ApartmentState.STA);
         ui.IsBackground = true;
