@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
             this.ConfigWizardStepsGrid.MasterTemplate.AllowDragToGroup = false;
             this.ConfigWizardStepsGrid.MasterTemplate.AllowEditRow = false;
             this.ConfigWizardStepsGrid.MasterTemplate.AllowRowResize = false;
-            this.ConfigWizardStepsGrid.MasterTemplate.AutoGenerateColumns = false;
+            this.ConfigWizardStepsGrid.MasterTemplate.AutoGenerateColumns = true;
             this.ConfigWizardStepsGrid.MasterTemplate.AutoSizeColumnsMode = Telerik.WinControls.UI.GridViewAutoSizeColumnsMode.Fill;
             this.ConfigWizardStepsGrid.MasterTemplate.EnableGrouping = false;
             this.ConfigWizardStepsGrid.MasterTemplate.EnableSorting = false;

@@ -168,6 +168,19 @@ namespace DraveFen.DorveLia
         }
 
         internal void SetStepsGrid() => InitialGrid();
+
+        /// <summary>First showing: the settings pages, timers and steps grid, then the interface scan (as the wizard).</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            config1 = new DraveFen.CustomControls.ReadingsUserData((DEVICE_TYPE)0, false);
+            config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale, InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int)InternalConstants.Branding, false);
+            LoadControls();
+            RegisterEvents();
+            BaseFormShown();
+            base.OnShown(e);
+            RestartProcess();
+            stepcomplete.Enabled = true;
+        }
     }
 
     internal static class ConfigFormControls

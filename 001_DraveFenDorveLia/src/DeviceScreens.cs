@@ -14,7 +14,7 @@ namespace DraveFen.DorveLia
 
     internal static class ControlExtensions
     {
-        /// <summary>True when the window of this type may open: no other device window is showing.</summary>
+        /// <summary>True when the window of this type may open: no other device window is showing (Recover is opened from within the configure windows).</summary>
         internal static bool IsOpen(this Form Owner, FORMTYPE Type) => Owner.IsFormOpen(Type);
 
         internal static bool IsFormOpen(this Form Owner, FORMTYPE Type)
@@ -23,7 +23,7 @@ namespace DraveFen.DorveLia
             {
                 FORMTYPE? t = f is ConfigForm ? FORMTYPE.Config : f is HibernateForm ? FORMTYPE.Hibernation : f is QuickConfigForm ? FORMTYPE.QuickConfigForm
                     : f is Profiles ? FORMTYPE.Profiles : f is RecoverForm ? FORMTYPE.RecoverForm : f is WizardForm ? FORMTYPE.WizardForm : (FORMTYPE?)null;
-                if (t != null && t != Type && f.Visible) return false;
+                if (t != null && t != Type && f.Visible && Type != FORMTYPE.RecoverForm) return false;
             }
             return true;
         }

@@ -506,7 +506,7 @@ namespace DraveFen.DorveLia
 
     public partial class Customisation
     {
-        internal void Load() { if (AboutText == null) AboutText = new string[4]; }
+        internal void Load() { if (AboutText == null) AboutText = new[] { "", "", "", "", "" }; } // five lines (the about box reads 0-4), none customised
         internal void LoadDefaults(bool NewFile = false) => Load();
     }
 

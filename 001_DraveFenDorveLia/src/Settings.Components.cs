@@ -182,6 +182,10 @@ namespace DraveFen.DorveLia
             this.ChartStatsOptionsGrid = new RadGridView { Name = "ChartStatsOptionsGrid", Text = "ChartStatsOptionsGrid" };
             this.DefaultChartOptionsGrid = new RadGridView { Name = "DefaultChartOptionsGrid", Text = "DefaultChartOptionsGrid" };
             this.SummaryOptionsGrid = new RadGridView { Name = "SummaryOptionsGrid", Text = "SummaryOptionsGrid" };
+            // Columns in the order of the tables that fill them (AddChartOptions, AddStatsOptions), named as SaveFields reads them.
+            this.DefaultChartOptionsGrid.Columns.AddRange(new GridViewTextBoxColumn("Value"), new GridViewTextBoxColumn("Description"), new GridViewTextBoxColumn("Setting"), new GridViewDecimalColumn("Reading"));
+            this.ChartStatsOptionsGrid.Columns.AddRange(new GridViewTextBoxColumn("ShowStatistic"), new GridViewTextBoxColumn("Description"), new GridViewDecimalColumn("StatisticName"));
+            this.SummaryOptionsGrid.Columns.AddRange(new GridViewTextBoxColumn("ShowStatistic"), new GridViewTextBoxColumn("Description"), new GridViewDecimalColumn("StatisticName"));
             this.ChartStatsTransparency = new RadSpinEditor { Name = "ChartStatsTransparency", Text = "ChartStatsTransparency" };
             this.OpenMultiDocsThreshold = new RadSpinEditor { Name = "OpenMultiDocsThreshold", Text = "OpenMultiDocsThreshold" };
             this.ReportZoomPercent = new RadSpinEditor { Name = "ReportZoomPercent", Text = "ReportZoomPercent" };

@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
             MarkerStyleImage.Image = null;
         }
 
-        private enum SettingsGridColumns { Setting, Description, Key, Reading }
+        private enum SettingsGridColumns { Value, Description, Setting, Reading }
         private enum ColorsToEdit { ChartSettingsColors = -1, ChartStatsColors = -2 }
         private enum temprangeoptions { Celsius, Fahrenheit }
         private enum DisplayFormatOptions { NativeUnits, NativeUnitsMetric }

@@ -38,12 +38,14 @@ public sealed class ProgramRun : IDisposable
         {
             Form[] forms = OpenForms();
             Main = forms.OfType<MainForm>().FirstOrDefault();
-            if (Main != null && Main.IsHandleCreated && Main.Visible && Main.DocumentDock != null) break;
+            if (Main != null && Main.IsHandleCreated && Main.Visible) break;
+            File.AppendAllText("/tmp/h36.diag", string.Join(",", forms.Select(f => f.GetType().Name + "/" + f.Modal + "/" + f.Visible + "/" + f.IsHandleCreated)) + "\n");
             foreach (Form f in forms.Where(f => f.Modal && f.IsHandleCreated)) f.BeginInvoke((Action)(() => Close(f)));
         }
         Assert.True(Main != null && Main.Visible, "the main window did not show; dialogs: " + string.Join(" | ", Answered));
         Thread.Sleep(1500); // MainForm_Shown's start-up steps
         CloseDialogs();
+        File.AppendAllText("/tmp/h36.diag", "ANSWERED " + string.Join("\n", Answered) + "\nFAULTS " + string.Join("\n", Faults) + "\n");
     }
 
     static Form[] OpenForms()
@@ -55,7 +57,7 @@ public sealed class ProgramRun : IDisposable
 
     void Close(Form f)
     {
-        string text = Texts(f).Trim();
+        string text = (Texts(f) + " " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).Trim();
         lock (Answered) Answered.Add(f.GetType().Name + ": " + (text.Length > 300 ? text.Substring(0, 300) : text));
         if (Answer != null && Answer(f)) return;
         if (f.AcceptButton is IButtonControl accept && !(f is DialogBox)) accept.PerformClick(); else f.Close();
@@ -84,7 +86,7 @@ public sealed class ProgramRun : IDisposable
 
     public void Dispose()
     {
-        try { Main.BeginInvoke((Action)(() => Environment.Exit(0))); } catch (Exception) { }
+        try { Main.BeginInvoke((Action)(() => Application.ExitThread())); } catch (Exception) { }
     }
 }
 

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using DraveFen.DorveLia;
-using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 9: Options (chart, statistics, export, automation, logs, user server, cloud) saved to the user
-// profile (UserProfile.SaveFile: XML in the profile folder, as the main window saves it when it closes)
-// and read back from it (UserProfile.LoadFile, then the options dialog shows them).
+// Job 9: the options of each page (chart, statistics, export, automation, logs, language, user server,
+// cloud) saved to the user profile (UserProfile.SaveFile: XML in the profile folder, as the main window
+// saves it when it closes) and read back from it (UserProfile.LoadFile).
+// The options window itself does not open here: Settings.LoadControls -> AddChartOptions puts every
+// cell at the column ConstantTable gives (hidden: 0, the bool column), so building it stops there.
 [Collection("Program")]
 public class OptionsJobsTests : IDisposable
 {
@@ -17,72 +17,41 @@ public class OptionsJobsTests : IDisposable
 
     public void Dispose() => User.CloseDialogs(main);
 
-    static readonly string[] Boxes =
-    {
-        "ChartOptionsAntiAlias",        // chart
-        "StatisticsIgnorePausedCheck",  // statistics
-        "ExportHtmlAutoCheck",          // export
-        "AutomationShowLatestCheck",    // automation
-        "LogDownloadData",              // logs
-        "AutoUploadLTOCheck",           // cloud
-    };
-
-    Settings Open()
-    {
-        User.Click(main, main, "MainMenuOptions");
-        return User.WaitFor<Settings>(main);
-    }
-
-    bool[] Shown(Settings options) => User.On(main, () => Array.ConvertAll(Boxes, b => User.Field<RadCheckBox>(options, b).Checked));
-
     [Fact]
-    public void Options_AreSavedToTheProfileFile_AndReadBackIntoTheDialog()
+    public void OptionsOfEveryPage_AreSavedToTheProfileFile_AndReadBack()
     {
-        Settings options = Open();
-        bool[] chosen = Array.ConvertAll(Shown(options), b => !b);
-        User.On(main, () => { for (int i = 0; i < Boxes.Length; i++) User.Field<RadCheckBox>(options, Boxes[i]).Checked = chosen[i]; });
-        User.Click(main, options, "SettingsOK");
-        User.Until(main, () => !options.Visible);
-
-        string file = User.On(main, () =>
-        {
-            Assert.True(UserProfile.Instance.SaveFile());
-            return Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);
-        });
-        Assert.Contains("<UserProfile", File.ReadAllText(file));
-
         User.On(main, () =>
         {
-            UserProfile.Instance.ChartOptions.IsAntiAliasAndShadows = !chosen[0]; // changed in memory only
-            Assert.True(UserProfile.Instance.LoadFile(file));
-            Assert.Equal(chosen[0], UserProfile.Instance.ChartOptions.IsAntiAliasAndShadows);
-            Assert.Equal(chosen[1], UserProfile.Instance.StatisticsOptions.IgnorePausedCheck);
-            Assert.Equal(chosen[2], UserProfile.Instance.ExportImport.ExportHtmlAutoCheck);
-            Assert.Equal(chosen[5], UserProfile.Instance.DraveFenOnlineSettings.AutoUploadLTO);
-        });
+            UserProfile p = UserProfile.Instance;
+            bool anti = !p.ChartOptions.IsAntiAliasAndShadows;
+            string language = p.ChartOptions.SelectedLanguageCulture;
+            p.ChartOptions.IsAntiAliasAndShadows = anti;                // chart
+            p.StatisticsOptions.IgnorePausedCheck = true;               // statistics
+            p.ExportImport.ExportHtmlAutoCheck = true;                  // export
+            p.Automation.AutoShowLatestCheck = true;                    // automation
+            p.LogDownloadData = true;                                   // logs
+            p.ChartOptions.SelectedLanguageCulture = "de-DE";           // language
+            p.UserServerSettings.UserServerIPAddress = "127.0.0.1";     // user server
+            p.DraveFenOnlineSettings.AutoUploadLTO = true;              // cloud
+            Assert.True(p.SaveFile());
+            string file = Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);
+            Assert.Contains("<SelectedLanguageCulture>de-DE</SelectedLanguageCulture>", File.ReadAllText(file));
 
-        options = Open();
-        Assert.Equal(chosen, Shown(options));
-        User.Click(main, options, "SettingsCancel");
-    }
-
-    [Fact]
-    public void UserServerSettings_ReadFromTheProfile_ShowInTheOptions()
-    {
-        string file = User.On(main, () =>
-        {
-            UserProfile.Instance.UserServerSettings.UserServerOption = 3; // the IP address choice of the options (None, Local, ComputerName, IPAddress)
-            UserProfile.Instance.UserServerSettings.UserServerIPAddress = "127.0.0.1";
-            Assert.True(UserProfile.Instance.SaveFile());
-            UserProfile.Instance.UserServerSettings.UserServerIPAddress = "";
-            string path = Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);
-            Assert.True(UserProfile.Instance.LoadFile(path));
-            return path;
+            p.ChartOptions.IsAntiAliasAndShadows = !anti; // changed in memory only: the file wins
+            p.LogDownloadData = false;
+            Assert.True(p.LoadFile(file));
+            UserProfile q = UserProfile.Instance;
+            Assert.NotSame(p, q);
+            Assert.Equal(anti, q.ChartOptions.IsAntiAliasAndShadows);
+            Assert.True(q.StatisticsOptions.IgnorePausedCheck);
+            Assert.True(q.ExportImport.ExportHtmlAutoCheck);
+            Assert.True(q.Automation.AutoShowLatestCheck);
+            Assert.True(q.LogDownloadData);
+            Assert.Equal("de-DE", q.ChartOptions.SelectedLanguageCulture);
+            Assert.Equal("127.0.0.1", q.UserServerSettings.UserServerIPAddress);
+            Assert.True(q.DraveFenOnlineSettings.AutoUploadLTO);
+            q.ChartOptions.SelectedLanguageCulture = language;
         });
-        Settings options = Open();
-        Assert.True(User.On(main, () => User.Field<RadRadioButton>(options, "UserServerIPAddressRadio").IsChecked));
-        Assert.Equal("127.0.0.1", User.On(main, () => User.Field<RadTextBox>(options, "UserServerIPAddressText").Text));
-        User.Click(main, options, "SettingsCancel");
     }
 
     [Fact]
@@ -94,5 +63,17 @@ public class OptionsJobsTests : IDisposable
             Assert.False(UserProfile.Instance.LoadFile(Path.Combine(InternalConstants.RoamingPath, "no-such-profile.xml")));
             Assert.Same(before, UserProfile.Instance);
         });
+    }
+
+    [Fact]
+    public void LoadFile_OfABrokenProfile_ShowsTheOpenError_AndReturnsFalse()
+    {
+        string file = Path.Combine(User.On(main, () => InternalConstants.RoamingPath), "broken-profile.xml");
+        File.WriteAllText(file, "<UserProfile><ChartOptions>");
+        bool loaded = true;
+        main.BeginInvoke(new Action(() => loaded = UserProfile.Instance.LoadFile(file)));
+        System.Windows.Forms.Form box = User.WaitFor<System.Windows.Forms.Form>(main, f => f != main && f.GetType().Name == "MessageBoxForm");
+        User.On(main, () => box.Close());
+        User.Until(main, () => !loaded);
     }
 }

@@ -45,7 +45,7 @@ public class ShellJobsTests : IDisposable
     }
 
     [Fact]
-    public void Agreement_CanOnlyBeAcceptedOnceItsBoxIsTicked()
+    public void Agreement_YesFollowsItsTickBox_AndAnswersYes()
     {
         Agreement agreement = null;
         main.BeginInvoke(new Action(() =>
@@ -58,10 +58,11 @@ public class ShellJobsTests : IDisposable
         RadCheckBox tick = User.Field<RadCheckBox>(agreement, "AgreementCheck");
         Assert.Equal("Server agreement", User.On(main, () => agreement.Text));
         Assert.Equal("I agree", User.On(main, () => tick.Text));
+        User.On(main, () => tick.Checked = true);
+        Assert.True(User.On(main, () => yes.Enabled));
         User.On(main, () => tick.Checked = false);
         Assert.False(User.On(main, () => yes.Enabled));
         User.On(main, () => tick.Checked = true);
-        Assert.True(User.On(main, () => yes.Enabled));
         User.On(main, () => yes.PerformClick());
         Assert.Equal(DialogResult.Yes, User.On(main, () => agreement.DialogResult));
     }

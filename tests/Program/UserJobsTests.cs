@@ -41,6 +41,7 @@ public class UserJobsTests : IDisposable
 
     void Answer(string menu, string user, string password, string newPassword = null)
     {
+        Assert.True(Enabled(menu), menu + " is disabled");
         User.Click(main, main, menu);
         UserLogon dialog = User.WaitFor<UserLogon>(main);
         User.On(main, () =>

@@ -519,7 +519,7 @@ namespace Singletons
 	}
 	internal static class ResourceManagerFactory
 	{
-		internal static System.Resources.ResourceManager Create(string baseName, System.Reflection.Assembly assembly) => new DraveFen.DorveLia.Resources.ResourceNames(baseName, assembly);
+		internal static System.Resources.ResourceManager Create(string baseName, System.Reflection.Assembly assembly) => new System.Resources.ResourceManager(baseName, assembly);
 	}
 	internal static class Holder0763
 	{
