@@ -38,10 +38,14 @@ namespace DraveFen.SDK.Files
             IsoTagDaySummary = new IsoTagDaySummary();
             Readings = new DataTable();
             Readings.Columns.Add("Timestamp", typeof(DateTime));
+            Readings.Columns.Add("Record", typeof(int)).AutoIncrement = true; // the names Document.45/.46 read
+            Readings.Columns.Add("TotalSeconds", typeof(TimeSpan));
             Readings.Columns.Add("Reading1", typeof(double));
             Readings.Columns.Add("Reading2", typeof(double));
             Readings.Columns.Add("Attributes1", typeof(READING_ATTRIBUTES));
             Readings.Columns.Add("Attributes2", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Style", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Flags", typeof(READING_ATTRIBUTES));
             Readings.Columns.Add("Comment", typeof(string));
             Readings.Columns.Add("READING_ATTRIBUTE", typeof(READING_ATTRIBUTES));
             foreach (string line in File.ReadAllLines(FileName))
@@ -55,7 +59,7 @@ namespace DraveFen.SDK.Files
                 }
                 double first = fields.Length > next && double.TryParse(fields[next].Trim('"'), NumberStyles.Float, CultureInfo.CurrentCulture, out double v1) ? v1 : double.NaN;
                 double second = fields.Length > next + 1 && double.TryParse(fields[next + 1].Trim('"'), NumberStyles.Float, CultureInfo.CurrentCulture, out double v2) ? v2 : double.NaN;
-                Readings.Rows.Add(time, first, second, (READING_ATTRIBUTES)0, (READING_ATTRIBUTES)0, "", (READING_ATTRIBUTES)0);
+                Readings.Rows.Add(time, null, Readings.Rows.Count == 0 ? TimeSpan.Zero : time - (DateTime)Readings.Rows[0][0], first, second, (READING_ATTRIBUTES)0, (READING_ATTRIBUTES)0, (READING_ATTRIBUTES)0, (READING_ATTRIBUTES)0, "", (READING_ATTRIBUTES)0);
             }
             Product.NumOfReadings = (uint)Readings.Rows.Count;
             return new DraveFenHandle();

@@ -19,6 +19,10 @@ namespace DraveFen.DorveLia
             FileType = extension == ".ltf" || extension == ".xml" ? FILE_TYPE.LTF : extension == ".csv" ? FILE_TYPE.CSV : extension == ".tgz" ? FILE_TYPE.TGZ : FILE_TYPE.TLOG;
             if (FileType == FILE_TYPE.CSV || FileType == FILE_TYPE.TGZ)
             {
+                // ReloadDocument renames the grid's columns: the grid is filled from the file first.
+                LTHandle = FileType == FILE_TYPE.CSV ? SDK.Files.LTFFilesHandler.ReadCSV(DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary, out IsoTagDaySummary, DocumentScale, null, 0)
+                    : SDK.Files.LTFFilesHandler.ReadTGZ(DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary, out IsoTagDaySummary, DocumentScale, null, SensorIndex);
+                FormatDataGrid(true);
                 ReloadDocument();
                 HasData = Readings.Rows.Count > 0;
             }

@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
         /// <summary>The handle's last error and its name as the caption.</summary>
         internal static ERROR_CODES LastError(this DraveFenHandle Handle, ref string Caption)
         {
-            ERROR_CODES error = Handle.GetLastError();
+            ERROR_CODES error = Handle.ErrorCode; // a file handle has no channel to ask
             Caption = error.ToString();
             return error;
         }

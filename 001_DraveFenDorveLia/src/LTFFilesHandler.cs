@@ -49,10 +49,14 @@ namespace DraveFen.SDK.Files
             IsoTagDaySummary = new IsoTagDaySummary();
             Readings = new DataTable();
             Readings.Columns.Add("Timestamp", typeof(DateTime));
+            Readings.Columns.Add("Record", typeof(int)).AutoIncrement = true; // the names Document.45/.46 read
+            Readings.Columns.Add("TotalSeconds", typeof(TimeSpan));
             Readings.Columns.Add("Reading1", typeof(double));
             Readings.Columns.Add("Reading2", typeof(double));
             Readings.Columns.Add("Attributes1", typeof(READING_ATTRIBUTES));
             Readings.Columns.Add("Attributes2", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Style", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Flags", typeof(READING_ATTRIBUTES));
             Readings.Columns.Add("Comment", typeof(string));
             Readings.Columns.Add("READING_ATTRIBUTE", typeof(READING_ATTRIBUTES));
             if (handle.ErrorCode != ERROR_CODES.SUCCESS) return handle;
@@ -67,7 +71,7 @@ namespace DraveFen.SDK.Files
                 bool two = reading.Reading.Count > first + 1;
                 READING_ATTRIBUTES a1 = reading.ReadingAttributes[first];
                 READING_ATTRIBUTES a2 = two ? reading.ReadingAttributes[first + 1] : a1;
-                Readings.Rows.Add(reading.TimeStamp, reading.Reading[first], two ? reading.Reading[first + 1] : double.NaN, a1, a2, reading.Comment, a1 | a2);
+                Readings.Rows.Add(reading.TimeStamp, null, Readings.Rows.Count == 0 ? TimeSpan.Zero : reading.TimeStamp - (DateTime)Readings.Rows[0][0], reading.Reading[first], two ? reading.Reading[first + 1] : double.NaN, a1, a2, a1 | a2, (READING_ATTRIBUTES)0, reading.Comment, a1 | a2);
             }
             return handle;
         }

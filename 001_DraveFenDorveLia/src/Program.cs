@@ -38,6 +38,7 @@ namespace DraveFen.DorveLia
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DraveFen", "DorveLia");
             InternalConstants.DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "DraveFen");
             InternalConstants.PrimaryUpdateURL = Properties.Settings.Default.UpdateURL;
+            InternalConstants.MainArea = "ChartArea1"; // the document chart's area (Document.Designer)
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
             Directory.CreateDirectory(InternalConstants.RoamingPath);

@@ -97,9 +97,18 @@ namespace DraveFen.DorveLia
         internal static void SetUpUserSetup(MainForm form)
         {
             string message = "";
-            // Defaults first: LoadFile keeps them where there is no profile file and fills what a file lacks.
-            UserProfile.Instance.Reset();
-            UserProfile.Instance.Load(ref message);
+            try
+            {
+                // Defaults first: LoadFile keeps them where there is no profile file and fills what a file lacks.
+                UserProfile.Instance.Reset();
+                UserProfile.Instance.Load(ref message);
+            }
+            catch (Exception ex)
+            {
+                // A step that fails (a path named through a hidden key finds no name) is shown, as the
+                // constructor shows its failures, and the window goes on with the profile as far as it got.
+                MessageBox.Show(ex.Message);
+            }
             // The profile is read from where SaveFile writes it. On the first start there is none: the
             // defaults are saved and read back, which also gives the window layout that Reset leaves empty.
             string file = System.IO.Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);

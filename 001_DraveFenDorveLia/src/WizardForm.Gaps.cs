@@ -262,7 +262,8 @@ namespace DraveFen.DorveLia
         {
             internal static void LoadDefaultConfigControls(WizardForm Form) => Form.InitialGrid();
             internal static void LoadMainConfigControls(WizardForm Form) => Form.DisplayInitialText();
-            internal static void LoadMainConfigControlsRev1(WizardForm Form) => Form.DisplaySettings();
+            /// <summary>Places the settings pages (config1, config2) in the main panel; DisplaySettings fills them once a logger is selected.</summary>
+            internal static void LoadMainConfigControlsRev1(WizardForm Form) => Form.MainScrollPanel.PanelContainer.Controls.AddRange(new Control[] { Form.config1, Form.config2 });
 
             /// <summary>Stacks the visible pages of the main panel from the top.</summary>
             internal static void AlignConfigControls(WizardForm Form)

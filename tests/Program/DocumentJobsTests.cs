@@ -80,9 +80,14 @@ public sealed class ProgramRun : IDisposable
             if (call.IsCompleted && (done == null || On(done))) break;
             CloseDialogs();
         }
-        Assert.True(call.IsCompleted, "still running after " + seconds + " s; dialogs: " + string.Join(" | ", Answered));
+        Assert.True(call.IsCompleted, "still running after " + seconds + " s; " + State());
         Main.EndInvoke(call);
+        Assert.True(done == null || On(done), "not reached in " + seconds + " s; " + State());
     }
+
+    public string State() => "dialogs: " + string.Join(" | ", Answered) + "; faults: " + string.Join(" | ", Faults)
+        + "; to open: " + string.Join(",", On(() => MainForm.OpenDocuments.ToArray())) + "; windows: " + On(() => string.Join(",", Main.DocumentDock.DockWindows.Select(w => w.Text)))
+        + "; log: " + (File.Exists(MainForm.ErrorLogPath) ? File.ReadAllText(MainForm.ErrorLogPath) : "");
 
     public void Dispose()
     {
@@ -155,7 +160,7 @@ public class DocumentJobsTests
     {
         OpenFiles(files);
         HostWindow window = null;
-        run.Run(() => { }, () => (window = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().FirstOrDefault(w => w.Content is Document d && d.DocumentName == files[0])) != null, 90);
+        run.Run(() => { }, () => (window = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().FirstOrDefault(w => w.Content is Document d && d.DocumentName == files[0])) != null, 30);
         run.Run(() => { run.Main.DocumentDock.ActivateWindow(window); });
         return (Document)window.Content;
     }
@@ -186,7 +191,7 @@ public class DocumentJobsTests
         string a = Csv(dir, "a", 5), b = Csv(dir, "b", 7);
         File.WriteAllText(Path.Combine(dir, "logger.inf"), "DraveFen CSV folder");
         OpenFiles(Path.Combine(dir, "logger.inf"));
-        run.Run(() => { }, () => new[] { a, b }.All(f => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == f)), 90);
+        run.Run(() => { }, () => new[] { a, b }.All(f => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == f)), 30);
         Assert.Equal(7, run.On(() => Windows().Select(w => w.Content).OfType<Document>().First(d => d.DocumentName == b).Readings.Rows.Count));
     }
 
@@ -198,7 +203,7 @@ public class DocumentJobsTests
         File.WriteAllLines(chart, new[] { Csv(dir, "one", 6), Csv(dir, "two", 8) });
         OpenFiles(chart);
         MultiDoc multi = null;
-        run.Run(() => { }, () => (multi = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Select(w => w.Content).OfType<MultiDoc>().FirstOrDefault(m => m.DocumentName == chart)) != null, 90);
+        run.Run(() => { }, () => (multi = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Select(w => w.Content).OfType<MultiDoc>().FirstOrDefault(m => m.DocumentName == chart)) != null, 30);
         run.On(() =>
         {
             Assert.True(multi.HasData);

@@ -14,8 +14,9 @@ using Xunit;
 public class ShellJobsTests : IDisposable
 {
     readonly MainForm main;
+    readonly ProgramRun run;
 
-    public ShellJobsTests(ProgramRun run) { main = run.Main; }
+    public ShellJobsTests(ProgramRun run) { this.run = run; main = run.Main; }
 
     public void Dispose() => User.CloseDialogs(main);
 
@@ -89,8 +90,9 @@ public class ShellJobsTests : IDisposable
         string dir = User.TempFolder();
         List<string> files = new List<string> { Csv(dir, "cellar"), Csv(dir, "attic"), Csv(dir, "garage") };
         int before = Windows().Length;
-        main.BeginInvoke(new Action(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(main, new object[] { files })));
-        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() >= before + 3, 90, "the documents did not open");
+        // As File > Open with three files (ProgramRun answers the dialogs on the way).
+        run.Run(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { files }),
+            () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() >= before + 3, 90);
         User.On(main, () => { foreach (HostWindow w in main.DocumentDock.DockWindows.OfType<HostWindow>()) w.DockState = DockState.Floating; });
         User.Click(main, main, "MainMenuDockAll");
         User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().All(w => w.DockState == DockState.TabbedDocument));

@@ -26,6 +26,15 @@ public class UserJobsTests : IDisposable
             Sql("INSERT INTO SysDB (MaxGoRecorders, MaxDataLoads) VALUES (2, 5)");
             Sql("INSERT INTO Users (UserName, PasswordHash, PasswordExpires) VALUES ('ann', '" + DBSQL.Hash("ann", "north-7") + "', '" + DateTime.UtcNow.AddDays(30).ToString("o") + "')");
         });
+        // Signed on by an earlier test: the toolbar's user button signs off (its log-off branch).
+        if (!Enabled("MainMenuLogon")) ToolbarUser();
+    }
+
+    void ToolbarUser()
+    {
+        bool on = Enabled("MainMenuLogon");
+        User.Click(main, main, "MenuStripUserLogon");
+        User.Until(main, () => User.Field<RadMenuItem>(main, "MainMenuLogon").Enabled != on, 10, "the toolbar button changed nothing");
     }
 
     static void Sql(string text)
@@ -90,11 +99,15 @@ public class UserJobsTests : IDisposable
     }
 
     [Fact]
-    public void LogOff_ReturnsTheLogOnButtonToItsSignedOffLook()
+    public void LogOff_FromTheMenu_ShowsTheUserButtonSignedOff_AndTheButtonSignsTheUserOff()
     {
         Answer("MainMenuLogon", "ann", "north-7");
         User.Click(main, main, "MainMenuLogoff");
         User.Until(main, () => User.Field<CommandBarToggleButton>(main, "MenuStripUserLogon").Text == "MenuUSERLOGON", 10, "not logged off");
         Assert.Equal("CaptionUSERLOGON", User.On(main, () => User.Field<CommandBarToggleButton>(main, "MenuStripUserLogon").ToolTipText));
+        ToolbarUser(); // the first commit's log-off branch of the button: the log-on menu opens again
+        Assert.True(Enabled("MainMenuLogon"));
+        Assert.False(Enabled("MainMenuLogoff"));
+        Assert.False(Enabled("MainMenuChangePassword"));
     }
 }
