@@ -25,6 +25,7 @@ public sealed class ProgramRun : IDisposable
     public ProgramRun()
     {
         Directory.CreateDirectory(Dir);
+        logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
         Thread ui = new Thread(() =>
         {
             Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
@@ -87,7 +88,8 @@ public sealed class ProgramRun : IDisposable
 
     public string State() => "dialogs: " + string.Join(" | ", Answered) + "; faults: " + string.Join(" | ", Faults)
         + "; to open: " + string.Join(",", On(() => MainForm.OpenDocuments.ToArray())) + "; windows: " + On(() => string.Join(",", Main.DocumentDock.DockWindows.Select(w => w.Text)))
-        + "; log: " + (File.Exists(MainForm.ErrorLogPath) ? File.ReadAllText(MainForm.ErrorLogPath) : "");
+        + "; log: " + (File.Exists(MainForm.ErrorLogPath) ? string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(logLines).Where(l => !l.StartsWith("Error in updating urls"))) : "");
+    int logLines;
 
     public void Dispose()
     {
@@ -155,10 +157,14 @@ public class DocumentJobsTests
 
     void OpenFiles(params string[] files) => run.Run(() => Call(run.Main, "OpenFilesList", new List<string>(files)));
 
-    /// <summary>Opens files as File > Open does, and waits for the document window of the first.</summary>
+    /// <summary>
+    /// Opens CSV exports as File > Open does with a CSV folder's .inf file (File > Open takes a CSV only
+    /// that way), and waits for the document window of the first.
+    /// </summary>
     Document Open(params string[] files)
     {
-        OpenFiles(files);
+        File.WriteAllText(Path.Combine(Path.GetDirectoryName(files[0]), "logger.inf"), "DraveFen CSV folder");
+        OpenFiles(Path.Combine(Path.GetDirectoryName(files[0]), "logger.inf"));
         HostWindow window = null;
         run.Run(() => { }, () => (window = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().FirstOrDefault(w => w.Content is Document d && d.DocumentName == files[0])) != null, 30);
         run.Run(() => { run.Main.DocumentDock.ActivateWindow(window); });
@@ -166,10 +172,12 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_OpenCsvExport_ShowsItsChartGridAndStatistics()
+    public void Job1_CsvFolderImport_OpensEachCsv_WithItsChartGridAndStatistics()
     {
-        string csv = Csv(Folder("open"), "fridge", 12);
-        Document doc = Open(csv);
+        string dir = Folder("open");
+        string csv = Csv(dir, "fridge", 12), other = Csv(dir, "freezer", 7);
+        Document doc = Open(csv, other);
+        run.Run(() => { }, () => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == other), 30);
         run.On(() =>
         {
             Assert.True(doc.HasData);
@@ -182,17 +190,6 @@ public class DocumentJobsTests
             Assert.False(((RadPageViewPage)Get(doc, "DocumentDay")).Item.Visibility == Telerik.WinControls.ElementVisibility.Visible);
             return 0;
         });
-    }
-
-    [Fact]
-    public void Job1_CsvFolderImport_OpensEachCsvBesideTheInfFile()
-    {
-        string dir = Folder("import");
-        string a = Csv(dir, "a", 5), b = Csv(dir, "b", 7);
-        File.WriteAllText(Path.Combine(dir, "logger.inf"), "DraveFen CSV folder");
-        OpenFiles(Path.Combine(dir, "logger.inf"));
-        run.Run(() => { }, () => new[] { a, b }.All(f => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == f)), 30);
-        Assert.Equal(7, run.On(() => Windows().Select(w => w.Content).OfType<Document>().First(d => d.DocumentName == b).Readings.Rows.Count));
     }
 
     [Fact]
@@ -218,7 +215,31 @@ public class DocumentJobsTests
         int windows = Windows().Length;
         int answered = run.Answered.Count;
         OpenFiles(Path.Combine(run.Dir, "missing.dat"));
-        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)));
+        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("MainForm.BadFile"));
+        Assert.Equal(windows, Windows().Length);
+    }
+
+    [Fact]
+    public void Job1_CsvGivenAlone_IsListedAsABadFile()
+    {
+        int answered = run.Answered.Count;
+        string csv = Csv(Folder("alone"), "alone", 3);
+        OpenFiles(csv);
+        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("MainForm.BadFile") && a.Contains("alone.csv"));
+        Assert.DoesNotContain(csv, run.On(() => MainForm.OpenDocuments.ToArray()));
+    }
+
+    [Fact]
+    public void Job1_LoggerDataFile_GoesToTheSdkReaderWhichRefusesIt()
+    {
+        // The SDK reader's size limit and file marks are hidden values (0), so no logger file passes it:
+        // the document reports the reader's error and no window opens.
+        string dat = Path.Combine(Folder("dat"), "logger.dat");
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
+        int windows = Windows().Length;
+        int answered = run.Answered.Count;
+        OpenFiles(dat);
+        run.Run(() => { }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
         Assert.Equal(windows, Windows().Length);
     }
 

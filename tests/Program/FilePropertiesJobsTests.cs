@@ -25,6 +25,7 @@ public class FilePropertiesJobsTests : IDisposable
         File.WriteAllLines(file, new[] { "Time,Temperature", "2024-01-10 08:00:00,4", "2024-01-10 08:10:00,5", "2024-01-10 08:20:00,6" });
         run.Run(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { new List<string> { file } }),
             () => main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == file), 90);
+        Assert.True(run.On(() => main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == file)), "the CSV file did not open");
         run.Run(() => main.DocumentDock.ActivateWindow(main.DocumentDock.DockWindows.OfType<HostWindow>().First(w => w.Content is Document d && d.DocumentName == file)));
     }
 

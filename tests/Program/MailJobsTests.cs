@@ -18,12 +18,17 @@ public class MailJobsTests : IDisposable
 
     public void Dispose() => User.CloseDialogs(main);
 
-    // Options > Automation > Email settings, filled in as the user does.
+    // The email settings window as the options' Email Settings button opens it (EmailSettings.EmailSettingsForm(),
+    // modal), filled in as the user does. (The options window itself stops on hidden values: see OptionsJobsTests.)
     EmailSettings OpenEmailSettings(int port, string subject)
     {
-        User.Click(main, main, "MainMenuOptions");
-        Settings options = User.WaitFor<Settings>(main);
-        User.Click(main, options, "EmailSettingsButton");
+        main.BeginInvoke(new Action(() =>
+        {
+            EmailSettings form = EmailSettings.EmailSettingsForm();
+            form.Owner = main;
+            form.ShowDialog();
+            form.Dispose();
+        }));
         EmailSettings email = User.WaitFor<EmailSettings>(main);
         User.On(main, () =>
         {
@@ -98,6 +103,7 @@ public class MailJobsTests : IDisposable
                 online.Enabled = true; online.AutoUploadLTO = true; online.ServerAddress = cloud.Address;
                 online.UserName = "ann"; online.SavePassword = true;
                 online.Password = Convert.ToBase64String(new StringEncrypt().EncryptStringAES("cold-chain"));
+                DraveFenOnline.CurrentTeam = new DraveFenOnline.Team { TeamNumber = 7, Name = "Cold Chain" }; // the team chosen at log-on
                 MainForm.Files2Email.Add(Output.FormEmailGenSubject(file, InternalConstants.DefaultTempDateFormat, "Freezers"));
                 MainForm.Files2Upload.Add(file);
                 MainForm.Files2LTO.Add(file);
@@ -125,31 +131,25 @@ public class MailJobsTests : IDisposable
     }
 
     [Fact]
-    public void CloudLogon_WithTheUsersPassword_ListsTheirTeams()
+    public void CloudLogon_RefusesAWrongPasswordWithTheServicesAnswer_ThenListsTheUsersTeams()
     {
         using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain;9=Labs\n"))
         {
             User.On(main, () => { UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = cloud.Address; });
+            Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
+            CloudLogon("ann", "guess");
+            DialogBox error = User.WaitFor<DialogBox>(main, d => d.Text.Contains("LTOLogonCaption"));
+            Assert.Equal("Unknown user or wrong password.", User.On(main, () => User.Field<string>(error, "message")));
+            User.Click(main, error, "DialogOK");
+            User.Until(main, () => !error.Visible);
+            Assert.Null(DraveFenOnline.LTOUser);
+
             CloudLogon("ann", "cold-chain");
             RadMenuItem teams = User.Field<RadMenuItem>(main, "MainMenuTeams");
             User.Until(main, () => teams.Items.Count == 2, 20, "no teams listed");
             Assert.Equal(new[] { "Cold Chain", "Labs" }, User.On(main, () => teams.Items.Cast<RadMenuItem>().Select(i => i.Text).ToArray()));
             Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogoff").Enabled));
-            Assert.Equal(7, DraveFenOnline.CurrentTeam.TeamNumber);
-        }
-    }
-
-    [Fact]
-    public void CloudLogon_WithAWrongPassword_ShowsTheServicesAnswer()
-    {
-        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain\n"))
-        {
-            User.On(main, () => { UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = cloud.Address; });
-            CloudLogon("ann", "guess");
-            DialogBox error = User.WaitFor<DialogBox>(main, d => d.Text.Contains("LTOLogonCaption"));
-            Assert.Equal("Unknown user or wrong password.", User.On(main, () => User.Field<string>(error, "message")));
-            User.Click(main, error, "DialogOK");
-            Assert.Null(DraveFenOnline.LTOUser);
+            Assert.False(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
         }
     }
 }

@@ -93,6 +93,7 @@ public class ShellJobsTests : IDisposable
         // As File > Open with three files (ProgramRun answers the dialogs on the way).
         run.Run(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { files }),
             () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() >= before + 3, 90);
+        Assert.True(Windows().Length >= before + 3, "the CSV files did not open");
         User.On(main, () => { foreach (HostWindow w in main.DocumentDock.DockWindows.OfType<HostWindow>()) w.DockState = DockState.Floating; });
         User.Click(main, main, "MainMenuDockAll");
         User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().All(w => w.DockState == DockState.TabbedDocument));

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DraveFen.DorveLia;
 using Xunit;
@@ -8,18 +9,28 @@ public class ZzProbeJobsTests
 {
     readonly MainForm main;
     public ZzProbeJobsTests(ProgramRun run) { main = run.Main; }
+    static string Texts(Control c) => c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Texts));
     [Fact]
     public void Probe()
     {
-        string s = User.On(main, () =>
+        string r = "";
+        foreach (string n in new[] { "MainMenuDownload", "MainMenuConfigure", "MainMenuQuickReconfigure", "MainMenuWizard", "MainMenuHibernate", "MainMenuProfiles" })
         {
-            var logon = User.Field<ToolStripMenuItem>(main, "MainMenuLogon");
-            var server = User.Field<ToolStripMenuItem>(main, "ServerMenuMain");
-            string r = "logon.Enabled=" + logon.Enabled + " owner=" + logon.Owner?.GetType().Name + " ownerEnabled=" + logon.Owner?.Enabled + " parent=" + logon.GetCurrentParent()?.GetType().Name + " server.Enabled=" + server.Enabled;
-            foreach (string n in new[] { "MainMenuOptions", "MainMenuDownload", "MainMenuConfigure", "MainMenuQuickReconfigure", "MainMenuWizard", "MainMenuHibernate", "MainMenuProfiles", "MainMenuLTOLogon", "MainMenuAbout", "MainMenuDockAll", "MainMenuCloseAll", "MainMenuHelpTopics" })
-                r += "\n" + n + "=" + User.Field<ToolStripMenuItem>(main, n).Enabled;
-            return r + "\nDB=" + UserProfile.Instance.DatabasePath + "\nforms=" + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
-        });
-        System.IO.File.WriteAllText("/tmp/h37x/probe.txt", s);
+            try
+            {
+                User.Click(main, main, n);
+                for (int i = 0; i < 30; i++)
+                {
+                    Thread.Sleep(300);
+                    string forms = User.On(main, () => string.Join(" || ", Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).Select(f => f.GetType().Name + (f.Modal ? "(M)" : "") + ": " + Texts(f).Replace("\n", " ").Substring(0, Math.Min(300, Texts(f).Length)))));
+                    if (i % 5 == 4 || forms.Contains("DialogBox")) { r += n + " t=" + i + " " + forms + "\n"; if (forms.Contains("DialogBox")) break; }
+                }
+            }
+            catch (Exception x) { r += n + " EXC " + x.ToString().Substring(0, 800) + "\n"; }
+            User.CloseDialogs(main);
+            Thread.Sleep(500);
+            User.CloseDialogs(main);
+        }
+        System.IO.File.WriteAllText("/tmp/h37x/probe2.txt", r);
     }
 }
