@@ -24,28 +24,24 @@ namespace DraveFen.DorveLia
                     : SDK.Files.LTFFilesHandler.ReadTGZ(DocumentName, out ProductInfo, out Readings, out TridDaySummary, out TicDaySummary, out IsoTagDaySummary, DocumentScale, null, SensorIndex);
                 FormatDataGrid(true);
                 ReloadDocument();
-                HasData = Readings.Rows.Count > 0;
             }
-            else
-            {
-                LoadDocument();
-            }
+            LoadDocument(); // reads LTF/TLOG files; for the others it checks LTHandle and sets up the statistics
             if (!HasData) return;
             DisplayChartOptions();
             FormatDataGrid(true);
             DisplayStatistics();
         }
 
-        /// <summary>Shows the report of the file's readings.</summary>
+        /// <summary>Shows the report of the file's readings while its page shows (else Document_TabChanged does, once the chart is set up).</summary>
         private void CreateReportViews()
         {
-            if (HasData) DisplayReport(ref LoggerReportView, true);
+            if (HasData && DocumentView.SelectedPage == DocumentReport) DisplayReport(ref LoggerReportView, true);
         }
 
         /// <summary>Shows the day summary: its grid and its chart.</summary>
         private void CreateDayView()
         {
-            if (!HasData) return;
+            if (!HasData || !ProductInfo.HasDayView()) return; // the ctor hides the day tabs of the others
             DisplayDayStats();
             DrawDayChart();
         }

@@ -30,6 +30,7 @@ namespace DraveFen.DorveLia
 
             InternalConstants.ResM = Resources.Resources.ResourceManager;
             InternalConstants.Culture = CultureInfo.CurrentCulture;
+            InternalConstants.WindowsRegionInfo = RegionInfo.CurrentRegion; // page setup's metric/imperial margins
             InternalConstants.Branding = BRANDING.DRAVEFEN_ANALYSER;
             InternalConstants.AppName = Application.ProductName;
             InternalConstants.AppPath = Application.StartupPath;

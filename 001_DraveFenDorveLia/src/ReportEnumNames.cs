@@ -44,27 +44,6 @@ namespace DraveFen.DorveLia
             public static STATISTICS_TYPE USB_ALL_RANGE => STATISTICS_TYPE.ALL;
         }
     }
-    internal static class DEVICE_FLAGS_ReportNames
-    {
-        extension(DEVICE_FLAGS)
-        {
-            public static DEVICE_FLAGS HIGHER_CHANNEL => (DEVICE_FLAGS)int.MinValue;
-            public static DEVICE_FLAGS DEVSTATUS_ENABLED => DEVICE_FLAGS.LOGGING_CURRENTLY;
-            public static DEVICE_FLAGS DEVSTATUS_FIRST_AL => (DEVICE_FLAGS)int.MinValue;
-            public static DEVICE_FLAGS DEVSTATUS_CIRCULARLOG => (DEVICE_FLAGS)int.MinValue;
-            public static DEVICE_FLAGS DEVSTATUS_TIMEONCE => (DEVICE_FLAGS)int.MinValue;
-            public static DEVICE_FLAGS DEVSTATUS_HI_PROTECT => (DEVICE_FLAGS)int.MinValue;
-        }
-    }
-    internal static class DEVICE_TYPE_ReportNames
-    {
-        extension(DEVICE_TYPE)
-        {
-            public static DEVICE_TYPE DEV_TICTRIDENT => DEVICE_TYPE.TICT;
-            public static DEVICE_TYPE DEV_TICTRIDENT_C => (DEVICE_TYPE)1201;
-            public static DEVICE_TYPE DEV_ISOTAGTIDAL => DEVICE_TYPE.IS0TAG;
-        }
-    }
     internal static class ALARM_CONTROL_FLAG_ReportNames
     {
         extension(ALARM_CONTROL_FLAG)

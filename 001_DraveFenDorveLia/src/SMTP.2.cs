@@ -255,6 +255,7 @@ namespace DraveFen.DorveLia
                         email.From = SenderAddress;
                         email.FromName = SenderName;
                         email.ReplyTo = SenderAddress;
+                        email.AddTo("", SenderAddress);
                         email = AddAttachment(email);
                         email.Subject = (int)InternalConstants.Branding == 0
                             ? InternalConstants.ResM.GetString("EmailTestSubject").Replace("{product}", InternalConstants.ProductName)

@@ -8,6 +8,9 @@ namespace DraveFen.DorveLia
     {
         extension(DEVICE_TYPE)
         {
+            public static DEVICE_TYPE DEV_TICTRIDENT => DEVICE_TYPE.TICT;
+            public static DEVICE_TYPE DEV_TICTRIDENT_C => (DEVICE_TYPE)1201;
+            public static DEVICE_TYPE DEV_ISOTAGTIDAL => DEVICE_TYPE.IS0TAG;
         }
     }
     internal static class ERROR_CODES_Names
@@ -74,12 +77,6 @@ namespace DraveFen.DorveLia
             public static INTERFACE_TYPE UNKNOWN => INTERFACE_TYPE.UNDEFINED;
         }
     }
-    internal static class EXTRA_FLAGS_Names
-    {
-        extension(EXTRA_FLAGS)
-        {
-        }
-    }
     internal static class DEVICE_FLAGS_Names
     {
         extension(DEVICE_FLAGS)
@@ -97,6 +94,12 @@ namespace DraveFen.DorveLia
             public static DEVICE_FLAGS HasExternalProbe => (DEVICE_FLAGS)int.MinValue;
             public static DEVICE_FLAGS WirelessCapable => (DEVICE_FLAGS)int.MinValue;
             public static DEVICE_FLAGS CloudLogger => (DEVICE_FLAGS)int.MinValue;
+            public static DEVICE_FLAGS HIGHER_CHANNEL => (DEVICE_FLAGS)int.MinValue;
+            public static DEVICE_FLAGS DEVSTATUS_ENABLED => DEVICE_FLAGS.LOGGING_CURRENTLY;
+            public static DEVICE_FLAGS DEVSTATUS_FIRST_AL => (DEVICE_FLAGS)int.MinValue;
+            public static DEVICE_FLAGS DEVSTATUS_CIRCULARLOG => (DEVICE_FLAGS)int.MinValue;
+            public static DEVICE_FLAGS DEVSTATUS_TIMEONCE => (DEVICE_FLAGS)int.MinValue;
+            public static DEVICE_FLAGS DEVSTATUS_HI_PROTECT => (DEVICE_FLAGS)int.MinValue;
         }
     }
     internal static class INTERFACE_STATUS_Names

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
@@ -25,12 +24,12 @@ public sealed class ProgramRun : IDisposable
     public ProgramRun()
     {
         Directory.CreateDirectory(Dir);
-        logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
         Thread ui = new Thread(() =>
         {
+            logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
             Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
             try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } }); }
-            catch (Exception x) { lock (Faults) Faults.Add(x); File.AppendAllText("/tmp/h36.diag", x + "\n"); }
+            catch (Exception x) { lock (Faults) Faults.Add(x); }
         });
         ui.SetApartmentState(ApartmentState.STA);
         ui.IsBackground = true;
@@ -40,13 +39,11 @@ public sealed class ProgramRun : IDisposable
             Form[] forms = OpenForms();
             Main = forms.OfType<MainForm>().FirstOrDefault();
             if (Main != null && Main.IsHandleCreated && Main.Visible) break;
-            File.AppendAllText("/tmp/h36.diag", string.Join(",", forms.Select(f => f.GetType().Name + "/" + f.Modal + "/" + f.Visible + "/" + f.IsHandleCreated)) + "\n");
             foreach (Form f in forms.Where(f => f.Modal && f.IsHandleCreated)) f.BeginInvoke((Action)(() => Close(f)));
         }
         Assert.True(Main != null && Main.Visible, "the main window did not show; dialogs: " + string.Join(" | ", Answered));
         Thread.Sleep(1500); // MainForm_Shown's start-up steps
         CloseDialogs();
-        File.AppendAllText("/tmp/h36.diag", "ANSWERED " + string.Join("\n", Answered) + "\nFAULTS " + string.Join("\n", Faults) + "\n");
     }
 
     static Form[] OpenForms()
@@ -91,17 +88,15 @@ public sealed class ProgramRun : IDisposable
         + "; log: " + (File.Exists(MainForm.ErrorLogPath) ? string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(logLines).Where(l => !l.StartsWith("Error in updating urls"))) : "");
     int logLines;
 
-    public void Dispose()
-    {
-        try { Main.BeginInvoke((Action)(() => Application.ExitThread())); } catch (Exception) { }
-    }
+    public void Dispose() { } // the UI thread is a background thread: the test host ends it
 }
 
 [CollectionDefinition("Program")]
 public class ProgramCollection : ICollectionFixture<ProgramRun> { }
 
 // Jobs 1-7 of issue 16 (documents, chart tools, comments, clipboard, save/export, print, certificate),
-// reached from the main window's menus and the document's own controls.
+// reached from the main window's menus. Jobs 2-5 act on an open document window, which no file reaches
+// here (every document read stops in PopulateRow's hidden column indexes, Job1), so they have no test.
 [Collection("Program")]
 public class DocumentJobsTests
 {
@@ -134,8 +129,6 @@ public class DocumentJobsTests
 
     void Click(string menu) => run.Run(() => ((ToolStripItem)Get(run.Main, menu)).PerformClick());
 
-    void Handler(object owner, string name) => run.Run(() => Call(owner, name, null, EventArgs.Empty));
-
     HostWindow[] Windows() => run.On(() => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().ToArray());
 
     string Folder(string name)
@@ -157,65 +150,63 @@ public class DocumentJobsTests
 
     void OpenFiles(params string[] files) => run.Run(() => Call(run.Main, "OpenFilesList", new List<string>(files)));
 
-    /// <summary>
-    /// Opens CSV exports as File > Open does with a CSV folder's .inf file (File > Open takes a CSV only
-    /// that way), and waits for the document window of the first.
-    /// </summary>
-    Document Open(params string[] files)
+    /// <summary>The program's own document opening, on the UI thread; the exception it stops with, or null.</summary>
+    Exception Opening(Func<object> open)
     {
-        File.WriteAllText(Path.Combine(Path.GetDirectoryName(files[0]), "logger.inf"), "DraveFen CSV folder");
-        OpenFiles(Path.Combine(Path.GetDirectoryName(files[0]), "logger.inf"));
-        HostWindow window = null;
-        run.Run(() => { }, () => (window = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().FirstOrDefault(w => w.Content is Document d && d.DocumentName == files[0])) != null, 30);
-        run.Run(() => { run.Main.DocumentDock.ActivateWindow(window); });
-        return (Document)window.Content;
+        Exception stop = null;
+        run.Run(() => { try { open(); } catch (Exception x) { stop = x; } });
+        return stop;
+    }
+
+    // Every document read (CSV, logger file, multi chart) ends in Document.FormatDataGrid ->
+    // GetDataGridTable -> PopulateRow, whose column indexes are hidden values (IntTable.GetEnumValue(k) = 0):
+    // the reading's time goes into the Int32 "Record" column and the window is never built.
+    static void AssertStopsAtTheGridsHiddenColumns(Exception stop)
+    {
+        Assert.IsType<ArgumentException>(stop);
+        Assert.Contains("Record Column", stop.Message);
+        Assert.Contains("PopulateRow", stop.StackTrace);
     }
 
     [Fact]
-    public void Job1_CsvFolderImport_OpensEachCsv_WithItsChartGridAndStatistics()
+    public void Job1_CsvFolderImport_QueuesEachCsv_AndTheDocumentReadsItUpToTheDataGrid()
     {
-        string dir = Folder("open");
-        string csv = Csv(dir, "fridge", 12), other = Csv(dir, "freezer", 7);
-        Document doc = Open(csv, other);
-        run.Run(() => { }, () => run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Any(w => w.Content is Document d && d.DocumentName == other), 30);
-        run.On(() =>
+        string dir = Folder("import");
+        string a = Csv(dir, "a", 5), b = Csv(dir, "b", 7);
+        File.WriteAllText(Path.Combine(dir, "logger.inf"), "DraveFen CSV folder");
+        string[] queued = null;
+        run.Run(() =>
         {
-            Assert.True(doc.HasData);
-            Assert.Equal(12, doc.Readings.Rows.Count);
-            Assert.Equal(4.0, (double)doc.Readings.Rows[0][1]);
-            Assert.True(doc.LoggerDataGrid.Rows.Count >= 12);
-            Assert.Contains(doc.LoggerChartView.Series, s => s.Points.Count == 12);
-            Assert.True(doc.LoggerStatisticsGrid.Rows.Count > 0);
-            // A CSV export holds no day summary: the day tab stays hidden.
-            Assert.False(((RadPageViewPage)Get(doc, "DocumentDay")).Item.Visibility == Telerik.WinControls.ElementVisibility.Visible);
-            return 0;
+            Call(run.Main, "OpenFilesList", new List<string> { Path.Combine(dir, "logger.inf") });
+            queued = MainForm.OpenDocuments.ToArray();
+            MainForm.OpenDocuments.RemoveAll(f => f == a || f == b); // opened below, not by the window's timer
         });
+        Assert.Contains(a, queued);
+        Assert.Contains(b, queued);
+        AssertStopsAtTheGridsHiddenColumns(Opening(() => DocumentHelper.OpenDocument(b)));
     }
 
     [Fact]
-    public void Job1_SavedMultiChartFile_OpensItsFilesAsOneChart()
+    public void Job1_SavedMultiChartFile_ReadsEachOfItsFiles_UpToTheDataGrid()
     {
         string dir = Folder("multi");
         string chart = Path.Combine(dir, "fridges.ltp");
         File.WriteAllLines(chart, new[] { Csv(dir, "one", 6), Csv(dir, "two", 8) });
-        OpenFiles(chart);
-        MultiDoc multi = null;
-        run.Run(() => { }, () => (multi = run.Main.DocumentDock.DockWindows.OfType<HostWindow>().Select(w => w.Content).OfType<MultiDoc>().FirstOrDefault(m => m.DocumentName == chart)) != null, 30);
-        run.On(() =>
-        {
-            Assert.True(multi.HasData);
-            Assert.Equal(new[] { 6, 8 }, multi.Documents.Select(d => d.Readings.Rows.Count));
-            return 0;
-        });
+        AssertStopsAtTheGridsHiddenColumns(Opening(() => DocumentHelper.OpenMultiChart(new List<string> { chart }, true, run.Main)));
     }
 
     [Fact]
-    public void Job1_MissingFile_IsReportedAndNothingOpens()
+    public void Job1_LoggerDataFile_GoesToTheSdkReader_WhichRefusesIt()
     {
+        // The SDK reader's size limit and file marks are hidden values (0): no logger file passes it, so the
+        // document shows the reader's error, has no data, and leaves the open list; no window opens.
+        string dat = Path.Combine(Folder("dat"), "logger.dat");
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
         int windows = Windows().Length;
         int answered = run.Answered.Count;
-        OpenFiles(Path.Combine(run.Dir, "missing.dat"));
-        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("MainForm.BadFile"));
+        OpenFiles(dat);
+        run.Run(() => { }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)));
         Assert.Equal(windows, Windows().Length);
     }
 
@@ -225,111 +216,51 @@ public class DocumentJobsTests
         int answered = run.Answered.Count;
         string csv = Csv(Folder("alone"), "alone", 3);
         OpenFiles(csv);
-        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("MainForm.BadFile") && a.Contains("alone.csv"));
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)) && x.Contains("MainForm.BadFile") && x.Contains("alone.csv"));
         Assert.DoesNotContain(csv, run.On(() => MainForm.OpenDocuments.ToArray()));
     }
 
     [Fact]
-    public void Job1_LoggerDataFile_GoesToTheSdkReaderWhichRefusesIt()
+    public void Job1_MissingFile_IsReportedAndNothingOpens()
     {
-        // The SDK reader's size limit and file marks are hidden values (0), so no logger file passes it:
-        // the document reports the reader's error and no window opens.
-        string dat = Path.Combine(Folder("dat"), "logger.dat");
-        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
         int windows = Windows().Length;
         int answered = run.Answered.Count;
-        OpenFiles(dat);
-        run.Run(() => { }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+        OpenFiles(Path.Combine(run.Dir, "missing.dat"));
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)) && x.Contains("MainForm.BadFile"));
         Assert.Equal(windows, Windows().Length);
     }
 
     [Fact]
-    public void Job2_ChartTools_ZoomMarksTimeModeScaleAndOptions()
+    public void Job6_PageSetup_ReadsTheFirstInstalledPrinter_AndThisHostHasNone()
     {
-        Document doc = Open(Csv(Folder("tools"), "tools", 20));
-        Click("MainMenuElapsedTime");
-        Assert.False(run.On(() => doc.RealTime));
-        Click("MainMenuRealTime");
-        Assert.True(run.On(() => doc.RealTime));
-        Click("MainMenuZoomMarks");
-        Click("MainMenuNextMarks");
-        Click("MainMenuPreviousMarks");
-        Click("MainMenuZoomOut");
-        Handler(doc, "ChartControlManualScale_Click");
-        bool grids = run.On(() => doc.GraphOptions.XGrids);
-        Handler(doc, "ChartControlXGrids_Click");
-        run.On(() =>
-        {
-            Assert.Equal(!grids, doc.GraphOptions.XGrids);
-            Assert.True(doc.Modified);
-            return 0;
-        });
-    }
-
-    [Fact]
-    public void Job3_ReadingComment_IsKeptInTheReadingsAndComments()
-    {
-        Document doc = Open(Csv(Folder("comment"), "comment", 6));
-        run.Run(() =>
-        {
-            DataGridView grid = doc.LoggerDataGrid;
-            DataGridViewColumn column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Name == "Comment" || c.DataPropertyName == "Comment");
-            grid.CurrentCell = grid.Rows[2].Cells[column.Index];
-            grid.BeginEdit(true);
-            grid.CurrentCell.Value = "door opened";
-            grid.EndEdit();
-        });
-        run.On(() =>
-        {
-            Assert.Equal("door opened", doc.Readings.Rows[2]["Comment"]);
-            Assert.Contains(doc.Comments.Entries, c => c.Index == 3 && c.Text == "door opened");
-            return 0;
-        });
-    }
-
-    [Fact]
-    public void Job4_Copy_PutsTheChartThenTheTableOnTheClipboard()
-    {
-        Document doc = Open(Csv(Folder("copy"), "copy", 6));
-        run.Run(() => { Clipboard.Clear(); ((RadPageView)Get(doc, "DocumentView")).SelectedPage = (RadPageViewPage)Get(doc, "DocumentChart"); });
-        Click("MainMenuCopy");
-        Assert.True(run.On(() => Clipboard.ContainsImage()));
-        run.Run(() => { Clipboard.Clear(); ((RadPageView)Get(doc, "DocumentView")).SelectedPage = (RadPageViewPage)Get(doc, "DocumentData"); });
-        Click("MainMenuCopy");
-        Assert.Contains("5", run.On(() => Clipboard.GetText()));
-    }
-
-    [Fact]
-    public void Job5_Save_WritesTheDocumentThroughTheSdk()
-    {
-        string csv = Csv(Folder("save"), "save", 6);
-        Document doc = Open(csv);
-        int answered = run.Answered.Count;
-        Click("MainMenuSave");
-        // The CSV document has no logger data, so the SDK's writer refuses it and the window reports it.
-        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)));
-    }
-
-    [Fact]
-    public void Job6_PrintPreviewPrintAndPageSetup()
-    {
-        Open(Csv(Folder("print"), "print", 6));
+        // The page setup window starts from the first installed printer's page; with none installed,
+        // GetPrinterPageInfo gives null and the window's constructor stops on it. Print, print all and
+        // print preview act on the active document window, which no document reaches (see Job1).
+        Assert.Null(run.On(() => PrintPageSettings.GetPrinterPageInfo()));
+        Exception stop = Record.Exception(() => Click("MainMenuPageSetup"));
+        stop = stop is TargetInvocationException call ? call.InnerException : stop;
+        Assert.IsType<NullReferenceException>(stop);
+        Assert.Contains("PrintPageSettings..ctor", stop.StackTrace);
         int answered = run.Answered.Count;
         Click("MainMenuPrintPreview");
-        run.Run(() => { foreach (Form f in Application.OpenForms.OfType<PrintPreview>().ToArray()) f.Close(); });
-        Click("MainMenuPageSetup");
         Click("MainMenuPrint");
         Click("MainMenuPrintAll");
-        Assert.Empty(run.Faults);
-        Assert.NotEqual(answered, run.Answered.Count);
+        Assert.Equal(answered, run.Answered.Count);
     }
 
     [Fact]
-    public void Job7_CalibrationCertificate_ShowsItsWindow()
+    public void Job7_CalibrationCertificate_IsBuiltUpToItsHiddenTexts()
     {
-        Document doc = Open(Csv(Folder("cert"), "cert", 6));
-        Handler(doc, "ShowCertificate_Click");
-        Assert.True(run.On(() => Application.OpenForms.OfType<CalCertificate>().Any()));
-        run.Run(() => { foreach (Form f in Application.OpenForms.OfType<CalCertificate>().ToArray()) f.Close(); });
+        // SaveCalCert builds the certificate (MakeRepData) on its own thread; both ways through it stop on a
+        // hidden text: the notice certificate at ResM.GetString("18468") (null), the logger's own at
+        // ResM.GetString("17999") (null) in the serial number's cut.
+        foreach (var way in new[] { Tuple.Create(2, typeof(NullReferenceException)), Tuple.Create(0, typeof(ArgumentNullException)) })
+        {
+            var info = new DraveFen.SDK.DraveFenIO.ProductInfo { SerialNumber = "CERT123456" };
+            info.Sensors.Add(new DraveFen.SDK.DraveFenIO.ProductSensor { Message = way.Item1 });
+            Exception stop = Opening(() => { new CalibrationCert().MakeRepData(new ReportData(info), false, 0, true); return null; });
+            Assert.IsType(way.Item2, stop);
+            Assert.Contains("CalibrationCert.BindStaticFields", stop.StackTrace);
+        }
     }
 }

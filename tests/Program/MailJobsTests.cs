@@ -56,6 +56,7 @@ public class MailJobsTests : IDisposable
             Assert.Equal(1, smtp.Count);
             var message = smtp.Messages[0];
             Assert.Contains("coldstore@example.test", message.From);
+            Assert.Equal(new[] { "<coldstore@example.test>" }, message.To.ToArray()); // to the sender's own address
             Assert.Contains("This is a test message", message.Data); // the default brand's body
             Assert.Equal("127.0.0.1", User.On(main, () => DraveFen.DorveLia.Properties.Settings.Default.Automation.SMTPServer)); // kept in the settings
         }
@@ -138,8 +139,7 @@ public class MailJobsTests : IDisposable
             User.On(main, () => { UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = cloud.Address; });
             Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
             CloudLogon("ann", "guess");
-            DialogBox error = User.WaitFor<DialogBox>(main, d => d.Text.Contains("LTOLogonCaption"));
-            Assert.Equal("Unknown user or wrong password.", User.On(main, () => User.Field<string>(error, "message")));
+            DialogBox error = User.WaitFor<DialogBox>(main, d => User.Field<string>(d, "message") == "Unknown user or wrong password.");
             User.Click(main, error, "DialogOK");
             User.Until(main, () => !error.Visible);
             Assert.Null(DraveFenOnline.LTOUser);

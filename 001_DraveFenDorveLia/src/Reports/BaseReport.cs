@@ -109,10 +109,27 @@ namespace DraveFen.DorveLia
         }
 
         /// <summary>The table's records are what the named member of the report data gives.</summary>
-        protected void Bind(Table table, string member)
+        protected Table Bind(Table table, string member)
         {
             table.NeedDataSource += (sender, e) => ((Table)sender).DataSource = new ObjectDataSource { DataSource = data, DataMember = member };
+            return table;
         }
+
+        /// <summary>The events table: date and time, then the event, of EventsData's records.</summary>
+        protected Table EventsGrid(ReportSectionBase section, out TextBox time1, out TextBox data1, out TextBox time2, out TextBox data2) =>
+            Bind(Grid<Table>(section, 4, NoHeaders, time1 = new TextBox { Value = "=Fields.Date + \" \" + Fields.Time" }, data1 = new TextBox { Value = "=Fields.Event" }, time2 = new TextBox(), data2 = new TextBox()), "EventsData");
+
+        /// <summary>An alarm table of the named member's records: each alarm's label and data.</summary>
+        protected Table AlarmGrid(ReportSectionBase section, string member, out TextBox label, out TextBox data) =>
+            Bind(Grid<Table>(section, 2, NoHeaders, label = new TextBox { Value = "=Fields.AlarmInfoLabel" }, data = new TextBox { Value = "=Fields.AlarmInfoData" }), member);
+
+        /// <summary>An alarm table of the named member's records: each alarm's data.</summary>
+        protected Table AlarmGrid(ReportSectionBase section, string member, out TextBox data) =>
+            Bind(Grid<Table>(section, 2, NoHeaders, data = new TextBox { Value = "=Fields.AlarmInfoData" }), member);
+
+        /// <summary>A readings list: date and time headers over their cells.</summary>
+        protected Table ListGrid(ReportSectionBase section, out TextBox dateLabel, out TextBox timeLabel, out TextBox dateText, out TextBox timeText) =>
+            Grid<Table>(section, 7, new ReportItem[] { dateLabel = new TextBox(), timeLabel = new TextBox() }, dateText = new TextBox(), timeText = new TextBox());
 
         protected static readonly ReportItem[] NoHeaders = new ReportItem[0];
         #endregion

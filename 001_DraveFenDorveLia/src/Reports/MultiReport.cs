@@ -80,7 +80,7 @@ namespace DraveFen.DorveLia
             groupspacer2 = Text(detail);
             groupspacer3 = Text(detail);
             groupspacer4 = Text(detail);
-            DataListTable = Grid<Table>(detail, 7, new ReportItem[] { ListDateLabel = new TextBox(), ListTimeLabel = new TextBox() }, ListDateText = new TextBox(), ListTimeText = new TextBox());
+            DataListTable = ListGrid(detail, out ListDateLabel, out ListTimeLabel, out ListDateText, out ListTimeText);
             AllStatisticsTable = Grid<Table>(detail, 35, NoHeaders, AverageLabelTextBox = new TextBox(), AverageDataTextBox = new TextBox(), MKTLabelTextBox = new TextBox(), MKTDataTextBox = new TextBox(), RangeLabelTextBox = new TextBox(), RangeDataTextBox = new TextBox(), StdDevLabelTextBox = new TextBox(), StdDevDataTextBox = new TextBox(), AverageLabelTextBox1 = new TextBox(), AverageDataTextBox1 = new TextBox(), RangeLabelTextBox1 = new TextBox(), RangeDataTextBox1 = new TextBox(), AverageLabelTextBox2 = new TextBox(), AverageDataTextBox2 = new TextBox(), RangeLabelTextBox2 = new TextBox(), RangeDataTextBox2 = new TextBox());
             ZoomStatisticsTable = Grid<Table>(detail, 35, NoHeaders);
             PageNumberLabel = Text(pageFooter);

@@ -71,10 +71,7 @@ namespace DraveFen.DorveLia
             TripStatsTable = Grid<Table>(detail, 3, NoHeaders, TripStatsLabelText = new TextBox(), TripStatsHumText = new TextBox(), TripStatsTempText = new TextBox());
             LoggerChartImage = Picture(detail);
             EventsInfoLabel = Text(detail);
-            EventsTable = Grid<Table>(detail, 4, NoHeaders, EventsTimeText1 = new TextBox(), EventsDataText1 = new TextBox(), EventsTimeText2 = new TextBox(), EventsDataText2 = new TextBox());
-            Bind(EventsTable, "EventsData");
-            EventsTimeText1.Value = "=Fields.Date + \" \" + Fields.Time";
-            EventsDataText1.Value = "=Fields.Event";
+            EventsTable = EventsGrid(detail, out EventsTimeText1, out EventsDataText1, out EventsTimeText2, out EventsDataText2);
             ReceiverNotesBox = Line(detail, new HtmlTextBox());
             Spacer5 = Text(detail);
             PageNumberLabel = Text(pageFooter);
