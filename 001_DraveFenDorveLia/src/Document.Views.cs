@@ -32,10 +32,12 @@ namespace DraveFen.DorveLia
             DisplayStatistics();
         }
 
-        /// <summary>Shows the report of the file's readings while its page shows (else Document_TabChanged does, once the chart is set up).</summary>
+        /// <summary>Shows the report of the file's readings (Document_Load refreshes it); the report's chart image needs the chart's titles.</summary>
         private void CreateReportViews()
         {
-            if (HasData && DocumentView.SelectedPage == DocumentReport) DisplayReport(ref LoggerReportView, true);
+            if (!HasData) return;
+            SetChartTitles(LoggerChartView);
+            DisplayReport(ref LoggerReportView, true);
         }
 
         /// <summary>Shows the day summary: its grid and its chart.</summary>

@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
         public ushort CustomSampleCombine { get; set; }
         public string DateFormat { get; set; }
         public int Decimals { get; set; }
-        public string DefaultChartHeading { get; set; }
+        public string DefaultChartHeading { get; set; } = "";
         public int DefaultReadingRange { get; set; }
         public int DefaultTab { get; set; }
         public bool DewPoint { get; set; }

@@ -248,7 +248,7 @@ namespace Telerik.WinControls.UI
         public string Caption { get; set; }
         public string Name { get; set; }
         public ViewDefinition ViewDefinition { get; set; }
-        public object DataSource { get => grid.DataSource; set => grid.DataSource = value; }
+        public object DataSource { get => grid.DataSource; set => RadGridView.Bind(grid, value); }
         public bool AllowAddNewRow { get => grid.AllowUserToAddRows; set => grid.AllowUserToAddRows = value; }
         public bool AllowDeleteRow { get => grid.AllowUserToDeleteRows; set => grid.AllowUserToDeleteRows = value; }
         public bool AllowEditRow { get => !grid.ReadOnly; set => grid.ReadOnly = !value; }
@@ -580,16 +580,17 @@ namespace Telerik.WinControls.UI
         }
         protected override void OnCellClick(DataGridViewCellEventArgs e) { base.OnCellClick(e); CellClick?.Invoke(this, CellArgs(e.RowIndex, e.ColumnIndex)); }
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e) { base.OnCellDoubleClick(e); CellDoubleClick?.Invoke(this, CellArgs(e.RowIndex, e.ColumnIndex)); }
-        protected override void OnDataSourceChanged(EventArgs e)
+        public new object DataSource { get => base.DataSource; set => Bind(this, value); }
+        /// <summary>Binds a grid: bound columns are made as GridViewTextBoxColumns before the data comes (Mono makes its own columns while binding).</summary>
+        internal static void Bind(DataGridView grid, object source)
         {
-            // Bound columns are made as GridViewTextBoxColumns, so every column has the grid's column type.
-            bool auto = base.AutoGenerateColumns;
-            base.AutoGenerateColumns = false;
-            if (auto && DataSource != null)
-                foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(DataSource, DataMember, null))
-                    if (!base.Columns.Contains(p.Name)) base.Columns.Add(new GridViewTextBoxColumn(p.Name));
-            base.OnDataSourceChanged(e);
-            base.AutoGenerateColumns = auto;
+            bool auto = grid.AutoGenerateColumns;
+            if (auto && source != null)
+                foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(source, grid.DataMember)))
+                    if (!grid.Columns.Contains(p.Name)) grid.Columns.Add(new GridViewTextBoxColumn(p.Name));
+            grid.AutoGenerateColumns = false;
+            grid.DataSource = source;
+            grid.AutoGenerateColumns = auto;
         }
         public void BeginInit() => ((ISupportInitialize)this).BeginInit();
         public void EndInit() => ((ISupportInitialize)this).EndInit();

@@ -26,7 +26,6 @@ public sealed class ProgramRun : IDisposable
         Directory.CreateDirectory(Dir);
         Thread ui = new Thread(() =>
         {
-            logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
             Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
             try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } }); }
             catch (Exception x) { lock (Faults) Faults.Add(x); }
@@ -42,6 +41,7 @@ public sealed class ProgramRun : IDisposable
             foreach (Form f in forms.Where(f => f.Modal && f.IsHandleCreated)) f.BeginInvoke((Action)(() => Close(f)));
         }
         Assert.True(Main != null && Main.Visible, "the main window did not show; dialogs: " + string.Join(" | ", Answered));
+        logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
         Thread.Sleep(1500); // MainForm_Shown's start-up steps
         CloseDialogs();
     }

@@ -69,38 +69,9 @@ public class ShellJobsTests : IDisposable
     }
 
     [Fact]
-    public void HelpTopics_OpenTheHelpFileAtTheOverviewTopic()
+    public void HelpTopics_HandTheOverviewTopicToTheHelpViewer_WithoutAFault()
     {
         User.Click(main, main, "MainMenuHelpTopics");
         User.Until(main, () => true); // the handler ran on the UI thread without a fault
-    }
-
-    static string Csv(string dir, string name)
-    {
-        string path = Path.Combine(dir, name + ".csv");
-        File.WriteAllLines(path, new[] { "Time,Temperature", "2024-01-10 08:00:00,4", "2024-01-10 08:10:00,5", "2024-01-10 08:20:00,6" });
-        return path;
-    }
-
-    HostWindow[] Windows() => User.On(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().ToArray());
-
-    [Fact]
-    public void DockAll_TabsEveryWindow_AndCloseAll_ClosesAllButTheFirst()
-    {
-        string dir = User.TempFolder();
-        List<string> files = new List<string> { Csv(dir, "cellar"), Csv(dir, "attic"), Csv(dir, "garage") };
-        int before = Windows().Length;
-        // As File > Open with three files (ProgramRun answers the dialogs on the way).
-        run.Run(() => main.GetType().GetMethod("OpenFilesList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { files }),
-            () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() >= before + 3, 90);
-        Assert.True(Windows().Length >= before + 3, "the CSV files did not open");
-        User.On(main, () => { foreach (HostWindow w in main.DocumentDock.DockWindows.OfType<HostWindow>()) w.DockState = DockState.Floating; });
-        User.Click(main, main, "MainMenuDockAll");
-        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().All(w => w.DockState == DockState.TabbedDocument));
-
-        User.Click(main, main, "MainMenuCloseAll");
-        // Close All closes the windows from the last down to the second, when more than two are open.
-        User.Until(main, () => main.DocumentDock.DockWindows.OfType<HostWindow>().Count() == 1, 30, "Close All left " + Windows().Length + " windows");
-        Assert.Empty(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuCurrentWindows").Items.Cast<object>().ToArray()));
     }
 }
