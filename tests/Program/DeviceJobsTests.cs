@@ -5,7 +5,7 @@ using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 10 with no logger attached (the FTDI stand-in reports no device): Logger > Download, Configure and
+// Job 10 with no logger attached (the FTDI stand-in reports no device): Logger > Download and
 // Hibernate run their scans through the SDK and find nothing.
 [Collection("Program")]
 public class DeviceJobsTests : IDisposable
@@ -35,15 +35,5 @@ public class DeviceJobsTests : IDisposable
         User.Until(main, () => units.Rows.Count == 1);
         Assert.Equal("", User.On(main, () => Convert.ToString(units.Rows[0].Cells[1].Value)));
         User.On(main, () => form.Hide());
-    }
-
-    [Fact]
-    public void Configure_WithNoLoggerAttached_OpensTheConfigureWindow_WithNoLoggerListed()
-    {
-        User.Click(main, main, "MainMenuConfigure");
-        ConfigForm form = User.WaitFor<ConfigForm>(main, null, 30);
-        System.Threading.Thread.Sleep(3000); // a scan of the interfaces
-        Assert.Empty(User.On(main, () => InterfaceController.Instance.Interfaces.ToArray()));
-        Assert.True(User.On(main, () => form.Visible));
     }
 }

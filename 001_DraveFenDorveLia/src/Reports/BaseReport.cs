@@ -108,10 +108,10 @@ namespace DraveFen.DorveLia
             return Line(section, table, headers.Length > 0 ? 12 : 6);
         }
 
-        /// <summary>The table's records are what the named member of the report data gives.</summary>
+        /// <summary>The table's records are what the named member of the report data (or the report's data source) gives.</summary>
         protected Table Bind(Table table, string member)
         {
-            table.NeedDataSource += (sender, e) => ((Table)sender).DataSource = new ObjectDataSource { DataSource = data, DataMember = member };
+            table.NeedDataSource += (sender, e) => ((Table)sender).DataSource = new ObjectDataSource { DataSource = data ?? DataSource, DataMember = member };
             return table;
         }
 

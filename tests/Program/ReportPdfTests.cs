@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveFen.DorveLia;
+using DraveFen.SDK.DraveFenIO;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
+using PdfSharp.Pdf.IO;
+using Telerik.Reporting;
+using Telerik.Reporting.Processing;
+using Xunit;
+
+// Issue 8: the program's report of a logger's data, rendered to PDF by the Telerik stand-in, read back.
+[Collection("Program")]
+public class ReportPdfTests
+{
+    readonly ProgramRun run;
+    public ReportPdfTests(ProgramRun run) { this.run = run; }
+
+    // What the SDK's file reader gives (LT_OpenPath -> LoadFile stops here on hidden table values):
+    // a ProductInfo with one sensor, its statistics and a few readings, one of them a button event.
+    static ProductInfo Logger(DateTime start)
+    {
+        var info = new ProductInfo();
+        info.Sensors.Add(new ProductSensor { Statistics = new List<Statistics> { new Statistics { StartIndex = 0, EndIndex = 2 } } });
+        for (int i = 0; i < 3; i++)
+        {
+            var r = new SensorReading { TimeStamp = start.AddMinutes(10 * i) };
+            r.Reading.Add(20.5 + i);
+            r.ReadingAttributes.Add(i == 1 ? READING_ATTRIBUTES.SENSOR_EVENT : 0);
+            info.Readings.Add(r);
+        }
+        return info;
+    }
+
+    static IEnumerable<string> Texts(CObject o)
+    {
+        if (o is COperator op && (op.Name == "Tj" || op.Name == "TJ" || op.Name == "'" || op.Name == "\""))
+            foreach (var t in op.Operands.SelectMany(Texts)) yield return t;
+        else if (o is CString s) yield return s.Value;
+        else if (o is CSequence seq) foreach (var t in seq.SelectMany(Texts)) yield return t;
+    }
+
+    [Fact]
+    public void SimpleReport_OfALoggersReadings_RendersToAPdf_WhoseTextReadsBack()
+    {
+        byte[] pdf = null;
+        string expected = null;
+        run.Run(() =>
+        {
+            // A fresh profile has no date/time format (ProfileSettings gives none): set it as the options dialog does.
+            var options = InternalConstants.ChartOptions;
+            if (options.DateFormat == null) { options.DateFormat = "dd/MM/yyyy"; options.TimeFormat = "HH:mm:ss"; }
+            var info = Logger(new DateTime(2026, 3, 4, 5, 6, 0));
+            // Document.DisplayReport's steps (Document.52): report data, scale, report, culture, name.
+            ReportData RD = clsDataChannel.GetReportData(info, null, null, 0);
+            clsDataChannel.SetReportDataDocumentScale(RD, SENSOR_SCALE.CELSIUS);
+            SimpleReport r = new SimpleReport();
+            clsMake.SetReportDataToReport(r, RD);
+            r.DocumentName = "logger";
+            expected = (string)RD.EventsData().Rows[0][0];
+            pdf = new ReportProcessor().RenderReport("PDF", new InstanceReportSource { ReportDocument = r }, null).DocumentBytes;
+        });
+        var doc = PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Import);
+        string text = string.Join("\n", doc.Pages.Cast<PdfSharp.Pdf.PdfPage>().SelectMany(p => Texts(ContentReader.ReadContent(p))));
+        Assert.True(doc.PageCount >= 1);
+        Assert.True(false, expected + " in:\n" + text);
+    }
+}
