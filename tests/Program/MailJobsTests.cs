@@ -120,8 +120,9 @@ public class MailJobsTests : IDisposable
 
     UserLogon CloudLogon(string user, string password)
     {
+        UserLogon[] open = User.On(main, () => Application.OpenForms.OfType<UserLogon>().ToArray());
         User.Click(main, main, "MainMenuLTOLogon");
-        UserLogon dialog = User.WaitFor<UserLogon>(main);
+        UserLogon dialog = User.WaitFor<UserLogon>(main, f => !open.Contains(f));
         User.On(main, () =>
         {
             User.Field<TextBox>(dialog, "user").Text = user;

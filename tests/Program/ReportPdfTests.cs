@@ -53,7 +53,7 @@ public class ReportPdfTests
             var options = InternalConstants.ChartOptions;
             if (options.DateFormat == null) { options.DateFormat = "dd/MM/yyyy"; options.TimeFormat = "HH:mm:ss"; }
             var info = Logger(new DateTime(2026, 3, 4, 5, 6, 0));
-            // Document.DisplayReport's steps (Document.52): report data, scale, report, culture, name.
+            // DisplayReport's steps (Document.52): report data, its scale, the SimpleReport over it, its name.
             ReportData RD = clsDataChannel.GetReportData(info, null, null, 0);
             clsDataChannel.SetReportDataDocumentScale(RD, SENSOR_SCALE.CELSIUS);
             SimpleReport r = new SimpleReport();
@@ -65,6 +65,6 @@ public class ReportPdfTests
         var doc = PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Import);
         string text = string.Join("\n", doc.Pages.Cast<PdfSharp.Pdf.PdfPage>().SelectMany(p => Texts(ContentReader.ReadContent(p))));
         Assert.True(doc.PageCount >= 1);
-        Assert.True(false, expected + " in:\n" + text);
+        Assert.True(text.Contains(expected) && text.Contains("ResM_button"), expected + " ResM_button not in:\n" + text);
     }
 }
