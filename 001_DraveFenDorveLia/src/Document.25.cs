@@ -40,7 +40,7 @@ namespace DraveFen.DorveLia
                                 // they are cleared.
                                 if (num2 >= this.LoggerChartView.ChartAreas[0].AxisX.Minimum / this.loginterval || num3 <= this.LoggerChartView.ChartAreas[0].AxisX.Maximum / this.loginterval)
                                 {
-                                    Tools.SetStatistics(this.LTHandle, ref this.ProductInfo, UserProfile.Instance.StatisticsOptions.DeviationMode, num2, num3);
+                                    Tools.SetStatistics(this.LTHandle, ref this.ProductInfo, UserProfile.Instance.StatisticsOptions.StandardDeviation, num2, num3);
                                 }
                                 else
                                 {
@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
         {
             // This runs after every paint, so zooming refreshes the statistics label. It is
             // skipped when statisticsannotation is set or the option is off.
-            if (!this.statisticsannotation && UserProfile.Instance.StatisticsOptions.StatsHaxoAutoInsert)
+            if (!this.statisticsannotation && UserProfile.Instance.StatisticsOptions.AutoInsertChartStats)
             {
                 this.SetAnnotationStatsText();
             }

@@ -47,7 +47,7 @@ namespace DraveFen.DorveLia
             chartArea.BorderDashStyle = ChartDashStyle.Solid;
             chartArea.Position = new ElementPosition(0, 0, 100, 100);
 
-            if (InternalConstants.AppSettings.ChartOptions.ChartOptionsAntiAlias)
+            if (InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows)
                 LoggerChartView.AntiAliasing = AntiAliasingStyles.All;
             else
                 LoggerChartView.AntiAliasing = AntiAliasingStyles.None;

@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
     internal static class clsPageSetup
     {
         /// <summary>The viewer shows the report's whole page for a chosen paper, at the user's zoom otherwise.</summary>
-        internal static void SetPaperSize(ReportViewer View, int PaperKind) => View.ZoomPercent = UserProfile.Instance.PageSetup.ZoomPercent > 0 ? UserProfile.Instance.PageSetup.ZoomPercent : View.ZoomPercent;
+        internal static void SetPaperSize(ReportViewer View, int PaperKind) => View.ZoomPercent = UserProfile.Instance.PageSetup.ReportZoomPercent > 0 ? UserProfile.Instance.PageSetup.ReportZoomPercent : View.ZoomPercent;
         internal static int GetScaleMode(int PaperKind) => (int)(PaperKind == 0 ? ZoomMode.Percent : ZoomMode.FullPage);
     }
 

@@ -49,8 +49,8 @@ namespace DraveFen.DorveLia
                     // Zoom settings matter only to the viewer, so they are skipped when printing.
                     if (!Print)
                     {
-                        ReportView.ZoomPercent = UserProfile.Instance.PageSetup.ZoomPercent;
-                        ReportView.ZoomMode = (ZoomMode)UserProfile.Instance.PageSetup.DefaultZoom;
+                        ReportView.ZoomPercent = UserProfile.Instance.PageSetup.ReportZoomPercent;
+                        ReportView.ZoomMode = (ZoomMode)UserProfile.Instance.PageSetup.ReportDefaultZoom;
                     }
                     ReportData ReportDat = new ReportData(ProductInfo, IsoTagDaySummary, i2, null);
                     ReportDat.DocumentScale = DocumentScale;

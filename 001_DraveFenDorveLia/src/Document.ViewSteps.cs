@@ -224,7 +224,7 @@ namespace DraveFen.DorveLia
         private void ApplyChartDefaults(Chart Chart)
         {
             Chart.BackColor = System.Drawing.Color.White;
-            Chart.AntiAliasing = InternalConstants.AppSettings.ChartOptions.ChartOptionsAntiAlias ? AntiAliasingStyles.All : AntiAliasingStyles.None;
+            Chart.AntiAliasing = InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows ? AntiAliasingStyles.All : AntiAliasingStyles.None;
         }
 
         private void InitialiseDayChart() => SetDayChartLegend();

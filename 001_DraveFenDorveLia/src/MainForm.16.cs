@@ -63,7 +63,7 @@ namespace DraveFen.DorveLia
 
                         // Automation off turns the auto-download toggle off and disables the
                         // download commands.
-                        if (!Convert.ToBoolean(MainApp.Settings.Automation.AutomationAutoDownloadCheck))
+                        if (!Convert.ToBoolean(MainApp.Settings.Automation.AutoDownload))
                         {
                             AutoDownloadToggle.ToggleState = ToggleState.Off;
                             EnableDownloadCommands(false);

@@ -26,7 +26,7 @@ namespace DraveFen.DorveLia
                 uploadloopcount += 1;
                 // Every one of these settings must be present and enabled, or no email, FTP or
                 // online send is started on this tick.
-                if (Utilities.isNull(generalSettings1.Automation) || !Utilities.isValid(generalSettings1.Automation) || !Utilities.isEnabled(generalSettings1.Automation.EmailAutoCheck) || !Utilities.isEnabled(generalSettings1.Automation.FTPAutoCheck) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.Enabled) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.AutoUploadLTO))
+                if (Utilities.isNull(generalSettings1.Automation) || !Utilities.isValid(generalSettings1.Automation) || !Utilities.isEnabled(generalSettings1.Automation.AutoEmail) || !Utilities.isEnabled(generalSettings1.Automation.AutoFTP) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.Enabled) || !Utilities.isEnabled(generalSettings1.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck))
                 {
                     // inactive, we do nothing
                     ToolStripUploadsLabel.Text = "";

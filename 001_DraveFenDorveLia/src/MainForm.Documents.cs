@@ -44,7 +44,7 @@ namespace DraveFen.DorveLia
             List<string> recent = appData.Default.RecentDocuments;
             recent.Remove(FileName);
             recent.Insert(0, FileName);
-            while (appData.Default.SelectOpenedListSize > 0 && recent.Count > appData.Default.SelectOpenedListSize)
+            while (appData.Default.RecentListSize > 0 && recent.Count > appData.Default.RecentListSize)
                 recent.RemoveAt(recent.Count - 1);
         }
 

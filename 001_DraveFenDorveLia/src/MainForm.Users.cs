@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
 
         // What the downloader queues: uploads (unless automation disables the button) and cloud uploads.
         internal static bool DisableUploadButton => UserProfile.Instance.Automation.DisableUploadButton;
-        internal static bool DraveFenOnlineSettings => UserProfile.Instance.DraveFenOnlineSettings.AutoUploadLTO;
+        internal static bool DraveFenOnlineSettings => UserProfile.Instance.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck;
 
         /// <summary>Whether the audit of the user's actions is saved.</summary>
         private bool AuditDatabase;

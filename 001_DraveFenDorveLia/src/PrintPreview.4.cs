@@ -180,7 +180,7 @@ namespace DraveFen.DorveLia
                     report.ListTimeLabel.Width = Unit.Mm(xw);
                     report.ListTimeText.Width = Unit.Mm(xw);
 
-                    if (ChartOptions.ShowDewpoint && dsDraveFen.TaggerationMulti.IsoTag(document.ProductInfo))
+                    if (ChartOptions.ShowDewPoint && dsDraveFen.TaggerationMulti.IsoTag(document.ProductInfo))
                     {
                         // The dewpoint column appears only when dewpoint is enabled and the logger
                         // is an IsoTag type. Otherwise its group is hidden and its width set to 0,

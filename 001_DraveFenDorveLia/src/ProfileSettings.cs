@@ -16,15 +16,10 @@ namespace DraveFen.DorveLia
         public bool AlarmIsHigh { get; set; }
         public bool AutoImportFromDraveFenDesktop { get; set; }
         public bool AutoOpenExport { get; set; }
-        public int AutoSave { get; set; }
         public int BackgroundColor { get; set; }
         public int BatteryVoltage { get; set; }
         public bool CalendarType { get; set; }
-        public bool ChartMenuHide { get; set; }
-        public IMAGE_FORMAT ChartPostFormat { get; set; }
-        public string ChartTextFormat { get; set; }
         public bool CheckWhichFileIsNewer { get; set; }
-        public int ClipboardCopyFormat { get; set; }
         public bool CloseBeforeAlarm { get; set; }
         public bool CloseBeforeDevReset { get; set; }
         public int ConfigLogFieldIndex { get; set; }
@@ -41,12 +36,9 @@ namespace DraveFen.DorveLia
         public string DefaultFolderName { get; set; }
         public SAVE_TYPE DefaultFormat { get; set; }
         public PreferenceDefaultMode DefaultLaunchMode { get; set; }
-        public string DefaultReportTableRowColor { get; set; }
         public string DefaultSeparator { get; set; }
-        public int DefaultTabDropDown { get; set; }
         public int DefaultTimeSeparator { get; set; }
         public bool DetectVGA { get; set; }
-        public int DisplayClockType { get; set; }
         public DISPLAY_TIMEZONE DisplayTimezone { get; set; }
         public DISPLAY_TIMEZONE DisplayTimeZone { get; set; }
         public int DownloadLogFieldIndex { get; set; }
@@ -55,36 +47,25 @@ namespace DraveFen.DorveLia
         public bool ExportGeoData { get; set; }
         public bool ExportMarkers { get; set; }
         public int ExportTimeSetting { get; set; }
-        public string FileNameTextBox { get; set; }
         public bool FileOverwriteAsSafe { get; set; }
         public bool FileOverwriteEnabled { get; set; }
-        public bool FirmwareUpdateCheck { get; set; }
         public string FonChart { get; set; }
         public string FonTopLabel { get; set; }
         public int FontPointColor { get; set; }
-        public bool GeneralCheckUpdates { get; set; }
         public string GoogleAccessToken { get; set; }
         public bool PDFAFormat { get; set; }
         public string AutomationSetup { get; set; } = "";
         public bool AutomationAuto { get; set; }
         public string AutomationDirectory { get; set; } = "";
-        public string Language { get; set; } = "";
         public SAVE_TYPE GraphSaveAs { get; set; }
-        public bool HighResCopyState { get; set; }
         public List<string> HtmlTemplates { get; set; } = new List<string>();
         public IMAGE_FORMAT ImageFormat { get; set; }
-        public bool IncludeHeadersCheck { get; set; }
-        public bool IncludeQuotesCheck { get; set; }
         public string Languages { get; set; }
         public string LastVisited { get; set; }
         public int LoadData { get; set; }
-        public bool LogConfigData { get; set; }
         public string LogDelimiter { get; set; }
         public string LogDirectory { get; set; }
-        public bool LogDownloadData { get; set; }
         public int LogFilePeriod { get; set; }
-        public string LoggingFieldSeparator { get; set; }
-        public string LoggingFolderName { get; set; }
         public bool LogHeaders { get; set; }
         public bool LogQuotes { get; set; }
         public string MasterPath { get; set; }
@@ -92,15 +73,11 @@ namespace DraveFen.DorveLia
         public bool MultiDocDisplaySaveAs { get; set; }
         public string OldUserClientEmail { get; set; }
         public bool onupdateloading { get; set; }
-        public bool OpenMultiDocsCheck { get; set; }
-        public int OpenMultiDocsThreshold { get; set; }
-        public bool OptionalUpdateCheck { get; set; }
         public bool OverlappedChart { get; set; }
         public byte ParentTabIndex { get; set; }
         public bool PortsDisableSerial { get; set; }
         public int ProfileMax { get; set; }
         public int ProfileSelected { get; set; }
-        public Color ReportTableRowColor { get; set; }
         public bool ReverseProgress { get; set; }
         public string RevisionString { get; set; }
         public string RoamingPath { get; set; }
@@ -108,7 +85,6 @@ namespace DraveFen.DorveLia
         public bool SaveConfigLOG { get; set; }
         public bool SaveLOG { get; set; }
         public SCALE_TYPE ScaleType { get; set; }
-        public int SelectOpenedListSize { get; set; }
         public string SensorPrompt { get; set; }
         public DraveFen.SDK.DraveFenIO.SENSOR_SCALE SensorScale { get; set; }
         public int SetPreSdkNotesSpell { get; set; }
@@ -120,9 +96,7 @@ namespace DraveFen.DorveLia
         public string TheDataPath { get; set; }
         public int UpdateDayFrequency { get; set; }
         public bool UseAlarmDelayForTextCalcs { get; set; }
-        public bool UseDisplayClock { get; set; }
         public bool UseLocalTime { get; set; }
-        public bool UsePDFTimezone { get; set; }
         public string UserEmail { get; set; }
         [XmlIgnore] public Font UserFont { get; set; }
         public bool UseTimeZone { get; set; }
@@ -169,22 +143,16 @@ namespace DraveFen.DorveLia
         public bool Alarmvisible { get; set; }
         public Color BarColor { get; set; }
         public int CallOutMarkerStyle { get; set; }
-        public int ChartLineThickness { get; set; }
         public int ChartLineThicknessMultiplier { get; set; }
-        public bool ChartOptionsAntiAlias { get; set; }
         public DraveFen.SDK.DraveFenIO.CHART_ORDER ChartOrder { get; set; }
-        public int ChartZoomDefault { get; set; }
         public int[] ColorArray { get; set; } = new int[8];
         public bool Colourset { get; set; }
         public int CurrentColourPalette { get; set; }
         public short CurvePreference { get; set; }
         public ushort CustomSampleCombine { get; set; }
-        public string DateFormat { get; set; }
+        public string DateFormat { get; set; } = "dd/MM/yyyy"; // the code's own date and time format ("dd/MM/yyyy HH:mm:ss")
         public int Decimals { get; set; }
         public string DefaultChartHeading { get; set; } = "";
-        public int DefaultReadingRange { get; set; }
-        public int DefaultTab { get; set; }
-        public bool DewPoint { get; set; }
         public short DownSampledFactor { get; set; }
         public Color ErrorColor { get; set; }
         public bool ExcludedisplayTAG1 { get; set; }
@@ -193,7 +161,6 @@ namespace DraveFen.DorveLia
         public CHART_RANGE FloatingRange { get; set; }
         public int HighAlarmMarkerSize { get; set; }
         public MarkerStyle HighAlarmMarkerStyle { get; set; }
-        public bool HighResolutionCopy { get; set; }
         public bool Humidityvisible { get; set; }
         public bool IsAntiAliasAndShadows { get; set; }
         public bool IsDisplayAlarmLimits { get; set; }
@@ -210,7 +177,6 @@ namespace DraveFen.DorveLia
         public bool IsPlotStepChart { get; set; }
         public bool IsPortsDisabled { get; set; }
         public bool IsShowHighLowAvgVals { get; set; }
-        public int LegendLocation { get; set; }
         public Color LineColor { get; set; }
         public int LowAlarmMarkerSize { get; set; }
         public MarkerStyle LowAlarmMarkerStyle { get; set; }
@@ -224,9 +190,7 @@ namespace DraveFen.DorveLia
         public MarkerStyle MinMarkerStyle { get; set; }
         public DravefenGraphCustomDialog Mode { get; set; }
         public MOUSE_BUTTONS MousePanButton { get; set; }
-        public int MousePanDefault { get; set; }
         public MOUSE_BUTTONS MouseZoomButton { get; set; }
-        public int MouseZoomDefault { get; set; }
         public int MultiChartLegend { get; set; }
         public bool Nativetemperaturechosen { get; set; }
         public bool OVERALARMTextVisible { get; set; }
@@ -239,8 +203,6 @@ namespace DraveFen.DorveLia
         public int SecondHighAlarmMarkerSize { get; set; }
         public MarkerStyle SecondHighAlarmMarkerStyle { get; set; }
         public SelectCurves Selectcurves { get; set; }
-        public string SelectedLanguageCulture { get; set; }
-        public bool ShowDewpoint { get; set; }
         public bool ShowDewPoint { get; set; }
         public bool ShowFirstLastCharts { get; set; }
         public bool ShowMinMaxMeanValues { get; set; }
@@ -259,11 +221,9 @@ namespace DraveFen.DorveLia
         public Color TextColorValueBelow { get; set; }
         public Color TextColorYAxisLabel { get; set; }
         public COMPENSATION_TYPE TextVisible { get; set; }
-        public string TimeFormat { get; set; }
+        public string TimeFormat { get; set; } = "HH:mm:ss";
         public bool UNDERALARMTextVisible { get; set; }
-        public int WheelPanDefault { get; set; }
         public MOD_KEYS WheelPanModifier { get; set; }
-        public int WheelZoomDefault { get; set; }
         public MOD_KEYS WheelZoomModifier { get; set; }
         public CHART_RANGE ZoomStyle { get; set; }
         internal void LoadDefaults(bool NewFile = false) { }
@@ -278,33 +238,12 @@ namespace DraveFen.DorveLia
     public partial class Automation
     {
         public bool AutoFileDateStamp { get; set; }
-        public bool AutoDownloadCheck { get; set; }
-        public bool AutomationAutoDownloadCheck { get; set; }
-        public bool AutomationDisableWarning { get; set; }
-        public int AutomationEmailAutoCheck { get; set; }
-        public int AutomationEmailRequestCheck { get; set; }
-        public int AutomationFtpAutoCheck { get; set; }
-        public int AutomationFtpRequestCheck { get; set; }
-        public bool AutomationShowLatest { get; set; }
-        public bool AutoReConfigCheck { get; set; }
-        public bool AutoReConfigLog { get; set; }
-        public int AutoSaveMins { get; set; }
-        public bool AutoSaveReadOnlyCheck { get; set; }
-        public bool AutoShowLatestCheck { get; set; }
-        public bool BlockDownloadWhenBatteryLow { get; set; }
         public bool DisableUploadButton { get; set; }
-        public bool DisableWarning { get; set; }
-        public bool DisplayCheck { get; set; }
-        public bool DisplayExponent { get; set; }
         public bool DontUpload { get; set; }
-        public bool EmailAutoCheck { get; set; }
-        public bool EmailRequestCheck { get; set; }
         public string EmailSenderAddress { get; set; }
         public string EmailSenderName { get; set; }
         public SAVE_TYPE ExportType { get; set; }
         public bool ForceUpload { get; set; }
-        public bool FTPAutoCheck { get; set; }
-        public bool FTPRequestCheck { get; set; }
         public bool IncludeTemplate { get; set; }
         public bool KeepPendingEmails { get; set; }
         public bool KeepPendingUploads { get; set; }
@@ -336,43 +275,24 @@ namespace DraveFen.DorveLia
 
     public partial class StatisticsOptions
     {
-        public StatisticsDialog.FONT_STYLE SelectedFontStyle { get; set; }
         /// <summary>The row colours of the chart statistics and summary grids (the statistics font colour).</summary>
-        internal Color[] GetW1Colours() => new[] { FontColor };
-        internal Color[] GetW2Colours() => new[] { FontColor };
+        internal Color[] GetW1Colours() => new[] { System.Drawing.Color.FromArgb(DefaultFontColor) };
+        internal Color[] GetW2Colours() => new[] { System.Drawing.Color.FromArgb(DefaultFontColor) };
         public List<bool> Displaystats { get; set; } = new List<bool>();
-        public int ChartStatsTransparency { get; set; }
         public int Color { get; set; }
         public double Customfillvalue { get; set; }
-        public STANDARD_DEVIATION DeviationMode { get; set; }
-        public byte DewPointDefinition { get; set; }
         public uint DurationCount { get; set; }
         public DurationUnits DurationUnits { get; set; }
         public double Fillcurvecustomvalue { get; set; }
         public FillCurveMethod Fillcurvedisplaymethod { get; set; }
         public FILTER_FILLMETHOD Fillmethod { get; set; }
-        public Color FontColor { get; set; }
         public int HardLimitMax { get; set; }
         public int HardLimitMin { get; set; }
-        [XmlIgnore] public appData.D_Haxo_DisplayType HaxoPercentDisplayType { get; set; }
-        public bool IgnorePausedCheck { get; set; }
         public string MKTActivationEnergy { get; set; }
-        public int NistStatistics { get; set; }
         public bool PDF { get; set; }
         public double SavePerSeconds { get; set; }
-        public string SelectedFontName { get; set; }
-        public float SelectedFontSize { get; set; }
-        public bool StatisticsIgnorePausedCheck { get; set; }
-        public string StatsDefaultFont { get; set; }
-        public string StatsFontColor { get; set; }
-        public decimal StatsFontSize { get; set; }
-        public int StatsFontStyle { get; set; }
-        public bool StatsHaxoAutoInsert { get; set; }
         public int StatsHaxoDisplayType { get; set; }
-        public int SummaryDataDP { get; set; }
         public int USB_MKT_Range { get; set; }
-        public bool UseUSB_MKT { get; set; }
-        public bool UseUSBMKT { get; set; }
     }
 
     public partial class StatisticsSelections
@@ -460,28 +380,22 @@ namespace DraveFen.DorveLia
     public partial class PageSetup
     {
         public double Bottom { get; set; }
-        public int DefaultZoom { get; set; }
         public double Left { get; set; }
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins();
         public PaperSize PaperSize { get; set; } = new PaperSize();
         public bool ReportSignature { get; set; }
         public double Right { get; set; }
         public double Top { get; set; }
-        public int ZoomPercent { get; set; }
     }
 
     [Serializable]
     public partial class DraveFenOnlineSettings
     {
-        public bool AutoLogonLTO { get; set; }
-        public bool AutoRegisterLTO { get; set; }
-        public bool AutoUploadLTO { get; set; }
         public int DefaultTeamId { get; set; }
         public bool DraveFenOnlineAutoLogonCheck { get; set; }
         public bool DraveFenOnlineAutoRegisterCheck { get; set; }
         public bool DraveFenOnlineAutoUploadCheck { get; set; }
         public bool Enabled { get; set; }
-        public bool LogFilePendingCheck { get; set; }
         public List<string> PendingFiles { get; set; } = new List<string>();
         public string Password { get; set; }
         public bool SavePassword { get; set; }

@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
 			// If no item matches the saved language, the selection made above stays.
 			foreach (var item in LanguageDropDown.Items)
 			{
-				if ((string)item.Value == appData.Default.Language)
+				if ((string)item.Value == appData.Default.CultureInfo)
 				{
 					item.Selected = IntTable.GetEnumValue(193192) != 0;
 				}

@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
          // shown or rethrown.
          try
          {
-            ChartHeadingTextBox.Text = InternalConstants.AppSettings.ChartTextFormat;
+            ChartHeadingTextBox.Text = InternalConstants.AppSettings.ChartOptions.DefaultChartHeading;
             // Builds the sample shown for the custom date format from the current culture: the
             // month-day pattern, then the date separator with a space on each side, then the
             // year-month pattern.
@@ -35,60 +35,60 @@ namespace DraveFen.DorveLia
             CustomTimeFormat.Text = InternalConstants.Culture.DateTimeFormat.LongTimePattern;
             FileNameTextBox.Text = InternalConstants.AppSettings.DefaultFileName;
             FolderNameTextBox.Text = InternalConstants.AppSettings.DefaultFolderName;
-            LoggingFieldSeparator.Text = InternalConstants.AppSettings.LoggingFieldSeparator;
-            LoggingFolderName.Text = InternalConstants.AppSettings.LoggingFolderName;
+            LoggingFieldSeparator.Text = InternalConstants.AppSettings.LogFieldSeparator;
+            LoggingFolderName.Text = InternalConstants.AppSettings.LogPath;
             ServerAgreementText.Text = InternalConstants.ResM.GetString("CHECK_SERVER");
             LTOServerURL.Text = InternalConstants.LTOAPIURL;
 
-            ChartStatsTransparency.Value = Convert.ToDecimal(InternalConstants.AppSettings.StatisticsOptions.ChartStatsTransparency);
-            OpenMultiDocsThreshold.Value = Convert.ToDecimal(InternalConstants.AppSettings.OpenMultiDocsThreshold);
+            ChartStatsTransparency.Value = Convert.ToDecimal(InternalConstants.AppSettings.StatisticsOptions.Transparency);
+            OpenMultiDocsThreshold.Value = Convert.ToDecimal(InternalConstants.AppSettings.MultiChartThreshold);
             ReportZoomPercent.Value = Convert.ToDecimal(InternalConstants.AppSettings.PageSetup.ReportZoomPercent);
-            SelectOpenedListSize.Value = Convert.ToInt32(InternalConstants.AppSettings.SelectOpenedListSize);
+            SelectOpenedListSize.Value = Convert.ToInt32(InternalConstants.AppSettings.RecentListSize);
             // A stored frequency of 0 or anything above 56 is shown as 7, so the control never
             // receives a value outside the 1 to 56 range. For example, 0 shows 7, 56 shows 56, and
             // 60 shows 7.
             UpdateDayFrequency.Value = (InternalConstants.AppSettings.UpdateDayFrequency == 0 || InternalConstants.AppSettings.UpdateDayFrequency > 56) ? 7 : InternalConstants.AppSettings.UpdateDayFrequency;
 
-            AutoSaveDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.AutoSave);
+            AutoSaveDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.AutoSaveOption);
             // The mouse and wheel pan/zoom settings are stored as values starting at 5, while the
             // list starts at index 0. So a stored 5 selects the first item and a stored 7 selects
             // the third. A stored value below 5 would give a negative index.
-            ChartMousePanDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.MousePanDefault) - 5;
-            ChartMouseZoomDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.MouseZoomDefault) - 5;
-            ChartWheelPanDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.WheelPanDefault) - 5;
-            ChartWheelZoomDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.WheelZoomDefault) - 5;
-            ChartZoomDropdown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.ChartZoomDefault);
+            ChartMousePanDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.MousePanButton) - 5;
+            ChartMouseZoomDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.MouseZoomButton) - 5;
+            ChartWheelPanDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.WheelPanModifier) - 5;
+            ChartWheelZoomDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.WheelZoomModifier) - 5;
+            ChartZoomDropdown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.ZoomStyle);
             DefaultReadingsRange.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.DefaultReadingsRange);
-            DefaultTabDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.DefaultTabDropDown);
+            DefaultTabDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.DefaultTab);
             MultiChartLegendDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.ChartOptions.MultiChartLegend);
             ReportDefaultZoom.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.PageSetup.ReportDefaultZoom);
             StatsHaxoDisplayType.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.StatisticsOptions.StatsHaxoDisplayType);
-            SummaryDPDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.StatisticsOptions.SummaryDataDP);
+            SummaryDPDropDown.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.StatisticsOptions.NumberDPs);
 
             // The line thickness is matched by item rather than by index, so the stored value has
             // to equal one of the list's items.
-            ChartLineThicknessDropDown.SelectedValue = InternalConstants.AppSettings.ChartOptions.ChartLineThickness;
+            ChartLineThicknessDropDown.SelectedValue = InternalConstants.AppSettings.ChartOptions.ChartLineThicknessMultiplier;
             LogFileFrequency.SelectedIndex = Convert.ToInt32(InternalConstants.AppSettings.LogFileFrequency);
 
-            AutomationAutoDownloadCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationAutoDownloadCheck);
-            AutomationAutoReConfigCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoReConfigLog);
-            AutomationDisplayCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.DisplayExponent);
-            AutomationEmailAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck);
-            AutomationEmailRequestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationEmailRequestCheck);
-            AutomationFtpAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck);
-            AutomationFtpRequestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationFtpRequestCheck);
-            AutomationShowLatestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationShowLatest);
+            AutomationAutoDownloadCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoDownload);
+            AutomationAutoReConfigCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoConfigure);
+            AutomationDisplayCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoDisplay);
+            AutomationEmailAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoEmail);
+            AutomationEmailRequestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.RequestEmail);
+            AutomationFtpAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoFTP);
+            AutomationFtpRequestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.RequestFTP);
+            AutomationShowLatestCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.DisplayLatest);
             AutoSaveReadOnlyCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoSaveReadOnly);
-            ChartOptionsAntiAlias.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ChartOptions.ChartOptionsAntiAlias);
+            ChartOptionsAntiAlias.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows);
             ExportCsvAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.ExportCsvAutoCheck);
             ExportHtmlAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.ExportHtmlAutoCheck);
             ExportMacAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.ExportMacAutoCheck);
             ExportPdfAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.ExportPdfAutoCheck);
             ExportTextAutoCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.ExportTextAutoCheck);
-            HighResCopyCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.HighResCopyState);
-            LogConfigData.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogConfigData);
-            LogDownloadData.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogDownloadData);
-            OpenMultiDocsCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.OpenMultiDocsCheck);
+            HighResCopyCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.EnhancedImageCopy);
+            LogConfigData.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogConfiguration);
+            LogDownloadData.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogDownload);
+            OpenMultiDocsCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.OpenUsingMultiChart);
             PortsDisableSerialCheck.Checked = (Convert.ToBoolean(InternalConstants.AppSettings.PortsDisableSerial) ? 1 : 0) == 1;
             SendCsvMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendCsvMailCheck);
             SendHtmlMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendHtmlMailCheck);
@@ -96,22 +96,22 @@ namespace DraveFen.DorveLia
             SendMacMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendMacMailCheck);
             SendPdfMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendPdfMailCheck);
             SendTextMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendTextMailCheck);
-            StatisticsIgnorePausedCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.StatisticsIgnorePausedCheck);
-            StatsAutoInsertChartStats.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.StatsHaxoAutoInsert);
-            GeneralCheckUpdates.Checked = Convert.ToBoolean(InternalConstants.AppSettings.GeneralCheckUpdates);
+            StatisticsIgnorePausedCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.IgnorePaused);
+            StatsAutoInsertChartStats.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.AutoInsertChartStats);
+            GeneralCheckUpdates.Checked = Convert.ToBoolean(InternalConstants.AppSettings.CheckForUpdates);
             MultiDocDisplaySaveAs.Checked = ((Convert.ToBoolean(InternalConstants.AppSettings.MultiDocDisplaySaveAs) ? 1 : 0) == 1);
-            ChartMenuHide.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ChartMenuHide);
-            IncludeHeadersCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.IncludeHeadersCheck);
-            IncludeQuotesCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.IncludeQuotesCheck);
-            AutomationDisableWarning.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationDisableWarning);
-            UseUSBMKT.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.UseUSB_MKT);
+            ChartMenuHide.Checked = Convert.ToBoolean(InternalConstants.AppSettings.HideChartMenu);
+            IncludeHeadersCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogColumnHeaders);
+            IncludeQuotesCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogIncludeQuotes);
+            AutomationDisableWarning.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.NoConfigWarning);
+            UseUSBMKT.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.UseLoggerMKT);
             AutoLogonLTOCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DraveFenOnlineSettings.DraveFenOnlineAutoLogonCheck);
             AutoUploadLTOCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck);
             AutoRegisterLTOCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DraveFenOnlineSettings.DraveFenOnlineAutoRegisterCheck);
-            StorePendingCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DraveFenOnlineSettings.LogFilePendingCheck);
-            BlockLowBatteryCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.BlockDownloadWhenBatteryLow);
-            DewPointCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ChartOptions.DewPoint);
-            FirmwareUpdateCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.FirmwareUpdateCheck);
+            StorePendingCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DraveFenOnlineSettings.StorePending);
+            BlockLowBatteryCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.Automation.BlockLowBattery);
+            DewPointCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ChartOptions.ShowDewPoint);
+            FirmwareUpdateCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.CheckForFirmware);
             // The optional update choice only applies while firmware update checks are on and the
             // branding is Default. In every other case it is shown unchecked and locked, whatever
             // was saved.
@@ -120,7 +120,7 @@ namespace DraveFen.DorveLia
                if (InternalConstants.Branding == BRANDING.DRAVEFEN_ANALYSER)
                {
                   OptionalUpdateCheck.Enabled = true;
-                  OptionalUpdateCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.OptionalUpdateCheck);
+                  OptionalUpdateCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.CheckForOptionalFirmware);
                }
                else
                {
@@ -137,31 +137,31 @@ namespace DraveFen.DorveLia
             // Both branches set the same states. The FTP auto check and the settings button are
             // enabled only when FTP auto is saved as on, and the request check follows its own
             // saved value.
-            if (Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck))
+            if (Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoFTP))
             {
-               AutomationFtpAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck) != 0;
-               AutomationFtpRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpRequestCheck) != 0;
-               FtpSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck) != 0;
+               AutomationFtpAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoFTP) != 0;
+               AutomationFtpRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.RequestFTP) != 0;
+               FtpSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoFTP) != 0;
             }
             else
             {
-               AutomationFtpAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck) != 0;
-               AutomationFtpRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpRequestCheck) != 0;
-               FtpSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationFtpAutoCheck) != 0;
+               AutomationFtpAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoFTP) != 0;
+               AutomationFtpRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.RequestFTP) != 0;
+               FtpSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoFTP) != 0;
             }
             // As with FTP, both branches set the same states. The e-mail controls are enabled from
             // their own saved values.
-            if (Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck))
+            if (Convert.ToBoolean(InternalConstants.AppSettings.Automation.AutoEmail))
             {
-               AutomationEmailAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck) != 0;
-               AutomationEmailRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailRequestCheck) != 0;
-               EmailSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck) != 0;
+               AutomationEmailAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoEmail) != 0;
+               AutomationEmailRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.RequestEmail) != 0;
+               EmailSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoEmail) != 0;
             }
             else
             {
-               AutomationEmailAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck) != 0;
-               AutomationEmailRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailRequestCheck) != 0;
-               EmailSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutomationEmailAutoCheck) != 0;
+               AutomationEmailAutoCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoEmail) != 0;
+               AutomationEmailRequestCheck.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.RequestEmail) != 0;
+               EmailSettingsButton.Enabled = Convert.ToInt32(InternalConstants.AppSettings.Automation.AutoEmail) != 0;
             }
 
             // A blank or whitespace-only separator falls back to the culture's list separator, so
@@ -171,7 +171,7 @@ namespace DraveFen.DorveLia
                LoggingFieldSeparator.Text = Convert.ToString(InternalConstants.Culture.TextInfo.ListSeparator);
             }
 
-            ReportTableRowColor.Value = ColorTranslator.FromHtml(InternalConstants.AppSettings.DefaultReportTableRowColor);
+            ReportTableRowColor.Value = Color.FromArgb(InternalConstants.AppSettings.ReportRowColor);
             // This keeps the culture the dialog opened with, so a later change can be compared
             // against it.
             selectedculture = InternalConstants.Culture;
@@ -226,7 +226,7 @@ namespace DraveFen.DorveLia
             }
 
             //Checking deviation value
-            SelectDeviationDropDown.SelectedIndex = InternalConstants.AppSettings.StatisticsOptions.NistStatistics == 0 ? 0 : 1;
+            SelectDeviationDropDown.SelectedIndex = InternalConstants.AppSettings.StatisticsOptions.StandardDeviation == 0 ? 0 : 1;
 
             //Checking USBMKT groups
             if (Convert.ToInt32(InternalConstants.AppSettings.StatisticsOptions.USB_MKT_Range) == (int)USBMKT_groups.Standard)
@@ -277,36 +277,36 @@ namespace DraveFen.DorveLia
                TimeCustomRadio.Checked = Convert.ToInt32(1) != 0;
             }
 
-            UseDisplayClock.Checked = Convert.ToBoolean(InternalConstants.AppSettings.UseDisplayClock);
-            UsePDFTimezone.Checked = Convert.ToBoolean(InternalConstants.AppSettings.UsePDFTimezone);
+            UseDisplayClock.Checked = Convert.ToBoolean(InternalConstants.AppSettings.DisplayClock);
+            UsePDFTimezone.Checked = Convert.ToBoolean(InternalConstants.AppSettings.PDFTimezone);
             // Only the values 0 to 3 select a time zone entry. Any other value leaves the dropdown
             // at its current index.
-            if (Convert.ToInt32(InternalConstants.AppSettings.DisplayClockType) == 0)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ClockOffset) == 0)
             {
                DisplayTimeZoneDropDown.SelectedIndex = 0;
             }
-            if (Convert.ToInt32(InternalConstants.AppSettings.DisplayClockType) == 1)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ClockOffset) == 1)
             {
                DisplayTimeZoneDropDown.SelectedIndex = 1;
             }
-            if (Convert.ToInt32(InternalConstants.AppSettings.DisplayClockType) == 2)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ClockOffset) == 2)
             {
                DisplayTimeZoneDropDown.SelectedIndex = 2;
             }
-            if (Convert.ToInt32(InternalConstants.AppSettings.DisplayClockType) == 3)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ClockOffset) == 3)
             {
                DisplayTimeZoneDropDown.SelectedIndex = 3;
             }
             // A copy format that matches none of the three options leaves the dropdown unchanged.
-            if (Convert.ToInt32(InternalConstants.AppSettings.ClipboardCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_PDF)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ChartCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_PDF)
             {
                ChartCopyFormatDropDown.SelectedIndex = 0;
             }
-            if (Convert.ToInt32(InternalConstants.AppSettings.ClipboardCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_PDF_and_Text)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ChartCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_PDF_and_Text)
             {
                ChartCopyFormatDropDown.SelectedIndex = 1;
             }
-            if (Convert.ToInt32(InternalConstants.AppSettings.ClipboardCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_Image)
+            if (Convert.ToInt32(InternalConstants.AppSettings.ChartCopyFormat) == (int)ClipboardCapturePDFImageSetting.Copy_Image)
             {
                ChartCopyFormatDropDown.SelectedIndex = 2;
             }
@@ -316,7 +316,7 @@ namespace DraveFen.DorveLia
             // The font list is cleared and refilled first, so that the search below runs against
             // the current names.
             StatsSelectedFont.Items.AddRange(InternalConstants.StatsFontNames);
-            int fontindex = StatsSelectedFont.FindStringExact(InternalConstants.AppSettings.StatisticsOptions.StatsDefaultFont);
+            int fontindex = StatsSelectedFont.FindStringExact(InternalConstants.AppSettings.StatisticsOptions.DefaultFont);
             if (fontindex < 0)
             {
                // If the saved font is not in the list, the default font name is used instead. If
@@ -326,13 +326,13 @@ namespace DraveFen.DorveLia
             StatsSelectedFont.SelectedIndex = fontindex;
 
             //Initialize statistics font size to current
-            StatsFontSize.Value = Convert.ToDecimal(InternalConstants.AppSettings.StatisticsOptions.StatsFontSize);
+            StatsFontSize.Value = Convert.ToDecimal(InternalConstants.AppSettings.StatisticsOptions.DefaultFontSize);
 
             //Initialize statistics font style to current
-            StatsSelectedFontStyle.SelectedIndex = (int)InternalConstants.AppSettings.StatisticsOptions.StatsFontStyle;
+            StatsSelectedFontStyle.SelectedIndex = (int)InternalConstants.AppSettings.StatisticsOptions.DefaultFontStyle;
 
             //Initialize statistics font color to current
-            StatsFontColor.Value = ColorTranslator.FromHtml(InternalConstants.AppSettings.StatisticsOptions.StatsFontColor);
+            StatsFontColor.Value = Color.FromArgb(InternalConstants.AppSettings.StatisticsOptions.DefaultFontColor);
 
             // Records the zoom index that was just loaded, as the reference point for the zoom
             // dropdown's popup handlers.

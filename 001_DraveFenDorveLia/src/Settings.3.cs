@@ -20,22 +20,22 @@ namespace DraveFen.DorveLia
 		{
 
             #region AUTOMATION
-            appData.Default.Automation.AutoReConfigCheck = AutomationAutoReConfigCheck.Checked;
-            appData.Default.Automation.DisplayCheck = AutomationDisplayCheck.Checked;
-            appData.Default.Automation.AutoDownloadCheck = AutomationAutoDownloadCheck.Checked;
-            appData.Default.Automation.EmailAutoCheck = AutomationEmailAutoCheck.Checked;
-            appData.Default.Automation.FTPAutoCheck = AutomationFtpAutoCheck.Checked;
+            appData.Default.Automation.AutoConfigure = AutomationAutoReConfigCheck.Checked;
+            appData.Default.Automation.AutoDisplay = AutomationDisplayCheck.Checked;
+            appData.Default.Automation.AutoDownload = AutomationAutoDownloadCheck.Checked;
+            appData.Default.Automation.AutoEmail = AutomationEmailAutoCheck.Checked;
+            appData.Default.Automation.AutoFTP = AutomationFtpAutoCheck.Checked;
 
-            appData.Default.Automation.AutoSaveReadOnlyCheck = AutoSaveReadOnlyCheck.Checked;
+            appData.Default.Automation.AutoSaveReadOnly = AutoSaveReadOnlyCheck.Checked;
 
-            appData.Default.Automation.AutoShowLatestCheck = AutomationShowLatestCheck.Checked;
+            appData.Default.Automation.DisplayLatest = AutomationShowLatestCheck.Checked;
 
-            appData.Default.Automation.EmailRequestCheck = AutomationEmailRequestCheck.Checked;
-            appData.Default.Automation.FTPRequestCheck = AutomationFtpRequestCheck.Checked;
+            appData.Default.Automation.RequestEmail = AutomationEmailRequestCheck.Checked;
+            appData.Default.Automation.RequestFTP = AutomationFtpRequestCheck.Checked;
 
             // This stores the drop-down index, not a minute count, so the order of the items is
             // the stored meaning.
-            appData.Default.Automation.AutoSaveMins = Int32.Parse(AutoSaveDropDown.SelectedIndex.ToString());
+            appData.Default.AutoSaveOption = Int32.Parse(AutoSaveDropDown.SelectedIndex.ToString());
             #endregion
 
 
@@ -49,7 +49,7 @@ namespace DraveFen.DorveLia
 			appData.Default.ChartOptions.WheelZoomModifier = (MOD_KEYS)(ChartWheelZoomDropDown.SelectedIndex + 0);
 
 			appData.Default.ChartOptions.IsAntiAliasAndShadows = ChartOptionsAntiAlias.Checked;
-			appData.Default.ChartOptions.LegendLocation = MultiChartLegendDropDown.SelectedIndex;
+			appData.Default.ChartOptions.MultiChartLegend = MultiChartLegendDropDown.SelectedIndex;
 
             appData.Default.ChartOptions.DefaultChartHeading = ChartHeadingTextBox.Text;
 
@@ -59,12 +59,12 @@ namespace DraveFen.DorveLia
 
             // A language item must be selected, or SelectedItem.Text throws. The same is needed
             // for the font and update-frequency drop-downs.
-            appData.Default.ChartOptions.SelectedLanguageCulture = CommonFunctions.GetCultureInformationFromLanguageName(LanguageDropDown.SelectedItem.Text);
+            appData.Default.CultureInfo = CommonFunctions.GetCultureInformationFromLanguageName(LanguageDropDown.SelectedItem.Text);
 
-            appData.Default.ChartOptions.DefaultReadingRange = DefaultReadingsRange.SelectedIndex;
-            appData.Default.ChartOptions.DefaultTab = DefaultTabDropDown.SelectedIndex;
+            appData.Default.DefaultReadingsRange = DefaultReadingsRange.SelectedIndex;
+            appData.Default.DefaultTab = DefaultTabDropDown.SelectedIndex;
 
-            appData.Default.ChartOptions.HighResolutionCopy = HighResCopyCheck.Checked;
+            appData.Default.EnhancedImageCopy = HighResCopyCheck.Checked;
             #endregion
 
 
@@ -85,39 +85,39 @@ namespace DraveFen.DorveLia
 
 
             #region GENERAL
-            appData.Default.GeneralCheckUpdates = GeneralCheckUpdates.Checked;
-			appData.Default.FileNameTextBox = FileNameTextBox.Text;
+            appData.Default.CheckForUpdates = GeneralCheckUpdates.Checked;
+			appData.Default.DefaultFileName = FileNameTextBox.Text;
 
-			appData.Default.LogConfigData = LogConfigData.Checked;
-			appData.Default.LogDownloadData = LogDownloadData.Checked;
-			appData.Default.LoggingFieldSeparator = LoggingFieldSeparator.Text;
-			appData.Default.LoggingFolderName = LoggingFolderName.Text;
+			appData.Default.LogConfiguration = LogConfigData.Checked;
+			appData.Default.LogDownload = LogDownloadData.Checked;
+			appData.Default.LogFieldSeparator = LoggingFieldSeparator.Text;
+			appData.Default.LogPath = LoggingFolderName.Text;
 
             // Int32.Parse throws on empty, non-numeric or out-of-range text, and nothing here
             // catches it. Settings written above this line stay changed while the rest are
             // skipped. The same holds for the other Parse calls below.
-            appData.Default.OpenMultiDocsThreshold = Int32.Parse(OpenMultiDocsThreshold.Text);
-            appData.Default.OpenMultiDocsCheck = OpenMultiDocsCheck.Checked;
+            appData.Default.MultiChartThreshold = Int32.Parse(OpenMultiDocsThreshold.Text);
+            appData.Default.OpenUsingMultiChart = OpenMultiDocsCheck.Checked;
 
-			appData.Default.PageSetup.DefaultZoom = ReportDefaultZoom.SelectedIndex; // * this is an integer
-            appData.Default.PageSetup.ZoomPercent = Int32.Parse(ReportZoomPercent.Text);
-            appData.Default.ReportTableRowColor = ReportTableRowColor.Color;
+			appData.Default.PageSetup.ReportDefaultZoom = ReportDefaultZoom.SelectedIndex; // * this is an integer
+            appData.Default.PageSetup.ReportZoomPercent = Int32.Parse(ReportZoomPercent.Text);
+            appData.Default.ReportRowColor = ReportTableRowColor.Color.ToArgb();
             #endregion
 
 
             #region STATISTICS OPTIONS
             appData.Default.StatisticsOptions.AutoInsertChartStats = StatsAutoInsertChartStats.Checked;
-            appData.Default.StatisticsOptions.SelectedFontName = StatsSelectedFont.SelectedItem.Text;
-            appData.Default.StatisticsOptions.FontColor = StatsFontColor.Color;
-            appData.Default.StatisticsOptions.SelectedFontSize = Single.Parse(StatsFontSize.Text);
-            appData.Default.StatisticsOptions.SelectedFontStyle = (StatisticsDialog.FONT_STYLE)(StatsSelectedFontStyle.SelectedIndex + 0);
-            appData.Default.StatisticsOptions.HaxoPercentDisplayType = (appData.D_Haxo_DisplayType)(StatsHaxoDisplayType.SelectedIndex + 0); //* 0 or 1
-            appData.Default.StatisticsOptions.IgnorePausedCheck = StatisticsIgnorePausedCheck.Checked;
+            appData.Default.StatisticsOptions.DefaultFont = StatsSelectedFont.SelectedItem.Text;
+            appData.Default.StatisticsOptions.DefaultFontColor = StatsFontColor.Color.ToArgb();
+            appData.Default.StatisticsOptions.DefaultFontSize = (int)Single.Parse(StatsFontSize.Text);
+            appData.Default.StatisticsOptions.DefaultFontStyle = (int)(StatisticsDialog.FONT_STYLE)(StatsSelectedFontStyle.SelectedIndex + 0);
+            appData.Default.StatisticsOptions.StatsHaxoDisplayType = (int)(appData.D_Haxo_DisplayType)(StatsHaxoDisplayType.SelectedIndex + 0); //* 0 or 1
+            appData.Default.StatisticsOptions.IgnorePaused = StatisticsIgnorePausedCheck.Checked;
 
-            appData.Default.StatisticsOptions.DewPointDefinition = (byte)(SummaryDPDropDown.SelectedIndex + 0);
+            appData.Default.StatisticsOptions.NumberDPs = (byte)(SummaryDPDropDown.SelectedIndex + 0);
 
-            appData.Default.StatisticsOptions.ChartStatsTransparency = Int32.Parse(ChartStatsTransparency.Text);
-            appData.Default.StatisticsOptions.UseUSBMKT = UseUSBMKT.Checked;
+            appData.Default.StatisticsOptions.Transparency = Int32.Parse(ChartStatsTransparency.Text);
+            appData.Default.StatisticsOptions.UseLoggerMKT = UseUSBMKT.Checked;
             #endregion
 
 
@@ -131,36 +131,36 @@ namespace DraveFen.DorveLia
             bool savealwaysinchart = MultiDocDisplaySaveAs.Checked ? true : false;
             appData.Default.MultiDocDisplaySaveAs = savealwaysinchart;
 
-            appData.Default.ChartMenuHide = ChartMenuHide.Checked;
+            appData.Default.HideChartMenu = ChartMenuHide.Checked;
             appData.Default.LogFileFrequency = LogFileFrequency.SelectedIndex;
-            appData.Default.IncludeHeadersCheck = IncludeHeadersCheck.Checked;
-            appData.Default.IncludeQuotesCheck = IncludeQuotesCheck.Checked;
+            appData.Default.LogColumnHeaders = IncludeHeadersCheck.Checked;
+            appData.Default.LogIncludeQuotes = IncludeQuotesCheck.Checked;
 
-            appData.Default.Automation.DisableWarning = AutomationDisableWarning.Checked;
+            appData.Default.Automation.NoConfigWarning = AutomationDisableWarning.Checked;
 
             //* LTO Settings
-            appData.Default.DraveFenOnlineSettings.AutoLogonLTO = AutoLogonLTOCheck.Checked;
-            appData.Default.DraveFenOnlineSettings.AutoUploadLTO = AutoUploadLTOCheck.Checked;
-            appData.Default.DraveFenOnlineSettings.AutoRegisterLTO = AutoRegisterLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.DraveFenOnlineAutoLogonCheck = AutoLogonLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck = AutoUploadLTOCheck.Checked;
+            appData.Default.DraveFenOnlineSettings.DraveFenOnlineAutoRegisterCheck = AutoRegisterLTOCheck.Checked;
             appData.Default.DraveFenOnlineSettings.StorePending = StorePendingCheck.Checked;
 
             appData.Default.Automation.BlockLowBattery = BlockLowBatteryCheck.Checked;
 
             appData.Default.ChartOptions.ShowDewPoint = DewPointCheck.Checked;
-            appData.Default.FirmwareUpdateCheck = FirmwareUpdateCheck.Checked;
-            appData.Default.OptionalUpdateCheck = OptionalUpdateCheck.Checked;
+            appData.Default.CheckForFirmware = FirmwareUpdateCheck.Checked;
+            appData.Default.CheckForOptionalFirmware = OptionalUpdateCheck.Checked;
 
             //* edit the text in folder name
-            string before = appData.Default.LoggingFolderName;
+            string before = appData.Default.LogPath;
             // This replaces the value stored from LoggingFolderName.Text above with
             // FolderNameTextBox's text after invalid characters are stripped.
-            appData.Default.LoggingFolderName = CommonFunctions.StripAnyInvalidCharacters(FolderNameTextBox, appData.Default.LoggingFolderName);
+            appData.Default.LogPath = CommonFunctions.StripAnyInvalidCharacters(FolderNameTextBox, appData.Default.LogPath);
 
             // The registry error check runs only when stripping changed the name. before must not
             // be null, or Equals throws.
-            if (!before.Equals(appData.Default.LoggingFolderName))
+            if (!before.Equals(appData.Default.LogPath))
             {
-                appData.Default.LoggingFolderName = CommonFunctions.registryEntryErrorCheck(appData.Default.LoggingFolderName, true, CommonDialogBox.CommonMessageType.OutputFolderName);
+                appData.Default.LogPath = CommonFunctions.registryEntryErrorCheck(appData.Default.LogPath, true, CommonDialogBox.CommonMessageType.OutputFolderName);
             }
 
             // swap is taken before Culture is overwritten on the next line, so it compares the
@@ -271,11 +271,11 @@ namespace DraveFen.DorveLia
             // Only index 0 means ALL. Every other index, including -1, gives AVG_ONLY.
             if (SelectDeviationDropDown.SelectedIndex == 0)
             {
-                appData.Default.StatisticsOptions.DeviationMode = STANDARD_DEVIATION.ALL;
+                appData.Default.StatisticsOptions.StandardDeviation = STANDARD_DEVIATION.ALL;
             }
             else
             {
-                appData.Default.StatisticsOptions.DeviationMode = STANDARD_DEVIATION.AVG_ONLY;
+                appData.Default.StatisticsOptions.StandardDeviation = STANDARD_DEVIATION.AVG_ONLY;
             }
 
             // Above the offset, the palette is taken by enum name from the text when there is any.
@@ -300,26 +300,26 @@ namespace DraveFen.DorveLia
             // An index matching none of the three formats leaves ChartPostFormat unchanged.
             if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.BMP)
             {
-                appData.Default.ChartPostFormat = IMAGE_FORMAT.BMP;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.BMP;
             }
 
             if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.PNG)
             {
-                appData.Default.ChartPostFormat = IMAGE_FORMAT.PNG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.PNG;
             }
 
             if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPG)
             {
-                appData.Default.ChartPostFormat = IMAGE_FORMAT.JPG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.JPG;
             }
 
             #endregion
 
-            appData.Default.SelectOpenedListSize = Int32.Parse(SelectOpenedListSize.Text);
+            appData.Default.RecentListSize = Byte.Parse(SelectOpenedListSize.Text);
 
             // The new size must be parsed before this loop. Shrinking the size trims entries from
             // the end, and growing it leaves the list as it is.
-            while (appData.Default.RecentDocuments.Count > appData.Default.SelectOpenedListSize)
+            while (appData.Default.RecentDocuments.Count > appData.Default.RecentListSize)
             {
                 appData.Default.RecentDocuments.RemoveAt(appData.Default.RecentDocuments.Count - 1); //* remove extra count by last item
             }

@@ -464,7 +464,7 @@ namespace DraveFen.DorveLia
                             }
                             ResizingTabs.ShowConfigurationResults(this, InterfaceScrollPanel);
                         }
-                        else if (UserProfile.Instance.FirmwareUpdateCheck && !skipupdate && InternalConstants.FirmwareFiles != null && !updated)
+                        else if (UserProfile.Instance.CheckForFirmware && !skipupdate && InternalConstants.FirmwareFiles != null && !updated)
                         {
                             firmwarescancomplete = false;
                             pollinterfaces = false;

@@ -98,10 +98,10 @@ public class MailJobsTests : IDisposable
                 mail.EmailSenderAddress = "coldstore@example.test"; mail.EmailRecipients = "quality@example.test"; mail.EmailSubject = "Download %FILENAME%";
                 mail.SendPdfFile = mail.SendMacFile = mail.SendLtdFile = mail.SendCsvFile = mail.SendTextFile = mail.SendHtmlFile = false;
                 UserProfile profile = UserProfile.Instance;
-                profile.Automation.EmailAutoCheck = true; profile.Automation.FTPAutoCheck = true;
+                profile.Automation.AutoEmail = true; profile.Automation.AutoFTP = true;
                 profile.Automation.FTPMethod = 0; profile.Automation.FTPFolder = ftpFolder; // no FTP server: a copy to the folder
                 DraveFenOnlineSettings online = profile.DraveFenOnlineSettings;
-                online.Enabled = true; online.AutoUploadLTO = true; online.ServerAddress = cloud.Address;
+                online.Enabled = true; online.DraveFenOnlineAutoUploadCheck = true; online.ServerAddress = cloud.Address;
                 online.UserName = "ann"; online.SavePassword = true;
                 online.Password = Convert.ToBase64String(new StringEncrypt().EncryptStringAES("cold-chain"));
                 DraveFenOnline.CurrentTeam = new DraveFenOnline.Team { TeamNumber = 7, Name = "Cold Chain" }; // the team chosen at log-on

@@ -17,6 +17,9 @@ public class OptionsJobsTests : IDisposable
 
     public void Dispose() => User.CloseDialogs(main);
 
+    // Each option is set under the one name that both the options window (LoadFields/SaveFields) and the
+    // program use, and read back where the program reads it (a reader of the program where one is at hand):
+    // a page that saved under another name would not reach these readers.
     [Fact]
     public void OptionsOfEveryPage_AreSavedToTheProfileFile_AndReadBack()
     {
@@ -24,33 +27,42 @@ public class OptionsJobsTests : IDisposable
         {
             UserProfile p = UserProfile.Instance;
             bool anti = !p.ChartOptions.IsAntiAliasAndShadows;
-            string language = p.ChartOptions.SelectedLanguageCulture;
-            p.ChartOptions.IsAntiAliasAndShadows = anti;                // chart
-            p.StatisticsOptions.IgnorePausedCheck = true;               // statistics
+            string language = p.CultureInfo;
+            bool paused = p.StatisticsOptions.IgnorePaused, firmware = p.CheckForFirmware;
+            p.ChartOptions.IsAntiAliasAndShadows = anti;                // chart (Document.Chart)
+            p.ChartOptions.DefaultChartHeading = "Freezer %SERIAL%";    // chart heading
+            p.StatisticsOptions.IgnorePaused = !paused;                 // statistics (Document.ViewSteps)
+            p.StatisticsOptions.DefaultFontColor = System.Drawing.Color.Navy.ToArgb();
             p.ExportImport.ExportHtmlAutoCheck = true;                  // export
-            p.Automation.AutoShowLatestCheck = true;                    // automation
-            p.LogDownloadData = true;                                   // logs
-            p.ChartOptions.SelectedLanguageCulture = "de-DE";           // language
-            p.UserServerSettings.UserServerIPAddress = "127.0.0.1";     // user server
-            p.DraveFenOnlineSettings.AutoUploadLTO = true;              // cloud
+            p.Automation.DisplayLatest = true;                          // automation
+            p.LogDownload = true;                                       // logs
+            p.CheckForFirmware = !firmware;                             // updates (WizardForm)
+            p.CultureInfo = "de-DE";                                    // language
+            p.UserServerSettings.UserServerIPAddress = "127.0.0.1";     // user server (MainForm.Users)
+            p.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck = true; // cloud (MainForm.Users)
             Assert.True(p.SaveFile());
             string file = Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME);
-            Assert.Contains("<SelectedLanguageCulture>de-DE</SelectedLanguageCulture>", File.ReadAllText(file));
+            Assert.Contains("<CultureInfo>de-DE</CultureInfo>", File.ReadAllText(file));
 
             p.ChartOptions.IsAntiAliasAndShadows = !anti; // changed in memory only: the file wins
-            p.LogDownloadData = false;
+            p.LogDownload = false;
             Assert.True(p.LoadFile(file));
             UserProfile q = UserProfile.Instance;
             Assert.NotSame(p, q);
-            Assert.Equal(anti, q.ChartOptions.IsAntiAliasAndShadows);
-            Assert.True(q.StatisticsOptions.IgnorePausedCheck);
+            Assert.Equal(anti, InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows);
+            Assert.Equal("Freezer %SERIAL%", Singletons.UnitLabelProvider.GetLabel(q));
+            Assert.Equal(!paused, q.StatisticsOptions.IgnorePaused);
+            Assert.Equal(System.Drawing.Color.Navy.ToArgb(), Singletons.ShapeStyle.Invoke(q.StatisticsOptions));
             Assert.True(q.ExportImport.ExportHtmlAutoCheck);
-            Assert.True(q.Automation.AutoShowLatestCheck);
-            Assert.True(q.LogDownloadData);
-            Assert.Equal("de-DE", q.ChartOptions.SelectedLanguageCulture);
+            Assert.True(q.Automation.DisplayLatest);
+            Assert.True(q.LogDownload);
+            Assert.Equal(!firmware, Singletons.SingletonHolder862.Check(q));
+            Assert.Equal("de-DE", q.CultureInfo);
             Assert.Equal("127.0.0.1", q.UserServerSettings.UserServerIPAddress);
-            Assert.True(q.DraveFenOnlineSettings.AutoUploadLTO);
-            q.ChartOptions.SelectedLanguageCulture = language;
+            Assert.True(MainForm.DraveFenOnlineSettings);
+            Assert.Equal("dd/MM/yyyy", q.ChartOptions.DateFormat); // the default a fresh profile gives the date columns
+            q.CultureInfo = language;
+            q.CheckForFirmware = firmware; q.StatisticsOptions.IgnorePaused = paused;
         });
     }
 

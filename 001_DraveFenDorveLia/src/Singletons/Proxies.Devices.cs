@@ -99,7 +99,7 @@ namespace Singletons
 	}
 	internal static class ModeSetter { internal static void SetMode(ConfigureControl control, int seconds) => control.SetTimetoComplete(seconds); }
 	internal static class SingletonHolder0282 { internal static bool IsSelected(AttachedInterface ifc) => ifc.Attached; }
-	internal static class SingletonHolder862 { internal static bool Check(UserProfile profile) => profile.FirmwareUpdateCheck; }
+	internal static class SingletonHolder862 { internal static bool Check(UserProfile profile) => profile.CheckForFirmware; }
 	internal static class SentinelHolder080 { internal static readonly object State = DBNull.Value; }
 	internal static class InstanceHolder0016 { internal static CultureInfo Invoke() => CultureInfo.CurrentUICulture; }
 	internal static class SingletonHolder0312 { internal static string Invoke(CultureInfo culture) => culture.Name; }
