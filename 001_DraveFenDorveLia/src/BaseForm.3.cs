@@ -68,7 +68,7 @@ namespace DraveFen.DorveLia
                 {
                     // Every interface with a matching serial is updated, and each match adds 5 to
                     // refreshcount.
-                    DraveFenIOService.ConfigureInterfaceLEDS(InterfaceController.Instance.Interfaces[i].Handle, Cradle.Utilise ? LED_MODE.CONLED_ON : LED_MODE.CONLED_IDLE);
+                    DraveFenIOService.ConfigureInterfaceLEDS(InterfaceController.Instance.Interfaces[i].Handle, Cradle.Utilise ? LED_MODE.GREEN : LED_MODE.CONLED_IDLE);
                     refreshcount += 5;
                 }
             }

@@ -81,7 +81,7 @@ namespace DraveFen.DorveLia
 
                     // A restricted file name is still queued for processing, the same as success.
                     // Every other code is only logged.
-                    if (error_code == ERROR_CODES.ALL_OK || error_code == ERROR_CODES.RESTRICTED_FILE_NAME)
+                    if (error_code == ERROR_CODES.SUCCESS || error_code == ERROR_CODES.RESTRICTED_FILE_NAME)
                     {
                         MainForm.Files2LTO.Add(filename);
                     }

@@ -81,7 +81,7 @@ namespace DraveFen.DorveLia
                     {
                         continue;
                     }
-                    if (eRet == ERROR_CODES.NO_ERROR)
+                    if (eRet == ERROR_CODES.SUCCESS)
                     {
                         // A device already on USB, or an HSTL product, keeps its current
                         // interface. Otherwise USB or BLE takes over, unless the device is on
@@ -139,7 +139,7 @@ namespace DraveFen.DorveLia
                     // On success the LED mode goes into the listed device, but boot loader devices
                     // are left out. On failure it goes into the new interface's own ProductInfo.
                     // Both calls pass the index i, not the handle.
-                    if (eRet == ERROR_CODES.NO_ERROR)
+                    if (eRet == ERROR_CODES.SUCCESS)
                     {
                         if ((InterfaceController.Instance.Interfaces[i].Interface.StatusFlags & INTERFACE_STATUS.INTERFACE_BOOTLOADED) == 0)
                         {

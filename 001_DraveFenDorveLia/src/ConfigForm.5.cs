@@ -309,7 +309,7 @@ namespace DraveFen.DorveLia
                                 if (cc.HasError)
                                 {
                                     cc.ActiveImage();
-                                    cc.LoggerToolTipText = Errors.GetMessage(DraveFenIO.ERROR_CODES.READ_FAILED);
+                                    cc.LoggerToolTipText = Errors.GetMessage(DraveFenIO.ERROR_CODES.READ_ERROR);
                                 }
                                 else if (cc.NeedsDriver)
                                 {
@@ -631,7 +631,7 @@ namespace DraveFen.DorveLia
                                             cc2.ActiveImage();
                                         }
                                     }
-                                    else if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.NOT_CONFIGURABLE)
+                                    else if (loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.CONFIG_BLOCKED)
                                     {
                                         cc2.LoggerToolTipText = Errors.GetMessage(loggers[cc2.InterfaceProductIndex].Result);
                                         cc2.ActiveImage();
@@ -643,7 +643,7 @@ namespace DraveFen.DorveLia
                                         // The low-battery message is used only when the result,
                                         // the BATTERY_WARNING flag and the LOW battery state all
                                         // agree. Otherwise the generic error text is shown.
-                                        if ((loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.LOW_BATTERY) &&
+                                        if ((loggers[cc2.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.BATTERY_LOW_NO_UPLOAD) &&
                                             (loggers[cc2.InterfaceProductIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.BATTERY_WARNING)) &&
                                             (loggers[cc2.InterfaceProductIndex].ProductInfo.BatteryState == DraveFenIO.BATTERY_STATE.LOW))
                                         {

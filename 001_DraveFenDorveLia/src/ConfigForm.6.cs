@@ -83,7 +83,7 @@ namespace DraveFen.DorveLia
             int ifcindex = (int)e.Argument;
             // If no product branch below sets a result, this value skips the product update and
             // the LED ends DISABLED.
-            DraveFenIO.ERROR_CODES result = DraveFenIO.ERROR_CODES.SDK_NOT_INITIALISED;
+            DraveFenIO.ERROR_CODES result = DraveFenIO.ERROR_CODES.NO_SDK_MEMORY_ALLOCATED;
             // Work goes ahead only while the panel control at this index still shows the same
             // interface serial number.
             if (InterfaceController.Instance.Interfaces[ifcindex].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifcindex]).InterfaceSN)
@@ -173,7 +173,7 @@ namespace DraveFen.DorveLia
                 control.Refresh();
                 // The LED flashes five times when the product update path succeeded and is
                 // disabled otherwise.
-                ledmode = DraveFenIO.LED_MODE.FLASH_FIVE_TIMES;
+                ledmode = DraveFenIO.LED_MODE.BLINK_RED;
                 if (InterfaceController.Instance.Interfaces.Count < (ifcindex + 1))
                 {
                     return;

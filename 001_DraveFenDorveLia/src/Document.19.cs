@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
                 {
                     // Offset in minutes: TimeZone is in hours, plus 60 when daylight saving is
                     // set. For example, TimeZone 2 with daylight saving gives 180.
-                    oldannotations = MainForm.LoadOldTLOGAnnotations(this, File.ReadAllText(annfile), ProductInfo.TimeZone * 60 + (ProductInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DAYLIGHT_SAVING) ? 60 : 0));
+                    oldannotations = MainForm.LoadOldTLOGAnnotations(this, File.ReadAllText(annfile), ProductInfo.TimeZone * 60 + (ProductInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.TIMEZONE_DAYLIGHT) ? 60 : 0));
                 }
                 Comments = new Comments();
                 // Analyzer files are handed off per sensor and then return, so the validity checks

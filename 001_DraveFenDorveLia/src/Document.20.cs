@@ -138,7 +138,7 @@ namespace DraveFen.DorveLia
 
           // Deleted mark.
 
-          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.DELETED) ||
+          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.RESERVED_NOT_READING) ||
                Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.INVALID) )
           {
             return false;                                       // ignore
@@ -146,7 +146,7 @@ namespace DraveFen.DorveLia
 
           // Sensor value mark bit.
 
-          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.MARK_USER | READING_ATTRIBUTES.MARK_BUTTON) )
+          if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.EVENT_MARKED | READING_ATTRIBUTES.EVENT_MARKED) )
           {
             return true;                                        // set
           }

@@ -43,7 +43,7 @@ namespace DraveFen.DorveLia
             SensorIndex = SensorID;
             MultiSensor = true;
             SavedDocument = d;
-            SDK.DraveFenIO.ERROR_CODES retVal = SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS;
+            SDK.DraveFenIO.ERROR_CODES retVal = SDK.DraveFenIO.ERROR_CODES.SUCCESS;
             // With the network down and a network target, no export is attempted.
             if (!App.IsNetworkWorking() && Functions.UsingNetworkPath(d))
             {
@@ -63,7 +63,7 @@ namespace DraveFen.DorveLia
                         strTempPath = InternalConstants.DataPath;
                         if (!Directory.Exists(strTempPath))
                         {
-                            retVal = SDK.DraveFenIO.ERROR_CODES.LTERR_DIR_DOESNT_EXIST;
+                            retVal = SDK.DraveFenIO.ERROR_CODES.CREATE_FOLDER;
                         }
                     }
                     d = Path.Combine(strTempPath, strFileName);
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
                 }
                 retVal = SaveToFile(d);
             }
-            if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
+            if (retVal != SDK.DraveFenIO.ERROR_CODES.SUCCESS)
             {
                 string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG")
                     , d, retVal.ToString());
@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
                             string doc = strFileName;
                             SavedDocument = doc;
                             SDK.DraveFenIO.ERROR_CODES retVal = SaveToFile(doc);
-                            if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
+                            if (retVal != SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                             {
                                 dr = DialogResult.Cancel;
                                 string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG"), doc, retVal.ToString());
@@ -172,7 +172,7 @@ namespace DraveFen.DorveLia
                     string doc = strFileName;
                     SavedDocument = doc;
                     SDK.DraveFenIO.ERROR_CODES retVal = SaveToFile(doc);
-                    if (retVal != SDK.DraveFenIO.ERROR_CODES.LTERR_SUCCESS)
+                    if (retVal != SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                     {
                         dr = DialogResult.Cancel;
                         string strErrMsg = String.Format(InternalConstants.ResM.GetString("TXT_ERRSAVINGLOG"), doc, retVal.ToString());

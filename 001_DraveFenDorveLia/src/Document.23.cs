@@ -68,7 +68,7 @@ namespace DraveFen.DorveLia
                 // A missing calibration certificate is not reported, and the file still loads. Any
                 // other certificate error is shown, but reading continues with whatever the
                 // XmlDocument holds.
-                if (ecode != ERROR_CODES.LT_OK && ecode != ERROR_CODES.LT_CAL_CERT_DATA_NOT_FOUND)
+                if (ecode != ERROR_CODES.SUCCESS && ecode != ERROR_CODES.LT_CAL_CERT_DATA_NOT_FOUND)
                 {
                     ShowLTError(ecode, DocumentName);
                 }

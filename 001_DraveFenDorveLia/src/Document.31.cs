@@ -107,7 +107,7 @@ namespace DraveFen.DorveLia
 
                     // A missing reading keeps the last known value as its y so the empty point
                     // still has a position, and IsEmpty leaves a gap in the line.
-                    if (readingstate.HasFlag(READING_ATTRIBUTES.NO_DATA) || double.IsNaN(series.Points[i2].YValues[0]))
+                    if (readingstate.HasFlag(READING_ATTRIBUTES.RDNG_NO_DATA) || double.IsNaN(series.Points[i2].YValues[0]))
                     {
                         if (!double.IsNaN(reading))
                             series.Points[i2].YValues[0] = reading;
@@ -124,8 +124,8 @@ namespace DraveFen.DorveLia
                         // Most missing readings are done here. Those that are both paused and
                         // downloaded, or where the clock was set, go on so their markers and lines
                         // are still drawn.
-                        if (!((readingstate.HasFlag(READING_ATTRIBUTES.PAUSED) && readingstate.HasFlag(READING_ATTRIBUTES.DOWNLOADED))
-                            || readingstate.HasFlag(READING_ATTRIBUTES.SET_CLOCK)))
+                        if (!((readingstate.HasFlag(READING_ATTRIBUTES.EVENT_PAUSED) && readingstate.HasFlag(READING_ATTRIBUTES.EVENT_DOWNLOAD))
+                            || readingstate.HasFlag(READING_ATTRIBUTES.EVENT_TIME_CHANGED)))
                             continue;
                     }
                     else if (!fixedreading)
@@ -188,7 +188,7 @@ namespace DraveFen.DorveLia
                         // within the shown range.
                         if (i2 % markerinterval == 0)
                         {
-                            if (!readingstate.HasFlag(READING_ATTRIBUTES.NO_DATA))
+                            if (!readingstate.HasFlag(READING_ATTRIBUTES.RDNG_NO_DATA))
                             {
                                 // Without event markers, ordinary or invalid markers are drawn.
                                 // With them, a cross marks flagged readings instead.
@@ -237,8 +237,8 @@ namespace DraveFen.DorveLia
                                         }
                                     }
                                 }
-                                else if (!HasHumidity || (readingstate.HasFlag(READING_ATTRIBUTES.HUMIDITY_MARKED) && gcount == 0
-                                    || readingstate.HasFlag(READING_ATTRIBUTES.TEMPERATURE_MARKED) && gcount == 1))
+                                else if (!HasHumidity || (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && gcount == 0
+                                    || readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && gcount == 1))
                                 {
                                     if (!newline)
                                     {
@@ -260,7 +260,7 @@ namespace DraveFen.DorveLia
                     // markers.
                     if (!GraphOptions.ShowGaps || !readingstate.HasFlag(READING_ATTRIBUTES.INVALID))
                     {
-                        if (readingstate.HasFlag(READING_ATTRIBUTES.DOWNLOADED))
+                        if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_DOWNLOAD))
                         {
                             if (GraphOptions.ShowDownloads)
                             {
@@ -277,13 +277,13 @@ namespace DraveFen.DorveLia
                                 newline = true;
                             }
                         }
-                        if (readingstate.HasFlag(READING_ATTRIBUTES.PAUSED))
+                        if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_PAUSED))
                         {
                             if (GraphOptions.ShowPaused)
                             {
                                 // A paused reading with no data gets no pause marker, although it
                                 // can still get a download marker or clock line.
-                                if (!readingstate.HasFlag(READING_ATTRIBUTES.NO_DATA))
+                                if (!readingstate.HasFlag(READING_ATTRIBUTES.RDNG_NO_DATA))
                                 {
                                     if (!newline)
                                     {
@@ -299,7 +299,7 @@ namespace DraveFen.DorveLia
                                 }
                             }
                         }
-                        if (readingstate.HasFlag(READING_ATTRIBUTES.INSPECTED) && GraphOptions.ShowEvents)
+                        if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && GraphOptions.ShowEvents)
                         {
                             if (!newline)
                             {
@@ -369,7 +369,7 @@ namespace DraveFen.DorveLia
                                     READING_ATTRIBUTES nextstate = (READING_ATTRIBUTES)Readings.Rows[i2 + start + 1][4 - gcount];
                                     if (nextstate.HasFlag(READING_ATTRIBUTES.INVALID))
                                     {
-                                        if (!nextstate.HasFlag(READING_ATTRIBUTES.NO_DATA))
+                                        if (!nextstate.HasFlag(READING_ATTRIBUTES.RDNG_NO_DATA))
                                             series.Points[i2].IsEmpty = true;
                                     }
                                 }
@@ -385,8 +385,8 @@ namespace DraveFen.DorveLia
                         }
                     }
 
-                    if (readingstate.HasFlag(READING_ATTRIBUTES.SET_CLOCK)
-                        || (readingstate.HasFlag(READING_ATTRIBUTES.SET_ALARM_LOCKED) || readingstate.HasFlag(READING_ATTRIBUTES.SET_ALARM_UNLOCKED)))
+                    if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_TIME_CHANGED)
+                        || (readingstate.HasFlag(READING_ATTRIBUTES.RDNG_RETURN_ALM) || readingstate.HasFlag(READING_ATTRIBUTES.RDNG_RET_RETURN_ALM)))
                     {
                         if (!newline)
                         {
@@ -410,17 +410,17 @@ namespace DraveFen.DorveLia
                         line.AllowSelecting = false;
                         line.IsSizeAlwaysRelative = false;
                         LoggerChartView.Annotations.Add(line);
-                        if (readingstate.HasFlag(READING_ATTRIBUTES.SET_CLOCK))
+                        if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_TIME_CHANGED))
                         {
                             legendclock = true;
                         }
-                        if (readingstate.HasFlag(READING_ATTRIBUTES.SET_ALARM_LOCKED) || readingstate.HasFlag(READING_ATTRIBUTES.SET_ALARM_UNLOCKED))
+                        if (readingstate.HasFlag(READING_ATTRIBUTES.RDNG_RETURN_ALM) || readingstate.HasFlag(READING_ATTRIBUTES.RDNG_RET_RETURN_ALM))
                         {
                             legendalarm = true;
                         }
                     }
 
-                    if (readingstate.HasFlag(READING_ATTRIBUTES.MINMAX_CLEARED) && GraphOptions.ShowEvents)
+                    if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MINMAX_CLEAR) && GraphOptions.ShowEvents)
                     {
                         if (!newline)
                         {

@@ -59,12 +59,12 @@ namespace DraveFen.DorveLia
                 else if (GraphOptions.Mode == DravefenGraphCustomDialog.ManualScale)
                 {
                     manualscale = true;
-                    ChartArea.AxisY.ScaleView.Zoom(DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.TEMPERATURE, DocumentScale, 0), DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.TEMPERATURE, DocumentScale, 0));
+                    ChartArea.AxisY.ScaleView.Zoom(DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 0), DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 0));
                     if (!HasHumidity)
                     {
                         // Without humidity, the secondary axis gets the temperature zoom so both
                         // axes stay aligned.
-                        ChartArea.AxisY2.ScaleView.Zoom(DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.TEMPERATURE, DocumentScale, 0), DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.TEMPERATURE, DocumentScale, 0));
+                        ChartArea.AxisY2.ScaleView.Zoom(DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMin, SENSOR_SCALE.CELSIUS, DocumentScale, 0), DraveFenDataFunction.ConvertScale(GraphOptions.TemperatureMax, SENSOR_SCALE.CELSIUS, DocumentScale, 0));
                     }
                     else
                     {

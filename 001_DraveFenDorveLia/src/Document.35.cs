@@ -60,7 +60,7 @@ namespace DraveFen.DorveLia
                             // temperature to Celsius; the first line of text still uses the
                             // chart's chosen scale.
                             if (ProductInfo.GetInfo_Configured_Temperature_Scale(
-                               GetTemperature(e.HitTestResult.Series.Name)) != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.UNKNOWN)
+                               GetTemperature(e.HitTestResult.Series.Name)) != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.USERDEFINED)
                             {
                                 temperatureScale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
                             }

@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
                 {
                     // Column 6 holds READING_ATTRIBUTES flags. The first matching mark in the
                     // range ends the first segment.
-                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.INSPECTION))
+                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.EVENT_MARKED))
                     {
                         last = i;
                         found = true;
@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
 
                 if (Download==true)
                 {
-                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.END_OF_LOG))
+                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.RECORDING_ENDED_BY_BUTTON))
                     {
                         last = i;
                         found = true;
@@ -102,7 +102,7 @@ namespace DraveFen.DorveLia
 
                     if (Inspection == true)
                     {
-                        if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.INSPECTION))
+                        if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.EVENT_MARKED))
                         {
                             last = i;
                             break;
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
 
                     if (Download==true)
                     {
-                        if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.END_OF_LOG))
+                        if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.RECORDING_ENDED_BY_BUTTON))
                         {
                             last = i;
                             break;
@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
 
             for (int i = start; i < end; i++)
             {
-                if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.INSPECTION))
+                if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.EVENT_MARKED))
                 {
                     last = i;
                     found = true;
@@ -202,7 +202,7 @@ namespace DraveFen.DorveLia
                 }
                 if (Download==true)
                 {
-                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.END_OF_LOG))
+                    if (((READING_ATTRIBUTES)Readings.Rows[i][6]).HasFlag(READING_ATTRIBUTES.RECORDING_ENDED_BY_BUTTON))
                     {
                         last = i;
                         found = true;

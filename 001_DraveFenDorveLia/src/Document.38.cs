@@ -43,7 +43,7 @@ namespace DraveFen.DorveLia
 
       for (int i = firstreading; i < totalreadings; i += 1)
       {
-        if (((DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)this.Readings.Rows[i]["READING_ATTRIBUTE"]).HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INSERTED_MARKER))
+        if (((DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)this.Readings.Rows[i]["READING_ATTRIBUTE"]).HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED))
         {
           lastreading = i;
           break;
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
       lastreading = totalreadings;
       for (int i = firstreading; i > totalreadings; i -= 1)
       {
-        if (((DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)this.Readings.Rows[i]["READING_ATTRIBUTE"]).HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INSERTED_MARKER))
+        if (((DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)this.Readings.Rows[i]["READING_ATTRIBUTE"]).HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED))
         {
           lastreading = i;
           break;

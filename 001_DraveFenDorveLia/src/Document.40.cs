@@ -65,14 +65,14 @@ public partial class Document : DocumentBase
                         dataRow["MAX_TEMP"] = num;
                         // This sets the flag on the day's stats object itself, not on a copy of
                         // the row.
-                        current.Attributes |= READING_ATTRIBUTES.ABOVE_LIMIT;
+                        current.Attributes |= READING_ATTRIBUTES.ABOVELIMIT;
                     }
                     if (current.DayMinTemperature < num2)
                     {
                         dataRow["MIN_TEMP"] = num2;
-                        current.Attributes |= READING_ATTRIBUTES.BELOW_LIMIT;
+                        current.Attributes |= READING_ATTRIBUTES.BELOWLIMIT;
                     }
-                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.EVENT))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.RESERVED_NOT_READING))
                     {
                         dataRow["EVENTS"] = originalImage;
                     }
@@ -98,11 +98,11 @@ public partial class Document : DocumentBase
                     {
                         dataRow["LOW_ALARM"] = ConvertVBX(System.Convert.ToDouble(loginterval * Conversions.ToInteger(current.AlarmStats.LowTempStats.SampleCount)), true);
                     }
-                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.LIGHT_ALARM))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.LIGHT_ON))
                     {
                         dataRow["LIGHT_ALARM"] = Properties.Resources.LightAlarm;
                     }
-                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.MOVEMENT_ALARM))
+                    if (current.Attributes.HasFlag(READING_ATTRIBUTES.SENSOR_GLITCH))
                     {
                         dataRow["MOVEMENT_ALARM"] = Properties.Resources.MovementAlarm;
                     }

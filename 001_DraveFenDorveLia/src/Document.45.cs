@@ -55,7 +55,7 @@ namespace DraveFen.DorveLia
                     Comment = Comment.Replace(_C("<h2>"), InternalConstants.ResM.GetString(_C("TEXT_ReadingNote13")));
                     // Readings past the record or memory limit get the over-limit notice as the
                     // first line. Paragraph markers are then dropped only for these rows.
-                    if (RowStyle.HasFlag(READING_ATTRIBUTES.EXCEEDED_RECORD_LIMIT) || RowStyle.HasFlag(READING_ATTRIBUTES.EXCEEDED_MEMORY_LIMIT))
+                    if (RowStyle.HasFlag(READING_ATTRIBUTES.OUT_OF_RANGE) || RowStyle.HasFlag(READING_ATTRIBUTES.OUT_OF_RANGE))
                     {
                         Comment = String.Concat(InternalConstants.ResM.GetString(_C("TEXT_OverLimit")), _C("\n"), Comment);
                         Comment = Comment.Replace(_C("<p>"), "");

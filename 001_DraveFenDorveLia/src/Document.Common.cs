@@ -47,14 +47,14 @@ namespace DraveFen.DorveLia
             }
 
             // These codes get a single corrupt-file notice with no question.
-            if (((Error == ERROR_CODES.EBADID) || (Error == ERROR_CODES.EEXPIREDTEMP)
-                    || (Error == ERROR_CODES.EFILECORRUPT) || (Error == ERROR_CODES.EBADMEMFILE)
-                    || (Error == ERROR_CODES.EPARAMINVALID) || (Error == ERROR_CODES.EFILESTREAM)))
+            if (((Error == ERROR_CODES.PRODUCTID_INVALID_OR_NOT_FOUND) || (Error == ERROR_CODES.USE_EXPIRED)
+                    || (Error == ERROR_CODES.FILE_CHECKSUM_ERROR) || (Error == ERROR_CODES.CORRUPT_DATA)
+                    || (Error == ERROR_CODES.INVALID_PARAMETER) || (Error == ERROR_CODES.ERROR_INVALID_STREAM)))
             {
                 RadMessageBox.Show(RadMessageBox.GetTextToShow(InternalConstants.ResM.GetString("ID_FILECORRUPT")), Text);
                 return;
             }
-            else if (Error == ERROR_CODES.EFILEOPEN)
+            else if (Error == ERROR_CODES.FILE_OPEN)
             {
                 // For EFILEOPEN the corrupt-file notice follows only when the user answers Yes.
                 Caption = InternalConstants.ResM.GetString("ID_CORRUPTFILE");

@@ -32,9 +32,9 @@ namespace DraveFen.DorveLia
         if (ChartRangeSelect.SelectedIndex == 0) // DAY
           Report.ProductStats(ProductInfo, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.USB_DAY_RANGE, DocumentScale);
         if (ChartRangeSelect.SelectedIndex == 4) // CUSTOM
-          Report.ProductStats(ProductInfo, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.USB_CUSTOM_RANGE, DocumentScale);
+          Report.ProductStats(ProductInfo, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.CUSTOM, DocumentScale);
         if (ChartRangeSelect.SelectedIndex == 5) // ALL
-          Report.ProductStats(ProductInfo, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.USB_ALL_RANGE, DocumentScale);
+          Report.ProductStats(ProductInfo, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE.ALL, DocumentScale);
       }
 
       internal void MultiReportOptionsChange(object Sender, CancelEventArgs e)

@@ -25,18 +25,18 @@ namespace DraveFen.DorveLia
             {
                 if (ResetY)
                 {
-                    if (GraphOptions.MeasurementUnit == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE)
+                    if (GraphOptions.MeasurementUnit == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
                         DraveFenDataFunction.AutoScaleGraph(this, true, true);
                     else if (GraphOptions.MeasurementUnit == DraveFen.SDK.DraveFenIO.SENSOR_SCALE.HUMIDITY)
                     {
                         manualscale = false;
                         // The temperature chart area holds both scales, with AxisY for temperature
                         // and AxisY2 for humidity.
-                        System.Windows.Forms.DataVisualization.Charting.ChartArea area = LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE];
+                        System.Windows.Forms.DataVisualization.Charting.ChartArea area = LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS];
 
                         area.AxisY.ScaleView.Zoom(
-                            setArea(GraphOptions.TemperatureMin, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE, DocumentScale, TempSensorRange.MIN),
-                            setArea(GraphOptions.TemperatureMax, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE, DocumentScale, TempSensorRange.MAX));
+                            setArea(GraphOptions.TemperatureMin, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, DocumentScale, TempSensorRange.MIN),
+                            setArea(GraphOptions.TemperatureMax, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, DocumentScale, TempSensorRange.MAX));
 
                         if (!HasHumidity)
                         {
@@ -111,10 +111,10 @@ namespace DraveFen.DorveLia
                         // Both values stay 0 when the recording has one sample, or when the index
                         // is neither 1 nor 2, so no zoom happens then.
                         if (startvalue != endvalue && // don't call us if it's the same. 
-                            (LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.ViewMinimum > endvalue ||
-                             LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.ViewMaximum < startvalue)) // only move the view if it no longer overlaps the selected range.
+                            (LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS].AxisX.ScaleView.ViewMinimum > endvalue ||
+                             LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS].AxisX.ScaleView.ViewMaximum < startvalue)) // only move the view if it no longer overlaps the selected range.
                         {
-                            LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.Zoom(startvalue, endvalue);
+                            LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS].AxisX.ScaleView.Zoom(startvalue, endvalue);
                         }
                     }
                 }
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                 {
                     // Index 0 resets the X view to the whole recording, but only when the
                     // selection differs from ChartRange.
-                    LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.TEMPERATURE].AxisX.ScaleView.Zoom(0, ((int)ProductInfo.NumOfReadings - 1) * (int)loginterval);
+                    LoggerChartView.ChartAreas[(int)DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS].AxisX.ScaleView.Zoom(0, ((int)ProductInfo.NumOfReadings - 1) * (int)loginterval);
                 }
             }
             catch { }

@@ -130,7 +130,7 @@ namespace DraveFen.DorveLia
             byte[] xml = SDK.Files.LTFFilesHandler.TgzEntry(FileName, name => name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase));
             if (xml == null) return SDK.DraveFenIO.ERROR_CODES.LT_CAL_CERT_DATA_NOT_FOUND;
             using (MemoryStream stream = new MemoryStream(xml)) Certificate.Load(stream);
-            return SDK.DraveFenIO.ERROR_CODES.LT_OK;
+            return SDK.DraveFenIO.ERROR_CODES.SUCCESS;
         }
 
         private void ShowLTError(SDK.DraveFenIO.ERROR_CODES Error, string FileName) => DisplayError(Error, FileName);

@@ -396,7 +396,7 @@ namespace DraveFen.DorveLia
 
         /// <summary>The scale a sensor of the product is configured in, or UNKNOWN when there is no such sensor.</summary>
         internal static SENSOR_SCALE GetInfo_Configured_Temperature_Scale(this ProductInfo Product, int Sensor) =>
-            Sensor >= 0 && Sensor < Product.Sensors.Count ? Product.Sensors[Sensor].MeasurementUnits : SENSOR_SCALE.UNKNOWN;
+            Sensor >= 0 && Sensor < Product.Sensors.Count ? Product.Sensors[Sensor].MeasurementUnits : SENSOR_SCALE.USERDEFINED;
     }
 
     /// <summary>The chart's custom scale dialog (Document.ZoomCustom): it holds the ranges the document gives it.</summary>

@@ -80,7 +80,7 @@ namespace DraveFen.DorveLia
 					HelpQuery = string.Format("{0}{1}{2}{3}", HelpQuery, InternalConstants.htmtiptl, data.Replace(" ", "+"), InternalConstants.htmtiptr);
 				}
 			}
-		    else if (Status == ERROR_CODES.NO_LOGGER ||Status == ERROR_CODES.NO_DEVICE)
+		    else if (Status == ERROR_CODES.DEVICE_NOT_FOUND ||Status == ERROR_CODES.DEVICE_NOT_FOUND)
 			{
                 show = false;
                 string Status1 = InternalConstants.ResM.GetString(InternalConstants.wo_IntComponent).Replace(InternalConstants.ProductTag, string.Concat(InternalConstants.ProductName, InternalConstants.TextSpace, InternalConstants.ProgID));
@@ -115,7 +115,7 @@ namespace DraveFen.DorveLia
                         Msg2.Dispose();
 			    }
 			}
-			else if (Status == ERROR_CODES.NO_USB_ADAPTER_INSERTED)
+			else if (Status == ERROR_CODES.NO_DRAVEFEN_ATTACHED)
 			{
 				// This branch keeps show set but leaves radhelp false, so the error dialog appears
 				// without a help link.
@@ -137,7 +137,7 @@ namespace DraveFen.DorveLia
 			{
 				if (DraveFenIOService.Get_Interface_Type(activeinterface.Interface) != 5)
 				{
-					DraveFenIO.LT_SetLEDMode(activeinterface.Handle, LED_MODE.RED_GREEN_ON);
+					DraveFenIO.LT_SetLEDMode(activeinterface.Handle, LED_MODE.GREEN_RED_ALT);
 					DraveFenIO.LT_GetInterface(activeinterface.Handle, ref Info);
 				}
 			}

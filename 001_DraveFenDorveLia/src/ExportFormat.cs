@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             }
 
             // TicDaySummary
-            if (Info.DeviceType == DEVICE_TYPE.DEV_TICTRIDENT || Info.DeviceType == DEVICE_TYPE.DEV_TICTRIDENT_C)
+            if (Info.DeviceType == DEVICE_TYPE.TICT || Info.DeviceType == DEVICE_TYPE.DEV_TICTRIDENT_C)
             {
                 TicDaySummary summary = new TicDaySummary();
                 ERROR_CODES err = Handle.GetTicDaySummary(ref summary);
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
             }
 
             // IsoTagDaySummary
-            if (Info.DeviceType == DEVICE_TYPE.DEV_ISOTAGTIDAL)
+            if (Info.DeviceType == DEVICE_TYPE.IS0TAG)
             {
                 IsoTagDaySummary summary = new IsoTagDaySummary();
                 ERROR_CODES err = Handle.GetIsoTagDaySummary(ref summary);
@@ -130,7 +130,7 @@ namespace DraveFen.DorveLia
                 // IDS_PERC_CHAR_DOUBLE placeholder. Otherwise it gets "Alarm ", the control text
                 // and the limit to two decimals, e.g. 12.5 becomes "12.50". The embedded delimiter
                 // makes this header span two columns as well.
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_UPPER].AlarmControlFlag, 0));
@@ -139,7 +139,7 @@ namespace DraveFen.DorveLia
             // one. Both build their text from HighAlarm.
             if (Position == (int)HEADERS_POS.HEADERS_REC_TOT_ALARM)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Alarm ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_LOWER].AlarmControlFlag, 0));
@@ -187,32 +187,32 @@ namespace DraveFen.DorveLia
             // other model leaves those positions empty and instead overwrites the plain
             // accelerometer headers set by the switch above with "Rec. Accel." alarm headers. So
             // the generic IDS_HEADER_ACCELEROMETER text survives only for DEV_TICTRIDENT.
-            if (Model == DEVICE_TYPE.DEV_TICTRIDENT)
+            if (Model == DEVICE_TYPE.TICT)
             {
                 switch (Position)
                 {
                     // Each axis reads its own ALARM_SETTINGS entry, and the placeholder is used
                     // when recording is not enabled for that axis.
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
                             Header = string.Concat("Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_X:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
                             Header = string.Concat("Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_Y:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
                             Header = string.Concat("Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag, 0));
                         break;
                     case (int)HEADERS_POS.HEADERS_REC_ACCELEROMETER_Z:
-                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                        if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                             Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                         else
                             Header = string.Concat("Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag, 0));
@@ -226,28 +226,28 @@ namespace DraveFen.DorveLia
             {
                 // For models other than DEV_TICTRIDENT this replaces the plain accelerometer
                 // header. When recording is disabled it uses the IDS_PERC_CHAR_DOUBLE placeholder.
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Rec. Accel. ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_X)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Rec. Accel. X ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_X].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_Y)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Rec. Accel. Y ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Y].AlarmControlFlag, 0));
             }
             else if (Position == (int)HEADERS_POS.HEADERS_ACCELEROMETER_Z)
             {
-                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.EnabledRecord))
+                if (!Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag.HasFlag(ALARM_CONTROL_FLAG.ENABLED))
                     Header = InternalConstants.ResM.GetString("IDS_PERC_CHAR_DOUBLE");
                 else
                     Header = string.Concat("Rec. Accel. Z ", Numeric.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag), Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmThreshHold.ToString("f2"), " ", Delimiter, ((Multiline == true) ? "\n" : " "), Functions.EnumToString(Summary.AlarmSettings[(int)ALARM_SETTINGS.ALARM_SETTINGS_ACCELEROMETER_Z].AlarmControlFlag, 0));
@@ -412,7 +412,7 @@ namespace DraveFen.DorveLia
                             log.Append(string.Concat(quote, DraveFenInfo.SerialNumber, quote));
                             break;
                         case LOG_FIELDS.DEVICE_STATE:
-                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_ENABLED)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                            log.Append(string.Concat(quote, (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.LOGGING_CURRENTLY)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.FIRST_AL:
                             log.Append(string.Concat(quote, (DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_FIRST_AL)) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
@@ -465,15 +465,15 @@ namespace DraveFen.DorveLia
                             // temperature sensor flags. From that version on it comes from
                             // AlertControl.
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
-                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.UPPER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.HI_ALERT_TRIGGER) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else
-                                log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.UPPER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.UPPER_ALARM) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.ALERT_T_LO:
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
-                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.LOWER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.LO_ALERT_TRIGGER) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else
-                                log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.LOWER_ALERT) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.AlertControl[(int)SENSORS.TEMPERATURE].HasFlag(ALERT_CONTROL.LOWER_ALARM) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             break;
                         case LOG_FIELDS.LOGGER_TIMEONCE:
                             log.Append(string.Concat(quote, DraveFenInfo.DeviceFlags.HasFlag(DEVICE_FLAGS.DEVSTATUS_TIMEONCE) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
@@ -491,7 +491,7 @@ namespace DraveFen.DorveLia
                             if (firmware < InternalConstants.FIRMWARE_ALERT_CONTROL)
                                 log.Append(string.Concat(quote, DraveFenInfo.Sensors[(int)SENSORS.TEMPERATURE].SensorFlags.HasFlag(SENSOR_FLAGS.PAUSE_ENABLED) ? InternalConstants.ResM.GetString("IDS_ON") : InternalConstants.ResM.GetString("IDS_OFF"), quote));
                             else if (firmware >= InternalConstants.FIRMWARE_LCONTROL_MIN && firmware < InternalConstants.FIRMWARE_LCONTROL_MAX)
-                                log.Append(string.Concat(quote, DraveFenInfo.LControl.HasFlag(LCONTROL.PAUSE_DISABLED) ? InternalConstants.ResM.GetString("IDS_OFF") : InternalConstants.ResM.GetString("IDS_ON"), quote));
+                                log.Append(string.Concat(quote, DraveFenInfo.LControl.HasFlag(LCONTROL.DISABLEPAUSEONUSB) ? InternalConstants.ResM.GetString("IDS_OFF") : InternalConstants.ResM.GetString("IDS_ON"), quote));
                             else
                                 log.Append(string.Concat(quote, quote));
                             break;

@@ -98,9 +98,9 @@ namespace DraveFen.DorveLia
                                         while (enumerator.MoveNext())
                                         {
                                             WPASetting current = enumerator.Current;
-                                            if (current.AuthMethod == WIFI_AUTH_METHOD.WIFI_AUTH_NONE)
+                                            if (current.AuthMethod == WIFI_AUTH_METHOD.OPEN)
                                             {
-                                                current.AuthMethod = WIFI_AUTH_METHOD.WIFI_AUTH_WPA2PSK;
+                                                current.AuthMethod = WIFI_AUTH_METHOD.WPA2_PSK;
                                             }
                                         }
                                     }

@@ -132,7 +132,7 @@ namespace DraveFen.DorveLia
                     // Without calibration factors in the reading flags, the earlier of the
                     // device's stored certificate date and the board date plus the interval is
                     // used.
-                    if (!ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.CalFactors))
+                    if (!ProductInfo.ReadingsFlag.HasFlag(READING_FLAGS.RECALIBRATED_READINGS))
                     {
                         var manyGranularCalCert = ProductInfo.Sensors[0].CalibratedOn;
                         if (manyGranularCalCert < pcbaDate + daysTestGranular)

@@ -47,7 +47,7 @@ namespace DraveFen.DorveLia
         {
             uint count = 0;
             foreach (DataRow row in Document.Readings.Rows)
-                if (((READING_ATTRIBUTES)row["READING_ATTRIBUTE"]).HasFlag(READING_ATTRIBUTES.INSERTED_MARKER)) count++;
+                if (((READING_ATTRIBUTES)row["READING_ATTRIBUTE"]).HasFlag(READING_ATTRIBUTES.EVENT_MARKED)) count++;
             return count;
         }
     }

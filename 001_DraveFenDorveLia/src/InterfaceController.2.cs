@@ -32,20 +32,20 @@ namespace DraveFen.DorveLia
                 InterfaceInfo interfaceInfo = InterfaceController.Instance.Interfaces[index].Interface;
                 // A failed status read is taken to mean the cradle is gone: the code falls through
                 // to releasing its handle and removing it from the list.
-                if (DraveFenIOService.LTIOGetInterfaceInformation(InterfaceController.Instance.Interfaces[index].Handle, ref interfaceInfo) == ERROR_CODES.ERROR_SUCCESS)
+                if (DraveFenIOService.LTIOGetInterfaceInformation(InterfaceController.Instance.Interfaces[index].Handle, ref interfaceInfo) == ERROR_CODES.SUCCESS)
                 {
                   InterfaceController.Instance.Interfaces[index].Interface = Functions.DeepClone<InterfaceInfo>(interfaceInfo);
-                  InterfaceController.Instance.Interfaces[index].LoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                  InterfaceController.Instance.Interfaces[index].LoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.PRESENT);
                   // On the first successful read, Previous is seeded with the current state so a
                   // logger already seated at startup does not count as a change.
                   if (InterfaceController.Instance.Interfaces[index].FirstCheck)
                   {
                     InterfaceController.Instance.Interfaces[index].FirstCheck = false;
-                    InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT);
+                    InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent = interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.PRESENT);
                   }
-                  if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_PRESENT))
+                  if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.PRESENT))
                   {
-                    if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.INTERFACE_STATUS_LOGGER_CHANGED))
+                    if (interfaceInfo.StatusFlags.HasFlag(INTERFACE_STATUS.CHANGED))
                       InterfaceController.Instance.Interfaces[index].DownloadPending = true;
                     else if (InterfaceController.Instance.Interfaces[index].LoggerPresent != InterfaceController.Instance.Interfaces[index].PreviousLoggerPresent)
                       InterfaceController.Instance.Interfaces[index].DownloadPending = true;
@@ -60,7 +60,7 @@ namespace DraveFen.DorveLia
                         // pass neither starts a second download nor times this one out early.
                         InterfaceController.Instance.Interfaces[index].Downloading = true;
                         InterfaceController.Instance.Interfaces[index].LastAttach = DateTime.Now;
-                        ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_1HZ);
+                        ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.BLINK_GREEN);
                         ERROR_CODES checkPointResult = DraveFenIOService.LTIOSetStatusCheckPoint(InterfaceController.Instance.Interfaces[index].Handle);
                         InterfaceController.Instance.Interfaces[index].WaitAccess = true;
                         Thread thread = new Thread(new ParameterizedThreadStart(DownLoadCradle));
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
                   }
                   else
                   {
-                    ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_OFF);
+                    ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.OFF);
                   }
                   // Stored after every successful read so the next pass compares against this
                   // state; a removal followed by reinsertion then counts as a change.
@@ -110,7 +110,7 @@ namespace DraveFen.DorveLia
               if (timeSpan.TotalMilliseconds > (InterfaceController.Instance.Interfaces[index].Interface.DeviceType == INTERFACE_VERSIONS.INTERFACE_VERSION_4_0_WLP200 ? 5000.0 : 20000.0))
               {
                 InterfaceController.Instance.Interfaces[index].Downloading = false;
-                ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.LED_MODE_2HZ);
+                ERROR_CODES errorCodes = DraveFenIOService.LTIOSetWLP200Mode(InterfaceController.Instance.Interfaces[index].Handle, LED_MODE.BLINK_RED);
               }
             }
           }
@@ -190,7 +190,7 @@ namespace DraveFen.DorveLia
           {
             if (InterfaceController.Instance.Interfaces[index].Attached)
             {
-              ERROR_CODES errorCodes = SetWLP200Mode(index, LED_MODE.LED_MODE_OFF, false);
+              ERROR_CODES errorCodes = SetWLP200Mode(index, LED_MODE.OFF, false);
             }
           }
           if (InterfaceController.Instance.Interfaces[index].Handle != null && !InterfaceController.Instance.Interfaces[index].Handle.Disposed)

@@ -26,13 +26,13 @@ namespace DraveFen.DorveLia
 				currentlydetecting = true;
 				try
 				{
-					ERROR_CODES errorCode = ERROR_CODES.ERROR_NONE;
+					ERROR_CODES errorCode = ERROR_CODES.SUCCESS;
 					List<PortInfo> allPorts = new List<PortInfo>();
 					int portCount = 0;
 					if (DriverPresent)
 					{
 						errorCode = InterfacePresent(allPorts, ref portCount, COMMPORT_TYPE.USB);
-						if (ERROR_CODES.ERROR_NONE == errorCode)
+						if (ERROR_CODES.SUCCESS == errorCode)
 						{
 							foreach (PortInfo usbPort in allPorts)
 							{
@@ -57,8 +57,8 @@ namespace DraveFen.DorveLia
 					{
 						allPorts.Clear();
 						portCount = 0;
-						errorCode = InterfacePresent(allPorts, ref portCount, COMMPORT_TYPE.RS232);
-						if (ERROR_CODES.ERROR_NONE == errorCode)
+						errorCode = InterfacePresent(allPorts, ref portCount, COMMPORT_TYPE.SERIAL);
+						if (ERROR_CODES.SUCCESS == errorCode)
 						{
 							foreach (PortInfo serialPort in allPorts)
 							{
@@ -80,11 +80,11 @@ namespace DraveFen.DorveLia
 									{
 										if (serialPort.SerialNumber == Instance.Interfaces[k].Header && !Instance.Interfaces[k].Connected && Instance.Interfaces[k].IsOpen)
 										{
-											errorCode = LedsOff(k, LED_MODE.INITIAL_DETECT, false);
+											errorCode = LedsOff(k, LED_MODE.BLINK_GREEN, false);
 											// Automatic download starts only after the first
 											// serial scan and only for port number zero; otherwise
 											// the cradle is set to ready.
-											if (ERROR_CODES.ERROR_NONE == errorCode && !firstscan && Instance.Interfaces[k].Port.PortIndex == 0u)
+											if (ERROR_CODES.SUCCESS == errorCode && !firstscan && Instance.Interfaces[k].Port.PortIndex == 0u)
 											{
 												if (Instance.GetVolume() && Instance.DownloadEnabled)
 												{
@@ -97,9 +97,9 @@ namespace DraveFen.DorveLia
 													thread.Start(Instance.Interfaces[k]);
 												}
 											}
-											else if (ERROR_CODES.ERROR_NONE == errorCode)
+											else if (ERROR_CODES.SUCCESS == errorCode)
 											{
-												LedsOff(k, LED_MODE.READY, false);
+												LedsOff(k, LED_MODE.GREEN, false);
 											}
 											Instance.Interfaces[k].Connected = true;
 										}
@@ -123,7 +123,7 @@ namespace DraveFen.DorveLia
 										present = true;
 									}
 								}
-								if (!present && Instance.Interfaces[index].Port.PortType == COMMPORT_TYPE.RS232)
+								if (!present && Instance.Interfaces[index].Port.PortType == COMMPORT_TYPE.SERIAL)
 								{
 									debugLogger.writeLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + ": Closing FTDI port");
 									// While another release is running, the entry is kept and
@@ -146,8 +146,8 @@ namespace DraveFen.DorveLia
 					{
 						allPorts.Clear();
 						portCount = 0;
-						errorCode = InterfacePresent(allPorts, ref portCount, COMMPORT_TYPE.USBCDC);
-						if (ERROR_CODES.ERROR_NONE == errorCode)
+						errorCode = InterfacePresent(allPorts, ref portCount, COMMPORT_TYPE.USB);
+						if (ERROR_CODES.SUCCESS == errorCode)
 						{
 							foreach (PortInfo pinfo in allPorts)
 							{
@@ -173,7 +173,7 @@ namespace DraveFen.DorveLia
 						// closed and removed, walking backwards for the same reason.
 						for (k = Instance.Interfaces.Count - 1; k >= 0; k += -1)
 						{
-							if (Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USB || Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USBCDC)
+							if (Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USB || Instance.Interfaces[k].Port.PortType == COMMPORT_TYPE.USB)
 							{
 								if (releasinginterfaces)
 								{

@@ -154,11 +154,11 @@ namespace DraveFen.DorveLia
                 currentlydetecting = true;
                 try
                 {
-                    var ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.Success;
+                    var ErrorCode = DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
                     var DetectedPorts = DraveFenIOService.GetCOMPorts();
                     var PortCount = default(int);
                     ErrorCode = DraveFenIOService.GetDevicePortsEx(DetectedPorts, ref PortCount, DraveFen.SDK.DraveFenIO.COMMPORT_TYPE.USB);
-                    if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success)
+                    if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                     {
                         foreach (DraveFen.SDK.DraveFenIO.PortInfo Port in DetectedPorts)
                         {
@@ -181,12 +181,12 @@ namespace DraveFen.DorveLia
                                         {
                                             // The list index i is passed to SetLedMode as the
                                             // device index. The two must stay in the same order.
-                                            ErrorCode = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF, false);
+                                            ErrorCode = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
                                             // A download is only considered after the first
                                             // completed scan, so cradles already plugged in at
                                             // startup never start one. Only entries with Port 0
                                             // qualify.
-                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success & !firstscan && InterfaceController.Instance.Interfaces[i].Port.PortIndex == 0u)
+                                            if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS & !firstscan && InterfaceController.Instance.Interfaces[i].Port.PortIndex == 0u)
                                             {
                                                 // Holding Shift while a cradle is connected
                                                 // suppresses the automatic download for that cradle.
@@ -201,13 +201,13 @@ namespace DraveFen.DorveLia
                                                     DownLoadCradleThread.Start(InterfaceController.Instance.Interfaces[i]);
                                                 }
                                             }
-                                            else if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.Success)
+                                            else if (ErrorCode == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                                             {
                                                 // This re-checks that index i still exists before
                                                 // the entry is read again.
                                                 if (InterfaceController.Instance.Interfaces.Count > i)
                                                 {
-                                                    var LedResult = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF, false);
+                                                    var LedResult = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
                                                     // Ports whose serial number is stored in the
                                                     // DisabledPorts setting are flagged so that their
                                                     // light is changed to the disabled state.

@@ -158,10 +158,10 @@ namespace DraveFen.DorveLia
                             // Any exception from SetLEDMode is mapped to INTERFACE_OPERATION_FAIL.
                             // That sends the cradle down the status-reset branch instead of ending
                             // the worker.
-                            err = DraveFen.SDK.DraveFenIO.ERROR_CODES.INTERFACE_OPERATION_FAIL;
+                            err = DraveFen.SDK.DraveFenIO.ERROR_CODES.FAILURE;
                         }
                         //If the interface's LED mode could not be set
-                        if (err != DraveFen.SDK.DraveFenIO.ERROR_CODES.OK)
+                        if (err != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                         {
                             //Hide the instrument light status
                             InterfaceController.Instance.Interfaces[i].Interface.StatusFlags |= DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.OFF;
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
                             //Reset the status on the cradle in the cradle list
                             StateController.SetReadyStatus(InterfaceController.Instance.Interfaces[i], err);
                         }
-                        else if (InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.BUILD))
+                        else if (InterfaceController.Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.INTERFACE_BOOTLOADED))
                         {
                             DraveFen.SDK.DraveFenIO.ERROR_CODES pluggedin = DraveFenIOService.IsInterfacePluggedIn(InterfaceController.Instance.Interfaces[i].Handle);
                         }
@@ -182,7 +182,7 @@ namespace DraveFen.DorveLia
                                 // Reached only when AUTO was set successfully and the status has
                                 // no BUILD flag. TREMLOG100C and TREMLOG200CM cradles are left in
                                 // AUTO.
-                                err = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.DETECT, false);
+                                err = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.BLINK_GREEN, false);
                             }
                         }
                     }
@@ -265,12 +265,12 @@ namespace DraveFen.DorveLia
             //Set the info in the interface list
             InterfaceController.Instance.Interfaces[intface].Status = pro.ProductID;
             //If informational error, continue
-            if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.OK || (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.NOT_INITIALIZED || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_COLD || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_HOT))
+            if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS || (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.NO_SDK_MEMORY_ALLOCATED || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_COLD || err == DraveFen.SDK.DraveFenIO.ERROR_CODES.TOO_HOT))
             {
                 //Unplug the instrument
                 err = DraveFenIOService.UnplugInstrument(InterfaceController.Instance.Interfaces[intface].Handle);
                 //If no error unplugging the instrument
-                if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.OK)
+                if (err == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                 {
                     //Say that autodownload is running
                     InterfaceController.Instance.Interfaces[intface].Autodownloading(true);

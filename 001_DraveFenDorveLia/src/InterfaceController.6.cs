@@ -87,13 +87,13 @@ namespace DraveFen.DorveLia
 
                     Instance.Interfaces[i].Data.UserView = string.Empty;
 
-                    DraveFen.SDK.DraveFenIO.ERROR_CODES ret = StopDevice(i, DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF, false);
+                    DraveFen.SDK.DraveFenIO.ERROR_CODES ret = StopDevice(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
 
-                    if (ret == DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_SUCCESS)
+                    if (ret == DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS)
                     {
                         // When a logger is present, hibernation runs on its own worker with the
                         // index as its argument, so this scan does not wait for it.
-                        if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
+                        if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.PRESENT))
                         {
                             BackgroundWorker Loader = new BackgroundWorker();
 
@@ -109,7 +109,7 @@ namespace DraveFen.DorveLia
 
                             // With no logger present, the interface itself is told to hibernate
                             // right away; the returned code is not checked.
-                            DraveFen.SDK.DraveFenIO.ERROR_CODES hib = Instance.Interfaces[i].Handle.LTI_HibernateLogger(DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF);
+                            DraveFen.SDK.DraveFenIO.ERROR_CODES hib = Instance.Interfaces[i].Handle.LTI_HibernateLogger(DraveFen.SDK.DraveFenIO.LED_MODE.OFF);
                         }
                     }
                     else
@@ -195,7 +195,7 @@ namespace DraveFen.DorveLia
 
                     // Unlike the hibernation scan, recovery does not stop the device first; it
                     // goes straight to hibernating a present logger.
-                    if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.LOGGER_PRESENT))
+                    if (Instance.Interfaces[i].Interface.StatusFlags.HasFlag(DraveFen.SDK.DraveFenIO.INTERFACE_STATUS.PRESENT))
                     {
                         BackgroundWorker Loader = new BackgroundWorker();
 
@@ -209,7 +209,7 @@ namespace DraveFen.DorveLia
 
                         Instance.Interfaces[i].ReportChanges = true;
 
-                        DraveFen.SDK.DraveFenIO.ERROR_CODES hib = Instance.Interfaces[i].Handle.LTI_HibernateLogger(DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF);
+                        DraveFen.SDK.DraveFenIO.ERROR_CODES hib = Instance.Interfaces[i].Handle.LTI_HibernateLogger(DraveFen.SDK.DraveFenIO.LED_MODE.OFF);
                     }
                 }
                 else
@@ -263,7 +263,7 @@ namespace DraveFen.DorveLia
                                             // types are always released when connected.
                                             if (ReleaseCOMInterfaces || !TypeIsEthernet)
                                             {
-                                                DraveFen.SDK.DraveFenIO.ERROR_CODES ret = StopDevice(i, DraveFen.SDK.DraveFenIO.LED_MODE.LED_OFF, false);
+                                                DraveFen.SDK.DraveFenIO.ERROR_CODES ret = StopDevice(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
 
                                                 /* Make sure it has stopped */
                                                 interf.Handle.LTI_DeInitializeLogger();

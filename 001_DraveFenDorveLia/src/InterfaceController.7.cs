@@ -83,7 +83,7 @@ namespace DraveFen.DorveLia
 					// its door powered off, and then a new cradle download thread is started.
 					if (DraveFenIOService.DraveFenDetect(InterfaceController.Instance.Interfaces[i].Interface) == DraveFenIO.DRAVEFEN_DETECT.NOT_DRAVEFEN)
 					{
-						if (InterfaceController.Instance.Interfaces[i].Handle.status == DraveFenIO.INTERFACE_STATUS.DEVICE_DETECTED)
+						if (InterfaceController.Instance.Interfaces[i].Handle.status == DraveFenIO.INTERFACE_STATUS.PRESENT)
 						{
 							InterfaceController.Instance.Interfaces[i].Handle.status = DraveFenIO.INTERFACE_STATUS.AVAILABLE;
 							InterfaceController.Instance.Interfaces[i].DownloadStatus = DraveFenIO.DOWNLOAD_STATUS.IDLE;
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
 				currentlydetecting = true;
 				List<DraveFen.SDK.DraveFenIO.PortInfo> ports = DraveFenIOService.CommPortNames();
 				Int32 ErrorCase = 0;
-				if (DraveFenIOService.CheckDevices(ports, ref ErrorCase, DraveFenIO.COMMPORT_TYPE.SEARCH_ALL) == 0)
+				if (DraveFenIOService.CheckDevices(ports, ref ErrorCase, DraveFenIO.COMMPORT_TYPE.ALL) == 0)
 				{
 					foreach (DraveFen.SDK.DraveFenIO.PortInfo port in ports)
 					{

@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia {
                         if (LedMode != DraveFen.SDK.DraveFenIO.LED_MODE.LED_MODE_NONE) {
                             DraveFenIOService.ConfigureInterfaceLEDS(Instance.Interfaces[index].Handle, LedMode);
                         }
-                        if (DraveFenIOService.ReadInterfaceInfo(Instance.Interfaces[index].Handle, ref Instance.Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE) {
+                        if (DraveFenIOService.ReadInterfaceInfo(Instance.Interfaces[index].Handle, ref Instance.Interfaces[index].Interface) != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS) {
                             DraveFen.SDK.DraveFenIO.InterfaceInfo statusInfo = Instance.Interfaces[index].Interface;
                             statusInfo.StatusFlags |= ((DraveFen.SDK.DraveFenIO.INTERFACE_STATUS) 2);
                             DraveFen.SDK.DraveFenIO.InterfaceInfo clearInfo = Instance.Interfaces[index].Interface;
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia {
         }
 
         internal static DraveFen.SDK.DraveFenIO.ERROR_CODES UpdateLEDMode(int Index, DraveFen.SDK.DraveFenIO.LED_MODE LedMode, bool Update) {
-            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_NONE;
+            DraveFen.SDK.DraveFenIO.ERROR_CODES result = DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS;
             try {
                 // An index past the end or a null entry returns ERROR_NONE without device access;
                 // exceptions are swallowed.

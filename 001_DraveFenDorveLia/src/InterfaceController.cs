@@ -95,7 +95,7 @@ namespace DraveFen.DorveLia
                 ERROR_CODES err = LTUSB.ConnectToDraveFenHardware(handle, PortInfo);
 
                 // A direct connection is listed without storing the handle or HIDCount.
-                if (err == ERROR_CODES.NO_ERROR)
+                if (err == ERROR_CODES.SUCCESS)
                 {
                     testifc.IsCradle = false;
                     testifc.IsHide = false;
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
                 testifc.Handle = handle;
                 testifc.HIDCount = HIDCount;
 
-                if (err == ERROR_CODES.NO_ERROR)
+                if (err == ERROR_CODES.SUCCESS)
                 {
                     Instance.Interfaces.Add(testifc);
                 }

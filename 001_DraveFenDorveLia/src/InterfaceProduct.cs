@@ -8,11 +8,11 @@ namespace DraveFen.DorveLia
         {
             Interface = "";
             ProductInfo = new ProductInfo();
-            Result = ERROR_CODES.INVALID_ERROR_CODE;
+            Result = ERROR_CODES.UNSPECIFIED_ERROR;
             ErrorCode = "";
             WarningText = "";
             PDFLangBefore = 0;
-            InterfaceType = INTERFACE_TYPE.UNKNOWN;
+            InterfaceType = INTERFACE_TYPE.UNDEFINED;
             WifiConfiguredBefore = false;
         }
 
@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
         {
             Interface = InterfaceName;
             ProductInfo = new ProductInfo();
-            Result = ERROR_CODES.INVALIED_PRODUCT_Type;
+            Result = ERROR_CODES.PRODUCTID_INVALID_OR_NOT_FOUND;
             ErrorCode = "";
             WarningText = "";
             PDFLangBefore = 0;
@@ -38,11 +38,11 @@ namespace DraveFen.DorveLia
             ProductInfo = Functions.DeepClone<ProductInfo>(Product);
             // ERROR_UNKNOWN here, not INVALID_ERROR_CODE, so a record built from product data has
             // a distinct starting Result.
-            Result = ERROR_CODES.ERROR_UNKNOWN;
+            Result = ERROR_CODES.UNSPECIFIED_ERROR;
             ErrorCode = "";
             WarningText = "";
             PDFLangBefore = 0;
-            InterfaceType = INTERFACE_TYPE.UNKNOWN;
+            InterfaceType = INTERFACE_TYPE.UNDEFINED;
             WifiConfiguredBefore = false;
         }
 
@@ -66,7 +66,7 @@ namespace DraveFen.DorveLia
         {
             ProductInfo = new ProductInfo();
             Interface = string.Empty;
-            Result = ERROR_CODES.INVALID_ERROR_CODE;
+            Result = ERROR_CODES.UNSPECIFIED_ERROR;
             ErrorCode = "";
             WarningText = "";
             PDFLangBefore = 0;

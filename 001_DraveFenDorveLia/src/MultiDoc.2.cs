@@ -214,22 +214,22 @@ namespace DraveFen.DorveLia
                                             // The lower bound is applied first and the upper bound
                                             // second, so a reading that carries both alarm bits
                                             // ends up at upper + 1.
-                                            if ((double)tp[Colum.Temperature.ColName] < (double)product["LowerC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWER_ALARM) > 0)
+                                            if ((double)tp[Colum.Temperature.ColName] < (double)product["LowerC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.BELOWALERT) > 0)
                                             {
                                                 tp[Colum.Temperature.ColName] = (double)product["LowerC"] - 1;
                                             }
-                                            if ((double)tp[Colum.Temperature.ColName] > (double)product["UpperC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.UPPER_ALARM) > 0)
+                                            if ((double)tp[Colum.Temperature.ColName] > (double)product["UpperC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.ABOVEALERT) > 0)
                                             {
                                                 tp[Colum.Temperature.ColName] = (double)product["UpperC"] + 1;
                                             }
                                         }
                                         else
                                         {
-                                            if ((double)tp[Colum.Temperature.ColName] < (double)product["LowerF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWER_ALARM) > 0)
+                                            if ((double)tp[Colum.Temperature.ColName] < (double)product["LowerF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.BELOWALERT) > 0)
                                             {
                                                 tp[Colum.Temperature.ColName] = (double)product["LowerF"] - 1;
                                             }
-                                            if ((double)tp[Colum.Temperature.ColName] > (double)product["UpperF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.UPPER_ALARM) > 0)
+                                            if ((double)tp[Colum.Temperature.ColName] > (double)product["UpperF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.ABOVEALERT) > 0)
                                             {
                                                 tp[Colum.Temperature.ColName] = (double)product["UpperF"] + 1;
                                             }
@@ -249,12 +249,12 @@ namespace DraveFen.DorveLia
                                         // SymbolDelay marks so that reading shows only the device
                                         // delay symbol.
                                         bool_ delayOnDevice = false;
-                                        tp[Colum.IsMKT.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.MKT) > 0 ? 1 : 0;
-                                        tp[Colum.IsShort.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.SHORT_TERM) > 0 ? 1 : 0;
-                                        tp[Colum.IsLong.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LONG_TERM) > 0 ? 1 : 0;
-                                        tp[Colum.IsEndDelay.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.START_DELAY) > 0 ? 1 : 0;
-                                        tp[Colum.IsEndLgg.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.AUTO_END) > 0 ? 1 : 0;
-                                        tp[Colum.IsEndLed.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOG_ENABLED) > 0 ? 1 : 0;
+                                        tp[Colum.IsMKT.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RDNG_USED) > 0 ? 1 : 0;
+                                        tp[Colum.IsShort.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.HIGHTRIGGER) > 0 ? 1 : 0;
+                                        tp[Colum.IsLong.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWTRIGGER) > 0 ? 1 : 0;
+                                        tp[Colum.IsEndDelay.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORDING_ENDED_BY_DELAYED_START) > 0 ? 1 : 0;
+                                        tp[Colum.IsEndLgg.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORDING_ENDED_BY_FILTERS) > 0 ? 1 : 0;
+                                        tp[Colum.IsEndLed.ColName] = (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORD_TYPE_LIVE_READING) > 0 ? 1 : 0;
                                         tp[Colum.IsHighTemp.ColName] = 0;
                                         tp[Colum.IsLowTemp.ColName] = 0;
                                         tp[Colum.IsHighRH.ColName] = 0;
@@ -269,8 +269,8 @@ namespace DraveFen.DorveLia
                                             tp[Colum.IsHighRH.ColName] = (double)aReading[Colum.Humidity.RdrCol] >= (double)product["UpperRH"] ? 1 : 0;
                                             tp[Colum.IsLowRH.ColName] = (double)aReading[Colum.Humidity.RdrCol] <= (double)product["LowerRH"] ? 1 : 0;
                                         }
-                                        tp[Colum.IsHighTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] >= (double)product["UpperC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.UPPER_ALARM) > 0 ? 1 : 0;
-                                        tp[Colum.IsLowTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] <= (double)product["LowerC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWER_ALARM) > 0 ? 1 : 0;
+                                        tp[Colum.IsHighTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] >= (double)product["UpperC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.ABOVEALERT) > 0 ? 1 : 0;
+                                        tp[Colum.IsLowTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] <= (double)product["LowerC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.BELOWALERT) > 0 ? 1 : 0;
 
                                         // Alert texts are joined by newlines. firstEvent stops a
                                         // newline from being put before the first text, so a
@@ -285,19 +285,19 @@ namespace DraveFen.DorveLia
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagBelowLower");
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.SHORT_TERM) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.HIGHTRIGGER) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagShort");
                                             hasShort = true;
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LONG_TERM) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWTRIGGER) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagLong");
                                             hasLong = true;
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.START_DELAY) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORDING_ENDED_BY_DELAYED_START) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagBeginDelayShort");
                                             hasDelay = true;
@@ -307,7 +307,7 @@ namespace DraveFen.DorveLia
                                         // Single-use devices get an asterisked alert text and the
                                         // device delay symbol, while other devices get the log
                                         // symbol and count toward the ordinary delay legend.
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.DELAY_EXPIRED) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORDING_ENDED_BY_DELAYED_START) > 0)
                                         {
                                             if ((int_)(DraveFenIO.DEVICE_TYPE)product["DeviceType"] == (int_)DraveFenIO.DEVICE_TYPE.SINGLE_USE)
                                             {
@@ -327,29 +327,29 @@ namespace DraveFen.DorveLia
                                             }
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.IBL_THRESHOLD) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOWTRIGGER) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagIBLOverThreshold");
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.AUTO_END) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORDING_ENDED_BY_FILTERS) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagAutoEndLast");
                                             hasAutoEnd = true;
                                             firstEvent = false;
                                         }
-                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.LOG_ENABLED) > 0)
+                                        if ((readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.RECORD_TYPE_LIVE_READING) > 0)
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagLogEnabled");
                                             hasLogEnabled = true;
                                             firstEvent = false;
                                         }
-                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.LOG_PAUSED) && !delayOnDevice)
+                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.EVENT_USB_PAUSED) && !delayOnDevice)
                                         {
                                             Statistics = Statistics + Environment.NewLine + InternalConstants.ResM.GetString("SymbolLog");
                                             hasLogPaused = true;
                                         }
-                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.CHART_EVENT))
+                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.RESERVED_NOT_READING))
                                         {
                                             // Chart option change events appear in the alert text
                                             // only while the active document shows events.
@@ -359,12 +359,12 @@ namespace DraveFen.DorveLia
                                                 firstEvent = false;
                                             }
                                         }
-                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.BATTERY_LOW))
+                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.NOTVALIDATED))
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagBatteryLow");
                                             firstEvent = false;
                                         }
-                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.POWER_RESET))
+                                        if (readAttributes.HasFlag(DraveFenIO.READING_ATTRIBUTES.SENSOR_DISCONNECT))
                                         {
                                             alerts = alerts + (firstEvent ? "" : Environment.NewLine) + InternalConstants.ResM.GetString("FlagPowerReset");
                                             firstEvent = false;

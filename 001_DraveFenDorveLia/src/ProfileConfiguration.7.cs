@@ -104,7 +104,7 @@ namespace DraveFen.DorveLia
                                             // Full detection, with or without warnings, fills the
                                             // panel from ProductInfo. Any other status shows a
                                             // warning with the error text.
-                                            if (l.Result == DraveFenIO.ERROR_CODES.E_COMPLETE | l.Result == DraveFenIO.ERROR_CODES.E_COMPLETE_WITH_WARNINGS)
+                                            if (l.Result == DraveFenIO.ERROR_CODES.SUCCESS | l.Result == DraveFenIO.ERROR_CODES.E_COMPLETE_WITH_WARNINGS)
                                             {
                                                 // The sub-location is shown only when the computer
                                                 // name exceeds 16 characters and a model number
@@ -222,7 +222,7 @@ namespace DraveFen.DorveLia
                                 // setup.
                                 if (c.MessageChanged)
                                 {
-                                    c.ReasonForFailure = Errors.GetMessage(DraveFenIO.ERROR_CODES.HARDWARE_FAILURE);
+                                    c.ReasonForFailure = Errors.GetMessage(DraveFenIO.ERROR_CODES.HARDWARE);
                                 }
                                 else if (c.SettingInfo)
                                 {
@@ -359,7 +359,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (!c.CannotConfigure)
                                 {
-                                    if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_COMPLETE)
+                                    if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.SUCCESS)
                                     {
                                         string PDFLanguage = "";
                                         bool PDFLangfound = DraveFenIOService.GetPdfLangSupported(loggers[c.InterfaceProductIndex].ProductInfo, ref PDFLanguage);
@@ -448,7 +448,7 @@ namespace DraveFen.DorveLia
                                             LTOconfigurebackgroundworker.RunWorkerAsync(i_num);
                                         }
                                     }
-                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_USER_CANCELLED)
+                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.USER_EXIT)
                                     {
                                         c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
                                         c.ActiveImage();
@@ -456,7 +456,7 @@ namespace DraveFen.DorveLia
                                         c.ClearProgressBar();
 
                                     }
-                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_HARDWARE_LOGGER_NOT_FOUND)
+                                    else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND)
                                     {
                                         c.ReasonForFailure = Errors.GetMessage(loggers[c.InterfaceProductIndex].Result);
                                         c.ActiveImage();
@@ -476,7 +476,7 @@ namespace DraveFen.DorveLia
                                         // A wireless logger that failed to communicate with no BLE
                                         // mode set gets its own message and reason. Every other
                                         // status falls back to the generic error descriptor.
-                                        if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.E_COMMUNICATIONS_ERROR)
+                                        if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.COMMS_ERROR)
                                         {
                                             if (loggers[c.InterfaceProductIndex].ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.WIRELESS))
                                             {

@@ -140,7 +140,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.LED_ERROR);
+                    DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, DraveFen.SDK.DraveFenIO.LED_MODE.RED);
                 }
                 DraveFenIOService.FT232h_LED(InterfaceController.Instance.Interfaces[i].Handle, ref InterfaceController.Instance.Interfaces[i].Interface);
             }

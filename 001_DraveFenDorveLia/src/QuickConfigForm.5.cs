@@ -117,7 +117,7 @@ namespace DraveFen.DorveLia
                                             // A partial read is treated like success here, so
                                             // whatever product details were read are still applied
                                             // to the entry.
-                                            if ((iclient.Result == DraveFenIO.ERROR_CODES.SUCCESS) || (iclient.Result == DraveFenIO.ERROR_CODES.PARTIAL_READ))
+                                            if ((iclient.Result == DraveFenIO.ERROR_CODES.SUCCESS) || (iclient.Result == DraveFenIO.ERROR_CODES.FILE_TRUNCATED))
                                             {
                                                 // The user ID is flagged only when a serial number
                                                 // is also present.
@@ -220,7 +220,7 @@ namespace DraveFen.DorveLia
                                                 // Advice text is given only for the not-found and
                                                 // comms-failed errors. Other errors show only the
                                                 // title.
-                                                if ((iclient.Result == DraveFenIO.ERROR_CODES.LOGGER_NOT_FOUND) || (iclient.Result == DraveFenIO.ERROR_CODES.COMMS_FAILED))
+                                                if ((iclient.Result == DraveFenIO.ERROR_CODES.DEVICE_NOT_FOUND) || (iclient.Result == DraveFenIO.ERROR_CODES.COMMS_ERROR))
                                                 {
                                                     controldevice.ReasonForFailure = Errors.GetMessage(iclient.Result);
                                                 }

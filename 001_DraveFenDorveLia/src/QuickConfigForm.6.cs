@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
         protected override void WizardSetInfo(Object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             int inter = (int)e.Argument;
-            DraveFenIO.ERROR_CODES error = DraveFenIO.ERROR_CODES.LT_OK;
+            DraveFenIO.ERROR_CODES error = DraveFenIO.ERROR_CODES.SUCCESS;
             // Proceeds only while the panel control at this index still belongs to the same cradle
             // as the settings entry at that index.
             if (InterfaceController.Instance.Interfaces[inter].SerialNumber == ((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[inter]).InterfaceSN)
@@ -89,7 +89,7 @@ namespace DraveFen.DorveLia
 
                     // LT_INTERFACE_IN_USE is accepted as it is. Any other failure gets exactly one
                     // more open attempt.
-                    if ((int)error != (int)(DraveFenIO.ERROR_CODES.LT_OK) && (int)error != (int)(DraveFenIO.ERROR_CODES.LT_INTERFACE_IN_USE))
+                    if ((int)error != (int)(DraveFenIO.ERROR_CODES.SUCCESS) && (int)error != (int)(DraveFenIO.ERROR_CODES.DEVICE_OPENED))
                     {
                         error = DraveFenIOService.draveFen_open(InterfaceController.Instance.Interfaces[inter].Handle, BaseForm.loggers[c.InterfaceProductIndex].ProductInfo);
                     }
@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
 
                         // The LED is enabled only after a successful open. Otherwise it is
                         // disabled.
-                        if ((int)error == (int)(DraveFenIO.ERROR_CODES.LT_OK))
+                        if ((int)error == (int)(DraveFenIO.ERROR_CODES.SUCCESS))
                         {
                             DraveFenIOService.draveFen_set_led_mode(InterfaceController.Instance.Interfaces[inter].Handle, DraveFenIO.LED_MODE.LED_ENABLE);
                             error = DraveFenIOService.draveFen_get_led_mode(InterfaceController.Instance.Interfaces[inter].Handle);

@@ -46,38 +46,38 @@ namespace DraveFen.DorveLia
 				bool controlChar = false;
 				// A flagged reading inside a run that is already labelled matches only through its
 				// other flags. It adds no row on its own.
-				if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR0_START_REASON)
-					|| DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR1_START_REASON)
-					|| (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_UNDER_RANGE) && showUnderRange)
-					|| DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR_EVENT)
-					|| (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_INVALID_VALUE) && showInvalid)
-					|| (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_OVER_RANGE) && showOverRange)
-					|| DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR0_EVENT))
+				if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.LOWTRIGGER)
+					|| DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.HIGHTRIGGER)
+					|| (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.BELOWLIMIT) && showUnderRange)
+					|| DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED)
+					|| (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INVALID) && showInvalid)
+					|| (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.ABOVELIMIT) && showOverRange)
+					|| DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_PROBE_CHANGED))
 				{
 					// A reading flagged SAMPLE_RATE for this sensor is skipped unless showvalid is
 					// false.
-					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SAMPLE_RATE) || !showvalid)
+					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.NOTVALIDATED) || !showvalid)
 					{
 						EventsItem item = new EventsItem();
 						item.SetDataTime(DraveFenInfo.Readings[i].TimeStamp);
-						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR0_START_REASON))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.LOWTRIGGER))
 						{
 							item.SetStartProgram(InternalConstants.ResM.GetString("ResM_start_sensor_0"));
 							controlChar = true;
 						}
-						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR1_START_REASON))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.HIGHTRIGGER))
 						{
 							// A space is added only when no label has been written yet. Later
 							// labels are joined with no separator.
 							item.SetStartProgram(string.Concat(item.GetStartProgram(), controlChar ? "" : " ", InternalConstants.ResM.GetString("ResM_start_sensor_1")));
 							controlChar = true;
 						}
-						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR_EVENT))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED))
 						{
 							item.SetStartProgram(string.Concat(item.GetStartProgram(), controlChar ? "" : " ", InternalConstants.ResM.GetString("ResM_button")));
 							controlChar = true;
 						}
-						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.SENSOR0_EVENT))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_PROBE_CHANGED))
 						{
 							item.SetStartProgram(string.Concat(item.GetStartProgram(), controlChar ? "" : " ", InternalConstants.ResM.GetString("ResM_max")));
 							controlChar = true;
@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
 						// Each flag below latches, so a run of consecutive flagged readings adds
 						// its label only once. Readings U, U, normal, U give labels at the first
 						// and fourth.
-						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_UNDER_RANGE))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.BELOWLIMIT))
 						{
 							if (showUnderRange)
 							{
@@ -100,7 +100,7 @@ namespace DraveFen.DorveLia
 							// is labelled again.
 							showUnderRange = true;
 						}
-						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_INVALID_VALUE))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INVALID))
 						{
 							if (showInvalid)
 							{
@@ -113,7 +113,7 @@ namespace DraveFen.DorveLia
 						{
 							showInvalid = true;
 						}
-						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_OVER_RANGE))
+						if (DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.ABOVELIMIT))
 						{
 							if (showOverRange)
 							{
@@ -136,15 +136,15 @@ namespace DraveFen.DorveLia
 				{
 					// Readings that add no row still end runs here. Without this, a run broken
 					// only by unlisted readings would never be labelled again.
-					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_INVALID_VALUE))
+					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.INVALID))
 					{
 						showInvalid = true;
 					}
-					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_OVER_RANGE))
+					if (!DraveFenInfo.Readings[i].ReadingAttributes[sensorIndex].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.ABOVELIMIT))
 					{
 						showOverRange = true;
 					}
-					if (!DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.RESULT_UNDER_RANGE))
+					if (!DraveFenInfo.Readings[i].ReadingAttributes[0].HasFlag(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.BELOWLIMIT))
 					{
 						showUnderRange = true;
 					}

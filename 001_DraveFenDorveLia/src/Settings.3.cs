@@ -229,9 +229,9 @@ namespace DraveFen.DorveLia
 
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_180F.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.ECO_FAHRENHEIT)
+                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.ECO_FAHRENHEIT;
+                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
                     rangechange = true;
                 }
             }

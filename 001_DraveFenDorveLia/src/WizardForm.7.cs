@@ -181,9 +181,9 @@ namespace DraveFen.DorveLia
                                             // logger is usable, it just has no data, has not
                                             // started, or has stopped.
                                             if (device.Result == DraveFenIO.ERROR_CODES.SUCCESS
-                                                || device.Result == DraveFenIO.ERROR_CODES.WARNING_NO_DATA
+                                                || device.Result == DraveFenIO.ERROR_CODES.NO_READINGS
                                                 || device.Result == DraveFenIO.ERROR_CODES.WARNING_NOT_STARTED
-                                                || device.Result == DraveFenIO.ERROR_CODES.WARNING_LOGGER_STOPPED)
+                                                || device.Result == DraveFenIO.ERROR_CODES.STOPPED)
                                             {
                                                 if (device.ProductInfo.Version.Length > 0)
                                                 {
@@ -221,7 +221,7 @@ namespace DraveFen.DorveLia
                                                 // WARNING_NO_DATA).
                                                 if (device.ProductInfo.NumOfReadings > 0
                                                     || (device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTRED || device.ProductInfo.DeviceType == DraveFenIO.DEVICE_TYPE.DEVICE_TYPE_UTREL)
-                                                    && device.Result != DraveFenIO.ERROR_CODES.WARNING_NO_DATA)
+                                                    && device.Result != DraveFenIO.ERROR_CODES.NO_READINGS)
                                                 {
                                                     c.FinishedImage();
                                                     c.LoggerToolTipText = InternalConstants.ResM.GetString("LoggerReady");
@@ -239,7 +239,7 @@ namespace DraveFen.DorveLia
                                                 // start and marks the control done.
                                                 if (device.ProductInfo.Battery < 2)
                                                 {
-                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN))
+                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY))
                                                     {
                                                         c.StartAllowed = false;
                                                         c.Processed = true;
@@ -251,12 +251,12 @@ namespace DraveFen.DorveLia
                                                 // its run is pending with no readings.
                                                 if (device.ProductInfo.Password.Length != 0)
                                                 {
-                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_ACTIVE))
+                                                    if (device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY))
                                                     {
                                                         if (!c.PasswordEntered && !BaseForm.download)
                                                         {
-                                                            if (!device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
-                                                                || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUNPENDING) && device.ProductInfo.NumOfReadings == 0)
+                                                            if (!device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY)
+                                                                || device.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.ENABLED_PRESTART) && device.ProductInfo.NumOfReadings == 0)
                                                             {
                                                                 c.ConfigPassword = true;
                                                             }
@@ -281,9 +281,9 @@ namespace DraveFen.DorveLia
                                                     {
                                                         c.Processed = true;
                                                         c.Warning = true;
-                                                        if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW)))
+                                                        if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.BATTERY_LOW_NO_UPLOAD)))
                                                         {
-                                                            c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.WARNING_BATTERY_LOW);
+                                                            c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.BATTERY_LOW_NO_UPLOAD);
                                                         }
                                                         c.LoggerToolTipText = string.Format(InternalConstants.ResM.GetString("BatteryLowHint"), InternalConstants.ProductName);
                                                     }
@@ -301,7 +301,7 @@ namespace DraveFen.DorveLia
                                                     c.LoggerToolTipText = Errors.GetFriendlyError(device.ErrorCode);
                                                 }
                                             }
-                                            else if (device.Result == DraveFenIO.ERROR_CODES.ERROR_PASSWORD_REQUIRED)
+                                            else if (device.Result == DraveFenIO.ERROR_CODES.PASSWORDREQUIRED)
                                             {
                                                 c.LoggerTextColor = ResizingTabs.StatusErrorColour;
                                                 c.DisabeldImage();
@@ -325,7 +325,7 @@ namespace DraveFen.DorveLia
                                                 // A comms failure offers reconnect; any other error
                                                 // disables the control and resets its type to
                                                 // UNKNOWN, which later excludes it from configuring.
-                                                if (device.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                                if (device.Result == DraveFenIO.ERROR_CODES.COMMS_ERROR)
                                                 {
                                                     c.InactiveImage();
                                                 }
@@ -369,9 +369,9 @@ namespace DraveFen.DorveLia
                                 if (c.HasError)
                                 {
                                     c.ClearProgressBar();
-                                    if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED)))
+                                    if (!c.LoggerToolTipText.Contains(Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.DEVICE_CONFIGURATION)))
                                     {
-                                        c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.ERROR_CONFIGURATION_FAILED);
+                                        c.LoggerToolTipText = c.LoggerToolTipText + ", " + Errors.GetFriendlyError(DraveFenIO.ERROR_CODES.DEVICE_CONFIGURATION);
                                     }
                                 }
                                 else if (!c.ProgressComplete && !c.PasswordEntered)
@@ -384,7 +384,7 @@ namespace DraveFen.DorveLia
                                         c.ConfigPassword = false;
                                     }
                                 }
-                                else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                else if (loggers[c.InterfaceProductIndex].Result == DraveFenIO.ERROR_CODES.COMMS_ERROR)
                                 {
                                     c.LoggerToolTipText = Errors.GetFriendlyError(loggers[c.InterfaceProductIndex].ErrorCode);
                                 }
@@ -595,7 +595,7 @@ namespace DraveFen.DorveLia
                                     // A running logger that is still recording gets a specific
                                     // hint instead of the generic error text.
                                     if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_LOGGER_RUNNING
-                                        && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.DEVICE_FLAGS_RUN)
+                                        && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY)
                                         && logger.ProductInfo.DeviceFlags.HasFlag(DraveFenIO.DEVICE_FLAGS.LOGGING_CURRENTLY))
                                     {
                                         c.LoggerToolTipText = InternalConstants.ResM.GetString("ConfigurationWarning") + " " + InternalConstants.ResM.GetString("LoggerStillRecording");
@@ -604,14 +604,14 @@ namespace DraveFen.DorveLia
                                     else
                                     {
                                         c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
-                                        if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                        if (logger.Result == DraveFenIO.ERROR_CODES.COMMS_ERROR)
                                         {
                                             c.LoggerToolTipText = Errors.GetFriendlyError(logger.ErrorCode);
                                         }
                                     }
                                     c.DisabeldImage();
                                     c.Refresh();
-                                    if (logger.Result == DraveFenIO.ERROR_CODES.ERROR_COMMS_FAILED)
+                                    if (logger.Result == DraveFenIO.ERROR_CODES.COMMS_ERROR)
                                     {
                                         c.InactiveImage();
                                     }

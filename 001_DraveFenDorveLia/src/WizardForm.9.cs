@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                if (result == ERROR_CODES.NO_ERROR)
+                if (result == ERROR_CODES.SUCCESS)
                 {
                     if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                     result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
@@ -68,7 +68,7 @@ namespace DraveFen.DorveLia
                     if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
                     // A failed read is retried once, except for INVALID_PARAMETER; the second
                     // result is final.
-                    if (result != ERROR_CODES.NO_ERROR && result != ERROR_CODES.INVALID_PARAMETER)
+                    if (result != ERROR_CODES.SUCCESS && result != ERROR_CODES.INVALID_PARAMETER)
                     {
                         result = DraveFenIOService.GetLoggerInfo(InterfaceController.Instance.Interfaces[tt].Handle,
                             loggers[ctrl.InterfaceProductIndex].ProductInfo);
@@ -82,7 +82,7 @@ namespace DraveFen.DorveLia
                 ctrl.Update();
                 if (InterfaceController.Instance.Interfaces.Count - 1 < tt) return;
 
-                if (result == ERROR_CODES.NO_ERROR)
+                if (result == ERROR_CODES.SUCCESS)
                 {
                     var result2 = DraveFenIOService.SetLEDSpeed(InterfaceController.Instance.Interfaces[tt].Handle,
                         (LED_MODE) Constants.DEFAULT_LED_STATE.DEFAULT);

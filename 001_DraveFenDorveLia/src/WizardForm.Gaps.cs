@@ -110,7 +110,7 @@ namespace DraveFen.DorveLia
         internal static ERROR_CODES SetCHIPIDAndConfigLogger(InterfaceProduct Logger)
         {
             AttachedInterface i = DeviceController.FindInterface(Logger);
-            return i == null ? ERROR_CODES.LOGGER_NOT_FOUND : DraveFenIO.LT_SetInfo(i.Handle, Logger.ProductInfo);
+            return i == null ? ERROR_CODES.DEVICE_NOT_FOUND : DraveFenIO.LT_SetInfo(i.Handle, Logger.ProductInfo);
         }
 
         internal static string GetLoggerDetails(ProductInfo Info) => Info.SerialNumber + " " + Info.UserInfo;

@@ -28,7 +28,7 @@ public class ReportPdfTests
         {
             var r = new SensorReading { TimeStamp = start.AddMinutes(10 * i) };
             r.Reading.Add(20.5 + i);
-            r.ReadingAttributes.Add(i == 1 ? READING_ATTRIBUTES.SENSOR_EVENT : 0);
+            r.ReadingAttributes.Add(i == 1 ? READING_ATTRIBUTES.EVENT_MARKED : 0);
             info.Readings.Add(r);
         }
         return info;

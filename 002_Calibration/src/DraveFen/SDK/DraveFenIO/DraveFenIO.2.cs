@@ -683,6 +683,9 @@ namespace DraveFen.SDK.DraveFenIO {
         StatusFlagsMask1 = 134217728,
         TEMPERATURE_BASED_HIGHLIGHTING = 268435456,
         USE_SUMMARY_PAGE_2 = 536870912,
+        // Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+        DACONTROL_NO_DEC_PT = 1073741824,
+        DACF_NetworkIsWPA = int.MinValue,
     }
     
     /// <summary>
@@ -825,6 +828,22 @@ namespace DraveFen.SDK.DraveFenIO {
         OOL_POSSIBLE_24H = 536870912,
         START_NOW = 1073741824,
         DF_EXTRA_DATA_PRESENT = int.MinValue,
+        // Names 001's device screens use (moved from 001's SdkEnumNames.cs), on the value they had there.
+        POST_LAUNCHED = int.MinValue,
+        LT_TYPE_MASK = int.MinValue,
+        WIRELESS = int.MinValue,
+        GOOD_BATTERY_CHECK = int.MinValue,
+        INTRINSIC = int.MinValue,
+        BATTERY_WARNING = int.MinValue,
+        HasHumidity = int.MinValue,
+        HasExternalProbe = int.MinValue,
+        WirelessCapable = int.MinValue,
+        CloudLogger = int.MinValue,
+        HIGHER_CHANNEL = int.MinValue,
+        DEVSTATUS_FIRST_AL = int.MinValue,
+        DEVSTATUS_CIRCULARLOG = int.MinValue,
+        DEVSTATUS_TIMEONCE = int.MinValue,
+        DEVSTATUS_HI_PROTECT = int.MinValue,
     }
     
     /// <summary>
@@ -1159,6 +1178,7 @@ namespace DraveFen.SDK.DraveFenIO {
         None = 1105,
         TP_TPH = 1106,
         Cap_Humidity = 1107,
+        DEV_TICTRIDENT_C = 1201,
     }
     
     /// <summary>

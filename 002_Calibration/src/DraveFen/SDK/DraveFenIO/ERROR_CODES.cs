@@ -203,5 +203,9 @@ namespace DraveFen.SDK.DraveFenIO
 		ERROR_LOGGING_ACTIVE = 1017,
 		DRIVER_MISSING = 1018,
 		BOOTMODE_AT_STARTUP = 1019,
+		// Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+		LTERR_USING_NETWORK_PATH = 2001,
+		LT_CAL_CERT_DATA_NOT_FOUND = 2002,
+		ERROR_XL30_SAVE_TO_XML_TRIGGER_CATEGORY = 2003,
 	}
 }

@@ -82,5 +82,10 @@ namespace DraveFen.SDK.DraveFenIO
 		DELAYED_START = 1L << 58,
 		SHOW_PDF_TOGGLE = 1L << 59,
 		TemperatureOnly = 1L << 60,
+		// Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+		IS_ANALYZER_FILE = 1L << 61,
+		NoCalCertificate = 1L << 62,
+		EF_HBT_SKIP = 1L << 52,
+		TEMP_8050 = 1L << 51,
 	}
 }

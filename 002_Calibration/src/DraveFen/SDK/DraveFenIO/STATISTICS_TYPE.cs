@@ -13,5 +13,21 @@ namespace DraveFen.SDK.DraveFenIO
 		AFTER_START = 2,
 		BETWEEN_MARKS = 3,
 		CUSTOM = 4,
+		// Names 001's reports use (moved from 001's ReportEnumNames.cs); the SDK computes none of them.
+		SAMPLE_RATE = 1001,
+		THC_SENSOR_TYPE = 1002,
+		BATTERY_LEVEL = 1003,
+		ISOTAG_TEMP_DEGREE_MINUTES_VERIFIED = 1004,
+		VERIFIED_CO2_TEMP = 1005,
+		USB_DAY_RANGE = 1006,
+		MMKT = 1101,
+		KT = 1102,
+		HKT = 1103,
+		INST_LOGGED = 1104,
+		INST_MAX = 1105,
+		INST_MIN = 1106,
+		ALL_TIME = 1107,
+		LAST_YEAR = 1108,
+		LAST_30DAYS = 1109,
 	}
 }
