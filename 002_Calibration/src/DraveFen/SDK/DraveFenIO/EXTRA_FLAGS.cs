@@ -86,6 +86,6 @@ namespace DraveFen.SDK.DraveFenIO
 		IS_ANALYZER_FILE = 1L << 61,
 		NoCalCertificate = 1L << 62,
 		EF_HBT_SKIP = 1L << 52,
-		TEMP_8050 = 1L << 51,
+		TEMP_8050 = long.MinValue, // bit 63: 51 is XF_XDEL
 	}
 }
