@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
             this.MenuStripOpen = Button("MenuStripOpen", "Open", MenuStripOpen_Click);
             this.MenuStripSave = Button("MenuStripSave", "Save", MenuStripSave_Click);
             this.MenuStripPrint = Button("MenuStripPrint", "Print", MenuStripPrint_Click);
-            this.MenuStripFileProperties = Button("MenuStripFileProperties", "Properties", null);
+            this.MenuStripFileProperties = Button("MenuStripFileProperties", "Properties", MainMenuFileProperties_Click);
             this.MenuStripDigitalSignatures = Button("MenuStripDigitalSignatures", "Signatures", MainMenuDigitalSignatures_Click);
             this.MenuStripSendMail = Button("MenuStripSendMail", "Send", MenuStripSendMail_Click);
             this.MenuStripUpload = Button("MenuStripUpload", "Upload", MenuStripUpload_Click);
@@ -162,6 +162,7 @@ namespace DraveFen.DorveLia
             this.DocumentDock.Controls.Add(this.documentContainer1);
             this.DocumentDock.DockWindowAdded += new DockWindowEventHandler(this.DocumentDock_DockWindowAdded);
             this.DocumentDock.DockWindowRemoved += new DockWindowEventHandler(this.DocumentDock_DockWindowRemoved);
+            this.DocumentDock.ActiveWindowChanged += (s, e) => DocumentChanged(e.DockWindow);
 
             // Status bar.
             this.MainFormStatus = new StatusStrip();
@@ -188,6 +189,7 @@ namespace DraveFen.DorveLia
             this.ClientSize = new System.Drawing.Size(1024, 700);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.AllowDrop = true;
+            this.IsMdiContainer = true; // the print preview is its MDI child (MainMenuPrintPreview_Click)
             this.Controls.Add(this.DocumentDock);
             this.Controls.Add(this.AutoDownloadLabel);
             this.Controls.Add(this.AutoDownloadToggle);

@@ -179,7 +179,7 @@ namespace DraveFen.DorveLia
         public int CurrentColourPalette { get; set; }
         public short CurvePreference { get; set; }
         public ushort CustomSampleCombine { get; set; }
-        public string DateFormat { get; set; }
+        public string DateFormat { get; set; } = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
         public int Decimals { get; set; }
         public string DefaultChartHeading { get; set; } = "";
         public int DefaultReadingRange { get; set; }
@@ -259,7 +259,7 @@ namespace DraveFen.DorveLia
         public Color TextColorValueBelow { get; set; }
         public Color TextColorYAxisLabel { get; set; }
         public COMPENSATION_TYPE TextVisible { get; set; }
-        public string TimeFormat { get; set; }
+        public string TimeFormat { get; set; } = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
         public bool UNDERALARMTextVisible { get; set; }
         public int WheelPanDefault { get; set; }
         public MOD_KEYS WheelPanModifier { get; set; }

@@ -118,14 +118,15 @@ namespace Telerik.WinControls.UI.Docking
         }
         void Added(object s, ControlEventArgs e) { if (e.Control is DockWindow w) DockWindowAdded?.Invoke(this, new DockWindowEventArgs(w)); }
         void Removed(object s, ControlEventArgs e) { if (e.Control is DockWindow w) DockWindowRemoved?.Invoke(this, new DockWindowEventArgs(w)); }
-        void Selected(object s, EventArgs e) => ActiveWindowChanged?.Invoke(this, new DockWindowEventArgs(ActiveWindow));
+        void Selected(object s, EventArgs e) { if (ActiveWindow != null) ActiveWindowChanged?.Invoke(this, new DockWindowEventArgs(ActiveWindow)); }
 
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public DockWindowCollection DockWindows { get; }
         public DocumentManager DocumentManager { get; }
         public IList<DockWindow> Documents => DockWindows.ToList();
-        public DockWindow ActiveWindow => Tabs.SelectedTab as DockWindow;
+        /// <summary>Null while Mono's tab control still holds the index of a tab being removed.</summary>
+        public DockWindow ActiveWindow => Tabs.SelectedIndex < Tabs.TabCount ? Tabs.SelectedTab as DockWindow : null;
         public DockWindow SelectedDocument => ActiveWindow;
         public bool IsFloating => ActiveWindow?.DockState == DockState.Floating;
         public event DockWindowEventHandler DockWindowAdded;
@@ -136,10 +137,22 @@ namespace Telerik.WinControls.UI.Docking
         public void ActivateWindow(DockWindow window) { if (Tabs.TabPages.Contains(window)) Tabs.SelectedTab = window; }
         public void CloseWindow(DockWindow window)
         {
+            int i = Tabs.TabPages.IndexOf(window);
+            if (i > 0 && i == Tabs.SelectedIndex) Tabs.SelectedIndex = i - 1; // the window before becomes active first
             Tabs.TabPages.Remove(window);
             if (window.CloseAction == DockWindowCloseAction.CloseAndDispose) window.Dispose();
         }
         public void BeginInit() { }
         public void EndInit() { }
+
+        /// <summary>MDI children of the dock's form (an MDI container) show over the documents while they are open.</summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            MdiClient mdi = Parent?.Controls.OfType<MdiClient>().FirstOrDefault();
+            if (mdi == null) return;
+            mdi.ControlAdded += (s, a) => mdi.BringToFront();
+            mdi.ControlRemoved += (s, a) => { if (mdi.Controls.Count == 0) mdi.SendToBack(); };
+        }
     }
 }

@@ -249,6 +249,32 @@ public class DocumentJobsTests
     }
 
     [Fact]
+    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintAndPrintAllReachTheirEnds()
+    {
+        User.DocumentWindow(run.Main, "print.dat", SELECTEDTAB.CHART);
+        User.DocumentWindow(run.Main, "second.dat", SELECTEDTAB.CHART);
+        try
+        {
+            Click("MainMenuPrintPreview");
+            PrintPreview preview = User.WaitFor<PrintPreview>(run.Main);
+            Assert.Same(run.Main, run.On(() => preview.MdiParent));
+            var source = (Telerik.Reporting.InstanceReportSource)run.On(() => ((Telerik.ReportViewer.WinForms.ReportViewer)Get(preview, "PrintReportView")).ReportSource);
+            Assert.Contains("SN-second.dat", run.On(() => Convert.ToString(((ImageReport)source.ReportDocument).SerialNumTextBox.Value)));
+            run.On(() => { preview.Close(); return 0; });
+
+            // Print sends the same page to the printer: this host has none. Print All gathers each window's report
+            // and stops on the document's empty chart, then on its hidden error text (ResM.GetString("138190") null).
+            int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
+            Click("MainMenuPrint");
+            Click("MainMenuPrintAll");
+            string log = string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines));
+            Assert.Contains("InvalidPrinterException", log);
+            Assert.Contains("[PrintPreview.PrintAll]", log);
+        }
+        finally { User.CloseWindows(run.Main); }
+    }
+
+    [Fact]
     public void Job7_CalibrationCertificate_IsBuiltUpToItsHiddenTexts()
     {
         // SaveCalCert builds the certificate (MakeRepData) on its own thread; both ways through it stop on a

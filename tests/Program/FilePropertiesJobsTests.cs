@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DraveFen.DorveLia;
+using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Xunit;
@@ -25,5 +27,37 @@ public class FilePropertiesJobsTests : IDisposable
         run.Run(() => { foreach (DockWindow w in main.DocumentDock.DockWindows.ToArray()) w.Close(); }, () => main.DocumentDock.ActiveWindow == null, 30);
         User.Click(main, main, "MainMenuFileProperties");
         Assert.False(User.Shows<FileProperties>(main, 3));
+    }
+
+    [Fact]
+    public void PropertiesAndSignatures_OfADocumentWindow_ShowTheFilesRows_AndTheHandlesSignatures()
+    {
+        Document doc = User.DocumentWindow(main, "props.dat");
+        try
+        {
+            User.Click(main, main, "MainMenuFileProperties");
+            FileProperties properties = User.WaitFor<FileProperties>(main);
+            Assert.Equal("Properties", User.On(main, () => User.Field<RadPageView>(properties, "FilePropertiesPages").SelectedPage.Name));
+            Assert.Contains("SN-props.dat", User.On(main, () => ((DataGridView)User.Field<RadGridView>(properties, "PropertiesList")).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray()));
+            User.On(main, () => properties.Close());
+            User.Until(main, () => properties.IsDisposed);
+
+            // The handle holds no signature: the list shows its one empty row.
+            User.Click(main, main, "MainMenuDigitalSignatures");
+            FileProperties signatures = User.WaitFor<FileProperties>(main);
+            Assert.Equal("DigitalSignatures", User.On(main, () => User.Field<RadPageView>(signatures, "FilePropertiesPages").SelectedPage.Name));
+            Assert.Equal(1, User.On(main, () => ((DataGridView)User.Field<RadGridView>(signatures, "DigitalSignList")).Rows.Count));
+            User.On(main, () => signatures.Close());
+            User.Until(main, () => signatures.IsDisposed);
+
+            // A signature's details are listed under columns named by hidden texts (ResM.GetString("39148") is null):
+            // the signature list stops there and no window opens.
+            User.On(main, () => doc.LTHandle.signatures.Add(new DigitalSignature { UserName = "ann", Issuer = "QA", Signature = "sig", UserID = 7, TimeStamp = new DateTime(2024, 1, 11) }));
+            Exception stop = Record.Exception(() => User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuDigitalSignatures").PerformClick()));
+            stop = stop is TargetInvocationException call ? call.InnerException : stop;
+            Assert.IsType<NullReferenceException>(stop);
+            Assert.Contains("PopulateDigitalSigns", stop.StackTrace);
+        }
+        finally { User.CloseWindows(main); }
     }
 }

@@ -89,6 +89,23 @@ static class User
         Interlocked.Exchange(ref fault, null);
     }
 
+    /// <summary>
+    /// A document window of the program (MainForm.NewForm) around a Document made without a file, whose
+    /// logger data is only a serial number, a download time and one sensor: no file opens here (DocumentJobsTests.Job1).
+    /// </summary>
+    public static DraveFen.DorveLia.Document DocumentWindow(DraveFen.DorveLia.MainForm main, string name, DraveFen.DorveLia.SELECTEDTAB tab = DraveFen.DorveLia.SELECTEDTAB.NONE) => On(main, () =>
+    {
+        var doc = new DraveFen.DorveLia.Document { DocumentName = Path.Combine(Path.GetTempPath(), name), Readings = new System.Data.DataTable(), HasData = true, SelectedTab = tab, LTHandle = new DraveFen.SDK.DraveFenIO.DraveFenHandle() };
+        doc.ProductInfo.SerialNumber = "SN-" + name;
+        doc.ProductInfo.Downloaded = new DateTime(2024, 1, 10, 12, 0, 0);
+        doc.ProductInfo.Sensors.Add(new DraveFen.SDK.DraveFenIO.ProductSensor());
+        main.NewForm(doc);
+        return doc;
+    });
+
+    public static void CloseWindows(DraveFen.DorveLia.MainForm main) =>
+        On(main, () => { foreach (var w in main.DocumentDock.DockWindows.ToArray()) w.Close(); });
+
     public static int FreePort()
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);

@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Xunit;
 
-// Job 14: theme selection, window management (dock all, close all), help, about box, agreement.
+// Job 14: theme selection, window management (choose window, dock all, close all), help, about box, agreement.
 [Collection("Program")]
 public class ShellJobsTests : IDisposable
 {
@@ -30,6 +30,28 @@ public class ShellJobsTests : IDisposable
         // none (as here: the resources hold no theme names) selects the program's own theme.
         Assert.Equal("DraveFen", User.On(main, () => UserProfile.Instance.CurrentTheme));
         Assert.Equal("DraveFen", Telerik.WinControls.ThemeResolutionService.ApplicationThemeName);
+    }
+
+    [Fact]
+    public void WindowMenu_ListsChoosesDocksAndClosesTheDocumentWindows()
+    {
+        Document[] docs = new[] { "w1.dat", "w2.dat", "w3.dat" }.Select(n => User.DocumentWindow(main, n)).ToArray();
+        try
+        {
+            RadMenuItem list = User.Field<RadMenuItem>(main, "MainMenuCurrentWindows");
+            Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "WindowMenuMain").Enabled));
+            Assert.Equal(new[] { "w1.dat", "w2.dat", "w3.dat" }, User.On(main, () => list.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
+            User.On(main, () => ((ToolStripItem)list.Items[0]).PerformClick()); // choose the first window
+            Assert.Same(docs[0], User.On(main, () => ((HostWindow)main.DocumentDock.ActiveWindow).Content));
+            User.On(main, () => main.DocumentDock.DockWindows[1].DockState = DockState.Floating);
+            User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuDockAll").PerformClick());
+            Assert.All(User.On(main, () => main.DocumentDock.DockWindows.Select(w => w.DockState).ToArray()), s => Assert.Equal(DockState.TabbedDocument, s));
+            // RemoveAllDocuments closes every window but the first (its loop stops above index 0) and empties the list.
+            User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuCloseAll").PerformClick());
+            Assert.Equal(new Control[] { docs[0] }, User.On(main, () => main.DocumentDock.DockWindows.Select(w => ((HostWindow)w).Content).ToArray()));
+            Assert.Equal(0, User.On(main, () => list.Items.Count));
+        }
+        finally { User.CloseWindows(main); }
     }
 
     [Fact]
