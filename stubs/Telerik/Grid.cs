@@ -44,6 +44,7 @@ namespace Telerik.WinControls.UI
         public GridViewColumn(string fieldName) { Name = fieldName; DataPropertyName = fieldName; HeaderText = fieldName; }
         public bool IsVisible { get => Visible; set => Visible = value; }
         public string FieldName { get => DataPropertyName; set => DataPropertyName = value; }
+        public new int Width { get => base.Width; set => base.Width = Math.Max(MinimumWidth, value); } // a narrower width shows the least
         public new BestFitColumnMode AutoSizeMode
         {
             get => mode;
@@ -186,7 +187,7 @@ namespace Telerik.WinControls.UI
     {
         readonly DataGridView grid;
         internal GridTableHeaderRowElement(DataGridView grid) { this.grid = grid; }
-        public int Height { get => grid.ColumnHeadersHeight; set => grid.ColumnHeadersHeight = value; }
+        public int Height { get => grid.ColumnHeadersHeight; set => grid.ColumnHeadersHeight = Math.Max(4, value); } // a header row takes any height; the grid's least is 4
     }
     public class GridViewInfo
     {

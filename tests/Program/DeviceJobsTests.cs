@@ -1,12 +1,19 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DraveFen.DorveLia;
+using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
 using Xunit;
 
 // Job 10 with no logger attached (the FTDI stand-in reports no device): Logger > Download and
-// Hibernate run their scans through the SDK and find nothing.
+// Hibernate run their scans through the SDK and find nothing; automatic download finds no interface;
+// Logger > Profiles reads and writes the user's profile file. The rest stop on hidden values before any
+// device: configure (ConfigForm.ClearFirmwareControls' index), wizard (its constructor), quick
+// reconfigure (InitialGrid's null format), and with them recover and firmware update, which open only
+// from those windows; in Profiles new/edit divide by a hidden 0, import/export compare the file dialog's
+// answer with a hidden 0, and listing any profile loops in LoadProfiles by a hidden step of 0.
 [Collection("Program")]
 public class DeviceJobsTests : IDisposable
 {
@@ -35,5 +42,38 @@ public class DeviceJobsTests : IDisposable
         User.Until(main, () => units.Rows.Count == 1);
         Assert.Equal("", User.On(main, () => Convert.ToString(units.Rows[0].Cells[1].Value)));
         User.On(main, () => form.Hide());
+    }
+
+    [Fact]
+    public void AutomaticDownload_SwitchedOn_WithNoLoggerAttached_FindsNoInterface()
+    {
+        RadToggleButton toggle = User.Field<RadToggleButton>(main, "AutoDownloadToggle");
+        User.On(main, () => toggle.ToggleState = ToggleState.On);
+        try
+        {
+            Assert.True(User.On(main, () => InterfaceController.Instance.GetVolume())); // the user's setting
+            Assert.False(User.Shows<Downloader>(main, 6)); // the detection timers' passes find nothing
+            Assert.Empty(User.On(main, () => InterfaceController.Instance.Interfaces.ToArray()));
+        }
+        finally { User.On(main, () => toggle.ToggleState = ToggleState.Off); }
+        Assert.False(User.On(main, () => InterfaceController.Instance.GetVolume()));
+    }
+
+    [Fact]
+    public void Profiles_ListsTheUsersProfileFile_AndSaveWritesItBack()
+    {
+        string file = Path.Combine(User.TempFolder(), "profiles.xml");
+        File.WriteAllText(file, "<ArrayOfLoggerProfile />"); // the user's profile file, holding no profile
+        User.On(main, () => UserProfile.Instance.ProfileFile = file);
+        User.Click(main, main, "MainMenuProfiles");
+        Profiles form = User.WaitFor<Profiles>(main);
+        RadGridView grid = User.Field<RadGridView>(form, "ProfilesGrid");
+        Assert.Equal(file, User.On(main, () => User.Field<RadTextBox>(form, "ProfileFileName").Text));
+        Assert.Equal(3, User.On(main, () => grid.Columns.Count)); // description, model, protected
+        Assert.Equal(0, User.On(main, () => grid.Rows.Count));
+        File.Delete(file);
+        User.Click(main, form, "ProfilesSave");
+        User.Until(main, () => !form.Visible);
+        Assert.Contains("<ArrayOfLoggerProfile", File.ReadAllText(file));
     }
 }
