@@ -391,11 +391,12 @@ namespace DraveFen.DorveLia
 
     public partial class ExportImport
     {
+        // The export settings form's names: those marked XmlIgnore are the first commit's CSV, HTML and PDF settings (ExportImport.cs).
         public string ChosenHTMLTemplatePath { get; set; }
         public string ChosenSavePath { get; set; }
         public bool CSV { get; set; }
-        public string CSVExportFileExtension { get; set; }
-        public string CustomDateTimeFormat { get; set; }
+        [XmlIgnore] public string CSVExportFileExtension { get => CSVExtension; set => CSVExtension = value; }
+        [XmlIgnore] public string CustomDateTimeFormat { get => CSVCustomDT; set => CSVCustomDT = value; }
         public bool CustomSize { get; set; }
         public bool Excel { get; set; }
         public bool ExcelExportDaySummaryLegacy { get; set; }
@@ -407,40 +408,40 @@ namespace DraveFen.DorveLia
         public bool ExcelExportRealTime { get; set; }
         public bool Exportchart { get; set; }
         public bool ExportCsvAutoCheck { get; set; }
-        public bool ExportCustomDelimiter { get; set; }
+        [XmlIgnore] public bool ExportCustomDelimiter { get => CSVCustom; set => CSVCustom = value; }
         public bool Exportdata { get; set; }
-        public bool ExportDaySummaryLegacy { get; set; }
-        public string ExportDelimiter { get; set; }
-        public bool ExportElapsed { get; set; }
-        public bool ExportExcludeOutOfRange { get; set; }
+        [XmlIgnore] public bool ExportDaySummaryLegacy { get => CSVDaySummary; set => CSVDaySummary = value; }
+        [XmlIgnore] public string ExportDelimiter { get => CSVSeparator; set => CSVSeparator = value; }
+        [XmlIgnore] public bool ExportElapsed { get => CSVElapsed; set => CSVElapsed = value; }
+        [XmlIgnore] public bool ExportExcludeOutOfRange { get => CSVBlankOutRange; set => CSVBlankOutRange = value; }
         public bool ExportHtmlAutoCheck { get; set; }
-        public bool ExportIncludeHeadings { get; set; }
-        public bool ExportIncludePreStart { get; set; }
-        public bool ExportIncludeSummary { get; set; }
-        public bool ExportIndexColumn { get; set; }
+        [XmlIgnore] public bool ExportIncludeHeadings { get => CSVHeadings; set => CSVHeadings = value; }
+        [XmlIgnore] public bool ExportIncludePreStart { get => CSVPrestart; set => CSVPrestart = value; }
+        [XmlIgnore] public bool ExportIncludeSummary { get => CSVSummary; set => CSVSummary = value; }
+        [XmlIgnore] public bool ExportIndexColumn { get => CSVIndexColumn; set => CSVIndexColumn = value; }
         public bool ExportMacAutoCheck { get; set; }
         public bool ExportPdfAutoCheck { get; set; }
-        public bool ExportRealTime { get; set; }
-        public bool ExportSmartProbeSerialColumn { get; set; }
+        [XmlIgnore] public bool ExportRealTime { get => CSVRealTime; set => CSVRealTime = value; }
+        [XmlIgnore] public bool ExportSmartProbeSerialColumn { get => CSVProbeSerial; set => CSVProbeSerial = value; }
         public bool ExportTextAutoCheck { get; set; }
-        public bool HTMLExportDaySummaryLegacy { get; set; }
-        public bool HTMLExportElapsed { get; set; }
-        public bool HTMLExportExcludeOutOfRange { get; set; }
-        public bool HTMLExportIncludeHeadings { get; set; }
-        public bool HTMLExportIncludePreStart { get; set; }
-        public bool HTMLExportIncludeSummary { get; set; }
-        public bool HTMLExportRealTime { get; set; }
+        [XmlIgnore] public bool HTMLExportDaySummaryLegacy { get => HtmlDaySummary; set => HtmlDaySummary = value; }
+        [XmlIgnore] public bool HTMLExportElapsed { get => HtmlElapsed; set => HtmlElapsed = value; }
+        [XmlIgnore] public bool HTMLExportExcludeOutOfRange { get => HtmlBlankOutRange; set => HtmlBlankOutRange = value; }
+        [XmlIgnore] public bool HTMLExportIncludeHeadings { get => HtmlHeadings; set => HtmlHeadings = value; }
+        [XmlIgnore] public bool HTMLExportIncludePreStart { get => HtmlPrestart; set => HtmlPrestart = value; }
+        [XmlIgnore] public bool HTMLExportIncludeSummary { get => HtmlSummary; set => HtmlSummary = value; }
+        [XmlIgnore] public bool HTMLExportRealTime { get => HtmlRealTime; set => HtmlRealTime = value; }
         public bool Landscape { get; set; }
         public bool Locked { get; set; }
         public int PaperKind { get; set; }
         public PAPERSIZE papersize { get; set; }
         public bool PDF { get; set; }
-        public bool PDFExportDaySummaryLegacy { get; set; }
+        [XmlIgnore] public bool PDFExportDaySummaryLegacy { get => PDFDaySummary; set => PDFDaySummary = value; }
         public bool PDFExportElapsed { get; set; }
-        public bool PDFExportExcludeOutOfRange { get; set; }
+        [XmlIgnore] public bool PDFExportExcludeOutOfRange { get => PDFBlankOutRange; set => PDFBlankOutRange = value; }
         public bool PDFExportIncludeHeadings { get; set; }
         public bool PDFExportIncludePreStart { get; set; }
-        public bool PDFExportIncludeSummary { get; set; }
+        [XmlIgnore] public bool PDFExportIncludeSummary { get => PDFSummary; set => PDFSummary = value; }
         public bool PDFExportRealTime { get; set; }
         public bool PrintChart { get; set; }
         public bool PrintChartFullPage { get; set; }

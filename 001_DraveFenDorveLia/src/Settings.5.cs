@@ -35,7 +35,7 @@ namespace DraveFen.DorveLia
             ExportCustomiseMultiButton.DefaultItem = CustomiseCSV;
             // The '&' access-key marker is stripped so the split button shows the plain caption.
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseCSV.Text, "&", "");
-            ExportSettings CustomiseCSVSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.TAB);
+            ExportSettings CustomiseCSVSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.CSV);
             // Owner keeps the dialog tied to this settings form.
             CustomiseCSVSettingsForm.Owner = this;
             CustomiseCSVSettingsForm.StartPosition = FormStartPosition.Manual;
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
         {
             ExportCustomiseMultiButton.DefaultItem = CustomiseTXT;
             ExportCustomiseMultiButton.Text = StringCommon.Replace(CustomiseTXT.Text, "&", "");
-            ExportSettings CustomiseTXTSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.TAB);
+            ExportSettings CustomiseTXTSettingsForm = ExportSettings.GetExportSettingsForm(EXPORTTYPE.CSV);
             CustomiseTXTSettingsForm.Owner = this;
             CustomiseTXTSettingsForm.StartPosition = FormStartPosition.Manual;
             CustomiseTXTSettingsForm.Location = new Point((this.Left + (this.Width / 2) - (CustomiseTXTSettingsForm.Width / 2)), this.Top + (this.Height / 2) - (CustomiseTXTSettingsForm.Height / 2));

@@ -27,11 +27,14 @@ namespace DraveFen.SDK.ImportExport
         /// Writes the readings of sensor SensorIndex between Options.FirstReading and Options.LastReading: CSV, TAB
         /// and MAC as separated text, HTML as a table, XML as elements, the Excel types as an Excel XML workbook.
         /// PDF is not written here (the program renders it). Returns false when nothing was written.
+        /// Each type goes to its own file: FileName with the type's extension (the automatic export names the data file).
         /// </summary>
         public static bool ExportFile(string FileName, ProductInfo Info, EXPORTTYPE Type, Export Export, Options Options, short SensorIndex)
         {
             try
             {
+                FileName = Path.ChangeExtension(FileName, Type == EXPORTTYPE.CSV ? ".csv" : Type == EXPORTTYPE.HTML ? ".html" : Type == EXPORTTYPE.EXCEL ? ".xls"
+                    : Type == EXPORTTYPE.EXCEL2007 ? ".xlsx" : Type == EXPORTTYPE.XML || Type == EXPORTTYPE.EXCEL_XML ? ".xml" : Options.FileExtension);
                 List<string[]> rows = new List<string[]>();
                 if (Options.Headings)
                     rows.Add(new[] { Resources.DataColumnIndexCH, Resources.DataColumnTimeCH1, Resources.DataColumnReadingsCH, Resources.DataColumnCommentCH });

@@ -20,7 +20,7 @@ public class ExportTests
         }
         Options options = new Options { CSVSeparator = ",", FirstReading = info.Readings[1].TimeStamp };
         options.Comments.Add(new Comment(2, "door open")); // document row 2: the first reading in the window
-        string csv = Path.GetTempFileName(), xml = Path.GetTempFileName();
+        string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv"), xml = Path.ChangeExtension(csv, ".xml");
 
         Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.CSV, new Export(), options, 0));
         string[] lines = File.ReadAllLines(csv);
