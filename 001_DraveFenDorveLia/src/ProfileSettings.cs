@@ -391,10 +391,10 @@ namespace DraveFen.DorveLia
 
     public partial class ExportImport
     {
-        // The export settings form's names: those marked XmlIgnore are the first commit's CSV, HTML and PDF settings (ExportImport.cs).
+        // The export settings form's names: those marked XmlIgnore are the first commit's export settings (ExportImport.cs).
         public string ChosenHTMLTemplatePath { get; set; }
         public string ChosenSavePath { get; set; }
-        public bool CSV { get; set; }
+        [XmlIgnore] public bool CSV { get => AutoGenerateCSV; set => AutoGenerateCSV = value; }
         [XmlIgnore] public string CSVExportFileExtension { get => CSVExtension; set => CSVExtension = value; }
         [XmlIgnore] public string CustomDateTimeFormat { get => CSVCustomDT; set => CSVCustomDT = value; }
         public bool CustomSize { get; set; }
@@ -407,23 +407,23 @@ namespace DraveFen.DorveLia
         public bool ExcelExportIncludeSummary { get; set; }
         public bool ExcelExportRealTime { get; set; }
         public bool Exportchart { get; set; }
-        public bool ExportCsvAutoCheck { get; set; }
+        [XmlIgnore] public bool ExportCsvAutoCheck { get => AutoGenerateCSV; set => AutoGenerateCSV = value; }
         [XmlIgnore] public bool ExportCustomDelimiter { get => CSVCustom; set => CSVCustom = value; }
         public bool Exportdata { get; set; }
         [XmlIgnore] public bool ExportDaySummaryLegacy { get => CSVDaySummary; set => CSVDaySummary = value; }
         [XmlIgnore] public string ExportDelimiter { get => CSVSeparator; set => CSVSeparator = value; }
         [XmlIgnore] public bool ExportElapsed { get => CSVElapsed; set => CSVElapsed = value; }
         [XmlIgnore] public bool ExportExcludeOutOfRange { get => CSVBlankOutRange; set => CSVBlankOutRange = value; }
-        public bool ExportHtmlAutoCheck { get; set; }
+        [XmlIgnore] public bool ExportHtmlAutoCheck { get => AutoGenerateHtml; set => AutoGenerateHtml = value; }
         [XmlIgnore] public bool ExportIncludeHeadings { get => CSVHeadings; set => CSVHeadings = value; }
         [XmlIgnore] public bool ExportIncludePreStart { get => CSVPrestart; set => CSVPrestart = value; }
         [XmlIgnore] public bool ExportIncludeSummary { get => CSVSummary; set => CSVSummary = value; }
         [XmlIgnore] public bool ExportIndexColumn { get => CSVIndexColumn; set => CSVIndexColumn = value; }
-        public bool ExportMacAutoCheck { get; set; }
-        public bool ExportPdfAutoCheck { get; set; }
+        [XmlIgnore] public bool ExportMacAutoCheck { get => AutoGenerateMac; set => AutoGenerateMac = value; }
+        [XmlIgnore] public bool ExportPdfAutoCheck { get => AutoGeneratePDF; set => AutoGeneratePDF = value; }
         [XmlIgnore] public bool ExportRealTime { get => CSVRealTime; set => CSVRealTime = value; }
         [XmlIgnore] public bool ExportSmartProbeSerialColumn { get => CSVProbeSerial; set => CSVProbeSerial = value; }
-        public bool ExportTextAutoCheck { get; set; }
+        [XmlIgnore] public bool ExportTextAutoCheck { get => AutoGenerateText; set => AutoGenerateText = value; }
         [XmlIgnore] public bool HTMLExportDaySummaryLegacy { get => HtmlDaySummary; set => HtmlDaySummary = value; }
         [XmlIgnore] public bool HTMLExportElapsed { get => HtmlElapsed; set => HtmlElapsed = value; }
         [XmlIgnore] public bool HTMLExportExcludeOutOfRange { get => HtmlBlankOutRange; set => HtmlBlankOutRange = value; }
@@ -435,7 +435,7 @@ namespace DraveFen.DorveLia
         public bool Locked { get; set; }
         public int PaperKind { get; set; }
         public PAPERSIZE papersize { get; set; }
-        public bool PDF { get; set; }
+        [XmlIgnore] public bool PDF { get => AutoGeneratePDF; set => AutoGeneratePDF = value; }
         [XmlIgnore] public bool PDFExportDaySummaryLegacy { get => PDFDaySummary; set => PDFDaySummary = value; }
         public bool PDFExportElapsed { get; set; }
         [XmlIgnore] public bool PDFExportExcludeOutOfRange { get => PDFBlankOutRange; set => PDFBlankOutRange = value; }

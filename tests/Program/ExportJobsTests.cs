@@ -69,9 +69,9 @@ public class ExportJobsTests
         bool ok = run.On(() =>
         {
             ExportImport e = UserProfile.Instance.ExportImport;
-            e.CSV = e.Excel = e.XML = true;
+            e.ExportCsvAutoCheck = e.Excel = e.XML = true; // the options' auto-export box for CSV
             try { return ExportFormat.GenerateFiles(info, new DraveFenHandle(), dat); }
-            finally { e.CSV = e.Excel = e.XML = false; }
+            finally { e.ExportCsvAutoCheck = e.Excel = e.XML = false; }
         });
         Assert.True(ok);
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(dat));
