@@ -193,12 +193,12 @@ namespace DraveFen.DorveLia
         /// <summary>Writes the document's logger data.</summary>
         private ERROR_CODES SaveDocumentData(Document Document, string FileName) => SaveLoggerData(Document.LTHandle, FileName);
 
-        /// <summary>Writes a multi chart file: the name of each data file it shows, one per line.</summary>
+        /// <summary>Writes a multi chart file: the name of each data file it shows, one per line (DisplayedDocuments holds serial numbers once it loads).</summary>
         private ERROR_CODES SaveGraphData(MultiDoc Graph, string FileName)
         {
             try
             {
-                File.WriteAllLines(FileName, Graph.DisplayedDocuments);
+                File.WriteAllLines(FileName, Graph.Documents.Select(d => d.DocumentName));
                 return ERROR_CODES.SUCCESS;
             }
             catch (Exception)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
@@ -291,7 +292,7 @@ namespace DraveFen.DorveLia
         private void MenuStripMultiChart_Click(object sender, EventArgs e) { OpenFilesTogether(new List<string>(currentdocuments)); }
         private void MenuStripSingleChart_Click(object sender, EventArgs e)
         {
-            if (DocumentDock.ActiveWindow is HostWindow window && window.Content is MultiDoc multi) OpenFilesList(new List<string>(multi.DisplayedDocuments));
+            if (DocumentDock.ActiveWindow is HostWindow window && window.Content is MultiDoc multi) OpenFilesList(multi.Documents.Select(d => d.DocumentName).ToList());
         }
         private void MainMenuFileProperties_Click(object sender, EventArgs e) { if (DocumentDock.ActiveWindow is HostWindow window) using (FileProperties properties = new FileProperties(window, false)) properties.ShowDialog(this); }
         private void MainMenuDigitalSignatures_Click(object sender, EventArgs e) { if (DocumentDock.ActiveWindow is HostWindow window) using (FileProperties properties = new FileProperties(window, true)) properties.ShowDialog(this); }
