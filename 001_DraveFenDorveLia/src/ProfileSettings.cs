@@ -42,7 +42,8 @@ namespace DraveFen.DorveLia
         public SAVE_TYPE DefaultFormat { get; set; }
         public PreferenceDefaultMode DefaultLaunchMode { get; set; }
         public string DefaultReportTableRowColor { get; set; }
-        public string DefaultSeparator { get; set; }
+        /// <summary>The export's separator: the customised CSV format's own one when chosen (ExportImport.CSVCustom), else the standard one.</summary>
+        [XmlIgnore] public string DefaultSeparator => ExportImport.CSVCustom ? ExportImport.CSVSeparator : InternalConstants.ExportDataExportImportNewFileCSVSeparator;
         public int DefaultTabDropDown { get; set; }
         public int DefaultTimeSeparator { get; set; }
         public bool DetectVGA { get; set; }

@@ -70,12 +70,14 @@ public class ExportJobsTests
         {
             ExportImport e = UserProfile.Instance.ExportImport;
             e.ExportCsvAutoCheck = e.Excel = e.XML = true; // the options' auto-export box for CSV
+            e.CSVCustom = false; // the standard separator
             try { return ExportFormat.GenerateFiles(info, new DraveFenHandle(), dat); }
             finally { e.ExportCsvAutoCheck = e.Excel = e.XML = false; }
         });
         Assert.True(ok);
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(dat));
         Assert.Equal(4, File.ReadAllLines(Path.Combine(dir, "logger.csv")).Length);
+        Assert.Equal("2," + info.Readings[1].TimeStamp + ",6,", File.ReadAllLines(Path.Combine(dir, "logger.csv"))[2]); // the standard separator; the chart options give 0 decimals
         Assert.Contains("Workbook", File.ReadAllText(Path.Combine(dir, "logger.xls")));
         Assert.Equal(4, System.Xml.Linq.XDocument.Load(Path.Combine(dir, "logger.xml")).Root.Elements().Count());
     }
