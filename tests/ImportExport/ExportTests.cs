@@ -9,7 +9,7 @@ using Xunit;
 public class ExportTests
 {
     [Fact]
-    public void ExportFile_WritesTheReadingsInItsWindow_AsCSVAndXML()
+    public void ExportFile_WritesTheReadingsInItsWindow_AsCSVXMLHTMLAndXLSX()
     {
         ProductInfo info = new ProductInfo();
         for (int i = 0; i < 4; i++)
@@ -33,7 +33,12 @@ public class ExportTests
         var rows = XDocument.Load(xml).Root.Elements("Reading").Select(e => e.Elements("Value").Select(v => v.Value).ToArray()).ToArray();
         Assert.Equal(4, rows.Length);
         Assert.Equal(new[] { info.Readings[2].TimeStamp.ToString(), 22.5.ToString("F1"), "" }, rows[2]);
+        // HTML and XLSX: each under its own extension beside the name given
+        Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.HTML, new Export(), options, 0) && Export.ExportFile(csv, info, EXPORTTYPE.EXCEL2007, new Export(), options, 0));
+        string html = Path.ChangeExtension(csv, ".html"), xlsx = Path.ChangeExtension(csv, ".xlsx");
+        Assert.Contains("<td>" + 22.5.ToString("F1") + "</td>", File.ReadAllText(html));
+        Assert.Equal(4, XDocument.Load(xlsx).Descendants().Count(e => e.Name.LocalName == "Row"));
         Assert.False(Export.ExportFile(Path.Combine(csv, "in-a-file.csv"), info, EXPORTTYPE.CSV, new Export(), options, 0));
-        File.Delete(csv); File.Delete(xml);
+        File.Delete(csv); File.Delete(xml); File.Delete(html); File.Delete(xlsx);
     }
 }
