@@ -370,12 +370,6 @@ namespace DraveFen.DorveLia
         public bool PrintDaySummary { get; set; }
         public bool PrintLandscape { get; set; }
         public bool PrintSummary { get; set; }
-        public bool SendCsvMailCheck { get; set; }
-        public bool SendHtmlMailCheck { get; set; }
-        public bool SendLtdMailCheck { get; set; }
-        public bool SendMacMailCheck { get; set; }
-        public bool SendPdfMailCheck { get; set; }
-        public bool SendTextMailCheck { get; set; }
         public bool XML { get; set; }
     }
 

@@ -90,12 +90,12 @@ namespace DraveFen.DorveLia
             LogDownloadData.Checked = Convert.ToBoolean(InternalConstants.AppSettings.LogDownload);
             OpenMultiDocsCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.OpenUsingMultiChart);
             PortsDisableSerialCheck.Checked = (Convert.ToBoolean(InternalConstants.AppSettings.PortsDisableSerial) ? 1 : 0) == 1;
-            SendCsvMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendCsvMailCheck);
-            SendHtmlMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendHtmlMailCheck);
-            SendLtdMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendLtdMailCheck);
-            SendMacMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendMacMailCheck);
-            SendPdfMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendPdfMailCheck);
-            SendTextMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.SendTextMailCheck);
+            SendCsvMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachCSV);
+            SendHtmlMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachHtml);
+            SendLtdMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachLT);
+            SendMacMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachMac);
+            SendPdfMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachPDF);
+            SendTextMailCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.ExportImport.MailAttachText);
             StatisticsIgnorePausedCheck.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.IgnorePaused);
             StatsAutoInsertChartStats.Checked = Convert.ToBoolean(InternalConstants.AppSettings.StatisticsOptions.AutoInsertChartStats);
             GeneralCheckUpdates.Checked = Convert.ToBoolean(InternalConstants.AppSettings.CheckForUpdates);

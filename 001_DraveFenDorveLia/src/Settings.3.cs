@@ -75,12 +75,12 @@ namespace DraveFen.DorveLia
 			appData.Default.ExportImport.ExportPdfAutoCheck = ExportPdfAutoCheck.Checked;
 			appData.Default.ExportImport.ExportTextAutoCheck = ExportTextAutoCheck.Checked;
 
-            appData.Default.ExportImport.SendCsvMailCheck = SendCsvMailCheck.Checked;
-			appData.Default.ExportImport.SendHtmlMailCheck = SendHtmlMailCheck.Checked;
-			appData.Default.ExportImport.SendLtdMailCheck = SendLtdMailCheck.Checked;
-			appData.Default.ExportImport.SendMacMailCheck = SendMacMailCheck.Checked;
-			appData.Default.ExportImport.SendPdfMailCheck = SendPdfMailCheck.Checked;
-			appData.Default.ExportImport.SendTextMailCheck = SendTextMailCheck.Checked;
+            appData.Default.ExportImport.MailAttachCSV = SendCsvMailCheck.Checked;
+			appData.Default.ExportImport.MailAttachHtml = SendHtmlMailCheck.Checked;
+			appData.Default.ExportImport.MailAttachLT = SendLtdMailCheck.Checked;
+			appData.Default.ExportImport.MailAttachMac = SendMacMailCheck.Checked;
+			appData.Default.ExportImport.MailAttachPDF = SendPdfMailCheck.Checked;
+			appData.Default.ExportImport.MailAttachText = SendTextMailCheck.Checked;
             #endregion
 
 
