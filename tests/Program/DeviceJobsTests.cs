@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DraveFen.DorveLia;
+using FTD2XX_NET;
 using Telerik.WinControls.UI;
 using Xunit;
 
 // Job 10 with no logger attached (the FTDI stand-in reports no device): Logger > Download and
-// Hibernate run their scans through the SDK and find nothing.
+// Hibernate run their scans through the SDK and find nothing. Recover runs with the stand-in
+// playing a logger left in its boot loader.
 [Collection("Program")]
 public class DeviceJobsTests : IDisposable
 {
@@ -35,5 +39,43 @@ public class DeviceJobsTests : IDisposable
         User.Until(main, () => units.Rows.Count == 1);
         Assert.Equal("", User.On(main, () => Convert.ToString(units.Rows[0].Cells[1].Value)));
         User.On(main, () => form.Hide());
+    }
+
+    [Fact]
+    public void Recover_ALoggerInItsBootLoader_IsToldToStartItsApplication()
+    {
+        var logger = new FTDI.FT_DEVICE_INFO_NODE { SerialNumber = "BOOT1", Description = "logger", ID = 0x04036014, LocId = 90 };
+        var frames = new List<string>();
+        bool stop = false;
+        int seen = FTDI.Written.Count;
+        var device = new Thread(() => // answers Identify with boot mode 1, firmware 7, boot loader 3; any other frame with 0
+        {
+            for (; !stop; Thread.Sleep(5))
+                lock (FTDI.Written)
+                    if (FTDI.Written.Count > seen)
+                    {
+                        byte[] frame = FTDI.Written.Skip(seen).ToArray();
+                        seen = FTDI.Written.Count;
+                        frames.Add(BitConverter.ToString(frame));
+                        lock (FTDI.Queued) foreach (byte b in frame[0] == 0x4C ? new byte[] { 1, 7, 3 } : new byte[] { 0 }) FTDI.Queued.Enqueue(b);
+                    }
+        }) { IsBackground = true };
+        FTDI.Devices.Add(logger);
+        device.Start();
+        try
+        {
+            User.On(main, () => main.ShowRecoverWindow()); // as the configure windows' Recover buttons do
+            RecoverForm form = User.WaitFor<RecoverForm>(main);
+            User.Click(main, form, "RecoverButton");
+            UpdateControl updater = User.Field<UpdateControl>(form, "Updater");
+            User.Until(main, () => updater.Finished);
+            Assert.Equal(new[] { "4C", "45", "43-00" }, frames); // identify, board details, restart into the application
+            User.On(main, () => form.Close());
+        }
+        finally
+        {
+            stop = true;
+            FTDI.Devices.Remove(logger);
+        }
     }
 }
