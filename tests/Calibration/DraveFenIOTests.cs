@@ -30,6 +30,7 @@ public class DraveFenIOTests
     {
         DraveFenHandle handle = DraveFenIO.LT_OpenAccess();
         Assert.Equal(ERROR_CODES.ERROR_NOT_SUPPORTED, DraveFenIO.LT_AttachIO(handle, new PortInfo { PortType = COMMPORT_TYPE.UNDEFINED }));
+        Assert.Equal(ERROR_CODES.ERROR_NOT_SUPPORTED, DraveFenIO.LT_AttachIO(handle, new PortInfo { PortType = COMMPORT_TYPE.ALL })); // a search filter, no port
         Assert.Equal(ERROR_CODES.ERROR_DEVICE, DraveFenIO.LT_AttachIO(handle, new PortInfo()));
         Assert.False(DraveFenIO.LT_IsOpenIO(handle));
         DraveFenIO.LT_CloseIO(handle);

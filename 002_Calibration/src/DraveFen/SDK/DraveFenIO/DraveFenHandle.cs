@@ -427,7 +427,7 @@ namespace DraveFen.SDK.DraveFenIO
                     interfaceInfo.DeviceType = INTERFACE_TYPE.FTDI;
                     break;
 
-                case (COMMPORT_TYPE)INTERFACE_TYPE.ETHERNET:
+                case COMMPORT_TYPE.ETHERNET:
                     Channel = new UsbInterface(EnumeratedPort, false);
                     interfaceInfo.DeviceType = INTERFACE_TYPE.ETHERNET;
                     break;
