@@ -49,7 +49,7 @@ namespace DraveFen.DorveLia
         private void CreateParameterList(string Name) => Text = Name;
 
         /// <summary>The zoom to inspection marks is offered when the readings have marks.</summary>
-        private void CreateInspectionSummary() => ChartControlZoomMarks.Enabled = HasMarks();
+        private void CreateInspectionSummary() => ChartControlZoomMarks.Enabled = ZoomMarksHistory = HasMarks();
 
         /// <summary>Formats the day summary grid of a product that keeps day statistics.</summary>
         private void CreateDayViewGrid(bool Refresh)

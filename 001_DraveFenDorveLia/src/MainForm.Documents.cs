@@ -25,6 +25,7 @@ namespace DraveFen.DorveLia
         {
             documenttab = Tab;
             documentrealtime = RealTime;
+            DocumentTabChanged(Tab, RealTime); // the commands follow the document's tab
         }
 
         internal void ActiveDocument_Changed(SELECTEDTAB Tab, bool RealTime)

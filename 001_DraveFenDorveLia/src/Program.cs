@@ -42,6 +42,7 @@ namespace DraveFen.DorveLia
             InternalConstants.MainArea = "ChartArea1"; // the document chart's area (Document.Designer)
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
+            InternalConstants.RandomNumber = new Random(); // the dialogs' placement (DialogBox, DownloadDialog)
             Directory.CreateDirectory(InternalConstants.RoamingPath);
             Directory.CreateDirectory(InternalConstants.DataPath);
             using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))

@@ -96,7 +96,7 @@ public class ProgramCollection : ICollectionFixture<ProgramRun> { }
 
 // Jobs 1-7 of issue 16 (documents, chart tools, comments, clipboard, save/export, print, certificate),
 // reached from the main window's menus. Jobs 2-5 act on an open document window, which no file reaches
-// here (every document read stops in PopulateRow's hidden column indexes, Job1), so they have no test.
+// here (every document read stops in PopulateRow's hidden column indexes, Job1): ChartJobsTests makes one in code.
 [Collection("Program")]
 public class DocumentJobsTests
 {

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DraveFen.DorveLia;
+using Telerik.WinControls.UI;
+using Xunit;
+
+// Jobs 2-5 of issue 16 on a document window made in code (User.DocumentWindow: no file reaches a window here),
+// from the main window's menus and command bar. Document(string) would wire the window's tab handler and
+// build its chart from the readings table after reading the file; the tests wire the tab handler as it does.
+// The chart stays without series: InitialiseChart needs the grid's table, which PopulateRow's hidden column
+// indexes never let any reader build (DocumentJobsTests.Job1).
+[Collection("Program")]
+public class ChartJobsTests : IDisposable
+{
+    readonly ProgramRun run;
+    readonly MainForm main;
+    public ChartJobsTests(ProgramRun run) { this.run = run; main = run.Main; }
+
+    public void Dispose() { User.CloseDialogs(main); User.CloseWindows(main); }
+
+    Document Window(string name)
+    {
+        Document doc = User.DocumentWindow(main, name, SELECTEDTAB.CHART);
+        User.On(main, () => User.Field<RadPageView>(doc, "DocumentView").SelectedPageChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), doc, "Document_TabChanged"));
+        return doc;
+    }
+
+    void Page(Document doc, string page) => User.On(main, () => User.Field<RadPageView>(doc, "DocumentView").SelectedPage = User.Field<RadPageViewPage>(doc, page));
+
+    bool Enabled(string item) => User.On(main, () => ((ToolStripItem)User.Field(main, item)).Enabled);
+
+    void Click(string item) => User.On(main, () => ((ToolStripItem)User.Field(main, item)).PerformClick());
+
+    static Exception Stop(Action action)
+    {
+        Exception stop = Record.Exception(action);
+        return stop is TargetInvocationException call ? call.InnerException : stop;
+    }
+
+    string NewLog(int lines) => string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines));
+
+    [Fact]
+    public void Job2_ChartCommandsFollowTheDocumentsTab_AndSwitchItsTimeAxis()
+    {
+        Document doc = Window("tools.dat");
+        Page(doc, "DocumentData");
+        Assert.False(Enabled("MenuStripZoomOut"));
+        Assert.False(Enabled("MenuStripElapsedTime"));
+        Page(doc, "DocumentChart");
+        Assert.True(Enabled("MenuStripZoomOut"));
+        // Elapsed/real time set the document's time mode, then relabel the chart's X axis: it has no series.
+        Assert.Contains("SetLabelsXAxis", Stop(() => Click("MenuStripElapsedTime")).StackTrace);
+        Assert.False(User.On(main, () => doc.RealTime));
+        Stop(() => Click("MenuStripRealTime"));
+        Assert.True(User.On(main, () => doc.RealTime));
+    }
+
+    [Fact]
+    public void Job3_ReportNotes_AreWrittenInTheNotesWindow_AndMarkTheDocumentChanged()
+    {
+        Document doc = Window("notes.dat");
+        // The report tab holds the Notes button; showing it draws the report, whose chart picture needs the chart's series.
+        Assert.Contains("GetChartImage", Stop(() => Page(doc, "DocumentReport")).StackTrace);
+        User.Click(main, doc, "ReportNotes");
+        Form notes = User.WaitFor<Form>(main, f => f.Controls.OfType<TextBox>().Any());
+        User.On(main, () => { notes.Controls.OfType<TextBox>().First().Text = "Checked by QA"; ((IButtonControl)notes.AcceptButton).PerformClick(); });
+        User.Until(main, () => !notes.Visible);
+        Assert.Equal("Checked by QA", User.On(main, () => doc.ReceiverNotes));
+        Assert.True(User.On(main, () => doc.Modified));
+        User.On(main, () => { doc.Modified = false; });
+    }
+
+    [Fact]
+    public void Job4_CopyOnTheDataTab_PutsTheTableOnTheClipboard()
+    {
+        Document doc = Window("copy.dat");
+        User.On(main, () => Clipboard.SetText("before"));
+        Page(doc, "DocumentData");
+        Assert.True(Enabled("MainMenuCopy"));
+        Click("MainMenuCopy");
+        // The table has no readings (no file): the copy is its header line.
+        Assert.Equal(User.Field<string>(doc, "clipboard"), User.On(main, () => Clipboard.GetText()));
+        Assert.NotEqual("before", User.On(main, () => Clipboard.GetText()));
+        Page(doc, "DocumentChart");
+        Assert.False(Enabled("MainMenuCopy"));
+    }
+
+    [Fact]
+    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsStopsOnTheFilterText()
+    {
+        Document doc = Window("save.dat");
+        int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
+        // Save writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
+        // it, and the error's detail (the handle's channel error) stops on the missing channel: logged.
+        Click("MainMenuSave");
+        Assert.False(File.Exists(doc.DocumentName));
+        Assert.NotEqual("", NewLog(lines));
+        // Save As builds its file dialog from the resource "filter_save_document", whose text is its name:
+        // no valid filter, so the dialog never shows and the program reports the file as not saved.
+        int answered = run.Answered.Count;
+        lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
+        run.Run(() => Click("MainMenuSaveAs"));
+        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("File in Use"));
+        Assert.Contains("filter string is invalid", NewLog(lines));
+    }
+}
