@@ -89,21 +89,38 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsStopsOnTheFilterText()
+    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvWritesTheReadings_PdfStopsOnTheChartPicture()
     {
         Document doc = Window("save.dat");
+        User.On(main, () => { for (int i = 0; i < 2; i++) doc.ProductInfo.Readings.Add(new DraveFen.SDK.DraveFenIO.SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0), Reading = { 5 + i } }); });
         int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
         // Save writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
         // it, and the error's detail (the handle's channel error) stops on the missing channel: logged.
         Click("MainMenuSave");
         Assert.False(File.Exists(doc.DocumentName));
         Assert.NotEqual("", NewLog(lines));
-        // Save As builds its file dialog from the resource "filter_save_document", whose text is its name:
-        // no valid filter, so the dialog never shows and the program reports the file as not saved.
-        int answered = run.Answered.Count;
-        lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
-        run.Run(() => Click("MainMenuSaveAs"));
-        Assert.Contains(run.Answered.Skip(answered), a => a.StartsWith(nameof(DialogBox)) && a.Contains("File in Use"));
-        Assert.Contains("filter string is invalid", NewLog(lines));
+        // Save As: the file dialog's types come from "filter_save_document"; the choice's pattern picks the export.
+        string name = Path.Combine(run.Dir, "saved-as");
+        int type = 2; // CSV
+        run.Answer = f =>
+        {
+            if (f.GetType().Name != "DialogForm") return false;
+            ComboBox[] boxes = f.Controls.OfType<ComboBox>().ToArray(); // the file types, then the file name
+            boxes[0].SelectedIndex = type;
+            boxes[1].Text = name;
+            ((IButtonControl)f.AcceptButton).PerformClick();
+            return true;
+        };
+        try
+        {
+            run.Run(() => Click("MainMenuSaveAs"));
+            string[] csv = File.ReadAllLines(name + ".csv"); // a heading line and the two readings
+            Assert.Equal(3, csv.Length);
+            Assert.Equal("2," + new DateTime(2024, 1, 1, 0, 1, 0) + ",6.0,", csv[2]);
+            // PDF renders the report, whose chart picture needs the chart's series (none here, see above).
+            type = 3;
+            Assert.Contains("GetChartImage", Stop(() => run.Run(() => Click("MainMenuSaveAs"))).ToString());
+        }
+        finally { run.Answer = null; }
     }
 }
