@@ -91,7 +91,8 @@ public class ChartJobsTests : IDisposable
     [Fact]
     public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvWritesTheReadings_PdfStopsOnTheChartPicture()
     {
-        Document doc = Window("save.dat");
+        string dir = User.TempFolder(); // the file dialog lists it: no pictures (Mono's thumbnail thread fails on a closed dialog)
+        Document doc = Window(Path.Combine(dir, "save.dat"));
         User.On(main, () => { for (int i = 0; i < 2; i++) doc.ProductInfo.Readings.Add(new DraveFen.SDK.DraveFenIO.SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0), Reading = { 5 + i } }); });
         int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
         // Save writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
@@ -100,7 +101,7 @@ public class ChartJobsTests : IDisposable
         Assert.False(File.Exists(doc.DocumentName));
         Assert.NotEqual("", NewLog(lines));
         // Save As: the file dialog's types come from "filter_save_document"; the choice's pattern picks the export.
-        string name = Path.Combine(run.Dir, "saved-as");
+        string name = Path.Combine(dir, "saved-as");
         int type = 2; // CSV
         run.Answer = f =>
         {
