@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
         internal static bool BetaBuild;
         internal static Screen ParentScreen;
 
-        internal static string LTOAPIURL;
+        internal static string LTOAPIURL { get => UserProfile.Instance.DraveFenOnlineSettings.ServerAddress; set => UserProfile.Instance.DraveFenOnlineSettings.ServerAddress = value; } // the cloud client reads it there
 
         /// <summary>
         /// Set once when the class initializes, using the clock's year at that moment, at month 11,

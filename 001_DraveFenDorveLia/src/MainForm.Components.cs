@@ -244,6 +244,7 @@ namespace DraveFen.DorveLia
             ftpemailtimer.Elapsed += new System.Timers.ElapsedEventHandler(Timer2Expired);
             ftpemailtimer.Enabled = true;
             if (splash != null) splash.Close();
+            if (generalSettings1.DraveFenOnlineSettings.Enabled && generalSettings1.DraveFenOnlineSettings.AutoLogonLTO) _ = Logon2LTO(true); // the options' automatic cloud log-on
             if (InternalConstants.InitialDocs != null && InternalConstants.InitialDocs.Length > 0) OpenFilesList(new List<string>(InternalConstants.InitialDocs));
         }
 

@@ -275,16 +275,17 @@ namespace DraveFen.DorveLia
         internal static void SetAppearance(Form form) => FormStyling.StyleForm(form);
     }
 
+    // Names that other files use for one value stand over that value (the options, email window and mail code meet).
     public partial class Automation
     {
         public bool AutoFileDateStamp { get; set; }
         public bool AutoDownloadCheck { get; set; }
         public bool AutomationAutoDownloadCheck { get; set; }
         public bool AutomationDisableWarning { get; set; }
-        public int AutomationEmailAutoCheck { get; set; }
-        public int AutomationEmailRequestCheck { get; set; }
-        public int AutomationFtpAutoCheck { get; set; }
-        public int AutomationFtpRequestCheck { get; set; }
+        public int AutomationEmailAutoCheck { get => EmailAutoCheck ? 1 : 0; set => EmailAutoCheck = value != 0; }
+        public int AutomationEmailRequestCheck { get => EmailRequestCheck ? 1 : 0; set => EmailRequestCheck = value != 0; }
+        public int AutomationFtpAutoCheck { get => FTPAutoCheck ? 1 : 0; set => FTPAutoCheck = value != 0; }
+        public int AutomationFtpRequestCheck { get => FTPRequestCheck ? 1 : 0; set => FTPRequestCheck = value != 0; }
         public bool AutomationShowLatest { get; set; }
         public bool AutoReConfigCheck { get; set; }
         public bool AutoReConfigLog { get; set; }
@@ -299,14 +300,14 @@ namespace DraveFen.DorveLia
         public bool DontUpload { get; set; }
         public bool EmailAutoCheck { get; set; }
         public bool EmailRequestCheck { get; set; }
-        public string EmailSenderAddress { get; set; }
-        public string EmailSenderName { get; set; }
+        public string EmailSenderAddress { get => EmailAddress; set => EmailAddress = value; }
+        public string EmailSenderName { get => EmailName; set => EmailName = value; }
         public SAVE_TYPE ExportType { get; set; }
         public bool ForceUpload { get; set; }
         public bool FTPAutoCheck { get; set; }
         public bool FTPRequestCheck { get; set; }
         public bool IncludeTemplate { get; set; }
-        public bool KeepPendingEmails { get; set; }
+        public bool KeepPendingEmails { get => EmailPending; set => EmailPending = value; }
         public bool KeepPendingUploads { get; set; }
         public bool LogEmails { get; set; }
         public bool LogErrors { get; set; }
@@ -317,17 +318,17 @@ namespace DraveFen.DorveLia
         public string Reporttemplatepath { get; set; }
         public bool ReportUseScannedUserorOverwritetemplate { get; set; }
         public bool SaveCertificate { get; set; }
-        public bool SendCsvFile { get; set; }
+        public bool SendCsvFile { get => EmailCSVFile; set => EmailCSVFile = value; }
         public bool SendData { get; set; }
-        public bool SendHtmlFile { get; set; }
-        public bool SendLtdFile { get; set; }
-        public bool SendMacFile { get; set; }
-        public bool SendPdfFile { get; set; }
-        public bool SendTextFile { get; set; }
+        public bool SendHtmlFile { get => EmailHtmlFile; set => EmailHtmlFile = value; }
+        public bool SendLtdFile { get => EmailLTFile; set => EmailLTFile = value; }
+        public bool SendMacFile { get => EmailMacFile; set => EmailMacFile = value; }
+        public bool SendPdfFile { get => EmailPDFFile; set => EmailPDFFile = value; }
+        public bool SendTextFile { get => EmailTextFile; set => EmailTextFile = value; }
         public bool SendUpdates { get; set; }
         public bool SMTPAuthenticate { get; set; }
         public bool SMTPOauth2 { get; set; }
-        public bool StorePending { get; set; }
+        public bool StorePending { get => EmailPending; set => EmailPending = value; }
         public bool UseArchiveSavePath { get; set; }
         public bool UseDestinationPath { get; set; }
         public bool UseReportSettings { get; set; }
@@ -477,11 +478,11 @@ namespace DraveFen.DorveLia
         public bool AutoRegisterLTO { get; set; }
         public bool AutoUploadLTO { get; set; }
         public int DefaultTeamId { get; set; }
-        public bool DraveFenOnlineAutoLogonCheck { get; set; }
-        public bool DraveFenOnlineAutoRegisterCheck { get; set; }
-        public bool DraveFenOnlineAutoUploadCheck { get; set; }
+        public bool DraveFenOnlineAutoLogonCheck { get => AutoLogonLTO; set => AutoLogonLTO = value; }
+        public bool DraveFenOnlineAutoRegisterCheck { get => AutoRegisterLTO; set => AutoRegisterLTO = value; }
+        public bool DraveFenOnlineAutoUploadCheck { get => AutoUploadLTO; set => AutoUploadLTO = value; }
         public bool Enabled { get; set; }
-        public bool LogFilePendingCheck { get; set; }
+        public bool LogFilePendingCheck { get => StorePending; set => StorePending = value; }
         public List<string> PendingFiles { get; set; } = new List<string>();
         public string Password { get; set; }
         public bool SavePassword { get; set; }

@@ -7,6 +7,9 @@ using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls;
 using Xunit;
 
+// Under Mono every WindowsFormsSynchronizationContext posts through one control, made by the first thread
+// that builds any control: that must be the program's UI thread (ProgramRun), or its awaits never resume.
+[Collection("Program")]
 public class CustomControlsTests
 {
     static T Find<T>(Control owner, string name) where T : Control => (T)owner.Controls.Find(name, true)[0];

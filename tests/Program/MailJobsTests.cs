@@ -8,7 +8,7 @@ using Xunit;
 
 // Job 12: the test mail of the email settings (Options > Automation > Email settings) to a local SMTP
 // server (Chilkat stand-in -> MailKit), the automatic email / FTP / cloud queue of the main window's
-// send timer, whose cloud upload goes to stubs/DraveFenOnlineServer run locally.
+// send timer, and the cloud log-on (Online > Log On) against stubs/DraveFenOnlineServer run locally.
 [Collection("Program")]
 public class MailJobsTests : IDisposable
 {
@@ -58,7 +58,7 @@ public class MailJobsTests : IDisposable
             Assert.Contains("coldstore@example.test", message.From);
             Assert.Equal(new[] { "<coldstore@example.test>" }, message.To.ToArray()); // to the sender's own address
             Assert.Contains("This is a test message", message.Data); // the default brand's body
-            Assert.Equal("127.0.0.1", User.On(main, () => DraveFen.DorveLia.Properties.Settings.Default.Automation.SMTPServer)); // kept in the settings
+            Assert.Equal("127.0.0.1", User.On(main, () => UserProfile.Instance.Automation.SMTPServer)); // kept in the profile
         }
     }
 
@@ -115,6 +115,42 @@ public class MailJobsTests : IDisposable
             Assert.Contains("<quality@example.test>", smtp.Messages[0].To);
             Assert.True(File.Exists(Path.Combine(ftpFolder, "Freezer 4.ltd")));
             Assert.Equal("readings", File.ReadAllText(Path.Combine(cloud.Folder, "uploads", "7", "Freezer 4.ltd")));
+        }
+    }
+
+    UserLogon CloudLogon(string user, string password)
+    {
+        UserLogon[] open = User.On(main, () => Application.OpenForms.OfType<UserLogon>().ToArray());
+        User.Click(main, main, "MainMenuLTOLogon");
+        UserLogon dialog = User.WaitFor<UserLogon>(main, f => !open.Contains(f));
+        User.On(main, () =>
+        {
+            User.Field<TextBox>(dialog, "user").Text = user;
+            User.Field<TextBox>(dialog, "password").Text = password;
+            ((Button)dialog.AcceptButton).PerformClick();
+        });
+        return dialog;
+    }
+
+    [Fact]
+    public void CloudLogon_RefusesAWrongPasswordWithTheServicesAnswer_ThenListsTheUsersTeams()
+    {
+        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain;9=Labs\n"))
+        {
+            User.On(main, () => { InternalConstants.LTOAPIURL = cloud.Address; }); // as the options' cloud page saves it
+            Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
+            CloudLogon("ann", "guess");
+            DialogBox error = User.WaitFor<DialogBox>(main, d => User.Field<string>(d, "message") == "Unknown user or wrong password.");
+            User.Click(main, error, "DialogOK");
+            User.Until(main, () => !error.Visible);
+            Assert.Null(DraveFenOnline.LTOUser);
+
+            CloudLogon("ann", "cold-chain");
+            RadMenuItem teams = User.Field<RadMenuItem>(main, "MainMenuTeams");
+            User.Until(main, () => teams.Items.Count == 2, 20, "no teams listed");
+            Assert.Equal(new[] { "Cold Chain", "Labs" }, User.On(main, () => teams.Items.Cast<RadMenuItem>().Select(i => i.Text).ToArray()));
+            Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogoff").Enabled));
+            Assert.False(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
         }
     }
 }

@@ -238,10 +238,10 @@ namespace DraveFen.DorveLia.Properties {
             get { return ((global::DraveFen.DorveLia.FILE_TYPE)(this["DefaultSaveFormat"])); }
             set { this["DefaultSaveFormat"] = value; }
         }
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        // The profile's own object (its class keeps the profile's defaults), so both names reach one value.
         public global::DraveFen.DorveLia.Automation Automation {
-            get { return Stored<global::DraveFen.DorveLia.Automation>("Automation"); }
-            set { this["Automation"] = value; }
+            get { return global::DraveFen.DorveLia.UserProfile.Instance.Automation; }
+            set { global::DraveFen.DorveLia.UserProfile.Instance.Automation = value; }
         }
         [global::System.Configuration.UserScopedSettingAttribute()]
         public global::DraveFen.DorveLia.PageSetup PageSetup {
@@ -268,10 +268,10 @@ namespace DraveFen.DorveLia.Properties {
             get { return Stored<global::DraveFen.DorveLia.ChartOptions>("ChartOptions"); }
             set { this["ChartOptions"] = value; }
         }
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        // The profile's own object (its class keeps the profile's defaults), so both names reach one value.
         public global::DraveFen.DorveLia.DraveFenOnlineSettings DraveFenOnlineSettings {
-            get { return Stored<global::DraveFen.DorveLia.DraveFenOnlineSettings>("DraveFenOnlineSettings"); }
-            set { this["DraveFenOnlineSettings"] = value; }
+            get { return global::DraveFen.DorveLia.UserProfile.Instance.DraveFenOnlineSettings; }
+            set { global::DraveFen.DorveLia.UserProfile.Instance.DraveFenOnlineSettings = value; }
         }
         // A settings object that has none stored yet starts as a new one of its type.
         private T Stored<T>(string name) {
