@@ -56,8 +56,9 @@ namespace DraveFen.DorveLia
         {
             try
             {
-                HttpResponseMessage response = await client.PostAsync(Address("api/login"), new StringContent(JsonConvert.SerializeObject(login), Encoding.UTF8, "application/json"));
-                string text = await response.Content.ReadAsStringAsync();
+                // Not back to the caller's thread: Authenticate waits for the result there (SelectTeam_Click on the UI thread).
+                HttpResponseMessage response = await client.PostAsync(Address("api/login"), new StringContent(JsonConvert.SerializeObject(login), Encoding.UTF8, "application/json")).ConfigureAwait(false);
+                string text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 if (!response.IsSuccessStatusCode)
                 {
                     LastError = text;

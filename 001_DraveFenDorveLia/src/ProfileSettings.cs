@@ -484,12 +484,12 @@ namespace DraveFen.DorveLia
         public bool Enabled { get; set; }
         public bool LogFilePendingCheck { get => StorePending; set => StorePending = value; }
         public List<string> PendingFiles { get; set; } = new List<string>();
-        public string Password { get; set; }
+        public string Password { get; set; } = ""; // the log-on reads its Length
         public bool SavePassword { get; set; }
         public bool SMTPPortCustom { get; set; }
         public bool SMTPSecureConnect { get; set; }
         public bool StorePending { get; set; }
-        public string UserName { get; set; }
+        public string UserName { get; set; } = ""; // the log-on reads its Length
         public bool UsingCustomEmailPort { get; set; }
         /// <summary>An account (its e-mail name) is set up for the service.</summary>
         public bool HasEmailConfig() => !string.IsNullOrEmpty(UserName);

@@ -133,11 +133,11 @@ public class MailJobsTests : IDisposable
     }
 
     [Fact]
-    public void CloudLogon_RefusesAWrongPasswordWithTheServicesAnswer_ThenListsTheUsersTeams()
+    public void CloudLogon_RefusesAWrongPasswordWithTheServicesAnswer_ThenListsTheTeams_AndRenewsAnExpiredToken()
     {
         using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain;9=Labs\n"))
         {
-            User.On(main, () => { InternalConstants.LTOAPIURL = cloud.Address; }); // as the options' cloud page saves it
+            User.On(main, () => { InternalConstants.LTOAPIURL = cloud.Address; UserProfile.Instance.DraveFenOnlineSettings.SavePassword = true; }); // as the options save them
             Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
             CloudLogon("ann", "guess");
             DialogBox error = User.WaitFor<DialogBox>(main, d => User.Field<string>(d, "message") == "Unknown user or wrong password.");
@@ -151,6 +151,11 @@ public class MailJobsTests : IDisposable
             Assert.Equal(new[] { "Cold Chain", "Labs" }, User.On(main, () => teams.Items.Cast<RadMenuItem>().Select(i => i.Text).ToArray()));
             Assert.True(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogoff").Enabled));
             Assert.False(User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuLTOLogon").Enabled));
+
+            // A team picked once the token ran out: the password saved at log-on logs on again first.
+            User.On(main, () => { DraveFenOnline.TokenExpiry = DateTime.UtcNow.AddMinutes(-1); });
+            main.BeginInvoke(new Action(() => ((RadMenuItem)teams.Items[1]).PerformClick()));
+            User.Until(main, () => DraveFenOnline.CurrentTeam.TeamNumber == 9 && DraveFenOnline.TokenExpiry > DateTime.UtcNow, 20, "no new token");
         }
     }
 }
