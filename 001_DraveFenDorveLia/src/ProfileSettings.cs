@@ -236,6 +236,7 @@ namespace DraveFen.DorveLia
         internal static void SetAppearance(Form form) => FormStyling.StyleForm(form);
     }
 
+    // Names that other files use for one value stand over that value (the options, email window and mail code meet).
     public partial class Automation
     {
         public bool AutoFileDateStamp { get; set; }
@@ -246,7 +247,7 @@ namespace DraveFen.DorveLia
         public SAVE_TYPE ExportType { get; set; }
         public bool ForceUpload { get; set; }
         public bool IncludeTemplate { get; set; }
-        public bool KeepPendingEmails { get; set; }
+        public bool KeepPendingEmails { get => EmailPending; set => EmailPending = value; }
         public bool KeepPendingUploads { get; set; }
         public bool LogEmails { get; set; }
         public bool LogErrors { get; set; }
@@ -257,17 +258,17 @@ namespace DraveFen.DorveLia
         public string Reporttemplatepath { get; set; }
         public bool ReportUseScannedUserorOverwritetemplate { get; set; }
         public bool SaveCertificate { get; set; }
-        public bool SendCsvFile { get; set; }
+        public bool SendCsvFile { get => EmailCSVFile; set => EmailCSVFile = value; }
         public bool SendData { get; set; }
-        public bool SendHtmlFile { get; set; }
-        public bool SendLtdFile { get; set; }
-        public bool SendMacFile { get; set; }
-        public bool SendPdfFile { get; set; }
-        public bool SendTextFile { get; set; }
+        public bool SendHtmlFile { get => EmailHtmlFile; set => EmailHtmlFile = value; }
+        public bool SendLtdFile { get => EmailLTFile; set => EmailLTFile = value; }
+        public bool SendMacFile { get => EmailMacFile; set => EmailMacFile = value; }
+        public bool SendPdfFile { get => EmailPDFFile; set => EmailPDFFile = value; }
+        public bool SendTextFile { get => EmailTextFile; set => EmailTextFile = value; }
         public bool SendUpdates { get; set; }
         public bool SMTPAuthenticate { get; set; }
         public bool SMTPOauth2 { get; set; }
-        public bool StorePending { get; set; }
+        public bool StorePending { get => EmailPending; set => EmailPending = value; }
         public bool UseArchiveSavePath { get; set; }
         public bool UseDestinationPath { get; set; }
         public bool UseReportSettings { get; set; }
@@ -393,12 +394,12 @@ namespace DraveFen.DorveLia
         public bool DraveFenOnlineAutoUploadCheck { get; set; }
         public bool Enabled { get; set; }
         public List<string> PendingFiles { get; set; } = new List<string>();
-        public string Password { get; set; }
+        public string Password { get; set; } = ""; // the log-on reads its Length
         public bool SavePassword { get; set; }
         public bool SMTPPortCustom { get; set; }
         public bool SMTPSecureConnect { get; set; }
         public bool StorePending { get; set; }
-        public string UserName { get; set; }
+        public string UserName { get; set; } = ""; // the log-on reads its Length
         public bool UsingCustomEmailPort { get; set; }
         /// <summary>An account (its e-mail name) is set up for the service.</summary>
         public bool HasEmailConfig() => !string.IsNullOrEmpty(UserName);
