@@ -45,7 +45,6 @@ namespace DraveFen.DorveLia
         internal List<double> Readings = new List<double>();
         internal List<ushort> Sensors = new List<ushort>();
         internal string ChartOptions = "", StatsOptions = "", ReadingsDisplay = "", GraphDisplay = "", SLED = "", RLED = "", DateTimeFormat = "";
-        internal int IndType;
         internal DateTime DateTime;
     }
 

@@ -19,7 +19,6 @@ namespace DraveFen.DorveLia
         internal static UserProfile Settings => UserProfile.Instance;
         internal static ChartOptions ChartOptions => UserProfile.Instance.ChartOptions;
         internal static Automation AutomationSetting => UserProfile.Instance.Automation;
-        internal static InterfaceController Devices => InterfaceController.Instance;
 
         /// <summary>True while the program downloads by itself (automation).</summary>
         internal static bool Automation;
@@ -142,8 +141,7 @@ namespace DraveFen.DorveLia
         internal static string FormatWarning(string text, string title, bool flag) => title + Environment.NewLine + text;
         internal static string GetFolderPath(object owner, string folder, int level) => folder.EndsWith("\\") ? folder : folder + "\\";
 
-        internal static Form ParentForm;
-        internal static void SetParentForm(Form form) { ParentForm = form; ParentScreen = Screen.FromControl(form); }
+        internal static void SetParentForm(Form form) { ParentScreen = Screen.FromControl(form); }
         internal static void AddFormScale(Form form) { if (UserScaling > 0) form.Scale(new SizeF((float)UserScaling, (float)UserScaling)); }
 
         internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic);

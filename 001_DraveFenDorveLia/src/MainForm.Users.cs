@@ -26,9 +26,6 @@ namespace DraveFen.DorveLia
         internal static bool DisableUploadButton => UserProfile.Instance.Automation.DisableUploadButton;
         internal static bool DraveFenOnlineSettings => UserProfile.Instance.DraveFenOnlineSettings.DraveFenOnlineAutoUploadCheck;
 
-        /// <summary>Whether the audit of the user's actions is saved.</summary>
-        private bool AuditDatabase;
-
         private bool DocumentOpenorPending(string Name) =>
             DocumentDock.DockWindows.Any(w => string.Equals(w.Name, Name, StringComparison.OrdinalIgnoreCase)) || OpenDocuments.Contains(Name) || multidocstoopen.Contains(Name);
 
@@ -41,7 +38,6 @@ namespace DraveFen.DorveLia
         /// <summary>Enables the logger and option commands that the user's authority allows.</summary>
         private void EnableAllCommands(bool SaveAudit, AUTHORITY_FLAGS Flags)
         {
-            AuditDatabase = SaveAudit;
             EnableDownloadCommands(Flags.HasFlag(AUTHORITY_FLAGS.DOWNLOAD));
             bool configure = Flags.HasFlag(AUTHORITY_FLAGS.CONFIGURE);
             MainMenuConfigure.Enabled = MainMenuQuickReconfigure.Enabled = MainMenuWizard.Enabled = MainMenuProfiles.Enabled = configure;
@@ -57,10 +53,9 @@ namespace DraveFen.DorveLia
 
         private void DisableDocumentCommands(DockWindow Window) => SetNoDocControls();
 
-        /// <summary>Audit saving on or off; the log-on menus show the user as signed on or off.</summary>
+        /// <summary>The log-on menus show the user as signed on or off.</summary>
         private void EnableDisableAuditDatabase(bool Enable, bool LoggedOn)
         {
-            AuditDatabase = Enable;
             SetUserAccess(LoggedOn);
         }
 

@@ -112,9 +112,6 @@ namespace DraveFen.DorveLia
     /// <summary>A user's own scale for a chart (none is set unless the user makes one).</summary>
     public sealed class CustomScaleParameters
     {
-        public string Name = "";
-        public double Offset;
-        public double Multiplier = 1;
     }
 
     internal static class DebugHelper

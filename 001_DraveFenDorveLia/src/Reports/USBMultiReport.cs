@@ -70,9 +70,6 @@ namespace DraveFen.DorveLia
             SourceTextBox = Text(pageFooter);
         }
 
-        internal DraveFen.SDK.DraveFenIO.ProductInfo StatsProduct;
-        internal DraveFen.SDK.DraveFenIO.STATISTICS_TYPE StatsType;
-
         /// <summary>Which statistics of which product the report shows.</summary>
         internal void ProductStats(DraveFen.SDK.DraveFenIO.ProductInfo info, DraveFen.SDK.DraveFenIO.STATISTICS_TYPE type, object scale)
         {

@@ -79,8 +79,6 @@ namespace DraveFen.DorveLia
 
         internal TextBox ReportTitle, ReportSubTitle, GraphOptionsText;
         internal PictureBox LogIntervalChartImage;
-        internal DraveFen.SDK.DraveFenIO.ProductInfo StatsProduct;
-        internal DraveFen.SDK.DraveFenIO.STATISTICS_TYPE StatsType;
 
         internal void SetReportData(ReportData Data)
         {

@@ -68,7 +68,6 @@ namespace Singletons
 		internal static List<InterfaceProduct> GetLoggers() => new List<InterfaceProduct>();
 		internal static List<InterfaceProduct> Invoke() => new List<InterfaceProduct>();
 	}
-	internal static class InfoGetter { internal static List<InterfaceProduct> GetLoggers() => new List<InterfaceProduct>(); }
 	internal static class SingletonBZ { internal static void Invoke(InterfaceProduct logger) => logger.Dispose(); }
 	internal static class Marker070 { internal static void Invoke(List<InterfaceProduct> loggers) => loggers.Clear(); }
 	internal static class InstanceHolder0397 { internal static void SetWarningText(InterfaceProduct logger, string text) => logger.WarningText = text; }
