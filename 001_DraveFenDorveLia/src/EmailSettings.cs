@@ -92,11 +92,11 @@ namespace DraveFen.DorveLia
 
             NamePassRadio.Checked = Properties.Settings.Default.Automation.SMTPAuthenticate;
 
-            Oauth2Radio.Checked = Properties.Settings.Default.Automation.SMTPOauth2;
+            Oauth2Radio.Checked = Properties.Settings.Default.Automation.SMTPOAuth2;
 
             // Radio buttons in one group uncheck each other, so the last true assignment wins. If
             // both saved flags are true, OAuth2 ends up selected.
-            NoAuthRadio.Checked = !Properties.Settings.Default.Automation.SMTPAuthenticate && Properties.Settings.Default.Automation.SMTPOauth2 == false;
+            NoAuthRadio.Checked = !Properties.Settings.Default.Automation.SMTPAuthenticate && Properties.Settings.Default.Automation.SMTPOAuth2 == false;
 
             SMTPPort.Text = Properties.Settings.Default.Automation.SMTPPort.ToString();
 
@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                 else
                     Properties.Settings.Default.Automation.SMTPPort = 25;
 
-                Properties.Settings.Default.Automation.SMTPOauth2 = Oauth2Radio.Checked;
+                Properties.Settings.Default.Automation.SMTPOAuth2 = Oauth2Radio.Checked;
                 // Only name/password sign-in keeps a user name and password in settings.
                 if (Oauth2Radio.Checked || NoAuthRadio.Checked)
                 {
@@ -187,7 +187,7 @@ namespace DraveFen.DorveLia
                 if (NoAuthRadio.Checked)
                 {
                     Properties.Settings.Default.Automation.SMTPAuthenticate = false;
-                    Properties.Settings.Default.Automation.SMTPOauth2 = false;
+                    Properties.Settings.Default.Automation.SMTPOAuth2 = false;
                 }
 
                 Properties.Settings.Default.Automation.EmailSenderName = EmailSenderName.Text;

@@ -39,7 +39,6 @@ namespace DraveFen.DorveLia
         public string DefaultSeparator { get; set; }
         public int DefaultTimeSeparator { get; set; }
         public bool DetectVGA { get; set; }
-        public DISPLAY_TIMEZONE DisplayTimezone { get; set; }
         public DISPLAY_TIMEZONE DisplayTimeZone { get; set; }
         public int DownloadLogFieldIndex { get; set; }
         public bool ExportAccuracyData { get; set; }
@@ -205,7 +204,6 @@ namespace DraveFen.DorveLia
         public SelectCurves Selectcurves { get; set; }
         public bool ShowDewPoint { get; set; }
         public bool ShowFirstLastCharts { get; set; }
-        public bool ShowMinMaxMeanValues { get; set; }
         public bool ShowModuleName { get; set; }
         public bool ShowTemperatureAverage { get; set; }
         public int SmartMarkerStyle { get; set; }
@@ -265,7 +263,6 @@ namespace DraveFen.DorveLia
         public bool SendTextFile { get; set; }
         public bool SendUpdates { get; set; }
         public bool SMTPAuthenticate { get; set; }
-        public bool SMTPOauth2 { get; set; }
         public bool StorePending { get; set; }
         public bool UseArchiveSavePath { get; set; }
         public bool UseDestinationPath { get; set; }
@@ -350,7 +347,6 @@ namespace DraveFen.DorveLia
         public bool HTMLExportIncludePreStart { get; set; }
         public bool HTMLExportIncludeSummary { get; set; }
         public bool HTMLExportRealTime { get; set; }
-        public bool Landscape { get; set; }
         public bool Locked { get; set; }
         public int PaperKind { get; set; }
         public PAPERSIZE papersize { get; set; }

@@ -28,7 +28,7 @@ namespace DraveFen.DorveLia
         private string SmtpPassword => string.IsNullOrEmpty(Mail.SMTPPassword) ? "" : new StringEncrypt().CreateUnEncryptedString(Mail.SMTPPassword);
         private string DecryptedRefreshToken => new StringEncrypt().Decrypt(Mail.Oauth2Token ?? "");
         private string EmailCharset => Properties.Settings.Default.Language == Singletons.Literals.Get(48461) ? "utf-8" : "us-ascii";
-        private bool CanUseOAuth() => Mail.SMTPOauth2;
+        private bool CanUseOAuth() => Mail.SMTPOAuth2;
         private bool Prompt() => ShowMessages;
 
         /// <summary>Sends the test message of the email settings window.</summary>

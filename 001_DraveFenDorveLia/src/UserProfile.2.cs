@@ -123,16 +123,16 @@ namespace DraveFen.DorveLia
 				if ((bits & 0x0020) == 0)
 				{
 					instance.ChartOptions.SmoothCurves = false;
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 				}
 				else if ((bits & 0x0080) == 0)
 				{
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 					instance.ChartOptions.SmoothCurves = false;
 				}
 				else if ((bits & 0x0100) == 0)
 				{
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 					instance.ChartOptions.SmoothCurves = false;
 				}
 
@@ -913,7 +913,7 @@ namespace DraveFen.DorveLia
 
 					if (offset + 0x0002 > size) { return false; }
 					// read in landscape
-					instance.ExportImport.Landscape = ((BitConverter.ToUInt16(buf, offset) & 0x1) == 0x1);
+					instance.ExportImport.PrintLandscape = ((BitConverter.ToUInt16(buf, offset) & 0x1) == 0x1);
 					offset += 0x0002;
 				}
 

@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
             {
                 // The cast does not check the range; any integer from the resource becomes a
                 // DISPLAY_TIMEZONE even if no member has that value.
-                instance.DisplayTimezone = (DISPLAY_TIMEZONE)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_DISPLAY_TIMEZONE));
+                instance.DisplayTimeZone = (DISPLAY_TIMEZONE)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_DISPLAY_TIMEZONE));
             }
 
             if (NewFile)

@@ -94,7 +94,7 @@ public class MailJobsTests : IDisposable
             User.On(main, () =>
             {
                 Automation mail = DraveFen.DorveLia.Properties.Settings.Default.Automation;
-                mail.SMTPServer = "127.0.0.1"; mail.SMTPPort = (ushort)smtp.Port; mail.SMTPSSL = false; mail.SMTPOauth2 = false; mail.SMTPUserName = "";
+                mail.SMTPServer = "127.0.0.1"; mail.SMTPPort = (ushort)smtp.Port; mail.SMTPSSL = false; mail.SMTPOAuth2 = false; mail.SMTPUserName = "";
                 mail.EmailSenderAddress = "coldstore@example.test"; mail.EmailRecipients = "quality@example.test"; mail.EmailSubject = "Download %FILENAME%";
                 mail.SendPdfFile = mail.SendMacFile = mail.SendLtdFile = mail.SendCsvFile = mail.SendTextFile = mail.SendHtmlFile = false;
                 UserProfile profile = UserProfile.Instance;
