@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                                     {
                                         if (UserProfile.Instance.Automation.AutoSaveCalCert == true)
                                         {
-                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.InnerExportImport.ChosenSavePath, 0);
+                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.ExportImport.ChosenSavePath, 0);
                                             if (!string.IsNullOrEmpty(COMPort))
                                             {
                                                 // When the resolved path has no parent directory,
@@ -217,7 +217,7 @@ namespace DraveFen.DorveLia
                                     {
                                         if (UserProfile.Instance.Automation.AutoSaveCalCert == true)
                                         {
-                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.InnerExportImport.ChosenSavePath, 0);
+                                            string COMPort = Analyzer.COMPort(loggers[selectedlogger].ProductInfo, UserProfile.Instance.ExportImport.ChosenSavePath, 0);
                                             if (!string.IsNullOrEmpty(COMPort))
                                             {
                                                 if (Path.GetDirectoryName(COMPort) == null) COMPort = InternalConstants.DataPath;

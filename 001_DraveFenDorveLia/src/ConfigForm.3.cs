@@ -20,7 +20,7 @@ namespace DraveFen.DorveLia
             RadLabel label1 = new RadLabel();
 
             label1.Width = MainScrollPanel.Width - Constants.TextIndentCorrectionFactor;
-            label1.Text = LTCustomControls.CreateXML.CreateInfoText(InternalConstants.ResM.GetString("StatusConfiguredHint", InternalConstants.Fcultureinfo),
+            label1.Text = LTCustomControls.CreateXML.CreateInfoText(InternalConstants.ResM.GetString("StatusConfiguredHint", InternalConstants.Culture),
             InternalConstants.MaxProductName, InternalConstants.ProductName);
             label1.LabelElement.Font = LTCustomControls.CreateXML.GetFont("STCaption");
             label1.ThemeName = Preferences.Theme;
@@ -54,7 +54,7 @@ namespace DraveFen.DorveLia
             RadLabel label1 = new RadLabel();
 
             label1.Width = MainScrollPanel.Width - Constants.TextIndentCorrectionFactor;
-            label1.Text = LTCustomControls.CreateXML.CreateInfoText(InternalConstants.ResM.GetString("StatusConfigurationRetryHint", InternalConstants.Fcultureinfo),
+            label1.Text = LTCustomControls.CreateXML.CreateInfoText(InternalConstants.ResM.GetString("StatusConfigurationRetryHint", InternalConstants.Culture),
                 InternalConstants.MaxProductName, InternalConstants.ProductName);
 
             label1.LabelElement.Font = LTCustomControls.CreateXML.GetFont("STCaption");
@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
         {
             RadLabel radLabel = new RadLabel();
             string MessageText = LTCustomControls.CreateXML.CreateInfoText(
-                InternalConstants.ResM.GetString("Status_PlugInLogger", InternalConstants.Fcultureinfo),
+                InternalConstants.ResM.GetString("Status_PlugInLogger", InternalConstants.Culture),
                 InternalConstants.MaxProductName,
                 InternalConstants.ProductName);
 
@@ -109,7 +109,7 @@ namespace DraveFen.DorveLia
         internal void DisplayInitialText()
         {
             ConfigHintLabel.Text = "";
-            ConfigureNextButton.Text = InternalConstants.ResM.GetString("OK", InternalConstants.Fcultureinfo);
+            ConfigureNextButton.Text = InternalConstants.ResM.GetString("OK", InternalConstants.Culture);
 
             // An empty panel is taken to mean no logger is present. This branch returns early and
             // skips the trailing dispose below.
@@ -120,10 +120,10 @@ namespace DraveFen.DorveLia
                 // ConfigValues is built for the next attempt.
                 config1.LogInterval = 0;
                 config1.TimeMode = 0;
-                config1.RDelay = InternalConstants.ResM.GetString("Hours", InternalConstants.Fcultureinfo);
+                config1.RDelay = InternalConstants.ResM.GetString("Hours", InternalConstants.Culture);
                 config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale,
                 InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int) InternalConstants.Branding, false);
-                config2.Text = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Fcultureinfo);
+                config2.Text = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Culture);
                 config2.WifiWizardPresent = InternalConstants.WifiWizardPresent;
                 ConfigWizardStepsGrid.ClearSelection();
                 return;
@@ -140,7 +140,7 @@ namespace DraveFen.DorveLia
                 }
 
                 ConfigHintLabel.Text = LTCustomControls.CreateXML.CreateInfoText(
-                InternalConstants.ResM.GetString("Status_Downloaded", InternalConstants.Fcultureinfo), InternalConstants.MaxProductName,
+                InternalConstants.ResM.GetString("Status_Downloaded", InternalConstants.Culture), InternalConstants.MaxProductName,
                 InternalConstants.ProductName);
 
                 ConfigHintLabel.Font = LTCustomControls.CreateXML.GetFont(InternalConstants.ParagraphFont);
@@ -173,19 +173,19 @@ namespace DraveFen.DorveLia
             //Step 1
             DataRow dr = configTable.NewRow();
             dr["ID"] = Constants.GridOperationInfoStep1;
-            dr["Type"] = InternalConstants.ResM.GetString("Info", InternalConstants.Fcultureinfo);
+            dr["Type"] = InternalConstants.ResM.GetString("Info", InternalConstants.Culture);
             configTable.Rows.Add(dr);
 
             //Step 2
             dr = configTable.NewRow();
             dr["ID"] = Constants.GridOperationInfoStep2;
-            dr["Type"] = InternalConstants.ResM.GetString("Configure", InternalConstants.Fcultureinfo);
+            dr["Type"] = InternalConstants.ResM.GetString("Configure", InternalConstants.Culture);
             configTable.Rows.Add(dr);
                 
             //Step 3
             dr = configTable.NewRow();
             dr["ID"] = Constants.GridOperationInfoStep3;
-            dr["Type"] = InternalConstants.ResM.GetString("Disconnect", InternalConstants.Fcultureinfo);
+            dr["Type"] = InternalConstants.ResM.GetString("Disconnect", InternalConstants.Culture);
             configTable.Rows.Add(dr);
             
             ConfigWizardStepsGrid.DataSource = configTable;

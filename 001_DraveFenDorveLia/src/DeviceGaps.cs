@@ -143,8 +143,6 @@ namespace DraveFen.DorveLia
             return DraveFenIO.LT_SetLEDMode(list[Index].Handle, Mode);
         }
 
-        internal static ERROR_CODES SetLedMode(int Index, LED_MODE Mode, bool Force) => SetLEDMode(Index, Mode, Force);
-
         internal static ERROR_CODES LTIOSetStatusCheckPoint(DraveFenHandle Handle) => DraveFenIO.LT_IsOpenIO(Handle) ? ERROR_CODES.SUCCESS : ERROR_CODES.NO_DRAVEFEN_ATTACHED;
 
         internal static ERROR_CODES CloseInterface(DraveFenHandle Handle)

@@ -70,7 +70,7 @@ namespace DraveFen.DorveLia
                 // XmlDocument holds.
                 if (ecode != ERROR_CODES.SUCCESS && ecode != ERROR_CODES.LT_CAL_CERT_DATA_NOT_FOUND)
                 {
-                    ShowLTError(ecode, DocumentName);
+                    DisplayError(ecode, DocumentName);
                 }
 
                 // The certificate is handed to the reader as UTF-8 bytes of the whole XML. If no

@@ -133,7 +133,6 @@ namespace DraveFen.DorveLia
             return SDK.DraveFenIO.ERROR_CODES.SUCCESS;
         }
 
-        private void ShowLTError(SDK.DraveFenIO.ERROR_CODES Error, string FileName) => DisplayError(Error, FileName);
 
         /// <summary>The window's header names the reloaded file.</summary>
         private static void ProduceReport(Document Document) => Document.Text = Path.GetFileName(Document.DocumentName);

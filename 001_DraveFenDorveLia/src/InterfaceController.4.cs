@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
                                         {
                                             // The list index i is passed to SetLedMode as the
                                             // device index. The two must stay in the same order.
-                                            ErrorCode = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
+                                            ErrorCode = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
                                             // A download is only considered after the first
                                             // completed scan, so cradles already plugged in at
                                             // startup never start one. Only entries with Port 0
@@ -207,7 +207,7 @@ namespace DraveFen.DorveLia
                                                 // the entry is read again.
                                                 if (InterfaceController.Instance.Interfaces.Count > i)
                                                 {
-                                                    var LedResult = DraveFenIOService.SetLedMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
+                                                    var LedResult = DraveFenIOService.SetLEDMode(i, DraveFen.SDK.DraveFenIO.LED_MODE.OFF, false);
                                                     // Ports whose serial number is stored in the
                                                     // DisabledPorts setting are flagged so that their
                                                     // light is changed to the disabled state.

@@ -27,8 +27,6 @@ namespace DraveFen.DorveLia
         internal static string TlogviewerNode(int key) => key.ToString();
 
         internal static string ResS(LOGTAGRESOURCE resource, int key) => ResM.GetString(key);
-        internal static ResourceManager CurrentRdr => ResM;
-        internal static CultureInfo Fcultureinfo => Culture;
         internal static readonly CultureInfo cultEng = CultureInfo.GetCultureInfo("en-US");
 
         internal enum Label { LastMessage, HighContrast, Back, BackUndo, Next, Close, Nl }

@@ -247,7 +247,7 @@ namespace DraveFen.DorveLia
                 }
 
                 // write new settings to setting file
-                generalSettings1.SaveDraveFenOnlineSettings();
+                generalSettings1.SaveFile();
             }
             catch (Exception ex)
             {

@@ -100,8 +100,6 @@ namespace DraveFen.DorveLia
         [XmlIgnore] public Font UserFont { get; set; }
         public bool UseTimeZone { get; set; }
         public bool ZeroHour { get; set; }
-        [XmlIgnore] internal ExportImport InnerExportImport => ExportImport;
-        internal void SaveDraveFenOnlineSettings() => SaveFile();
     }
 
     public partial class ChartOptions

@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                 int heighttoadd = 11;
                 if (InternalConstants.NeedsUICorrection)
                 {
-                    if (String.Equals(InternalConstants.CurrentRdr.GetString((int)InternalConstants.Label.LastMessage), InternalConstants.ResM.GetString((int)InternalConstants.Label.HighContrast)))
+                    if (String.Equals(InternalConstants.ResM.GetString((int)InternalConstants.Label.LastMessage), InternalConstants.ResM.GetString((int)InternalConstants.Label.HighContrast)))
                     {
                         heighttoadd = 30;
                     }
@@ -241,7 +241,7 @@ namespace DraveFen.DorveLia
             repeatconfigure = true;
             interfacesdisabled = false;
             ConfigureCancelButton.Text = InternalConstants.ResM.GetString((int)InternalConstants.Label.Close);
-            CloseQuickConfig();
+            CloseHideForm();
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace DraveFen.DorveLia
             {
                 if (ConfigureAgainButton.Visible)
                 {
-                    CloseQuickConfig(); //Indicate that the quick configure form can be closed.
+                    CloseHideForm(); //Indicate that the quick configure form can be closed.
                 }
             }
             else if ((int)e.KeyCode == 113)
@@ -305,7 +305,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                CloseQuickConfig(); //Indicate that the quick configure form can be closed.
+                CloseHideForm(); //Indicate that the quick configure form can be closed.
             }
         }
 

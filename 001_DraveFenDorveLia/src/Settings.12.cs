@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
 
             // Runs last in every branch so the preview reads the final marker type, colour and
             // dropdown indexes.
-            UpdateMarkerPreview();
+            SetMarkerImage();
         }
 
         private void OpenColorEditor(int ColorToEdit)

@@ -35,7 +35,6 @@ namespace DraveFen.DorveLia
             ChartMarkerStyleDropDown.Enabled = markediting != MARKTYPE.NONE;
         }
 
-        private void UpdateMarkerPreview() => SetMarkerImage();
         private void ShowMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
         private void ShowReadingMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
 

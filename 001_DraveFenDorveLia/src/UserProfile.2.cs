@@ -965,30 +965,30 @@ namespace DraveFen.DorveLia
 
 					if (temp25 == (int)0)
 					{
-						instance.InnerExportImport.Exportchart = true;
-						instance.InnerExportImport.Exportdata = true;
+						instance.ExportImport.Exportchart = true;
+						instance.ExportImport.Exportdata = true;
 					}
 					if (temp25 == (int)1)
 					{
-						instance.InnerExportImport.Exportchart = true;
-						instance.InnerExportImport.Exportdata = false;
+						instance.ExportImport.Exportchart = true;
+						instance.ExportImport.Exportdata = false;
 					}
 					if (temp25 == (int)2)
 					{
-						instance.InnerExportImport.Exportchart = false;
-						instance.InnerExportImport.Exportdata = true;
+						instance.ExportImport.Exportchart = false;
+						instance.ExportImport.Exportdata = true;
 					}
 					if (temp25 == (int)3)
 					{
-						instance.InnerExportImport.Exportchart = false;
-						instance.InnerExportImport.Exportdata = false;
+						instance.ExportImport.Exportchart = false;
+						instance.ExportImport.Exportdata = false;
 					}
 
 					// An empty template path still takes four bytes in the file.
 					if (temp26 <= (int)0) { offset += 0x0004; }
 					if (temp26 > (int)0)
 					{
-						instance.InnerExportImport.ChosenHTMLTemplatePath = Encoding.Unicode.GetString(buf, offset, temp26);
+						instance.ExportImport.ChosenHTMLTemplatePath = Encoding.Unicode.GetString(buf, offset, temp26);
 
 						offset += temp26;
 					}
@@ -996,11 +996,11 @@ namespace DraveFen.DorveLia
 					if ((int)0 == temp27)
 					{
 						// A zero save-path length selects the default export path.
-						instance.InnerExportImport.ChosenSavePath = InternalConstants.DefaultExportPath;
+						instance.ExportImport.ChosenSavePath = InternalConstants.DefaultExportPath;
 					}
 					if ((int)0 < temp27)
 					{
-						instance.InnerExportImport.ChosenSavePath = Encoding.Unicode.GetString(buf, offset, temp27);
+						instance.ExportImport.ChosenSavePath = Encoding.Unicode.GetString(buf, offset, temp27);
 
 						offset += temp27;
 					}

@@ -220,7 +220,7 @@ namespace DraveFen.DorveLia
                     ConfigWizardStepsGrid.Rows[1].IsVisible = false;
                 }
             }
-            if (InternalConstants.NeedsUICorrection || MainForm.SystemScaleValue < 1.5 || !MainForm.AllScreenSizeValid())
+            if (InternalConstants.NeedsUICorrection || MainForm.ScaleValue < 1.5 || !MainForm.AllScreenSizeValid())
             {
                 // CompareMethod.Text makes the culture comparison case-insensitive.
                 if (Microsoft.VisualBasic.Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", Microsoft.VisualBasic.CompareMethod.Text) == 0 && !InternalConstants.NeedsUICorrection)

@@ -190,7 +190,6 @@ namespace DraveFen.DorveLia
 
     public partial class MainForm
     {
-        internal static float SystemScaleValue => ScaleValue;
         internal static bool AllScreenSizeValid() => Array.TrueForAll(Screen.AllScreens, s => s.WorkingArea.Height >= 768);
     }
 
@@ -333,7 +332,6 @@ namespace DraveFen.DorveLia
             stepcomplete.Enabled = true;
         }
 
-        private void CloseQuickConfig() => CloseHideForm();
         private void StartRegularFormatProcess(object sender, EventArgs e) => ConfigureNextButton_Click(sender, e);
         private void PollInterface() { pollinterfaces = true; monitorusb.Enabled = true; }
         private void SetupInterfaceClientMessage() => DisplayInitialText();
