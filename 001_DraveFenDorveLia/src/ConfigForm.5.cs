@@ -90,7 +90,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
+                                        if (DraveFenIOService.IsWiFiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             UpdateSSIDs(ifc);
                                             // At most one Wi-Fi product is connected per cycle.
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                                 {
                                     if (((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).WifiPending)
                                     {
-                                        if (DraveFenIOService.IsWifiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
+                                        if (DraveFenIOService.IsWiFiDevice(((ConfigureControl)InterfaceScrollPanel.PanelContainer.Controls[ifc]).DeviceModel))
                                         {
                                             UpdateSSIDList();
                                             break;

@@ -59,7 +59,6 @@ namespace DraveFen.DorveLia
 
         // What a model can do, read from its name in DEVICE_TYPE / PRODUCT_TYPE.
         internal static bool IsWiFiDevice(DEVICE_TYPE Type) => Type.ToString().Contains("WIFI");
-        internal static bool IsWifiDevice(DEVICE_TYPE Type) => IsWiFiDevice(Type);
         internal static bool IsWifiDevice(PRODUCT_TYPE Type) => Type.ToString().Contains("WIFI");
         internal static bool ProductNeedsWifi(PRODUCT_TYPE Type) => IsWifiDevice(Type);
         internal static bool HasMultiAlarm(PRODUCT_TYPE Type) => Type != PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE;

@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
                 {
                     Properties.Settings.Default.Automation.SMTPUserName = SMTPUserName.Text.Trim();
                     if (SMTPPassword.Text.Length > 7)
-                        Properties.Settings.Default.Automation.SMTPPassword = encrypt.CreateEncryptedString(SMTPPassword.Text);
+                        Properties.Settings.Default.Automation.SMTPPassword = encrypt.Encrypt(SMTPPassword.Text);
                     else
                         Properties.Settings.Default.Automation.SMTPPassword = "";
                 }

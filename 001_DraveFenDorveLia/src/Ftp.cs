@@ -95,7 +95,7 @@ namespace DraveFen.FTP
                 settings.FTPServer = server.Text.Trim();
                 settings.FTPPort = ushort.TryParse(port.Text, out ushort number) ? number : (ushort)21;
                 settings.FTPUserName = user.Text.Trim();
-                if (password.Text.Length > 0) settings.FTPPassword = new StringEncrypt().CreateEncryptedString(password.Text);
+                if (password.Text.Length > 0) settings.FTPPassword = new StringEncrypt().Encrypt(password.Text);
                 settings.FTPFolder = folder.Text.Trim();
                 settings.FTPSSLMode = ssl.Checked;
                 settings.FTPCreateFolder = createFolder.Checked;

@@ -22,16 +22,13 @@ namespace DraveFen.DorveLia
         internal byte[] EncryptStringAES(string text) => ProtectedData.Protect(Encoding.UTF8.GetBytes(text ?? ""), null, DataProtectionScope.CurrentUser);
         internal string DecryptStringAES(byte[] data) => Encoding.UTF8.GetString(ProtectedData.Unprotect(data, null, DataProtectionScope.CurrentUser));
         internal string Encrypt(string text) => Convert.ToBase64String(EncryptStringAES(text));
-        internal string CreateEncryptedString(string text) => Encrypt(text);
 
         /// <summary>The plain text, or "" when the text was not encrypted here.</summary>
-        internal string Decrypt(string text)
+        internal string CreateUnEncryptedString(string text)
         {
             try { return DecryptStringAES(Convert.FromBase64String(text)); }
             catch (Exception) { return ""; }
         }
-
-        internal string CreateUnEncryptedString(string text) => Decrypt(text);
     }
 
     /// <summary>Gmail sign-in: the credential of this run and the receiver of the browser's answer.</summary>

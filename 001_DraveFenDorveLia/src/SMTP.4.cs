@@ -26,7 +26,7 @@ namespace DraveFen.DorveLia
         private bool SmtpSSL => Mail.SMTPSSL;
         private string SmtpUsername => Mail.SMTPUserName ?? "";
         private string SmtpPassword => string.IsNullOrEmpty(Mail.SMTPPassword) ? "" : new StringEncrypt().CreateUnEncryptedString(Mail.SMTPPassword);
-        private string DecryptedRefreshToken => new StringEncrypt().Decrypt(Mail.Oauth2Token ?? "");
+        private string DecryptedRefreshToken => new StringEncrypt().CreateUnEncryptedString(Mail.Oauth2Token ?? "");
         private string EmailCharset => Properties.Settings.Default.Language == Singletons.Literals.Get(48461) ? "utf-8" : "us-ascii";
         private bool CanUseOAuth() => Mail.SMTPOAuth2;
         private bool Prompt() => ShowMessages;
