@@ -120,7 +120,7 @@ namespace DraveFen.DorveLia
                     // UploadCalCertDate stays DateTime.MinValue unless the hardware branch above
                     // read it from the logger.
                     CalCert.CertificateDate = UploadCalCertDate;
-                    CalCert.SetReport(RepData, false, 0, false);
+                    CalCert.MakeRepData(RepData, false, 0, false);
                     InstanceReportSource Inst1 = new InstanceReportSource();
                     Inst1.ReportDocument = CalCert;
                     Cert.CalCertView.ReportSource = Inst1;
@@ -149,7 +149,7 @@ namespace DraveFen.DorveLia
                                 CalCert.Culture = InternalConstants.Culture;
                                 CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductID;
                                 CalCert.CertificateDate = UploadCalCertDate;
-                                CalCert.SetReport(RepData, false, ProbeNumber, false);
+                                CalCert.MakeRepData(RepData, false, ProbeNumber, false);
                                 Inst1 = new InstanceReportSource();
                                 Inst1.ReportDocument = CalCert;
                                 Cert.CalCertView1.ReportSource = Inst1;
@@ -205,7 +205,7 @@ namespace DraveFen.DorveLia
                                 CalCert.Culture = InternalConstants.Culture;
                                 CalCert.Instructions.Text = loggers[selectedlogger].ProductInfo.ProductID;
                                 CalCert.CertificateDate = UploadCalCertDate;
-                                CalCert.SetReport(RepData, false, ProbeNumber, false);
+                                CalCert.MakeRepData(RepData, false, ProbeNumber, false);
                                 Inst1 = new InstanceReportSource();
                                 Inst1.ReportDocument = CalCert;
                                 Cert.CalCertView2.ReportSource = Inst1;

@@ -40,7 +40,6 @@ namespace DraveFen.DorveLia
             BindStaticFields(isProbe, Channel);
         }
 
-        internal void SetReport(ReportData RepData, bool Preview, short Channel, bool PDF) => MakeRepData(RepData, Preview, Channel, PDF);
 
         /// <summary>Renders the certificate in the export format and writes it to the file.</summary>
         internal static void Export(string FileName, InstanceReportSource Source, EXPORTTYPE Type)

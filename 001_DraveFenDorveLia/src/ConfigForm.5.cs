@@ -205,7 +205,7 @@ namespace DraveFen.DorveLia
                                             {
                                                 cc.AllowPDFToggle = true;
                                             }
-                                            if (DraveFenIOService.ProductNeedsWifi(devc.ProductInfo.ProductType))
+                                            if (DraveFenIOService.IsWifiDevice(devc.ProductInfo.ProductType))
                                             {
                                                 // Products that need Wi-Fi are connected here only
                                                 // when they were not reached over HID USB.

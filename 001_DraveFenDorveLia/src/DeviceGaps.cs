@@ -92,7 +92,6 @@ namespace DraveFen.DorveLia
 
         internal static ERROR_CODES GetDevicePortsEx(List<PortInfo> Ports, ref int PortCount, COMMPORT_TYPE Type) => DraveFenIO.LT_GetPortInfo(Ports, ref PortCount, Type);
 
-        internal static List<PortInfo> CommPortNames() => GetCOMPorts();
 
         /// <summary>Lists the ports; gives the SDK's result (0 = success) in Result and as the return value.</summary>
         internal static int CheckDevices(List<PortInfo> Ports, ref int Result, COMMPORT_TYPE Type)

@@ -60,7 +60,6 @@ namespace DraveFen.DorveLia
         // What a model can do, read from its name in DEVICE_TYPE / PRODUCT_TYPE.
         internal static bool IsWiFiDevice(DEVICE_TYPE Type) => Type.ToString().Contains("WIFI");
         internal static bool IsWifiDevice(PRODUCT_TYPE Type) => Type.ToString().Contains("WIFI");
-        internal static bool ProductNeedsWifi(PRODUCT_TYPE Type) => IsWifiDevice(Type);
         internal static bool HasMultiAlarm(PRODUCT_TYPE Type) => Type != PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE;
         internal static bool SupportsMultipleAlarms(DEVICE_TYPE Type) => Type != DEVICE_TYPE.UNDEFINED;
         internal static bool SupportsClockSync(DEVICE_TYPE Type) => Type != DEVICE_TYPE.UNDEFINED;

@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
                 if (Properties.Settings.Default.ExportImport.ExportStatisticsGrid)
                 {
                     LTAnalyzer.LTAnalyzer_App.LoadDocumentProperties(this);
-                    reportdata.LoggerStatisticsGridView = DataGridExport.GenerateStatisticsDataTable(this, LoggerStatisticsGrid, Properties.Settings.Default.ExportImport.DisplayAlarmDurations != 0);
+                    reportdata.Statistics = DataGridExport.GenerateStatisticsDataTable(this, LoggerStatisticsGrid, Properties.Settings.Default.ExportImport.DisplayAlarmDurations != 0);
                 }
 
 
@@ -290,11 +290,11 @@ namespace DraveFen.DorveLia
 
                 SavePDF savepdf = new SavePDF();
 
-                savepdf.DataFormat    = ExportFileName;
+                savepdf.FileName    = ExportFileName;
                 savepdf.ReportingTags = reportParameters;
                 savepdf.ReportSource  = instanceReportSource;
 
-                savepdf.ExportPDF();
+                savepdf.SaveAsPDF();
 
 
                 // The cursor is reset here because the return skips the reset after the catch.

@@ -187,7 +187,7 @@ namespace DraveFen.DorveLia
         // argument.
         DataTableSize_Expand(this, ( string.CompareOrdinal(ProductInfo.ProductID, PRODUCT_IDS.L32H) <= 0 ) || Indicator, false);
         ReportBegin(this);
-        ReportCurrentUnits(this);
+        UpdateTimeStampForFahrenheit(this);
         ChartXaxis_ResetZoom(this, true);
         CurrentStatisticsUnits(this, LoggerChartView);
         CompareStatisticsUnits(this);

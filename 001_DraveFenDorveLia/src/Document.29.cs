@@ -107,7 +107,7 @@ namespace DraveFen.DorveLia
                     else
                     {
                         DataPoint dataPoint = this.LoggerChartView.Series[IntTable.GetEnumValue(24124)].Points[IntTable.GetEnumValue(24128)];
-                        DateTime dateTime = InfoDateConverter.ConvertDate((DateTime)this.charttable.Rows[IntTable.GetEnumValue(24132)][IntTable.GetEnumValue(24136)], this.ProductInfo);
+                        DateTime dateTime = InfoDateConverter.Convert((DateTime)this.charttable.Rows[IntTable.GetEnumValue(24132)][IntTable.GetEnumValue(24136)], this.ProductInfo);
                         dataPoint.AxisLabel = dateTime.ToString(strB);
                         // Copy the first label so every series shows the same text at this point.
                         this.LoggerChartView.Series[IntTable.GetEnumValue(24140)].Points[IntTable.GetEnumValue(24144)].AxisLabel = this.LoggerChartView.Series[IntTable.GetEnumValue(24148)].Points[IntTable.GetEnumValue(24152)].AxisLabel;
@@ -189,7 +189,7 @@ namespace DraveFen.DorveLia
                     else
                     {
                         DataPoint dataPoint2 = this.LoggerChartView.Series[IntTable.GetEnumValue(24380)].Points[num4];
-                        DateTime dateTime2 = InfoDateConverter.ConvertDate((DateTime)this.charttable.Rows[num4][IntTable.GetEnumValue(24384)], this.ProductInfo);
+                        DateTime dateTime2 = InfoDateConverter.Convert((DateTime)this.charttable.Rows[num4][IntTable.GetEnumValue(24384)], this.ProductInfo);
                         dataPoint2.AxisLabel = dateTime2.ToString(strB);
                         if (this.HasHumidity)
                         {

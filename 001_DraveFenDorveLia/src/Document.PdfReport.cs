@@ -140,7 +140,7 @@ namespace DraveFen.DorveLia
             ReportBook book = new ReportBook();
             DisplayReport(ref LoggerReportView, true, false, true, book);
             if (book.Reports.Count == 0) return false;
-            new SavePDF { ReportSource = new InstanceReportSource { ReportDocument = book.Reports[0] }, FileName = Path.ChangeExtension(FileName, InternalConstants.PdfFileExt) }.ExportPDF();
+            new SavePDF { ReportSource = new InstanceReportSource { ReportDocument = book.Reports[0] }, FileName = Path.ChangeExtension(FileName, InternalConstants.PdfFileExt) }.SaveAsPDF();
             return true;
         }
     }

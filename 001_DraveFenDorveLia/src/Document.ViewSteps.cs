@@ -87,7 +87,6 @@ namespace DraveFen.DorveLia
         private static void DataTableSize_Expand(Document Document, bool Expand, bool Collapse) => Document.LoggerDataGrid.AutoSizeRows = Expand;
 
         private static void ReportBegin(Document Document) => Document.RefreshReport();
-        private static void ReportCurrentUnits(Document Document) => UpdateTimeStampForFahrenheit(Document);
         private static void CurrentStatisticsUnits(Document Document, Chart Chart) => Document.DisplayStatistics();
         private static void CompareStatisticsUnits(Document Document) => Document.RefreshDaySummary();
         private static void ChartReadingsFormating(Document Document) => Document.FormatData();

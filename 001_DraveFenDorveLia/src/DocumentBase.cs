@@ -38,7 +38,6 @@ namespace DraveFen.DorveLia
         internal bool panning;
         internal int chartpanelwidth;
 
-        internal bool HasDocuments => HasData;
 
         // Read by MainForm to set its commands: a document with data, opened from its own file, and its zoom-to-marks history.
         internal bool ValidDocument => HasData;

@@ -168,7 +168,6 @@ namespace DraveFen.DorveLia
     internal static class InfoDateConverter
     {
         internal static DateTime Convert(DateTime Time, ProductInfo Product) => Time.AddMinutes(Product.DisplayClockOffset);
-        internal static DateTime ConvertDate(DateTime Time, ProductInfo Product) => Convert(Time, Product);
     }
 
     /// <summary>Sub types of the Series 2 products.</summary>

@@ -142,11 +142,7 @@ namespace DraveFen.DorveLia
     public partial class MainForm
     {
         /// <summary>Shows an opened document in a tab of the document dock.</summary>
-        internal void NewForm(Document document) => AddDocumentWindow(document);
-
-        internal void NewMultiForm(MultiDoc document) => AddDocumentWindow(document);
-
-        private void AddDocumentWindow(DocumentBase document)
+        internal void NewForm(DocumentBase document)
         {
             HostWindow window = new HostWindow(document);
             window.Name = document.DocumentName;
@@ -183,7 +179,7 @@ namespace DraveFen.DorveLia
             MultiDoc multi = DocumentHelper.OpenMultiChart(Files, false, this);
             if (multi.HasData)
             {
-                NewMultiForm(multi);
+                NewForm(multi);
             }
         }
 

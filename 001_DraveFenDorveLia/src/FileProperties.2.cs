@@ -177,7 +177,7 @@ namespace DraveFen.DorveLia
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_SensorRange") + labelEnd;
-                newRow.Cells[1].Value = mySensors[sensorIdx].LowerRated.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[sensorIdx].UpperRated.ToString(numberFormat) + " " + GetUnitText(document.DocumentScale);
+                newRow.Cells[1].Value = mySensors[sensorIdx].LowerRated.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[sensorIdx].UpperRated.ToString(numberFormat) + " " + GetTemperatureUnitText(document.DocumentScale);
                 // The third column is used only when a single-sensor view has a second sensor,
                 // labelled with the humidity unit; otherwise it stays empty and is removed at the
                 // end.
@@ -203,7 +203,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        newRow.Cells[1].Value = stat.Lowest.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + stat.Highest.ToString(numberFormat) + " " + GetUnitText(document.DocumentScale);
+                        newRow.Cells[1].Value = stat.Lowest.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + stat.Highest.ToString(numberFormat) + " " + GetTemperatureUnitText(document.DocumentScale);
                         if (!multi && mySensors.Count > 1)
                         {
                             newRow.Cells[2].Value = mySensors[1].Statistics[statIndex].Lowest.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_To") + " " + mySensors[1].Statistics[statIndex].Highest.ToString(numberFormat) + " " + InternalConstants.ResM.GetString("FileProperties_HumidityUnit");

@@ -39,8 +39,7 @@ namespace DraveFen.DorveLia
 
     public partial class FileProperties
     {
-        private static string GetUnitText(SENSOR_SCALE Scale) => Scale == SENSOR_SCALE.FAHRENHEIT ? "\u00B0F" : Scale == SENSOR_SCALE.HUMIDITY ? "%RH" : "\u00B0C";
-        private static string GetTemperatureUnitText(SENSOR_SCALE Scale) => GetUnitText(Scale);
+        private static string GetTemperatureUnitText(SENSOR_SCALE Scale) => Scale == SENSOR_SCALE.FAHRENHEIT ? "\u00B0F" : Scale == SENSOR_SCALE.HUMIDITY ? "%RH" : "\u00B0C";
 
         /// <summary>The readings of the document that carry a mark.</summary>
         private static uint NumberOfMarkedReadings(Document Document)

@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
 			if (!currentlydetecting)
 			{
 				currentlydetecting = true;
-				List<DraveFen.SDK.DraveFenIO.PortInfo> ports = DraveFenIOService.CommPortNames();
+				List<DraveFen.SDK.DraveFenIO.PortInfo> ports = DraveFenIOService.GetCOMPorts();
 				Int32 ErrorCase = 0;
 				if (DraveFenIOService.CheckDevices(ports, ref ErrorCase, DraveFenIO.COMMPORT_TYPE.ALL) == 0)
 				{

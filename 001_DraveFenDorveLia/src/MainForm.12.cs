@@ -34,7 +34,7 @@ namespace DraveFen.DorveLia
 			FILE_TYPE fileType;
 			if (((DocumentBase)hostWindow.Content).MultiDocument)
 			{
-				if (!((MultiDoc)hostWindow.Content).HasDocuments)
+				if (!((MultiDoc)hostWindow.Content).ValidDocument)
 				{
 					using (DialogBox dialogBox = new DialogBox(InternalConstants.ResM.GetString("No Document Active"), InternalConstants.ResM.GetString("No Document Active"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE))
 					{

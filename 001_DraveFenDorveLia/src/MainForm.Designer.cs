@@ -103,7 +103,7 @@ namespace DraveFen.DorveLia
                             MultiDoc temp = DocumentHelper.OpenMultiChart(tempmulti, true, this);
                             if (temp.HasData)
                             {
-                                this.NewMultiForm(temp);
+                                this.NewForm(temp);
                                 if (this.newwindow)
                                 {
                                     this.CloseDocumentWindow(temp.Text, this.multidocstoopen[0]);

@@ -19,8 +19,6 @@ namespace DraveFen.DorveLia
         private SELECTEDTAB documenttab;
         private bool documentrealtime;
 
-        internal void SetHelpKeyword(SELECTEDTAB Tab, bool RealTime) => UpdateSelectedTab(Tab, RealTime);
-
         internal void UpdateSelectedTab(SELECTEDTAB Tab, bool RealTime)
         {
             documenttab = Tab;

@@ -28,7 +28,7 @@ namespace DraveFen.DorveLia
             initChartPanel(ChartControlsPanel, dravefen_type == LTClassLibrary.LTCLASS_TYPE.LTCLASS_OMNI ? true : false, GlobalOptions.USBLogVersion == "True" ? true : false);
             Initiate_MultiSelect_Report(MultiChartView);
             SetGraphFormatting();
-            multiChartDataView.Initialize();
+            LoggerDataGrid.Initialize();
             FormatMultiChartData();
             if (subtitle.Length > 0)
             {
@@ -102,7 +102,7 @@ namespace DraveFen.DorveLia
 
             // The database tab uses DayRealTime for its help keyword; every other tab uses
             // RealTime.
-            parent.SetHelpKeyword(this.SelectedTab, (this.SelectedTab != SELECTEDTAB.DAYSUMMARY) ? this.RealTime : this.DayRealTime);
+            parent.UpdateSelectedTab(this.SelectedTab, (this.SelectedTab != SELECTEDTAB.DAYSUMMARY) ? this.RealTime : this.DayRealTime);
             ChartRangeSelect.Visible = false;
             ChartRangeSelect.BringToFront();
             ChartControlsToggle.BringToFront();
@@ -159,7 +159,7 @@ namespace DraveFen.DorveLia
                 CreateMultiReport(ref MultiLoggerReportView, false, false, AdjustedReportDataSource);
             }
             
-            ((MainForm)this.ParentForm).SetHelpKeyword(this.SelectedTab, (this.SelectedTab == SELECTEDTAB.DAYSUMMARY) ? this.DayRealTime : this.RealTime);
+            ((MainForm)this.ParentForm).UpdateSelectedTab(this.SelectedTab, (this.SelectedTab == SELECTEDTAB.DAYSUMMARY) ? this.DayRealTime : this.RealTime);
         }
     }
 }

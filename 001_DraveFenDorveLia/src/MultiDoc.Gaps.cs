@@ -93,7 +93,6 @@ namespace DraveFen.DorveLia
         }
 
         /// <summary>The data page's grid, emptied by Initialize until FormatMultiChartData fills it.</summary>
-        private RadGridView multiChartDataView => LoggerDataGrid;
 
         private void InitializeSingleSelectDataGridView()
         {

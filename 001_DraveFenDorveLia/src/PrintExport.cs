@@ -73,14 +73,10 @@ namespace DraveFen.DorveLia
     {
         internal ReportSource ReportSource;
         internal string FileName;
-        internal System.Collections.Hashtable DeviceInfo;
+        /// <summary>The report's tags, handed to the renderer as its device info.</summary>
+        internal System.Collections.Hashtable ReportingTags;
 
-        internal void SaveAsPDF() => File.WriteAllBytes(FileName, new ReportProcessor().RenderReport("PDF", ReportSource, DeviceInfo).DocumentBytes);
-
-        // The names the document's PDF export uses: the file, the report's tags (as the device info) and the save.
-        internal string DataFormat { get => FileName; set => FileName = value; }
-        internal System.Collections.Hashtable ReportingTags { get => DeviceInfo; set => DeviceInfo = value; }
-        internal void ExportPDF() => SaveAsPDF();
+        internal void SaveAsPDF() => File.WriteAllBytes(FileName, new ReportProcessor().RenderReport("PDF", ReportSource, ReportingTags).DocumentBytes);
     }
 
     /// <summary>Paper sizes (hundredths of an inch) of the program's paper choices.</summary>

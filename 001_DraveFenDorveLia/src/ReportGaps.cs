@@ -312,8 +312,6 @@ namespace DraveFen.DorveLia
         // Tables the table report lists (bound by name, so public).
         public DataTable DataList, Statistics;
         public string Description;
-        /// <summary>The document's PDF export names the statistics table so.</summary>
-        internal DataTable LoggerStatisticsGridView { get => Statistics; set => Statistics = value; }
     }
 
     public partial class MainForm

@@ -62,7 +62,8 @@ namespace DraveFen.DorveLia
             return expires is string date && DateTime.Parse(date).ToUniversalTime() < DateTime.UtcNow ? ERROR_CODES.DB_PASSWORD_EXPIRED : ERROR_CODES.SUCCESS;
         }
 
-        private static ERROR_CODES Logon(MainForm owner)
+        /// <summary>Log-on from the tool strip: TL_ERROR_SQL_NO_RECORD_RETURNED when the user is not in the database.</summary>
+        internal static ERROR_CODES CheckUserInDB(MainForm owner)
         {
             using (UserLogon dialog = new UserLogon(false))
             {
@@ -75,7 +76,7 @@ namespace DraveFen.DorveLia
         /// <summary>Log-on from the server menu; the site's limits are read into the main window.</summary>
         internal static ERROR_CODES AuthenticateUser(MainForm owner)
         {
-            ERROR_CODES result = Logon(owner);
+            ERROR_CODES result = CheckUserInDB(owner);
             owner._SysDB = null;
             if (result == ERROR_CODES.SUCCESS || result == ERROR_CODES.DB_PASSWORD_EXPIRED)
             {
@@ -88,9 +89,6 @@ namespace DraveFen.DorveLia
             }
             return result;
         }
-
-        /// <summary>Log-on from the tool strip: TL_ERROR_SQL_NO_RECORD_RETURNED when the user is not in the database.</summary>
-        internal static ERROR_CODES CheckUserInDB(MainForm owner) => Logon(owner);
 
         internal static void ChangePassword(string user, string password, DateTime expires) =>
             Execute("UPDATE Users SET PasswordHash = $p1, PasswordExpires = $p2 WHERE UserName = $p0", user, Hash(user, password), expires.ToUniversalTime().ToString("o"));

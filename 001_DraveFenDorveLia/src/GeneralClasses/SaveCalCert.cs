@@ -60,7 +60,7 @@ namespace DraveFen.DorveLia.GeneralClasses
 
         private void SavePDF()
         {
-            new DraveFen.DorveLia.SavePDF { ReportSource = reportsource, FileName = filename, DeviceInfo = deviceinfo }.SaveAsPDF();
+            new DraveFen.DorveLia.SavePDF { ReportSource = reportsource, FileName = filename, ReportingTags = deviceinfo }.SaveAsPDF();
         }
 
 
