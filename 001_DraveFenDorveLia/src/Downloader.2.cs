@@ -342,7 +342,7 @@ namespace DraveFen.DorveLia
 
                             MainForm.LastSavePath = Path;
                             string ToAddPath = "";
-                            switch (MainForm.SaveReadings)
+                            switch (MainForm.SaveType)
                             {
                                 case SAVE_TYPE.ST_CSV:
                                     ToAddPath = InternalConstants.ExceCsv;

@@ -184,7 +184,6 @@ namespace DraveFen.DorveLia
     public partial class MainForm
     {
         // What an automatic download saves (the user's settings).
-        internal static SAVE_TYPE SaveReadings => UserProfile.Instance.FileSaveType;
         internal static SAVE_TYPE SaveType => UserProfile.Instance.FileSaveType;
         internal static bool DocumentsToPDFOnDownload => UserProfile.Instance.FileSaveType.HasFlag(SAVE_TYPE.SAVE_TYPE_JUST_AS_IMAGE);
         internal static bool BitStatRestSettingsToDraveFenDocuments => true;

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
                 if (document.ProductInfo.DeviceType == dsDraveFen.RTD)
                 {
                     p = MainForm.PrintMultiPTindex(document.ProductInfo, document.IsoTagDaySummary, null, 0);
-                    MainForm.InitReportParameters(p, MainForm.GetDescription(document), this.rL.DisplaySettings);
+                    MainForm.InitReportParameters(p, MainForm.GetDescription(document), this.rL.ChartOptions);
 
                     // The error code from reading the signature is kept in a local but never
                     // checked.
@@ -76,7 +76,7 @@ namespace DraveFen.DorveLia
                 else if (document.ProductInfo.DeviceType == dsDraveFen.DraveFenGT3 || document.ProductInfo.DeviceType == dsDraveFen.ExtTRH)
                 {
                     p = MainForm.PrintMultiGT3(document.ProductInfo, document.TicDaySummary);
-                    MainForm.InitReportParameters(p, CSVext.GetDescription(document), this.rL.DisplaySettings);
+                    MainForm.InitReportParameters(p, CSVext.GetDescription(document), this.rL.ChartOptions);
 
                     DraveFenIO.ERROR_CODES r = CSVext.GetSignature(document.LTHandle, ref p.Signatures);
                 }
@@ -500,7 +500,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    MainForm.InitReportParameters(p, document.GetDaySummaryDescription(false), this.rL.DisplaySettings);
+                    MainForm.InitReportParameters(p, document.GetDaySummaryDescription(false), this.rL.ChartOptions);
 
                     // The three day-summary columns all use half of the width less 30 mm, clamped
                     // to 30 to 60 mm. Three halves can therefore add up to more than the page

@@ -428,7 +428,6 @@ namespace DraveFen.DorveLia
         // The preview's display options: the chart options of the user's profile.
         private ChartOptions ChartOptions => InternalConstants.ChartOptions;
         private PrintPreview rL => this;
-        private ChartOptions DisplaySettings => InternalConstants.ChartOptions;
 
         /// <summary>Prints the report the viewer holds (pages printed on loading leave it empty), then empties it.</summary>
         internal void PrintLoaded()
