@@ -122,17 +122,17 @@ namespace DraveFen.DorveLia
 
             EmailRecipients.Text = Properties.Settings.Default.Automation.EmailRecipients;
 
-            SendLtdMailCheck.Checked = Properties.Settings.Default.Automation.SendLtdFile;
+            SendLtdMailCheck.Checked = Properties.Settings.Default.Automation.EmailLTFile;
 
-            SendPdfMailCheck.Checked = Properties.Settings.Default.Automation.SendPdfFile;
+            SendPdfMailCheck.Checked = Properties.Settings.Default.Automation.EmailPDFFile;
 
-            SendCsvMailCheck.Checked = Properties.Settings.Default.Automation.SendCsvFile;
+            SendCsvMailCheck.Checked = Properties.Settings.Default.Automation.EmailCSVFile;
 
-            SendTextMailCheck.Checked = Properties.Settings.Default.Automation.SendTextFile;
+            SendTextMailCheck.Checked = Properties.Settings.Default.Automation.EmailTextFile;
 
-            SendHtmlMailCheck.Checked = Properties.Settings.Default.Automation.SendHtmlFile;
+            SendHtmlMailCheck.Checked = Properties.Settings.Default.Automation.EmailHtmlFile;
 
-            SendMacMailCheck.Checked = Properties.Settings.Default.Automation.SendMacFile;
+            SendMacMailCheck.Checked = Properties.Settings.Default.Automation.EmailMacFile;
 
             // At least one attachment format is always selected after loading. If none was saved,
             // LTD is selected.
@@ -146,7 +146,7 @@ namespace DraveFen.DorveLia
             StorePendingCheck.Checked = Properties.Settings.Default.Automation.StorePending;
 
             if (!SendLtdMailCheck.Checked && !SendPdfMailCheck.Checked && !SendCsvMailCheck.Checked && !SendTextMailCheck.Checked && !SendHtmlMailCheck.Checked && !SendMacMailCheck.Checked)
-                Properties.Settings.Default.Automation.SendLtdFile = true;
+                Properties.Settings.Default.Automation.EmailLTFile = true;
 
             // Both log options show the same tooltip string.
             EmailTTControl.SetToolTip(LogEmailsCheck, InternalConstants.ResM.GetString("m3829"));
@@ -204,17 +204,17 @@ namespace DraveFen.DorveLia
 
                 Properties.Settings.Default.Automation.EmailRecipients = EmailRecipients.Text;
 
-                Properties.Settings.Default.Automation.SendLtdFile = SendLtdMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailLTFile = SendLtdMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendPdfFile = SendPdfMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailPDFFile = SendPdfMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendCsvFile = SendCsvMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailCSVFile = SendCsvMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendTextFile = SendTextMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailTextFile = SendTextMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendHtmlFile = SendHtmlMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailHtmlFile = SendHtmlMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendMacFile = SendMacMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailMacFile = SendMacMailCheck.Checked;
 
                 Properties.Settings.Default.Automation.LogEmails = LogEmailsCheck.Checked;
 

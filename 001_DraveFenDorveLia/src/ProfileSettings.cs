@@ -252,13 +252,7 @@ namespace DraveFen.DorveLia
         public string Reporttemplatepath { get; set; }
         public bool ReportUseScannedUserorOverwritetemplate { get; set; }
         public bool SaveCertificate { get; set; }
-        public bool SendCsvFile { get; set; }
         public bool SendData { get; set; }
-        public bool SendHtmlFile { get; set; }
-        public bool SendLtdFile { get; set; }
-        public bool SendMacFile { get; set; }
-        public bool SendPdfFile { get; set; }
-        public bool SendTextFile { get; set; }
         public bool SendUpdates { get; set; }
         public bool SMTPAuthenticate { get; set; }
         public bool StorePending { get; set; }

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 				// wait, and a timeout just falls through to the attachment step, which then flags
 				// the PDF as missing.
 				DateTime dateTime = DateTime.UtcNow + TimeSpan.FromHours(12.0);
-				if (Properties.Settings.Default.Automation.SendPdfFile)
+				if (Properties.Settings.Default.Automation.EmailPDFFile)
 				{
 					while (!File.Exists(value + Literals.Get(18636)))
 					{
@@ -229,7 +229,7 @@ namespace DraveFen.DorveLia
 									// it is placed in the HTML body.
 									mailMessage.Body = HttpUtility.HtmlEncode(InternalConstants.ResM.GetString(Literals.Get(135139)).Replace(Literals.Get(14765), InternalConstants.ProductName) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString()));
 								}
-								if (Properties.Settings.Default.Automation.SendPdfFile)
+								if (Properties.Settings.Default.Automation.EmailPDFFile)
 								{
 									text2 = value + Literals.Get(18636);
 									if (File.Exists(text2))
@@ -246,7 +246,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendMacFile)
+								if (Properties.Settings.Default.Automation.EmailMacFile)
 								{
 									text2 = value + Literals.Get(37259);
 									if (File.Exists(text2))
@@ -260,7 +260,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendLtdFile)
+								if (Properties.Settings.Default.Automation.EmailLTFile)
 								{
 									string text3 = Literals.Get(17593);
 									if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -291,7 +291,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text3.Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendCsvFile)
+								if (Properties.Settings.Default.Automation.EmailCSVFile)
 								{
 									text2 = value + Literals.Get(42047);
 									if (File.Exists(text2))
@@ -305,7 +305,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendTextFile)
+								if (Properties.Settings.Default.Automation.EmailTextFile)
 								{
 									text2 = value + Literals.Get(42056);
 									if (File.Exists(text2))
@@ -319,7 +319,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendHtmlFile)
+								if (Properties.Settings.Default.Automation.EmailHtmlFile)
 								{
 									text2 = value + Literals.Get(42067);
 									if (File.Exists(text2))
@@ -432,7 +432,7 @@ namespace DraveFen.DorveLia
 						MainForm.WriteErrorLog(string.Concat(logParts4));
 						sent = false;
 					}
-					if (Properties.Settings.Default.Automation.SendPdfFile)
+					if (Properties.Settings.Default.Automation.EmailPDFFile)
 					{
 						text2 = value + Literals.Get(18636);
 						if (File.Exists(text2))
@@ -445,7 +445,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendMacFile)
+					if (Properties.Settings.Default.Automation.EmailMacFile)
 					{
 						text2 = value + Literals.Get(37259);
 						if (File.Exists(text2))
@@ -458,7 +458,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendLtdFile)
+					if (Properties.Settings.Default.Automation.EmailLTFile)
 					{
 						string text4 = Literals.Get(17593);
 						if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -480,7 +480,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text4.Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendCsvFile)
+					if (Properties.Settings.Default.Automation.EmailCSVFile)
 					{
 						text2 = value + Literals.Get(42047);
 						if (File.Exists(text2))
@@ -493,7 +493,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendTextFile)
+					if (Properties.Settings.Default.Automation.EmailTextFile)
 					{
 						text2 = value + Literals.Get(42056);
 						if (File.Exists(text2))
@@ -506,7 +506,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendHtmlFile)
+					if (Properties.Settings.Default.Automation.EmailHtmlFile)
 					{
 						text2 = value + Literals.Get(42067);
 						if (File.Exists(text2))
