@@ -114,9 +114,9 @@ namespace DraveFen.DorveLia
                         SMTPPassword.Text = Properties.Settings.Default.Automation.SMTPPassword;
                 }
 
-            EmailSenderName.Text = Properties.Settings.Default.Automation.EmailSenderName;
+            EmailSenderName.Text = Properties.Settings.Default.Automation.EmailName;
 
-            this.EmailAddress.Text = Properties.Settings.Default.Automation.EmailSenderAddress;
+            this.EmailAddress.Text = Properties.Settings.Default.Automation.EmailAddress;
 
             EmailSubject.Text = Properties.Settings.Default.Automation.EmailSubject;
 
@@ -139,9 +139,9 @@ namespace DraveFen.DorveLia
             if (!SendLtdMailCheck.Checked && !SendPdfMailCheck.Checked && !SendCsvMailCheck.Checked && !SendTextMailCheck.Checked && !SendHtmlMailCheck.Checked && !SendMacMailCheck.Checked)
                 SendLtdMailCheck.Checked = true;
 
-            LogEmailsCheck.Checked = Properties.Settings.Default.Automation.LogEmails;
+            LogEmailsCheck.Checked = Properties.Settings.Default.Automation.EmailLogging;
 
-            LogErrorsCheck.Checked = Properties.Settings.Default.Automation.LogErrors;
+            LogErrorsCheck.Checked = Properties.Settings.Default.Automation.EmailErrors;
 
             StorePendingCheck.Checked = Properties.Settings.Default.Automation.StorePending;
 
@@ -190,15 +190,15 @@ namespace DraveFen.DorveLia
                     Properties.Settings.Default.Automation.SMTPOAuth2 = false;
                 }
 
-                Properties.Settings.Default.Automation.EmailSenderName = EmailSenderName.Text;
+                Properties.Settings.Default.Automation.EmailName = EmailSenderName.Text;
 
                 // This must run before the sender address is overwritten below. A changed sender
                 // clears the OAuth2 token, and OKButton_Click then sends through SMTP while the
                 // token is empty.
-                if (Properties.Settings.Default.Automation.EmailSenderAddress != this.EmailAddress.Text)
-                    Properties.Settings.Default.Automation.Oauth2Token = "";
+                if (Properties.Settings.Default.Automation.EmailAddress != this.EmailAddress.Text)
+                    Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 
-                Properties.Settings.Default.Automation.EmailSenderAddress = this.EmailAddress.Text;
+                Properties.Settings.Default.Automation.EmailAddress = this.EmailAddress.Text;
 
                 Properties.Settings.Default.Automation.EmailSubject = EmailSubject.Text;
 
@@ -216,9 +216,9 @@ namespace DraveFen.DorveLia
 
                 Properties.Settings.Default.Automation.EmailMacFile = SendMacMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.LogEmails = LogEmailsCheck.Checked;
+                Properties.Settings.Default.Automation.EmailLogging = LogEmailsCheck.Checked;
 
-                Properties.Settings.Default.Automation.LogErrors = LogErrorsCheck.Checked;
+                Properties.Settings.Default.Automation.EmailErrors = LogErrorsCheck.Checked;
 
                 Properties.Settings.Default.Automation.StorePending = StorePendingCheck.Checked;
 
@@ -297,7 +297,7 @@ namespace DraveFen.DorveLia
                 // have cleared.
                 if (Oauth2Radio.Checked &&
                     Properties.Settings.Default.Automation.SMTPServer.Length > 3 &&
-                    Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
+                    Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken.Length == 0)
                 {
                     SMTP smtp = new SMTP();
                     smtp.Automation = false;

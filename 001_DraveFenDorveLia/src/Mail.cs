@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia
             Automation mail = Properties.Settings.Default.Automation;
             Chilkat.MailMan mailMan = new Chilkat.MailMan { SmtpHost = mail.SMTPServer ?? "", SmtpPort = mail.SMTPPort, SmtpSsl = mail.SMTPSSL, SmtpUsername = mail.SMTPUserName ?? "" };
             if (!string.IsNullOrEmpty(mail.SMTPPassword)) mailMan.SmtpPassword = new StringEncrypt().CreateUnEncryptedString(mail.SMTPPassword);
-            Chilkat.Email email = new Chilkat.Email { Subject = Path.GetFileName(path), From = mail.EmailSenderAddress ?? "", FromName = mail.EmailSenderName ?? "", Body = Path.GetFileName(path) };
+            Chilkat.Email email = new Chilkat.Email { Subject = Path.GetFileName(path), From = mail.EmailAddress ?? "", FromName = mail.EmailName ?? "", Body = Path.GetFileName(path) };
             foreach (string recipient in recipients) email.AddTo("", recipient);
             email.AddFileAttachment(path);
             if (!mailMan.SendEmail(email)) WriteErrorLog(mailMan.LastErrorText);

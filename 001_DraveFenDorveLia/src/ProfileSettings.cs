@@ -236,16 +236,11 @@ namespace DraveFen.DorveLia
         public bool AutoFileDateStamp { get; set; }
         public bool DisableUploadButton { get; set; }
         public bool DontUpload { get; set; }
-        public string EmailSenderAddress { get; set; }
-        public string EmailSenderName { get; set; }
         public SAVE_TYPE ExportType { get; set; }
         public bool ForceUpload { get; set; }
         public bool IncludeTemplate { get; set; }
         public bool KeepPendingEmails { get; set; }
         public bool KeepPendingUploads { get; set; }
-        public bool LogEmails { get; set; }
-        public bool LogErrors { get; set; }
-        public string Oauth2Token { get; set; }
         public string PdfSubject { get; set; }
         public bool ReportPendingEmails { get; set; }
         public bool ReportPendingUploads { get; set; }

@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                         // the interactive sign-in branch or in the stored-token branch.
                         while (!authorized && attempts < 3)
                         {
-                            if (Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
+                            if (Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken.Length == 0)
                             {
                                 try
                                 {
@@ -110,7 +110,7 @@ namespace DraveFen.DorveLia
                                 // Clearing the stored token sends the next iteration to the
                                 // interactive sign-in branch instead of retrying the same refresh
                                 // token.
-                                Properties.Settings.Default.Automation.Oauth2Token = "";
+                                Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
                                 attempts++;
                             }
                         }
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
                             string refreshToken = credential.Token.RefreshToken;
                             // Only the encrypted form is written to the settings. An empty setting
                             // means "no token" and forces interactive sign-in next time.
-                            Properties.Settings.Default.Automation.Oauth2Token = encryptor.Encrypt(refreshToken);
+                            Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = encryptor.Encrypt(refreshToken);
                         }
                     }
 
@@ -198,7 +198,7 @@ namespace DraveFen.DorveLia
                     // emailerror then holds the last exception text, if there was one, so the
                     // common failure handling below may also run.
                     MainForm.WriteErrorLog("Gmail test email not sent at " + DateTime.Now.ToString() + ".");
-                    if (Properties.Settings.Default.Automation.LogErrors)
+                    if (Properties.Settings.Default.Automation.EmailErrors)
                     {
                         // Log entries are tab-separated: machine name, file name, then the
                         // message.
@@ -334,7 +334,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    if (Properties.Settings.Default.Automation.LogErrors)
+                    if (Properties.Settings.Default.Automation.EmailErrors)
                     {
                         logentries.Add(Environment.MachineName + "\t" + filename + "\t" + InternalConstants.ResM.GetString("EmailNotSent") + (showErrorDetails ? ": " + emailerror : ""));
 

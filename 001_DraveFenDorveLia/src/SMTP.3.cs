@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
 							// With no stored token the user must authorize in a browser.
 							// NullDataStore keeps the library from persisting anything itself; the
 							// refresh token is instead encrypted into the settings.
-							if (Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
+							if (Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken.Length == 0)
 							{
 								try
 								{
@@ -131,7 +131,7 @@ namespace DraveFen.DorveLia
 									{
 										authorized = true;
 										string value2 = cred.Token.RefreshToken.ToString();
-										Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value2);
+										Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = encrypt.Encrypt(value2);
 									}
 									// This goes back to the loop test. After a success the flag
 									// stops the loop; otherwise the stored token is still empty,
@@ -187,7 +187,7 @@ namespace DraveFen.DorveLia
 								MainForm.WriteErrorLog(string.Concat(logParts2));
 								// Clearing the stored token makes the next pass of the loop fall
 								// back to interactive authorization.
-								Properties.Settings.Default.Automation.Oauth2Token = "";
+								Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 								attempts++;
 							}
 						}
@@ -196,7 +196,7 @@ namespace DraveFen.DorveLia
 							// The refresh token is encrypted and stored again after every
 							// successful authorization, whichever path produced it.
 							string value3 = cred.Token.RefreshToken.ToString();
-							Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value3);
+							Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = encrypt.Encrypt(value3);
 							try
 							{
 								string text2;
@@ -362,7 +362,7 @@ namespace DraveFen.DorveLia
 						}
 						else
 						{
-							Properties.Settings.Default.Automation.Oauth2Token = "";
+							Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 							gmailFailed = true;
 						}
 					}
@@ -572,7 +572,7 @@ namespace DraveFen.DorveLia
 				}
 				else
 				{
-					if (Properties.Settings.Default.Automation.LogErrors)
+					if (Properties.Settings.Default.Automation.EmailErrors)
 					{
 						List<string> list = SMTP.logentries;
 						string[] entry = new string[6];
@@ -619,7 +619,7 @@ namespace DraveFen.DorveLia
 			else
 			{
 				MainForm.FileEmailStatus = InternalConstants.ResM.GetString(Literals.Get(136987));
-				if (Properties.Settings.Default.Automation.LogEmails)
+				if (Properties.Settings.Default.Automation.EmailLogging)
 				{
 					List<string> list3 = SMTP.logentries;
 					string[] entry2 = new string[7];

@@ -18,15 +18,15 @@ namespace DraveFen.DorveLia
         internal bool ShowMessages = true;
 
         private static Automation Mail => Properties.Settings.Default.Automation;
-        private string SenderAddress => Mail.EmailSenderAddress ?? "";
-        private string SenderName => Mail.EmailSenderName ?? "";
+        private string SenderAddress => Mail.EmailAddress ?? "";
+        private string SenderName => Mail.EmailName ?? "";
         private string Recipients => Mail.EmailRecipients ?? "";
         private string SmtpServer => Mail.SMTPServer ?? "";
         private int SmtpPort => Mail.SMTPPort;
         private bool SmtpSSL => Mail.SMTPSSL;
         private string SmtpUsername => Mail.SMTPUserName ?? "";
         private string SmtpPassword => string.IsNullOrEmpty(Mail.SMTPPassword) ? "" : new StringEncrypt().CreateUnEncryptedString(Mail.SMTPPassword);
-        private string DecryptedRefreshToken => new StringEncrypt().CreateUnEncryptedString(Mail.Oauth2Token ?? "");
+        private string DecryptedRefreshToken => new StringEncrypt().CreateUnEncryptedString(Mail.SMTPOAuth2RefreshToken ?? "");
         private string EmailCharset => Properties.Settings.Default.Language == Singletons.Literals.Get(48461) ? "utf-8" : "us-ascii";
         private bool CanUseOAuth() => Mail.SMTPOAuth2;
         private bool Prompt() => ShowMessages;

@@ -95,7 +95,7 @@ public class MailJobsTests : IDisposable
             {
                 Automation mail = DraveFen.DorveLia.Properties.Settings.Default.Automation;
                 mail.SMTPServer = "127.0.0.1"; mail.SMTPPort = (ushort)smtp.Port; mail.SMTPSSL = false; mail.SMTPOAuth2 = false; mail.SMTPUserName = "";
-                mail.EmailSenderAddress = "coldstore@example.test"; mail.EmailRecipients = "quality@example.test"; mail.EmailSubject = "Download %FILENAME%";
+                mail.EmailAddress = "coldstore@example.test"; mail.EmailRecipients = "quality@example.test"; mail.EmailSubject = "Download %FILENAME%";
                 mail.EmailPDFFile = mail.EmailMacFile = mail.EmailLTFile = mail.EmailCSVFile = mail.EmailTextFile = mail.EmailHtmlFile = false;
                 UserProfile profile = UserProfile.Instance;
                 profile.Automation.AutoEmail = true; profile.Automation.AutoFTP = true;
