@@ -19,10 +19,10 @@ namespace DraveFen.DorveLia
         /// </summary>
         void GetColumnsRows(Unit PageFooterHeight, Unit DataHeaderHeight, Unit DataRowHeight)
         {
-            leftmargin = this.PageSetup.Left; 
-            rightmargin = this.PageSetup.Right; 
-            topmargin = this.PageSetup.Top; 
-            bottommargin = this.PageSetup.Bottom;
+            leftmargin = this.PageSetup.LeftMargin; 
+            rightmargin = this.PageSetup.RightMargin; 
+            topmargin = this.PageSetup.TopMargin; 
+            bottommargin = this.PageSetup.BottomMargin;
             fullwidth = width - leftmargin - rightmargin;
             fullheight = height - topmargin - bottommargin;
             testdate = new DateTime(2011, 8, 9);//arbitrary date to convert

@@ -25,10 +25,10 @@ namespace DraveFen.DorveLia
         private void ReportAdjustSize(FullReport TabReport)
         {
             //Table width
-            Unit PageLeft = new Unit(UserProfile.Instance.PageSetup.Left, UnitType.Inch);
-            Unit PageRight = new Unit(UserProfile.Instance.PageSetup.Right, UnitType.Inch);
-            Unit PageTop = new Unit(UserProfile.Instance.PageSetup.Top, UnitType.Inch);
-            Unit PageBottom = new Unit(UserProfile.Instance.PageSetup.Bottom, UnitType.Inch);
+            Unit PageLeft = new Unit(UserProfile.Instance.PageSetup.LeftMargin, UnitType.Inch);
+            Unit PageRight = new Unit(UserProfile.Instance.PageSetup.RightMargin, UnitType.Inch);
+            Unit PageTop = new Unit(UserProfile.Instance.PageSetup.TopMargin, UnitType.Inch);
+            Unit PageBottom = new Unit(UserProfile.Instance.PageSetup.BottomMargin, UnitType.Inch);
 
             // The paper width and height are wrapped as inches below, the same unit as the
             // margins.

@@ -18,10 +18,10 @@ namespace DraveFen.DorveLia
         private void ReportAdjustSize(FullReportUHado TabReport)
         {
             //Section 1
-            Telerik.Reporting.Drawing.Unit LeftWidth = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.Left, UnitType.Mm);
-            Telerik.Reporting.Drawing.Unit RightWidth = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.Right, UnitType.Mm);
-            Telerik.Reporting.Drawing.Unit TopHeight = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.Top, UnitType.Mm);
-            Telerik.Reporting.Drawing.Unit BottomHeight = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.Bottom, UnitType.Mm);
+            Telerik.Reporting.Drawing.Unit LeftWidth = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.LeftMargin, UnitType.Mm);
+            Telerik.Reporting.Drawing.Unit RightWidth = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.RightMargin, UnitType.Mm);
+            Telerik.Reporting.Drawing.Unit TopHeight = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.TopMargin, UnitType.Mm);
+            Telerik.Reporting.Drawing.Unit BottomHeight = new Telerik.Reporting.Drawing.Unit(Properties.Settings.Default.PageSetup.BottomMargin, UnitType.Mm);
             //section 2
 
             PaperSize printPape = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.PaperKind);

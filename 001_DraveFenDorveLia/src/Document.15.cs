@@ -20,10 +20,10 @@ namespace DraveFen.DorveLia
         // Paper-size strategy.
         private void GetPaperSize (bool PDF)
         {
-            this.leftmargin = new Unit (UserProfile.Instance.PageSetup.Left);
-            this.rightmargin = new Unit (UserProfile.Instance.PageSetup.Right);
-            this.topmargin = new Unit (UserProfile.Instance.PageSetup.Top);
-            this.bottommargin = new Unit (UserProfile.Instance.PageSetup.Bottom);
+            this.leftmargin = new Unit (UserProfile.Instance.PageSetup.LeftMargin);
+            this.rightmargin = new Unit (UserProfile.Instance.PageSetup.RightMargin);
+            this.topmargin = new Unit (UserProfile.Instance.PageSetup.TopMargin);
+            this.bottommargin = new Unit (UserProfile.Instance.PageSetup.BottomMargin);
 
             // PDF export takes its paper size from Report.ExportImport; print uses the wide paper
             // only when ExtendedPaper is set, otherwise letter. The second flag is true only for

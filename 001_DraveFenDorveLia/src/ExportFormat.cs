@@ -388,7 +388,7 @@ namespace DraveFen.DorveLia
             // existence check fails, the file counts as new and headers are written again. With
             // LogHeaders off, a bare "\n" is still written first.
             if (!exists)
-                log.Append(string.Concat(App.Config.LogHeaders ? SetupHeaders(Download, quote) : "", "\n"));
+                log.Append(string.Concat(App.Config.LogColumnHeaders ? SetupHeaders(Download, quote) : "", "\n"));
 
             // Assemble variable to produce the CSV String
             foreach (LogOption item in LogFields(Download))

@@ -65,7 +65,6 @@ namespace DraveFen.DorveLia
         public string LogDelimiter { get; set; }
         public string LogDirectory { get; set; }
         public int LogFilePeriod { get; set; }
-        public bool LogHeaders { get; set; }
         public bool LogQuotes { get; set; }
         public string MasterPath { get; set; }
         public string MasterRevision { get; set; }
@@ -90,7 +89,6 @@ namespace DraveFen.DorveLia
         public bool ShowMKTinDeltaCalcs { get; set; }
         public string SoftwareBuildDate { get; set; }
         public List<string> TemplateName { get; set; } = new List<string>();
-        public string TemplatePath { get; set; }
         public int TemprangeTabIndex { get; set; }
         public string TheDataPath { get; set; }
         public int UpdateDayFrequency { get; set; }
@@ -289,8 +287,6 @@ namespace DraveFen.DorveLia
         public bool HighTemp { get; set; }
         public bool LowRH { get; set; }
         public bool LowTemp { get; set; }
-        public bool TimeAbove { get; set; }
-        public bool TimeBelow { get; set; }
     }
 
     public partial class ExportImport
@@ -362,13 +358,9 @@ namespace DraveFen.DorveLia
 
     public partial class PageSetup
     {
-        public double Bottom { get; set; }
-        public double Left { get; set; }
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins();
         public PaperSize PaperSize { get; set; } = new PaperSize();
         public bool ReportSignature { get; set; }
-        public double Right { get; set; }
-        public double Top { get; set; }
     }
 
     [Serializable]

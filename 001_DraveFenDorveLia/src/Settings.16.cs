@@ -141,12 +141,12 @@ namespace DraveFen.DorveLia
 
                 if (N == (6))
                 {
-                    Selections.TimeAbove = (bool)row.Cells[Grid.Columns["ShowStatistic"].Index].Value;
+                    Selections.ShowTimeAbove = (bool)row.Cells[Grid.Columns["ShowStatistic"].Index].Value;
                 }
 
                 if (N == (7))
                 {
-                    Selections.TimeBelow = (bool)row.Cells[Grid.Columns["ShowStatistic"].Index].Value;
+                    Selections.ShowTimeBelow = (bool)row.Cells[Grid.Columns["ShowStatistic"].Index].Value;
                 }
 
                 if (N == (8))

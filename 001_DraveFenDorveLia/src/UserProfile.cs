@@ -28,9 +28,9 @@ namespace DraveFen.DorveLia
                 instance.DatabasePath = Resource.UPPathDefault;
             }
 
-            if (instance.TemplatePath == null)
+            if (instance.TemplatesPath == null)
             {
-                instance.TemplatePath = Resource.UPTemplatePathDefault;
+                instance.TemplatesPath = Resource.UPTemplatePathDefault;
             }
 
             if (instance.TheDataPath == null)
