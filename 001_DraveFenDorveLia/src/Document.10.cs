@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
 
             // Width and height come from this paper size, which accounts for the rotated setting.
             // Later they set the report page size.
-            papersize = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.ExportPaperSize);
+            papersize = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.PDFPaperSize);
 
             height = new Unit(papersize.Height);
             width  = new Unit(papersize.Width);
@@ -127,7 +127,7 @@ namespace DraveFen.DorveLia
 
                 // The export paper size setting is used as an index into PAPERKIND, so it must lie
                 // within that table.
-                report.PageSettings.PaperKind  = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.ExportPaperSize).Kind;
+                report.PageSettings.PaperKind  = PaperSizeHelper.GetPaperSize((PAPERSIZE)Properties.Settings.Default.ExportImport.PDFPaperSize).Kind;
                 report.PageSettings.PaperSize  = new SizeU(width, height);
                 report.PageSettings.Landscape  = Properties.Settings.Default.ExportImport.ExportRotated;
 

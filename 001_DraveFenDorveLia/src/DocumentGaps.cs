@@ -32,7 +32,6 @@ namespace DraveFen.DorveLia
         public int UseHTMLWithAlternates { get; set; }
         public int UseReportSponsorLogo { get; set; }
         public int UseWaterMarkForDemo { get; set; }
-        public int ExportPaperSize { get; set; }
         public bool ExportRotated { get; set; }
         public bool ExportComposite { get; set; }
         public bool ExportEvenLogPoints { get; set; }

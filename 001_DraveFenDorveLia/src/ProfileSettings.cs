@@ -331,8 +331,8 @@ namespace DraveFen.DorveLia
         public bool HTMLExportIncludeSummary { get; set; }
         public bool HTMLExportRealTime { get; set; }
         public bool Locked { get; set; }
-        public int PaperKind { get; set; }
-        public PAPERSIZE papersize { get; set; }
+        /// <summary>The export paper (PDFPaperSize) as a number.</summary>
+        public int PaperKind => (int)PDFPaperSize;
         public bool PDF { get; set; }
         public bool PDFExportDaySummaryLegacy { get; set; }
         public bool PDFExportElapsed { get; set; }

@@ -883,31 +883,31 @@ namespace DraveFen.DorveLia
 					uint temp22 = BitConverter.ToUInt16(buf, offset);
 					if (temp22 == 0u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.Letter;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.Letter;
 					}
 					if (temp22 == 1u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.Legal;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.Legal;
 					}
 					if (temp22 == 2u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A1;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A1;
 					}
 					if (temp22 == 3u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A2;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A2;
 					}
 					if (temp22 == 4u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A3;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A3;
 					}
 					if (temp22 == 5u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A4;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A4;
 					}
 					if (temp22 == 6u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A5;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A5;
 					}
 					offset += 0x0002;
 
