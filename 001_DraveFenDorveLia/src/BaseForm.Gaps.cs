@@ -104,7 +104,7 @@ namespace DraveFen.DorveLia
 
         private static class Values
         {
-            internal static void SetUnitForm(BaseForm Form) => Form.config2?.SetTemperatureUnit(UserProfile.Instance.CurrentUnits);
+            internal static void SetUnitForm(BaseForm Form) => Form.config2?.SetTemperatureUnit(UserProfile.Instance.Scale);
         }
 
         private static class Hardware
@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
         /// <summary>The texts, controls and settings the setup instructions are built from.</summary>
         private static class IOSupport
         {
-            internal static bool HideFahrenheit => UserProfile.Instance.CurrentUnits == SENSOR_SCALE.CELSIUS;
+            internal static bool HideFahrenheit => UserProfile.Instance.Scale == SENSOR_SCALE.CELSIUS;
             /// <summary>2 when the program speaks German (the text then says Next instead of Done).</summary>
             internal static int GermanInterfaceFlag => InternalConstants.WindowsCulture.TwoLetterISOLanguageName == "de" ? 2 : 0;
             internal static string SourceFile1(ProductInfo Info) => Info.ProductID;
@@ -143,7 +143,7 @@ namespace DraveFen.DorveLia
             internal static string SelectionText(int Step) => Step.ToString(InternalConstants.Culture);
             internal static string OEM() => InternalConstants.ProductName;
             internal static string OEMInterfaceDetails() => Application.ProductVersion;
-            internal static bool OEMIsForTemperature() => UserProfile.Instance.CurrentUnits == SENSOR_SCALE.CELSIUS || UserProfile.Instance.CurrentUnits == SENSOR_SCALE.FAHRENHEIT;
+            internal static bool OEMIsForTemperature() => UserProfile.Instance.Scale == SENSOR_SCALE.CELSIUS || UserProfile.Instance.Scale == SENSOR_SCALE.FAHRENHEIT;
             internal static int OnlyCAMLOG() => InternalConstants.Branding == BRANDING.CAMLOG ? 1 : 0;
             /// <summary>The selected logger can only be started by its button.</summary>
             internal static bool OneButtonDevice() => loggers[selectedlogger].ProductInfo.StartMethodSupported == START_METHOD.BUTTON;
@@ -167,7 +167,7 @@ namespace DraveFen.DorveLia
             }
 
             internal static AlarmTabsData CreateConfigureControl(System.Globalization.CultureInfo Culture, bool ShowFahrenheit, int Branding, bool WifiWizard) =>
-                new AlarmTabsData(UserProfile.Instance.CurrentUnits, Culture, false, !ShowFahrenheit, true, Branding) { WifiWizardPresent = WifiWizard };
+                new AlarmTabsData(UserProfile.Instance.Scale, Culture, false, !ShowFahrenheit, true, Branding) { WifiWizardPresent = WifiWizard };
         }
 
         /// <summary>Settings a device screen's control takes from the logger it shows.</summary>

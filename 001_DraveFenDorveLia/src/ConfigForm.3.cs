@@ -121,7 +121,7 @@ namespace DraveFen.DorveLia
                 config1.LogInterval = 0;
                 config1.TimeMode = 0;
                 config1.RDelay = InternalConstants.ResM.GetString("Hours", InternalConstants.Culture);
-                config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale,
+                config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.Scale,
                 InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int) InternalConstants.Branding, false);
                 config2.Text = InternalConstants.ResM.GetString("ConfigIntroTitle", InternalConstants.Culture);
                 config2.WifiWizardPresent = InternalConstants.WifiWizardPresent;

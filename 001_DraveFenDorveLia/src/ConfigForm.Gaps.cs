@@ -173,7 +173,7 @@ namespace DraveFen.DorveLia
         protected override void OnShown(EventArgs e)
         {
             config1 = new DraveFen.CustomControls.ReadingsUserData((DEVICE_TYPE)0, false);
-            config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.SensorScale, InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int)InternalConstants.Branding, false);
+            config2 = new DraveFen.CustomControls.AlarmTabsData(UserProfile.Instance.Scale, InternalConstants.WindowsCulture, false, InternalConstants.HideFahrenheit, false, (int)InternalConstants.Branding, false);
             LoadControls();
             RegisterEvents();
             BaseFormShown();

@@ -95,12 +95,12 @@ namespace DraveFen.DorveLia
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Highest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Lowest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
 
                 alarm1Label = "Alarm 1";
@@ -121,22 +121,22 @@ namespace DraveFen.DorveLia
                 // Any control other than ALERTS_HIGH is shown with "<", so a disabled alert also
                 // reads as a low limit. All four slots are indexed directly, so AlertControl and
                 // AlertThreshold must hold at least four entries.
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[0], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[0].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm2Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[1], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[1].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm3Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[2], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[2].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
 
                 newRow = PropertiesList.Rows.AddNew();
                 newRow.Cells[0].Value = labelStart + alarm4Label + labelEnd;
-                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.SensorScale);
+                newRow.Cells[1].Value = (object.Equals(ltl.AlertControl[3], ALERT_CONTROL.UPPER_ALARM) ? ">" : "<") + ltl.AlertThreshold[3].ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
                 newRow.Cells[2].Value = "";
             }
             else

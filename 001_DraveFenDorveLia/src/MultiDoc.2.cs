@@ -209,7 +209,7 @@ namespace DraveFen.DorveLia
                                     // the measured one. NaN readings are left unchanged.
                                     if (!double.IsNaN((double)tp[Colum.Temperature.ColName]))
                                     {
-                                        if (UserProfile.Instance.SensorScale == DraveFenIO.SENSOR_SCALE.CELSIUS)
+                                        if (UserProfile.Instance.Scale == DraveFenIO.SENSOR_SCALE.CELSIUS)
                                         {
                                             // The lower bound is applied first and the upper bound
                                             // second, so a reading that carries both alarm bits

@@ -25,7 +25,6 @@ namespace DraveFen.DorveLia
         public int ConfigLogFieldIndex { get; set; }
         public string CoOrdCompany { get; set; }
         public string CoOrdPerson { get; set; }
-        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE CurrentUnits { get; set; }
         public bool CustomDisplayTimeZone { get; set; }
         public string DatabasePath { get; set; }
         public int DateTimeFormat { get; set; }
@@ -84,7 +83,6 @@ namespace DraveFen.DorveLia
         public bool SaveLOG { get; set; }
         public SCALE_TYPE ScaleType { get; set; }
         public string SensorPrompt { get; set; }
-        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE SensorScale { get; set; }
         public int SetPreSdkNotesSpell { get; set; }
         public bool ShowMKTinDeltaCalcs { get; set; }
         public string SoftwareBuildDate { get; set; }

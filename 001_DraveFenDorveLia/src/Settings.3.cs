@@ -211,27 +211,27 @@ namespace DraveFen.DorveLia
             // units really differ. Any other index leaves both untouched.
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_40C.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
                     rangechange = true;
                 }
             }
 
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus4_104F.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
                     rangechange = true;
                 }
             }
 
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_180F.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
                     rangechange = true;
                 }
             }

@@ -212,9 +212,9 @@ namespace DraveFen.DorveLia
 
             // The enum's default value counts as unset, so a stored default scale is always
             // replaced.
-            if (instance.SensorScale == default(DraveFen.SDK.DraveFenIO.SENSOR_SCALE))
+            if (instance.Scale == default(DraveFen.SDK.DraveFenIO.SENSOR_SCALE))
             {
-                instance.SensorScale = (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)(Convert.ToInt32(GeneralResource.SENSOR_SCALE_DEFAULT));
+                instance.Scale = (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)(Convert.ToInt32(GeneralResource.SENSOR_SCALE_DEFAULT));
             }
 
             // A stored BMP_FORMAT is treated the same as unset, so it is replaced here on every

@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
                     // same instances.
                     config1 = new ReadingsUserData((DEVICE_TYPE)IntTable.GetEnumValue(139660), IntTable.GetEnumValue(139664) != 0);
                     config1.Text = (InternalConstants.ResM.GetString(StringTable.GetString(15414)));
-                    config2 = new AlarmTabsData(UserProfile.Instance.SensorScale,
+                    config2 = new AlarmTabsData(UserProfile.Instance.Scale,
                         InternalConstants.WindowsCulture, IntTable.GetEnumValue(139668) != 0,
                         InternalConstants.HideFahrenheit, IntTable.GetEnumValue(139672) != 0,
                         (int)InternalConstants.Branding, IntTable.GetEnumValue(139676) != 0);
