@@ -379,7 +379,7 @@ namespace DraveFen.DorveLia
             }
             catch
             {
-                using (DialogBox RelNotesURlDialog = new DialogBox(InternalConstants.ResM.GetString("FwRelNotesUrlFail"), InternalConstants.ResM.GetString("AlertCaption"), System.Windows.Forms.MessageBoxButtons.OK, global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, 0, Properties.Settings.Default.helpfile == 1, HELP_TOPICS.HT_NONE))
+                using (DialogBox RelNotesURlDialog = new DialogBox(InternalConstants.ResM.GetString("FwRelNotesUrlFail"), InternalConstants.ResM.GetString("AlertCaption"), System.Windows.Forms.MessageBoxButtons.OK, global::Telerik.WinControls.RadMessageIcon.Exclamation, MainForm.MB_OFFSET, Properties.Settings.Default.language == 1, 0, Properties.Settings.Default.helpfile == 1, HELP_TOPICS.HELP_TOPIC_NONE))
                 {
                     RelNotesURlDialog.ShowDialog(this);
                 }

@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
                 show = false;
                 string Status1 = InternalConstants.ResM.GetString(InternalConstants.wo_IntComponent).Replace(InternalConstants.ProductTag, string.Concat(InternalConstants.ProductName, InternalConstants.TextSpace, InternalConstants.ProgID));
                 string Caption = InternalConstants.ResM.GetString(InternalConstants.lblNoLogger);
-                DialogBox Msg = new DialogBox(string_functions.WrapText(Status1, InternalConstants.LineBreak, false), Caption, MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 600, false, HELP_TOPICS.NONE);
+                DialogBox Msg = new DialogBox(string_functions.WrapText(Status1, InternalConstants.LineBreak, false), Caption, MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 600, false, HELP_TOPICS.HELP_TOPIC_NONE);
 				Msg.ShowDialog();
 			}
             else if (Status == ERROR_CODES.INSUFFICIENT_DATASET || Status == ERROR_CODES.ERROR_NO_TAGS_FOUND ||
@@ -101,7 +101,7 @@ namespace DraveFen.DorveLia
 				string Caption = InternalConstants.ResM.GetString(InternalConstants.lblNewLogger);
 				show = false;
 				radhelp = false;
-				DialogBox Msg2 = new DialogBox(string_functions.WrapText(Status1, InternalConstants.LineBreak, false), Caption, MessageBoxButtons.YesNo, RadMessageIcon.Question, 0, false, 600, false, HELP_TOPICS.NONE);
+				DialogBox Msg2 = new DialogBox(string_functions.WrapText(Status1, InternalConstants.LineBreak, false), Caption, MessageBoxButtons.YesNo, RadMessageIcon.Question, 0, false, 600, false, HELP_TOPICS.HELP_TOPIC_NONE);
 				try
 				{
                     if (Msg2.ShowDialog() == DialogResult.Yes)

@@ -275,7 +275,7 @@ namespace DraveFen.DorveLia
         {
             if (EmailSettingsValid() == false)
             {
-                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.HELP_TOPIC_NONE);
 
                 try
                 {
@@ -321,7 +321,7 @@ namespace DraveFen.DorveLia
             if (!EmailSettingsValid() ||
                 SMTPServer.Text.Length == 0)
             {
-                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.HELP_TOPIC_NONE);
 
                 try
                 {

@@ -595,7 +595,7 @@ namespace DraveFen.DorveLia
 					}
 					if (this.ShowMessages)
 					{
-						DialogBox dialogBox = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.None);
+						DialogBox dialogBox = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE);
 						try
 						{
 							dialogBox.ShowDialog();
@@ -640,7 +640,7 @@ namespace DraveFen.DorveLia
 				}
 				if (this.ShowMessages)
 				{
-					DialogBox dialogBox2 = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.None);
+					DialogBox dialogBox2 = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE);
 					try
 					{
 						dialogBox2.ShowDialog();

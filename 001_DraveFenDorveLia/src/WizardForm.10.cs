@@ -93,7 +93,7 @@ namespace DraveFen.DorveLia
             if (continueAnyway)
             {
                 this.BringToFront();
-                using (DialogBox dialogBox = Globals.CreateDialogBox(TrimMessage(msg, "\r\n", false), InternalConstants.ResM.GetString("ApplicationName"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.None))
+                using (DialogBox dialogBox = Globals.CreateDialogBox(TrimMessage(msg, "\r\n", false), InternalConstants.ResM.GetString("ApplicationName"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE))
                 {
                     DialogResult result = dialogBox.ShowDialog(this);
                 }
