@@ -257,7 +257,7 @@ namespace DraveFen.DorveLia
 
             instance.DraveFenOnlineSettings = new DraveFenOnlineSettings();
           
-            instance.DateFormat = DATE_FORMAT.DDMMYY;
+            instance.DateFormat = DATE_FORMAT.DayFirst;
             instance.TimeFormat = TIME_FORMAT.MINUTES;
           
             instance.CurrentPath = InternalConstants.DataPath;

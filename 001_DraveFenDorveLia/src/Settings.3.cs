@@ -298,19 +298,19 @@ namespace DraveFen.DorveLia
             }
 
             // An index matching none of the three formats leaves ChartPostFormat unchanged.
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.BMP)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.FORMAT_BITMAP)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.BMP;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.FORMAT_BITMAP;
             }
 
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.PNG)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.FORMAT_PNG)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.PNG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.FORMAT_PNG;
             }
 
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPG)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPEG)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.JPG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.JPEG;
             }
 
             #endregion

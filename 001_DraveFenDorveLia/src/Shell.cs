@@ -152,8 +152,8 @@ namespace DraveFen.DorveLia
 namespace DraveFen.DorveLia
 {
     // Enumerations the shell files name and the first commit lacks: the members their callers use.
-    public enum DATE_FORMAT { Default, DDMMYY, DayFirst = DDMMYY, MonthFirst, YearFirst }
-    public enum IMAGE_FORMAT { JPEG, JPG = JPEG, BMP, BMP_FORMAT = BMP, FORMAT_BITMAP = BMP, PNG, FORMAT_PNG = PNG, FORMAT_WINMETAFILE }
+    public enum DATE_FORMAT { Default, DayFirst, MonthFirst, YearFirst }
+    public enum IMAGE_FORMAT { JPEG, FORMAT_BITMAP, FORMAT_PNG, FORMAT_WINMETAFILE }
     public enum DISPLAY_TIMEZONE { COMPUTERTIME, LT_LOGGER, LT_PROGRAMMING_PC, LT_EXPORT_PC, GMT, TAGTIME, CUSTOM }
     public enum CHART_RANGE { CHART_RANGE_DEPLOYING, CHART_RANGE_ROOM, DAILY_RANGE }
     public enum UPDATE_DAY_FREQUENCY { Daily = 1, Weekly = 7, Fortnightly = 14, Monthly = 28, Never = 56 }

@@ -219,7 +219,7 @@ namespace DraveFen.DorveLia
 
             // A stored BMP_FORMAT is treated the same as unset, so it is replaced here on every
             // call and never survives a load.
-            if (instance.ImageFormat == IMAGE_FORMAT.BMP_FORMAT)
+            if (instance.ImageFormat == IMAGE_FORMAT.FORMAT_BITMAP)
             {
                 instance.ImageFormat = (IMAGE_FORMAT)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_GRAPH_IMAGE_JPG));
             }
