@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
                     {
                         currentmarkercolor = ChartColorLabel2.ForeColor;
                     }
-                    ShowReadingMarkerColor();
+                    ShowMarkerColor();
                 }
                 else
                 {

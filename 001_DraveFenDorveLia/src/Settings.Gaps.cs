@@ -36,7 +36,6 @@ namespace DraveFen.DorveLia
         }
 
         private void ShowMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
-        private void ShowReadingMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
 
         private void SelectMarkerStyle(System.Windows.Forms.DataVisualization.Charting.MarkerStyle Style) => SetMarkerEnumText((int)Style);
 

@@ -308,11 +308,11 @@ namespace DraveFen.DorveLia
             {
                 if (unsupportedFileName.Length == 0)
                 {
-                    InternalConstants.OpenHelp(HELP_TOPICS.Updates);
+                    InternalConstants.ShowHelp(HELP_TOPICS.Updates);
                 }
                 else
                 {
-                    InternalConstants.OpenHelp(HELP_TOPICS.Feedback);
+                    InternalConstants.ShowHelp(HELP_TOPICS.Feedback);
                 }
             }
 
