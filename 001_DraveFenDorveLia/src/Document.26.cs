@@ -94,7 +94,7 @@ namespace DraveFen.DorveLia
             }
             // Each toggle is set both ways from the saved setting, so a toggle left on from an
             // earlier display is turned off when the setting is false.
-            if (GraphOptions.Inspection)
+            if (GraphOptions.ShowInspectionMarks)
             {
                 ChartControlInspectionMarksCheck.ToggleState = ToggleState.On;
             }
@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlTempMarksCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.Download)
+            if (GraphOptions.ShowDownloadMarks)
             {
                 ChartControlDownloadMarksCheck.ToggleState = ToggleState.On;
             }
@@ -119,7 +119,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlDownloadMarksCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.Pause)
+            if (GraphOptions.ShowPause)
             {
                 ChartControlPauseMarksCheck.ToggleState = ToggleState.On;
             }
@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
             }
             // The alert toggles read the settings named AboveAlarm, NonAlarm, BelowAlarm and
             // AlarmRange.
-            if (GraphOptions.AboveAlarm)
+            if (GraphOptions.ShowHighLimitArea)
             {
                 ChartControlAboveAlertCheck.ToggleState = ToggleState.On;
             }
@@ -137,7 +137,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlAboveAlertCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.NonAlarm)
+            if (GraphOptions.ShowNormalArea)
             {
                 ChartControlNonAlertCheck.ToggleState = ToggleState.On;
             }
@@ -145,7 +145,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlNonAlertCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.BelowAlarm)
+            if (GraphOptions.ShowLowLimitArea)
             {
                 ChartControlBelowAlertCheck.ToggleState = ToggleState.On;
             }
@@ -161,7 +161,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlAlertRange.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.XGrids)
+            if (GraphOptions.ShowXGrid)
             {
                 ChartControlXGridsCheck.ToggleState = ToggleState.On;
             }
@@ -169,7 +169,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlXGridsCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.YGrids)
+            if (GraphOptions.ShowYGrid)
             {
                 ChartControlYGridsCheck.ToggleState = ToggleState.On;
             }
@@ -177,7 +177,7 @@ namespace DraveFen.DorveLia
             {
                 ChartControlYGridsCheck.ToggleState = ToggleState.Off;
             }
-            if (GraphOptions.Validated)
+            if (GraphOptions.ShowValidated)
             {
                 ChartControlValidatedCheck.ToggleState = ToggleState.On;
             }

@@ -262,7 +262,7 @@ namespace DraveFen.DorveLia
                     {
                         if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_DOWNLOAD))
                         {
-                            if (GraphOptions.ShowDownloads)
+                            if (GraphOptions.ShowDownloadMarks)
                             {
                                 if (!newline)
                                 {
@@ -279,7 +279,7 @@ namespace DraveFen.DorveLia
                         }
                         if (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_PAUSED))
                         {
-                            if (GraphOptions.ShowPaused)
+                            if (GraphOptions.ShowPause)
                             {
                                 // A paused reading with no data gets no pause marker, although it
                                 // can still get a download marker or clock line.

@@ -71,11 +71,11 @@ namespace DraveFen.DorveLia
             chartPausesMenuItem.Name = "chartPausesMenuItem";
 
             ToolStripMenuItem chartXGridsMenuItem = new ToolStripMenuItem(resources.GetString("chartXGridsMenuItem.Text"), null, new EventHandler(ChartControlXGrids_Click));
-            chartXGridsMenuItem.Checked = GraphOptions.ChartShowXGridLine;
+            chartXGridsMenuItem.Checked = GraphOptions.ShowXGrid;
             chartXGridsMenuItem.Name = "chartXGridsMenuItem";
 
             ToolStripMenuItem chartYGridsMenuItem = new ToolStripMenuItem(resources.GetString("chartYGridsMenuItem.Text"), null, new EventHandler(ChartControlYGrids_Click));
-            chartYGridsMenuItem.Checked = GraphOptions.ChartShowYGridLine;
+            chartYGridsMenuItem.Checked = GraphOptions.ShowYGrid;
             chartYGridsMenuItem.Name = "chartYGridsMenuItem";
 
             ToolStripMenuItem chartValidatedMenuItem = new ToolStripMenuItem(resources.GetString("chartValidatedMenuItem.Text"), null, new EventHandler(ChartControlValidated_Click));

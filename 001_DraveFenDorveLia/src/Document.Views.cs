@@ -76,16 +76,16 @@ namespace DraveFen.DorveLia
                 annotation.Visible = showannotations;
         }
 
-        private void ChartControlInspectionMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Inspection);
+        private void ChartControlInspectionMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowInspectionMarks);
         private void ChartControlTempMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Temperature);
-        private void ChartControlDownloadMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Download);
-        private void ChartControlPauseMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Pause);
-        private void ChartControlXGrids_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.XGrids);
-        private void ChartControlYGrids_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.YGrids);
-        private void ChartControlValidated_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Validated);
-        private void ChartControlAboveAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.AboveAlarm);
-        private void ChartControlNonAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.NonAlarm);
-        private void ChartControlBelowAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.BelowAlarm);
+        private void ChartControlDownloadMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowDownloadMarks);
+        private void ChartControlPauseMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowPause);
+        private void ChartControlXGrids_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowXGrid);
+        private void ChartControlYGrids_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowYGrid);
+        private void ChartControlValidated_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowValidated);
+        private void ChartControlAboveAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowHighLimitArea);
+        private void ChartControlNonAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowNormalArea);
+        private void ChartControlBelowAlert_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowLowLimitArea);
         private void ChartControlAlertRange_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.AlarmRange);
 
         /// <summary>Turns a chart option over, shows it on the chart controls and redraws the chart.</summary>

@@ -14,8 +14,8 @@ namespace Singletons
     internal static class ChartOptionsAxisConverter { internal static int Invoke(ChartOptions a) => a.DownloadColor; internal static bool Get(ChartOptions a) => a.ShowXGrid; }
     internal static class ChartOptionsLegendConverter { internal static bool Get(ChartOptions a) => a.ShowMinMaxMean; }
     internal static class InstanceHolder051 { internal static int Invoke(ChartOptions a) => a.PausedColor; internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
-    internal static class InstanceHolder1122 { internal static bool IsSet(ChartOptions a) => a.XGrids; internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
-    internal static class Holder0322 { internal static bool IsSet(ChartOptions a) => a.YGrids; internal static bool Get(ChartOptions a) => a.ShowPause; }
+    internal static class InstanceHolder1122 { internal static bool IsSet(ChartOptions a) => a.ShowXGrid; internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
+    internal static class Holder0322 { internal static bool IsSet(ChartOptions a) => a.ShowYGrid; internal static bool Get(ChartOptions a) => a.ShowPause; }
     internal static class InstanceHolder1354 { internal static bool Get(ChartOptions a) => a.ShowInvalid; }
     internal static class ChartOptionsTooltipConverter { internal static bool Get(ChartOptions a) => a.ShowReadingsThermometer; }
     internal static class ChartOptionsZoomConverter { internal static int Invoke(ChartOptions a) => a.InvalidColor; internal static bool Get(ChartOptions a) => a.ShowElapsedTime; }
