@@ -127,9 +127,9 @@ namespace DraveFen.DorveLia
 
         private static void AllTTControls(ToolTip Tip, Control Control, string Text) => Tip.SetToolTip(Control, Text);
 
-        protected void CalHelp_Clicked(object sender, EventArgs e) => InternalConstants.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
+        protected void CalHelp_Clicked(object sender, EventArgs e) => GlobalSettings.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
 
-        private void SmartProbeHelp_Clicked(object sender, EventArgs e) => InternalConstants.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
+        private void SmartProbeHelp_Clicked(object sender, EventArgs e) => GlobalSettings.ShowHelp(HELP_TOPICS.CALIBRATION_CERTIFICATE);
 
         /// <summary>The texts, controls and settings the setup instructions are built from.</summary>
         private static class IOSupport

@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
 
         protected void Alarms_CSVHelpClicked(object sender, EventArgs e)
         {
-            InternalConstants.ShowHelp((HELP_TOPICS)Singletons.ConstantTable.GetEnumValue(2336));
+            GlobalSettings.ShowHelp((HELP_TOPICS)Singletons.ConstantTable.GetEnumValue(2336));
         }
 
         protected void Readings_ChannelSelectionChanged(object sender, EventArgs e)

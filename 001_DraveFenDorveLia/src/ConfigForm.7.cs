@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
             if (firmwareavailable)
             {
                 //if installing firmware, then this topic.
-                InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaFirmwareUpdate);
+                GlobalSettings.ShowHelp(HELP_TOPICS.DorveLiaFirmwareUpdate);
             }
             else
             {
@@ -190,12 +190,12 @@ namespace DraveFen.DorveLia
                     //Special case for loggers with no trigger and configured from assistant
                     if (((AlarmTabsData)MainScrollPanel.PanelContainer.Controls[0]).IsWifiPageSelected())
                     {
-                        InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaNoTriggerConfigurationWizardConfigureMenu);
+                        GlobalSettings.ShowHelp(HELP_TOPICS.DorveLiaNoTriggerConfigurationWizardConfigureMenu);
                         return;
                     }
                 }
                 //if there are loggers to configure, then this topic
-                InternalConstants.ShowHelp(HELP_TOPICS.DorveLiaConfigureMenu);
+                GlobalSettings.ShowHelp(HELP_TOPICS.DorveLiaConfigureMenu);
             }
         }
         /// <summary>

@@ -312,7 +312,7 @@ namespace DraveFen.DorveLia
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            InternalConstants.ShowHelp(HELP_TOPICS.EmailSettings);
+            GlobalSettings.ShowHelp(HELP_TOPICS.EmailSettings);
         }
 
         private void SetttingsTestEmail_Click(object sender, EventArgs e)

@@ -347,7 +347,7 @@ namespace DraveFen.DorveLia
         private void HelpButton_Click(object sender, EventArgs e)
         {
             // Every export type opens the same help topic.
-            Globals.ShowHelp(HELP_TOPICS.HELP_EXPORTING_POINTS);
+            GlobalSettings.ShowHelp(HELP_TOPICS.HELP_EXPORTING_POINTS);
         }
         private void SeparatorString_TextChanged(object sender, EventArgs e)
         {

@@ -142,7 +142,6 @@ namespace DraveFen.DorveLia
         internal static void SetParentForm(Form form) { ParentScreen = Screen.FromControl(form); }
         internal static void AddFormScale(Form form) { if (UserScaling > 0) form.Scale(new SizeF((float)UserScaling, (float)UserScaling)); }
 
-        internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic);
         internal static class AnalyzerHtmlHelp { internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic); }
 
         internal static void WriteLog4Net(string message) => System.Diagnostics.Trace.WriteLine(message);

@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        DialogBox dlgbox = new DialogBox(Global.ResM.GetString("txt_Path")+" "+sDocument+" "+Global.ResM.GetString("txt_NotFound"), 509, false,
+                        DialogBox dlgbox = new DialogBox(InternalConstants.ResM.GetString("txt_Path")+" "+sDocument+" "+InternalConstants.ResM.GetString("txt_NotFound"), 509, false,
                             MessageBoxButtons.OK, RadMessageIcon.Error, true, "", false, default(HELP_TOPICS));
                         try
                         {
@@ -82,7 +82,7 @@ namespace DraveFen.DorveLia
                     // The document is already open or pending, so its existing host window is
                     // brought forward. A null window leaves the click with no effect.
                     HostWindow hw = (HostWindow)(DocumentDock.DocumentManager.GetHostWindowForContainer(
-                           Global.ResM.GetString("lbl_Documents"),sDocument));
+                           InternalConstants.ResM.GetString("lbl_Documents"),sDocument));
 
                     if (hw == null)
                         return;
@@ -97,7 +97,7 @@ namespace DraveFen.DorveLia
             catch (Exception ex)
             {
                 // Errors are written only to debug output, so the user sees nothing.
-                string[] args = { Global.ResM.GetString("txt_Error"), "UNEXPECTED ERROR IN OPENRECENTFILE!", DateTime.Now.ToString(), "MainForm.cs   " + this.generalSettings1.SoftwareBuildDate, "", ex.ToString() };
+                string[] args = { InternalConstants.ResM.GetString("txt_Error"), "UNEXPECTED ERROR IN OPENRECENTFILE!", DateTime.Now.ToString(), "MainForm.cs   " + this.generalSettings1.SoftwareBuildDate, "", ex.ToString() };
                 Debug.WriteLine(string.Concat(args));
             }
         }
@@ -189,7 +189,7 @@ namespace DraveFen.DorveLia
             }
             catch (Exception ex)
             {
-                string[] args = { Global.ResM.GetString("txt_Error"), "UNEXPECTED ERROR IN PROCESSCMDKEY!", DateTime.Now.ToString(), "MainForm.cs   " + this.generalSettings1.SoftwareBuildDate, "", ex.ToString() };
+                string[] args = { InternalConstants.ResM.GetString("txt_Error"), "UNEXPECTED ERROR IN PROCESSCMDKEY!", DateTime.Now.ToString(), "MainForm.cs   " + this.generalSettings1.SoftwareBuildDate, "", ex.ToString() };
                 Debug.WriteLine(string.Concat(args));
             }
             // Keys other than F1 and Escape, and any key whose handling threw, go to the base
@@ -276,7 +276,7 @@ namespace DraveFen.DorveLia
                 // leaves the click with no effect.
                 string sWindow = ((RadMenuItem)sender).ToolTipText;
                 HostWindow hw = (HostWindow)(DocumentDock.DocumentManager.GetHostWindowForContainer(
-                  Global.ResM.GetString("lbl_Documents"), sWindow));
+                  InternalConstants.ResM.GetString("lbl_Documents"), sWindow));
 
                 if (hw == null)
                     return;

@@ -84,7 +84,6 @@ namespace DraveFen.DorveLia
         internal static UserProfile Instance => UserProfile.Instance;
         internal static bool AnalyzerTopAlign => System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Top == 0;
         internal static void WriteTimingToDebug(int Step) => System.Diagnostics.Debug.WriteLine("Timing " + Step + " " + System.DateTime.Now.ToString("HH:mm:ss.fff"));
-        internal static void ShowHelp(HELP_TOPICS Topic) => GlobalSettings.ShowHelp(Topic);
         internal static void ConvertToLTSeries(ref LoggerProfile Profile) => Functions.ConvertTRIDProfile(ref Profile);
         internal static string COMPort(ProductInfo Info, string AutomationPath, int Index) => System.IO.Path.Combine(AutomationPath ?? "", Info.SerialNumber ?? "");
 

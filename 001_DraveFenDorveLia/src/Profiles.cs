@@ -854,7 +854,7 @@ namespace DraveFen.DorveLia
 
         private void ProfilesHelp_Click(object sender, EventArgs e)
         {
-            Analyzer.ShowHelp((HELP_TOPICS)ConstantTable.GetEnumValue(97004));
+            GlobalSettings.ShowHelp((HELP_TOPICS)ConstantTable.GetEnumValue(97004));
         }
 
         /// <summary>

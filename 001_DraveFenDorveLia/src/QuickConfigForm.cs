@@ -286,7 +286,7 @@ namespace DraveFen.DorveLia
         /// <param name="e">The event arguments.</param>
         private void ConfigureHelpButton_Click(object sender, EventArgs e)
         {
-            InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
+            GlobalSettings.ShowHelp(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
         }
 
         /// <summary>

@@ -33,7 +33,6 @@ namespace DraveFen.DorveLia
 
     internal static partial class Global
     {
-        internal static System.Resources.ResourceManager ResM => InternalConstants.ResM;
         internal static class ContentName { internal const HELP_TOPICS MainForm = HELP_TOPICS.DRAVEFEN_ANALYZER_OVERVIEW; }
     }
 

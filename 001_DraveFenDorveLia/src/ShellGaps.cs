@@ -424,7 +424,6 @@ namespace DraveFen.DorveLia
         internal static string FormatText(string Text, string Font, int Width) => DialogBox.WrapText(Text, Font, Width);
         internal static DialogBox CreateDialogBox(string Message, string Title, MessageBoxButtons Buttons, RadMessageIcon Icon, int TimeOut, bool SelfCenter, int Lines, bool ShowHelp, HELP_TOPICS Topic) =>
             new DialogBox(Message, Title, Buttons, Icon, TimeOut, SelfCenter, Lines, ShowHelp, Topic);
-        internal static void ShowHelp(HELP_TOPICS Topic) => GlobalSettings.ShowHelp(Topic);
     }
 }
 

@@ -308,11 +308,11 @@ namespace DraveFen.DorveLia
             {
                 if (unsupportedFileName.Length == 0)
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.Updates);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.Updates);
                 }
                 else
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.Feedback);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.Feedback);
                 }
             }
 

@@ -108,16 +108,16 @@ namespace DraveFen.DorveLia
             {
                 if (firmwareavailable)
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
                 }
                 else
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
                 }
             }
             else
             {
-                InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURE_HELP);
+                GlobalSettings.ShowHelp(HELP_TOPICS.CONFIGURE_HELP);
             }
         }
 
