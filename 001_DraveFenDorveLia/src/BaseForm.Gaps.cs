@@ -87,9 +87,9 @@ namespace DraveFen.DorveLia
             internal static void ServiceProfiles(ref LTProfiles List, bool FolderExists, Form Owner, bool offline)
             {
                 if (FolderExists)
-                    Analyzer.ByteArrayIO.ReadBinFile(Analyzer.FileIO.ReadFile(Owner, Analyzer.Instance.ProfileFile, 1), true, Owner, true);
+                    Analyzer.ByteArrayIO.ReadBinFile(Analyzer.FileIO.ReadFile(Owner, UserProfile.Instance.ProfileFile, 1), true, Owner, true);
                 List = new LTProfiles();
-                List.AddRange(Analyzer.Instance.Profiles);
+                List.AddRange(UserProfile.Instance.Profiles);
             }
 
             /// <summary>1 for no name, 2 for a slash, 3 for a backquote, else 0.</summary>

@@ -63,7 +63,7 @@ namespace DraveFen.DorveLia
                     }
                     // The chart marker becomes a "graph available" note only while the chart is
                     // shown. Otherwise it is removed, so the note never points to a hidden chart.
-                    if (ActiveReportingSession.ChartOptions.ShowChart)
+                    if (InternalConstants.ChartOptions.ShowChart)
                     {
                         Comment = Comment.Replace(_C("<chart>"), InternalConstants.ResM.GetString(_C("TEXT_GraphAvailable")));
                     } else {
@@ -83,10 +83,10 @@ namespace DraveFen.DorveLia
 
             // Format strings and widths are reapplied on every call, since the user may change the
             // number formats between calls. Example: a format "0.00" (4 chars) gives width 48.
-            LoggerDataGrid.Columns[5].FormatString = String.Concat(_C("{0:"), ActiveReportingSession.ChartOptions.TemperatureFormat, _C("}"));
-            LoggerDataGrid.Columns[7].FormatString = String.Concat(_C("{0:"), ActiveReportingSession.ChartOptions.HumidityFormat, _C("}"));
-            LoggerDataGrid.Columns[5].Width = ActiveReportingSession.ChartOptions.TemperatureFormat.Length * 12;
-            LoggerDataGrid.Columns[7].Width = ActiveReportingSession.ChartOptions.HumidityFormat.Length * 12;
+            LoggerDataGrid.Columns[5].FormatString = String.Concat(_C("{0:"), InternalConstants.ChartOptions.TemperatureFormat, _C("}"));
+            LoggerDataGrid.Columns[7].FormatString = String.Concat(_C("{0:"), InternalConstants.ChartOptions.HumidityFormat, _C("}"));
+            LoggerDataGrid.Columns[5].Width = InternalConstants.ChartOptions.TemperatureFormat.Length * 12;
+            LoggerDataGrid.Columns[7].Width = InternalConstants.ChartOptions.HumidityFormat.Length * 12;
 
             // Everything below is set once per load or scale/spec change. The grid keeps these
             // settings across rebinds, so repeating them on every call is not needed.
@@ -94,7 +94,7 @@ namespace DraveFen.DorveLia
             {
                 // Dew point is shown only when it is enabled and the recording has humidity,
                 // because it cannot be derived without humidity.
-                if (ActiveReportingSession.ChartOptions.ShowDewPoint && HasHumidity)
+                if (InternalConstants.ChartOptions.ShowDewPoint && HasHumidity)
                     LoggerDataGrid.Columns[6].IsVisible = true;
                 else
                     LoggerDataGrid.Columns[6].IsVisible = false;

@@ -312,7 +312,7 @@ namespace DraveFen.DorveLia
         private string formatStatisticValue(int Index)
         {
             Statistics statistic = ProductInfo.Sensors[SensorIndex].Statistics[Index];
-            string format = ActiveReportingSession.ChartOptions.TemperatureFormat;
+            string format = InternalConstants.ChartOptions.TemperatureFormat;
             return statistic.Lowest.ToString(format) + " / " + statistic.Average.ToString(format) + " / " + statistic.Highest.ToString(format);
         }
 

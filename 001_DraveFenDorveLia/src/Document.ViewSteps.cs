@@ -17,7 +17,6 @@ namespace DraveFen.DorveLia
     {
         /// <summary>True while readings beyond the sensors' specification are shown as such.</summary>
         internal static bool SpecsAreActive;
-        internal static ChartOptions ChartOptions => InternalConstants.AppSettings.ChartOptions;
     }
 
     internal static class ChartRedraw
@@ -173,7 +172,7 @@ namespace DraveFen.DorveLia
             internal static string UnitText(SENSOR_SCALE Scale) => Scale == SENSOR_SCALE.FAHRENHEIT ? "\u00B0F" : Scale == SENSOR_SCALE.HUMIDITY ? "%RH" : "\u00B0C";
 
             internal static string ConvertYValueToFormattedString(double Value, SENSOR_SCALE Scale) =>
-                Value.ToString(Scale == SENSOR_SCALE.HUMIDITY ? ActiveReportingSession.ChartOptions.HumidityFormat : ActiveReportingSession.ChartOptions.TemperatureFormat, InternalConstants.WindowsCulture) + UnitText(Scale);
+                Value.ToString(Scale == SENSOR_SCALE.HUMIDITY ? InternalConstants.ChartOptions.HumidityFormat : InternalConstants.ChartOptions.TemperatureFormat, InternalConstants.WindowsCulture) + UnitText(Scale);
         }
 
         // The inspection segment the custom scale dialog works on (Document.36).

@@ -76,7 +76,7 @@ namespace DraveFen.DorveLia
                 else if (document.ProductInfo.DeviceType == dsDraveFen.DraveFenGT3 || document.ProductInfo.DeviceType == dsDraveFen.ExtTRH)
                 {
                     p = MainForm.PrintMultiGT3(document.ProductInfo, document.TicDaySummary);
-                    MainForm.InitReportParameters(p, CSVext.GetDescription(document), this.rL.ChartOptions);
+                    MainForm.InitReportParameters(p, MainForm.GetDescription(document), this.rL.ChartOptions);
 
                     DraveFenIO.ERROR_CODES r = CSVext.GetSignature(document.LTHandle, ref p.Signatures);
                 }

@@ -81,7 +81,6 @@ namespace DraveFen.DorveLia
     /// <summary>The program's profile store and the helpers the profile screens use to read and write it.</summary>
     internal static class Analyzer
     {
-        internal static UserProfile Instance => UserProfile.Instance;
         internal static bool AnalyzerTopAlign => System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Top == 0;
         internal static void WriteTimingToDebug(int Step) => System.Diagnostics.Debug.WriteLine("Timing " + Step + " " + System.DateTime.Now.ToString("HH:mm:ss.fff"));
         internal static void ConvertToLTSeries(ref LoggerProfile Profile) => Functions.ConvertTRIDProfile(ref Profile);
@@ -107,9 +106,9 @@ namespace DraveFen.DorveLia
                 try
                 {
                     var list = (System.Collections.Generic.List<LoggerProfile>)new System.Xml.Serialization.XmlSerializer(typeof(System.Collections.Generic.List<LoggerProfile>)).Deserialize(new System.IO.StringReader(Text));
-                    if (ClearProfiles) Instance.Profiles.Clear();
+                    if (ClearProfiles) UserProfile.Instance.Profiles.Clear();
                     foreach (LoggerProfile profile in list)
-                        if (!SkipDuplicates || !Instance.Profiles.Exists(p => p.Description == profile.Description)) Instance.Profiles.Add(profile);
+                        if (!SkipDuplicates || !UserProfile.Instance.Profiles.Exists(p => p.Description == profile.Description)) UserProfile.Instance.Profiles.Add(profile);
                     return false;
                 }
                 catch (System.Exception) { return true; }

@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
             // exists to read.
             LTProfiles = new LTProfiles();
             CheckProfileFile();
-            ProfileFileName.Text = Analyzer.Instance.ProfileFile;
+            ProfileFileName.Text = UserProfile.Instance.ProfileFile;
             LoadProfiles(ConstantTable.GetEnumValue(97264) != 0, ConstantTable.GetEnumValue(97268) != 0);
 
             ConfigClickLabel.Text = ConfigClickLabel.Text.Replace(StringResources.GetString(14765),
@@ -98,26 +98,26 @@ namespace DraveFen.DorveLia
 
         internal static void CheckProfileFile()
         {
-            if (Analyzer.Instance.ProfileFile.Length > ConstantTable.GetEnumValue(96480))
+            if (UserProfile.Instance.ProfileFile.Length > ConstantTable.GetEnumValue(96480))
             {
                 // A path ending in a directory separator has an empty file name. For example,
                 // Path.GetFileName of "C:\Data\" returns "", so a default file name is appended.
-                if (Path.GetFileName(Analyzer.Instance.ProfileFile).Length == 0)
+                if (Path.GetFileName(UserProfile.Instance.ProfileFile).Length == 0)
                 {
-                    Analyzer.Instance.ProfileFile = Analyzer.Instance.ProfileFile + StringResources.GetString(139265);
+                    UserProfile.Instance.ProfileFile = UserProfile.Instance.ProfileFile + StringResources.GetString(139265);
                 }
             }
             else
             {
                 // A path at or below the length threshold is replaced by the default file in the
                 // data folder.
-                Analyzer.Instance.ProfileFile = InternalConstants.DataPath +
+                UserProfile.Instance.ProfileFile = InternalConstants.DataPath +
                     InternalConstants.ResM.GetString(StringResources.GetString(139292)) + StringResources.GetString(139313);
             }
 
             // The default file is created only when none exists, so an existing profile file is
             // never overwritten here.
-            if (!File.Exists(Analyzer.Instance.ProfileFile)) { CreateDefaultFile(); }
+            if (!File.Exists(UserProfile.Instance.ProfileFile)) { CreateDefaultFile(); }
         }
 
         /// <summary>
@@ -157,8 +157,8 @@ namespace DraveFen.DorveLia
                 bytesStr.Substring(bytesStr.IndexOf(StringResources.GetString(15179)) + ConstantTable.GetEnumValue(96508)) +
                 TempStr.Substring(bytesStr.IndexOf(StringResources.GetString(15179)) + ConstantTable.GetEnumValue(96512)) +
                 StringResources.GetString(139495);
-            bool IO_Result = Analyzer.FileIO.WriteAllText(Path.GetDirectoryName(Analyzer.Instance.ProfileFile),
-                bytesStr, Path.GetFileName(Analyzer.Instance.ProfileFile),
+            bool IO_Result = Analyzer.FileIO.WriteAllText(Path.GetDirectoryName(UserProfile.Instance.ProfileFile),
+                bytesStr, Path.GetFileName(UserProfile.Instance.ProfileFile),
                 ConstantTable.GetEnumValue(96516) != 0);
             Analyzer.WriteTimingToDebug(ConstantTable.GetEnumValue(96520));
         }
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
             // Built-in profiles come first and always get the protected marker in the third
             // column. User profiles follow, and get the same marker only when their Attributes
             // match a given value.
-            using (IEnumerator<LoggerProfile> Profile = Analyzer.Instance.Profiles.GetEnumerator())
+            using (IEnumerator<LoggerProfile> Profile = UserProfile.Instance.Profiles.GetEnumerator())
             {
                 while (Profile.MoveNext())
                 {
@@ -257,45 +257,45 @@ namespace DraveFen.DorveLia
         {
             // Any failure in reading the file is reported once, after the loop below, through the
             // same message as a failed entry. The loop then runs over the profiles already held by
-            // Analyzer.Instance.
+            // UserProfile.Instance.
             bool error = Analyzer.ByteArrayIO.ReadBinFile(Analyzer.FileIO.ReadFile(null, ProfileFileName.Text,
                 (short)ConstantTable.GetEnumValue(96616)), SkipDuplicates, this, ClearProfiles);
             if (!error)
             {
                 int i = ConstantTable.GetEnumValue(96620);
-                while (i < Analyzer.Instance.Profiles.Count)
+                while (i < UserProfile.Instance.Profiles.Count)
                 {
                     // Only entries whose Profile is still null are rebuilt from their ProductInfo
                     // text, so entries deserialized earlier are kept as they are.
                     // CreateDefaultFile writes null for this reason.
-                    if (Analyzer.Instance.Profiles[i].Profile == null)
+                    if (UserProfile.Instance.Profiles[i].Profile == null)
                     {
                         try
                         {
                             XmlSerializer x = new XmlSerializer(typeof(ProductInfo));
                             TextReader idata = new
-                            StringReader(Analyzer.ByteArrayIO.Str2Bytes(Analyzer.Instance.Profiles[i].ProductInfo));
+                            StringReader(Analyzer.ByteArrayIO.Str2Bytes(UserProfile.Instance.Profiles[i].ProductInfo));
 
                             try
                             {
                                 ProductInfo info = (ProductInfo)x.Deserialize(idata);
-                                Analyzer.Instance.Profiles[i].Profile = info;
+                                UserProfile.Instance.Profiles[i].Profile = info;
                                 // Every loaded ProductInfo has its ConfigurationID reset, whatever
                                 // value the file held.
-                                Analyzer.Instance.Profiles[i].Profile.ConfigurationID = (uint)ConstantTable.GetEnumValue(96624);
+                                UserProfile.Instance.Profiles[i].Profile.ConfigurationID = (uint)ConstantTable.GetEnumValue(96624);
 
                                 // Converts any products that are still LL-Type to LT-Series type
 
-                                if ((int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96628) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96632) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96636) ||
-                                    (int)Analyzer.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96640))
+                                if ((int)UserProfile.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96628) ||
+                                    (int)UserProfile.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96632) ||
+                                    (int)UserProfile.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96636) ||
+                                    (int)UserProfile.Instance.Profiles[i].Profile.DeviceModel == ConstantTable.GetEnumValue(96640))
                                 {
-                                    LoggerProfile ltProfile = Analyzer.Instance.Profiles[i];
+                                    LoggerProfile ltProfile = UserProfile.Instance.Profiles[i];
                                     Analyzer.ConvertToLTSeries(ref ltProfile);
                                     // The converted profile is written back into the list, so a
                                     // replacement made through the ref parameter takes effect.
-                                    Analyzer.Instance.Profiles[i] = ltProfile;
+                                    UserProfile.Instance.Profiles[i] = ltProfile;
                                 }
 
                                 idata.Close();
@@ -335,7 +335,7 @@ namespace DraveFen.DorveLia
 
         private string OpenFile()
         {
-            string sdir = Analyzer.Instance.LTAnalyzerDir;
+            string sdir = UserProfile.Instance.LTAnalyzerDir;
 
             // A path longer than the threshold opens the dialog in that file's folder. Otherwise
             // it starts in the analyzer folder.
@@ -398,7 +398,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                foreach (LoggerProfile p in Analyzer.Instance.Profiles)
+                foreach (LoggerProfile p in UserProfile.Instance.Profiles)
                 {
                     if (p.Description == (string)gRow.Cells[ConstantTable.GetEnumValue(96708)].Value)
                     {
@@ -565,7 +565,7 @@ namespace DraveFen.DorveLia
                     }
 
                     using (IEnumerator<LoggerProfile> p =
-                    Analyzer.Instance.Profiles.GetEnumerator())
+                    UserProfile.Instance.Profiles.GetEnumerator())
                     {
                         while (p.MoveNext())
                         {
@@ -874,7 +874,7 @@ namespace DraveFen.DorveLia
                 // A successful save makes this file the current profile file. Clearing changed
                 // stops FormClosing from asking to save again during the Close below. On failure
                 // the form stays open.
-                Analyzer.Instance.ProfileFile = ProfileFileName.Text;
+                UserProfile.Instance.ProfileFile = ProfileFileName.Text;
                 changed = ConstantTable.GetEnumValue(97012) != 0;
                 this.Close();
             }
@@ -893,7 +893,7 @@ namespace DraveFen.DorveLia
             // Browse but not yet saved.
             LTProfiles.Clear();
             CheckProfileFile();
-            ProfileFileName.Text = Analyzer.Instance.ProfileFile;
+            ProfileFileName.Text = UserProfile.Instance.ProfileFile;
             LoadProfiles(ConstantTable.GetEnumValue(97016) != 0,
                 ConstantTable.GetEnumValue(97020) != 0);
             DisplayGrid();
@@ -954,7 +954,7 @@ namespace DraveFen.DorveLia
                         // ahead with the default decision.
                         if (error)
                         {
-                            Analyzer.Instance.ProfileFile = ProfileFileName.Text;
+                            UserProfile.Instance.ProfileFile = ProfileFileName.Text;
                             return;
                         }
 

@@ -297,7 +297,6 @@ namespace DraveFen.DorveLia
     internal static class CSVext
     {
         internal static ERROR_CODES GetSignature(DraveFenHandle handle, ref List<DigitalSignature> signatures) => DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GetSignatures(handle, ref signatures);
-        internal static string GetDescription(Document document) => MainForm.GetDescription(document);
         internal static void FillReportParameters(ReportData data, SENSOR_SCALE scale) => data.SetSensorScale(scale);
     }
 
