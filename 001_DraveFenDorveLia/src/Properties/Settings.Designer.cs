@@ -238,45 +238,13 @@ namespace DraveFen.DorveLia.Properties {
             get { return ((global::DraveFen.DorveLia.FILE_TYPE)(this["DefaultSaveFormat"])); }
             set { this["DefaultSaveFormat"] = value; }
         }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.Automation Automation {
-            get { return Stored<global::DraveFen.DorveLia.Automation>("Automation"); }
-            set { this["Automation"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.PageSetup PageSetup {
-            get { return Stored<global::DraveFen.DorveLia.PageSetup>("PageSetup"); }
-            set { this["PageSetup"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.ExportImport ExportImport {
-            get { return Stored<global::DraveFen.DorveLia.ExportImport>("ExportImport"); }
-            set { this["ExportImport"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.MainWindowSettings MainWindowSettings {
-            get { return Stored<global::DraveFen.DorveLia.MainWindowSettings>("MainWindowSettings"); }
-            set { this["MainWindowSettings"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.StatisticsOptions StatisticsOptions {
-            get { return Stored<global::DraveFen.DorveLia.StatisticsOptions>("StatisticsOptions"); }
-            set { this["StatisticsOptions"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.ChartOptions ChartOptions {
-            get { return Stored<global::DraveFen.DorveLia.ChartOptions>("ChartOptions"); }
-            set { this["ChartOptions"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        public global::DraveFen.DorveLia.DraveFenOnlineSettings DraveFenOnlineSettings {
-            get { return Stored<global::DraveFen.DorveLia.DraveFenOnlineSettings>("DraveFenOnlineSettings"); }
-            set { this["DraveFenOnlineSettings"] = value; }
-        }
-        // A settings object that has none stored yet starts as a new one of its type.
-        private T Stored<T>(string name) {
-            if (this[name] == null) this[name] = global::System.Activator.CreateInstance(typeof(T), true);
-            return (T)this[name];
-        }
+        // The settings objects are the user profile's own (UserProfile.Instance), one copy of each.
+        public global::DraveFen.DorveLia.Automation Automation => UserProfile.Instance.Automation;
+        public global::DraveFen.DorveLia.PageSetup PageSetup => UserProfile.Instance.PageSetup;
+        public global::DraveFen.DorveLia.ExportImport ExportImport => UserProfile.Instance.ExportImport;
+        public global::DraveFen.DorveLia.MainWindowSettings MainWindowSettings => UserProfile.Instance.MainWindowSettings;
+        public global::DraveFen.DorveLia.StatisticsOptions StatisticsOptions => UserProfile.Instance.StatisticsOptions;
+        public global::DraveFen.DorveLia.ChartOptions ChartOptions => UserProfile.Instance.ChartOptions;
+        public global::DraveFen.DorveLia.DraveFenOnlineSettings DraveFenOnlineSettings => UserProfile.Instance.DraveFenOnlineSettings;
     }
 }
