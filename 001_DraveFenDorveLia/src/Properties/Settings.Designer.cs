@@ -70,12 +70,7 @@ namespace DraveFen.DorveLia.Properties {
             get { return ((bool)(this["RememberLastSaveAs"])); }
             set { this["RememberLastSaveAs"] = value; }
         }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("-1")]
-        public int ReportRowColor {
-            get { return ((int)(this["ReportRowColor"])); }
-            set { this["ReportRowColor"] = value; }
-        }
+        public int ReportRowColor => UserProfile.Instance.ReportRowColor;
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool SingleScale {
