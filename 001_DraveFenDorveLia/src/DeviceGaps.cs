@@ -45,7 +45,6 @@ namespace DraveFen.DorveLia
         internal List<double> Readings = new List<double>();
         internal List<ushort> Sensors = new List<ushort>();
         internal string ChartOptions = "", StatsOptions = "", ReadingsDisplay = "", GraphDisplay = "", SLED = "", RLED = "", DateTimeFormat = "";
-        internal int IndType;
         internal DateTime DateTime;
     }
 
@@ -93,7 +92,6 @@ namespace DraveFen.DorveLia
 
         internal static ERROR_CODES GetDevicePortsEx(List<PortInfo> Ports, ref int PortCount, COMMPORT_TYPE Type) => DraveFenIO.LT_GetPortInfo(Ports, ref PortCount, Type);
 
-        internal static List<PortInfo> CommPortNames() => GetCOMPorts();
 
         /// <summary>Lists the ports; gives the SDK's result (0 = success) in Result and as the return value.</summary>
         internal static int CheckDevices(List<PortInfo> Ports, ref int Result, COMMPORT_TYPE Type)
@@ -143,8 +141,6 @@ namespace DraveFen.DorveLia
             if (Index < 0 || Index >= list.Count) return ERROR_CODES.NO_DRAVEFEN_ATTACHED;
             return DraveFenIO.LT_SetLEDMode(list[Index].Handle, Mode);
         }
-
-        internal static ERROR_CODES SetLedMode(int Index, LED_MODE Mode, bool Force) => SetLEDMode(Index, Mode, Force);
 
         internal static ERROR_CODES LTIOSetStatusCheckPoint(DraveFenHandle Handle) => DraveFenIO.LT_IsOpenIO(Handle) ? ERROR_CODES.SUCCESS : ERROR_CODES.NO_DRAVEFEN_ATTACHED;
 

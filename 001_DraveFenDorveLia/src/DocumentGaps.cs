@@ -32,7 +32,6 @@ namespace DraveFen.DorveLia
         public int UseHTMLWithAlternates { get; set; }
         public int UseReportSponsorLogo { get; set; }
         public int UseWaterMarkForDemo { get; set; }
-        public int ExportPaperSize { get; set; }
         public bool ExportRotated { get; set; }
         public bool ExportComposite { get; set; }
         public bool ExportEvenLogPoints { get; set; }
@@ -168,7 +167,6 @@ namespace DraveFen.DorveLia
     internal static class InfoDateConverter
     {
         internal static DateTime Convert(DateTime Time, ProductInfo Product) => Time.AddMinutes(Product.DisplayClockOffset);
-        internal static DateTime ConvertDate(DateTime Time, ProductInfo Product) => Convert(Time, Product);
     }
 
     /// <summary>Sub types of the Series 2 products.</summary>

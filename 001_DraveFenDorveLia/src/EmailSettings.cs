@@ -92,11 +92,11 @@ namespace DraveFen.DorveLia
 
             NamePassRadio.Checked = Properties.Settings.Default.Automation.SMTPAuthenticate;
 
-            Oauth2Radio.Checked = Properties.Settings.Default.Automation.SMTPOauth2;
+            Oauth2Radio.Checked = Properties.Settings.Default.Automation.SMTPOAuth2;
 
             // Radio buttons in one group uncheck each other, so the last true assignment wins. If
             // both saved flags are true, OAuth2 ends up selected.
-            NoAuthRadio.Checked = !Properties.Settings.Default.Automation.SMTPAuthenticate && Properties.Settings.Default.Automation.SMTPOauth2 == false;
+            NoAuthRadio.Checked = !Properties.Settings.Default.Automation.SMTPAuthenticate && Properties.Settings.Default.Automation.SMTPOAuth2 == false;
 
             SMTPPort.Text = Properties.Settings.Default.Automation.SMTPPort.ToString();
 
@@ -114,39 +114,39 @@ namespace DraveFen.DorveLia
                         SMTPPassword.Text = Properties.Settings.Default.Automation.SMTPPassword;
                 }
 
-            EmailSenderName.Text = Properties.Settings.Default.Automation.EmailSenderName;
+            EmailSenderName.Text = Properties.Settings.Default.Automation.EmailName;
 
-            this.EmailAddress.Text = Properties.Settings.Default.Automation.EmailSenderAddress;
+            this.EmailAddress.Text = Properties.Settings.Default.Automation.EmailAddress;
 
             EmailSubject.Text = Properties.Settings.Default.Automation.EmailSubject;
 
             EmailRecipients.Text = Properties.Settings.Default.Automation.EmailRecipients;
 
-            SendLtdMailCheck.Checked = Properties.Settings.Default.Automation.SendLtdFile;
+            SendLtdMailCheck.Checked = Properties.Settings.Default.Automation.EmailLTFile;
 
-            SendPdfMailCheck.Checked = Properties.Settings.Default.Automation.SendPdfFile;
+            SendPdfMailCheck.Checked = Properties.Settings.Default.Automation.EmailPDFFile;
 
-            SendCsvMailCheck.Checked = Properties.Settings.Default.Automation.SendCsvFile;
+            SendCsvMailCheck.Checked = Properties.Settings.Default.Automation.EmailCSVFile;
 
-            SendTextMailCheck.Checked = Properties.Settings.Default.Automation.SendTextFile;
+            SendTextMailCheck.Checked = Properties.Settings.Default.Automation.EmailTextFile;
 
-            SendHtmlMailCheck.Checked = Properties.Settings.Default.Automation.SendHtmlFile;
+            SendHtmlMailCheck.Checked = Properties.Settings.Default.Automation.EmailHtmlFile;
 
-            SendMacMailCheck.Checked = Properties.Settings.Default.Automation.SendMacFile;
+            SendMacMailCheck.Checked = Properties.Settings.Default.Automation.EmailMacFile;
 
             // At least one attachment format is always selected after loading. If none was saved,
             // LTD is selected.
             if (!SendLtdMailCheck.Checked && !SendPdfMailCheck.Checked && !SendCsvMailCheck.Checked && !SendTextMailCheck.Checked && !SendHtmlMailCheck.Checked && !SendMacMailCheck.Checked)
                 SendLtdMailCheck.Checked = true;
 
-            LogEmailsCheck.Checked = Properties.Settings.Default.Automation.LogEmails;
+            LogEmailsCheck.Checked = Properties.Settings.Default.Automation.EmailLogging;
 
-            LogErrorsCheck.Checked = Properties.Settings.Default.Automation.LogErrors;
+            LogErrorsCheck.Checked = Properties.Settings.Default.Automation.EmailErrors;
 
             StorePendingCheck.Checked = Properties.Settings.Default.Automation.StorePending;
 
             if (!SendLtdMailCheck.Checked && !SendPdfMailCheck.Checked && !SendCsvMailCheck.Checked && !SendTextMailCheck.Checked && !SendHtmlMailCheck.Checked && !SendMacMailCheck.Checked)
-                Properties.Settings.Default.Automation.SendLtdFile = true;
+                Properties.Settings.Default.Automation.EmailLTFile = true;
 
             // Both log options show the same tooltip string.
             EmailTTControl.SetToolTip(LogEmailsCheck, InternalConstants.ResM.GetString("m3829"));
@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                 else
                     Properties.Settings.Default.Automation.SMTPPort = 25;
 
-                Properties.Settings.Default.Automation.SMTPOauth2 = Oauth2Radio.Checked;
+                Properties.Settings.Default.Automation.SMTPOAuth2 = Oauth2Radio.Checked;
                 // Only name/password sign-in keeps a user name and password in settings.
                 if (Oauth2Radio.Checked || NoAuthRadio.Checked)
                 {
@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
                 {
                     Properties.Settings.Default.Automation.SMTPUserName = SMTPUserName.Text.Trim();
                     if (SMTPPassword.Text.Length > 7)
-                        Properties.Settings.Default.Automation.SMTPPassword = encrypt.CreateEncryptedString(SMTPPassword.Text);
+                        Properties.Settings.Default.Automation.SMTPPassword = encrypt.Encrypt(SMTPPassword.Text);
                     else
                         Properties.Settings.Default.Automation.SMTPPassword = "";
                 }
@@ -187,38 +187,38 @@ namespace DraveFen.DorveLia
                 if (NoAuthRadio.Checked)
                 {
                     Properties.Settings.Default.Automation.SMTPAuthenticate = false;
-                    Properties.Settings.Default.Automation.SMTPOauth2 = false;
+                    Properties.Settings.Default.Automation.SMTPOAuth2 = false;
                 }
 
-                Properties.Settings.Default.Automation.EmailSenderName = EmailSenderName.Text;
+                Properties.Settings.Default.Automation.EmailName = EmailSenderName.Text;
 
                 // This must run before the sender address is overwritten below. A changed sender
                 // clears the OAuth2 token, and OKButton_Click then sends through SMTP while the
                 // token is empty.
-                if (Properties.Settings.Default.Automation.EmailSenderAddress != this.EmailAddress.Text)
-                    Properties.Settings.Default.Automation.Oauth2Token = "";
+                if (Properties.Settings.Default.Automation.EmailAddress != this.EmailAddress.Text)
+                    Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 
-                Properties.Settings.Default.Automation.EmailSenderAddress = this.EmailAddress.Text;
+                Properties.Settings.Default.Automation.EmailAddress = this.EmailAddress.Text;
 
                 Properties.Settings.Default.Automation.EmailSubject = EmailSubject.Text;
 
                 Properties.Settings.Default.Automation.EmailRecipients = EmailRecipients.Text;
 
-                Properties.Settings.Default.Automation.SendLtdFile = SendLtdMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailLTFile = SendLtdMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendPdfFile = SendPdfMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailPDFFile = SendPdfMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendCsvFile = SendCsvMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailCSVFile = SendCsvMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendTextFile = SendTextMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailTextFile = SendTextMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendHtmlFile = SendHtmlMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailHtmlFile = SendHtmlMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.SendMacFile = SendMacMailCheck.Checked;
+                Properties.Settings.Default.Automation.EmailMacFile = SendMacMailCheck.Checked;
 
-                Properties.Settings.Default.Automation.LogEmails = LogEmailsCheck.Checked;
+                Properties.Settings.Default.Automation.EmailLogging = LogEmailsCheck.Checked;
 
-                Properties.Settings.Default.Automation.LogErrors = LogErrorsCheck.Checked;
+                Properties.Settings.Default.Automation.EmailErrors = LogErrorsCheck.Checked;
 
                 Properties.Settings.Default.Automation.StorePending = StorePendingCheck.Checked;
 
@@ -275,7 +275,7 @@ namespace DraveFen.DorveLia
         {
             if (EmailSettingsValid() == false)
             {
-                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.HELP_TOPIC_NONE);
 
                 try
                 {
@@ -297,7 +297,7 @@ namespace DraveFen.DorveLia
                 // have cleared.
                 if (Oauth2Radio.Checked &&
                     Properties.Settings.Default.Automation.SMTPServer.Length > 3 &&
-                    Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
+                    Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken.Length == 0)
                 {
                     SMTP smtp = new SMTP();
                     smtp.Automation = false;
@@ -312,7 +312,7 @@ namespace DraveFen.DorveLia
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            InternalConstants.ShowHelp(HELP_TOPICS.EmailSettings);
+            GlobalSettings.ShowHelp(HELP_TOPICS.EmailSettings);
         }
 
         private void SetttingsTestEmail_Click(object sender, EventArgs e)
@@ -321,7 +321,7 @@ namespace DraveFen.DorveLia
             if (!EmailSettingsValid() ||
                 SMTPServer.Text.Length == 0)
             {
-                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.None);
+                DialogBox dbox = new DialogBox(InternalConstants.FormatMessage(errortext, "m42", false), InternalConstants.ResM.GetString("m3425"), MessageBoxButtons.OK, RadMessageIcon.Exclamation, (int)DialogResult.None, false, (int)MessageBoxDefaultButton.Button1, false, HELP_TOPICS.HELP_TOPIC_NONE);
 
                 try
                 {

@@ -19,7 +19,6 @@ namespace DraveFen.DorveLia
         internal static UserProfile Settings => UserProfile.Instance;
         internal static ChartOptions ChartOptions => UserProfile.Instance.ChartOptions;
         internal static Automation AutomationSetting => UserProfile.Instance.Automation;
-        internal static InterfaceController Devices => InterfaceController.Instance;
 
         /// <summary>True while the program downloads by itself (automation).</summary>
         internal static bool Automation;
@@ -28,8 +27,6 @@ namespace DraveFen.DorveLia
         internal static string TlogviewerNode(int key) => key.ToString();
 
         internal static string ResS(LOGTAGRESOURCE resource, int key) => ResM.GetString(key);
-        internal static ResourceManager CurrentRdr => ResM;
-        internal static CultureInfo Fcultureinfo => Culture;
         internal static readonly CultureInfo cultEng = CultureInfo.GetCultureInfo("en-US");
 
         internal enum Label { LastMessage, HighContrast, Back, BackUndo, Next, Close, Nl }
@@ -142,12 +139,9 @@ namespace DraveFen.DorveLia
         internal static string FormatWarning(string text, string title, bool flag) => title + Environment.NewLine + text;
         internal static string GetFolderPath(object owner, string folder, int level) => folder.EndsWith("\\") ? folder : folder + "\\";
 
-        internal static Form ParentForm;
-        internal static void SetParentForm(Form form) { ParentForm = form; ParentScreen = Screen.FromControl(form); }
+        internal static void SetParentForm(Form form) { ParentScreen = Screen.FromControl(form); }
         internal static void AddFormScale(Form form) { if (UserScaling > 0) form.Scale(new SizeF((float)UserScaling, (float)UserScaling)); }
 
-        internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic);
-        internal static void OpenHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic);
         internal static class AnalyzerHtmlHelp { internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic); }
 
         internal static void WriteLog4Net(string message) => System.Diagnostics.Trace.WriteLine(message);

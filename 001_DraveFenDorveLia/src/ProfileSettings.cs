@@ -25,7 +25,6 @@ namespace DraveFen.DorveLia
         public int ConfigLogFieldIndex { get; set; }
         public string CoOrdCompany { get; set; }
         public string CoOrdPerson { get; set; }
-        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE CurrentUnits { get; set; }
         public bool CustomDisplayTimeZone { get; set; }
         public string DatabasePath { get; set; }
         public int DateTimeFormat { get; set; }
@@ -40,7 +39,6 @@ namespace DraveFen.DorveLia
         [XmlIgnore] public string DefaultSeparator => ExportImport.CSVCustom ? ExportImport.CSVSeparator : InternalConstants.ExportDataExportImportNewFileCSVSeparator;
         public int DefaultTimeSeparator { get; set; }
         public bool DetectVGA { get; set; }
-        public DISPLAY_TIMEZONE DisplayTimezone { get; set; }
         public DISPLAY_TIMEZONE DisplayTimeZone { get; set; }
         public int DownloadLogFieldIndex { get; set; }
         public bool ExportAccuracyData { get; set; }
@@ -67,7 +65,6 @@ namespace DraveFen.DorveLia
         public string LogDelimiter { get; set; }
         public string LogDirectory { get; set; }
         public int LogFilePeriod { get; set; }
-        public bool LogHeaders { get; set; }
         public bool LogQuotes { get; set; }
         public string MasterPath { get; set; }
         public string MasterRevision { get; set; }
@@ -87,12 +84,10 @@ namespace DraveFen.DorveLia
         public bool SaveLOG { get; set; }
         public SCALE_TYPE ScaleType { get; set; }
         public string SensorPrompt { get; set; }
-        public DraveFen.SDK.DraveFenIO.SENSOR_SCALE SensorScale { get; set; }
         public int SetPreSdkNotesSpell { get; set; }
         public bool ShowMKTinDeltaCalcs { get; set; }
         public string SoftwareBuildDate { get; set; }
         public List<string> TemplateName { get; set; } = new List<string>();
-        public string TemplatePath { get; set; }
         public int TemprangeTabIndex { get; set; }
         public string TheDataPath { get; set; }
         public int UpdateDayFrequency { get; set; }
@@ -102,8 +97,6 @@ namespace DraveFen.DorveLia
         [XmlIgnore] public Font UserFont { get; set; }
         public bool UseTimeZone { get; set; }
         public bool ZeroHour { get; set; }
-        [XmlIgnore] internal ExportImport InnerExportImport => ExportImport;
-        internal void SaveDraveFenOnlineSettings() => SaveFile();
     }
 
     public partial class ChartOptions
@@ -206,7 +199,6 @@ namespace DraveFen.DorveLia
         public SelectCurves Selectcurves { get; set; }
         public bool ShowDewPoint { get; set; }
         public bool ShowFirstLastCharts { get; set; }
-        public bool ShowMinMaxMeanValues { get; set; }
         public bool ShowModuleName { get; set; }
         public bool ShowTemperatureAverage { get; set; }
         public int SmartMarkerStyle { get; set; }
@@ -242,32 +234,20 @@ namespace DraveFen.DorveLia
         public bool AutoFileDateStamp { get; set; }
         public bool DisableUploadButton { get; set; }
         public bool DontUpload { get; set; }
-        public string EmailSenderAddress { get; set; }
-        public string EmailSenderName { get; set; }
         public SAVE_TYPE ExportType { get; set; }
         public bool ForceUpload { get; set; }
         public bool IncludeTemplate { get; set; }
         public bool KeepPendingEmails { get => EmailPending; set => EmailPending = value; }
         public bool KeepPendingUploads { get; set; }
-        public bool LogEmails { get; set; }
-        public bool LogErrors { get; set; }
-        public string Oauth2Token { get; set; }
         public string PdfSubject { get; set; }
         public bool ReportPendingEmails { get; set; }
         public bool ReportPendingUploads { get; set; }
         public string Reporttemplatepath { get; set; }
         public bool ReportUseScannedUserorOverwritetemplate { get; set; }
         public bool SaveCertificate { get; set; }
-        public bool SendCsvFile { get => EmailCSVFile; set => EmailCSVFile = value; }
         public bool SendData { get; set; }
-        public bool SendHtmlFile { get => EmailHtmlFile; set => EmailHtmlFile = value; }
-        public bool SendLtdFile { get => EmailLTFile; set => EmailLTFile = value; }
-        public bool SendMacFile { get => EmailMacFile; set => EmailMacFile = value; }
-        public bool SendPdfFile { get => EmailPDFFile; set => EmailPDFFile = value; }
-        public bool SendTextFile { get => EmailTextFile; set => EmailTextFile = value; }
         public bool SendUpdates { get; set; }
         public bool SMTPAuthenticate { get; set; }
-        public bool SMTPOauth2 { get; set; }
         public bool StorePending { get => EmailPending; set => EmailPending = value; }
         public bool UseArchiveSavePath { get; set; }
         public bool UseDestinationPath { get; set; }
@@ -307,8 +287,6 @@ namespace DraveFen.DorveLia
         public bool HighTemp { get; set; }
         public bool LowRH { get; set; }
         public bool LowTemp { get; set; }
-        public bool TimeAbove { get; set; }
-        public bool TimeBelow { get; set; }
     }
 
     public partial class ExportImport
@@ -353,10 +331,9 @@ namespace DraveFen.DorveLia
         [XmlIgnore] public bool HTMLExportIncludePreStart { get => HtmlPrestart; set => HtmlPrestart = value; }
         [XmlIgnore] public bool HTMLExportIncludeSummary { get => HtmlSummary; set => HtmlSummary = value; }
         [XmlIgnore] public bool HTMLExportRealTime { get => HtmlRealTime; set => HtmlRealTime = value; }
-        public bool Landscape { get; set; }
         public bool Locked { get; set; }
-        public int PaperKind { get; set; }
-        public PAPERSIZE papersize { get; set; }
+        /// <summary>The export paper (PDFPaperSize) as a number.</summary>
+        public int PaperKind => (int)PDFPaperSize;
         [XmlIgnore] public bool PDF { get => AutoGeneratePDF; set => AutoGeneratePDF = value; }
         [XmlIgnore] public bool PDFExportDaySummaryLegacy { get => PDFDaySummary; set => PDFDaySummary = value; }
         public bool PDFExportElapsed { get; set; }
@@ -376,13 +353,9 @@ namespace DraveFen.DorveLia
 
     public partial class PageSetup
     {
-        public double Bottom { get; set; }
-        public double Left { get; set; }
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins();
         public PaperSize PaperSize { get; set; } = new PaperSize();
         public bool ReportSignature { get; set; }
-        public double Right { get; set; }
-        public double Top { get; set; }
     }
 
     [Serializable]

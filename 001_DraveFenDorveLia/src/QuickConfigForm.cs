@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                 int heighttoadd = 11;
                 if (InternalConstants.NeedsUICorrection)
                 {
-                    if (String.Equals(InternalConstants.CurrentRdr.GetString((int)InternalConstants.Label.LastMessage), InternalConstants.ResM.GetString((int)InternalConstants.Label.HighContrast)))
+                    if (String.Equals(InternalConstants.ResM.GetString((int)InternalConstants.Label.LastMessage), InternalConstants.ResM.GetString((int)InternalConstants.Label.HighContrast)))
                     {
                         heighttoadd = 30;
                     }
@@ -241,7 +241,7 @@ namespace DraveFen.DorveLia
             repeatconfigure = true;
             interfacesdisabled = false;
             ConfigureCancelButton.Text = InternalConstants.ResM.GetString((int)InternalConstants.Label.Close);
-            CloseQuickConfig();
+            CloseHideForm();
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace DraveFen.DorveLia
             {
                 if (ConfigureAgainButton.Visible)
                 {
-                    CloseQuickConfig(); //Indicate that the quick configure form can be closed.
+                    CloseHideForm(); //Indicate that the quick configure form can be closed.
                 }
             }
             else if ((int)e.KeyCode == 113)
@@ -286,7 +286,7 @@ namespace DraveFen.DorveLia
         /// <param name="e">The event arguments.</param>
         private void ConfigureHelpButton_Click(object sender, EventArgs e)
         {
-            InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
+            GlobalSettings.ShowHelp(HELP_TOPICS.CONFIGURING_HELP_TOPIC); //Call display help.
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                CloseQuickConfig(); //Indicate that the quick configure form can be closed.
+                CloseHideForm(); //Indicate that the quick configure form can be closed.
             }
         }
 

@@ -297,7 +297,6 @@ namespace DraveFen.DorveLia
     internal static class CSVext
     {
         internal static ERROR_CODES GetSignature(DraveFenHandle handle, ref List<DigitalSignature> signatures) => DraveFen.SDK.DraveFenIO.DraveFenIO.LT_GetSignatures(handle, ref signatures);
-        internal static string GetDescription(Document document) => MainForm.GetDescription(document);
         internal static void FillReportParameters(ReportData data, SENSOR_SCALE scale) => data.SetSensorScale(scale);
     }
 
@@ -312,8 +311,6 @@ namespace DraveFen.DorveLia
         // Tables the table report lists (bound by name, so public).
         public DataTable DataList, Statistics;
         public string Description;
-        /// <summary>The document's PDF export names the statistics table so.</summary>
-        internal DataTable LoggerStatisticsGridView { get => Statistics; set => Statistics = value; }
     }
 
     public partial class MainForm
@@ -430,7 +427,6 @@ namespace DraveFen.DorveLia
         // The preview's display options: the chart options of the user's profile.
         private ChartOptions ChartOptions => InternalConstants.ChartOptions;
         private PrintPreview rL => this;
-        private ChartOptions DisplaySettings => InternalConstants.ChartOptions;
 
         /// <summary>Prints the report the viewer holds (pages printed on loading leave it empty), then empties it.</summary>
         internal void PrintLoaded()

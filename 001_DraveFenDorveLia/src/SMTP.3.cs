@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 				// wait, and a timeout just falls through to the attachment step, which then flags
 				// the PDF as missing.
 				DateTime dateTime = DateTime.UtcNow + TimeSpan.FromHours(12.0);
-				if (Properties.Settings.Default.Automation.SendPdfFile)
+				if (Properties.Settings.Default.Automation.EmailPDFFile)
 				{
 					while (!File.Exists(value + Literals.Get(18636)))
 					{
@@ -106,7 +106,7 @@ namespace DraveFen.DorveLia
 							// With no stored token the user must authorize in a browser.
 							// NullDataStore keeps the library from persisting anything itself; the
 							// refresh token is instead encrypted into the settings.
-							if (Properties.Settings.Default.Automation.Oauth2Token.Length == 0)
+							if (Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken.Length == 0)
 							{
 								try
 								{
@@ -131,7 +131,7 @@ namespace DraveFen.DorveLia
 									{
 										authorized = true;
 										string value2 = cred.Token.RefreshToken.ToString();
-										Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value2);
+										Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = encrypt.Encrypt(value2);
 									}
 									// This goes back to the loop test. After a success the flag
 									// stops the loop; otherwise the stored token is still empty,
@@ -187,7 +187,7 @@ namespace DraveFen.DorveLia
 								MainForm.WriteErrorLog(string.Concat(logParts2));
 								// Clearing the stored token makes the next pass of the loop fall
 								// back to interactive authorization.
-								Properties.Settings.Default.Automation.Oauth2Token = "";
+								Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 								attempts++;
 							}
 						}
@@ -196,7 +196,7 @@ namespace DraveFen.DorveLia
 							// The refresh token is encrypted and stored again after every
 							// successful authorization, whichever path produced it.
 							string value3 = cred.Token.RefreshToken.ToString();
-							Properties.Settings.Default.Automation.Oauth2Token = encrypt.Encrypt(value3);
+							Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = encrypt.Encrypt(value3);
 							try
 							{
 								string text2;
@@ -229,7 +229,7 @@ namespace DraveFen.DorveLia
 									// it is placed in the HTML body.
 									mailMessage.Body = HttpUtility.HtmlEncode(InternalConstants.ResM.GetString(Literals.Get(135139)).Replace(Literals.Get(14765), InternalConstants.ProductName) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString()));
 								}
-								if (Properties.Settings.Default.Automation.SendPdfFile)
+								if (Properties.Settings.Default.Automation.EmailPDFFile)
 								{
 									text2 = value + Literals.Get(18636);
 									if (File.Exists(text2))
@@ -246,7 +246,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendMacFile)
+								if (Properties.Settings.Default.Automation.EmailMacFile)
 								{
 									text2 = value + Literals.Get(37259);
 									if (File.Exists(text2))
@@ -260,7 +260,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendLtdFile)
+								if (Properties.Settings.Default.Automation.EmailLTFile)
 								{
 									string text3 = Literals.Get(17593);
 									if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -291,7 +291,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text3.Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendCsvFile)
+								if (Properties.Settings.Default.Automation.EmailCSVFile)
 								{
 									text2 = value + Literals.Get(42047);
 									if (File.Exists(text2))
@@ -305,7 +305,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendTextFile)
+								if (Properties.Settings.Default.Automation.EmailTextFile)
 								{
 									text2 = value + Literals.Get(42056);
 									if (File.Exists(text2))
@@ -319,7 +319,7 @@ namespace DraveFen.DorveLia
 										str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 									}
 								}
-								if (Properties.Settings.Default.Automation.SendHtmlFile)
+								if (Properties.Settings.Default.Automation.EmailHtmlFile)
 								{
 									text2 = value + Literals.Get(42067);
 									if (File.Exists(text2))
@@ -362,7 +362,7 @@ namespace DraveFen.DorveLia
 						}
 						else
 						{
-							Properties.Settings.Default.Automation.Oauth2Token = "";
+							Properties.Settings.Default.Automation.SMTPOAuth2RefreshToken = "";
 							gmailFailed = true;
 						}
 					}
@@ -432,7 +432,7 @@ namespace DraveFen.DorveLia
 						MainForm.WriteErrorLog(string.Concat(logParts4));
 						sent = false;
 					}
-					if (Properties.Settings.Default.Automation.SendPdfFile)
+					if (Properties.Settings.Default.Automation.EmailPDFFile)
 					{
 						text2 = value + Literals.Get(18636);
 						if (File.Exists(text2))
@@ -445,7 +445,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(18636).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendMacFile)
+					if (Properties.Settings.Default.Automation.EmailMacFile)
 					{
 						text2 = value + Literals.Get(37259);
 						if (File.Exists(text2))
@@ -458,7 +458,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(37259).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendLtdFile)
+					if (Properties.Settings.Default.Automation.EmailLTFile)
 					{
 						string text4 = Literals.Get(17593);
 						if (file_TYPE == FILE_TYPE.LTTransparent)
@@ -480,7 +480,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), text4.Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendCsvFile)
+					if (Properties.Settings.Default.Automation.EmailCSVFile)
 					{
 						text2 = value + Literals.Get(42047);
 						if (File.Exists(text2))
@@ -493,7 +493,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42047).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendTextFile)
+					if (Properties.Settings.Default.Automation.EmailTextFile)
 					{
 						text2 = value + Literals.Get(42056);
 						if (File.Exists(text2))
@@ -506,7 +506,7 @@ namespace DraveFen.DorveLia
 							str = string.Concat(InternalConstants.ResM.GetString(Literals.Get(44401)), Literals.Get(20030), Literals.Get(42056).Substring(1).ToUpper());
 						}
 					}
-					if (Properties.Settings.Default.Automation.SendHtmlFile)
+					if (Properties.Settings.Default.Automation.EmailHtmlFile)
 					{
 						text2 = value + Literals.Get(42067);
 						if (File.Exists(text2))
@@ -572,7 +572,7 @@ namespace DraveFen.DorveLia
 				}
 				else
 				{
-					if (Properties.Settings.Default.Automation.LogErrors)
+					if (Properties.Settings.Default.Automation.EmailErrors)
 					{
 						List<string> list = SMTP.logentries;
 						string[] entry = new string[6];
@@ -595,7 +595,7 @@ namespace DraveFen.DorveLia
 					}
 					if (this.ShowMessages)
 					{
-						DialogBox dialogBox = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.None);
+						DialogBox dialogBox = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(136964)) + (showDetails ? Literals.Get(20030) + str : ""), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42111)), MessageBoxButtons.OK, RadMessageIcon.Error, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE);
 						try
 						{
 							dialogBox.ShowDialog();
@@ -619,7 +619,7 @@ namespace DraveFen.DorveLia
 			else
 			{
 				MainForm.FileEmailStatus = InternalConstants.ResM.GetString(Literals.Get(136987));
-				if (Properties.Settings.Default.Automation.LogEmails)
+				if (Properties.Settings.Default.Automation.EmailLogging)
 				{
 					List<string> list3 = SMTP.logentries;
 					string[] entry2 = new string[7];
@@ -640,7 +640,7 @@ namespace DraveFen.DorveLia
 				}
 				if (this.ShowMessages)
 				{
-					DialogBox dialogBox2 = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.None);
+					DialogBox dialogBox2 = new DialogBox(InternalConstants.FormatMessage(InternalConstants.ResM.GetString(Literals.Get(41605)).Replace(Literals.Get(17410), Literals.Get(35864)), Literals.Get(509), false), InternalConstants.ResM.GetString(Literals.Get(42003)), MessageBoxButtons.OK, RadMessageIcon.Info, 0, false, 0, false, HELP_TOPICS.HELP_TOPIC_NONE);
 					try
 					{
 						dialogBox2.ShowDialog();

@@ -211,27 +211,27 @@ namespace DraveFen.DorveLia
             // units really differ. Any other index leaves both untouched.
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_40C.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS;
                     rangechange = true;
                 }
             }
 
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus4_104F.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
                     rangechange = true;
                 }
             }
 
             if (TempRangeDropDown.SelectedIndex == ForceRange.Minus20_180F.Index)
             {
-                if (appData.Default.CurrentUnits != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
+                if (appData.Default.Scale != DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    appData.Default.CurrentUnits = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
+                    appData.Default.Scale = DraveFen.SDK.DraveFenIO.SENSOR_SCALE.FAHRENHEIT;
                     rangechange = true;
                 }
             }
@@ -298,19 +298,19 @@ namespace DraveFen.DorveLia
             }
 
             // An index matching none of the three formats leaves ChartPostFormat unchanged.
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.BMP)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.FORMAT_BITMAP)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.BMP;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.FORMAT_BITMAP;
             }
 
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.PNG)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.FORMAT_PNG)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.PNG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.FORMAT_PNG;
             }
 
-            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPG)
+            if (ChartCopyFormatDropDown.SelectedIndex == (int)IMAGE_FORMAT.JPEG)
             {
-                appData.Default.ChartCopyFormat = IMAGE_FORMAT.JPG;
+                appData.Default.ChartCopyFormat = IMAGE_FORMAT.JPEG;
             }
 
             #endregion

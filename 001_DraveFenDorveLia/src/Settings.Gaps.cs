@@ -35,9 +35,7 @@ namespace DraveFen.DorveLia
             ChartMarkerStyleDropDown.Enabled = markediting != MARKTYPE.NONE;
         }
 
-        private void UpdateMarkerPreview() => SetMarkerImage();
         private void ShowMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
-        private void ShowReadingMarkerColor() => MarkerStyleImage.BackColor = currentmarkercolor;
 
         private void SelectMarkerStyle(System.Windows.Forms.DataVisualization.Charting.MarkerStyle Style) => SetMarkerEnumText((int)Style);
 

@@ -15,7 +15,7 @@ namespace DraveFen.DorveLia
     /// <summary>Help topics the program's windows open.</summary>
     internal enum HELP_TOPICS
     {
-        NONE, None, HT_NONE, HELP_TOPIC_NONE, BLANK, ABOUT, ABOUT_ONSET, ANALYZE_TAB, ANNOT_WINDOW, APP, AccountSettings, BADFILE, CALIBRATION_CERTIFICATE,
+        HELP_TOPIC_NONE, BLANK, ABOUT, ABOUT_ONSET, ANALYZE_TAB, ANNOT_WINDOW, APP, AccountSettings, BADFILE, CALIBRATION_CERTIFICATE,
         CHART_SETTINGS_DIALOG, CONFIGURE_HELP, CONFIGURING_HELP_TOPIC, CONTINUOUS_LOGGER_DATA_ERROR, CUSTOM_CHART, DRAVEFEN_ANALYZER_OVERVIEW,
         DorveLiaConfigureMenu, DorveLiaConfigureProfiles, DorveLiaFirmwareUpdate, DorveLiaNoTriggerConfigurationWizardConfigureMenu, EMAIL,
         ERROR_IMAGE_DOWNLOAD, ERR_NETWORKLOSTSAVE, ERR_SAVENGTERMINAL, EXPIRED, EmailSettings, FIRMWARE_CHECK, FIRMWARE_CONFIGURE_HELP,
@@ -33,7 +33,6 @@ namespace DraveFen.DorveLia
 
     internal static partial class Global
     {
-        internal static System.Resources.ResourceManager ResM => InternalConstants.ResM;
         internal static class ContentName { internal const HELP_TOPICS MainForm = HELP_TOPICS.DRAVEFEN_ANALYZER_OVERVIEW; }
     }
 
@@ -152,8 +151,8 @@ namespace DraveFen.DorveLia
 namespace DraveFen.DorveLia
 {
     // Enumerations the shell files name and the first commit lacks: the members their callers use.
-    public enum DATE_FORMAT { Default, DDMMYY, DayFirst = DDMMYY, MonthFirst, YearFirst }
-    public enum IMAGE_FORMAT { JPEG, JPG = JPEG, BMP, BMP_FORMAT = BMP, FORMAT_BITMAP = BMP, PNG, FORMAT_PNG = PNG, FORMAT_WINMETAFILE }
+    public enum DATE_FORMAT { Default, DayFirst, MonthFirst, YearFirst }
+    public enum IMAGE_FORMAT { JPEG, FORMAT_BITMAP, FORMAT_PNG, FORMAT_WINMETAFILE }
     public enum DISPLAY_TIMEZONE { COMPUTERTIME, LT_LOGGER, LT_PROGRAMMING_PC, LT_EXPORT_PC, GMT, TAGTIME, CUSTOM }
     public enum CHART_RANGE { CHART_RANGE_DEPLOYING, CHART_RANGE_ROOM, DAILY_RANGE }
     public enum UPDATE_DAY_FREQUENCY { Daily = 1, Weekly = 7, Fortnightly = 14, Monthly = 28, Never = 56 }

@@ -112,9 +112,6 @@ namespace DraveFen.DorveLia
     /// <summary>A user's own scale for a chart (none is set unless the user makes one).</summary>
     public sealed class CustomScaleParameters
     {
-        public string Name = "";
-        public double Offset;
-        public double Multiplier = 1;
     }
 
     internal static class DebugHelper
@@ -427,7 +424,6 @@ namespace DraveFen.DorveLia
         internal static string FormatText(string Text, string Font, int Width) => DialogBox.WrapText(Text, Font, Width);
         internal static DialogBox CreateDialogBox(string Message, string Title, MessageBoxButtons Buttons, RadMessageIcon Icon, int TimeOut, bool SelfCenter, int Lines, bool ShowHelp, HELP_TOPICS Topic) =>
             new DialogBox(Message, Title, Buttons, Icon, TimeOut, SelfCenter, Lines, ShowHelp, Topic);
-        internal static void ShowHelp(HELP_TOPICS Topic) => GlobalSettings.ShowHelp(Topic);
     }
 }
 

@@ -123,16 +123,16 @@ namespace DraveFen.DorveLia
 				if ((bits & 0x0020) == 0)
 				{
 					instance.ChartOptions.SmoothCurves = false;
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 				}
 				else if ((bits & 0x0080) == 0)
 				{
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 					instance.ChartOptions.SmoothCurves = false;
 				}
 				else if ((bits & 0x0100) == 0)
 				{
-					instance.ChartOptions.ShowMinMaxMeanValues = false;
+					instance.ChartOptions.ShowMinMaxMean = false;
 					instance.ChartOptions.SmoothCurves = false;
 				}
 
@@ -883,37 +883,37 @@ namespace DraveFen.DorveLia
 					uint temp22 = BitConverter.ToUInt16(buf, offset);
 					if (temp22 == 0u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.Letter;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.Letter;
 					}
 					if (temp22 == 1u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.Legal;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.Legal;
 					}
 					if (temp22 == 2u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A1;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A1;
 					}
 					if (temp22 == 3u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A2;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A2;
 					}
 					if (temp22 == 4u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A3;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A3;
 					}
 					if (temp22 == 5u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A4;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A4;
 					}
 					if (temp22 == 6u)
 					{
-						instance.ExportImport.papersize = PAPERSIZE.A5;
+						instance.ExportImport.PDFPaperSize = PAPERSIZE.A5;
 					}
 					offset += 0x0002;
 
 					if (offset + 0x0002 > size) { return false; }
 					// read in landscape
-					instance.ExportImport.Landscape = ((BitConverter.ToUInt16(buf, offset) & 0x1) == 0x1);
+					instance.ExportImport.PrintLandscape = ((BitConverter.ToUInt16(buf, offset) & 0x1) == 0x1);
 					offset += 0x0002;
 				}
 
@@ -965,30 +965,30 @@ namespace DraveFen.DorveLia
 
 					if (temp25 == (int)0)
 					{
-						instance.InnerExportImport.Exportchart = true;
-						instance.InnerExportImport.Exportdata = true;
+						instance.ExportImport.Exportchart = true;
+						instance.ExportImport.Exportdata = true;
 					}
 					if (temp25 == (int)1)
 					{
-						instance.InnerExportImport.Exportchart = true;
-						instance.InnerExportImport.Exportdata = false;
+						instance.ExportImport.Exportchart = true;
+						instance.ExportImport.Exportdata = false;
 					}
 					if (temp25 == (int)2)
 					{
-						instance.InnerExportImport.Exportchart = false;
-						instance.InnerExportImport.Exportdata = true;
+						instance.ExportImport.Exportchart = false;
+						instance.ExportImport.Exportdata = true;
 					}
 					if (temp25 == (int)3)
 					{
-						instance.InnerExportImport.Exportchart = false;
-						instance.InnerExportImport.Exportdata = false;
+						instance.ExportImport.Exportchart = false;
+						instance.ExportImport.Exportdata = false;
 					}
 
 					// An empty template path still takes four bytes in the file.
 					if (temp26 <= (int)0) { offset += 0x0004; }
 					if (temp26 > (int)0)
 					{
-						instance.InnerExportImport.ChosenHTMLTemplatePath = Encoding.Unicode.GetString(buf, offset, temp26);
+						instance.ExportImport.ChosenHTMLTemplatePath = Encoding.Unicode.GetString(buf, offset, temp26);
 
 						offset += temp26;
 					}
@@ -996,11 +996,11 @@ namespace DraveFen.DorveLia
 					if ((int)0 == temp27)
 					{
 						// A zero save-path length selects the default export path.
-						instance.InnerExportImport.ChosenSavePath = InternalConstants.DefaultExportPath;
+						instance.ExportImport.ChosenSavePath = InternalConstants.DefaultExportPath;
 					}
 					if ((int)0 < temp27)
 					{
-						instance.InnerExportImport.ChosenSavePath = Encoding.Unicode.GetString(buf, offset, temp27);
+						instance.ExportImport.ChosenSavePath = Encoding.Unicode.GetString(buf, offset, temp27);
 
 						offset += temp27;
 					}

@@ -28,9 +28,9 @@ namespace DraveFen.DorveLia
                 instance.DatabasePath = Resource.UPPathDefault;
             }
 
-            if (instance.TemplatePath == null)
+            if (instance.TemplatesPath == null)
             {
-                instance.TemplatePath = Resource.UPTemplatePathDefault;
+                instance.TemplatesPath = Resource.UPTemplatePathDefault;
             }
 
             if (instance.TheDataPath == null)
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
             {
                 // The cast does not check the range; any integer from the resource becomes a
                 // DISPLAY_TIMEZONE even if no member has that value.
-                instance.DisplayTimezone = (DISPLAY_TIMEZONE)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_DISPLAY_TIMEZONE));
+                instance.DisplayTimeZone = (DISPLAY_TIMEZONE)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_DISPLAY_TIMEZONE));
             }
 
             if (NewFile)
@@ -212,14 +212,14 @@ namespace DraveFen.DorveLia
 
             // The enum's default value counts as unset, so a stored default scale is always
             // replaced.
-            if (instance.SensorScale == default(DraveFen.SDK.DraveFenIO.SENSOR_SCALE))
+            if (instance.Scale == default(DraveFen.SDK.DraveFenIO.SENSOR_SCALE))
             {
-                instance.SensorScale = (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)(Convert.ToInt32(GeneralResource.SENSOR_SCALE_DEFAULT));
+                instance.Scale = (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)(Convert.ToInt32(GeneralResource.SENSOR_SCALE_DEFAULT));
             }
 
             // A stored BMP_FORMAT is treated the same as unset, so it is replaced here on every
             // call and never survives a load.
-            if (instance.ImageFormat == IMAGE_FORMAT.BMP_FORMAT)
+            if (instance.ImageFormat == IMAGE_FORMAT.FORMAT_BITMAP)
             {
                 instance.ImageFormat = (IMAGE_FORMAT)(Convert.ToInt32(GeneralResource.EXPORT_CSV_DEFAULT_GRAPH_IMAGE_JPG));
             }

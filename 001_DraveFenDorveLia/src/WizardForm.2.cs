@@ -108,16 +108,16 @@ namespace DraveFen.DorveLia
             {
                 if (firmwareavailable)
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.FIRMWARE_CONFIGURE_HELP);
                 }
                 else
                 {
-                    InternalConstants.ShowHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
+                    GlobalSettings.ShowHelp(HELP_TOPICS.FIRMWARE_DEVICE_STATUS_HELP);
                 }
             }
             else
             {
-                InternalConstants.ShowHelp(HELP_TOPICS.CONFIGURE_HELP);
+                GlobalSettings.ShowHelp(HELP_TOPICS.CONFIGURE_HELP);
             }
         }
 
@@ -220,7 +220,7 @@ namespace DraveFen.DorveLia
                     ConfigWizardStepsGrid.Rows[1].IsVisible = false;
                 }
             }
-            if (InternalConstants.NeedsUICorrection || MainForm.SystemScaleValue < 1.5 || !MainForm.AllScreenSizeValid())
+            if (InternalConstants.NeedsUICorrection || MainForm.ScaleValue < 1.5 || !MainForm.AllScreenSizeValid())
             {
                 // CompareMethod.Text makes the culture comparison case-insensitive.
                 if (Microsoft.VisualBasic.Strings.StrComp(InternalConstants.Culture.Name, "ja-JP", Microsoft.VisualBasic.CompareMethod.Text) == 0 && !InternalConstants.NeedsUICorrection)
