@@ -118,6 +118,42 @@ public class MailJobsTests : IDisposable
         }
     }
 
+    // File > Send (MainForm.SendMail): exports the files the email settings choose beside the document, then
+    // CreateEmail hands the document to the user's mail program (xdg-email), played here by a script that
+    // writes down what it is given; no setting sends it by SMTP. (File > Upload stays off: SetupControls
+    // disables it in every case.) The export's name is made of Properties.Resources texts (each its own name).
+    [Fact]
+    public void SendMail_ExportsTheChosenCsv_AndHandsTheDocumentToTheMailProgram()
+    {
+        string dir = User.TempFolder(), bin = User.TempFolder(), handed = Path.Combine(bin, "handed");
+        File.WriteAllText(Path.Combine(bin, "xdg-email"), "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + handed + "'\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-email")).WaitForExit();
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+        try
+        {
+            Document doc = User.DocumentWindow(main, Path.Combine(dir, "Freezer 5.ltd"));
+            File.WriteAllText(doc.DocumentName, "readings");
+            User.On(main, () =>
+            {
+                for (int i = 0; i < 2; i++) doc.ProductInfo.Readings.Add(new DraveFen.SDK.DraveFenIO.SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0), Reading = { 5 + i } });
+                Automation mail = UserProfile.Instance.Automation;
+                mail.EmailPDFFile = mail.EmailLTFile = mail.EmailHtmlFile = mail.EmailTextFile = false;
+                mail.EmailCSVFile = true;
+            });
+            User.Click(main, main, "MainMenuSend");
+            User.Until(main, () => File.Exists(handed) && File.ReadAllText(handed).EndsWith("\n"), 20, "the mail program was not started");
+            Assert.Equal(3, File.ReadAllLines(dir + "SlashFreezer 5FileExtensionDraveFenFileC.csv").Length); // a heading line and the two readings
+            Assert.Equal(new[] { "--subject", "Freezer 5", "--attach", doc.DocumentName }, File.ReadAllLines(handed));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+            User.On(main, () => { UserProfile.Instance.Automation.EmailCSVFile = false; });
+            User.CloseWindows(main);
+        }
+    }
+
     UserLogon CloudLogon(string user, string password)
     {
         UserLogon[] open = User.On(main, () => Application.OpenForms.OfType<UserLogon>().ToArray());
