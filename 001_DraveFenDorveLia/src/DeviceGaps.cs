@@ -13,7 +13,9 @@ namespace DraveFen.DorveLia
         internal PortInfo Port = new PortInfo();
         internal ProductInfo ProductInfo = new ProductInfo();
         internal InterfaceData Data = new InterfaceData();
-        internal string Name = "", Header = "", SerialNumber = "", SerialNum = "", Status = "";
+        internal string Name = "", Header = "", SerialNum = "", Status = "";
+        /// <summary>The interface's serial number, as its information block holds it (what the configure screens' InterfaceSN is set from).</summary>
+        internal string SerialNumber => Interface.SerialNumber;
         internal int HIDCount;
         internal bool Busy, Connected, IsOpen, IsCradle, IsHide, IsStopped, Hibernating, Downloading, Attached, LoggerPresent,
             FirstCheck, ThreadActive, Displayed, Downloaded, Backedup, ReportChanges,

@@ -34,8 +34,18 @@ namespace DraveFen.DorveLia
         internal static ERROR_CODES ToggleLED(DraveFenHandle Handle) => DraveFenIO.LT_SetLEDMode(Handle, LED_MODE.BLINK_GREEN);
         internal static ERROR_CODES draveFen_get_led_mode(DraveFenHandle Handle) => DraveFenIO.LT_OpenIO(Handle);
         internal static ERROR_CODES SetFrequency(DraveFenHandle Handle, int Speed) => DraveFenIO.LT_SetInterfaceSpeed(Handle, (INTERFACE_SPEED)Speed);
-        internal static ERROR_CODES GetLoggerInfo(DraveFenHandle Handle, ProductInfo Info) => DraveFenIO.LT_GetInfo(Handle, ref Info);
-        internal static ERROR_CODES draveFen_open(DraveFenHandle Handle, ProductInfo Info) => DraveFenIO.LT_GetInfo(Handle, ref Info);
+        internal static ERROR_CODES GetLoggerInfo(DraveFenHandle Handle, ProductInfo Info) => GetInfoInto(Handle, Info);
+        internal static ERROR_CODES draveFen_open(DraveFenHandle Handle, ProductInfo Info) => GetInfoInto(Handle, Info);
+
+        /// <summary>The SDK may hand its result back in a new ProductInfo: it goes into the caller's one.</summary>
+        static ERROR_CODES GetInfoInto(DraveFenHandle Handle, ProductInfo Info)
+        {
+            ProductInfo read = Info;
+            ERROR_CODES result = DraveFenIO.LT_GetInfo(Handle, ref read);
+            if (read != null && read != Info)
+                foreach (System.Reflection.FieldInfo f in typeof(ProductInfo).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)) f.SetValue(Info, f.GetValue(read));
+            return result;
+        }
         internal static ERROR_CODES ReadMultiGradientConfiguration(DraveFenHandle Handle, ref ProductInfo Info) => DraveFenIO.LT_GetProbeInfo(Handle, ref Info);
         internal static ERROR_CODES UpdateBaseProductInformation(DraveFenHandle Handle, ProductInfo Info) => DraveFenIO.LT_SetInfo(Handle, Info);
         internal static ERROR_CODES FinishedConfiguration(int Index, LED_MODE Mode, bool Force) => SetLEDMode(Index, Mode, Force);

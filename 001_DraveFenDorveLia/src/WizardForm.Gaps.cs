@@ -355,7 +355,7 @@ namespace DraveFen.DorveLia
         {
             InterfaceProduct logger = loggers.Find(l => l.ProductInfo == Info);
             AttachedInterface i = logger == null ? null : DeviceController.FindInterface(logger);
-            if (i != null && DraveFenIO.LT_GetInfo(i.Handle, ref Info) == ERROR_CODES.SUCCESS) logger.WifiStatus = WIFI_STATUS.READ;
+            if (i != null && DraveFenIO.LT_GetInfo(i.Handle, ref logger.ProductInfo) == ERROR_CODES.SUCCESS) logger.WifiStatus = WIFI_STATUS.READ;
         }
 
         private static class DisplayFunctions
