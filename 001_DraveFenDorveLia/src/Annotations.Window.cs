@@ -48,6 +48,17 @@ namespace DraveFen.DorveLia
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
         }
 
+        /// <summary>The window of a document's chart: while the document annotates, a press on the chart marks the start and the release makes the annotation.</summary>
+        internal Annotations(Chart Chart) : this()
+        {
+            MouseEventHandler down = (s, e) => { if (ModDashboard.GetDashboard(this).Annotating) { mousedownx = e.X; mousedowny = e.Y; SetPosition(e, Chart); } };
+            MouseEventHandler up = (s, e) => { if (ModDashboard.GetDashboard(this).Annotating) CreateAnnotation(Chart, e); };
+            Chart.MouseDown += down;
+            Chart.MouseUp += up;
+            // Annotating ends with its window (the document reads the window while it annotates).
+            FormClosed += (s, e) => { Chart.MouseDown -= down; Chart.MouseUp -= up; ModDashboard.GetDashboard(this).Annotating = false; };
+        }
+
         private ChartDashStyle GetLineDashStyle() => ChartDashStyle.Solid;
 
         private FontStyle GetFontStyle() => FontStyle.Regular;

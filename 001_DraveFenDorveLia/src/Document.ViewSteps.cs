@@ -509,14 +509,23 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>Shows the receiver notes that the report prints under its tables (Document.53).</summary>
+    /// <summary>The receiver notes that the report prints under its tables (Document.53 shows it, owned by the document): OK keeps what was written.</summary>
     internal sealed class ReportNotes : Telerik.WinControls.UI.RadForm
     {
         internal ReportNotes(string Notes)
         {
             Text = InternalConstants.ResM.GetString("ReportNotes");
             Size = new System.Drawing.Size(420, 300);
-            Controls.Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = Notes });
+            TextBox text = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = Notes };
+            Button ok = new Button { Text = InternalConstants.ResM.GetString("OK"), Dock = DockStyle.Bottom };
+            ok.Click += (s, e) =>
+            {
+                if (text.Text != Notes) { ((DocumentBase)Owner).ReceiverNotes = text.Text; ((DocumentBase)Owner).Modified = true; }
+                Close();
+            };
+            Controls.Add(text);
+            Controls.Add(ok);
+            AcceptButton = ok;
         }
     }
 

@@ -55,7 +55,15 @@ namespace DraveFen.DorveLia
         private void ChartControlZoomMarks_Click(object sender, EventArgs e) => ZoomInspectionMarks();
         private void ChartControlManualScale_Click(object sender, EventArgs e) => ZoomManual();
         private void ChartControlDefaultSettings_Click(object sender, EventArgs e) => ResetDocumentOptions();
-        private void ChartControlAnnotate_Click(object sender, EventArgs e) => Annotating = !Annotating;
+        private void ChartControlAnnotate_Click(object sender, EventArgs e)
+        {
+            Annotating = !Annotating;
+            // Annotating goes through the document's annotations window (closing and leaving the document close it).
+            if (Annotating && (annotatewindow == null || annotatewindow.IsDisposed)) annotatewindow = new Annotations(LoggerChartView) { Owner = this };
+            if (Annotating) annotatewindow.ShowWindow();
+        }
+
+        private void OpenNotesAnnotation(DocumentBase Document) => OpenReportNotes();
 
         private void ChartControlRealTime_Click(object sender, EventArgs e)
         {

@@ -44,28 +44,6 @@ namespace DraveFen.DorveLia
         internal bool OriginalDocument = true;
         internal bool ZoomMarksHistory, ZoomMarksRedo, ZoomMarksUndo;
 
-        /// <summary>Lets the user write the receiver notes that the report prints under its tables.</summary>
-        protected void OpenNotesAnnotation(DocumentBase Document)
-        {
-            using (Form notes = new Form { Text = InternalConstants.ResM.GetString("ReportNotes"), StartPosition = FormStartPosition.CenterParent, Size = new System.Drawing.Size(420, 300), MinimizeBox = false, MaximizeBox = false })
-            {
-                TextBox text = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = Document.ReceiverNotes };
-                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-                Button cancel = new Button { Text = InternalConstants.ResM.GetString("Cancel"), DialogResult = DialogResult.Cancel };
-                Button ok = new Button { Text = InternalConstants.ResM.GetString("OK"), DialogResult = DialogResult.OK };
-                buttons.Controls.AddRange(new Control[] { cancel, ok });
-                notes.Controls.Add(text);
-                notes.Controls.Add(buttons);
-                notes.AcceptButton = ok;
-                notes.CancelButton = cancel;
-                if (notes.ShowDialog(this) == DialogResult.OK && text.Text != Document.ReceiverNotes)
-                {
-                    Document.ReceiverNotes = text.Text;
-                    Document.Modified = true;
-                }
-            }
-        }
-
         /// <summary>Writes the document's report as a PDF file.</summary>
         internal virtual bool GeneratePDF(string FileName) => false;
         internal bool ExportToPdf(string FileName) => GeneratePDF(FileName);

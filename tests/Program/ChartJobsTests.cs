@@ -74,6 +74,25 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
+    public void Job3_Annotate_OpensTheDocumentsAnnotationsWindow_AndAPressAndReleaseOnTheChartAnnotatesIt()
+    {
+        Document doc = Window("annotate.dat");
+        User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlAnnotate").PerformClick());
+        Annotations window = User.WaitFor<Annotations>(main);
+        Assert.Same(doc, User.On(main, () => window.Owner));
+        var chart = doc.LoggerChartView; // a series to read: the chart made in code has none (see above)
+        User.On(main, () => chart.Series.Add(new System.Windows.Forms.DataVisualization.Charting.Series("T")));
+        foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
+            User.On(main, () => typeof(Control).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 60, 40, 0) }));
+        Assert.Equal(1, User.On(main, () => chart.Annotations.Count)); // a callout, the window's first type
+        Assert.True(User.On(main, () => doc.Modified));
+        // Closing the document while it annotates closes the window.
+        User.On(main, () => { doc.Modified = false; });
+        User.On(main, () => doc.Close());
+        Assert.True(User.On(main, () => window.IsDisposed));
+    }
+
+    [Fact]
     public void Job4_CopyOnTheDataTab_PutsTheTableOnTheClipboard()
     {
         Document doc = Window("copy.dat");
