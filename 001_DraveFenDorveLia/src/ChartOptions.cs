@@ -17,7 +17,6 @@ namespace DraveFen.DorveLia
         public bool ShowTemperature = true;
         public bool ShowChart = true;
         public bool Marked = true;
-        public bool Temperature = true;
         public bool ShowMarkers = true;
         public bool ShowEvents = true;
         public bool ShowGaps = true;

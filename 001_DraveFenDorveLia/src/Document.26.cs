@@ -103,7 +103,7 @@ namespace DraveFen.DorveLia
                 ChartControlInspectionMarksCheck.ToggleState = ToggleState.Off;
             }
 
-            if (GraphOptions.Temperature)
+            if (GraphOptions.ShowTemperature)
             {
                 ChartControlTempMarksCheck.ToggleState = ToggleState.On;
             }

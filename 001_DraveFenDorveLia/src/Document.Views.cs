@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
         }
 
         private void ChartControlInspectionMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowInspectionMarks);
-        private void ChartControlTempMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.Temperature);
+        private void ChartControlTempMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowTemperature);
         private void ChartControlDownloadMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowDownloadMarks);
         private void ChartControlPauseMarks_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowPause);
         private void ChartControlXGrids_Click(object sender, EventArgs e) => ToggleChartOption(ref GraphOptions.ShowXGrid);

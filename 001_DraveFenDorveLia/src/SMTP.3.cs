@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
 								{
 									mailMessage.Body = Literals.Get(137181) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString());
 								}
-								else if (Properties.Settings.Default.Language == Literals.Get(48461))
+								else if (UserProfile.Instance.CultureInfo == Literals.Get(48461))
 								{
 									mailMessage.Body = InternalConstants.ResM.GetString(Literals.Get(135139)).Replace(Literals.Get(14765), InternalConstants.ProductName) + string.Format(Literals.Get(57800), Assembly.GetExecutingAssembly().GetName().Version.ToString());
 									mailMessage.SubjectEncoding = System.Text.Encoding.UTF8;
@@ -408,7 +408,7 @@ namespace DraveFen.DorveLia
 						email.FromName = this.SenderName;
 						email.ReplyTo = this.SenderAddress;
 						email = this.AddRecipients(email);
-						if (Properties.Settings.Default.Language == Literals.Get(48461))
+						if (UserProfile.Instance.CultureInfo == Literals.Get(48461))
 						{
 							email.Charset = Literals.Get(133567);
 						}

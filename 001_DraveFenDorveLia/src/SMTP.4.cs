@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
         private string SmtpUsername => Mail.SMTPUserName ?? "";
         private string SmtpPassword => string.IsNullOrEmpty(Mail.SMTPPassword) ? "" : new StringEncrypt().CreateUnEncryptedString(Mail.SMTPPassword);
         private string DecryptedRefreshToken => new StringEncrypt().CreateUnEncryptedString(Mail.SMTPOAuth2RefreshToken ?? "");
-        private string EmailCharset => Properties.Settings.Default.Language == Singletons.Literals.Get(48461) ? "utf-8" : "us-ascii";
+        private string EmailCharset => UserProfile.Instance.CultureInfo == Singletons.Literals.Get(48461) ? "utf-8" : "us-ascii";
         private bool CanUseOAuth() => Mail.SMTPOAuth2;
         private bool Prompt() => ShowMessages;
 

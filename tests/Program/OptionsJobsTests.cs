@@ -31,6 +31,7 @@ public class OptionsJobsTests : IDisposable
             bool paused = p.StatisticsOptions.IgnorePaused, firmware = p.CheckForFirmware;
             p.ChartOptions.IsAntiAliasAndShadows = anti;                // chart (Document.Chart)
             p.ChartOptions.DefaultChartHeading = "Freezer %SERIAL%";    // chart heading
+            p.ChartOptions.ShowTemperature = false;                     // chart: the temperature toggle (Document.ChangeChartBackground)
             p.StatisticsOptions.IgnorePaused = !paused;                 // statistics (Document.ViewSteps)
             p.StatisticsOptions.DefaultFontColor = System.Drawing.Color.Navy.ToArgb();
             p.ExportImport.ExportHtmlAutoCheck = true;                  // export
@@ -51,6 +52,7 @@ public class OptionsJobsTests : IDisposable
             Assert.NotSame(p, q);
             Assert.Equal(anti, InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows);
             Assert.Equal("Freezer %SERIAL%", Singletons.UnitLabelProvider.GetLabel(q));
+            Assert.False(Singletons.StaticHolder0932.Get(q.ChartOptions));
             Assert.Equal(!paused, q.StatisticsOptions.IgnorePaused);
             Assert.Equal(System.Drawing.Color.Navy.ToArgb(), Singletons.ShapeStyle.Invoke(q.StatisticsOptions));
             Assert.True(q.ExportImport.ExportHtmlAutoCheck);
@@ -62,6 +64,7 @@ public class OptionsJobsTests : IDisposable
             Assert.True(MainForm.DraveFenOnlineSettings);
             Assert.Equal("dd/MM/yyyy", q.ChartOptions.DateFormat); // the default a fresh profile gives the date columns
             q.CultureInfo = language;
+            q.ChartOptions.ShowTemperature = true;
             q.CheckForFirmware = firmware; q.StatisticsOptions.IgnorePaused = paused;
         });
     }

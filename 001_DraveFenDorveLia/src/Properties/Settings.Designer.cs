@@ -163,12 +163,6 @@ namespace DraveFen.DorveLia.Properties {
         }
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string Language {
-            get { return ((string)(this["Language"])); }
-            set { this["Language"] = value; }
-        }
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string LogFolder {
             get { return ((string)(this["LogFolder"])); }
             set { this["LogFolder"] = value; }
