@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             }
             else if (Error == ERROR_CODES.FILE_OPEN)
             {
-                // For EFILEOPEN the corrupt-file notice follows only when the user answers Yes.
+                // For FILE_OPEN the corrupt-file notice follows only when the user answers Yes.
                 Caption = InternalConstants.ResM.GetString("ID_CORRUPTFILE");
                 Msg = InternalConstants.ResM.GetString("ID_FILECORRUPTSAVEQUIT");
                 DialogBox dlgBox = new DialogBox(Caption, Msg, MessageBoxButtons.YesNo, RadMessageIcon.Question, selfcenter: false, HelpTopic: HELP_TOPICS.APP);

@@ -150,7 +150,7 @@ namespace DraveFen.DorveLia
             window.ToolTipText = document.DocumentName;
             // The window list (Window > Windows) lists it; the commands SetNoDocControls turned off act on it.
             RadMenuItem item = new RadMenuItem { Text = window.Text, ToolTipText = document.DocumentName };
-            item.Click += (s, e) => DocumentDock.ActivateWindow(window);
+            item.Click += SelectWindow_Click;
             window.Disposed += (s, e) => MainMenuCurrentWindows.Items.Remove(item);
             MainMenuCurrentWindows.Items.Add(item);
             MainMenuSave.Enabled = MainMenuSaveAs.Enabled = MainMenuClose.Enabled = WindowMenuMain.Enabled = MainMenuPrint.Enabled = MainMenuPrintAll.Enabled = MainMenuPrintPreview.Enabled = MainMenuSend.Enabled = MainMenuFileProperties.Enabled = true;

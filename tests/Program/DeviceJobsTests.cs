@@ -10,15 +10,9 @@ using FTD2XX_NET;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 10 with no logger attached (the FTDI stand-in reports no device): Logger > Download and
-// Hibernate run their scans through the SDK and find nothing; automatic download finds no interface;
-// Logger > Profiles reads and writes the user's profile file. The rest stop on hidden values before any
-// device: configure (ConfigForm.ClearFirmwareControls' index), wizard (its constructor), quick
-// reconfigure (InitialGrid's null format), and with them recover and firmware update, which open only
-// from those windows; in Profiles new/edit divide by a hidden 0, import/export compare the file dialog's
-// answer with a hidden 0, and listing any profile loops in LoadProfiles by a hidden step of 0.
-// Recover (opened as the configure windows' Recover buttons open it) runs with the stand-in playing a
-// logger left in its boot loader.
+// Job 10 with no logger attached (the FTDI stand-in reports no device), and recover with the stand-in
+// playing a logger in its boot loader. Configure, wizard, quick reconfigure and profile editing stop on
+// hidden values before any device (README).
 [Collection("Program")]
 public class DeviceJobsTests : IDisposable
 {

@@ -683,7 +683,7 @@ namespace DraveFen.SDK.DraveFenIO {
         StatusFlagsMask1 = 134217728,
         TEMPERATURE_BASED_HIGHLIGHTING = 268435456,
         USE_SUMMARY_PAGE_2 = 536870912,
-        // Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+        // Names 001's document files use.
         DACONTROL_NO_DEC_PT = 1073741824,
         DACF_NetworkIsWPA = int.MinValue,
     }
@@ -828,7 +828,7 @@ namespace DraveFen.SDK.DraveFenIO {
         OOL_POSSIBLE_24H = 536870912,
         START_NOW = 1073741824,
         DF_EXTRA_DATA_PRESENT = int.MinValue,
-        // Names 001's device screens use (moved from 001's SdkEnumNames.cs), on the value they had there.
+        // Names 001's device screens use: every bit is taken, so they share the top bit with DF_EXTRA_DATA_PRESENT.
         POST_LAUNCHED = int.MinValue,
         LT_TYPE_MASK = int.MinValue,
         WIRELESS = int.MinValue,
@@ -1070,7 +1070,7 @@ namespace DraveFen.SDK.DraveFenIO {
         TRIX30_CT30 = 2097,
         TX30 = 2098,
         Tag76 = 2099,
-        // Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+        // Names 001's device screens use.
         DraveFen_NONE = 1001,
         LT50_MODEL = 1002,
         LT51_MODEL = 1003,

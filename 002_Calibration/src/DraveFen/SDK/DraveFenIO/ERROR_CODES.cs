@@ -183,7 +183,7 @@ namespace DraveFen.SDK.DraveFenIO
 		USER_NOT_APPROVED = 536871056,
 		USER_SERVER_NOT_REGISTERED = 536871057,
 		USER_SERVER_DIS_CONNECTED = 536871058,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		LOGGER_PROBLEM = 1001,
 		INSUFFICIENT_DATASET = 1002,
 		ERROR_NO_TAGS_FOUND = 1003,
@@ -203,7 +203,7 @@ namespace DraveFen.SDK.DraveFenIO
 		ERROR_LOGGING_ACTIVE = 1017,
 		DRIVER_MISSING = 1018,
 		BOOTMODE_AT_STARTUP = 1019,
-		// Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+		// Names 001's document files use.
 		LTERR_USING_NETWORK_PATH = 2001,
 		LT_CAL_CERT_DATA_NOT_FOUND = 2002,
 		ERROR_XL30_SAVE_TO_XML_TRIGGER_CATEGORY = 2003,

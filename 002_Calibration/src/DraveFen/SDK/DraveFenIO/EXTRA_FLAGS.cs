@@ -73,7 +73,7 @@ namespace DraveFen.SDK.DraveFenIO
 		XF_CONFIRMATIONBUTTON = 562949953421312,
 		XF_LOWPWR = 1125899906842624,
 		XF_XDEL = 2251799813685248,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		EXTRA_FLAGS_PASSWORD = 1L << 53,
 		G5_2_1_UPLOAD_CAL_BLOCK = 1L << 54,
 		SUPPORTS_MULTI_CALIB = 1L << 55,
@@ -82,7 +82,7 @@ namespace DraveFen.SDK.DraveFenIO
 		DELAYED_START = 1L << 58,
 		SHOW_PDF_TOGGLE = 1L << 59,
 		TemperatureOnly = 1L << 60,
-		// Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+		// Names 001's document files use.
 		IS_ANALYZER_FILE = 1L << 61,
 		NoCalCertificate = 1L << 62,
 		EF_HBT_SKIP = 1L << 52,

@@ -15,7 +15,7 @@ namespace DraveFen.SDK.DraveFenIO
 		PRESENT = 1,
 		CHANGED = 2,
 		INTERFACE_BOOTLOADED = 4,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		OFF = 1 << 3,
 		CRADLE = 1 << 4,
 		OK = 1 << 5,

@@ -21,7 +21,7 @@ namespace DraveFen.SDK.DraveFenIO
 		/// <summary>001: a Wi-Fi logger reached over the network.</summary>
 		WIFI = 10,
 		NFCV_ISO15693 = 11,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		WIFI_INTERFACE = 1001,
 		RN_INTERFACE = 1002,
 	}

@@ -23,7 +23,7 @@ namespace DraveFen.SDK.DraveFenIO
 		BLINK_RED_GR = 13,
 		/// <summary>001: leave the LEDs as they are (a default argument).</summary>
 		LED_MODE_NONE = 1002,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		LED_INVERTED = 1001,
 		AUTO = 1003,
 		NONE = 1004,

@@ -18,7 +18,7 @@ namespace DraveFen.SDK.DraveFenIO
 		RECALIBRATED_READINGS = 4,
 		HAS_VELOCITY_READINGS = 8,
 		TIMESHIFTED = 16,
-		// Names 001's document files use (moved from 001's DocumentEnumNames.cs).
+		// Names 001's document files use.
 		INTERVAL_MARKERS = 32,
 		EVENT_MARKERS = 64,
 	}

@@ -45,7 +45,7 @@ namespace DraveFen.SDK.DraveFenIO
 		NEVER_TRIPPED_SNSR = 134217728,
 		NOT_LOGGING_SNSR = 268435456,
 		TRUE_DELAYS = 536870912,
-		// Name 001's export uses (moved from 001's ReportEnumNames.cs).
+		// Name 001's export uses.
 		PAUSE_ENABLED = int.MinValue,
 	}
 }

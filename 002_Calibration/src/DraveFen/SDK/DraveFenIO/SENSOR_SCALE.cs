@@ -18,7 +18,7 @@ namespace DraveFen.SDK.DraveFenIO
 		SCALE_NONE = 64,
 		INTERNAL_SCALE = 128,
 		Scale_External = 256,
-		// Names 001's device screens use (moved from 001's SdkEnumNames.cs).
+		// Names 001's device screens use.
 		DEFAULT = 1001,
 		CERTIFICATE = 1002,
 	}

@@ -13,7 +13,7 @@ namespace DraveFen.SDK.DraveFenIO
 		AFTER_START = 2,
 		BETWEEN_MARKS = 3,
 		CUSTOM = 4,
-		// Names 001's reports use (moved from 001's ReportEnumNames.cs); the SDK computes none of them.
+		// Names 001's reports use; the SDK computes none of them.
 		SAMPLE_RATE = 1001,
 		THC_SENSOR_TYPE = 1002,
 		BATTERY_LEVEL = 1003,
