@@ -35,8 +35,8 @@ namespace DraveFen.DorveLia
                     row[TimestampOffsetColumn] =
                         InfoDateConverter.Convert(IsoTagDaySummary.FirstDay + TimeSpan.FromDays(i), ProductInfo);
                 }
-                row[TemperatureColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Temperature, 1);
-                row[HumidityColumn] = Math.Round(IsoTagDaySummary.DayStats[i].Humidity, 1);
+                row[TemperatureColumn] = Math.Round(IsoTagDaySummary.DayStats[i].DayMaxTemperature, 1);
+                row[HumidityColumn] = Math.Round(IsoTagDaySummary.DayStats[i].DayMinTemperature, 1);
                 Data.Rows.Add(row);
             }
 

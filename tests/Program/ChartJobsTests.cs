@@ -143,4 +143,15 @@ public class ChartJobsTests : IDisposable
         }
         finally { run.Answer = null; }
     }
+
+    [Fact]
+    public void Job1_DayChart_PlotsEachDaysMaximumAndMinimum()
+    {
+        Document doc = Window("days.dat");
+        var day = new DraveFen.SDK.DraveFenIO.TicDayStats { DayMaxTemperature = 8.24, DayMinTemperature = 2.06 };
+        User.On(main, () => { doc.IsoTagDaySummary = new DraveFen.SDK.DraveFenIO.IsoTagDaySummary(); doc.IsoTagDaySummary.DayStats.Add(day); });
+        Stop(() => Page(doc, "DocumentDayChart"));
+        Assert.Equal(8.2, User.On(main, () => doc.DayChartView.Series["Temperature"].Points[0].YValues[0]));
+        Assert.Equal(2.1, User.On(main, () => doc.DayChartView.Series["Humidity"].Points[0].YValues[0]));
+    }
 }

@@ -55,9 +55,6 @@ namespace DraveFen.SDK.DraveFenIO
 
     public partial class TicDayStats
     {
-        /// <summary>The day's temperature and humidity as the application's day chart plots them.</summary>
-        public double Temperature { get; set; }
-        public double Humidity { get; set; }
         /// <summary>The day's kinetic temperature as the TIC day table shows it.</summary>
         public double KineticD { get; set; }
     }
