@@ -13,11 +13,11 @@ namespace DraveFen.DorveLia
         internal PortInfo Port = new PortInfo();
         internal ProductInfo ProductInfo = new ProductInfo();
         internal InterfaceData Data = new InterfaceData();
-        internal string Name = "", Header = "", SerialNum = "", Status = "";
+        internal string Name = "", Header = "", Status = "";
         /// <summary>The interface's serial number, as its information block holds it (what the configure screens' InterfaceSN is set from).</summary>
         internal string SerialNumber => Interface.SerialNumber;
         internal int HIDCount;
-        internal bool Busy, Connected, IsOpen, IsCradle, IsHide, IsStopped, Hibernating, Downloading, Attached, LoggerPresent,
+        internal bool Busy, Connected, IsCradle, IsHide, IsStopped, Hibernating, Downloading, LoggerPresent,
             FirstCheck, ThreadActive, Displayed, Downloaded, Backedup, ReportChanges,
             DownloadPending, PreviousLoggerPresent, ReportHeartbeat, IsTLIInterface, DisableUSBPortLED, ChangeUSBPortLED,
             clearpreviousdownload, ComPortControlled, WaitAccess, InterfaceRemoved;
@@ -33,6 +33,10 @@ namespace DraveFen.DorveLia
             this.Port = Port;
             HIDCount = Number;
         }
+
+        /// <summary>The SDK holds the interface's port open ("true indicates attached", LT_IsOpenIO).</summary>
+        internal bool IsOpen => DraveFenIO.LT_IsOpenIO(Handle);
+        internal bool Attached => IsOpen;
 
         /// <summary>No logger sits in the interface.</summary>
         internal bool Empty => !LoggerPresent;
@@ -54,14 +58,8 @@ namespace DraveFen.DorveLia
     {
         internal static DateTime LastAutoDownload => lastautodownload;
 
-        /// <summary>Ports the user has switched off: listed, never opened.</summary>
-        internal List<string> DisabledPorts = new List<string>();
-
-        /// <summary>Frees a download dialog's screen slot taken by GetPosition.</summary>
-        internal void RemovePosition(int Position)
-        {
-            if (Position >= 0 && Position < activedownloads.Length) activedownloads[Position] = false;
-        }
+        /// <summary>Ports the user has switched off (kept in the user's profile): listed, never opened.</summary>
+        internal List<string> DisabledPorts => UserProfile.Instance.DisabledPorts;
 
         /// <summary>The user's "download automatically" setting.</summary>
         internal bool GetVolume() => Properties.Settings.Default.AutoDownloadActive;
@@ -341,7 +339,6 @@ namespace DraveFen.DorveLia
     {
         internal class State
         {
-            internal LED_MODE ledmode = LED_MODE.LED_MODE_NONE;
             internal INTERFACE_STATUS status;
             internal string BatteryVoltageString = "";
         }
@@ -352,7 +349,8 @@ namespace DraveFen.DorveLia
 
         extension(DraveFenHandle Handle)
         {
-            internal LED_MODE ledmode { get => Of(Handle).ledmode; set => Of(Handle).ledmode = value; }
+            /// <summary>The LED mode the SDK last wrote to the interface (its port keeps it).</summary>
+            internal LED_MODE ledmode => Handle.Channel?.LEDMode ?? LED_MODE.LED_MODE_NONE;
             internal INTERFACE_STATUS status { get => Of(Handle).status; set => Of(Handle).status = value; }
             internal string BatteryVoltageString { get => Of(Handle).BatteryVoltageString; set => Of(Handle).BatteryVoltageString = value; }
             internal DraveFenHandle Door => Handle;

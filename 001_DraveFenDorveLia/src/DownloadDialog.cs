@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
         private void CloseActions()
         {
             downloading.Enabled = false;                    //Diasable timer
-            InterfaceController.Instance.RemovePosition(position);              //Remove position that this form was occupying from the list
+            InterfaceController.Instance.ReleasePosition(position);              //Remove position that this form was occupying from the list
             downloader.DownLoadComplete = true;       //Set DownLoadComplete in downloader class to true. This means dowloading is succesfully ended.
             DownLoadDialogProgressBar.Dispose();      //Dispose all resources. We are not going to use this form again.
         }

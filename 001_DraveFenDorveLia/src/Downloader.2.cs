@@ -251,7 +251,7 @@ namespace DraveFen.DorveLia
 							// The layout is saved when either the interface name or the
 							// serial-number name does not start with '*'. Only when both start
 							// with '*' is the save skipped.
-							if(DraveFenIOService.GetNameFromSerialNum(ActiveInterface.Interface)[0] != '*' || DraveFenIOService.GetNameFromSerialNum(ActiveInterface.SerialNum)[0] != '*')
+							if(DraveFenIOService.GetNameFromSerialNum(ActiveInterface.Interface)[0] != '*' || DraveFenIOService.GetNameFromSerialNum(ActiveInterface.SerialNumber)[0] != '*')
                             {
                                 // More than 20 readings marks the device as backed up before the
                                 // layout is saved. Twenty or fewer leaves it unmarked.
