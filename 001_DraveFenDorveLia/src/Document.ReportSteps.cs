@@ -21,7 +21,7 @@ namespace DraveFen.DorveLia
         internal static void SetCulture(Report Report, CultureInfo Culture) => Report.Culture = Culture;
         internal static void SetChartImage(PictureBox Picture, Image Chart) => Picture.Value = Chart;
         internal static void ProcessDocument(ReportViewer View) => View.RefreshReport();
-        internal static ReportData GetReportData(ProductInfo Product, Image Chart, IsoTagDaySummary Days, short Sensor) => new ReportData(Product, Days, null, Chart);
+        internal static ReportData GetReportData(ProductInfo Product, Image Chart, IsoTagDaySummary Days, short Sensor) => new ReportData(Product, Days, null, Chart) { sensorIndex = Sensor };
         internal static void SetReportDataDocumentScale(ReportData Data, SENSOR_SCALE Scale) => Data.DocumentScale = Scale;
     }
 

@@ -353,8 +353,24 @@ namespace DraveFen.DorveLia
 
     public partial class PageSetup
     {
-        public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins();
-        public PaperSize PaperSize { get; set; } = new PaperSize();
+        // The page setup window's names for the margins and paper the reports read (LeftMargin..., PaperKind, PaperWidth/Height).
+        [XmlIgnore] public PageMargins Margins => new PageMargins { s = this };
+        [XmlIgnore] public PagePaper PaperSize => new PagePaper { s = this };
+        public sealed class PageMargins
+        {
+            internal PageSetup s;
+            public double Left { get => s.LeftMargin; set => s.LeftMargin = value; }
+            public double Right { get => s.RightMargin; set => s.RightMargin = value; }
+            public double Top { get => s.TopMargin; set => s.TopMargin = value; }
+            public double Bottom { get => s.BottomMargin; set => s.BottomMargin = value; }
+        }
+        public sealed class PagePaper
+        {
+            internal PageSetup s;
+            public int RawKind { get => s.PaperKind; set => s.PaperKind = value; }
+            public double Width { get => s.PaperWidth; set => s.PaperWidth = value; }
+            public double Height { get => s.PaperHeight; set => s.PaperHeight = value; }
+        }
         public bool ReportSignature { get; set; }
     }
 

@@ -67,4 +67,13 @@ public class ReportPdfTests
         Assert.True(doc.PageCount >= 1);
         Assert.True(text.Contains(expected) && text.Contains("ResM_button"), expected + " ResM_button not in:\n" + text);
     }
+
+    [Fact]
+    public void ReportData_OfADocumentsSecondSensor_ListsThatSensorsEvents()
+    {
+        // DisplayProductReport (Document.52) hands the document's sensor to GetReportData: a probe change on sensor 2 of each reading is listed.
+        var info = Logger(new DateTime(2026, 3, 4));
+        foreach (var r in info.Readings) r.ReadingAttributes.Add(READING_ATTRIBUTES.EVENT_PROBE_CHANGED);
+        Assert.Equal(3, run.On(() => clsDataChannel.GetReportData(info, null, null, 1).EventsData().Rows.Count));
+    }
 }
