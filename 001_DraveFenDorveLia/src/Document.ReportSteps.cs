@@ -295,7 +295,7 @@ namespace DraveFen.DorveLia
         }
 
         // The ISO tag report's steps (Document.Reports).
-        private void PopulateDayChart(iS0TagReport Report) => Report.Change_TimeChart(GetDayChartImage(true));
+        private void PopulateDayChart(iS0TagReport Report) => Report.DayChartImage.Value = GetDayChartImage(true);
         private void PopulateWeeksChart(iS0TagReport Report) => Report.Change_LogIntervalChart(GetChartImage(true));
         private void FillIS0Values(ref ProductInfo Product) => DraveFenIO.LT_GenerateStatistics(LTHandle, ref Product, false);
         private static string GetReportTitle(string FileName) => System.IO.Path.GetFileNameWithoutExtension(FileName);

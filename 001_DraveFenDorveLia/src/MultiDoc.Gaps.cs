@@ -172,6 +172,7 @@ namespace DraveFen.DorveLia
             MultiReport report = new MultiReport { data = Data, DataSource = Data };
             report.SetPaperSize();
             report.EventsLegendText.Value = pdfLegend;
+            report.LoggerChartImage.Value = Data.ChartImage;
             if (!NoResize) ReportAdjustSize(report);
             InstanceReportSource source = new InstanceReportSource { ReportDocument = report };
             if (Print) new Telerik.Reporting.Processing.ReportProcessor().PrintReport(source, null);

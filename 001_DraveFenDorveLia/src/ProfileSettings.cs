@@ -342,12 +342,12 @@ namespace DraveFen.DorveLia
         public bool PDFExportIncludePreStart { get; set; }
         [XmlIgnore] public bool PDFExportIncludeSummary { get => PDFSummary; set => PDFSummary = value; }
         public bool PDFExportRealTime { get; set; }
-        public bool PrintChart { get; set; }
+        [XmlIgnore] public bool PrintChart { get => PDFChart; set => PDFChart = value; }
         public bool PrintChartFullPage { get; set; }
-        public bool PrintDataList { get; set; }
-        public bool PrintDaySummary { get; set; }
+        [XmlIgnore] public bool PrintDataList { get => PDFData; set => PDFData = value; }
+        [XmlIgnore] public bool PrintDaySummary { get => PDFDaySummary; set => PDFDaySummary = value; }
         public bool PrintLandscape { get; set; }
-        public bool PrintSummary { get; set; }
+        [XmlIgnore] public bool PrintSummary { get => PDFSummary; set => PDFSummary = value; }
         public bool XML { get; set; }
     }
 
