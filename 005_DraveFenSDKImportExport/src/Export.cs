@@ -7,6 +7,8 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 using DraveFen.SDK.DraveFenIO;
 
 namespace DraveFen.SDK.ImportExport
@@ -25,7 +27,8 @@ namespace DraveFen.SDK.ImportExport
 
         /// <summary>
         /// Writes the readings of sensor SensorIndex between Options.FirstReading and Options.LastReading: CSV, TAB
-        /// and MAC as separated text, HTML as a table, XML as elements, the Excel types as an Excel XML workbook.
+        /// and MAC as separated text, HTML as a table, XML as elements, EXCEL and EXCEL_XML as an Excel XML workbook,
+        /// EXCEL2007 as an Office Open XML workbook.
         /// PDF is not written here (the program renders it). Returns false when nothing was written.
         /// Each type goes to its own file: FileName with the type's extension (the automatic export names the data file).
         /// </summary>
@@ -68,10 +71,18 @@ namespace DraveFen.SDK.ImportExport
                         return true;
                     case EXPORTTYPE.EXCEL:
                     case EXPORTTYPE.EXCEL_XML:
-                    case EXPORTTYPE.EXCEL2007:
                         XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
                         new XElement(ss + "Workbook", new XAttribute(XNamespace.Xmlns + "ss", ss), new XElement(ss + "Worksheet", new XAttribute(ss + "Name", Resources.DataColumnReadingsCH),
                             new XElement(ss + "Table", rows.Select(row => new XElement(ss + "Row", row.Select(cell => new XElement(ss + "Cell", new XElement(ss + "Data", new XAttribute(ss + "Type", "String"), cell)))))))).Save(FileName);
+                        return true;
+                    case EXPORTTYPE.EXCEL2007:
+                        using (SpreadsheetDocument book = SpreadsheetDocument.Create(FileName, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+                        {
+                            WorkbookPart part = book.AddWorkbookPart();
+                            WorksheetPart sheet = part.AddNewPart<WorksheetPart>();
+                            sheet.Worksheet = new Worksheet(new SheetData(rows.Select(row => new Row(row.Select(cell => new Cell { DataType = CellValues.InlineString, InlineString = new InlineString(new Text(cell)) })))));
+                            part.Workbook = new Workbook(new Sheets(new Sheet { Id = part.GetIdOfPart(sheet), SheetId = 1, Name = Resources.DataColumnReadingsCH }));
+                        }
                         return true;
                 }
             }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using DocumentFormat.OpenXml.Packaging;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.SDK.ImportExport;
 using Xunit;
@@ -37,7 +38,11 @@ public class ExportTests
         Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.HTML, new Export(), options, 0) && Export.ExportFile(csv, info, EXPORTTYPE.EXCEL2007, new Export(), options, 0));
         string html = Path.ChangeExtension(csv, ".html"), xlsx = Path.ChangeExtension(csv, ".xlsx");
         Assert.Contains("<td>" + 22.5.ToString("F1") + "</td>", File.ReadAllText(html));
-        Assert.Equal(4, XDocument.Load(xlsx).Descendants().Count(e => e.Name.LocalName == "Row"));
+        using (SpreadsheetDocument book = SpreadsheetDocument.Open(xlsx, false)) // a workbook: its one sheet holds the same rows as the XML
+        {
+            var sheet = (WorksheetPart)book.WorkbookPart.GetPartById(book.WorkbookPart.Workbook.Sheets.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Single().Id);
+            Assert.Equal(rows, sheet.Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>().Select(r => r.Elements().Select(c => c.InnerText).ToArray()).ToArray());
+        }
         Assert.False(Export.ExportFile(Path.Combine(csv, "in-a-file.csv"), info, EXPORTTYPE.CSV, new Export(), options, 0));
         File.Delete(csv); File.Delete(xml); File.Delete(html); File.Delete(xlsx);
     }
