@@ -62,10 +62,10 @@ namespace DraveFen.DorveLia
         public string Languages { get; set; }
         public string LastVisited { get; set; }
         public int LoadData { get; set; }
-        public string LogDelimiter { get; set; }
-        public string LogDirectory { get; set; }
-        public int LogFilePeriod { get; set; }
-        public bool LogQuotes { get; set; }
+        public string LogDelimiter => LogFieldSeparator; // the options' names (Settings.3)
+        public string LogDirectory => LogPath;
+        public int LogFilePeriod => LogFileFrequency;
+        public bool LogQuotes => LogIncludeQuotes;
         public string MasterPath { get; set; }
         public string MasterRevision { get; set; }
         public bool MultiDocDisplaySaveAs { get; set; }
@@ -80,8 +80,8 @@ namespace DraveFen.DorveLia
         public string RevisionString { get; set; }
         public string RoamingPath { get; set; }
         public bool SampleFrequency { get; set; }
-        public bool SaveConfigLOG { get; set; }
-        public bool SaveLOG { get; set; }
+        public bool SaveConfigLOG => LogConfiguration;
+        public bool SaveLOG => LogDownload;
         public SCALE_TYPE ScaleType { get; set; }
         public string SensorPrompt { get; set; }
         public int SetPreSdkNotesSpell { get; set; }
@@ -390,7 +390,7 @@ namespace DraveFen.DorveLia
 
     public partial class Customisation
     {
-        internal void Load() { if (AboutText == null) AboutText = new[] { "", "", "", "", "" }; } // five lines (the about box reads 0-4), none customised
+        internal void Load() { if (AboutText == null) AboutText = new[] { "", "", "", "", "" }; WebSiteAddress = WebSiteAddress ?? ""; } // five lines (the about box reads 0-4), none customised
         internal void LoadDefaults(bool NewFile = false) => Load();
     }
 

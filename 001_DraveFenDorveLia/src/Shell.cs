@@ -116,6 +116,7 @@ namespace DraveFen.DorveLia
                 UserProfile.Instance.SaveFile();
                 UserProfile.Instance.LoadFile(file);
             }
+            InternalConstants.TelerikTheme = UserProfile.Instance.CurrentTheme; // the profile's theme, until one is chosen
         }
     }
 

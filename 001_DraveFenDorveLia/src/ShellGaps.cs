@@ -244,7 +244,7 @@ namespace DraveFen.DorveLia
 
     internal static class MainApp
     {
-        internal static string Theme = "DraveFen";
+        internal static string Theme { get => InternalConstants.TelerikTheme; set => InternalConstants.TelerikTheme = value; } // the theme in use, kept at closing (WriteThemeSettings)
         internal static UserProfile Settings => UserProfile.Instance;
     }
 

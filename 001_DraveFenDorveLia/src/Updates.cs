@@ -171,7 +171,7 @@ namespace DraveFen.DorveLia
             downloader = new WebClient();
             downloader.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
             downloader.DownloadFileCompleted += new AsyncCompletedEventHandler(ProgressComplete);
-            downloader.DownloadFile(new Uri(downloadurl), Path.Combine(InternalConstants.RoamingPath, filenm));
+            downloader.DownloadFileAsync(new Uri(downloadurl), Path.Combine(InternalConstants.RoamingPath, filenm));
         }
 
         private void LogoImage_Click(object sender, EventArgs e)

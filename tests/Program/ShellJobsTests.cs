@@ -30,6 +30,8 @@ public class ShellJobsTests : IDisposable
         // none (as here: the resources hold no theme names) selects the program's own theme.
         Assert.Equal("DraveFen", User.On(main, () => UserProfile.Instance.CurrentTheme));
         Assert.Equal("DraveFen", Telerik.WinControls.ThemeResolutionService.ApplicationThemeName);
+        User.On(main, InternalConstants.WriteThemeSettings); // what closing the window keeps
+        Assert.Equal("DraveFen", User.On(main, () => UserProfile.Instance.CurrentTheme));
     }
 
     [Fact]

@@ -39,6 +39,14 @@ public class UpdatesJobsTests : IDisposable
             Assert.Contains("/update.txt", site.Asked);
             Assert.DoesNotContain("VUPD11", feedback); // no failure reported
             Assert.Equal(site.Pages["/update.txt"], File.ReadAllText(versionFile)); // kept in the profile folder
+            // A newer version: Download fetches the setup in the background, then offers to install it.
+            site.Pages["/setup.exe"] = new string('x', 3145729);
+            Updates window = User.WaitFor<Updates>(main);
+            RadButton download = User.Field<RadButton>(window, "DownloadButton");
+            User.On(main, () => download.PerformClick());
+            User.Until(main, () => download.Enabled, 30, "the setup was never offered");
+            Assert.Equal("VUPD7", User.On(main, () => download.Text));
+            Assert.Equal(3145729, new FileInfo(Path.Combine(roaming, "setup.exe")).Length);
         }
     }
 
