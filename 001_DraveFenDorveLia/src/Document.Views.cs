@@ -29,6 +29,7 @@ namespace DraveFen.DorveLia
             if (!HasData) return;
             DisplayChartOptions();
             FormatDataGrid(true);
+            LoadStatistics(); // the statistics with the options' ignore settings; DisplayStatistics' range keeps them
             DisplayStatistics();
         }
 

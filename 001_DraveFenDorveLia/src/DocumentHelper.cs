@@ -89,8 +89,8 @@ namespace DraveFen.DorveLia
     {
         internal static readonly List<string> Folders = new List<string>();
 
-        /// <summary>Files that open as one group (OpenFilesTogether) when a log update is cancelled.</summary>
-        internal static int FileCount = 2;
+        /// <summary>Files that open as one group (OpenFilesTogether): the options' multi chart threshold.</summary>
+        internal static int FileCount => UserProfile.Instance.MultiChartThreshold;
 
         internal static void AddFolderToTreeView(string Folder)
         {
@@ -104,8 +104,8 @@ namespace DraveFen.DorveLia
             return Folders.Count > 0;
         }
 
-        /// <summary>No log update runs in the background here, so there is none to cancel.</summary>
-        internal static bool CancelLogUpdate() => false;
+        /// <summary>No log update runs in the background here: files group when the options open them in a multi chart.</summary>
+        internal static bool CancelLogUpdate() => UserProfile.Instance.OpenUsingMultiChart;
     }
 
     /// <summary>Imports the CSV files of a folder described by an .inf file.</summary>

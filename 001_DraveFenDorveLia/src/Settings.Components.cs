@@ -55,6 +55,8 @@ namespace DraveFen.DorveLia
         {
             okclick = true;
             SaveFields();
+            ChangeSummaryOptions(appData.Default.StatisticsOptions.SummarySelections, SummaryOptionsGrid);
+            ChangeSummaryOptions(appData.Default.StatisticsOptions.ChartSelections, ChartStatsOptionsGrid);
             SaveLogOptions();
             DialogResult = DialogResult.OK;
             Close();
