@@ -154,4 +154,15 @@ public class ChartJobsTests : IDisposable
         Assert.Equal(8.2, User.On(main, () => doc.DayChartView.Series["Temperature"].Points[0].YValues[0]));
         Assert.Equal(2.1, User.On(main, () => doc.DayChartView.Series["Humidity"].Points[0].YValues[0]));
     }
+
+    [Fact]
+    public void Job1_DaySummaryOfAnIsoTagFile_BuildsTheIsoTable_NotTheTridOne()
+    {
+        Document doc = Window("isoday.dat");
+        User.On(main, () => { doc.ProductInfo.DeviceType = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.IS0TAG; doc.TicDaySummary = new DraveFen.SDK.DraveFenIO.TicDaySummary(); doc.IsoTagDaySummary = new DraveFen.SDK.DraveFenIO.IsoTagDaySummary(); });
+        // The ISO table's closing row divides by the log interval, which only a file read sets (none here).
+        string stop = Stop(() => Page(doc, "DocumentDay")).StackTrace;
+        Assert.Contains("GetIsoTable", stop);
+        Assert.DoesNotContain("GetTRIDTable", stop);
+    }
 }
