@@ -50,10 +50,10 @@ namespace DraveFen.DorveLia
         internal static ERROR_CODES UpdateBaseProductInformation(DraveFenHandle Handle, ProductInfo Info) => DraveFenIO.LT_SetInfo(Handle, Info);
         internal static ERROR_CODES FinishedConfiguration(int Index, LED_MODE Mode, bool Force) => SetLEDMode(Index, Mode, Force);
 
-        // Settings held in ProductInfo.
-        internal static void StopLogger(ProductInfo Info, bool Start, string Password) => Info.DeviceFlags &= ~DEVICE_FLAGS.LOGGING_CURRENTLY;
-        internal static void draveFen_set_mode(ProductInfo Info, bool Start, string Password) => Info.Password = Password;
-        internal static void FT232h_LED(ProductInfo Info, bool Start, string Password) => Info.Password = Password;
+        // The operations log, under the names the configure screens call it by (the only first-commit method of this signature).
+        internal static void StopLogger(ProductInfo Info, bool Download, string FileName) => ExportFormat.LogDraveFenOperations(Info, Download, FileName);
+        internal static void draveFen_set_mode(ProductInfo Info, bool Download, string FileName) => ExportFormat.LogDraveFenOperations(Info, Download, FileName);
+        internal static void FT232h_LED(ProductInfo Info, bool Download, string FileName) => ExportFormat.LogDraveFenOperations(Info, Download, FileName);
         internal static bool IsBatteryLow(ProductInfo Info) => (Info.DeviceFlags & DEVICE_FLAGS.BATTERY_WARNING) != 0;
         internal static bool HasErrorLogging(ProductInfo Info) => (Info.DeviceFlags & DEVICE_FLAGS.LOGGING_CURRENTLY) != 0;
         internal static bool IsWiFiConfigured(ProductInfo Info, bool Before) => Info.NetworkInfo != null || Before;

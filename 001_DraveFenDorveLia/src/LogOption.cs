@@ -17,7 +17,8 @@ namespace DraveFen.DorveLia
 		public int ID { get; set;  }
 		public int Precision { get; set; }
 		public bool LowBattery { get; set; }
-		public int Status { get; set; }
+		/// <summary>The options' tree node CheckState (Settings.SaveLogOptions): Checked under its other name.</summary>
+		public int Status { get => Checked ? (int)System.Windows.Forms.CheckState.Checked : 0; set => Checked = value == (int)System.Windows.Forms.CheckState.Checked; }
 		public string Name { get; set; }
 	}
 }
