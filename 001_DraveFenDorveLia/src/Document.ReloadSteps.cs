@@ -36,18 +36,7 @@ namespace DraveFen.SDK.Files
             TridDaySummary = new TridDaySummary();
             TicDaySummary = new TicDaySummary();
             IsoTagDaySummary = new IsoTagDaySummary();
-            Readings = new DataTable();
-            Readings.Columns.Add("Timestamp", typeof(DateTime));
-            Readings.Columns.Add("Record", typeof(int)).AutoIncrement = true; // the names Document.45/.46 read
-            Readings.Columns.Add("TotalSeconds", typeof(TimeSpan));
-            Readings.Columns.Add("Reading1", typeof(double));
-            Readings.Columns.Add("Reading2", typeof(double));
-            Readings.Columns.Add("Attributes1", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Attributes2", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Reading Style", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Reading Flags", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Comment", typeof(string));
-            Readings.Columns.Add("READING_ATTRIBUTE", typeof(READING_ATTRIBUTES));
+            Readings = NewReadings();
             foreach (string line in File.ReadAllLines(FileName))
             {
                 string[] fields = line.Split(',', ';', '\t');

@@ -33,6 +33,24 @@ namespace DraveFen.SDK.Files
             }
         }
 
+        /// <summary>An empty readings table with the columns the document reads (Document.45/.46 read them by name).</summary>
+        internal static DataTable NewReadings()
+        {
+            DataTable Readings = new DataTable();
+            Readings.Columns.Add("Timestamp", typeof(DateTime));
+            Readings.Columns.Add("Record", typeof(int)).AutoIncrement = true;
+            Readings.Columns.Add("TotalSeconds", typeof(TimeSpan));
+            Readings.Columns.Add("Reading1", typeof(double));
+            Readings.Columns.Add("Reading2", typeof(double));
+            Readings.Columns.Add("Attributes1", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Attributes2", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Style", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Reading Flags", typeof(READING_ATTRIBUTES));
+            Readings.Columns.Add("Comment", typeof(string));
+            Readings.Columns.Add("READING_ATTRIBUTE", typeof(READING_ATTRIBUTES));
+            return Readings;
+        }
+
         /// <summary>
         /// Loads the logger data of the file. Readings has one row per reading: Timestamp, the first and
         /// second sensor's value, their READING_ATTRIBUTES (column 4 holds the first sensor's when there is
@@ -47,18 +65,7 @@ namespace DraveFen.SDK.Files
             TridDaySummary = new TridDaySummary();
             TicDaySummary = new TicDaySummary();
             IsoTagDaySummary = new IsoTagDaySummary();
-            Readings = new DataTable();
-            Readings.Columns.Add("Timestamp", typeof(DateTime));
-            Readings.Columns.Add("Record", typeof(int)).AutoIncrement = true; // the names Document.45/.46 read
-            Readings.Columns.Add("TotalSeconds", typeof(TimeSpan));
-            Readings.Columns.Add("Reading1", typeof(double));
-            Readings.Columns.Add("Reading2", typeof(double));
-            Readings.Columns.Add("Attributes1", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Attributes2", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Reading Style", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Reading Flags", typeof(READING_ATTRIBUTES));
-            Readings.Columns.Add("Comment", typeof(string));
-            Readings.Columns.Add("READING_ATTRIBUTE", typeof(READING_ATTRIBUTES));
+            Readings = NewReadings();
             if (handle.ErrorCode != ERROR_CODES.SUCCESS) return handle;
 
             handle.GetTridDaySummary(ref TridDaySummary, SensorIndex);
