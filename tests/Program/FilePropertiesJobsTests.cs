@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DraveFen.DorveLia;
 using DraveFen.SDK.DraveFenIO;
@@ -50,13 +49,12 @@ public class FilePropertiesJobsTests : IDisposable
             User.On(main, () => signatures.Close());
             User.Until(main, () => signatures.IsDisposed);
 
-            // A signature's details are listed under columns named by hidden texts (ResM.GetString("39148") is null):
-            // the signature list stops there and no window opens.
+            // A signature of the handle is listed on its own row.
             User.On(main, () => doc.LTHandle.signatures.Add(new DigitalSignature { UserName = "ann", Issuer = "QA", Signature = "sig", UserID = 7, TimeStamp = new DateTime(2024, 1, 11) }));
-            Exception stop = Record.Exception(() => User.On(main, () => User.Field<RadMenuItem>(main, "MainMenuDigitalSignatures").PerformClick()));
-            stop = stop is TargetInvocationException call ? call.InnerException : stop;
-            Assert.IsType<NullReferenceException>(stop);
-            Assert.Contains("PopulateDigitalSigns", stop.StackTrace);
+            User.Click(main, main, "MainMenuDigitalSignatures");
+            FileProperties signed = User.WaitFor<FileProperties>(main);
+            Assert.Contains("ann", User.On(main, () => ((DataGridView)User.Field<RadGridView>(signed, "DigitalSignList")).Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.Value)).ToArray()));
+            User.On(main, () => signed.Close());
         }
         finally { User.CloseWindows(main); }
     }

@@ -7,7 +7,7 @@ namespace DraveFen.DorveLia.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (resourceMan == null) {
-                    resourceMan = new global::System.Resources.ResourceManager("DraveFen.DorveLia.Resources.Resources", typeof(Resources).Assembly);
+                    resourceMan = new NamedResourceManager("DraveFen.DorveLia.Resources.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
@@ -16,6 +16,15 @@ namespace DraveFen.DorveLia.Resources {
         internal static global::System.Globalization.CultureInfo Culture {
             get { return resourceCulture; }
             set { resourceCulture = value; }
+        }
+
+        // Every string entry of the project's .resx holds its own name: a name the file lacks answers with itself.
+        private sealed class NamedResourceManager : global::System.Resources.ResourceManager {
+            internal NamedResourceManager(string baseName, global::System.Reflection.Assembly assembly) : base(baseName, assembly) { }
+
+            public override string GetString(string name, global::System.Globalization.CultureInfo culture) {
+                return base.GetString(name, culture) ?? name;
+            }
         }
     }
 }
