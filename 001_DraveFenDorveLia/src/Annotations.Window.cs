@@ -55,8 +55,8 @@ namespace DraveFen.DorveLia
             MouseEventHandler up = (s, e) => { if (ModDashboard.GetDashboard(this).Annotating) CreateAnnotation(Chart, e); };
             Chart.MouseDown += down;
             Chart.MouseUp += up;
-            // Annotating ends with its window (the document reads the window while it annotates).
-            FormClosed += (s, e) => { Chart.MouseDown -= down; Chart.MouseUp -= up; ModDashboard.GetDashboard(this).Annotating = false; };
+            // Annotating ends with its window (the document reads the window while it annotates); a window left open has no document once that closes.
+            FormClosed += (s, e) => { Chart.MouseDown -= down; Chart.MouseUp -= up; if (ModDashboard.GetDashboard(this) != null) ModDashboard.GetDashboard(this).Annotating = false; };
         }
 
         private ChartDashStyle GetLineDashStyle() => ChartDashStyle.Solid;

@@ -137,6 +137,7 @@ namespace Telerik.WinControls.UI.Docking
         public void ActivateWindow(DockWindow window) { if (Tabs.TabPages.Contains(window)) Tabs.SelectedTab = window; }
         public void CloseWindow(DockWindow window)
         {
+            if ((window as HostWindow)?.Content is Form form) { form.Close(); if (!form.IsDisposed) return; } // the hosted form closes first; a cancelled close keeps the window
             int i = Tabs.TabPages.IndexOf(window);
             if (i > 0 && i == Tabs.SelectedIndex) Tabs.SelectedIndex = i - 1; // the window before becomes active first
             Tabs.TabPages.Remove(window);

@@ -86,10 +86,27 @@ public class ChartJobsTests : IDisposable
             User.On(main, () => typeof(Control).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 60, 40, 0) }));
         Assert.Equal(1, User.On(main, () => chart.Annotations.Count)); // a callout, the window's first type
         Assert.True(User.On(main, () => doc.Modified));
-        // Closing the document while it annotates closes the window.
-        User.On(main, () => { doc.Modified = false; });
-        User.On(main, () => doc.Close());
-        Assert.True(User.On(main, () => window.IsDisposed));
+        // File > Close runs the changed document's own closing, which closes the window it annotates with. Its save
+        // question (ModifiedCancel -> ProcessAutoSave, the only answer that can cancel) is asked only with the network
+        // down and the data folder on the network: here the network works, so it closes unsaved without asking.
+        Click("MainMenuClose");
+        Assert.True(User.On(main, () => doc.IsDisposed && window.IsDisposed));
+    }
+
+    [Fact]
+    public void FileClose_OfADocumentThatLeftItsAnnotationsWindowOpen_ClosesIt_AndThatWindowClosesAfter()
+    {
+        Document doc = Window("close.dat");
+        User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlAnnotate").PerformClick());
+        Annotations notes = User.WaitFor<Annotations>(main);
+        Page(doc, "DocumentData"); // annotating stops; its window stays open
+        Click("MainMenuClose");
+        Assert.True(User.On(main, () => doc.IsDisposed));
+        Assert.DoesNotContain(User.On(main, () => main.DocumentDock.DockWindows.Select(w => w.Host?.Content).ToArray()), c => c == doc);
+        int faults = run.Faults.Count;
+        User.On(main, () => notes.Close());
+        Assert.True(User.On(main, () => notes.IsDisposed));
+        Assert.Equal(faults, run.Faults.Count);
     }
 
     [Fact]

@@ -99,6 +99,8 @@ static class User
         doc.ProductInfo.SerialNumber = "SN-" + name;
         doc.ProductInfo.Downloaded = new DateTime(2024, 1, 10, 12, 0, 0);
         doc.ProductInfo.Sensors.Add(new DraveFen.SDK.DraveFenIO.ProductSensor());
+        FieldInfo zoom = typeof(DraveFen.DorveLia.Document).GetField("zoomstack", BindingFlags.Instance | BindingFlags.NonPublic);
+        zoom.SetValue(doc, Activator.CreateInstance(zoom.FieldType)); // the zoom history Document(string) starts and closing clears
         main.NewForm(doc);
         return doc;
     });
