@@ -212,13 +212,12 @@ namespace DraveFen.DorveLia
 							try
 							{
 								// The last entry has no trailing '|', so IndexOf returns -1 and
-								// Substring throws. The catch then leaves the extension empty.
+								// Substring throws. The catch then keeps the rest: the last entry's pattern.
 								extension = extension.Substring(0, extension.IndexOf("|"));
 								break;
 							}
 							catch
 							{
-								extension = "";
 								break;
 							}
 						}

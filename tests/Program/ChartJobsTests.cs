@@ -125,13 +125,13 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvWritesTheReadings_PdfStopsOnTheChartPicture()
+    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvAndHtmlWriteTheReadings_PdfStopsOnTheChartPicture()
     {
         string dir = User.TempFolder(); // the file dialog lists it: no pictures (Mono's thumbnail thread fails on a closed dialog)
         Document doc = Window(Path.Combine(dir, "save.dat"));
         User.On(main, () => { for (int i = 0; i < 2; i++) doc.ProductInfo.Readings.Add(new DraveFen.SDK.DraveFenIO.SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0), Reading = { 5 + i } }); });
         int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
-        // Save writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
+        // Save (and Save As .ltd) writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
         // it, and the error's detail (the handle's channel error) stops on the missing channel: logged.
         Click("MainMenuSave");
         Assert.False(File.Exists(doc.DocumentName));
@@ -154,6 +154,9 @@ public class ChartJobsTests : IDisposable
             string[] csv = File.ReadAllLines(name + ".csv"); // a heading line and the two readings
             Assert.Equal(3, csv.Length);
             Assert.Equal("2," + new DateTime(2024, 1, 1, 0, 1, 0) + ",6.0,", csv[2]);
+            type = 7; // HTML, the filter's last entry
+            run.Run(() => Click("MainMenuSaveAs"));
+            Assert.Contains("save.dat", File.ReadAllText(name + ".html"));
             // PDF renders the report, whose chart picture needs the chart's series (none here, see above).
             type = 3;
             Assert.Contains("GetChartImage", Stop(() => run.Run(() => Click("MainMenuSaveAs"))).ToString());
