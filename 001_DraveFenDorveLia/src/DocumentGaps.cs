@@ -163,10 +163,10 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>A logger's time as the time shown: shifted by the product's display clock offset (minutes).</summary>
+    /// <summary>A logger's time as the time shown: shifted by the product's display clock offset (minutes), when one is set (ProductInfo starts it at int.MaxValue: none).</summary>
     internal static class InfoDateConverter
     {
-        internal static DateTime Convert(DateTime Time, ProductInfo Product) => Time.AddMinutes(Product.DisplayClockOffset);
+        internal static DateTime Convert(DateTime Time, ProductInfo Product) => Product.DisplayClockOffset == int.MaxValue ? Time : Time.AddMinutes(Product.DisplayClockOffset);
     }
 
     /// <summary>Sub types of the Series 2 products.</summary>

@@ -302,7 +302,7 @@ namespace DraveFen.DorveLia
 
         extension(DraveFenHandle Handle)
         {
-            internal string LastErrorMessage => Handle.GetLastError() == ERROR_CODES.SUCCESS ? "" : Handle.GetLastError().ToString();
+            internal string LastErrorMessage => Handle.GetErrorDetails() ?? ""; // the SDK's details of the handle's last error (a file handle has no channel for GetLastError)
         }
     }
 }

@@ -131,11 +131,11 @@ public class ChartJobsTests : IDisposable
         Document doc = Window(Path.Combine(dir, "save.dat"));
         User.On(main, () => { for (int i = 0; i < 2; i++) doc.ProductInfo.Readings.Add(new DraveFen.SDK.DraveFenIO.SensorReading { TimeStamp = new DateTime(2024, 1, 1, 0, i, 0), Reading = { 5 + i } }); });
         int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
-        // Save (and Save As .ltd) writes through the SDK handle (DraveFenHandle.Open); this handle read no file, so the SDK refuses
-        // it, and the error's detail (the handle's channel error) stops on the missing channel: logged.
-        Click("MainMenuSave");
+        // Save (and Save As .ltd) writes through the SDK handle (DraveFenHandle.Open); this handle read no file (every
+        // file read stops on hidden values, see above), so the SDK refuses it: its error and details are shown and logged.
+        run.Run(() => Click("MainMenuSave"));
         Assert.False(File.Exists(doc.DocumentName));
-        Assert.NotEqual("", NewLog(lines));
+        Assert.Contains("PRODUCTID_INVALID_OR_NOT_FOUND - unsupported device.", NewLog(lines));
         // Save As: the file dialog's types come from "filter_save_document"; the choice's pattern picks the export.
         string name = Path.Combine(dir, "saved-as");
         int type = 2; // CSV

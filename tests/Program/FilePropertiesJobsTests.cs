@@ -32,12 +32,19 @@ public class FilePropertiesJobsTests : IDisposable
     public void PropertiesAndSignatures_OfADocumentWindow_ShowTheFilesRows_AndTheHandlesSignatures()
     {
         Document doc = User.DocumentWindow(main, "props.dat");
+        DateTime first = new DateTime(2024, 1, 10, 8, 0, 0);
+        User.On(main, () => { doc.ProductInfo.FirstReading = first; doc.ProductInfo.LastReading = first.AddDays(2); }); // as the SDK's file read sets them
         try
         {
             User.Click(main, main, "MainMenuFileProperties");
             FileProperties properties = User.WaitFor<FileProperties>(main);
             Assert.Equal("Properties", User.On(main, () => User.Field<RadPageView>(properties, "FilePropertiesPages").SelectedPage.Name));
-            Assert.Contains("SN-props.dat", User.On(main, () => ((DataGridView)User.Field<RadGridView>(properties, "PropertiesList")).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray()));
+            string[] values = User.On(main, () => ((DataGridView)User.Field<RadGridView>(properties, "PropertiesList")).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray());
+            Assert.Contains("SN-props.dat", values);
+            // No display clock offset is set (ProductInfo's int.MaxValue): the readings' times show as they are.
+            string format = UserProfile.Instance.ChartOptions.DateFormat + " " + UserProfile.Instance.ChartOptions.TimeFormat;
+            Assert.Contains(first.ToString(format), values);
+            Assert.Contains(first.AddDays(2).ToString(format), values);
             User.On(main, () => properties.Close());
             User.Until(main, () => properties.IsDisposed);
 
