@@ -253,8 +253,10 @@ namespace Telerik.WinControls.UI
     public class RadTabbedFormControlTab : TabPage { }
 
     /// <summary>The tabs of a tabbed form.</summary>
-    public class RadTabbedFormControl : TabControl
+    public class RadTabbedFormControl : TabControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public RadTabbedFormControl() { RootElement.Children.Add(new RadTabbedFormControlElement()); RootElement.Children.Add(RootElement.Children[0]); }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public TabPageCollection Tabs => TabPages;

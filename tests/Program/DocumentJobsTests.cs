@@ -275,18 +275,32 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job7_CalibrationCertificate_IsBuiltUpToItsHiddenTexts()
+    public void Job7_CalibrationCertificate_IsBuiltUpToItsHiddenCulture_TheButtonsWindowUpToItsHiddenIndexes()
     {
-        // SaveCalCert builds the certificate (MakeRepData) on its own thread; both ways through it stop on a
-        // hidden text: the notice certificate at ResM.GetString("18468") (null), the logger's own at
-        // ResM.GetString("17999") (null) in the serial number's cut.
-        foreach (var way in new[] { Tuple.Create(2, typeof(NullReferenceException)), Tuple.Create(0, typeof(ArgumentNullException)) })
+        // SaveCalCert builds the certificate (MakeRepData) on its own thread. The notice certificate (sensor message 2)
+        // is built, its texts being the resources' names; the logger's own stops on its hidden culture name ("19163").
+        Func<int, Exception> build = message =>
         {
             var info = new DraveFen.SDK.DraveFenIO.ProductInfo { SerialNumber = "CERT123456" };
-            info.Sensors.Add(new DraveFen.SDK.DraveFenIO.ProductSensor { Message = way.Item1 });
-            Exception stop = Opening(() => { new CalibrationCert().MakeRepData(new ReportData(info), false, 0, true); return null; });
-            Assert.IsType(way.Item2, stop);
-            Assert.Contains("CalibrationCert.BindStaticFields", stop.StackTrace);
+            info.Sensors.Add(new DraveFen.SDK.DraveFenIO.ProductSensor { Message = message });
+            return Opening(() => { new CalibrationCert().MakeRepData(new ReportData(info), false, 0, true); return null; });
+        };
+        Assert.Null(build(2));
+        Exception stop = build(0);
+        Assert.IsType<System.Globalization.CultureNotFoundException>(stop);
+        Assert.Contains("CalibrationCert.BindStaticFields", stop.StackTrace);
+
+        // A document's Certificate button stays hidden under the start's branding (GetCalCertButtonEnabled: never for
+        // DRAVEFEN_ANALYSER); its handler opens the certificate window, whose designer code casts the tab control's
+        // elements at hidden indexes (IntTable 39728/39732 = 0).
+        Document doc = User.DocumentWindow(run.Main, "cert.dat");
+        try
+        {
+            Assert.False(run.On(() => Functions.GetCalCertButtonEnabled(doc.ProductInfo)));
+            stop = Opening(() => Call(doc, "ShowCertificate_Click", null, EventArgs.Empty));
+            Assert.IsType<InvalidCastException>(stop.InnerException);
+            Assert.Contains("CalCertificate.InitializeComponent", stop.InnerException.StackTrace);
         }
+        finally { User.CloseWindows(run.Main); }
     }
 }
