@@ -149,7 +149,8 @@ namespace Telerik.WinControls.UI
         public GridViewRowCollection ChildRows => childRows ?? (childRows = new GridViewRowCollection(new DataGridView()));
         public bool IsSelected { get => Selected; set => Selected = value; }
         public bool IsExpanded { get; set; }
-        public IList<GridViewCellInfo> VisibleCells { get { var l = new List<GridViewCellInfo>(); foreach (DataGridViewCell c in base.Cells) if (c.Visible) l.Add(new GridViewCellInfo(c)); return l; } }
+        /// <summary>The row's cells by column index, as its callers index them (they skip the hidden columns themselves).</summary>
+        public IList<GridViewCellInfo> VisibleCells { get { var l = new List<GridViewCellInfo>(); foreach (DataGridViewCell c in base.Cells) l.Add(new GridViewCellInfo(c)); return l; } }
         public bool IsVisible { get => Visible; set => Visible = value; }
         public bool IsCurrent { get => DataGridView != null && DataGridView.CurrentRow == this; set { if (value && DataGridView is RadGridView g) g.CurrentRow = this; } }
     }

@@ -125,6 +125,21 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
+    public void Job4_CopyOnTheDataTab_WritesEachVisibleColumnsOwnCell_PastAHiddenOne()
+    {
+        Document doc = Window("comment.dat");
+        // A table as FormatDataGrid binds it (its rows come from PopulateRow, whose column indexes are hidden): a hidden
+        // column (the dew point without humidity) before the comment, the events after it.
+        var table = new System.Data.DataTable();
+        foreach (string column in new[] { "Record", "Temperature", "DewPoint", "Comment", "Events" }) table.Columns.Add(column);
+        table.Rows.Add("1", "5.2", "", "door opened", "NONE");
+        User.On(main, () => { doc.LoggerDataGrid.DataSource = table; doc.LoggerDataGrid.Columns[2].IsVisible = false; });
+        Page(doc, "DocumentData");
+        Click("MainMenuCopy");
+        Assert.StartsWith("1\t5.2\tdoor opened\tNONE", User.On(main, () => Clipboard.GetText()).Split('\n')[1]);
+    }
+
+    [Fact]
     public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvAndHtmlWriteTheReadings_PdfStopsOnTheChartPicture()
     {
         string dir = User.TempFolder(); // the file dialog lists it: no pictures (Mono's thumbnail thread fails on a closed dialog)
