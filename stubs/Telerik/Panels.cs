@@ -94,6 +94,7 @@ namespace Telerik.WinControls.UI
                 else if (!show && now >= 0) TabPages.Remove(page);
                 if (show) at++;
             }
+            foreach (TabPage page in TabPages) ((Control)page).Visible = page == SelectedTab; // the selected page stays shown when it was taken out and put back (TabPage.Visible sets nothing)
             syncing = false;
         }
         protected override void OnControlAdded(ControlEventArgs e)
