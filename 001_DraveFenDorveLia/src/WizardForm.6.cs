@@ -59,10 +59,12 @@ namespace DraveFen.DorveLia {
             using (var downloadstop = new DecisionBox(
                 InternalConstants.ResM.GetString("2687"),
                 InternalConstants.ResM.GetString("1031"),
+                false,
+                InternalConstants.ResM.GetString("2688"),
                 RadMessageIcon.Exclamation,
                 false,
                 false,
-                0)) {
+                false)) {
                 downloadstop.Cursor = Cursors.Arrow;
                 return downloadstop.ShowDialog(this);
             }

@@ -52,6 +52,9 @@ namespace DraveFen.CustomControls
         /// <summary>The prompt with its own text on the Yes button (001's Functions.LoadProfiles: Rename, Replace).</summary>
         internal DecisionBox(string Message, string Title, bool ShowCancel, bool OkOnly, string YesText)
             : this(Message, Title, RadMessageIcon.Question, 0, 0, ShowCancel, OkOnly) { DecisionYes.Text = YesText; }
+        /// <summary>The prompt with its own Yes text and icon (001's WizardForm.ShowDownloadStop; its three last flags are not read here).</summary>
+        internal DecisionBox(string Message, string Title, bool ShowCancel, string YesText, RadMessageIcon Icon, bool Flag1, bool Flag2, bool Flag3)
+            : this(Message, Title, Icon, 0, 0, ShowCancel) { DecisionYes.Text = YesText; }
         /// <summary>
         /// Adds extra key command options for yes and no.
         /// </summary>

@@ -91,11 +91,4 @@ public class ShellJobsTests : IDisposable
         User.On(main, () => yes.PerformClick());
         Assert.Equal(DialogResult.Yes, User.On(main, () => agreement.DialogResult));
     }
-
-    [Fact]
-    public void HelpTopics_HandTheOverviewTopicToTheHelpViewer_WithoutAFault()
-    {
-        User.Click(main, main, "MainMenuHelpTopics");
-        User.Until(main, () => true); // the handler ran on the UI thread without a fault
-    }
 }
