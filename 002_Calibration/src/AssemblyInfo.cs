@@ -16,3 +16,4 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyVersion( "3.2.8.1" )]
 [assembly: InternalsVisibleTo("DraveFen.Tests")]
 [assembly: InternalsVisibleTo("DraveFenDorveLia")]
+[assembly: InternalsVisibleTo("DraveFenSDKImportExport")]

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml.Packaging;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
+using PdfSharp.Pdf.IO;
 using DraveFen.SDK.DraveFenIO;
 using DraveFen.SDK.ImportExport;
 using Xunit;
@@ -45,5 +49,54 @@ public class ExportTests
         }
         Assert.False(Export.ExportFile(Path.Combine(csv, "in-a-file.csv"), info, EXPORTTYPE.CSV, new Export(), options, 0));
         File.Delete(csv); File.Delete(xml); File.Delete(html); File.Delete(xlsx);
+    }
+
+    // As GenerateFiles (001 ExportFormat) hands them on: Options.Fahrenheit set, the logger's day summary attached.
+    static ProductInfo OneReading(Export export)
+    {
+        ProductInfo info = new ProductInfo { FirstConfig = new DateTime(2024, 1, 1) };
+        SensorReading r = new SensorReading { TimeStamp = new DateTime(2024, 1, 1, 8, 0, 0) };
+        r.Reading.Add(5.25);
+        info.Readings.Add(r);
+        export.TicDaySummary = new TicDaySummary();
+        export.TicDaySummary.DayStats.Add(new TicDayStats { DayMaxTemperature = 10, DayMinTemperature = -5 });
+        export.Options = new Options { CSVSeparator = ",", Decimals = 2, Fahrenheit = true };
+        return info;
+    }
+
+    [Fact]
+    public void ExportFile_WritesFahrenheit_AndTheAttachedDaySummary()
+    {
+        Export export = new Export();
+        ProductInfo info = OneReading(export);
+        string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+        Assert.True(Export.ExportFile(csv, info, EXPORTTYPE.CSV, export, export.Options, 0));
+        string[] lines = File.ReadAllLines(csv);
+        File.Delete(csv);
+        Assert.Equal("1," + info.Readings[0].TimeStamp + "," + 41.45.ToString("F2") + ",", lines[1]); // 5.25 °C
+        Assert.Equal(4, lines.Length); // readings' heading, reading, day summary's heading, its day
+        Assert.Equal(new DateTime(2024, 1, 1).ToShortDateString() + "," + 50.ToString("F2") + "," + 23.ToString("F2"), lines[3]);
+    }
+
+    static IEnumerable<string> Texts(CObject o)
+    {
+        if (o is COperator op && (op.Name == "Tj" || op.Name == "TJ"))
+            foreach (var t in op.Operands.SelectMany(Texts)) yield return t;
+        else if (o is CString s) yield return s.Value;
+        else if (o is CSequence seq) foreach (var t in seq.SelectMany(Texts)) yield return t;
+    }
+
+    [Fact]
+    public void ExportFile_WritesAPdf_WhoseTableReadsBack()
+    {
+        Export export = new Export();
+        ProductInfo info = OneReading(export);
+        string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Assert.True(Export.ExportFile(pdf, info, EXPORTTYPE.PDF, export, export.Options, 0));
+        var doc = PdfReader.Open(pdf + ".pdf", PdfDocumentOpenMode.Import);
+        string[] text = doc.Pages.Cast<PdfSharp.Pdf.PdfPage>().SelectMany(p => Texts(ContentReader.ReadContent(p))).ToArray();
+        File.Delete(pdf + ".pdf");
+        Assert.Equal(new[] { "DataColumnIndexCH", "DataColumnTimeCH1", "DataColumnReadingsCH", "DataColumnCommentCH", "1", info.Readings[0].TimeStamp.ToString(), 41.45.ToString("F2") }, text.Take(7));
+        Assert.Contains(50.ToString("F2"), text);
     }
 }
