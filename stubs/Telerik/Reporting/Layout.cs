@@ -359,13 +359,15 @@ namespace Telerik.Reporting.Processing
     {
         readonly Graphics g;
         readonly float k;
-        public GdiCanvas(Graphics g) { this.g = g; g.PageUnit = GraphicsUnit.Pixel; k = g.DpiX / 72f; g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
+        readonly GraphicsUnit unit;
+        // A printer's page is drawn in points: Mono's printing surface places and sizes text in points whatever the page unit.
+        public GdiCanvas(Graphics g, bool printer = false) { this.g = g; g.PageUnit = unit = printer ? GraphicsUnit.Point : GraphicsUnit.Pixel; k = printer ? 1f : g.DpiX / 72f; g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
 
         System.Drawing.Font FontOf(Style s)
         {
             var f = s.Font;
             var style = (f.Bold ? FontStyle.Bold : 0) | (f.Italic ? FontStyle.Italic : 0) | (f.Underline ? FontStyle.Underline : 0) | (f.Strikeout ? FontStyle.Strikeout : 0);
-            return new System.Drawing.Font(f.Name, Math.Max(1f, (float)f.Size.Points) * k, style, GraphicsUnit.Pixel);
+            return new System.Drawing.Font(f.Name, Math.Max(1f, (float)f.Size.Points) * k, style, unit);
         }
 
         RectangleF Px(RectangleF r) => new RectangleF(r.X * k, r.Y * k, r.Width * k, r.Height * k);

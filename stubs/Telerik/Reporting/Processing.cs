@@ -39,7 +39,7 @@ namespace Telerik.Reporting.Processing
                 if (printerSettings != null) doc.PrinterSettings = printerSettings;
                 doc.PrintPage += (s, e) =>
                 {
-                    Layout.Draw(pages[next++], new GdiCanvas(e.Graphics));
+                    Layout.Draw(pages[next++], new GdiCanvas(e.Graphics, true));
                     e.HasMorePages = next < pages.Count;
                 };
                 if (pages.Count > 0) doc.Print();
