@@ -62,8 +62,8 @@ namespace DraveFen.DorveLia
 					PaperKind = (int)System.Drawing.Printing.PaperKind.Letter;
 					paperSize = PaperSizeHelper.GetPaperSize(PAPERSIZE.Letter);
 				}
-				PaperWidth = paperSize.Width;
-				PaperHeight = paperSize.Height;
+				PaperWidth = (int)(paperSize.Width / 100.0 * 25.4);
+				PaperHeight = (int)(paperSize.Height / 100.0 * 25.4);
 			}
 		}
 	}

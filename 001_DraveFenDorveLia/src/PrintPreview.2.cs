@@ -82,8 +82,8 @@ namespace DraveFen.DorveLia
             {
                 if (document.PageSetup.PaperHeight > 0.0)
                 {
-                    this.height = new Unit(document.PageSetup.PaperWidth, UnitType.Centimeter);
-                    this.width = new Unit(document.PageSetup.PaperHeight, UnitType.Centimeter);
+                    this.height = new Unit(document.PageSetup.PaperWidth, UnitType.Mm);
+                    this.width = new Unit(document.PageSetup.PaperHeight, UnitType.Mm);
                 }
                 else
                 {
@@ -95,8 +95,8 @@ namespace DraveFen.DorveLia
             }
             else if (document.PageSetup.PaperHeight > 0.0)
             {
-                this.height = new Unit(document.PageSetup.PaperHeight, UnitType.Centimeter);
-                this.width = new Unit(document.PageSetup.PaperWidth, UnitType.Centimeter);
+                this.height = new Unit(document.PageSetup.PaperHeight, UnitType.Mm);
+                this.width = new Unit(document.PageSetup.PaperWidth, UnitType.Mm);
             }
             else
             {

@@ -230,27 +230,60 @@ public class DocumentJobsTests
         Assert.Equal(windows, Windows().Length);
     }
 
-    [Fact]
-    public void Job6_PageSetup_ReadsTheFirstInstalledPrinter_AndThisHostHasNone()
+    // The printer here is the CUPS queue "PDF" (cups-pdf; README Start, .ci/run sets it up): each job becomes a
+    // PDF file in the folder of cups-pdf.conf's Out, whose ${HOME} is the printing user's home (not $HOME).
+    void NeedsThePdfQueue() => Assert.True(run.On(() => System.Drawing.Printing.PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")),
+        "no CUPS print queue PDF: set it up as the README's Start says (.ci/run does)");
+
+    static string PdfFolder()
     {
-        // The page setup window starts from the first installed printer's page; with none installed,
-        // GetPrinterPageInfo gives null and the window's constructor stops on it. Print, print all and
-        // print preview act on the active document window, which no document reaches (see Job1).
-        Assert.Null(run.On(() => PrintPageSettings.GetPrinterPageInfo()));
-        Exception stop = Record.Exception(() => Click("MainMenuPageSetup"));
-        stop = stop is TargetInvocationException call ? call.InnerException : stop;
-        Assert.IsType<NullReferenceException>(stop);
-        Assert.Contains("PrintPageSettings..ctor", stop.StackTrace);
-        int answered = run.Answered.Count;
-        Click("MainMenuPrintPreview");
-        Click("MainMenuPrint");
-        Click("MainMenuPrintAll");
-        Assert.Equal(answered, run.Answered.Count);
+        string[] user = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c \"getent passwd $(id -u)\"") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd().Trim().Split(':');
+        string line = File.ReadLines("/etc/cups/cups-pdf.conf").Select(l => l.Trim()).LastOrDefault(l => l.StartsWith("Out ")) ?? "Out /var/spool/cups-pdf/${USER}";
+        return line.Substring(4).Trim().Replace("${HOME}", user[5]).Replace("${USER}", user[0]);
     }
 
     [Fact]
-    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintAndPrintAllReachTheirEnds()
+    public void Job6_PageSetup_OpensOnThePrintersPage_AndTheReportsReadItsChoice()
     {
+        NeedsThePdfQueue();
+        System.Drawing.Printing.PaperSize letter = run.On(() => PrintPageSettings.GetPrinterPageInfo()).PrinterSettings.PaperSizes.Cast<System.Drawing.Printing.PaperSize>().First(p => p.Kind == System.Drawing.Printing.PaperKind.Letter);
+        bool opened = false;
+        run.Answer = f =>
+        {
+            if (!(f is PrintPageSettings)) return false;
+            var paper = (RadDropDownList)Get(f, "PaperTypeDropDown");
+            opened = paper.Items.Count > 0;
+            paper.SelectedIndex = paper.Items.IndexOf(paper.Items.First(i => i.Text == letter.ToString()));
+            ((RadRadioButton)Get(f, "LandscapeRadio")).CheckState = CheckState.Checked;
+            ((RadSpinEditor)Get(f, "MarginLeft")).Value = 2;
+            ((RadSpinEditor)Get(f, "MarginRight")).Value = 1;
+            ((RadButton)Get(f, "PageSetupOK")).PerformClick();
+            return true;
+        };
+        try { Click("MainMenuPageSetup"); }
+        finally { run.Answer = null; }
+        Assert.True(opened, run.State());
+        PageSetup setup = run.On(() => UserProfile.Instance.PageSetup);
+        Assert.Equal(new object[] { (int)System.Drawing.Printing.PaperKind.Letter, 215.0, 279.0, true, 2.0, 1.0 },
+            new object[] { setup.PaperKind, setup.PaperWidth, setup.PaperHeight, setup.Landscape, setup.LeftMargin, setup.RightMargin });
+
+        // The preview's page is the chosen paper on its side (millimetres, as Page Setup keeps them) less the margins.
+        User.DocumentWindow(run.Main, "setup.dat", SELECTEDTAB.CHART);
+        try
+        {
+            Click("MainMenuPrintPreview");
+            PrintPreview preview = User.WaitFor<PrintPreview>(run.Main);
+            var source = (Telerik.Reporting.InstanceReportSource)run.On(() => ((Telerik.ReportViewer.WinForms.ReportViewer)Get(preview, "PrintReportView")).ReportSource);
+            Assert.Equal(279 - 20 - 10, ((ImageReport)source.ReportDocument).Width.To(Telerik.Reporting.Drawing.UnitType.Mm).Value, 6);
+            run.On(() => { preview.Close(); return 0; });
+        }
+        finally { User.CloseWindows(run.Main); }
+    }
+
+    [Fact]
+    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintWritesItsPage_PrintAllReachesItsEnd()
+    {
+        NeedsThePdfQueue();
         User.DocumentWindow(run.Main, "print.dat", SELECTEDTAB.CHART);
         User.DocumentWindow(run.Main, "second.dat", SELECTEDTAB.CHART);
         try
@@ -262,14 +295,22 @@ public class DocumentJobsTests
             Assert.Contains("SN-second.dat", run.On(() => Convert.ToString(((ImageReport)source.ReportDocument).SerialNumTextBox.Value)));
             run.On(() => { preview.Close(); return 0; });
 
-            // Print sends the same page to the printer: this host has none. Print All gathers each window's report
-            // and stops on the document's empty chart, then on its hidden error text (ResM.GetString("138190") null).
-            int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
+            // Print sends the same page to the printer, whose queue writes it as a PDF file (a few seconds later).
+            string folder = PdfFolder();
+            Func<string[]> pdfs = () => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
+            string[] before = pdfs();
             Click("MainMenuPrint");
+            string[] made = new string[0];
+            for (DateTime end = DateTime.Now.AddSeconds(30); made.Length == 0 && DateTime.Now < end; Thread.Sleep(250))
+                made = pdfs().Except(before).ToArray();
+            Assert.True(made.Length > 0, "no new PDF in " + folder + "; " + run.State());
+            Assert.StartsWith("%PDF", File.ReadAllText(made[0]).Substring(0, 4));
+
+            // Print All gathers each window's report and stops on the document's empty chart, then on its hidden
+            // error text (ResM.GetString("138190") null).
+            int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
             Click("MainMenuPrintAll");
-            string log = string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines));
-            Assert.Contains("InvalidPrinterException", log);
-            Assert.Contains("[PrintPreview.PrintAll]", log);
+            Assert.Contains("[PrintPreview.PrintAll]", string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines)));
         }
         finally { User.CloseWindows(run.Main); }
     }
