@@ -302,12 +302,12 @@ public class DocumentJobsTests
             Click("MainMenuPrint");
             string[] made = new string[0];
             for (DateTime end = DateTime.Now.AddSeconds(30); made.Length == 0 && DateTime.Now < end; Thread.Sleep(250))
-                made = pdfs().Except(before).ToArray();
+                made = pdfs().Except(before).Where(f => new FileInfo(f).Length > 4).ToArray();
             Assert.True(made.Length > 0, "no new PDF in " + folder + "; " + run.State());
             Assert.StartsWith("%PDF", File.ReadAllText(made[0]).Substring(0, 4));
 
-            // Print All gathers each window's report and stops on the document's empty chart, then on its hidden
-            // error text (ResM.GetString("138190") null).
+            // Print All gathers each window's report and stops on the document's empty chart (a read file's series),
+            // then shows its error box, whose texts are hidden.
             int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
             Click("MainMenuPrintAll");
             Assert.Contains("[PrintPreview.PrintAll]", string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines)));
