@@ -64,6 +64,8 @@ namespace DraveFen.DorveLia
             activedownloads = new bool[8];
 
             Interfaces = new List<AttachedInterface>();
+            uint devices = 0;
+            DriverPresent = new FTDI().GetNumberOfDevices(ref devices) == FTDI.FT_STATUS.FT_OK;
 
             // start the timers
             autodownload = new TimerCallback(AutoDownload);

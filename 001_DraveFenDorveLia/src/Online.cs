@@ -96,7 +96,15 @@ namespace DraveFen.DorveLia
         {
             if (!Settings.SavePassword || string.IsNullOrEmpty(Settings.Password) || string.IsNullOrEmpty(Settings.UserName)) return false;
             string password = new StringEncrypt().DecryptStringAES(Convert.FromBase64String(Settings.Password));
-            return GetUserLogin(new UserLoginViewModel { UserName = Settings.UserName, PassWord = password, Check4Changes = renew }).Result;
+            if (!GetUserLogin(new UserLoginViewModel { UserName = Settings.UserName, PassWord = password, Check4Changes = renew }).Result) return false;
+            // The team as the log-on window sets it (MainForm.Logon2LTO): the default team, else the user's first.
+            CustomerTeamViewModel team = LTOUser.myTeams.Find(t => t.CustomerTeamUniqueId == Settings.DefaultTeamId) ?? (LTOUser.myTeams.Count > 0 ? LTOUser.myTeams[0] : null);
+            if (team != null)
+            {
+                CurrentTeam = new Team { TeamNumber = team.CustomerTeamUniqueId, Name = team.Name };
+                Settings.DefaultTeamId = team.CustomerTeamUniqueId;
+            }
+            return true;
         }
 
         /// <summary>Uploads a data file to the current team; on success it leaves the queue (MainForm.Files2LTO).</summary>

@@ -89,7 +89,7 @@ namespace DraveFen.DorveLia
                     var o = 0;
                     var s = 0;
                     var urlpath = DownloadURL.Replace("analyzerfws.txt", "");
-                    while (o != -1)
+                    while (info.IndexOf("\r\n", s + 2) != -1)
                     {
                         o = info.IndexOf("\r\n", o + 2);
                         s = info.IndexOf("\r\n", o + 2);
@@ -132,7 +132,7 @@ namespace DraveFen.DorveLia
                     var o = 0;
                     var s = 0;
                     var urlpath = DownloadURL.Replace("analyzeropfws.txt", "");
-                    while (o != -1)
+                    while (info.IndexOf("\r\n", s + 2) != -1)
                     {
                         o = info.IndexOf("\r\n", o + 2);
                         s = info.IndexOf("\r\n", o + 2);

@@ -10,7 +10,8 @@ using FTD2XX_NET;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 10 with no logger attached (the FTDI stand-in reports no device), and recover with the stand-in
+// Job 10 with no logger attached (the FTDI stand-in reports no device; its driver answers, so the cradle scan's
+// USB pass runs, up to the SDK's choice of port type, a hidden value), and recover with the stand-in
 // playing a logger in its boot loader. Configure, wizard, quick reconfigure and profile editing stop on
 // hidden values before any device (README).
 [Collection("Program")]

@@ -87,7 +87,7 @@ public class MailJobsTests : IDisposable
     public void AutomaticQueue_MailsCopiesAndUploadsTheQueuedFiles_OnTheSendTimer()
     {
         using (LocalSmtp smtp = new LocalSmtp())
-        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t7=Cold Chain\n"))
+        using (LocalCloud cloud = new LocalCloud("ann\tcold-chain\t9=Labs;7=Cold Chain\n"))
         {
             string file = DataFile();
             string ftpFolder = User.TempFolder();
@@ -102,9 +102,9 @@ public class MailJobsTests : IDisposable
                 profile.Automation.FTPMethod = 0; profile.Automation.FTPFolder = ftpFolder; // no FTP server: a copy to the folder
                 DraveFenOnlineSettings online = profile.DraveFenOnlineSettings;
                 online.Enabled = true; online.DraveFenOnlineAutoUploadCheck = true; online.ServerAddress = cloud.Address;
-                online.UserName = "ann"; online.SavePassword = true;
+                online.UserName = "ann"; online.SavePassword = true; online.DefaultTeamId = 7;
                 online.Password = Convert.ToBase64String(new StringEncrypt().EncryptStringAES("cold-chain"));
-                DraveFenOnline.CurrentTeam = new DraveFenOnline.Team { TeamNumber = 7, Name = "Cold Chain" }; // the team chosen at log-on
+                DraveFenOnline.LTOUser = null; DraveFenOnline.CurrentTeam = null; DraveFenOnline.NextTry = DateTime.MinValue; // not logged on: the timer logs on
                 MainForm.Files2Email.Add(Output.FormEmailGenSubject(file, InternalConstants.DefaultTempDateFormat, "Freezers"));
                 MainForm.Files2Upload.Add(file);
                 MainForm.Files2LTO.Add(file);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -34,8 +35,12 @@ public class UpdatesJobsTests : IDisposable
         File.Delete(versionFile);
         using (LocalSite site = new LocalSite())
         {
-            site.Pages["/update.txt"] = "<Version>99.0.0\n<Download>" + site.Address + "setup.exe?v=99\n<Web>" + site.Address + "\n";
+            site.Pages["/update.txt"] = "<Version>99.0.0\n<Download>" + site.Address + "setup.exe?v=99\n<Web>" + site.Address + "\n<URLList>" + site.Address + "analyzerfws.txt\n<OptionalURLs>" + site.Address + "analyzeropfws.txt\n";
+            site.Pages["/analyzerfws.txt"] = "fw1.hex\nfw2.hex\n"; // the firmware lists, a file a line
+            site.Pages["/analyzeropfws.txt"] = "op1.hex\nop2.hex\n";
+            foreach (string fw in new[] { "fw1", "fw2", "op1", "op2" }) site.Pages["/" + fw + ".hex"] = fw;
             string feedback = Check(site, "update.txt");
+            Assert.Equal(new[] { "fw1.hex", "fw2.hex", "op1.hex", "op2.hex" }, User.On(main, () => InternalConstants.FirmwareFiles.Select(f => f.FileName).ToArray()));
             Assert.Contains("/update.txt", site.Asked);
             Assert.DoesNotContain("VUPD11", feedback); // no failure reported
             Assert.Equal(site.Pages["/update.txt"], File.ReadAllText(versionFile)); // kept in the profile folder
