@@ -111,7 +111,7 @@ namespace DraveFen.DorveLia
             }
         }
 
-        internal void SaveSettings() { Properties.Settings.Default.Save(); UserProfile.Instance.SaveFile(); }
+        internal void SaveSettings() { UserProfile.Instance.SaveFile(); }
 
         /// <summary>The email or FTP settings changed: the upload commands follow them.</summary>
         internal void ContactConfigChange() => SetupControls(false);

@@ -142,6 +142,7 @@ namespace DraveFen.DorveLia
                     MainMenuLogon.Enabled = true;
                     MainMenuLogoff.Enabled = false;
                     MainMenuChangePassword.Enabled = false;
+                    userAuthoritised = false;
                     if (UpdateOld)
                     {
                         UpdateUserMenu(true, false);

@@ -58,6 +58,7 @@ namespace DraveFen.DorveLia
             this.MainMenuLogoff = Item("MainMenuLogoff", "Log O&ff", MainMenuLogoff_Click);
             this.MainMenuChangePassword = Item("MainMenuChangePassword", "&Change Password...", MainMenuChangePassword_Click);
             this.MainMenuServerSettings = Item("MainMenuServerSettings", "&Server Settings...", MainMenuServerSettings_Click);
+            this.MainMenuLogoff.Enabled = this.MainMenuChangePassword.Enabled = false; // no one is logged on at start
             this.MainMenuNewWindow = Item("MainMenuNewWindow", "&New Window", MainMenuNewWindow_Click);
             this.MainMenuCloseWindow = Item("MainMenuCloseWindow", "&Close Window", MainMenuClose_Click);
             this.MainMenuCloseAll = Item("MainMenuCloseAll", "Close &All", MainMenuCloseAll_Click);
@@ -95,6 +96,7 @@ namespace DraveFen.DorveLia
             this.LTOMainMenu.Items.AddRange(new Telerik.WinControls.RadItem[] { this.MainMenuLTOLogon, this.MainMenuLTOLogoff, this.radMenuSeparatorItem11, this.MainMenuSignup, this.MainMenuTeams });
             this.HelpMenuMain.Items.AddRange(new Telerik.WinControls.RadItem[] { this.MainMenuHelpTopics, this.MainMenuUserGuide, this.radMenuSeparatorItem12, this.MainMenuDraveFenHomePage, this.MainMenuRequestHelp, this.MainMenuCheckUpdates, this.radMenuSeparatorItem13, this.MainMenuAbout });
             this.MainMenu.Items.AddRange(new Telerik.WinControls.RadItem[] { this.FileMenuMain, this.EditMenuMain, this.CommandMenuMain, this.ServerMenuMain, this.WindowMenuMain, this.LTOMainMenu, this.HelpMenuMain });
+            this.FileMenuMain.DropDownOpening += (s, e) => ListRecentFiles();
             this.MainMenu.Name = "MainMenu";
             this.MainMenu.Dock = DockStyle.Top;
 
@@ -251,6 +253,18 @@ namespace DraveFen.DorveLia
             if (InternalConstants.InitialDocs != null && InternalConstants.InitialDocs.Length > 0) OpenFilesList(new List<string>(InternalConstants.InitialDocs));
         }
 
+        /// <summary>Recent Files lists the profile's recent documents (the file name; the path as OpenRecentFile_Click reads it), built as the File menu opens.</summary>
+        private void ListRecentFiles()
+        {
+            MainMenuFileSelect.Items.Clear();
+            foreach (string file in generalSettings1.RecentDocuments)
+            {
+                RadMenuItem item = Item("MainMenuRecentFile", System.IO.Path.GetFileName(file), OpenRecentFile_Click);
+                item.ToolTipText = file;
+                MainMenuFileSelect.Items.Add(item);
+            }
+        }
+
         /// <summary>The user's settings, as MainForm's recent-file and team code reads them.</summary>
         private UserProfile generalSettings1 => UserProfile.Instance;
 
@@ -282,7 +296,7 @@ namespace DraveFen.DorveLia
         private void MainMenuWizard_Click(object sender, EventArgs e) { GetWizardForm(false); }
         private void MainMenuHibernate_Click(object sender, EventArgs e) { GetHibernateWindow(); }
         private void MainMenuProfiles_Click(object sender, EventArgs e) { GetProfiles(); }
-        private void MainMenuLogoff_Click(object sender, EventArgs e) { UserLogoff(); }
+        private void MainMenuLogoff_Click(object sender, EventArgs e) { UserLogoff(); SetMenuStripLogonToggleState(MenuStripUserLogon, e); } // the user button's log-off branch
         private void MainMenuServerSettings_Click(object sender, EventArgs e) { GetOptionsWindow(); }
         private async void MainMenuLTOLogon_Click(object sender, EventArgs e) { await Logon2LTO(false); }
         private void MainMenuAbout_Click(object sender, EventArgs e) { GetAboutWindow(); }

@@ -240,6 +240,7 @@ namespace DraveFen.DorveLia
                 message[3] = e.Message;
                 message[4] = ".";
                 WriteErrorLog(string.Concat(message));
+                this.checkactive = false;
             }
         }
     }

@@ -19,6 +19,8 @@ namespace DraveFen.DorveLia
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As .NET Framework does (Mono ends the program): a handler's exception shows its dialog, Continue goes on.
+            Application.ThreadException += (s, e) => { if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit(); };
 
             List<string> files = new List<string>();
             for (int i = 0; i < args.Length; i++)

@@ -119,8 +119,8 @@ namespace DraveFen.DorveLia
             }
         }
 
-        /// <summary>Sets the log-on commands for a user with (or without) access to loggers and data.</summary>
-        internal static void EnableUserAccess(MainForm form, bool recorders, bool dataLoads) => form.SetUserAccess(recorders || dataLoads);
+        /// <summary>Opens the log-on commands for a user given access to loggers or data; granting neither (a document window added) leaves the log-on state as it is.</summary>
+        internal static void EnableUserAccess(MainForm form, bool recorders, bool dataLoads) => form.SetUserAccess(form.userAuthoritised || recorders || dataLoads);
 
         internal static void UpdateRecordControls(MainForm form) => form.SetNoDocControls();
     }

@@ -20,13 +20,20 @@ public sealed class ProgramRun : IDisposable
     public readonly List<string> Answered = new List<string>(); // "Type: text" of each dialog closed
     public readonly List<Exception> Faults = new List<Exception>(); // exceptions the UI thread did not catch
     public Func<Form, bool> Answer; // a test's own answer to a dialog (true: handled)
+    public string[] StartDialogs; // the dialogs answered before the main window showed
+    public int Continued; // the program's exception dialogs answered with Continue
 
     public ProgramRun()
     {
         Directory.CreateDirectory(Dir);
         Thread ui = new Thread(() =>
         {
-            Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
+            Application.ThreadException += (s, e) =>
+            {
+                lock (Faults) Faults.Add(e.Exception);
+                // Program.Main's handler shows the exception dialog next: the tests answer it with Continue.
+                Main?.BeginInvoke((Action)(() => { foreach (ThreadExceptionDialog d in OpenForms().OfType<ThreadExceptionDialog>()) { ((IButtonControl)d.AcceptButton).PerformClick(); Continued++; } }));
+            };
             try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } }); }
             catch (Exception x) { lock (Faults) Faults.Add(x); }
         });
@@ -41,6 +48,7 @@ public sealed class ProgramRun : IDisposable
             foreach (Form f in forms.Where(f => f.Modal && f.IsHandleCreated)) f.BeginInvoke((Action)(() => Close(f)));
         }
         Assert.True(Main != null && Main.Visible, "the main window did not show; dialogs: " + string.Join(" | ", Answered));
+        StartDialogs = Answered.ToArray();
         logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
         Thread.Sleep(1500); // MainForm_Shown's start-up steps
         CloseDialogs();
@@ -228,6 +236,43 @@ public class DocumentJobsTests
         OpenFiles(Path.Combine(run.Dir, "missing.dat"));
         Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)) && x.Contains("MainForm.BadFile"));
         Assert.Equal(windows, Windows().Length);
+    }
+
+    [Fact]
+    public void Job1_RecentFile_IsListedInTheFileMenu_AndItsItemOpensItAsFileOpenDoes()
+    {
+        string dat = Path.Combine(Folder("recent"), "recent.dat");
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
+        run.On(() => { run.Main.AddFileToRecentFileList(dat); return 0; }); // as a closing document window does (Document_FormClosing)
+        RadMenuItem file = (RadMenuItem)Get(run.Main, "FileMenuMain");
+        run.On(() => { file.ShowDropDown(); return 0; });
+        RadMenuItem recent = run.On(() => ((RadMenuItem)Get(run.Main, "MainMenuFileSelect")).Items.Cast<RadMenuItem>().First());
+        Assert.Equal(new[] { "recent.dat", dat }, run.On(() => new[] { recent.Text, recent.ToolTipText }));
+        int windows = Windows().Length, answered = run.Answered.Count;
+        run.Run(() => { file.HideDropDown(); recent.PerformClick(); }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox))); // the SDK reader's refusal (Job1_LoggerDataFile)
+        Assert.Equal(windows, Windows().Length);
+    }
+
+    [Fact]
+    public void Job1_AfterAReadThatStops_TheNextOpenStillGetsItsAnswer()
+    {
+        // A multi-chart read stops at the grid's hidden columns inside the open queue's check (CheckDocuments),
+        // which logs it and works the queue again: a logger file opened next gets the SDK reader's refusal.
+        // The stopped chart stays first in its queue and is read again at each check (removed at the end).
+        string dir = Folder("stopped"), chart = Path.Combine(dir, "fridges.ltp"), dat = Path.Combine(dir, "logger.dat");
+        File.WriteAllLines(chart, new[] { Csv(dir, "one", 6) });
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
+        try
+        {
+            OpenFiles(chart);
+            run.Run(() => { }, () => File.ReadAllText(MainForm.ErrorLogPath).Contains("CheckDocuments failed"), 10);
+            int answered = run.Answered.Count;
+            OpenFiles(dat);
+            run.Run(() => { }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+            Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)));
+        }
+        finally { run.On(() => ((List<string>)Get(run.Main, "multidocstoopen")).Remove(chart)); }
     }
 
     [Fact]

@@ -21,6 +21,33 @@ public class ShellJobsTests : IDisposable
     public void Dispose() => User.CloseDialogs(main);
 
     [Fact]
+    public void Start_ShowsTheMainWindow_WithNoMessageBeforeIt()
+    {
+        Assert.Empty(run.StartDialogs);
+        Assert.Equal(8, User.On(main, () => UserProfile.Instance.RecentListSize)); // the new profile's defaults (UserProfile.Reset)
+    }
+
+    [Fact]
+    public void AHandlersException_ShowsTheExceptionDialog_AndContinueKeepsTheMainWindow()
+    {
+        // The Options button, clicked with the mouse (its messages go through the window's message handling,
+        // Mono's XplatUI): building the options window stops on a hidden value (README). ProgramRun answers Continue.
+        ToolStrip strip = User.Field<ToolStrip>(main, "CommandStripUserIcons");
+        System.Drawing.Rectangle button = User.On(main, () => User.Field<ToolStripItem>(main, "MenuStripOptions").Bounds);
+        Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI"), msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+        MethodInfo send = xplat.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+        IntPtr at = (IntPtr)(((button.Top + 5) << 16) | (button.Left + 5));
+        int continued = run.Continued;
+        User.On(main, () =>
+        {
+            foreach (int message in new[] { 0x200, 0x201, 0x202 }) // WM_MOUSEMOVE, WM_LBUTTONDOWN, WM_LBUTTONUP
+                send.Invoke(null, new object[] { strip.Handle, Enum.ToObject(msg, message), (IntPtr)(message == 0x201 ? 1 : 0), at });
+        });
+        Assert.True(run.Continued > continued); // the dialog showed and was answered, inside the click
+        Assert.True(User.On(main, () => main.Visible && !main.IsDisposed));
+    }
+
+    [Fact]
     public void ThemeSelection_AppliesTheChosenTheme_AndKeepsItInTheProfile()
     {
         User.On(main, () => UserProfile.Instance.CurrentTheme = "VisualStudio");

@@ -99,14 +99,15 @@ public class UserJobsTests : IDisposable
     }
 
     [Fact]
-    public void LogOff_FromTheMenu_ShowsTheUserButtonSignedOff_AndTheButtonSignsTheUserOff()
+    public void LogOff_FromTheMenu_SignsTheUserOff_AndADocumentWindowLeavesTheUserOn()
     {
         Answer("MainMenuLogon", "ann", "north-7");
-        User.Click(main, main, "MainMenuLogoff");
-        User.Until(main, () => User.Field<CommandBarToggleButton>(main, "MenuStripUserLogon").Text == "MenuUSERLOGON", 10, "not logged off");
-        Assert.Equal("CaptionUSERLOGON", User.On(main, () => User.Field<CommandBarToggleButton>(main, "MenuStripUserLogon").ToolTipText));
-        ToolbarUser(); // the first commit's log-off branch of the button: the log-on menu opens again
-        Assert.True(Enabled("MainMenuLogon"));
+        User.DocumentWindow(main, "user.dat"); // adding a window passes no access: the log-on state stays
+        User.CloseWindows(main);
+        Assert.True(main.userAuthoritised);
+        User.Click(main, main, "MainMenuLogoff"); // the user button's log-off branch
+        User.Until(main, () => User.Field<RadMenuItem>(main, "MainMenuLogon").Enabled, 10, "not logged off");
+        Assert.False(main.userAuthoritised);
         Assert.False(Enabled("MainMenuLogoff"));
         Assert.False(Enabled("MainMenuChangePassword"));
     }
