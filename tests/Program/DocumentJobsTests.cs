@@ -20,13 +20,20 @@ public sealed class ProgramRun : IDisposable
     public readonly List<string> Answered = new List<string>(); // "Type: text" of each dialog closed
     public readonly List<Exception> Faults = new List<Exception>(); // exceptions the UI thread did not catch
     public Func<Form, bool> Answer; // a test's own answer to a dialog (true: handled)
+    public string[] StartDialogs; // the dialogs answered before the main window showed
+    public int Continued; // the program's exception dialogs answered with Continue
 
     public ProgramRun()
     {
         Directory.CreateDirectory(Dir);
         Thread ui = new Thread(() =>
         {
-            Application.ThreadException += (s, e) => { lock (Faults) Faults.Add(e.Exception); };
+            Application.ThreadException += (s, e) =>
+            {
+                lock (Faults) Faults.Add(e.Exception);
+                // Program.Main's handler shows the exception dialog next: the tests answer it with Continue.
+                Main?.BeginInvoke((Action)(() => { foreach (ThreadExceptionDialog d in OpenForms().OfType<ThreadExceptionDialog>()) { ((IButtonControl)d.AcceptButton).PerformClick(); Continued++; } }));
+            };
             try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-ap", Path.Combine(Dir, "profile") } }); }
             catch (Exception x) { lock (Faults) Faults.Add(x); }
         });
@@ -41,6 +48,7 @@ public sealed class ProgramRun : IDisposable
             foreach (Form f in forms.Where(f => f.Modal && f.IsHandleCreated)) f.BeginInvoke((Action)(() => Close(f)));
         }
         Assert.True(Main != null && Main.Visible, "the main window did not show; dialogs: " + string.Join(" | ", Answered));
+        StartDialogs = Answered.ToArray();
         logLines = File.Exists(MainForm.ErrorLogPath) ? File.ReadAllLines(MainForm.ErrorLogPath).Length : 0;
         Thread.Sleep(1500); // MainForm_Shown's start-up steps
         CloseDialogs();
@@ -231,26 +239,96 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job6_PageSetup_ReadsTheFirstInstalledPrinter_AndThisHostHasNone()
+    public void Job1_RecentFile_IsListedInTheFileMenu_AndItsItemOpensItAsFileOpenDoes()
     {
-        // The page setup window starts from the first installed printer's page; with none installed,
-        // GetPrinterPageInfo gives null and the window's constructor stops on it. Print, print all and
-        // print preview act on the active document window, which no document reaches (see Job1).
-        Assert.Null(run.On(() => PrintPageSettings.GetPrinterPageInfo()));
-        Exception stop = Record.Exception(() => Click("MainMenuPageSetup"));
-        stop = stop is TargetInvocationException call ? call.InnerException : stop;
-        Assert.IsType<NullReferenceException>(stop);
-        Assert.Contains("PrintPageSettings..ctor", stop.StackTrace);
-        int answered = run.Answered.Count;
-        Click("MainMenuPrintPreview");
-        Click("MainMenuPrint");
-        Click("MainMenuPrintAll");
-        Assert.Equal(answered, run.Answered.Count);
+        string dat = Path.Combine(Folder("recent"), "recent.dat");
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
+        run.On(() => { run.Main.AddFileToRecentFileList(dat); return 0; }); // as a closing document window does (Document_FormClosing)
+        RadMenuItem file = (RadMenuItem)Get(run.Main, "FileMenuMain");
+        run.On(() => { file.ShowDropDown(); return 0; });
+        RadMenuItem recent = run.On(() => ((RadMenuItem)Get(run.Main, "MainMenuFileSelect")).Items.Cast<RadMenuItem>().First());
+        Assert.Equal(new[] { "recent.dat", dat }, run.On(() => new[] { recent.Text, recent.ToolTipText }));
+        int windows = Windows().Length, answered = run.Answered.Count;
+        run.Run(() => { file.HideDropDown(); recent.PerformClick(); }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox))); // the SDK reader's refusal (Job1_LoggerDataFile)
+        Assert.Equal(windows, Windows().Length);
     }
 
     [Fact]
-    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintAndPrintAllReachTheirEnds()
+    public void Job1_AfterAReadThatStops_TheNextOpenStillGetsItsAnswer()
     {
+        // A multi-chart read stops at the grid's hidden columns inside the open queue's check (CheckDocuments),
+        // which logs it and works the queue again: a logger file opened next gets the SDK reader's refusal.
+        // The stopped chart stays first in its queue and is read again at each check (removed at the end).
+        string dir = Folder("stopped"), chart = Path.Combine(dir, "fridges.ltp"), dat = Path.Combine(dir, "logger.dat");
+        File.WriteAllLines(chart, new[] { Csv(dir, "one", 6) });
+        File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
+        try
+        {
+            OpenFiles(chart);
+            run.Run(() => { }, () => File.ReadAllText(MainForm.ErrorLogPath).Contains("CheckDocuments failed"), 10);
+            int answered = run.Answered.Count;
+            OpenFiles(dat);
+            run.Run(() => { }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
+            Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox)));
+        }
+        finally { run.On(() => ((List<string>)Get(run.Main, "multidocstoopen")).Remove(chart)); }
+    }
+
+    // The printer here is the CUPS queue "PDF" (cups-pdf; README Start, .ci/run sets it up): each job becomes a
+    // PDF file in the folder of cups-pdf.conf's Out, whose ${HOME} is the printing user's home (not $HOME).
+    void NeedsThePdfQueue() => Assert.True(run.On(() => System.Drawing.Printing.PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")),
+        "no CUPS print queue PDF: set it up as the README's Start says (.ci/run does)");
+
+    static string PdfFolder()
+    {
+        string[] user = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c \"getent passwd $(id -u)\"") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd().Trim().Split(':');
+        string line = File.ReadLines("/etc/cups/cups-pdf.conf").Select(l => l.Trim()).LastOrDefault(l => l.StartsWith("Out ")) ?? "Out /var/spool/cups-pdf/${USER}";
+        return line.Substring(4).Trim().Replace("${HOME}", user[5]).Replace("${USER}", user[0]);
+    }
+
+    [Fact]
+    public void Job6_PageSetup_OpensOnThePrintersPage_AndTheReportsReadItsChoice()
+    {
+        NeedsThePdfQueue();
+        System.Drawing.Printing.PaperSize letter = run.On(() => PrintPageSettings.GetPrinterPageInfo()).PrinterSettings.PaperSizes.Cast<System.Drawing.Printing.PaperSize>().First(p => p.Kind == System.Drawing.Printing.PaperKind.Letter);
+        bool opened = false;
+        run.Answer = f =>
+        {
+            if (!(f is PrintPageSettings)) return false;
+            var paper = (RadDropDownList)Get(f, "PaperTypeDropDown");
+            opened = paper.Items.Count > 0;
+            paper.SelectedIndex = paper.Items.IndexOf(paper.Items.First(i => i.Text == letter.ToString()));
+            ((RadRadioButton)Get(f, "LandscapeRadio")).CheckState = CheckState.Checked;
+            ((RadSpinEditor)Get(f, "MarginLeft")).Value = 2;
+            ((RadSpinEditor)Get(f, "MarginRight")).Value = 1;
+            ((RadButton)Get(f, "PageSetupOK")).PerformClick();
+            return true;
+        };
+        try { Click("MainMenuPageSetup"); }
+        finally { run.Answer = null; }
+        Assert.True(opened, run.State());
+        PageSetup setup = run.On(() => UserProfile.Instance.PageSetup);
+        Assert.Equal(new object[] { (int)System.Drawing.Printing.PaperKind.Letter, 215.0, 279.0, true, 2.0, 1.0 },
+            new object[] { setup.PaperKind, setup.PaperWidth, setup.PaperHeight, setup.Landscape, setup.LeftMargin, setup.RightMargin });
+
+        // The preview's page is the chosen paper on its side (millimetres, as Page Setup keeps them) less the margins.
+        User.DocumentWindow(run.Main, "setup.dat", SELECTEDTAB.CHART);
+        try
+        {
+            Click("MainMenuPrintPreview");
+            PrintPreview preview = User.WaitFor<PrintPreview>(run.Main);
+            var source = (Telerik.Reporting.InstanceReportSource)run.On(() => ((Telerik.ReportViewer.WinForms.ReportViewer)Get(preview, "PrintReportView")).ReportSource);
+            Assert.Equal(279 - 20 - 10, ((ImageReport)source.ReportDocument).Width.To(Telerik.Reporting.Drawing.UnitType.Mm).Value, 6);
+            run.On(() => { preview.Close(); return 0; });
+        }
+        finally { User.CloseWindows(run.Main); }
+    }
+
+    [Fact]
+    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintWritesItsPage_PrintAllReachesItsEnd()
+    {
+        NeedsThePdfQueue();
         User.DocumentWindow(run.Main, "print.dat", SELECTEDTAB.CHART);
         User.DocumentWindow(run.Main, "second.dat", SELECTEDTAB.CHART);
         try
@@ -262,14 +340,22 @@ public class DocumentJobsTests
             Assert.Contains("SN-second.dat", run.On(() => Convert.ToString(((ImageReport)source.ReportDocument).SerialNumTextBox.Value)));
             run.On(() => { preview.Close(); return 0; });
 
-            // Print sends the same page to the printer: this host has none. Print All gathers each window's report
-            // and stops on the document's empty chart, then on its hidden error text (ResM.GetString("138190") null).
-            int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
+            // Print sends the same page to the printer, whose queue writes it as a PDF file (a few seconds later).
+            string folder = PdfFolder();
+            Func<string[]> pdfs = () => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
+            string[] before = pdfs();
             Click("MainMenuPrint");
+            string[] made = new string[0];
+            for (DateTime end = DateTime.Now.AddSeconds(30); made.Length == 0 && DateTime.Now < end; Thread.Sleep(250))
+                made = pdfs().Except(before).Where(f => new FileInfo(f).Length > 4).ToArray();
+            Assert.True(made.Length > 0, "no new PDF in " + folder + "; " + run.State());
+            Assert.StartsWith("%PDF", File.ReadAllText(made[0]).Substring(0, 4));
+
+            // Print All gathers each window's report and stops on the document's empty chart (a read file's series),
+            // then shows its error box, whose texts are hidden.
+            int lines = File.ReadAllLines(MainForm.ErrorLogPath).Length;
             Click("MainMenuPrintAll");
-            string log = string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines));
-            Assert.Contains("InvalidPrinterException", log);
-            Assert.Contains("[PrintPreview.PrintAll]", log);
+            Assert.Contains("[PrintPreview.PrintAll]", string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines)));
         }
         finally { User.CloseWindows(run.Main); }
     }
