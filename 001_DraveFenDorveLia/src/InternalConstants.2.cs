@@ -8,8 +8,8 @@ using System.Windows.Forms;
 namespace DraveFen.DorveLia
 {
     // InternalConstants' members that the first commit's files read and its InternalConstants.cs lacks,
-    // each with the type its uses need. As in InternalConstants.cs, a field has no value unless its name
-    // states one (an extension, a port, a separator).
+    // each with the type its uses need and the value its name and readers show (a text the code shows or
+    // writes is set by Program.Main from the resources); where nothing shows one, the field has none.
     internal static partial class InternalConstants
     {
         // The user's settings: every name the files use for them is the one profile.
@@ -49,22 +49,36 @@ namespace DraveFen.DorveLia
             Exceptioncsv = "_exception.csv", InfoCsv = "_info.csv", ProfileFileType = ".ltp", ProfileFileTypeXML = ".xml";
         internal const string PortOut0 = "0", PortOut25 = "25", PortOut465 = "465", PortOut587 = "587", UnInitialized = "";
         internal const string Date = "Date", Time = "Time", Record = "Record", Comment = "Comment", CommentColumn = "Comment", TotalSeconds = "TotalSeconds";
-        internal static string ANALYZER, ApplicationFont, AppFolder, bt_keyword, DateStampPrefix, DefaultExportPath, DefaultTempDateFormat, DraveFenGraph,
-            DraveFenDayGraph, DWORD_COMPLY, ExceptionPrefix, GENERIC_CONCATEMAIL_VALUE, GENERIC_CONCATERROR_VALUE, GENERIC_POST_VALUE, HelpKeys,
-            htmtiptl, htmtiptr, InnerExceptionText, Kmeansageeol, lblDownloadError, lblLFMode, lblNewLogger, lblNoLogger, lblOffLine, LightSegoeUIFontName,
-            MainArea, MainStyle, MarkerStyle, MarkerStyleAppliesToReadings, MaxProductName, Message, MessageText, MY_PRODUCT_NAME, Noted, NoteS,
-            ProductTag, ProfilesPath, ReceiverNotesNodeName, RecentNotificationTheme, ReportTitle, ResInfSensors, RESM_KEY_ACCESSPASSWORD,
-            RESM_KEY_BLACKRECORDERINFO, RESM_KEY_BLUERECORDERINFO, RESM_KEY_LASTCALIBRATED, RESM_KEY_REPORT_COLOUR, RESM_KEY_REPORT_SPACING,
-            RESM_KEY_SMARTPAINTERRECORDERINFO, SampleCodePostfix, SensorDesId, SPECIAL_CAST_VALUE, Stage, SYSTEM_ERR_017, SYSTEM_ERR_030,
-            systemInformation, TempDir, unit_preferences, WaterLevel, WindowsStyle, wo_DownloadError, wo_ErrMixNew, wo_ErrMixNewUpdate,
-            wo_InsufficientData, wo_IntComponent, PASSWORD_HASH, SmartDataMarkerEnabled, CallOutMarkerEnabled, MinMarkerEnabled, MaxMarkerEnabled,
-            StartMarkerEnabled, HighAlarmMarkerEnabled, SecondHighAlarmMarkerEnabled, LowAlarmMarkerEnabled;
+        internal static string ApplicationFont, AppFolder, bt_keyword, DateStampPrefix, DefaultExportPath, DefaultTempDateFormat, DraveFenGraph,
+            DraveFenDayGraph, DWORD_COMPLY, ExceptionPrefix, GENERIC_CONCATEMAIL_VALUE, GENERIC_CONCATERROR_VALUE, HelpKeys, htmtiptl, htmtiptr,
+            InnerExceptionText, Kmeansageeol, lblLFMode, MainArea, MainStyle, MaxProductName, Message, MessageText, MY_PRODUCT_NAME, Noted, NoteS,
+            ProfilesPath, ReceiverNotesNodeName, RecentNotificationTheme, ReportTitle, ResInfSensors, SampleCodePostfix, SensorDesId,
+            SPECIAL_CAST_VALUE, Stage, systemInformation, TempDir, unit_preferences, WaterLevel, WindowsStyle, PASSWORD_HASH, SmartDataMarkerEnabled,
+            CallOutMarkerEnabled, MinMarkerEnabled, MaxMarkerEnabled, StartMarkerEnabled, HighAlarmMarkerEnabled, SecondHighAlarmMarkerEnabled,
+            LowAlarmMarkerEnabled;
+        // names of the 001 resources that the code reads with them, and tags their texts hold: each its own name
+        internal const string GENERIC_POST_VALUE = "GENERIC_POST_VALUE", lblDownloadError = "lblDownloadError", lblNewLogger = "lblNewLogger",
+            lblNoLogger = "lblNoLogger", lblOffLine = "lblOffLine", MarkerStyle = "MarkerStyle", MarkerStyleAppliesToReadings = "MarkerStyleAppliesToReadings",
+            RESM_KEY_ACCESSPASSWORD = "RESM_KEY_ACCESSPASSWORD", RESM_KEY_BLACKRECORDERINFO = "RESM_KEY_BLACKRECORDERINFO",
+            RESM_KEY_BLUERECORDERINFO = "RESM_KEY_BLUERECORDERINFO", RESM_KEY_LASTCALIBRATED = "RESM_KEY_LASTCALIBRATED",
+            RESM_KEY_REPORT_COLOUR = "RESM_KEY_REPORT_COLOUR", RESM_KEY_REPORT_SPACING = "RESM_KEY_REPORT_SPACING",
+            RESM_KEY_SMARTPAINTERRECORDERINFO = "RESM_KEY_SMARTPAINTERRECORDERINFO", SYSTEM_ERR_017 = "SYSTEM_ERR_017", SYSTEM_ERR_030 = "SYSTEM_ERR_030",
+            wo_DownloadError = "wo_DownloadError", wo_ErrMixNew = "wo_ErrMixNew", wo_ErrMixNewUpdate = "wo_ErrMixNewUpdate",
+            wo_InsufficientData = "wo_InsufficientData", wo_IntComponent = "wo_IntComponent", ANALYZER = "ANALYZER", ProductTag = "ProductTag";
+        // the face and size of the configure windows' steps grid (its designer font is 10 pt)
+        internal const string LightSegoeUIFontName = "Segoe UI Light";
         internal static string WifiProfileNetworkVersion, WifiProfileSMTPVersion;
 
         // numbers
-        internal static int SleepWaitMilliseconds, RefreshLimitMilliseconds, NullI, StepCompleteTimerInterval, UploadDelay, Test, DefaultBatteryValue,
-            BatteryVolts, WireExcursion, ColReadingIDNo, Date0ColumnNumber, Date0ColumnWidth, ValueColumnNumber, ValueColumnWidth, ProgramVersion;
-        internal static float MaxScale, MinScale, TableSegoeUIFontSize;
+        // waits of the cradle scans (ms): a sleep between checks, within a limit (InterfaceController.5.cs: "a 1000 ms limit and a 100 ms sleep")
+        internal static int SleepWaitMilliseconds = 100, RefreshLimitMilliseconds = 1000;
+        /// <summary>The configure windows' step timer (ms), which moves their steps on a little at each tick.</summary>
+        internal static int StepCompleteTimerInterval = 100;
+        /// <summary>The newest settings-file version the old settings reader knows (its last block is for 358 and above).</summary>
+        internal static int ProgramVersion = 358;
+        internal static int NullI, UploadDelay, Test, DefaultBatteryValue;
+        internal static int BatteryVolts, WireExcursion, ColReadingIDNo, Date0ColumnNumber, Date0ColumnWidth, ValueColumnNumber, ValueColumnWidth;
+        internal static float MaxScale, MinScale, TableSegoeUIFontSize = 10f;
         internal static double FIRMWARE_ALERT_CONTROL, FIRMWARE_LCONTROL_MIN, FIRMWARE_LCONTROL_MAX;
         internal static short L1_THP_AL_0, L1_H_AL_0;
         internal static int IsoDdlocationDay, IsoDlocationCount, IsoDayMultiodPattern, IsoDdlocationMax, IsoDdlocationMax1, IsoDdlocationMax2,
@@ -80,7 +94,7 @@ namespace DraveFen.DorveLia
         internal static bool CorrectUI, CurrentOS64, RecoveryEnabled, UseDefaultSystemSettings, Win10ScalingIssue, Windows7Plus;
 
         // looks
-        internal static Color ChartOrange, ChartLtblue, ColourWarningBackGround, HighlightColour, InterfaceColour;
+        internal static Color ChartOrange = Color.Orange, ChartLtblue = Color.LightBlue, ColourWarningBackGround, HighlightColour, InterfaceColour;
         internal static Font SmallFont, LargeFont;
         internal static Image StepPendingImage, LTv2AnalyzerAlt;
         internal static Dictionary<int, List<DraveFen.SDK.DraveFenIO.EXTRA_FLAGS>> ProductsVsFlags = new Dictionary<int, List<DraveFen.SDK.DraveFenIO.EXTRA_FLAGS>>();

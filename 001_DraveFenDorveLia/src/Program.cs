@@ -45,6 +45,21 @@ namespace DraveFen.DorveLia
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
             InternalConstants.RandomNumber = new Random(); // the dialogs' placement (DialogBox, DownloadDialog)
+            InternalConstants.AppFolder = Application.StartupPath; // the program's own files (Resources\logoconfig.png, BootMode_Y.png)
+            InternalConstants.ProfilesPath = InternalConstants.DefaultExportPath = InternalConstants.DataPath; // the profile file's and the exports' folder
+            InternalConstants.CurrentOS64 = Environment.Is64BitOperatingSystem;
+            InternalConstants.Windows7Plus = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 1);
+            // texts the code shows or writes: the 001 resource of each field's own name
+            string Res(string name) => InternalConstants.ResM.GetString(name);
+            InternalConstants.ApplicationFont = Res("ApplicationFont"); InternalConstants.Message = Res("Message"); InternalConstants.MessageText = Res("MessageText");
+            InternalConstants.MY_PRODUCT_NAME = Res("MY_PRODUCT_NAME"); InternalConstants.ReportTitle = Res("ReportTitle");
+            InternalConstants.DateStampPrefix = Res("DateStampPrefix"); InternalConstants.ExceptionPrefix = Res("ExceptionPrefix");
+            InternalConstants.SampleCodePostfix = Res("SampleCodePostfix"); InternalConstants.DWORD_COMPLY = Res("DWORD_COMPLY");
+            InternalConstants.SPECIAL_CAST_VALUE = Res("SPECIAL_CAST_VALUE"); InternalConstants.GENERIC_CONCATEMAIL_VALUE = Res("GENERIC_CONCATEMAIL_VALUE");
+            InternalConstants.GENERIC_CONCATERROR_VALUE = Res("GENERIC_CONCATERROR_VALUE"); InternalConstants.Kmeansageeol = Res("Kmeansageeol");
+            InternalConstants.systemInformation = Res("systemInformation"); InternalConstants.InnerExceptionText = Res("InnerExceptionText");
+            InternalConstants.SensorDesId = Res("SensorDesId"); InternalConstants.NoteS = Res("NoteS"); InternalConstants.Noted = Res("Noted");
+            InternalConstants.WaterLevel = Res("WaterLevel"); InternalConstants.Stage = Res("Stage"); InternalConstants.ResInfSensors = Res("ResInfSensors");
             Directory.CreateDirectory(InternalConstants.RoamingPath);
             Directory.CreateDirectory(InternalConstants.DataPath);
             using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -12,14 +13,55 @@ using Xunit;
 
 // Job 10 with no logger attached (the FTDI stand-in reports no device; its driver answers, so the cradle scan's
 // USB pass runs, up to the SDK's choice of port type, a hidden value), and recover with the stand-in
-// playing a logger in its boot loader. Configure, wizard, quick reconfigure and profile editing stop on
-// hidden values before any device (README).
+// playing a logger in its boot loader. The wizard and quick reconfigure paint their steps grid and stop
+// before any device (README).
 [Collection("Program")]
 public class DeviceJobsTests : IDisposable
 {
     readonly MainForm main;
+    readonly ProgramRun run;
 
-    public DeviceJobsTests(ProgramRun run) { main = run.Main; }
+    public DeviceJobsTests(ProgramRun run) { this.run = run; main = run.Main; }
+
+    /// <summary>Paints the window's steps grid (its cell formatting sets each cell's font).</summary>
+    void PaintStepsGrid(Form form) => User.On(main, () =>
+    {
+        RadGridView grid = User.Field<RadGridView>(form, "ConfigWizardStepsGrid");
+        using (Bitmap b = new Bitmap(grid.Width, grid.Height)) grid.DrawToBitmap(b, new Rectangle(0, 0, grid.Width, grid.Height));
+    });
+
+    [Fact]
+    public void Wizard_PaintsItsStepsGrid_ThenItsStepTimerStopsOnTheLoggerListNoScanMade()
+    {
+        User.Click(main, main, "MainMenuWizard");
+        WizardForm form = User.WaitFor<WizardForm>(main);
+        PaintStepsGrid(form);
+        try
+        {
+            // StartWizard runs the base scan, not the wizard's CheckInterfaces that makes BaseForm.loggers: each tick's box
+            Form box = User.WaitFor<Form>(main, f => f.GetType().Name == "MessageBoxForm");
+            string text = Convert.ToString(User.Field(box, "msgbox_text"));
+            Assert.Contains("NullReferenceException", text);
+            Assert.Contains("WizardForm.TimerTick", text);
+        }
+        finally { User.On(main, () => { User.Field<System.Windows.Forms.Timer>(form, "stepcomplete").Enabled = false; form.Hide(); }); }
+    }
+
+    [Fact]
+    public void QuickReconfigure_PaintsItsStepsGrid_ThenConfigureStopsOnAStepCellItsGridLacks()
+    {
+        int faults = run.Faults.Count;
+        User.Click(main, main, "MainMenuQuickReconfigure");
+        QuickConfigForm form = User.WaitFor<QuickConfigForm>(main);
+        PaintStepsGrid(form);
+        Assert.Equal(faults, run.Faults.Count);
+        User.Click(main, form, "ConfigureNextButton");
+        // CheckInterfaces sets Rows[0].Cells[4] of the grid InitialGrid binds to two columns (status, step)
+        var stop = Assert.Throws<System.Reflection.TargetInvocationException>(() => User.Until(main, () => false, 10));
+        Assert.IsType<ArgumentOutOfRangeException>(stop.InnerException);
+        User.Click(main, form, "ConfigureCancelButton");
+        User.Until(main, () => !form.Visible);
+    }
 
     public void Dispose() => User.CloseDialogs(main);
 
