@@ -85,39 +85,44 @@ namespace DraveFen.DorveLia
         internal static Image StepPendingImage, LTv2AnalyzerAlt;
         internal static Dictionary<int, List<DraveFen.SDK.DraveFenIO.EXTRA_FLAGS>> ProductsVsFlags = new Dictionary<int, List<DraveFen.SDK.DraveFenIO.EXTRA_FLAGS>>();
 
-        // defaults of a new file's export, page and statistics settings
+        // defaults of a new file's export, page and statistics settings: the SDK's export options (005 Options: pre-start,
+        // headings, summary, blanked out-of-range, real time, elapsed and day summary on, index column on, probe serial
+        // off, statistics ignore paused, non-validated and pre-start readings, 1 decimal place, every statistic shown,
+        // MKT constant 83.144 kJ/mol as the SDK's statistics take it, SensorStatistics: activation energy / gas constant),
+        // the format a file takes when none of its parts is chosen (ExportImport.LoadDefaults: summary, PDF chart, MAC
+        // mail) and the page setup window's margins (3)
         internal static double ExportDataExportImportNewFileLeftMargin, ExportDataExportImportNewFileRightMargin, ExportDataExportImportNewFileTopMargin,
             ExportDataExportImportNewFileBottomMargin;
         internal static bool ExportDataExportImportNewFileAutoGenerateCSV, ExportDataExportImportNewFileAutoGeneratePDF, ExportDataExportImportNewFileAutoGenerateHTML,
             ExportDataExportImportNewFileAutoGenerateText, ExportDataExportImportNewFileAutoGenerateMAC, ExportDataExportImportNewFileMailAttachLT,
             ExportDataExportImportNewFileMailAttachCSV, ExportDataExportImportNewFileMailAttachPDF, ExportDataExportImportNewFileMailAttachHTML,
-            ExportDataExportImportNewFileMailAttachText, ExportDataExportImportNewFileMailAttachMac, ExportDataExportImportNewFileCSVPreStart,
-            ExportDataExportImportNewFileCSVHeadings, ExportDataExportImportNewFileCSVSummary, ExportDataExportImportNewFileCSVBlankOutRange,
-            ExportDataExportImportNewFileCSVCustom, ExportDataExportImportNewFileCSVRealTime, ExportDataExportImportNewFileCSVElapsed,
-            ExportDataExportImportNewFileCSVDaySummary, ExportDataExportImportNewFileCSVIndexColumn, ExportDataExportImportNewFileCSVProbeSerial,
-            ExportDataExportImportNewFileHTMLPrestart, ExportDataExportImportNewFileHTMLHeadings, ExportDataExportImportNewFileHTMLSummary,
-            ExportDataExportImportNewFileHTMLBlankOutRange, ExportDataExportImportNewFileHTMLRealTime, ExportDataExportImportNewFileHTMLElapsed,
-            ExportDataExportImportNewFileHTMLDaySummary, ExportDataExportImportNewFileTextPrestart, ExportDataExportImportNewFileTextHeadings,
-            ExportDataExportImportNewFileTextSummary, ExportDataExportImportNewFileTextBlankOutRange, ExportDataExportImportNewFileTextRealTime,
-            ExportDataExportImportNewFileTextElapsed, ExportDataExportImportNewFileTextDaySummary, ExportDataExportImportNewFileMacPrestart,
-            ExportDataExportImportNewFileMacHeadings, ExportDataExportImportNewFileMacSummary, ExportDataExportImportNewFileMacBlankOutRange,
-            ExportDataExportImportNewFileMacRealTime, ExportDataExportImportNewFileMacElapsed, ExportDataExportImportNewFileMacDaySummary,
-            ExportDataExportImportNewFilePDFChart, ExportDataExportImportNewFilePDFData, ExportDataExportImportNewFilePDFSummary,
-            ExportDataExportImportNewFilePDFDaySummary, ExportDataExportImportNewFilePDFPortrait, ExportDataExportImportNewFilePDFBlankOutRange;
+            ExportDataExportImportNewFileMailAttachText, ExportDataExportImportNewFileMailAttachMac = true, ExportDataExportImportNewFileCSVPreStart = true,
+            ExportDataExportImportNewFileCSVHeadings = true, ExportDataExportImportNewFileCSVSummary = true, ExportDataExportImportNewFileCSVBlankOutRange = true,
+            ExportDataExportImportNewFileCSVCustom, ExportDataExportImportNewFileCSVRealTime = true, ExportDataExportImportNewFileCSVElapsed = true,
+            ExportDataExportImportNewFileCSVDaySummary = true, ExportDataExportImportNewFileCSVIndexColumn = true, ExportDataExportImportNewFileCSVProbeSerial,
+            ExportDataExportImportNewFileHTMLPrestart = true, ExportDataExportImportNewFileHTMLHeadings = true, ExportDataExportImportNewFileHTMLSummary = true,
+            ExportDataExportImportNewFileHTMLBlankOutRange = true, ExportDataExportImportNewFileHTMLRealTime = true, ExportDataExportImportNewFileHTMLElapsed = true,
+            ExportDataExportImportNewFileHTMLDaySummary = true, ExportDataExportImportNewFileTextPrestart = true, ExportDataExportImportNewFileTextHeadings = true,
+            ExportDataExportImportNewFileTextSummary = true, ExportDataExportImportNewFileTextBlankOutRange = true, ExportDataExportImportNewFileTextRealTime = true,
+            ExportDataExportImportNewFileTextElapsed = true, ExportDataExportImportNewFileTextDaySummary = true, ExportDataExportImportNewFileMacPrestart = true,
+            ExportDataExportImportNewFileMacHeadings = true, ExportDataExportImportNewFileMacSummary = true, ExportDataExportImportNewFileMacBlankOutRange = true,
+            ExportDataExportImportNewFileMacRealTime = true, ExportDataExportImportNewFileMacElapsed = true, ExportDataExportImportNewFileMacDaySummary = true,
+            ExportDataExportImportNewFilePDFChart = true, ExportDataExportImportNewFilePDFData, ExportDataExportImportNewFilePDFSummary = true,
+            ExportDataExportImportNewFilePDFDaySummary = true, ExportDataExportImportNewFilePDFPortrait, ExportDataExportImportNewFilePDFBlankOutRange = true;
         internal const string ExportDataExportImportNewFileCSVSeparator = ",", ExportDataExportImportNewFileCSVExtension = ".csv";
-        internal static decimal PageSetupNewFileLeftMargin, PageSetupNewFileRightMargin, PageSetupNewFileTopMargin, PageSetupNewFileBottomMargin;
+        internal static decimal PageSetupNewFileLeftMargin = 3, PageSetupNewFileRightMargin = 3, PageSetupNewFileTopMargin = 3, PageSetupNewFileBottomMargin = 3;
         internal static int PageSetupDefaultZoom, PageSetupDefaultZoomPercent;
-        internal static bool StatisticsOptionsNewFileIgnorePaused, StatisticsOptionsNewFileIgnoreNonValidated, StatisticsOptionsNewFileIgnorePreStart,
+        internal static bool StatisticsOptionsNewFileIgnorePaused = true, StatisticsOptionsNewFileIgnoreNonValidated = true, StatisticsOptionsNewFileIgnorePreStart = true,
             StatisticsOptionsNewFileAutoInsertChartStats, StatisticsOptionsNewFileUseLoggerMKT;
-        internal static double StatisticsOptionsNewFileMKTConstant;
-        internal static int StatisticsOptionsNewFileDPsValue, StatisticsOptionsNewFileHaxoSelectedStatistics, StatisticsOptionsDefaultFontSize;
+        internal static double StatisticsOptionsNewFileMKTConstant = 83.144;
+        internal static int StatisticsOptionsNewFileDPsValue = 1, StatisticsOptionsNewFileHaxoSelectedStatistics, StatisticsOptionsDefaultFontSize;
         internal static string StatisticsOptionsDefaultFont, StatsDefaultFontName;
         /// <summary>The fonts the statistics text can use: those installed.</summary>
         internal static string[] StatsFontNames => Array.ConvertAll(FontFamily.Families, f => f.Name);
-        internal static bool StatisticsSelectionsNewFileShowElapsed, StatisticsSelectionsNewFileShowRange, StatisticsSelectionsNewFileShowAverage,
-            StatisticsSelectionsNewFileShowDeviation, StatisticsSelectionsNewFileShowDMBelowAlert, StatisticsSelectionsNewFileShowDMAboveAlert,
-            StatisticsSelectionsNewFileShowMKT, StatisticsSelectionsNewFileShowTimeBelow, StatisticsSelectionsNewFileShowTimeAbove,
-            StatisticsSelectionsNewFileShowTimeNot;
+        internal static bool StatisticsSelectionsNewFileShowElapsed = true, StatisticsSelectionsNewFileShowRange = true, StatisticsSelectionsNewFileShowAverage = true,
+            StatisticsSelectionsNewFileShowDeviation = true, StatisticsSelectionsNewFileShowDMBelowAlert = true, StatisticsSelectionsNewFileShowDMAboveAlert = true,
+            StatisticsSelectionsNewFileShowMKT = true, StatisticsSelectionsNewFileShowTimeBelow = true, StatisticsSelectionsNewFileShowTimeAbove = true,
+            StatisticsSelectionsNewFileShowTimeNot = true;
 
         // byte and bit conversions of the old settings file (little-endian, as BitConverter reads it there)
         internal static bool ByteToBoolean(byte[] buf, int offset) => BitConverter.ToBoolean(buf, offset);

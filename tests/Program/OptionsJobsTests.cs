@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DraveFen.DorveLia;
 using Xunit;
 
@@ -66,6 +67,22 @@ public class OptionsJobsTests : IDisposable
             q.CultureInfo = language;
             q.ChartOptions.ShowTemperature = true;
             q.CheckForFirmware = firmware; q.StatisticsOptions.IgnorePaused = paused;
+        });
+    }
+
+    // The statistics' MKT constant: a profile saved without one (0) takes a new profile's on loading, the constant the
+    // SDK's statistics take by default (DraveFenIO.LT_GenerateStatistics). The MKT figure itself rests on hidden values
+    // here: SensorStatistics divides the constant by a hidden gas constant, and each reading's time by a hidden divisor.
+    [Fact]
+    public void LoadFile_OfAProfileWithoutItsMKTConstant_GivesTheStatisticsTheSDKsMKTConstant()
+    {
+        object sdk = typeof(DraveFen.SDK.DraveFenIO.DraveFenIO).GetMethod("LT_GenerateStatistics").GetParameters().Single(p => p.Name == "MKTConstant").DefaultValue;
+        User.On(main, () =>
+        {
+            UserProfile.Instance.StatisticsOptions.MKTConstant = 0;
+            Assert.True(UserProfile.Instance.SaveFile());
+            Assert.True(UserProfile.Instance.LoadFile(Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME)));
+            Assert.Equal(sdk, UserProfile.Instance.StatisticsOptions.MKTConstant);
         });
     }
 
