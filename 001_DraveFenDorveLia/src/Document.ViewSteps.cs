@@ -250,7 +250,7 @@ namespace DraveFen.DorveLia
                 DraveFenIO.LT_GenerateCustomStats(Handle, ref Info, false, First, Last);
 
             internal static ERROR_CODES ReadStatistics(DraveFenHandle Handle, ref ProductInfo Info, UserProfile Options, bool Marked, bool Minimum, bool Maximum, bool Average, bool Rated) =>
-                DraveFenIO.LT_GenerateStatistics(Handle, ref Info, Rated, Options.StatisticsOptions.IgnoreNonValidated, Options.StatisticsOptions.IgnorePaused, Options.StatisticsOptions.IgnorePreStart, 83.144, !Marked);
+                DraveFenIO.LT_GenerateStatistics(Handle, ref Info, Rated, Options.StatisticsOptions.IgnoreNonValidated, Options.StatisticsOptions.IgnorePaused, Options.StatisticsOptions.IgnorePreStart, Options.StatisticsOptions.MKTConstant, !Marked);
 
             internal static ERROR_CODES UpdateStatistics(Document Document, ref ProductInfo Info) => DraveFenIO.LT_GenerateStatistics(Document.LTHandle, ref Info, false);
 
