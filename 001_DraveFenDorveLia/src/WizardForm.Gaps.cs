@@ -228,12 +228,11 @@ namespace DraveFen.DorveLia
             StartWizard(download);
         }
 
-        /// <summary>Starts the wizard in the given mode: the mode's texts, then a new interface scan driven by the step timer.</summary>
+        /// <summary>Starts the wizard in the given mode: the mode's texts, then its own interface scan (a fresh logger list; the step timer set by the scan).</summary>
         internal void StartWizard(bool Download)
         {
             DisplayForm(Download);
-            CheckInterfacesStart();
-            stepcomplete.Enabled = true;
+            CheckInterfaces();
         }
 
         private static class utility

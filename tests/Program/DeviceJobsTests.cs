@@ -31,20 +31,24 @@ public class DeviceJobsTests : IDisposable
     });
 
     [Fact]
-    public void Wizard_PaintsItsStepsGrid_ThenItsStepTimerStopsOnTheLoggerListNoScanMade()
+    public void Wizard_PaintsItsStepsGrid_ThenItsOwnScanStopsOnTheStepTimersHiddenInterval()
     {
+        var before = User.On(main, () => BaseForm.loggers);
         User.Click(main, main, "MainMenuWizard");
+        // Showing runs StartWizard: the wizard's CheckInterfaces makes a fresh logger list, then sets the step timer's interval (a hidden value, 0)
+        var stop = Assert.Throws<System.Reflection.TargetInvocationException>(() => User.Until(main, () => false, 10)).InnerException;
+        Assert.IsType<ArgumentOutOfRangeException>(stop);
+        Assert.Contains("WizardForm.CheckInterfaces", stop.StackTrace);
         WizardForm form = User.WaitFor<WizardForm>(main);
-        PaintStepsGrid(form);
         try
         {
-            // StartWizard runs the base scan, not the wizard's CheckInterfaces that makes BaseForm.loggers: each tick's box
-            Form box = User.WaitFor<Form>(main, f => f.GetType().Name == "MessageBoxForm");
-            string text = Convert.ToString(User.Field(box, "msgbox_text"));
-            Assert.Contains("NullReferenceException", text);
-            Assert.Contains("WizardForm.TimerTick", text);
+            PaintStepsGrid(form);
+            Assert.NotSame(before, Assert.IsType<List<InterfaceProduct>>(User.On(main, () => BaseForm.loggers)));
+            Thread.Sleep(2000); // the step timer stays off: no tick, no box
+            Assert.False(User.On(main, () => User.Field<System.Windows.Forms.Timer>(form, "stepcomplete").Enabled));
+            Assert.DoesNotContain(User.On(main, () => Application.OpenForms.Cast<Form>().ToArray()), f => f.GetType().Name == "MessageBoxForm");
         }
-        finally { User.On(main, () => { User.Field<System.Windows.Forms.Timer>(form, "stepcomplete").Enabled = false; form.Hide(); }); }
+        finally { User.On(main, () => form.Hide()); }
     }
 
     [Fact]
@@ -56,7 +60,7 @@ public class DeviceJobsTests : IDisposable
         PaintStepsGrid(form);
         Assert.Equal(faults, run.Faults.Count);
         User.Click(main, form, "ConfigureNextButton");
-        // CheckInterfaces sets Rows[0].Cells[4] of the grid InitialGrid binds to two columns (status, step)
+        // CheckInterfaces sets Rows[0].Cells[4] of the grid that InitialGrid binds to two columns (status, step): both first-commit code
         var stop = Assert.Throws<System.Reflection.TargetInvocationException>(() => User.Until(main, () => false, 10));
         Assert.IsType<ArgumentOutOfRangeException>(stop.InnerException);
         User.Click(main, form, "ConfigureCancelButton");
