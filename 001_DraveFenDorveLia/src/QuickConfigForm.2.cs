@@ -33,7 +33,6 @@ namespace DraveFen.DorveLia
                 // Clear removes the remaining children without disposing them.
                 InterfaceScrollPanel.PanelContainer.Controls.Clear();
             }
-            base.OnFormClosing(e);
         }
 
         private void ConfigWindow_Shown(object sender, EventArgs e)

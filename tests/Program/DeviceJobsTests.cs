@@ -65,6 +65,7 @@ public class DeviceJobsTests : IDisposable
         Assert.IsType<ArgumentOutOfRangeException>(stop.InnerException);
         User.Click(main, form, "ConfigureCancelButton");
         User.Until(main, () => !form.Visible);
+        User.Until(main, () => form.IsDisposed); // the step timer's next tick closes the window
     }
 
     public void Dispose() => User.CloseDialogs(main);
