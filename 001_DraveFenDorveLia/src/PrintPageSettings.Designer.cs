@@ -202,7 +202,7 @@ namespace DraveFen.DorveLia {
 		}
 
 		private void PrintPageSettings_Shown(object sender, EventArgs e) {
-			Center(this, (int)(PageSetupHelp.Top + PageSetupHelp.Height + 20 * MainForm.ScaleValue));
+			Center(this, (int)(PaperGroupBox.Top + PaperGroupBox.Height + 20 * MainForm.ScaleValue) + Height - ClientSize.Height);
 		}
 
 		protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData) {
@@ -542,6 +542,7 @@ namespace DraveFen.DorveLia {
             // PrintPageSettings
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.ClientSize = new System.Drawing.Size(574, 206);
             this.Controls.Add(this.PaperGroupBox);
             this.Controls.Add(this.OrientationGroupBox);
             this.Controls.Add(this.PageSetupHelp);
