@@ -150,8 +150,8 @@ namespace DraveFen.DorveLia
             TopMost = true;
             MessageTextLabel.Text = message;
             // The height is cut to end 10 scaled pixels below the OK button once the form is
-            // shown, after the layout from the constructor.
-            Height = DialogOK.Top + DialogOK.Height + (int)(10 * MainForm.ScaleValue);
+            // shown, after the layout from the constructor (the window's frame comes on top).
+            Height = DialogOK.Top + DialogOK.Height + (int)(10 * MainForm.ScaleValue) + Height - ClientSize.Height;
             Focus();
             DialogOK.Focus();
             Activate();
