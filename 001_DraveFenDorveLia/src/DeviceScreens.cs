@@ -176,7 +176,8 @@ namespace DraveFen.DorveLia
             bool newer = v[0] != version ? v[0] > version : v[1] != revision ? v[1] > revision : v[2] > build;
             string message = InternalConstants.ResM.GetString(newer ? "VUPD3" : "VUPD4");
             Feedback.Invoke(new MethodInvoker(() => Feedback.AppendText(message + "\r\n")));
-            if (newer) DownloadButton.Invoke(new MethodInvoker(() => { DownloadButton.Visible = true; DownloadButton.Enabled = true; }));
+            // Through the form: DownloadButton starts hidden with no handle, and Mono runs its own Invoke on this thread.
+            if (newer) Invoke(new MethodInvoker(() => { DownloadButton.Visible = true; DownloadButton.Enabled = true; }));
             finished = true;
         }
 

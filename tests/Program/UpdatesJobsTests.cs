@@ -48,6 +48,7 @@ public class UpdatesJobsTests : IDisposable
             site.Pages["/setup.exe"] = new string('x', 3145729);
             Updates window = User.WaitFor<Updates>(main);
             RadButton download = User.Field<RadButton>(window, "DownloadButton");
+            User.Until(main, () => download.Visible, 30, "Download was never offered"); // shown after the feedback line
             User.On(main, () => download.PerformClick());
             User.Until(main, () => download.Enabled, 30, "the setup was never offered");
             Assert.Equal("VUPD7", User.On(main, () => download.Text));
