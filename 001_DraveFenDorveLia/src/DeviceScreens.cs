@@ -86,6 +86,7 @@ namespace DraveFen.DorveLia
             Text = InternalConstants.ResM.GetString("Recover");
             RecoverButton.Text = Text;
             RecoverButton.Click += RecoverButton_Click;
+            ClientSize = new System.Drawing.Size(Updater.Width, Updater.Height + StatusLabel.Height + RecoverButton.Height); // the updater's own layout
             Controls.Add(Updater);
             Controls.Add(StatusLabel);
             Controls.Add(RecoverButton);
