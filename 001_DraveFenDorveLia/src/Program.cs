@@ -34,6 +34,10 @@ namespace DraveFen.DorveLia
             InternalConstants.Culture = CultureInfo.CurrentCulture;
             InternalConstants.WindowsRegionInfo = RegionInfo.CurrentRegion; // page setup's metric/imperial margins
             InternalConstants.Branding = BRANDING.DRAVEFEN_ANALYSER;
+            // the About box's texts: the program assembly's attributes, which the build file declares
+            T Attr<T>() where T : Attribute => (T)Attribute.GetCustomAttribute(typeof(Program).Assembly, typeof(T));
+            InternalConstants.AssemblyTitle = Attr<System.Reflection.AssemblyTitleAttribute>().Title; InternalConstants.AssemblyProduct = Attr<System.Reflection.AssemblyProductAttribute>().Product;
+            InternalConstants.AssemblyCompany = Attr<System.Reflection.AssemblyCompanyAttribute>().Company; InternalConstants.AssemblyCopyright = Attr<System.Reflection.AssemblyCopyrightAttribute>().Copyright;
             InternalConstants.AppName = Application.ProductName;
             InternalConstants.AppPath = Application.StartupPath;
             InternalConstants.RoamingPath = SessionData.Instance.UserProfilesPath != ""

@@ -92,6 +92,10 @@ public class ShellJobsTests : IDisposable
         string number = version.Major + "." + version.Minor + "." + version.Build;
         Assert.EndsWith(" - " + number, User.On(main, () => about.Text));
         Assert.Equal("Version " + number, User.On(main, () => User.Field<Label>(about, "VersionLabel").Text));
+        Assembly program = typeof(MainForm).Assembly; // the product, company and copyright that the build file declares
+        Assert.Equal(program.GetCustomAttribute<AssemblyProductAttribute>().Product, User.On(main, () => User.Field<Label>(about, "ProductLabel").Text));
+        Assert.Equal(program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, User.On(main, () => User.Field<Label>(about, "CompanyLabel").Text));
+        Assert.Equal(program.GetCustomAttribute<AssemblyCopyrightAttribute>().Copyright, User.On(main, () => User.Field<Label>(about, "CopyrightLabel").Text));
         User.Click(main, main, "MainMenuAbout"); // a second click raises the same window
         User.Until(main, () => Application.OpenForms.OfType<AboutBox>().Count() == 1 && about.Visible);
     }
