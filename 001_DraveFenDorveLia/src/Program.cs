@@ -42,6 +42,7 @@ namespace DraveFen.DorveLia
             InternalConstants.DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "DraveFen");
             InternalConstants.PrimaryUpdateURL = Properties.Settings.Default.UpdateURL;
             InternalConstants.MainArea = "ChartArea1"; // the document chart's area (Document.Designer)
+            InternalConstants.ChartLabelColor = InternalConstants.ChartAxisLabelColor = Color.Black; InternalConstants.ChartBorderColor = Color.Silver; // the menus' MenuLabelColor (MainForm.15.cs); the chart area's grid (Document.Chart.cs)
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
             InternalConstants.RandomNumber = new Random(); // the dialogs' placement (DialogBox, DownloadDialog)
