@@ -44,6 +44,8 @@ namespace DraveFen.DorveLia
             InternalConstants.MainArea = "ChartArea1"; // the document chart's area (Document.Designer)
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
+            InternalConstants.ReportFont = "Nimbus Sans"; // BasicFont's name, as MainForm's constructor sets it (after this line)
+            InternalConstants.ReportFontSize = Telerik.Reporting.Drawing.Unit.Point(10); // the report text items' own size (Reports/, CalibrationCert's tables)
             InternalConstants.RandomNumber = new Random(); // the dialogs' placement (DialogBox, DownloadDialog)
             InternalConstants.AppFolder = Application.StartupPath; // the program's own files (Resources\logoconfig.png, BootMode_Y.png)
             InternalConstants.ProfilesPath = InternalConstants.DefaultExportPath = InternalConstants.DataPath; // the profile file's and the exports' folder
