@@ -163,6 +163,8 @@ namespace DraveFen.DorveLia
                     ComPorts = (InternalResourceManager.Instance.SerialPorts.Length != 0);
                     Serializer.LoadLists(ref disabledPorts, ref recentDocuments,
                                 Path.Combine(InternalConstants.AppPath, InternalConstants.ResM.GetString(202223)), InternalConstants.PASSWORD_HASH);
+                    DisabledPorts = disabledPorts;
+                    RecentDocuments = recentDocuments;
                 }
                 else if (!LoadOldFile(ref loadMessage))
                 {
@@ -190,10 +192,12 @@ namespace DraveFen.DorveLia
                 if (File.Exists(Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174))))
                 {
                     Serializer.LoadLists(ref disabledPorts, ref recentDocuments, Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)), InternalConstants.PASSWORD_HASH);
+                    DisabledPorts = disabledPorts;
+                    RecentDocuments = recentDocuments;
 
                     // The roaming list file is copied to the backup name and then deleted, so
                     // later starts of a normal user skip this block.
-                    File.Copy(Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)), Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202321)));
+                    File.Copy(Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)), Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202321)), true);
 
                     File.Delete(Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)));
                 }
@@ -209,6 +213,8 @@ namespace DraveFen.DorveLia
                 if (Serializer.LoadLists(ref disabledPorts, ref recentDocuments, Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202174)), InternalConstants.PASSWORD_HASH))
                 {
                     LoadFile();
+                    instance.DisabledPorts = disabledPorts;
+                    instance.RecentDocuments = recentDocuments;
 
                     //if you have not run before using user DebugForm create file to determine where the user data is being loaded from.
                     if (File.Exists((Path.Combine(InternalConstants.RoamingPath, InternalConstants.ResM.GetString(202321)))))
@@ -311,7 +317,7 @@ namespace DraveFen.DorveLia
             instance.SaveAsUsesStoredSettings = true;
             instance.ReportRowColor = 1;
 
-            ComPorts = (InternalResourceManager.Instance.SerialPorts.Length != 0);
+            instance.ComPorts = (InternalResourceManager.Instance.SerialPorts.Length != 0);
         }
 
         #endregion
