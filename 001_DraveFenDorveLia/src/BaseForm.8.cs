@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
             profilesaveas.Location = new Point(Location.X + ((Width / 2) - (profilesaveas.Width / 2)), Location.Y + ((Height / 2) - (profilesaveas.Height / 2)));
             profilesaveas.PromptPassword = PromptPassword;
             DialogResult dialogResult = profilesaveas.ShowDialog();
-            if (ProfileName == string.Empty)
+            if (dialogResult == DialogResult.OK)
             {
                 DateTime created = (Info.ProductType == PRODUCT_TYPE.LT30Programmer && Info.DeviceType != DEVICE_TYPE.USB) ? DateTime.UtcNow : DateTime.Now;
                 if (Info.DeviceType == DEVICE_TYPE.USB)
