@@ -66,7 +66,7 @@ namespace DraveFen.DorveLia
                 }
                 // loggers is read in pairs: the even slot j holds the listed device and the odd
                 // slot j + 1 holds the interface just read for it.
-                for (int j = 0; j < loggers.Count * 2; j += 2)
+                for (int j = 0; j < loggers.Count; j += 2)
                 {
                     // Pairs with an empty device slot or a different serial are skipped. The break
                     // below stops at the first pair whose serial matches.
