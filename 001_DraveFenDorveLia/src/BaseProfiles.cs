@@ -99,6 +99,11 @@ namespace DraveFen.DorveLia
                 return MODEL.LTHP;
             }
 
+            if ((byte)Info.DeviceType == (byte)LTS.LTHP_Plus)
+            {
+                return MODEL.LTHP_Plus;
+            }
+
             // W, LTIW and DO are all reported as LTBI. GetProfile writes LTIW for the matching
             // index.
             if ((byte)Info.DeviceType == (byte)LTW.W | (byte)Info.DeviceType == (byte)LTW.LTIW | (byte)Info.DeviceType == (byte)LTW.DO)
@@ -342,8 +347,7 @@ namespace DraveFen.DorveLia
             }
             else if (Type == 10)//LT PLUS
             {
-                // GetModel(ProductInfo) has no check for LTS.LTHP_Plus, so the device ID written
-                // here is not mapped back to LTHP_Plus.
+                // GetModel(ProductInfo) maps the device ID written here back to LTHP_Plus.
                 DraveFenCoreHelper2.ActiveDeviceID(ref Profile, LTS.LTHP_Plus);
                 return;
             }
@@ -447,7 +451,6 @@ namespace DraveFen.DorveLia
                         DraveFenInfo.AlertControl[SN] = DraveFenInfo.Sensors[(int)SID].AlertControl[SN];
                         DraveFenInfo.AlertDelay[SN] = DraveFenInfo.Sensors[(int)SID].AlertDelay[SN];
                         // retain existing thresholds
-                        DraveFenInfo.AlertThreshold[SN] = DraveFenInfo.Sensors[(int)SID].AlertThreshold[SN];
                     }
                 }
             }
