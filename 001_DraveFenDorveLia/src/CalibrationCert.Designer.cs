@@ -530,7 +530,7 @@ namespace DraveFen.DorveLia
             this.HumDeviationLabel,
             this.HumPassFailLabel,
             this.HumAdjustmentLabel});
-            this.HumCalPointsTable.Location = new Telerik.Reporting.Drawing.PointU(Telerik.Reporting.Drawing.Unit.Mm(17.81D), Telerik.Reporting.Drawing.Unit.Mm(117.03D));
+            this.HumCalPointsTable.Location = new Telerik.Reporting.Drawing.PointU(Telerik.Reporting.Drawing.Unit.Mm(17.81D), Telerik.Reporting.Drawing.Unit.Mm(110.05D));
             this.HumCalPointsTable.Name = "HumCalPointsTable";
             this.HumCalPointsTable.NoDataMessage = "";
             this.HumCalPointsTable.NoDataStyle.BorderStyle.Default = Telerik.Reporting.Drawing.BorderType.None;
