@@ -136,6 +136,7 @@ namespace DraveFen.DorveLia
             // added later do not report clicks.
             WireAllControls(this);
             configuring = new System.Timers.Timer();
+            configuring.SynchronizingObject = this;
         }
 
         internal void ActiveImage()
