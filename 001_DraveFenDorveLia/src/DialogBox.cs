@@ -229,8 +229,10 @@ namespace DraveFen.DorveLia
             //Check for ENTER or ESC
             if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
             {
-                // KeyPreview lets the form see these keys first. Closing this way sets no
-                // DialogResult here.
+                // KeyPreview lets the form see these keys first. Enter sets OK as the
+                // DialogResult; Escape sets none here.
+                if (e.KeyCode == Keys.Enter)
+                    DialogResult = DialogResult.OK;
                 Close();
             }
         }
