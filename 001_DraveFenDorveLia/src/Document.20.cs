@@ -24,9 +24,10 @@ namespace DraveFen.DorveLia
     private void ChartRangeSelect_SelectedIndexChanged(object Sender, PositionChangedEventArgs e)
     {
 
-      // The redraw below reads ChartRange before it takes the new SelectedIndex, so it works from
-      // the range in effect before this change. The popup close and the range update run even when
+      // ChartRange takes the new SelectedIndex before the redraw below, so it works from the
+      // range chosen by this change. The popup close and the range update run even when
       // rangeselectactive is false.
+      ChartRange = ChartRangeSelect.SelectedIndex;
       if ( rangeselectactive )
       {
         // Show the busy cursor while the chart is redrawn.
@@ -131,8 +132,8 @@ namespace DraveFen.DorveLia
 
       if ( Any )
       {
-        // Readings are checked in order, and the first one that is deleted, invalid or marked
-        // decides the result. Later readings are not examined.
+        // Readings are checked in order. Deleted or invalid readings are skipped, and the first
+        // marked one decides the result. Later readings are not examined.
         foreach ( SensorReading Reading in ProductInfo.Readings )
         {
 
@@ -141,7 +142,7 @@ namespace DraveFen.DorveLia
           if ( Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.RESERVED_NOT_READING) ||
                Bit.IsSet(Reading.ReadingAttributes, READING_ATTRIBUTES.INVALID) )
           {
-            return false;                                       // ignore
+            continue;                                           // ignore
           }
 
           // Sensor value mark bit.
