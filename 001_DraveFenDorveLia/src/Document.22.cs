@@ -123,8 +123,8 @@ namespace DraveFen.DorveLia
                             // The first seven characters are replaced with "Elite-". A
                             // DocumentName shorter than seven characters throws.
                             if (FileType == FILE_TYPE.ELITE_EXP) strFileName = "Elite-" + DocumentName.Substring(7);
-                            // This is a bare file name with no folder.
-                            string doc = strFileName;
+                            // A name without a folder goes into the local data folder.
+                            string doc = Path.Combine(InternalConstants.DataPath ?? string.Empty, strFileName);
                             SavedDocument = doc;
                             SDK.DraveFenIO.ERROR_CODES retVal = SaveToFile(doc);
                             if (retVal != SDK.DraveFenIO.ERROR_CODES.SUCCESS)
