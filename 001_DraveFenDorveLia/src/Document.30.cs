@@ -63,11 +63,10 @@ namespace DraveFen.DorveLia
 				if (SingletonEM.Invoke(GraphOptions))
 				{
 					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)SingletonHolder0834.Invoke(GraphOptions));
-					// This overwrites the style legend3 received at the top with
-					// SingletonHolder534 instead of SingletonHolder0834. The first entry therefore
-					// looks different when a second entry is shown. It must stay after the earlier
-					// assignment, or it would be overwritten.
-					InstanceHolder0075.Invoke(legend3, (MarkerStyle)SingletonHolder534.Invoke(GraphOptions));
+					// This gives legendItem the style from SingletonHolder534 instead of
+					// SingletonHolder0834, so the second entry matches its own series. It must
+					// stay after the earlier assignment, or it would be overwritten.
+					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)SingletonHolder534.Invoke(GraphOptions));
 					MarkerSizeOps.Invoke(legendItem, ConstantTable.GetEnumValue(24896));
 					ServiceHolder98.Invoke(legendItem, ConstantTable.GetEnumValue(24900));
 				}
