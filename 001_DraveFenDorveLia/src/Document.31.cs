@@ -25,7 +25,7 @@ namespace DraveFen.DorveLia
             // Remove the numbered invalid-run series left by the previous redraw. Their names are
             // built from minutedivision below, and the value and marker series keep their own
             // names.
-            for (songcount = LoggerChartView.Series.Count; songcount > 0; songcount--)
+            for (songcount = LoggerChartView.Series.Count; songcount >= 0; songcount--)
             {
                 i = LoggerChartView.Series.IndexOf("" + songcount.ToString());
                 if (i != -1)
@@ -198,7 +198,7 @@ namespace DraveFen.DorveLia
                                     {
                                         if (!newline)
                                         {
-                                            timestamp = (TimeSpan)Readings.Rows[i2 + start][0];
+                                            timestamp = (TimeSpan)Readings.Rows[i2 + start < Readings.Rows.Count ? i2 + start : i2 + start - 1][0];
                                             plot.Points.Add(new DataPoint((int)timestamp.TotalSeconds, reading));
                                         }
                                         if (gcount % 2 == 0 && HasHumidity)
