@@ -43,7 +43,7 @@ namespace DraveFen.DorveLia
                 ChartElementType type = e.HitTestResult.ChartElementType;
                 switch (type)
                 {
-                    case ChartElementType.PlottingArea:
+                    case ChartElementType.DataPoint:
                         {
                             // Always reads from the first series, whichever series was hit.
                             DataPoint dataPoint = LoggerChartView.Series[0].Points[e.HitTestResult.PointIndex];
