@@ -77,8 +77,8 @@ namespace DraveFen.DorveLia
             // TridDaySummaries is indexed by i / TridDayMultiodPattern, so each step of the
             // pattern moves to the next summary. With a pattern of 3, rows 0, 3 and 6 read
             // summaries 0, 1 and 2. The array needs an entry for every index reached below
-            // IsoDlocationCount, or the indexer throws.
-            for (int i = InternalConstants.TridDdlocationDay; i < InternalConstants.IsoDlocationCount; i += InternalConstants.TridDayMultiodPattern)
+            // the TRID separator row TridDdlocationMax, or the indexer throws.
+            for (int i = InternalConstants.TridDdlocationDay; i < InternalConstants.TridDdlocationMax; i += InternalConstants.TridDayMultiodPattern)
             {
                 Helpers.DayGridRowAdd(Helpers.DayGridRowGet(LoggerDaysGrid, i),
                     Helpers.TridDayRowFormat(i, TridDaySummary.DayStats[i / InternalConstants.TridDayMultiodPattern],
