@@ -117,21 +117,20 @@ namespace DraveFen.DorveLia
             foreach (var Row in GridView.MasterTemplate.Rows)
             {
                 var VisibleColumnCount = 0;
+                var CellsWritten = 0;
 
-                // One index addresses both MasterTemplate.Columns and Row.VisibleCells. Their
-                // positions must therefore line up for the visibility and type checks to apply to
-                // the right cell.
+                // One index addresses Row.VisibleCells, and each cell's own column supplies the
+                // visibility and type checks for that cell.
                 while (VisibleColumnCount < Row.VisibleCells.Count())
                 {
-                    if (Convert.ToBoolean(GridView.MasterTemplate.Columns[VisibleColumnCount].IsVisible))
+                    if (Convert.ToBoolean(Row.VisibleCells[VisibleColumnCount].ColumnInfo.IsVisible))
                     //Ignoring hidden columns
                     {
-                        if (string.Compare(GridView.MasterTemplate.Columns[VisibleColumnCount].GetType().ToString(),
+                        if (string.Compare(Row.VisibleCells[VisibleColumnCount].ColumnInfo.GetType().ToString(),
                                 ("DraveFen.DorveLia.GridViewSelectionColumn")) != 0) // Don't copy selection column
                         {
-                            // The separator depends on the column index rather than on how many
-                            // cells were written.
-                            if (VisibleColumnCount > 0)
+                            // The separator depends on how many cells were written.
+                            if (CellsWritten++ > 0)
                             {
                                 Line.Append("\t");
                             }
@@ -150,13 +149,13 @@ namespace DraveFen.DorveLia
                                 var Date = (DateTime) Row.VisibleCells[VisibleColumnCount].Value;
                                 Line.Append(Date.ToString(Format));
                             }
-                            else if (Row.VisibleCells[VisibleColumnCount].Value.ToString() == dateFormatStr)
+                            else if (Convert.ToString(Row.VisibleCells[VisibleColumnCount].Value) == dateFormatStr)
                             {
                                 // Cells whose text equals one of the two constants are written as
                                 // fixed table strings instead of their value.
                                 Line.Append(Singletons.StringTable.GetString(28496));
                             }
-                            else if (Row.VisibleCells[VisibleColumnCount].Value.ToString() == dateTimeFormatStr)
+                            else if (Convert.ToString(Row.VisibleCells[VisibleColumnCount].Value) == dateTimeFormatStr)
                             {
                                 Line.Append(Singletons.StringTable.GetString(17924));
                             }
@@ -212,18 +211,19 @@ namespace DraveFen.DorveLia
             foreach (var Row in GridView.SelectedRows)
             {
                 var VisibleColumnCount = 0;
+                var CellsWritten = 0;
 
                 // This follows the same column walk as CopyAllToString, but over SelectedRows, in
                 // the order that collection yields them.
                 while (VisibleColumnCount < Row.VisibleCells.Count())
                 {
-                    if (Convert.ToBoolean(GridView.MasterTemplate.Columns[VisibleColumnCount].IsVisible))
+                    if (Convert.ToBoolean(Row.VisibleCells[VisibleColumnCount].ColumnInfo.IsVisible))
                     //Ignoring hidden columns
                     {
-                        if (string.Compare(GridView.MasterTemplate.Columns[VisibleColumnCount].GetType().ToString(),
+                        if (string.Compare(Row.VisibleCells[VisibleColumnCount].ColumnInfo.GetType().ToString(),
                                 ("DraveFen.DorveLia.GridViewSelectionColumn")) != 0) // Don't copy selection column
                         {
-                            if (VisibleColumnCount > 0)
+                            if (CellsWritten++ > 0)
                             {
                                 Line.Append("\t");
                             }
@@ -238,11 +238,11 @@ namespace DraveFen.DorveLia
                                 var Date = (DateTime) Row.VisibleCells[VisibleColumnCount].Value;
                                 Line.Append(Date.ToString(Format));
                             }
-                            else if (Row.VisibleCells[VisibleColumnCount].Value.ToString() == dateFormatStr)
+                            else if (Convert.ToString(Row.VisibleCells[VisibleColumnCount].Value) == dateFormatStr)
                             {
                                 Line.Append(Singletons.StringTable.GetString(28496));
                             }
-                            else if (Row.VisibleCells[VisibleColumnCount].Value.ToString() == dateTimeFormatStr)
+                            else if (Convert.ToString(Row.VisibleCells[VisibleColumnCount].Value) == dateTimeFormatStr)
                             {
                                 Line.Append(Singletons.StringTable.GetString(17924));
                             }
