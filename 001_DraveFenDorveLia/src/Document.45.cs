@@ -255,8 +255,10 @@ namespace DraveFen.DorveLia
                 // GetValue fail at run time.
                 RadDataView<GridViewRowInfo> rc = (RadDataView<GridViewRowInfo>)LoggerDataGrid.GridViewElement.Template.ListSource.CollectionView;
                 ((GridViewTemplate)typeof(RadDataView<GridViewRowInfo>).GetField(_C("DataView"), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rc)).PageSize = 57;
-                // Handlers are attached only inside the first-load branch. Attaching them on every
-                // call would run each handler once more per repeat.
+                // Handlers are attached only inside the first-load branch. A scale or specs change
+                // runs it again, so each is detached first and still runs once.
+                LoggerDataGrid.CellFormatting -= new CellFormattingEventHandler(LoggerDataGrid_CellFormatting);
+                LoggerDataGrid.ContextMenuOpening -= new ContextMenuOpeningEventHandler(GridMenuOpening);
                 LoggerDataGrid.CellFormatting += new CellFormattingEventHandler(LoggerDataGrid_CellFormatting);
                 LoggerDataGrid.ContextMenuOpening += new ContextMenuOpeningEventHandler(GridMenuOpening);
             }
