@@ -97,9 +97,9 @@ namespace DraveFen.DorveLia
 
         private void LoggerDataGrid_CellBeginEdit(object sender, GridViewCellCancelEventArgs e)
         {
-            // The grid row index is later used directly on Readings.Rows, so grid row order must
-            // match Readings.
-            roweditindex = e.RowIndex;
+            // The row's 1-based record number is mapped back to its index in Readings.Rows, so
+            // filtered or zoomed views still edit the matching reading.
+            roweditindex = Convert.ToInt32(e.Row.Cells[InternalConstants.Record].Value) - 1;
             gridediting = true;
         }
 
