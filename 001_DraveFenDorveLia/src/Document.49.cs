@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
 			if (MinIndex >= readingend)
 			{
 				CustomZoomMaxX = dtmin;
-				CustomZoomMaxX = dtmin;
+				CustomZoomMinX = dtmin;
 				return;
 			}
 
