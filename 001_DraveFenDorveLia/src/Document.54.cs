@@ -34,12 +34,12 @@ namespace DraveFen.DorveLia
 			if (Display)
 			{
 				paperSize = SizeConverter.GetPaperSize(DualHolder72.GetPageSettings(TabReport));
-				unit6 = HeightReader.Read(ref paperSize);
+				unit6 = SingletonHolder059.Read(ref paperSize);
 			}
 			else
 			{
 				paperSize = SizeConverter.GetPaperSize(DualHolder72.GetPageSettings(TabReport));
-				unit6 = HeightReader.Read(ref paperSize);
+				unit6 = SingletonHolder059.Read(ref paperSize);
 			}
 			pageExtent = unit6;
 			leftMargin = ItemLeftProvider.GetLeft(MouseBindings.GetMargins(DualHolder72.GetPageSettings(TabReport)));
@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
 				paperSize = SizeConverter.GetPaperSize(DualHolder72.GetPageSettings(TabReport));
 				HeightReader.Read(ref paperSize);
 				paperSize = SizeConverter.GetPaperSize(DualHolder72.GetPageSettings(TabReport));
-				pageExtent = SingletonHolder059.Read(ref paperSize);
+				pageExtent = HeightReader.Read(ref paperSize);
 			}
 			// The usable width is the page extent less both side margins. For example, an 8.5 in
 			// extent with 1 in margins gives 6.5 in. Every width below is derived from this value,
