@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
 
         private void CopyAllClick(object sender, EventArgs e)
         {
-            this.CopyGridRows(this.contextmenuinvoker);
+            this.CopyAllRows(this.contextmenuinvoker);
         }
 
         private void CopyClick(object sender, EventArgs e)
