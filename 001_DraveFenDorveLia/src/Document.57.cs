@@ -52,13 +52,13 @@ namespace DraveFen.DorveLia
             showAnnotationsOnGraphMenuItem.Checked = true;
             showAnnotationsOnGraphMenuItem.Name = "showAnnotationsOnGraphMenuItem";
 
-            ToolStripMenuItem chartInspectionsMenuItem = new ToolStripMenuItem(resources.GetString("chartAnnotationsMenuItem.Text"), null, new EventHandler(ChartControlInspectionMarks_Click));
+            ToolStripMenuItem chartInspectionsMenuItem = new ToolStripMenuItem(resources.GetString("chartInspectionsMenuItem.Text"), null, new EventHandler(ChartControlInspectionMarks_Click));
             // Each toggle takes its check state from GraphOptions once, at build time; later
             // option changes only show if the click handlers update Checked.
             chartInspectionsMenuItem.Checked = GraphOptions.ShowInspectionMarks;
             chartInspectionsMenuItem.Name = "chartInspectionsMenuItem";
 
-            ToolStripMenuItem chartTempsMenuItem = new ToolStripMenuItem(resources.GetString("chartAnnotationsMenuItem.Text"), null, new EventHandler(ChartControlTempMarks_Click));
+            ToolStripMenuItem chartTempsMenuItem = new ToolStripMenuItem(resources.GetString("chartTempsMenuItem.Text"), null, new EventHandler(ChartControlTempMarks_Click));
             chartTempsMenuItem.Checked = GraphOptions.ShowReadingsThermometer;
             chartTempsMenuItem.Name = "chartTempsMenuItem";
 
