@@ -181,7 +181,7 @@ namespace DraveFen.DorveLia
             // Rounds the bottom down to a multiple. For example, minimum 12.2 with interval 5
             // gives 10. The next check drops a bottom already on a multiple by one interval, so 10
             // becomes 5.
-            var min = minimum - minimum % interval;
+            var min = minimum % interval < 0 ? minimum - minimum % interval - interval : minimum - minimum % interval;
             if(minimum % interval==0)
             { min -=interval; }
 
