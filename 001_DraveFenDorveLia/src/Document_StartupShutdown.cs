@@ -193,9 +193,8 @@ namespace DraveFen.DorveLia
                     if (ThePreferences.Automation.AutoEmail)
                     {
                         string logname = new Document_DownloadTools().BuildFileName(ProductInfo, ThePreferences.Automation.AutoFileDateStamp, SensorIndex);
-                        // The e-mail attachment path is built from autosavefile plus a name from
-                        // BuildFileName, not from the file saved above.
-                        MainForm.Files2Email.Add(Path.Combine(autosavefile, "DraveFen_graph_" + logname + ".pdf"));
+                        // The e-mail attachment is the autosave PDF saved above.
+                        MainForm.Files2Email.Add(autosavefile);
                     }
                 }
 
