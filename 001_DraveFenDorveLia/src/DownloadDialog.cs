@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
         {
             downloading.Enabled = false;                    //Diasable timer
             InterfaceController.Instance.ReleasePosition(position);              //Remove position that this form was occupying from the list
-            downloader.DownLoadComplete = true;       //Set DownLoadComplete in downloader class to true. This means dowloading is succesfully ended.
+            if (percentage != 0) { downloader.DownLoadComplete = true; }       //Set DownLoadComplete in downloader class to true unless cancelled or timed out. This means dowloading is succesfully ended.
             DownLoadDialogProgressBar.Dispose();      //Dispose all resources. We are not going to use this form again.
         }
 
@@ -184,7 +184,11 @@ namespace DraveFen.DorveLia
                 downloader.DownLoadComplete = false;
                 percentage = 0;
                 downloading.Interval = TimeConstants.Second;
-                DownLoadDialogProgressBar.Text = InternalConstants.ResM.GetString("sMsgDlDError");
+                try
+                {
+                    Invoke((MethodInvoker)(() => DownLoadDialogProgressBar.Text = InternalConstants.ResM.GetString("sMsgDlDError")));
+                }
+                catch { }
             }
         }
 
@@ -192,6 +196,7 @@ namespace DraveFen.DorveLia
 
         private void DownloadCancel_Click(object sender, EventArgs e)
         {
+            percentage = 0;
             CloseActions();
             this.Close();
             this.Dispose();
