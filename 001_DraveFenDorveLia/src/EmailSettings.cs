@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
                 else
                 {
                     Properties.Settings.Default.Automation.SMTPUserName = SMTPUserName.Text.Trim();
-                    if (SMTPPassword.Text.Length > 7)
+                    if (SMTPPassword.Text.Length > 0)
                         Properties.Settings.Default.Automation.SMTPPassword = encrypt.Encrypt(SMTPPassword.Text);
                     else
                         Properties.Settings.Default.Automation.SMTPPassword = "";
