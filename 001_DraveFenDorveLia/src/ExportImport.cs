@@ -252,7 +252,10 @@ namespace DraveFen.DorveLia
 			{
 				CSVExtension = "";
 			}
-			CSVRealTime = InternalConstants.ExportDataExportImportNewFileCSVRealTime;
+			if (NewFile)
+			{
+				CSVRealTime = InternalConstants.ExportDataExportImportNewFileCSVRealTime;
+			}
         }
 	}
 }
