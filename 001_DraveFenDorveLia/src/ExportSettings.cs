@@ -417,7 +417,7 @@ namespace DraveFen.DorveLia
             int selpoint = CustomDateTimeFormat.SelectionStart;
             CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("HH", "hh");
             CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("mmm", "MMM");
-            CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("ss", "sss");
+            CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("sss", "ss");
             CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("010", "0");
             CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("020", "0");
             CustomDateTimeFormat.Text = CustomDateTimeFormat.Text.Replace("030", "0");
@@ -451,6 +451,11 @@ namespace DraveFen.DorveLia
                 allowed = true;
             // Separators
             if (e.KeyCode == Keys.OemOpenBrackets || e.KeyCode == Keys.OemCloseBrackets || e.KeyCode == Keys.OemMinus || e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Oemtilde || e.KeyCode == Keys.OemBackslash || e.KeyCode == Keys.OemQuotes)
+                allowed = true;
+            if (e.KeyCode == Keys.Space || e.KeyCode == Keys.OemSemicolon || e.KeyCode == Keys.OemQuestion)
+                allowed = true;
+            // Editing and caret movement
+            if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete || e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
                 allowed = true;
             // AM/PM
             if (e.KeyCode == Keys.A || e.KeyCode == Keys.P)
