@@ -143,7 +143,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal void SetChartEMF()
         {
-            LoggerChartImage.Value = data.ChartImage;
+            ChartImage.Value = data.ChartImage;
         }
     }
 }
