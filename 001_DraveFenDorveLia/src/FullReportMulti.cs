@@ -255,7 +255,7 @@ namespace DraveFen.DorveLia
             ObjectDataSource objectDataSource = new ObjectDataSource();
             objectDataSource.DataSource = data;
             objectDataSource.DataMember = "SetAlarmState";
-            this.AlarmStateList.DataSource = objectDataSource;
+            ((Table)sender).DataSource = objectDataSource;
         }
     }
 }
