@@ -96,10 +96,9 @@ namespace DraveFen.DorveLia
                         IO.Directory.CreateDirectory(FolderPath);
                     }
 
-                    // Each try combines onto the previous value, so a retry after a failure builds
-                    // a path one level deeper; the first try opens
-                    // FolderPath\AFileThatWontCollideWithAnyOtherFile.txt\ShouldNeverEverExist.
-                    Directory = IO.Path.Combine(FolderPath, @"AFileThatWontCollideWithAnyOtherFile.txt", Directory);
+                    // Every try opens the same test file directly inside the folder:
+                    // FolderPath\AFileThatWontCollideWithAnyOtherFile.txt.
+                    Directory = IO.Path.Combine(FolderPath, @"AFileThatWontCollideWithAnyOtherFile.txt");
                     IO.StreamWriter Stream = new IO.StreamWriter(IO.File.Open(Directory, IO.FileMode.Create, IO.FileAccess.Write));
                     long End = Stream.BaseStream.Seek(0L, IO.SeekOrigin.End);
                     Stream.WriteLine(@"Temporary File.");
