@@ -142,12 +142,12 @@ namespace DraveFen.DorveLia
                                     }
                                 }
 
-                                // This block runs only when the first scan found no profile with
-                                // the same model. A new profile is therefore added only when its
-                                // model is not already in the list, and a duplicate model is
-                                // dropped without being added.
-                                if (blnSameProfileFound == false)
+                                // Unless a duplicate is to be skipped, this block rescans the list.
+                                // A profile with the same model gets the replace/rename prompt, and a
+                                // new profile is added only when its model is not already in the list.
+                                if (blnSameProfileFound == false || SkipDuplicates == false)
                                 {
+                                    blnSameProfileFound = false;
                                     regularProfileEnum = Profiles.LTProfiles.GetEnumerator();
                                     while (regularProfileEnum.MoveNext())
                                     {
