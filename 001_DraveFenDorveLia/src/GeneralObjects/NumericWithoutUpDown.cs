@@ -13,7 +13,7 @@ namespace DraveFen.DorveLia.GeneralObjects
             {
         new NumericUpDownAcceleration(int.MaxValue, 0)
             });
-            Minimum = int.MaxValue;
+            Minimum = int.MinValue;
             Maximum = int.MaxValue;
             // Controls[0] is the up-down button pair.
             Controls[0].Visible = false;
