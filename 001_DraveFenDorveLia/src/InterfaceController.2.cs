@@ -141,6 +141,14 @@ namespace DraveFen.DorveLia
         }));
         autodownloading = false;
         releasinginterfaces = false;
+        try
+        {
+          if (Download != null)
+            Download.Change(1000, 0);
+        }
+        catch
+        {
+        }
       }
     }
 
