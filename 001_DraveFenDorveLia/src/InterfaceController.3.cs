@@ -134,7 +134,14 @@ namespace DraveFen.DorveLia
 									}
 									if (!releasinginterfaces)
 									{
+										releasinginterfaces = true;
+										if (Instance.Interfaces[index].Handle != null && !Instance.Interfaces[index].Handle.Disposed && !CloseDown)
+										{
+											DraveFenIOService.CloseInterface(Instance.Interfaces[index].Handle);
+											Instance.Interfaces[index].Handle.Dispose();
+										}
 										Instance.Interfaces.RemoveAt(index);
+										releasinginterfaces = false;
 									}
 								}
 								index--;
