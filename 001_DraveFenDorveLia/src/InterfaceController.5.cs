@@ -6,6 +6,10 @@ namespace DraveFen.DorveLia
     /// </summary>
     internal sealed partial class InterfaceController
     {
+        /// <summary>
+        /// Serialises the release section in GrabCradles.
+        /// </summary>
+        private static readonly object grabCradlesReleaseLock = new object();
         #region Static methods
         /// <summary>
         /// Runs as a BackgroundWorker DoWork handler. Every wait below measures from the one
@@ -76,6 +80,8 @@ namespace DraveFen.DorveLia
                         //If the cradle still hasn't been removed from the list
                         if (InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Null && InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Unknown)
                         {
+                            lock (grabCradlesReleaseLock)
+                            {
                             //Wait for no thread to be accessing the infterface list already
                             while (releasinginterfaces)
                             {
@@ -83,7 +89,7 @@ namespace DraveFen.DorveLia
                                 System.Threading.Thread.Sleep(InternalConstants.SleepWaitMilliseconds);
                             }
                             //If there are no threads accessing the infterface list
-                            if (!releasinginterfaces)
+                            if (!releasinginterfaces && i < InterfaceController.Instance.Interfaces.Count && InterfaceController.Instance.Interfaces[i].Empty && InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Null && InterfaceController.Instance.Interfaces[i].Port.DeviceType != ProductCode.Unknown)
                             {
                                 //Bolt the door
                                 releasinginterfaces = true;
@@ -108,6 +114,7 @@ namespace DraveFen.DorveLia
                                 InterfaceController.Instance.Interfaces.RemoveAt(i);
                                 //Open the door
                                 releasinginterfaces = false;
+                            }
                             }
                         }
                     }
