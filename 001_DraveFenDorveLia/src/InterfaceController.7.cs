@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
 			releasinginterfaces = false;
 			currentlydetecting = false;
 			// Auto-download is restarted only when it was active at reset time.
-			if(autodownloadactive == true) GlobalFunctions.GlobalForm.restartautodownload = true;
+			if(autodownloadactive == true && GlobalFunctions.GlobalForm != null) GlobalFunctions.GlobalForm.restartautodownload = true;
 		}
 
 		/// <summary>
