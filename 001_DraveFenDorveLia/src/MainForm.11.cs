@@ -21,10 +21,10 @@ namespace DraveFen.DorveLia
 		{
 			if (DocumentDock != null)
 			{
-				if (DocumentDock.Documents.Count > 2)
+				if (DocumentDock.Documents.Count > 1)
 				{
 					// Walk backwards because closing a window removes it from Documents. Index 0
-					// is never closed here, and nothing closes unless more than two documents are
+					// is never closed here, and nothing closes unless more than one document is
 					// open.
 					for (var i = DocumentDock.Documents.Count; i > 1; i--)
 					{
