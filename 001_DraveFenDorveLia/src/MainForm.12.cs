@@ -438,6 +438,7 @@ namespace DraveFen.DorveLia
 					}
 					return;
 				}
+				folder = Path.GetDirectoryName(fileName);
 				if (!Directory.Exists(folder))
 				{
 					Directory.CreateDirectory(folder);
