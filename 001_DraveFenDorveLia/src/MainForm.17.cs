@@ -12,11 +12,11 @@ namespace DraveFen.DorveLia
             if (!await DraveFenOnline.DoConnectionCheckAsync())
             {
                 // At most one logon attempt per waiting period; otherwise the user is forgotten.
-                if (DateTime.Now >= DraveFenOnline.NextTry)
+                if (DateTime.UtcNow >= DraveFenOnline.NextTry)
                 {
                     // Set before awaiting the logon, so clicks during a pending or failed logon
                     // don't retry for 15 minutes.
-                    DraveFenOnline.NextTry = DateTime.Now.AddMinutes(15);
+                    DraveFenOnline.NextTry = DateTime.UtcNow.AddMinutes(15);
 
                     await ((MainForm)Application.OpenForms[0]).Logon2LTO(false);
                 }
