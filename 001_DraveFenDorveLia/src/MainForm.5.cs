@@ -74,7 +74,8 @@ namespace DraveFen.DorveLia
 
                 if (InternalConstants.TempDir != null)
                 {
-                    Directory.Delete(InternalConstants.TempDir, true);
+                    try { Directory.Delete(InternalConstants.TempDir, true); }
+                    catch (Exception tde) { InternalConstants.WriteLog4Net("TempDirExcep: " + tde.Message + "."); }
                 }
 
                 // The saved pending list is emptied first, so it holds only this session's files.
