@@ -178,11 +178,11 @@ namespace DraveFen.DorveLia
                 }
                 else if (keys == Keys.Escape)
                 {
-                    // Escape closes the main form only when a document window is active. It is
+                    // Escape closes the active document window, if there is one. It is
                     // consumed either way.
                     if (this.DocumentDock.ActiveWindow != null)
                     {
-                        this.Close();
+                        this.DocumentDock.ActiveWindow.Close();
                     }
                     return true;
                 }
