@@ -28,9 +28,10 @@ namespace DraveFen.DorveLia {
 			String pageStr = "";
 
 			PaperTypeDropDown.Items.Clear();
-			string[] pagesStr = new string[ps.PrinterSettings.PaperSizes.Count];
+			int paperCount = (ps != null) ? ps.PrinterSettings.PaperSizes.Count : 0;
+			string[] pagesStr = new string[paperCount];
 
-			for (int i=0; i < ps.PrinterSettings.PaperSizes.Count; i++) {
+			for (int i=0; i < paperCount; i++) {
 				PaperSize p = ps.PrinterSettings.PaperSizes[i];
 				pagesStr[i] = p.ToString();
 				if (Properties.Settings.Default.PageSetup.PaperSize.RawKind != 0) {
@@ -51,7 +52,7 @@ namespace DraveFen.DorveLia {
 			Array.Sort(pagesStr);
 
 			int pageIndex = -1;
-			for (int i=0; i < ps.PrinterSettings.PaperSizes.Count; i++) {
+			for (int i=0; i < paperCount; i++) {
 				PaperTypeDropDown.Items.Add(pagesStr[i]);
 				if (pagesStr[i] == pageStr) {
 					pageIndex = i;
@@ -129,8 +130,9 @@ namespace DraveFen.DorveLia {
 
 		private void PageSetupOK_Click(object sender, EventArgs e) {
 			PageSettings ps = GetPrinterPageInfo();
+			int paperCount = (ps != null) ? ps.PrinterSettings.PaperSizes.Count : 0;
 
-			for (int i=0; i < ps.PrinterSettings.PaperSizes.Count; i++) {
+			for (int i=0; i < paperCount; i++) {
 				PaperSize p = ps.PrinterSettings.PaperSizes[i];
 				if ((PaperTypeDropDown.SelectedIndex >= 0) && (PaperTypeDropDown.Items[PaperTypeDropDown.SelectedIndex].ToString() == p.ToString())) {
 					Properties.Settings.Default.PageSetup.PaperSize.RawKind = p.RawKind;
