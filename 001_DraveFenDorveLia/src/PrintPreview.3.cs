@@ -71,7 +71,7 @@ namespace DraveFen.DorveLia
                 {
                     using (Bitmap bitmap = new Bitmap(ImageChart.Width, ImageChart.Height))
                     {
-                        ImageChart.DrawToBitmap(bitmap, ImageChart.Bounds);
+                        ImageChart.DrawToBitmap(bitmap, new Rectangle(0, 0, ImageChart.Width, ImageChart.Height));
                         bitmap.Save(InternalConstants.RoamingPath + imageName + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     iCnt = 12;
