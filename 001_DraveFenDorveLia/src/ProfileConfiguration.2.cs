@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia {
             MainForm.SetButtonState(ConfigureNextButton, InternalConstants.ResM.GetString("11756"));
             MainForm.LTLogObj.SetTextBoxDisplayer(this, MainForm.ConfigProfileTextBox);
             if (MainScrollPanel.VerticalScrollBar.Value > 0) {
-                MainScrollPanel.VerticalScrollBar.Value = MainScrollPanel.VerticalScrollBar.Value - 10;
+                MainScrollPanel.VerticalScrollBar.Value = Math.Max(MainScrollPanel.VerticalScrollBar.Minimum, MainScrollPanel.VerticalScrollBar.Value - 10);
                 MainScrollPanel.VerticalScrollBar.Value = MainScrollPanel.VerticalScrollBar.Value - 0;
             }
 
