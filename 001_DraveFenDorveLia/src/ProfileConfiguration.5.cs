@@ -33,9 +33,9 @@ namespace DraveFen.DorveLia
             configprofile = Profile;
             Active = true;
             PreserveDescriptionCheck.Checked = PreserveInfo;
-            // The first hwID byte is turned into hex text and parsed as a number. The fixed
-            // English culture keeps the decimal separator from depending on the user's locale.
-            firmware = double.Parse(LTHexConversion.ByteToHexString(configprofile.hwID[0]), InternalConstants.cultEng);
+            // The first hwID byte holds the firmware version as two hex digits after the point:
+            // the high digit gives tenths and the low digit gives hundredths.
+            firmware = (configprofile.hwID[0] >> 4) / 10.0 + (configprofile.hwID[0] & 0x0F) / 100.0;
             model = (DEVICE_TYPE)MT50product.GetModel(configprofile);
             // The profile's own Type replaces the model worked out from the firmware when the
             // firmware is at least .45, falls in [.30, .34), or Type is 2. Otherwise the derived
