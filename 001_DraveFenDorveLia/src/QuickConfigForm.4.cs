@@ -41,6 +41,10 @@ namespace DraveFen.DorveLia
             {
                 Step3Finish(ConfigurationApplied);
             }
+            else
+            {
+                return;
+            }
             String msg =
             InternalConstants.ResM.GetString("IDS_LOGGERCONFIGCOMPLETE") +
             DraveFenCommandInterface.GetLoggerDetails(loggers[selectedlogger].ProductInfo) + System.Environment.NewLine;
