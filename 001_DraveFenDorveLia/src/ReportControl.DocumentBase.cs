@@ -83,9 +83,8 @@ namespace DraveFen.DorveLia
                 // Columns 0 and 2 take a sixth of the width left after 10 mm, plus 4 mm for column
                 // 0 and 2 mm for column 2. With 190 mm: 30 + 4 = 34 mm and 30 + 2 = 32 mm.
                 TabReport.TempAlarmTable.Body.Columns[i].Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
-                // Only column group 0 is sized, so it ends up with the column 2 width from the
-                // last pass.
-                TabReport.TempAlarmTable.ColumnGroups[0].ReportItem.Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
+                // Each column group is sized to match its body column.
+                TabReport.TempAlarmTable.ColumnGroups[i].ReportItem.Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
             }
             TabReport.TempAlarmRow2.Width = (printwidth - Unit.Mm(10)) / 6;
             TabReport.TempAlarmRow3.Width = (printwidth - Unit.Mm(10)) / 6;
@@ -98,7 +97,7 @@ namespace DraveFen.DorveLia
             for (int i = 0; i <= 2; i += 2)
             {
                 TabReport.HumAlarmTable.Body.Columns[i].Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
-                TabReport.HumAlarmTable.ColumnGroups[0].ReportItem.Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
+                TabReport.HumAlarmTable.ColumnGroups[i].ReportItem.Width = (printwidth - Unit.Mm(10)) / 6 + (i == 0 ? Unit.Mm(4) : Unit.Mm(2));
             }
             TabReport.HumAlarmRow2.Width = (printwidth - Unit.Mm(10)) / 6;
             TabReport.HumAlarmRow3.Width = (printwidth - Unit.Mm(10)) / 6;
