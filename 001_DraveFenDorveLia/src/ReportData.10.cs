@@ -158,7 +158,7 @@ namespace DraveFen.DorveLia
                     date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166732)].HighestDateTime);
                     parts[ConstantTable.GetEnumValue(166728)] = SingletonHolder253.Call(ref date, thisAliasFormat);
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166700), SingletonHolder09.JoinLines(parts));
-                    if (arrStats[ConstantTable.GetEnumValue(166736)].Lowest > ConstantTable.GetDoubleValue(166740))
+                    if (arrStats[ConstantTable.GetEnumValue(166736)].Highest > ConstantTable.GetDoubleValue(166740))
                     {
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166748), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
                     }
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
                     date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166784)].HighestDateTime);
                     parts[ConstantTable.GetEnumValue(166780)] = SingletonHolder253.Call(ref date, thisAliasFormat);
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166752), SingletonHolder09.JoinLines(parts));
-                    if (arrStats[ConstantTable.GetEnumValue(166788)].Lowest > ConstantTable.GetDoubleValue(166792))
+                    if (arrStats[ConstantTable.GetEnumValue(166788)].Highest > ConstantTable.GetDoubleValue(166792))
                     {
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166800), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
                     }
