@@ -73,6 +73,11 @@ namespace DraveFen.DorveLia
                 stats[0] = new Statistics();
             }
 
+            if (stats[1] == null)
+            {
+                stats[1] = new Statistics();
+            }
+
 			string Degree = ChartManager.CleanCaption(GetScaleSymbol(DocumentScale));
 			
 			// Rows are shown in the order they are added: last-exceeded time, time above, event
