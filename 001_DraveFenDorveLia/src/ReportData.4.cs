@@ -24,10 +24,10 @@ namespace DraveFen.DorveLia
             System.Data.DataColumn upper = theTable.Columns.Add(Singletons.StringTable.GetString(167135), typeof(string));
             System.Data.DataColumn lower = theTable.Columns.Add(Singletons.StringTable.GetString(167154), typeof(string));
 
-            // The alarm duration is reduced to whole hours here, so any part of an hour never
+            // The alarm duration is converted to fractional hours here, so any part of an hour
             // reaches the TimeSpan shown in the report.
-            int incMagAlarms = Convert.ToInt32(DraveFenInfo.IncMagAlarmSeconds / 3600);
-            int decMagAlarms = Convert.ToInt32(DraveFenInfo.DecMagAlarmSeconds / 3600);
+            double incMagAlarms = Convert.ToDouble(DraveFenInfo.IncMagAlarmSeconds) / 3600;
+            double decMagAlarms = Convert.ToDouble(DraveFenInfo.DecMagAlarmSeconds) / 3600;
 
             // Rows are addressed by position, so the index checks below must stay within this loop
             // count; a row whose index matches no check is still added, empty.
