@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
 
                 // When this check fails, the row gets only a single fallback message instead of
                 // readings.
-                if (index <= multichartstats.Rows.Count)
+                if (index < multichartstats.Rows.Count)
                 {
                     _Row[Singletons.IntTable.GetEnumValue(163564)] = InternalConstants.ResM.GetString(Singletons.StringTable.GetString(30949));
                     _Row[Singletons.IntTable.GetEnumValue(163568)] = tab
