@@ -67,6 +67,11 @@ namespace DraveFen.DorveLia
 				Singletons.ErrorReporter.ReportError(string.Format(text, count.ToString()));
 			}
 
+			if (stats == null)
+			{
+				return dataTable;
+			}
+
 			// Four rows come from stats, then four from alarms.
 			var num = 8;
 
