@@ -215,7 +215,7 @@ namespace DraveFen.DorveLia
 			}
 			else
 			{
-				for (int m = 0; m < events.Count / 100; m++)
+				for (int m = 0; m < (events.Count + 1) / 2; m++)
 				{
 					DataRow dr = dataTable.NewRow();
 					// The right column starts half the list further on, rounded up. With 2001
