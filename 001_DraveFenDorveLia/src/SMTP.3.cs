@@ -103,6 +103,8 @@ namespace DraveFen.DorveLia
 						// failed tries. A success sets the flag that ends the loop.
 						while (!authorized && attempts < 3)
 						{
+							if (stream != null)
+								stream.Position = 0;
 							// With no stored token the user must authorize in a browser.
 							// NullDataStore keeps the library from persisting anything itself; the
 							// refresh token is instead encrypted into the settings.
@@ -357,6 +359,7 @@ namespace DraveFen.DorveLia
 								logParts3[3] = ex3.ToString();
 								logParts3[4] = Literals.Get(4178);
 								MainForm.WriteErrorLog(string.Concat(logParts3));
+								str = ex3.ToString();
 								sent = false;
 							}
 						}
