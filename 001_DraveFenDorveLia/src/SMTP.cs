@@ -22,6 +22,8 @@ namespace DraveFen.DorveLia
 				// The status is set before anything else so the screen reflects the send even if a
 				// later step throws.
 				MainForm.FileEmailStatus = InternalConstants.ResM.GetString("136893");
+				if (e.Error != null)
+				{
 				string[] obj2 = new string[7]
 				{
 					"136910",
@@ -75,6 +77,7 @@ namespace DraveFen.DorveLia
 							dialogBox.Dispose();
 						}
 					}
+				}
 				}
 				if (fileerror)
 				{
