@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
                 else if (Marker == InternalConstants.ResM.GetString("TextValues36"))//Show High, low and average values  
                 {
                     InternalConstants.Default.ChartOptions.IsShowHighLowAvgVals = (bool)row.Cells[DefaultChartOptionsGrid.Columns["Value"].Index].Value;
-                    MainForm.LimitsReset = (Convert.ToInt32(!(bool)row.Cells[DefaultChartOptionsGrid.Columns["Value"].Index].Value) == -1);
+                    MainForm.LimitsReset = !(bool)row.Cells[DefaultChartOptionsGrid.Columns["Value"].Index].Value;
                 }
 
             }
