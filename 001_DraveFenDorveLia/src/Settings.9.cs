@@ -43,11 +43,11 @@ namespace DraveFen.DorveLia
             if (AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[0].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_86 /* "SMTP server address required." */);
 
-            if (AppSettings.AutomationSetup.Split('|')[1].Length == 0)
+            if (AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[1].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_87 /* "SMTP server password required." */);
-            if (AppSettings.AutomationSetup.Split('|')[4].Length == 0)
+            if (AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[4].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_88 /* "Sender address required." */);
-            if (AppSettings.AutomationSetup.Split('|')[22].Length == 0)
+            if (AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[22].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_89 /* "Email Address required" */);
             if (strError.Length > 0)
             {
@@ -66,14 +66,14 @@ namespace DraveFen.DorveLia
             var strError = "";
             // Returns true when the FTP settings need attention, after showing every problem
             // together.
-            if (AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[25].Length == 0)
+            if (AppSettings.AutomationSetup.Split('|').Length < 26 || AppSettings.AutomationSetup.Split('|')[25].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_90 /* "FTP server address required." */);
           // Warns whenever auto mode is off, even if field 26 is filled in.
-          if (!AppSettings.AutomationAuto || AppSettings.AutomationSetup.Split('|').Length < 23 || AppSettings.AutomationSetup.Split('|')[26].Length == 0)
+          if (!AppSettings.AutomationAuto || AppSettings.AutomationSetup.Split('|').Length < 27 || AppSettings.AutomationSetup.Split('|')[26].Length == 0)
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_94 /* "Using a folder path is not recommended unless 'auto' mode is selected." */);
             // "pathauto" in field 26 is matched regardless of case, and is only looked for when
             // auto mode is on.
-            if (AppSettings.AutomationAuto && (AppSettings.AutomationSetup.Split('|').Length < 24 || (!AppSettings.AutomationSetup.Split('|')[26].ToLower().Contains(ResUtil.GetString(AnalyzerResources.Res_95 /* "pathauto" */)) && AppSettings.AutomationSetup.Split('|')[25].Length == 0)))
+            if (AppSettings.AutomationAuto && (AppSettings.AutomationSetup.Split('|').Length < 27 || (!AppSettings.AutomationSetup.Split('|')[26].ToLower().Contains(ResUtil.GetString(AnalyzerResources.Res_95 /* "pathauto" */)) && AppSettings.AutomationSetup.Split('|')[25].Length == 0)))
                 strError = strError + (strError.Length > 0 ? Environment.NewLine : "") + " - " + ResUtil.GetString(AnalyzerResources.Res_96 /* "Auto mode is selected but no path address given for network shared drive." */);
             if (strError.Length > 0)
             {
