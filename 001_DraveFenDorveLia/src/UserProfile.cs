@@ -198,11 +198,16 @@ namespace DraveFen.DorveLia
                 instance.DateTimeType = Convert.ToInt32(GeneralResource.EXPORT_DEFAULT_DATETIME_TYPE) != 0;
             }
 
-            // These two are set on every call whether or not NewFile is true, so any value read
-            // from the file is overwritten.
-            instance.CalendarType = Convert.ToInt32(GeneralResource.EXPORT_DEFAULT_CALENDAR) != 0;
+            // These two are reset only when NewFile is true, so a value read from the file is kept.
+            if (NewFile)
+            {
+                instance.CalendarType = Convert.ToInt32(GeneralResource.EXPORT_DEFAULT_CALENDAR) != 0;
+            }
 
-            instance.UseTimeZone = Convert.ToInt32(GeneralResource.EXPORT_DEFAULT_TIMEZONE) != 0;
+            if (NewFile)
+            {
+                instance.UseTimeZone = Convert.ToInt32(GeneralResource.EXPORT_DEFAULT_TIMEZONE) != 0;
+            }
 
             // An ARGB of 0 counts as unset, so a stored value of 0 is always replaced with Maroon.
             if (instance.FontPointColor == 0)
