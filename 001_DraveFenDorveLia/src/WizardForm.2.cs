@@ -30,9 +30,9 @@ namespace DraveFen.DorveLia
             if (this.MainScrollPanel.VerticalScrollBar.Value > 15)
             {
                 // The guard only checks for more than 15, but two steps of 15 are taken, so the
-                // panel moves up by 30 in total.
-                this.MainScrollPanel.VerticalScrollBar.Value = this.MainScrollPanel.VerticalScrollBar.Value - 15;
-                this.MainScrollPanel.VerticalScrollBar.Value = this.MainScrollPanel.VerticalScrollBar.Value - 15;
+                // panel moves up by at most 30, stopping at the scroll bar's minimum.
+                this.MainScrollPanel.VerticalScrollBar.Value = Math.Max(this.MainScrollPanel.VerticalScrollBar.Minimum, this.MainScrollPanel.VerticalScrollBar.Value - 15);
+                this.MainScrollPanel.VerticalScrollBar.Value = Math.Max(this.MainScrollPanel.VerticalScrollBar.Minimum, this.MainScrollPanel.VerticalScrollBar.Value - 15);
             }
 
             // With devices null, a later firmware Next resets instead of updating.
