@@ -19,6 +19,8 @@ namespace DraveFen.DorveLia
 {
     public partial class WizardForm : BaseForm
     {
+        // Set while the tick error message box is open, so only one is shown at a time.
+        private bool errorshown = false;
         //function that is triggered by timer event that progresses a little bit each event
         private void TimerTick(Object source, EventArgs e)
         {
@@ -654,7 +656,26 @@ namespace DraveFen.DorveLia
             }
             catch (Exception ex)
             {
-                MessageBox.Show("" + System.DateTime.Now + ", " + ex.ToString() + ", " + "");
+                if (cancelclicked)
+                {
+                    cancelclicked = false;
+                    monitorusb.Enabled = false;
+                    stepcomplete.Enabled = false;
+                    ExitWizard();
+                    return;
+                }
+                if (!errorshown)
+                {
+                    errorshown = true;
+                    try
+                    {
+                        MessageBox.Show("" + System.DateTime.Now + ", " + ex.ToString() + ", " + "");
+                    }
+                    finally
+                    {
+                        errorshown = false;
+                    }
+                }
             }
         }
     }
