@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
             }
 
             ConfigWizardStepsGrid.Rows[0].Cells[3].Value = InternalConstants.GreenTick;
-            if (InterfaceScrollPanel.Controls.Count == 0)
+            if (InterfaceScrollPanel.PanelContainer.Controls.Count == 0)
             {
                 ConfigWizardStepsGrid.Rows[1].Cells[3].Value = InternalConstants.RedCross;
                 ConfigureAgainButton.Enabled = true;
