@@ -208,7 +208,10 @@ namespace Calibration
                     (short)ConstantTable.GetInt32(29144)))
                 {
                     //Limit the high alert threshold to the device maximum temperature
-                    productInfo.AlertThreshold[i] = (Int32)UpperTempLimit;
+                    productInfo.AlertThreshold[i] = ScaleConversion.ConvertScale((int)UpperTempLimit,
+                        (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(29140),
+                        SelectedScale,
+                        (short)ConstantTable.GetInt32(29144));
                 }
                 // The limits are converted into SelectedScale before the comparison, so they match
                 // the thresholds converted above. The upper check runs first. A value can be
@@ -219,7 +222,10 @@ namespace Calibration
                     (short)ConstantTable.GetInt32(29152)))
                 {
                     //Limit the low alert threshold to the device minimum temperature
-                    productInfo.AlertThreshold[i] = (Int32)LowerTempLimit;
+                    productInfo.AlertThreshold[i] = ScaleConversion.ConvertScale((int)LowerTempLimit,
+                        (DraveFen.SDK.DraveFenIO.SENSOR_SCALE)ConstantTable.GetInt32(29148),
+                        SelectedScale,
+                        (short)ConstantTable.GetInt32(29152));
                 }
 
             }
@@ -389,7 +395,10 @@ namespace Calibration
                         SelectedScale,
                         (short)ConstantTable.GetInt32(29532)))
                     {
-                        productInfo.AlertThreshold2[i] = upperLimit2;
+                        productInfo.AlertThreshold2[i] = ScaleConversion.ConvertScale(upperLimit2,
+                            SensorScale2,
+                            SelectedScale,
+                            (short)ConstantTable.GetInt32(29532));
                     }
                     // The lower bound is checked after the upper one, following the same order as
                     // the first-sensor loop.
@@ -398,7 +407,10 @@ namespace Calibration
                         SelectedScale,
                         (short)ConstantTable.GetInt32(29536)))
                     {
-                        productInfo.AlertThreshold2[i] = lowerLimit2;
+                        productInfo.AlertThreshold2[i] = ScaleConversion.ConvertScale(lowerLimit2,
+                            SensorScale2,
+                            SelectedScale,
+                            (short)ConstantTable.GetInt32(29536));
                     }
                 }
             }
