@@ -205,6 +205,12 @@ namespace Calibration
 										countRepeat = (short)(countRepeat + ConstantTable.GetInt32(29796));
 									} /*while*/
 
+									if (!bFinished)
+									{
+										returnValue = ERROR_CODES.DEVICE_REFUSES;
+										return returnValue;
+									}
+
 									if (SupportsExtendedTiming())
 									{
 										returnValue = LTHandle.Channel.WriteData((uint)ConstantTable.GetInt32(29804), descriptorData, (RecordKind)ConstantTable.GetInt32(29808), (ushort)ConstantTable.GetInt32(29812));
@@ -235,10 +241,10 @@ namespace Calibration
 							return returnValue;
 						}
 
-						// bFinished and countRepeat carry over from the descriptor loop, so if
-						// that loop saw its expected status, or used up its retries, this
-						// start-status loop is skipped entirely and the method returns the last
-						// send result.
+						// bFinished and countRepeat are reset here so the start-status loop
+						// always polls, whatever the descriptor loop left in them.
+						bFinished = false;
+						countRepeat = 0x00;
 						while (!bFinished && (countRepeat < ConstantTable.GetInt32(29924)))
 						{
 							Thread.Sleep(ConstantTable.GetInt32(29852));
@@ -273,6 +279,12 @@ namespace Calibration
 
 							countRepeat = (short)(countRepeat + ConstantTable.GetInt32(29920));
 						} /*while*/
+
+						if (!bFinished)
+						{
+							returnValue = ERROR_CODES.DEVICE_REFUSES;
+							return returnValue;
+						}
 					}
 				}
 			}
