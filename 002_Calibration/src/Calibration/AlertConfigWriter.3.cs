@@ -383,6 +383,8 @@ namespace Calibration
             }
 
             ErrorCode = StartSession(session, productInfo, handle);
+            if (ErrorCode != ERROR_CODES.SUCCESS)
+                return ErrorCode;
 
             WriteSmartProbeFilters(session, ref productInfo);
 
