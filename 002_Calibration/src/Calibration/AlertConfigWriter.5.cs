@@ -52,9 +52,9 @@ namespace Calibration
                 {
                     if ((sensor.AlertControl[i].HasFlag((global::DraveFen.SDK.DraveFenIO.ALERT_CONTROL)ConstantTable.GetInt32(21908))))
                     {
-                        // This branch writes the raw alert entry through this object, while the
-                        // other branch writes to the sensor's own array.
-                        USricRawAlerts[i] = ConstantTable.GetInt32(21912);
+                        // This branch, like the other, writes the raw alert entry to the
+                        // sensor's own array.
+                        sensor.USricRawAlerts[i] = ConstantTable.GetInt32(21912);
                     }
                     else
                     {
