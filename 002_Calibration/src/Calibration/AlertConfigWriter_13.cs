@@ -366,8 +366,8 @@ namespace Calibration
                             }
                             else
                             {
-                                // Indices before the split move up by the split.
-                                probe.IndexProbeConnected = probe.LogbufProbeConnected + split;
+                                // Indices before the split move up by the count past the split.
+                                probe.IndexProbeConnected = (uint)readings.Count - split + probe.LogbufProbeConnected;
                             }
                         }
                     }
