@@ -291,11 +291,11 @@ namespace Calibration
             catch (System.Exception exception)
             {
                 System.Diagnostics.Trace.WriteLine(System.String.Format("{0}:{1}:{2}", System.DateTime.Now.ToString(), "ResolveHandle", exception.ToString()));
+                formatOk = false;
             }
 
-            // The catch only traces the exception, so a throw after ParseFrame leaves formatOk
-            // true and reports ERROR_OK; only a ParseFrame that clears formatOk yields
-            // ERROR_FORMAT_DEVICE_INFO_FAILED.
+            // The catch traces the exception and clears formatOk, so a throw, like a ParseFrame
+            // that clears formatOk, yields ERROR_FORMAT_DEVICE_INFO_FAILED.
             if (formatOk == true) return result;
             else return DraveFen.SDK.DraveFenIO.ERROR_CODES.ERROR_FORMAT_DEVICE_INFO_FAILED;
         }
