@@ -133,7 +133,7 @@ namespace Calibration
                 // Display time is a 24-bit count built from three status bytes: high*65536 +
                 // mid*256 + low. Example: 0x01, 0x51, 0x80 give 86400.
                 displaySeconds = (statusBytes[System.Convert.ToInt32(table.ClockSecondsHigh[0])]*65536) +
-                     (statusBytes[System.Convert.ToInt32(table.ClockSecondsMid[2])]*256) +
+                     (statusBytes[System.Convert.ToInt32(table.ClockSecondsMid[0])]*256) +
                      (statusBytes[System.Convert.ToInt32(table.ClockSecondsLow[0])]);
                 // The offset is left untouched while data is pending, so a stale value from
                 // productInfo is kept.
@@ -304,7 +304,7 @@ namespace Calibration
                 productInfo.SmartProbes[0].TimeProbeChanged = ProtocolTimings.BaseTimestamp +
                     System.TimeSpan.FromSeconds(ByteUtilities.BytesToUInt32(
                         SliceBuffer(table.ProbeChangedTimeRange[0],
-                                    table.ProbeChangedTimeRange[2], RawData)));
+                                    table.ProbeChangedTimeRange[1], RawData)));
             }
             return errorCode;
         }
