@@ -356,9 +356,9 @@ namespace Calibration {
                     productInfo.NumPrestartReadings -= excess;
                 }
                 else {
-                    // NumStartedReadings is uint; an excess larger than it wraps instead of
-                    // throwing.
-                    productInfo.NumStartedReadings -= excess;
+                    // NumStartedReadings is uint; an excess larger than it brings the count down
+                    // to zero.
+                    productInfo.NumStartedReadings -= (excess <= productInfo.NumStartedReadings) ? excess : productInfo.NumStartedReadings;
                 }
             }
             // ApplyProductInfo gets the final counts only after every adjustment is done.
