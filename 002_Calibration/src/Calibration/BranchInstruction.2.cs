@@ -146,7 +146,7 @@ namespace Calibration
                 System.DateTime stopTime = deviceInfo.Downloaded;
                 if (stopTime.Subtract(PendingTime).TotalMinutes > Convert.ToDouble(10))
                 {
-                    if (PendingTime > stopTime)
+                    if (stopTime > PendingTime)
                     {
                         SecondsOffset = Convert.ToInt32(stopTime.Subtract(PendingTime).TotalSeconds);
                         return;
