@@ -39,6 +39,8 @@ namespace Calibration
                 }
 
                 ERROR_CODES result = Authenticate(device, structDevice, ConstantTable.GetInt32(63184) != 0);
+                if (result != ERROR_CODES.SUCCESS)
+                    return result;
 
                 // Current memory index read from the cached RawData; the header pointers below are
                 // computed relative to it.
@@ -172,7 +174,7 @@ namespace Calibration
                             // When the chunk would cross a page boundary and not end exactly on
                             // one, it is cut to end at the start of its last page. The rest goes
                             // in the next pass, so no single write ever spans two pages.
-                            nStart = (int)(szBlock + (long)nStart - (uint)((int)nLastBlock * ConstantTable.GetInt32(63360)));
+                            nStart = (int)(nLastBlock * (uint)ConstantTable.GetInt32(63360) - szBlock);
                         }
 
                         todevice.AddRange(byteData.GetRange(nInc, nStart));
