@@ -66,7 +66,7 @@ namespace Calibration
 
                 // i is also the status bit index checked below, so it must advance in step with
                 // the entries parsed.
-                for (i = 0; i < DaySummary.NumberDayStats; i += TridDaySummary.NUMBER_COLUMNS)
+                for (i = 0; i < DaySummary.NumberDayStats; i++)
                 {
                     // The recorder's native scale depends only on the USE_SUMMARY_PAGE_2 flag;
                     // without it the values are taken as Celsius.
