@@ -118,8 +118,8 @@ namespace Calibration
             }
 
             // verify status by checking with CRC
-            var crc_part_1_2 = ByteUtilities.ComputeCheckBytes(ArrayHelper2.Slice<byte>(status, 4, 4));
-            // The check bytes are computed over bytes 4 to 7 and compared with bytes 6 and 7, so a
+            var crc_part_1_2 = ByteUtilities.ComputeCheckBytes(ArrayHelper2.Slice<byte>(status, 0, 6));
+            // The check bytes are computed over bytes 0 to 5 and compared with bytes 6 and 7, so a
             // mismatch fails the read with NOK before any status field is taken.
             if (crc_part_1_2[0] != status[6] || crc_part_1_2[1] != status[7])
             {
