@@ -197,6 +197,10 @@ namespace Calibration
 				}
 			}
 			ErrorCode = StartSession(session, productInfo, handle);
+			if ((int)ErrorCode != 0)
+			{
+				return ErrorCode;
+			}
 			CheckSource(session);
 			// The CRC is written last, after every change to the image, so it covers the final
 			// bytes. Any SetByte after this point would leave it stale.
@@ -214,8 +218,8 @@ namespace Calibration
 				return (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(54608);
 			}
 			// In compare-only mode nothing is sent, and a length difference between RawData and
-			// AccumulatedData is recorded as an error. That code is then overwritten by
-			// BuildRegisterPacket's result.
+			// AccumulatedData is recorded as an error. That code is then returned without
+			// calling BuildRegisterPacket.
 			if (!compareOnly)
 			{
 				ErrorCode = WriteDelta(handle.Channel, session, ConstantTable.GetInt32(54612) != 0);
@@ -228,6 +232,7 @@ namespace Calibration
 			else if (RawData.Count != AccumulatedData.Count)
 			{
 				ErrorCode = (DraveFen.SDK.DraveFenIO.ERROR_CODES)ConstantTable.GetInt32(54616);
+				return ErrorCode;
 			}
 			ErrorCode = BuildRegisterPacket(session, productInfo, handle, compareOnly);
 			CalibrationApplied = ConstantTable.GetInt32(54620) != 0;
