@@ -254,7 +254,7 @@ namespace Calibration
                     start = i + 1;
 
                 }
-                i += 2;
+                i += 1;
 
             }
             return ret;
