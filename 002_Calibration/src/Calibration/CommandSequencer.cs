@@ -198,7 +198,7 @@ namespace Calibration
       {
         bool wasSent = NativeMethods.flushBuffer(ftHandlePtr, cchNumChars);
 
-        return true;
+        return wasSent;
       }
       catch (Exception ex)
       {
