@@ -276,8 +276,9 @@ namespace Calibration {
             // Offline: nothing is written, and the prepared buffer must be as long as the
             // accumulated data.
             if (!offline) {
-                handle.Channel.WriteData(map.OperationRegister[ConstantTable.GetInt(31820)], draveFenRegisters, (RecordKind)ConstantTable.GetInt(31824), (ushort)ConstantTable.GetInt(31828));
-                ErrorCode = WriteDelta(handle.Channel, map, ConstantTable.GetInt(31832) != 0);
+                ErrorCode = handle.Channel.WriteData(map.OperationRegister[ConstantTable.GetInt(31820)], draveFenRegisters, (RecordKind)ConstantTable.GetInt(31824), (ushort)ConstantTable.GetInt(31828));
+                if (ErrorCode == ERROR_CODES.SUCCESS)
+                    ErrorCode = WriteDelta(handle.Channel, map, ConstantTable.GetInt(31832) != 0);
 
                 if (ErrorCode != ERROR_CODES.SUCCESS) {
                     handle.ErrorDetails = StringTable.GetString(3832);
@@ -845,6 +846,7 @@ namespace Calibration {
                 } else {
                     info.NumOfReadings = DataOffsetA - pointerIndex / perBlock;
                     info.NumPrestartReadings = DataOffsetC - overhead - (pointerIndex / perBlock + (uint)ConstantTable.GetInt(32796)) * padding;
+                    info.NumStartedReadings = info.NumOfReadings;
                 }
             } else if (LTStatus.HasFlag((ModuleFlags)ConstantTable.GetInt(32800))) {
                 if (pointerIndex % perBlock == 0u) {
