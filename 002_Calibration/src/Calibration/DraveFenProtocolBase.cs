@@ -619,9 +619,9 @@ namespace Calibration
 				reading.Reading.Add(ScaleConversion.ConvertScale(dewPointValue, SENSOR_SCALE.CELSIUS, SelectedScale, 1));
 				reading.ReadingAttributes.Add(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.NONE);
 
-				if (reading.Reading[0] > reading.Reading[1])
+				if (reading.Reading[2] > reading.Reading[0])
 				{
-					reading.Reading[1] = reading.Reading[0];
+					reading.Reading[2] = reading.Reading[0];
 				}
 			}
 			return reading;
@@ -661,7 +661,7 @@ namespace Calibration
 			}
 			list.AddRange(SliceBuffer(position, num2, source));
 			list.AddRange(SliceBuffer(session.AlertControlAddress[0x26], session.AlertControlEndAddress[0x26] - session.AlertControlAddress[0x26], accumulated ? AccumulatedData : RawData));
-			list.AddRange(SliceBuffer(session.StatusAddress[0x2d], session.StatusAddress[0x2d] + session.StatusLengthA[0x2d] + session.StatusLengthB[0x2d], accumulated ? AccumulatedData : RawData));
+			list.AddRange(SliceBuffer(session.StatusAddress[0x2d], session.StatusLengthA[0x2d] + session.StatusLengthB[0x2d], accumulated ? AccumulatedData : RawData));
 			return list;
 		}
 
@@ -835,8 +835,8 @@ namespace Calibration
 				alert0 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].UpperAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.CELSIUS, 1) * 10.0));
 				alert1 = ByteUtilities.ShortToUShort((short)(ScaleConversion.ConvertScale(info.Sensors[0].LowerAlert, info.Sensors[0].MeasurementUnits, SENSOR_SCALE.CELSIUS, 1) * 10.0));
 			}
-			ushort alert2 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].UpperAlert * 10.0));
-			ushort alert3 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].LowerAlert * 10.0));
+			ushort alert2 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].UpperAlert * 100.0));
+			ushort alert3 = ByteUtilities.ShortToUShort(Convert.ToInt16(info.Sensors[1].LowerAlert * 100.0));
 
 			WriteUShort(session.UpperAlertAdcAddress[0x26], upperAlert, false);
 			WriteUShort(session.LowerAlertAdcAddress[0x26], lowerAlert, false);
@@ -903,8 +903,8 @@ namespace Calibration
 				}
 				upperLimit = ScaleConversion.ConvertScale(upperLimit, LoggerScale, SENSOR_SCALE.CELSIUS, 0) * 10.0;
 				lowerLimit = ScaleConversion.ConvertScale(lowerLimit, LoggerScale, SENSOR_SCALE.CELSIUS, 0) * 10.0;
-				WriteUShort(session.UpperAlertAddress[78], ByteUtilities.ShortToUShort(Convert.ToInt16(upperLimit)), false);
-				WriteUShort(session.LowerAlertAddress[78], ByteUtilities.ShortToUShort(Convert.ToInt16(lowerLimit)), false);
+				WriteUShort(session.UpperAlertAddress[79], ByteUtilities.ShortToUShort(Convert.ToInt16(upperLimit)), false);
+				WriteUShort(session.LowerAlertAddress[79], ByteUtilities.ShortToUShort(Convert.ToInt16(lowerLimit)), false);
 			}
 
 			SetByte(session.FormatVersionAddress[17], formatVersion);
