@@ -26,7 +26,8 @@ namespace Calibration {
 
             // _Include is decoded as ASCII, so bytes above 127 come out as '?'. It is matched by
             // substring below, so branch order matters when one label contains another.
-            string _Include = System.Text.Encoding.ASCII.GetString(fileData.GetRange(ConstantTable.GetInt(3152), idx - ConstantTable.GetInt(3156)).ToArray());
+            int includeCount = idx - ConstantTable.GetInt(3156);
+            string _Include = includeCount < 0 ? string.Empty : System.Text.Encoding.ASCII.GetString(fileData.GetRange(ConstantTable.GetInt(3152), includeCount).ToArray());
 
             // A file no larger than the minimum size is rejected before any index arithmetic,
             // because the reads below assume the label area exists.
