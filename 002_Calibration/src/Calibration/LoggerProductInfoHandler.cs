@@ -108,7 +108,7 @@ namespace Calibration
             // untouched.
             if (settingsVersion < ConstantTable.GetInt(15552)) {
                 productInfo.NetworkInfo.WifiSettingsVersion = (WIFI_SETTINGS_VERSION) ConstantTable.GetInt(15556);
-                if (wpaCount > ConstantTable.GetInt(15560) || wpaCount < ConstantTable.GetInt(15564)) {
+                if (wpaCount > ConstantTable.GetInt(15560) && wpaCount < ConstantTable.GetInt(15564)) {
                     productInfo.NetworkInfo.WPASettings = new List<WPASetting>(wpaCount);
                     // Slot n starts at SSID offset + n × (SSID length + PSK length). The PSK sits
                     // right after the SSID inside the same slot. For example, with a 32-byte SSID
