@@ -401,7 +401,7 @@ namespace Calibration
                     }
                     else
                     {
-                        ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, result);
+                        ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, response);
                         if (error != 0)
                         {
                             return result;
