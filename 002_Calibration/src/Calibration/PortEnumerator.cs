@@ -100,10 +100,10 @@ namespace Calibration
             {
                 if ((int)portType == ConstantTable.Get(94048))
                 {
-                    // Returns directly and skips the count update at line 121.
-                    return result = EnumerateSerialPorts(ports, flags, (ChannelMode)ConstantTable.Get(94052));
+                    // Falls through to the count update below.
+                    result = EnumerateSerialPorts(ports, flags, (ChannelMode)ConstantTable.Get(94052));
                 }
-                if ((int)portType == ConstantTable.Get(94056))
+                else if ((int)portType == ConstantTable.Get(94056))
                 {
                     result = EnumerateSerialPorts(ports, flags, (ChannelMode)ConstantTable.Get(94060));
                 }
