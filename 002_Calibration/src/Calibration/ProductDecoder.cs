@@ -96,6 +96,10 @@ namespace Calibration
             // This is the second channel. It repeats the primary sequence but reads from the
             // secondary header and table, and it does not read an install key.
             sensorIndex = ConstantTable.GetInt32(12488);
+            if (LogEntries.Count <= sensorIndex)
+            {
+                return flag;
+            }
             data = ByteUtilities.SplitIntoBytes(RawData[Convert.ToInt32(session.SecondaryCalibrationHeader[ConstantTable.GetInt32(12492)])]);
             b = data[ConstantTable.GetInt32(12496)];
             if (data[ConstantTable.GetInt32(12500)] > ConstantTable.GetInt32(12504))
