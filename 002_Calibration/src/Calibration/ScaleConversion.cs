@@ -239,7 +239,7 @@ namespace Calibration
             {
                 attributes = attributes | READING_ATTRIBUTES.INVALID;
             }
-            else if (reading < 0x1FFB || reading > 0x1FF8)
+            else if (reading < 0x1FFB && reading > 0x1FF8)
             {
                 attributes = attributes | READING_ATTRIBUTES.RESERVED_NOT_READING;
                 attributes = attributes & ~READING_ATTRIBUTES.INVALID;
