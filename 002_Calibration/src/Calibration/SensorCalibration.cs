@@ -70,7 +70,7 @@ namespace Calibration
                 RHCalCurveMode = (byte)(RHCalCurveMode + ConstantTable.GetInt(36928));
             }
 
-            if (humidityTables[ConstantTable.GetInt(36932)].RHCount2 != 0 && RHCalCurveMode == ConstantTable.GetInt(36936))
+            if (humidityTables[ConstantTable.GetInt(36932)].RHCount3 != 0 && RHCalCurveMode == ConstantTable.GetInt(36936))
             {
                 if (humidityTables[ConstantTable.GetInt(36940)].RHValue3 != ConstantTable.GetDouble(36944))
                 {
