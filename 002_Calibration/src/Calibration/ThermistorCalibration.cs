@@ -129,7 +129,7 @@ namespace Calibration
             temp = ScaleConversion.ConvertScale(temp, returnType, SENSOR_SCALE.CELSIUS, (byte)0);
             // The temperature is converted to Celsius before the correction, because the
             // correction and calibration points are both stored in Celsius.
-            temp = ApplyTemperatureCorrection(temp, ShowCorrectionRaw);
+            temp = ApplyTemperatureCorrection(temp, !ShowCorrectionRaw);
 
             int low = -1;
             int high = -1;
@@ -205,9 +205,9 @@ namespace Calibration
                 return Temperature;
 
             }
-            // Index 0 doubles as the "not yet found" marker, so point 0 can never be chosen as a
-            // bracket. The end checks above already handle readings at or below point 0.
-            int high = 0, low = 0;
+            // -1 marks a bracket that has not been found yet. The end checks above already handle
+            // readings at or below point 0.
+            int high = -1, low = -1;
 
             for (int i = 0; i < CalibrationItems.Count; i++)
             {
@@ -221,7 +221,7 @@ namespace Calibration
                 else if (CalibrationItems[i].ADC > ADC)
                 {
 
-                    if (low == 0 || CalibrationItems[i].ADC < CalibrationItems[low].ADC)
+                    if (low < 0 || CalibrationItems[i].ADC < CalibrationItems[low].ADC)
                     {
                         low = i;
                         continue;
@@ -229,25 +229,25 @@ namespace Calibration
                 }
                 else if (CalibrationItems[i].ADC < ADC)
                 {
-                    if (high == 0 || CalibrationItems[i].ADC > CalibrationItems[high].ADC)
+                    if (high < 0 || CalibrationItems[i].ADC > CalibrationItems[high].ADC)
                     {
                         high = i;
                         continue;
                     }
                 }
 
-                if (high > 0 && low > 0)
+                if (high >= 0 && low >= 0)
                 {
                     break;
                 }
             }
 
             // if we didn't find a pair of temperatures that the ADC value sits between, we've got an error
-            if (high <= 0)
+            if (high < 0)
             {
                 return (double)CalibrationItems[0].Temperature;//return the lowest temp
             }
-            if (low <= 0)
+            if (low < 0)
             {
                 return CalibrationItems[CalibrationItems.Count - 1].Temperature;//return the highest temp
             }
@@ -465,11 +465,11 @@ namespace Calibration
                 nADC += 4;
                 if (unit == SENSOR_SCALE.FAHRENHEIT)
                 {
-                    // The Fahrenheit and non-Kelvin branches apply different scalings to the same
-                    // rounded value, adding 4 to round to eighths.
-                    return (nADC >> 3) / 80.0;
+                    // Both branches take the added 4 back out and scale the quarter-degree value
+                    // to degrees.
+                    return ScaleConversion.ConvertScale((nADC - 4) / 4.0, SENSOR_SCALE.CELSIUS, unit, default(Byte));
                 }
-                return nADC / 8.0 + 32;
+                return (nADC - 4) / 4.0;
             }
             // Shifts the scaled value by 273 * 256 before the integer divide by 256. Subtracting 1
             // on negatives makes the division round down instead of toward zero.
@@ -492,8 +492,8 @@ namespace Calibration
             step = (ADC - ConversionSet.ConversionPoints[nLow].ADCValue) * (int)Math.Round((double)ConversionSet.Step * 256) / (ConversionSet.ConversionPoints[nLow + 1].ADCValue - ConversionSet.ConversionPoints[nLow].ADCValue);
             // The table value is counted down from MaxValue in Step increments, so index nLow maps
             // to MaxValue - nLow * Step, less the interpolated fraction.
-            int result = (short)Math.Round(ConversionSet.MaxValue * (double)256) - (short)(Math.Round((double)nLow * ConversionSet.Step * 256) + step);
-            return (short)result;
+            int result = (int)Math.Round(ConversionSet.MaxValue * (double)256) - (int)(Math.Round((double)nLow * ConversionSet.Step * 256) + step);
+            return (short)Math.Round(result / 64.0);
         }
 
         internal override double DecodeValue(ushort ADC, SENSOR_SCALE unit)
