@@ -802,6 +802,7 @@ namespace Calibration
                 //6 extended burst
 				uint burstAlert1, burstAlert2, burstAlertCount, burstAlertPeriod;
 				ushort burstStart;
+				long burstLength;
 
 				// These values are read back out of c at register addresses, which is valid only
 				// because the reads and padding above placed every byte at its device address.
@@ -822,23 +823,24 @@ namespace Calibration
 					// The burst length is (elapsed / interval byte + k) × reading size. For
 					// example, 600 / 60 + 1 = 11 readings of 2 bytes gives 22. A zero interval
 					// byte in c throws DivideByZeroException, which this method does not catch.
-					burstStart = (ushort)(((int)(burstAlert1 / c[(int)session.LogIntervalRegister[ConstantTable.GetValue(18256)]]) + ConstantTable.GetValue(18260))
-						* (int)session.ExtReadingsRegister[ConstantTable.GetValue(18264)]);
+					burstLength = ((long)(burstAlert1 / c[(int)session.LogIntervalRegister[ConstantTable.GetValue(18256)]]) + ConstantTable.GetValue(18260))
+						* (long)session.ExtReadingsRegister[ConstantTable.GetValue(18264)];
                 }
                 else
                 {
 					// When the special values are absent, the smaller of the two values is used,
 					// so the read cannot exceed either of them.
-					burstStart = (ushort)(((int)((burstAlert2 < burstAlertCount ? burstAlert2 : burstAlertCount) / c[(int)session.LogIntervalRegister[ConstantTable.GetValue(18268)]]) + ConstantTable.GetValue(18272))
+					burstLength = (((int)((burstAlert2 < burstAlertCount ? burstAlert2 : burstAlertCount) / c[(int)session.LogIntervalRegister[ConstantTable.GetValue(18268)]]) + ConstantTable.GetValue(18272))
 						* (int)session.ExtReadingsRegister[ConstantTable.GetValue(18276)]);
                 }
 
-				// The length is capped after the ushort cast, so a product above 65535 has already
-				// wrapped before the cap applies.
-				if (burstStart > ConstantTable.GetValue(18280))
+				// The length is capped before the ushort cast, so a product above 65535 cannot
+				// wrap past the cap.
+				if (burstLength > ConstantTable.GetValue(18280))
 				{
-					burstStart = (ushort)ConstantTable.GetValue(18284);
+					burstLength = ConstantTable.GetValue(18284);
 				}
+				burstStart = (ushort)burstLength;
 
 				c.AddRange(driver.ReadData(burstAlertPeriod, burstStart,
 					(StepCode)ConstantTable.GetValue(18288), MaxReceive, (ushort)ConstantTable.GetValue(18292)));
