@@ -26,9 +26,9 @@ namespace DraveFen.SDK
                 ERROR_CODES eRet = ErrorCode = CheckAccess(true);
                 if (eRet != ERROR_CODES.SUCCESS)
                     return eRet;
-                if (device.FirmwareVersion != 0)
+                if (device == null || device.FirmwareVersion != 0)
                 {
-                    if (device.FirmwareVersion < D.Values.DEFAULT_ISO_670)
+                    if (device == null || device.FirmwareVersion < D.Values.DEFAULT_ISO_670)
                     {
                         if (device == null)
                         {
@@ -151,7 +151,7 @@ namespace DraveFen.SDK
                         lstReceivedPacket.AddRange(Transfer((byte)CommandsTagSpecs.COMMAND_READ_RESPONSE, (int)Session.Values[0], null, GeneralSpecifications.G_ISOTAG_PACKET_DATA_INFO_END[0], true));
                         // The size bytes are reversed before conversion, so their byte order is
                         // the opposite of what BytesToUInt32 expects.
-                        uint sizePacket = ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(lstReceivedPacket.GetRange(GeneralSpecifications.G_ISOTAG_PACKET_SYNC_SIZE, GeneralSpecifications.G_ISOTAG_PACKET_SYNC_OFFSET).ToArray()));
+                        uint sizePacket = lstReceivedPacket.Count >= GeneralSpecifications.G_ISOTAG_PACKET_SYNC_SIZE + GeneralSpecifications.G_ISOTAG_PACKET_SYNC_OFFSET ? ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(lstReceivedPacket.GetRange(GeneralSpecifications.G_ISOTAG_PACKET_SYNC_SIZE, GeneralSpecifications.G_ISOTAG_PACKET_SYNC_OFFSET).ToArray())) : 0;
                         // The loop ends only when the size lies strictly between the minimum and
                         // the maximum. Bounds equal to either limit keep polling.
                         if (lstReceivedPacket.Count > 0 && sizePacket > GeneralSpecifications.G_ISOTAG_PACKET_SYNC_MIN_SIZE && sizePacket < GeneralSpecifications.G_ISOTAG_PACKET_SYNC_MAX_SIZE)
