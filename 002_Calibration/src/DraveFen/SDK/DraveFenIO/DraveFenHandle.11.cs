@@ -241,7 +241,7 @@ namespace DraveFen.SDK.DraveFenIO
                     // size of 2 is passed where ReadLog passes device.MaxReceive.
                     byte[] response = Channel.ReadData(table.raw[Constants.UDRAG_LOGENTRY_0], (byte)table.raw[Constants.UDRAG_LOGENTRY_FILENAME], s, 2, Constants.DEFAULT_READCMD_WAKEUPCHARS).ToArray();
                     
-                    if (Constants.CHIP_POISE2 == table.raw[Constants.LOGFILE_HEADER_VERSION])
+                    if (Constants.CHIP_K2 == table.raw[Constants.LOGFILE_HEADER_VERSION])
                     {
                         // The sensor type is appended only when the reply has exactly the expected
                         // filename length; otherwise the whole reply is encoded at 232.
@@ -268,9 +268,9 @@ namespace DraveFen.SDK.DraveFenIO
             }
             else if (device.RawData.Count > (Session.raw[Constants.LOGFILE_HEADER_LOGENTRY0] + Session.raw[Constants.LOGFILE_HEADER_LOGENTRY0 + 1]))
             {
-                // The range check adds the LOGENTRY0 header entries, while this read uses raw[0]
-                // and raw[1] as the offset and length.
-                byte[] response = device.RawData.GetRange(Convert.ToInt32(Session.raw[0]), Convert.ToInt32(Session.raw[1])).ToArray();
+                // The range check adds the LOGENTRY0 header entries, and this read uses the same
+                // entries as the offset and length.
+                byte[] response = device.RawData.GetRange(Convert.ToInt32(Session.raw[Constants.LOGFILE_HEADER_LOGENTRY0]), Convert.ToInt32(Session.raw[Constants.LOGFILE_HEADER_LOGENTRY0 + 1])).ToArray();
                 if (Constants.CHIP_K2 == Session.raw[Constants.LOGFILE_HEADER_VERSION])
                 {
                     ret = ByteUtilities.EncodeNibbles(ArrayHelper2.Slice<byte>(response, Constants.UDRAG_LOGENTRY_0, 9), Constants.FILENAME_SWAP_NIBBLES);
