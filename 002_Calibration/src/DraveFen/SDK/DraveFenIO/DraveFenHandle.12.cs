@@ -86,7 +86,7 @@ namespace DraveFen.SDK.DraveFenIO
                         memoryData.AddRange(data);
                     }
                     else if (memoryType == ConstantTable.Get(46248)
-                        && (this.Channel.FirmwareVersion == ConstantTable.Get(46252) || device.FirmwareVersion == ConstantTable.Get(46256)))
+                        && (this.Channel.FirmwareVersion == ConstantTable.Get(46252) || this.Channel.FirmwareVersion == ConstantTable.Get(46256)))
                     {
                         StepCode command = (StepCode)ConstantTable.Get(46260);
 
