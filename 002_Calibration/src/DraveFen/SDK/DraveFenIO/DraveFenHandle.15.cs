@@ -430,14 +430,13 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             // Should not be called for downloaded files
-            if (device.FromFile)
+            if (device != null && device.FromFile)
             {
                 ErrorCode = (ERROR_CODES)BASE_OBJECT_ERROR_CODES.OBJECT_NOT_INITIALIZED;
                 return ErrorCode;
             }
 
-            // The null check on device below is reached only after device.FromFile has been read,
-            // so it has to stay ahead of any later use of device.
+            // The null check on device below has to stay ahead of any later use of device.
             ProductInfo ProdInfo = new ProductInfo();
 
             if (device == null)
