@@ -50,8 +50,13 @@ namespace DraveFen.SDK.DraveFenIO
                     return this.ErrorCode;
                 }
             }
-            // When device is null with NOT_ON_USB, execution still reaches this call on a null
-            // device, and the resulting exception is not caught here.
+            // A missing device object is reported as FAILED_TO_LOAD_DATA instead of reaching
+            // this call.
+            if (this.device == null)
+            {
+                this.ErrorCode = ERROR_CODES.FAILED_TO_LOAD_DATA;
+                return this.ErrorCode;
+            }
             return this.device.Authenticate(this.Channel, this.Session, false);
         }
 
@@ -130,9 +135,9 @@ namespace DraveFen.SDK.DraveFenIO
                 Thread.Sleep(300);
 
                 byte[] dummyData = this.Channel.ReadBytes((byte)BlockConstants.CommandRead, (ushort)BlockConstants.CommandSetOffset);
-                if (Marshal.SizeOf(dummyData) != 0)
+                if (dummyData.Length != 0)
                 {
-                    ByteUtilities.AppendSessionLog("  ReadDummy: " + Marshal.SizeOf(dummyData).ToString() + ",Additional dummy) " + Convert.ToString(DateTime.Now.Subtract(dateTimeTimer1).TotalMilliseconds.ToString()) + "ms");
+                    ByteUtilities.AppendSessionLog("  ReadDummy: " + dummyData.Length.ToString() + ",Additional dummy) " + Convert.ToString(DateTime.Now.Subtract(dateTimeTimer1).TotalMilliseconds.ToString()) + "ms");
                 }
                 else
                 {
