@@ -272,7 +272,7 @@ namespace DraveFen.SDK.DraveFenIO
                     if (APICfgs.Firmware > FIRMWARE.FIRMWARE_24)
                     {
                         step = StepCode.Block;
-                        List<byte> flagBytes = Channel.ReadData(Session.AlarmFlagLocations[Scales.SENSOR_TEMP], (ushort)Session.AlarmFlagLocations[Scales.SENSOR_TEMP], step, (byte)EepromValues.DRAVEFEN_SETTINGS_PAGE, (ushort)EepromValues.DRAVEFEN_LOG_BASE);
+                        List<byte> flagBytes = Channel.ReadData(Session.AlarmFlagLocations[Scales.SENSOR_TEMP], (uint)EepromValues.FLAG_BLOCK_SIZE, step, (byte)EepromValues.DRAVEFEN_SETTINGS_PAGE, (ushort)EepromValues.DRAVEFEN_LOG_BASE);
                         byte[] flagData = flagBytes.ToArray();
                         ERROR_CODES readError = ByteUtilities.ResolveErrorCode(Channel, flagBytes);
                         if (readError != ERROR_CODES.SUCCESS)
