@@ -40,7 +40,7 @@ namespace DraveFen.SDK.DraveFenIO
 						return this.ErrorCode;
 					}
 				}
-				else if (ArrayHelper.GetLength(m) < ConstantTable.GetInt32(43004))
+				if (ArrayHelper.GetLength(m) < ConstantTable.GetInt32(43004))
 				{
 					UpdateCommError();
 					this.ErrorCode = MapCommError(Channel.LastCommError);
@@ -146,8 +146,10 @@ namespace DraveFen.SDK.DraveFenIO
 						uint productAddr = Session.WideAddresses[ConstantTable.GetInt32(43176)];
 						buf = Channel.ReadData(productAddr, (uint)ConstantTable.GetInt32(43180), (StepCode)ConstantTable.GetInt32(43184),
 							(byte)ConstantTable.GetInt32(43188), (ushort)ConstantTable.GetInt32(43192));
+						if (ByteUtilities.ResolveErrorCode(this) != ERROR_CODES.SUCCESS)
+							return this.ErrorCode;
 
-						// This branch does not check the read result before indexing the buffer; a
+						// This branch checks the read result before indexing the buffer; a
 						// short buffer raises an exception, which the catch below logs.
 						prod_id = Convert.ToUInt16(((buf[ConstantTable.GetInt32(43196)] << ConstantTable.GetInt32(43200)) + buf[ConstantTable.GetInt32(43204)]) & ConstantTable.GetInt32(43208));
 					}
