@@ -67,6 +67,13 @@ namespace DraveFen.SDK.DraveFenIO {
         }
 
         /// <summary>
+        /// Finds an element by ID, or by name when the document declares no ID attributes.
+        /// </summary>
+        private static XmlElement FindElement(XmlDocument doc, string name) {
+            return doc.GetElementById(name) ?? doc.SelectSingleNode("//" + name) as XmlElement;
+        }
+
+        /// <summary>
         /// Searches for LogTags.
         /// </summary>
         /// <returns>The number of LogTags found.</returns>
@@ -122,10 +129,9 @@ namespace DraveFen.SDK.DraveFenIO {
             ERROR_CODES ReturnCode = ERROR_CODES.SUCCESS;
             short index = (short)ActiveX_Results.NO_DRAVEFEN;
 
-            // GetElementById finds an element only when its attribute is typed as an ID, for
-            // example by a DTD. If no element is found, hdr is null and the next line throws
-            // outside any try block.
-            XmlElement hdr = doc.GetElementById("DraveFenHeader");
+            // FindElement falls back to the element name when no attribute is typed as an ID.
+            // If no element is found, hdr is null and the next line throws outside any try block.
+            XmlElement hdr = FindElement(doc, "DraveFenHeader");
             // Convert.ToInt16 throws on text that is not a number or that is outside the short
             // range. That exception is not caught here.
             index = Convert.ToInt16(hdr.GetAttribute("DraveFenIndex"));
@@ -172,7 +178,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 return (ushort)ActiveX_Results.NO_INFO;
             }
 
-            hdr = doc.GetElementById("DraveFenData");
+            hdr = FindElement(doc, "DraveFenData");
             string Serial = hdr.GetAttribute("DraveFenSerialNumber");
             // The write is refused when the document's serial number differs from the attached
             // logger. This keeps settings from one logger from being written to another at the
@@ -197,7 +203,7 @@ namespace DraveFen.SDK.DraveFenIO {
             }
 
             DraveFenIO.LT_CloseIO(handle);
-            return (ushort)ActiveX_Results.CONFIGURATION_ERROR;
+            return 0;
         }
 
         /// <summary>
@@ -217,10 +223,9 @@ namespace DraveFen.SDK.DraveFenIO {
             ERROR_CODES ReturnCode = ERROR_CODES.SUCCESS;
             short iIndex = (short)ActiveX_Results.NO_DRAVEFEN;
 
-            XmlElement hdr = doc.GetElementById("DraveFenHeader");
-            // The index argument is not used. The logger is chosen by the DraveFenIndex attribute
-            // in the document header, the same way Configure chooses it.
-            iIndex = Convert.ToInt16(hdr.GetAttribute("DraveFenIndex"));
+            XmlElement hdr = FindElement(doc, "DraveFenHeader");
+            // The logger is chosen by the index argument from the search result.
+            iIndex = (short)index;
             if (iIndex < 0 || iIndex >= this.searchResult.Count) {
                 return (ushort)ActiveX_Results.WRONG_INDEX;
             }
@@ -291,6 +296,7 @@ namespace DraveFen.SDK.DraveFenIO {
 
                 // AppendChild moves a node that is already in the tree, so a reused
                 // DraveFenHTTPDownload element is not duplicated.
+                hdr = FindElement(doc, "DraveFenHeader");
                 XmlNode localTag = hdr.AppendChild(HTTPData);
                 hdr.SetAttribute("DraveFenSerialNumberType", "SerialNoStringWithSpace");
             } catch {
@@ -299,7 +305,7 @@ namespace DraveFen.SDK.DraveFenIO {
             }
 
             DraveFenIO.LT_CloseIO(handle);
-            return (ushort)ActiveX_Results.TRY_ERROR;
+            return 0;
         }
 
         /// <summary>
@@ -311,7 +317,7 @@ namespace DraveFen.SDK.DraveFenIO {
         [ComVisible(true)]
         public ushort GetConfigInfo(ushort index, XmlDocument doc) {
             // GetConfigInfo takes the index from its argument, not from the document, unlike
-            // Configure and Download.
+            // Configure.
             if (doc == null) {
                 return (ushort)ActiveX_Results.FILE_IS_NULL;
             }
@@ -366,7 +372,7 @@ namespace DraveFen.SDK.DraveFenIO {
             }
 
             DraveFenIO.LT_CloseIO(handle);
-            return (ushort)ActiveX_Results.TRY_ERROR;
+            return 0;
         }
 
         /// <summary>
@@ -429,7 +435,7 @@ namespace DraveFen.SDK.DraveFenIO {
             } else if (DraveFen.Battery < 50) {
                 xmlelem.SetAttribute("DraveFenBatteryAlarmStatus", "false");
             } else {
-                xmlelem.SetAttribute("DraveFenBatteryAlarmStatus", "true");
+                xmlelem.SetAttribute("DraveFenBatteryAlarmStatus", "false");
             }
 
             // bConfigured becomes false only when START_NOW is set and no starts remain.
@@ -444,9 +450,9 @@ namespace DraveFen.SDK.DraveFenIO {
             xmlelem.SetAttribute("isConfigured", (bConfigured) ? "false" : "true");
 
             if (DraveFen.DeviceFlags.HasFlag(DEVICE_FLAGS.MANUAL_START_STOP)) {
-                xmlelem.SetAttribute("isManualStart", "false");
-            } else {
                 xmlelem.SetAttribute("isManualStart", "true");
+            } else {
+                xmlelem.SetAttribute("isManualStart", "false");
             }
 
             xmlelem.SetAttribute("isActivated", (bConfigured) ? "true" : "false");
@@ -720,7 +726,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 // Declaration and initialization section
                 XmlElement node = DocXML.GetElementById("DraveFenHeader");
 
-                XmlElement hdrRoot = DocXML.GetElementById("DraveFenData");
+                XmlElement hdrRoot = FindElement(DocXML, "DraveFenData");
 
                 DraveFen.UserInfo = hdrRoot.GetAttribute("UserInfo");
                 DraveFen.UserInfo2 = hdrRoot.GetAttribute("UserInfo2");
