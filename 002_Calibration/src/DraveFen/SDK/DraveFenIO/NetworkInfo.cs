@@ -587,7 +587,7 @@ namespace DraveFen.SDK.DraveFenIO
         public bool WpaPskEmpty()
         {
             // First WPA setting holds a key
-            if (WPASettings[0].WpaPsk.Length != 0)
+            if (WPASettings.Count != 0 && WPASettings[0].WpaPsk != null && WPASettings[0].WpaPsk.Length != 0)
             {
                 bool isEmpty = true;
                 byte[] wpaPsk = WPASettings[0].WpaPsk;
