@@ -411,7 +411,7 @@ namespace DraveFen.SDK.DraveFenIO
                     #endregion
 
 
-                    if (Data.Length > Constants.MAX_MESSAGE_SIZE + 4)
+                    if (Data.Length < Constants.MAX_MESSAGE_SIZE + 4)
                     {
                         byteCollect.RemoveRange(0, byteCollect.Count);
 
