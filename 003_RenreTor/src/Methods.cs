@@ -320,7 +320,7 @@ namespace RenreTor
                 // Pending memory updates are written for every device before any image is loaded
                 // or verified. Their per-device result is not stored, so a failure here does not
                 // show up in the returned array.
-                if (DeviceUpdateHelper.Devices[i].MemoryUpdates.Count > 0)
+                if (DeviceUpdateHelper.Devices[i] != null && DeviceUpdateHelper.Devices[i].MemoryUpdates.Count > 0)
                 {
                     RESULT InternalResult = DeviceUpdateHelper.WriteMemoryUpdates(DeviceUpdateHelper.Devices[i]);
                 }
@@ -331,7 +331,7 @@ namespace RenreTor
                 // A device without a PCBA first gets LoadImage. Its result goes into the device's
                 // slot and may be overwritten by the verify step below. HavePCBA is set only on
                 // RESULT_OK, so a failed load skips verification for that device.
-                if (!DeviceUpdateHelper.Devices[i].HavePCBA)
+                if (DeviceUpdateHelper.Devices[i] != null && !DeviceUpdateHelper.Devices[i].HavePCBA)
                 {
                     DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.LoadImage(DeviceUpdateHelper.Devices[i]);
 
@@ -392,7 +392,7 @@ namespace RenreTor
             // goes straight to image loading.
             for (int i = 0; i < DeviceUpdateHelper.Devices.Length; i += 1)
             {
-                if (!DeviceUpdateHelper.Devices[i].HavePCBA)
+                if (DeviceUpdateHelper.Devices[i] != null && !DeviceUpdateHelper.Devices[i].HavePCBA)
                 {
                     DeviceUpdateHelper.DeviceResults[i] = DeviceUpdateHelper.LoadImage(DeviceUpdateHelper.Devices[i]);
 
