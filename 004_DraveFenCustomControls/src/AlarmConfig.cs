@@ -153,7 +153,7 @@ namespace DraveFen.CustomControls
                     AlertThreshold = (double)AlarmThreshold.Minimum;
                 // Clamps to Maximum − 1 so that the +1 applied below lands on the spinner's
                 // maximum.
-                if ((decimal)AlertDelay > AlarmDelayCount.Maximum)
+                if ((decimal)AlertDelay >= AlarmDelayCount.Maximum)
                     AlertDelay = (ushort)(AlarmDelayCount.Maximum - decimal.One);
                 AlarmThreshold.Value = (decimal)AlertThreshold;
                 // This is the inverse of the mapping in GetCurrentValues. AlertDelay 0 is shown as
