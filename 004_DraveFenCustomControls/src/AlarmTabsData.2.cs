@@ -533,6 +533,7 @@ namespace DraveFen.CustomControls
                     {
                         // The beeper counts as on if any alert slot on either sensor has the
                         // buzzer bit. The second sensor is only searched when the first has none.
+                        UtredBeeper.Checked = false;
                         for (int i = 0; i < Info.Sensors[0].AlertControl.Length; i++)
                         {
                             if (Info.Sensors[0].AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_BEEPER))
@@ -565,6 +566,7 @@ namespace DraveFen.CustomControls
                     UTridPausedCount.Visible = Functions.USBSupportsPaused(Info.DeviceType);
                     UTridPausedLabel.Visible = Functions.USBSupportsPaused(Info.DeviceType);
                     UtridAlarmReview.Visible = (Info.DeviceType == DEVICE_TYPE.HM_UTRID || Info.DeviceType == DEVICE_TYPE.UTRID_CAN);
+                    configLocked = (profile && (int)Info.DeviceType == 294) || (Info.PDFInfo != null && Info.PDFInfo.PDFExtraFlags.HasFlag(PDF_EXTRA_FLAGS.CONFIGURATION_LOCKED));
                     // For device type 299 the beeper also needs the buzzer flag and an unlocked
                     // configuration.
                     UtredBeeper.Visible = (
