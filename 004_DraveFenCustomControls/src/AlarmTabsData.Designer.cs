@@ -301,7 +301,7 @@ namespace DraveFen.CustomControls
                         newalarm.LogInterval = loginterval;
                         newalarm.AlertControl = currentinfo.Sensors[1].AlertControl[actualflag];
                         newalarm.AlertDelay = currentinfo.Sensors[1].AlertDelay[actualflag];
-                        newalarm.AlertThreshold = CheckUsricAlarms(currentinfo.Sensors[1].AlertThreshold[actualflag]);
+                        newalarm.AlertThreshold = Math.Max(Math.Min(currentinfo.Sensors[1].AlertThreshold[actualflag], currentinfo.Sensors[1].UpperRated), currentinfo.Sensors[1].LowerRated);
                         newalarm.SetCurrentValues();
                         newalarm.SetAlarmLimits(currentinfo.Sensors[1].LowerRated, currentinfo.Sensors[1].UpperRated);
 
