@@ -222,6 +222,7 @@ namespace DraveFen.CustomControls
         {
             if (keyData == Keys.Y)
             {
+                this.DecisionYes_Click(this.DecisionYes, EventArgs.Empty);
                 this.DialogResult = DialogResult.Yes;
             }
 
