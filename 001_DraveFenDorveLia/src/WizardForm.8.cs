@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
             // Invoke runs on the UI thread and waits, so the count is set before the check below.
             object Invoked = MainScrollPanel.Invoke(new MethodInvoker(delegate
             {
-                controls = MainScrollPanel.Controls.Count;
+                controls = MainScrollPanel.PanelContainer.Controls.Count;
             }));
 
             if (controls > 1)
