@@ -67,9 +67,9 @@ namespace DraveFen.DorveLia
                         if (DraveFenOnline.TokenExpiry < DateTime.Now || DraveFenOnline.LTOUser == null)
                         {
                             // If the time is up authenticate again
-                            if (DateTime.Now > DraveFenOnline.NextTry)
+                            if (DateTime.UtcNow > DraveFenOnline.NextTry)
                             {
-                                DraveFenOnline.NextTry = DateTime.Now.AddSeconds(InternalConstants.NullI);
+                                DraveFenOnline.NextTry = DateTime.UtcNow.AddSeconds(InternalConstants.NullI);
                                 // Sign-in runs in the background and is not awaited, so LTOUser
                                 // can still be null below; the upload then starts on a later tick.
                                 var authenticateTask = Task.Factory.StartNew(() => DraveFenOnline.Authenticate(this, false));
