@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
             { DraveFenOnline.NextTry = DateTime.UtcNow; }
             else
             {
-                if (DraveFenOnline.NextTry < DateTime.Now.Add(TimeSpan.FromSeconds(-5))) { DraveFenOnline.NextTry = DateTime.UtcNow.Add(TimeSpan.FromMinutes(5)); }
+                if (DraveFenOnline.NextTry < DateTime.UtcNow.Add(TimeSpan.FromSeconds(-5))) { DraveFenOnline.NextTry = DateTime.UtcNow.Add(TimeSpan.FromMinutes(5)); }
             }
             Cursor = Cursors.WaitCursor;
             // Saved credentials are used only for an automatic logon with a saved password and a
