@@ -108,4 +108,34 @@ public class OptionsJobsTests : IDisposable
         User.On(main, () => box.Close());
         User.Until(main, () => !loaded);
     }
+
+    // A normal user's start (no -ap folder) that finds the older version's list file beside a backup of it
+    // from an earlier start: the lists go into the profile, and the list file moves to the backup's name.
+    [Fact]
+    public void Load_OfANormalUserWithAListFileAndAnOlderBackup_PutsTheListsInTheProfile()
+    {
+        User.On(main, () =>
+        {
+            string lists = Path.Combine(InternalConstants.RoamingPath, Singletons.ResourceKeys.GetString(InternalConstants.ResM, 202174));
+            string backup = Path.Combine(InternalConstants.RoamingPath, Singletons.ResourceKeys.GetString(InternalConstants.ResM, 202321));
+            File.WriteAllText(lists, "<Lists><Port>COM7</Port><Document>cold.iTRic</Document></Lists>");
+            File.WriteAllText(backup, "<Lists />");
+            string path = SessionData.Instance.UserProfilesPath, message = "";
+            var ports = UserProfile.Instance.DisabledPorts; var recent = UserProfile.Instance.RecentDocuments;
+            try
+            {
+                SessionData.Instance.UserProfilesPath = "";
+                UserProfile.Instance.Load(ref message);
+                Assert.Equal(new[] { "COM7" }, UserProfile.Instance.DisabledPorts);
+                Assert.Equal(new[] { "cold.iTRic" }, UserProfile.Instance.RecentDocuments);
+                Assert.False(File.Exists(lists));
+            }
+            finally
+            {
+                SessionData.Instance.UserProfilesPath = path;
+                UserProfile.Instance.DisabledPorts = ports; UserProfile.Instance.RecentDocuments = recent;
+                File.Delete(lists); File.Delete(backup);
+            }
+        });
+    }
 }
