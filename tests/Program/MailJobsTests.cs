@@ -76,6 +76,21 @@ public class MailJobsTests : IDisposable
         }
     }
 
+    [Fact]
+    public void EmailSettings_WithNameAndPasswordSignIn_KeepAShortPassword()
+    {
+        EmailSettings email = OpenEmailSettings(25, "Readings");
+        User.On(main, () =>
+        {
+            User.Field<RadioButton>(email, "NamePassRadio").Checked = true;
+            User.Field<Control>(email, "SMTPUserName").Text = "coldstore";
+            User.Field<Control>(email, "SMTPPassword").Text = "cold123";
+        });
+        User.Click(main, email, "OKButton");
+        Assert.NotEqual("", User.On(main, () => UserProfile.Instance.Automation.SMTPPassword));
+        User.On(main, () => { var mail = UserProfile.Instance.Automation; mail.SMTPAuthenticate = false; mail.SMTPUserName = mail.SMTPPassword = ""; });
+    }
+
     static string DataFile()
     {
         string file = Path.Combine(User.TempFolder(), "Freezer 4.ltd");
