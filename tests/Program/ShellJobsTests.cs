@@ -84,6 +84,20 @@ public class ShellJobsTests : IDisposable
     }
 
     [Fact]
+    public void Escape_ClosesTheActiveDocumentWindow_AndKeepsTheMainWindow()
+    {
+        try
+        {
+            User.DocumentWindow(main, "esc.dat");
+            MethodInfo key = typeof(MainForm).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            User.On(main, () => key.Invoke(main, new object[] { Message.Create(main.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero), Keys.Escape }));
+            Assert.True(User.On(main, () => main.Visible && !main.IsDisposed));
+            Assert.Equal(0, User.On(main, () => main.DocumentDock.DockWindows.Count));
+        }
+        finally { User.CloseWindows(main); }
+    }
+
+    [Fact]
     public void AboutBox_ShowsTheProgramsVersion_AndOpensOnce()
     {
         User.Click(main, main, "MainMenuAbout");
