@@ -11,7 +11,7 @@ namespace DraveFen.DorveLia
 			Drawing.Unit contentWidth, leftMargin, rightMargin, newWidth;
 			Drawing.PointU labelLocation, tableLocation;
 			Drawing.SizeU reportSize = SizeConverter.Invoke(DualHolder72.Invoke(TabReport));
-			contentWidth = HeightReader.Apply(ref reportSize);
+			contentWidth = SingletonHolder059.Apply(ref reportSize);
 			leftMargin = ItemLeftProvider.Invoke(MouseBindings.Invoke(DualHolder72.Invoke(TabReport)));
 			rightMargin = Holder0993.Invoke(MouseBindings.Invoke(DualHolder72.Invoke(TabReport)));
 			InstanceHolder0923.Invoke(MouseBindings.Invoke(DualHolder72.Invoke(TabReport)));
@@ -21,7 +21,7 @@ namespace DraveFen.DorveLia
 			if (SingletonHolder1344.Invoke(DualHolder72.Invoke(TabReport)))
 			{
 				reportSize = SizeConverter.Invoke(DualHolder72.Invoke(TabReport));
-				contentWidth = SingletonHolder059.Apply(ref reportSize);
+				contentWidth = HeightReader.Apply(ref reportSize);
 			}
 
 			// The width every other item is sized from. It is built from the content width and
