@@ -76,4 +76,20 @@ public class ReportPdfTests
         foreach (var r in info.Readings) r.ReadingAttributes.Add(READING_ATTRIBUTES.EVENT_PROBE_CHANGED);
         Assert.Equal(3, run.On(() => clsDataChannel.GetReportData(info, null, null, 1).EventsData().Rows.Count));
     }
+
+    [Fact]
+    public void ReportData_OfALogWithTwoThousandEvents_ListsThemInTwoColumnsOfAThousandRows()
+    {
+        var info = Logger(new DateTime(2026, 3, 4));
+        info.Readings.Clear();
+        info.Sensors[0].Statistics[0].EndIndex = 1999;
+        for (int i = 0; i < 2000; i++)
+        {
+            var r = new SensorReading { TimeStamp = new DateTime(2026, 3, 4).AddMinutes(i) };
+            r.Reading.Add(20);
+            r.ReadingAttributes.Add(READING_ATTRIBUTES.EVENT_MARKED);
+            info.Readings.Add(r);
+        }
+        Assert.Equal(1000, run.On(() => clsDataChannel.GetReportData(info, null, null, 0).EventsData().Rows.Count));
+    }
 }
