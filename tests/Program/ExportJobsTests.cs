@@ -29,6 +29,18 @@ public class ExportJobsTests
     }
 
     [Fact]
+    public void Job5_ProfileLoad_KeepsTheUsersChoiceOfElapsedTimeOnlyInCsv()
+    {
+        // The export window's "elapsed" choice stores CSVRealTime false; loading the saved profile keeps it.
+        Assert.False(run.On(() =>
+        {
+            ExportImport e = new ExportImport { CSVRealTime = false, CSVElapsed = true };
+            e.LoadDefaults();
+            return e.CSVRealTime;
+        }));
+    }
+
+    [Fact]
     public void Job5_AutomaticExportAfterDownload_WritesEachChosenFormatBesideTheDataFile()
     {
         string dir = Path.Combine(run.Dir, "auto-" + Guid.NewGuid().ToString("N").Substring(0, 6));
