@@ -519,6 +519,7 @@ namespace Calibration
                 if (RawData.Count != AccumulatedData.Count)
                 {
                     ErrorCode = ERROR_CODES.ERROR_MEM;
+                    return ErrorCode;
                 }
             }
 
