@@ -25,6 +25,8 @@ namespace Calibration
                 return ErrorCode;
             }
             ERROR_CODES authResult = Authenticate(handle.Channel, session, ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63044) != 0);
+            if (authResult != ERROR_CODES.SUCCESS)
+                return authResult;
             RawData.Clear();
             if (handle.Channel.FirmwareVersion == ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63048))
             {
@@ -76,8 +78,8 @@ namespace Calibration
                     WriteRegisters(handle.Channel, session, product.Registers.Data);
                 }
             }
-            // Returns the stored error code, not the results of authentication, the delta write or
-            // the register write.
+            // Returns the stored error code, not the results of the delta write or the register
+            // write; a failed authentication has returned above.
             return ErrorCode;
         }
 
