@@ -45,11 +45,12 @@ namespace Calibration {
             if (FirmwareVersion == ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62316)) {
                 CalPointer = DevInfo.c52c442c1e0beec44fdb4adb5ae940387[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62320)];
             }
-            // The authentication result is kept as the method's return value and does not stop the
-            // method. The writes below still go into the image. If nothing was modified, this code
-            // is what the caller gets back. Otherwise WriteDelta replaces it.
+            // A failed authentication stops the method before any write. Otherwise its result is
+            // what the caller gets back if nothing was modified; WriteDelta replaces it.
             var ErrorCode = Authenticate(DraveFenHandle.Channel, DevInfo,
                 ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62324) != 0);
+            if (ErrorCode != ERROR_CODES.SUCCESS)
+                return ErrorCode;
             if (ProductCalibration.CalSetTemperature.Count > ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62328)) {
                 if (FirmwareVersion != ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62332)) {
                     // The number of supplied temperature calibration points must equal
