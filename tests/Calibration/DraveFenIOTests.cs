@@ -116,4 +116,11 @@ public class DraveFenIOTests
         Assert.Equal(ERROR_CODES.ERROR_ESTABLISH_TCP, DraveFenIO.LT_LogOffUser("user"));
         Assert.False(Calibration.Session.Instance.LoggedOn);
     }
+
+    [Fact]
+    public void SplitByDelimiter_FindsEachTextOfASyncPacket()
+    {
+        var parts = Calibration.ByteUtilities.SplitByDelimiter(System.Text.Encoding.ASCII.GetBytes("A\0BC\0D\0"), 0);
+        Assert.Equal(new[] { "A", "BC", "D" }, parts.ConvertAll(p => System.Text.Encoding.ASCII.GetString(p)));
+    }
 }
