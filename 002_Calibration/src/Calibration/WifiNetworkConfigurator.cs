@@ -93,7 +93,7 @@ namespace Calibration
 			// The stored network count is a single byte; its value decides how many SSID/key slots
 			// are read.
 			int num = RawData[(int)table.WpaCountField[ConstantTable.Get(34568)]];
-			if (num > ConstantTable.Get(34572) || num < ConstantTable.Get(34576))
+			if (num > ConstantTable.Get(34572) && num < ConstantTable.Get(34576))
 			{
 				// The list is created only inside this branch, so outside it WPASettings is left
 				// as the new NetworkInfo left it.
