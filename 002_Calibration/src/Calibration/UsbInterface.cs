@@ -460,10 +460,10 @@ namespace Calibration
                     }
                     else
                     {
-                        // The error check runs on the bytes collected so far, not on the failed
-                        // reply. When it reports success, the chunk is skipped and the address
-                        // still advances, leaving a gap in the result.
-                        ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, result);
+                        // The error check runs on the failed reply. When it reports success, the
+                        // chunk is skipped and the address still advances, leaving a gap in the
+                        // result.
+                        ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, response);
                         if (error != ERROR_CODES.SUCCESS)
                         {
                             return result;
