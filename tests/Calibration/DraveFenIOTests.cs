@@ -123,4 +123,15 @@ public class DraveFenIOTests
         var parts = Calibration.ByteUtilities.SplitByDelimiter(System.Text.Encoding.ASCII.GetBytes("A\0BC\0D\0"), 0);
         Assert.Equal(new[] { "A", "BC", "D" }, parts.ConvertAll(p => System.Text.Encoding.ASCII.GetString(p)));
     }
+
+    [Fact]
+    public void ProcessReading_DecodesAnOrdinarySensorCount()
+    {
+        var sensor = new Calibration.ThermistorCalibration { UpperLimit = 85, LowerLimit = -40 };
+        var attributes = READING_ATTRIBUTES.NONE;
+        int scaledRaw = 0;
+        Calibration.ScaleConversion.ProcessReading(0x1000, ref attributes, SENSOR_SCALE.CELSIUS, sensor, ref scaledRaw);
+        Assert.False(attributes.HasFlag(READING_ATTRIBUTES.RESERVED_NOT_READING));
+        Assert.Equal((0x1000 - 13) << 2, scaledRaw);
+    }
 }
