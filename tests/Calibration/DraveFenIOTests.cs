@@ -134,4 +134,12 @@ public class DraveFenIOTests
         Assert.False(attributes.HasFlag(READING_ATTRIBUTES.RESERVED_NOT_READING));
         Assert.Equal((0x1000 - 13) << 2, scaledRaw);
     }
+
+    [Fact]
+    public void DecodeFiltered_InterpolatesInsideTheTable_InCelsius()
+    {
+        var sensor = new Calibration.ThermistorCalibration { ConversionSet = new ConversionSet { Step = 1, MaxValue = 25 } };
+        sensor.ConversionSet.ConversionPoints.AddRange(new[] { new ConversionPoint(25, 100), new ConversionPoint(24, 200), new ConversionPoint(23, 300) });
+        Assert.Equal(24.5, sensor.DecodeFiltered(150, SENSOR_SCALE.CELSIUS));
+    }
 }
