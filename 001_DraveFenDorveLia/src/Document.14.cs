@@ -83,7 +83,7 @@ namespace DraveFen.DorveLia
                     // The four alarm columns share the usable width (report width less 50), and
                     // the first column gets an extra 100.
                     TabReport.TempAlarmTable.Body.Columns[i].Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
-                    TabReport.TempAlarmTable.ColumnGroups[0].ReportItem.Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
+                    TabReport.TempAlarmTable.ColumnGroups[i].ReportItem.Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
                 }
                 TabReport.TempAlarmRow2.Width = (ReportWidth - GetUnitFrommils(50)) / 4;
                 TabReport.TempAlarmRow3.Width = (ReportWidth - GetUnitFrommils(50)) / 4;
@@ -95,7 +95,7 @@ namespace DraveFen.DorveLia
                 for (int i = 0; i < 4; i = i + 1)
                 {
                     TabReport.HumAlarmTable.Body.Columns[i].Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
-                    TabReport.HumAlarmTable.ColumnGroups[0].ReportItem.Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
+                    TabReport.HumAlarmTable.ColumnGroups[i].ReportItem.Width = (ReportWidth - GetUnitFrommils(50)) / 4 + (i == 0 ? GetUnitFrommils(100) : GetUnitFrommils(0));
                 }
                 TabReport.HumAlarmRow2.Width = (ReportWidth - GetUnitFrommils(50)) / 4;
                 TabReport.HumAlarmRow3.Width = (ReportWidth - GetUnitFrommils(50)) / 4;
