@@ -149,4 +149,26 @@ public class CustomControlsTests
             }
         });
     }
+
+    [Fact]
+    public void AlarmTabsData_ADelayAtTheSpinnerMaximum_StillLoadsItsAlarm()
+    {
+        OnUi(() =>
+        {
+            EXTRA_FLAGS flags = EXTRA_FLAGS.SRIC_CAN_ADVANCED_ALERT | EXTRA_FLAGS.MULTI_SENSOR;
+            ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, flags);
+            info.AlertThreshold[1] = 1; info.AlertDelay[1] = 8000; // the spinner's maximum: MaxReadings
+            info.AlertControl[1] = ALERT_CONTROL.ENABLE_ALERT | ALERT_CONTROL.ENABLE_DELAY;
+            using (Form form = new Form())
+            {
+                AlarmTabsData tabs = Load(form, info);
+                ProductInfo back = Make("6.5", DEVICE_TYPE.USRIC, flags);
+                string warning = "";
+                tabs.ConfigUSRIC(ref back, ref warning);
+                var enabled = Enumerable.Range(0, back.AlertControl.Length).Where(i => back.AlertControl[i].HasFlag(ALERT_CONTROL.ENABLE_ALERT))
+                    .Select(i => back.AlertControl[i] + " " + back.AlertThreshold[i] + " " + back.AlertDelay[i]);
+                Assert.Equal(new[] { info.AlertControl[1] + " 1 7999" }, enabled);
+            }
+        });
+    }
 }
