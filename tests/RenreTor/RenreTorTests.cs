@@ -41,4 +41,12 @@ public class RenreTorTests
         Assert.Equal(RESULT.DEVICE_NOT_FOUND, Methods.SetBootloaderMode(device));
         Assert.False(device.InBootMode);
     }
+
+    [Fact]
+    public void UpdateAndRecoverDevices_PassOverAnEmptySlot()
+    {
+        NorriLiaUSB[] devices = { null, new NorriLiaUSB { FilePath = "NOT-ATTACHED" } };
+        Assert.Equal(RESULT.DEVICE_NOT_FOUND, Methods.UpdateDevices(ref devices)[1]);
+        Assert.Equal(RESULT.DEVICE_NOT_FOUND, Methods.RecoverDevices(ref devices)[1]);
+    }
 }
