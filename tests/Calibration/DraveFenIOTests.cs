@@ -142,4 +142,10 @@ public class DraveFenIOTests
         sensor.ConversionSet.ConversionPoints.AddRange(new[] { new ConversionPoint(25, 100), new ConversionPoint(24, 200), new ConversionPoint(23, 300) });
         Assert.Equal(24.5, sensor.DecodeFiltered(150, SENSOR_SCALE.CELSIUS));
     }
+
+    [Fact]
+    public void WpaPskEmpty_OnAFreshNetworkInfo_SaysEmpty()
+    {
+        Assert.True(new ProductInfo().NetworkInfo.WpaPskEmpty());
+    }
 }
