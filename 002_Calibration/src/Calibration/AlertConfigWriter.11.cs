@@ -98,6 +98,7 @@ namespace Calibration
 						// A=23, blockSize=10 gives remainder 3, so 100-23-7=70. The result wraps
 						// if A plus that gap exceeds C.
 						productInfo.NumPrestartReadings = this.DataOffsetC - this.DataOffsetA - ((remainder == 0U) ? ((uint)ConstantTable.GetInt32(26272)) : (blockSize - remainder));
+						productInfo.NumStartedReadings = productInfo.NumOfReadings;
 					}
 				}
 				else if (this.LTStatus.HasFlag((ModuleFlags)ConstantTable.GetInt32(26276)))
