@@ -286,10 +286,11 @@ namespace Calibration {
                 }
             } else if (RawData.Count != AccumulatedData.Count) {
                 ErrorCode = (ERROR_CODES)ConstantTable.GetInt(31836); // should have the same number of bytes
+                return ErrorCode;
             }
 
             // The final packet is read back from the device, or in offline mode a fixed packet is
-            // made up. Its result replaces any earlier error code.
+            // made up.
             ErrorCode = BuildRegisterPacket(map, info, handle, offline);
 
             return ErrorCode;
