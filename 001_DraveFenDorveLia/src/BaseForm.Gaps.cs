@@ -12,7 +12,7 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace DraveFen.SDK
 {
-    // Names BaseForm.4 gives the logger's battery light and classes.
+    // Names BaseForm.DisplayControls gives the logger's battery light and classes.
     namespace Status { internal enum StatusCode { DRAVEFEN_LIGHT_STATUS_UP_BATTERIES, DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES } }
     internal enum DeviceProductClass { STANDARD, SERIES_1000 }
     internal enum DeviceClass { STANDARD_DEVICE_CLASS, SPECIAL_DEVICE_CLASS }

@@ -78,7 +78,7 @@ namespace DraveFen.DorveLia
             }
             this.LoggerChartView.ChartAreas.Add(new System.Windows.Forms.DataVisualization.Charting.ChartArea("Light") { Visible = false });
             this.LoggerChartView.Name = "LoggerChartView";
-            this.LoggerChartView.PaletteCustomColors = new System.Drawing.Color[] { System.Drawing.Color.Red, System.Drawing.Color.Blue }; // series colours (Document.31 reads them)
+            this.LoggerChartView.PaletteCustomColors = new System.Drawing.Color[] { System.Drawing.Color.Red, System.Drawing.Color.Blue }; // series colours (Document.ChartMarkers reads them)
             // The chart's mouse and tooltip events are wired by SetChartEvents (InitialiseChart).
             this.LoggerChartView2.Name = "LoggerChartView2";
             this.LoggerChartView2.Visible = false;

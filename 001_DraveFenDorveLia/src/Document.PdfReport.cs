@@ -13,7 +13,7 @@ using Telerik.WinControls.UI;
 
 namespace DraveFen.LTAnalyzer
 {
-    /// <summary>The report steps Document.GeneratePDF calls (Document.10), on the document's own report and export steps.</summary>
+    /// <summary>The report steps Document.GeneratePDF calls (Document.GeneratePdf), on the document's own report and export steps.</summary>
     internal static class LTAnalyzer_App
     {
         // Products with a layout of their own export the document's product report.

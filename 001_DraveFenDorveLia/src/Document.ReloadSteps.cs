@@ -108,7 +108,7 @@ namespace DraveFen.DorveLia
         internal static void SetupTabRows(Document Document) => Document.FormatDataGrid(true);
     }
 
-    // The reload steps of ReloadDocument (Document.23).
+    // The reload steps of ReloadDocument (Document.Closing).
     public partial class Document
     {
         private bool IsTridDevice => ProductInfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.TRID || ProductInfo.DeviceType == SDK.DraveFenIO.DEVICE_TYPE.TRED;

@@ -10,7 +10,7 @@ using Telerik.ReportViewer.WinForms;
 
 namespace DraveFen.DorveLia
 {
-    // The report steps DisplayProductReport (Document.52) calls that no other file holds: each is
+    // The report steps DisplayProductReport (Document.ProductReport) calls that no other file holds: each is
     // one call of the report viewer, the report, the chart or the SDK.
     internal static class clsDataChannel
     {
@@ -129,7 +129,7 @@ namespace DraveFen.DorveLia
         internal static string Name => System.Windows.Forms.Application.ProductName + " " + System.Windows.Forms.Application.ProductVersion;
     }
 
-    /// <summary>Chart grid divisions when the options give none (Document.29): one per 100 pixels across, one per 50 down.</summary>
+    /// <summary>Chart grid divisions when the options give none (Document.ChartAppearance): one per 100 pixels across, one per 50 down.</summary>
     internal static class ChartDivisions
     {
         internal static int DefaultXDivisions(Document Document, System.Windows.Forms.Control Panel) => Math.Max(1, Panel.Width / 100);
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
         internal static readonly PrintDocument ReportPrintDocument = new PrintDocument();
     }
 
-    /// <summary>The TIC day table's view of a day's alarm statistics (Document.41): the first alarm is the
+    /// <summary>The TIC day table's view of a day's alarm statistics (Document.TicTable): the first alarm is the
     /// high temperature alarm, the second the low one, as TicDaySummary.AlarmSettings lists them.</summary>
     internal static class TicAlarmStatsNames
     {
@@ -191,7 +191,7 @@ namespace DraveFen.DorveLia
         internal static string DACorrectedTimes(this TicDaySummary Summary, double Seconds) => TimeSpan.FromSeconds(Seconds).ToString();
     }
 
-    /// <summary>What a strip line of the chart stands for (Document.25 recolours the bands by it).</summary>
+    /// <summary>What a strip line of the chart stands for (Document.ChartBackground recolours the bands by it).</summary>
     internal sealed class StripLineTag
     {
         internal int TagType;
@@ -200,7 +200,7 @@ namespace DraveFen.DorveLia
 
     public partial class Document
     {
-        // Set while the statistics note is being placed on the chart by hand (Document.25).
+        // Set while the statistics note is being placed on the chart by hand (Document.ChartBackground).
         private bool statisticsannotation;
 
         private static class Tools
@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
         // How far the report's chart image has got (GetChartImage); no window shows it.
         private int reportprogress;
 
-        // FullReportUHado's layout steps (Document.14): the source line names the file and the time it is printed,
+        // FullReportUHado's layout steps (Document.FullUhadoSize): the source line names the file and the time it is printed,
         // and the list table is as wide as its columns.
         private void SetTupleSourceTime(FullReportUHado Report) =>
             Report.SourceTextBox.Value = System.IO.Path.GetFileName(DocumentName) + " " + DateTime.Now.ToString(InternalConstants.Culture);
@@ -255,7 +255,7 @@ namespace DraveFen.DorveLia
             Report.DataListTable.Width = width;
         }
 
-        /// <summary>The TRID day summary as the day grid shows it (Document.39): one row per day, its extremes and alarm durations.</summary>
+        /// <summary>The TRID day summary as the day grid shows it (Document.DayStats): one row per day, its extremes and alarm durations.</summary>
         internal System.Data.DataTable GetTRIDTable(bool Fahrenheit)
         {
             System.Data.DataTable table = new System.Data.DataTable();
@@ -274,7 +274,7 @@ namespace DraveFen.DorveLia
             return table;
         }
 
-        // The ISO tag day table's steps (Document.40): limit offsets the preferences give (none), the day's
+        // The ISO tag day table's steps (Document.IsoTable): limit offsets the preferences give (none), the day's
         // time text, durations as text and the day's mini graph.
         internal enum PREFERENCE { TEMPERATURE_HIGH = 0, TEMPERATURE_LOW = 0 }
 
@@ -302,7 +302,7 @@ namespace DraveFen.DorveLia
         private static string GetReportSubTitle(ProductInfo Product, bool Serial) => Serial ? Product.ProductID + " " + Product.SerialNumber : Product.ProductID;
         private static string GetValidFileName(string FileName) => string.Join("_", FileName.Split(System.IO.Path.GetInvalidPathChars()));
 
-        // The report's options (Document.55): titles, logo and footer of the product report.
+        // The report's options (Document.StatisticsCopy): titles, logo and footer of the product report.
         private void setReportTitles(SimpleReport Report) => Report.DocumentName = DocumentName;
         private void setReportLogo(SimpleReport Report) => SetReportCompanyInfo(Report);
         private void setReportFooter(SimpleReport Report, string UsedFor) => Report.PathTextBox.Value = UsedFor;
@@ -316,10 +316,10 @@ namespace DraveFen.DorveLia
             return statistic.Lowest.ToString(format) + " / " + statistic.Average.ToString(format) + " / " + statistic.Highest.ToString(format);
         }
 
-        // The gap between a report table's cells (Document.16), beside Bandssep's between bands.
+        // The gap between a report table's cells (Document.TicReportSize), beside Bandssep's between bands.
         private static readonly Telerik.Reporting.Drawing.Unit Infix = Telerik.Reporting.Drawing.Unit.Mm(1);
 
-        /// <summary>Writes the chart to a PNG file (Document.7's day chart image).</summary>
+        /// <summary>Writes the chart to a PNG file (Document.DayChartImage's day chart image).</summary>
         private static void ExportChart(Chart Chart, string FileName) => Chart.SaveImage(FileName, ChartImageFormat.Png);
         private void UpdateProgressBar(int Step) => reportprogress += Step;
     }

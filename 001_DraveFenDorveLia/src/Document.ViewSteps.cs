@@ -12,7 +12,7 @@ namespace DraveFen.DorveLia
         internal const string LINE_CHART = nameof(LINE_CHART);
     }
 
-    /// <summary>The report settings the open documents work with (Document.45).</summary>
+    /// <summary>The report settings the open documents work with (Document.DataGridFormat).</summary>
     internal static class ActiveReportingSession
     {
         /// <summary>True while readings beyond the sensors' specification are shown as such.</summary>
@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
     // The chart steps Document.Chart.cs calls that no other file holds.
     public partial class Document
     {
-        // Special products and models the report dispatch (Document.51) names; no product of the SDK carries them.
+        // Special products and models the report dispatch (Document.ZoomOut) names; no product of the SDK carries them.
         private const uint SP_WILLOW_1_5 = uint.MaxValue, SP_BLUEBERRY_1 = uint.MaxValue - 1, SP_BLUEBERRY_2 = uint.MaxValue - 2;
         private const DEVICE_TYPE SP_IXDAVEL1 = (DEVICE_TYPE)(-1), SP_IXDAVEL2 = (DEVICE_TYPE)(-2), SP_IXDAVEL3 = (DEVICE_TYPE)(-3);
 
@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
         /// <summary>Notes a closing document's chart in the program's log.</summary>
         private static void Log(Chart Chart, bool LastDocument) => Store.LogMessage(Chart.Name + (LastDocument ? ": closed, no document left" : ": closed"));
 
-        // Document.20's range, load and focus steps, on the document's own chart and grid steps.
+        // Document.RangeSelect's range, load and focus steps, on the document's own chart and grid steps.
         private double ViewXmin, ViewXmax, ViewYmin, ViewYmax;
 
         private static void ChartXaxis_ResetZoom(Document Document, bool Reset)
@@ -105,7 +105,7 @@ namespace DraveFen.DorveLia
         // The chart panel's size when the chart was last laid out (SetChartAppearance, SizeChart).
         private int documentwidth, documentheight;
 
-        /// <summary>The chart's scaling steps of SetChartRange (Document.32).</summary>
+        /// <summary>The chart's scaling steps of SetChartRange (Document.ChartRange).</summary>
         private static class DraveFenDataFunction
         {
             internal static void AutoScaleGraph(Document Document, bool Reset, bool Secondary) => Document.ZoomToYReadings(Reset);
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
                 Document.ZoomStackPush(new PanZoomObject { Xstart = MinX, Xend = MaxX, YPrimaryStart = MinY, YPrimaryEnd = MaxY, YSecondaryStart = MinY2, YSecondaryEnd = MaxY2 });
         }
 
-        // Set once the first draw has zoomed to the logging period (Document.27).
+        // Set once the first draw has zoomed to the logging period (Document.SingleChart).
         private bool IsZoomed;
 
         private static class DocumentDataBindings
@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
             internal static void CreateDataBindings(Document Document, System.Data.DataTable Readings) => Document.LoggerChartView.DataSource = Readings;
         }
 
-        // Zoom and pan state of the chart's mouse handlers (Document.49, DraveFen_Analyzer.Document.Charting).
+        // Zoom and pan state of the chart's mouse handlers (Document.ZoomDates, DraveFen_Analyzer.Document.Charting).
         private DateTime CustomZoomMinX, CustomZoomMaxX;
         private bool zooming;
         private Keys zoommodkey = Keys.None, panmodkey = Keys.Shift;
@@ -150,7 +150,7 @@ namespace DraveFen.DorveLia
             if (!Running) SetAnnotationStatsText();
         }
 
-        // Texts of the chart's tooltips (Document.35).
+        // Texts of the chart's tooltips (Document.ChartToolTip).
         private static string TimeString(TimeSpan Time, bool Long) => TimeFormatting.FormatElapsedTime(Time);
 
         private int GetTemperature(string SeriesName) => LoggerChartView.Series.IndexOf(SeriesName);
@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
                 Value.ToString(Scale == SENSOR_SCALE.HUMIDITY ? InternalConstants.ChartOptions.HumidityFormat : InternalConstants.ChartOptions.TemperatureFormat, InternalConstants.WindowsCulture) + UnitText(Scale);
         }
 
-        // The inspection segment the custom scale dialog works on (Document.36).
+        // The inspection segment the custom scale dialog works on (Document.ZoomCustom).
         private const int PrevInspectionIndex = -1, CurrInspectionIndex = 0, NextInspectionIndex = 1;
         private int inspectionindex = CurrInspectionIndex;
         private int GetCurrInspectionIndex() => inspectionindex;
@@ -188,7 +188,7 @@ namespace DraveFen.DorveLia
             internal static SENSOR_SCALE TempUnits(ProductInfo Product) => Product.Sensors.Count > 0 ? Product.Sensors[0].MeasurementUnits : SENSOR_SCALE.CELSIUS;
         }
 
-        // Document.22's save and key steps.
+        // Document.AutoSave's save and key steps.
         private bool Floated => Parent is Telerik.WinControls.UI.Docking.HostWindow host && host.DockState == Telerik.WinControls.UI.Docking.DockState.Floating;
 
         /// <summary>Writes the document's logger data to FileName (as MainForm.SaveDocumentData does).</summary>
@@ -218,7 +218,7 @@ namespace DraveFen.DorveLia
             currentmin = (double[])minreading.Clone();
         }
 
-        // The day chart's look (Document.4), as the logger chart's.
+        // The day chart's look (Document.DayChartFormat), as the logger chart's.
         private void ApplyChartDefaults(Chart Chart)
         {
             Chart.BackColor = System.Drawing.Color.White;
@@ -234,7 +234,7 @@ namespace DraveFen.DorveLia
                 if (LoggerChartView.Annotations[i] is TextAnnotation note && note.Text == Mark.Text) LoggerChartView.Annotations.RemoveAt(i);
         }
 
-        // Y axis divisions of the day chart when the options give none (Document.6).
+        // Y axis divisions of the day chart when the options give none (Document.DayToolTip).
         private const int DefaultGraphOption = 5;
 
         /// <summary>A saved axis limit in the document's scale; an unset (zero) limit takes the fallback.</summary>
@@ -243,7 +243,7 @@ namespace DraveFen.DorveLia
         /// <summary>Redraws the chart with the current options (the main window's UpdateCharts).</summary>
         internal void DisplayGraphs() => ResetChartDisplay();
 
-        /// <summary>Statistics of the document's readings (Document.56), through the SDK.</summary>
+        /// <summary>Statistics of the document's readings (Document.Statistics), through the SDK.</summary>
         private static class Task
         {
             internal static ERROR_CODES ReadStatistics(DraveFenHandle Handle, ref ProductInfo Info, UserProfile Options, uint First, uint Last) =>
@@ -305,13 +305,13 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>The 2350 platform (Document.51): no device type of the SDK is one.</summary>
+    /// <summary>The 2350 platform (Document.ZoomOut): no device type of the SDK is one.</summary>
     internal static class LT2350
     {
         internal static bool PlatformIs(DEVICE_TYPE Type) => false;
     }
 
-    /// <summary>Reader families the document tells apart (Document.21); the SDK's loggers are none of them:
+    /// <summary>Reader families the document tells apart (Document.TabChanged); the SDK's loggers are none of them:
     /// their family and subtype stay at or below the first two, and NTC2000 matches no product type.</summary>
     internal enum ReaderProductType { UW99 = 0, UW270 = 0, NTC2000 = -1 }
 
@@ -330,7 +330,7 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>Product IDs Document.20 compares with (the IDs are ordered as text).</summary>
+    /// <summary>Product IDs Document.RangeSelect compares with (the IDs are ordered as text).</summary>
     internal static class PRODUCT_IDS
     {
         internal const string L32H = nameof(L32H), L8C = nameof(L8C);
@@ -355,7 +355,7 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>Elapsed-time and logger-time labels of the chart's X axis (Document.34).</summary>
+    /// <summary>Elapsed-time and logger-time labels of the chart's X axis (Document.XAxisLabels).</summary>
     internal static class TimeFormatting
     {
         internal static System.TimeSpan SecondsToElapsedTime(int Seconds, bool Negative) => System.TimeSpan.FromSeconds(Negative ? -Seconds : Seconds);
@@ -363,18 +363,18 @@ namespace DraveFen.DorveLia
         internal static System.DateTime ToLoggerLocalTime(System.DateTime Time, ProductInfo Product) => InfoDateConverter.Convert(Time, Product);
     }
 
-    /// <summary>Document.46's range choice that is none of the selector's indexes: the selector's own choice.</summary>
+    /// <summary>Document.DataGridTable's range choice that is none of the selector's indexes: the selector's own choice.</summary>
     internal enum ChartDataSetComboChoices { Recommended = -1 }
 
     internal static partial class Globals
     {
-        /// <summary>Charts scale to the sensors' rated range instead of their limits (Document.32).</summary>
+        /// <summary>Charts scale to the sensors' rated range instead of their limits (Document.ChartRange).</summary>
         internal static bool EngineeringMode;
     }
 
     internal static partial class Constants
     {
-        // Resource keys of the tooltip texts (Document.35).
+        // Resource keys of the tooltip texts (Document.ChartToolTip).
         internal const string REPORT_USED_FOR = nameof(REPORT_USED_FOR);
         internal const string LongResM_FORMAT_Temperature_2 = nameof(LongResM_FORMAT_Temperature_2), LongResM_UNIT_SECONDS = nameof(LongResM_UNIT_SECONDS);
         internal static string APP_NAME => Application.ProductName;
@@ -453,7 +453,7 @@ namespace DraveFen.DorveLia
 
     internal static class DraveFenInput
     {
-        /// <summary>Product codes the certificate window tells apart (Document.3).</summary>
+        /// <summary>Product codes the certificate window tells apart (Document.CalCert).</summary>
         internal enum DraveFenProdCodes { LT_PROD_UNKNOWN, LT_PROD_TC, LT_PROD_4TC, LT_PROD_68MHZ }
 
         /// <summary>The code whose name ends in the product's ID, or LT_PROD_UNKNOWN.</summary>
@@ -509,7 +509,7 @@ namespace DraveFen.DorveLia
         }
     }
 
-    /// <summary>The receiver notes that the report prints under its tables (Document.53 shows it, owned by the document): OK keeps what was written.</summary>
+    /// <summary>The receiver notes that the report prints under its tables (Document.ReportRefresh shows it, owned by the document): OK keeps what was written.</summary>
     internal sealed class ReportNotes : Telerik.WinControls.UI.RadForm
     {
         internal ReportNotes(string Notes)
@@ -536,7 +536,7 @@ namespace DraveFen.DorveLia
 
     public partial class StatisticsOptions
     {
-        // Which statistics the summary reads (Document.56).
+        // Which statistics the summary reads (Document.Statistics).
         public bool Minimum { get; set; } = true;
         public bool Maximum { get; set; } = true;
         public bool Average { get; set; } = true;
@@ -550,7 +550,7 @@ namespace DraveFen.DorveLia
 
 namespace DraveFen.DorveLia.Resources
 {
-    /// <summary>Texts of the statistics grid (Document.56); each text is its own name.</summary>
+    /// <summary>Texts of the statistics grid (Document.Statistics); each text is its own name.</summary>
     internal static class ResourceTemp
     {
         internal static string LiveStatisticsGraph100 => nameof(LiveStatisticsGraph100);

@@ -65,7 +65,7 @@ namespace DraveFen.DorveLia
     {
         internal static GridViewRowInfo DayGridRowGet(RadGridView Grid, int Index) => Grid.Rows[Index];
 
-        // The values of a day summary row (Document.42): the day's date, then its highest and lowest temperature.
+        // The values of a day summary row (Document.DayGridFormat): the day's date, then its highest and lowest temperature.
         internal static object[] IsoDayRowFormat(int Row, IsoTagDaySummary Summary, bool Invoke) =>
             DayRow(Summary.FirstDay, Summary.DayStats, (Row - InternalConstants.IsoDdlocationDay) / InternalConstants.IsoDayMultiodPattern);
 

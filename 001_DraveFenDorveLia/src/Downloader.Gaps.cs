@@ -8,7 +8,7 @@ using DraveFenIO = DraveFen.SDK.DraveFenIO.DraveFenIO;
 
 namespace DraveFen.DorveLia
 {
-    // Helpers the downloader (Downloader.2.cs) calls that no file declares (written from their callers).
+    // Helpers the downloader (Downloader.CheckInterface.cs) calls that no file declares (written from their callers).
 
     /// <summary>What a download holds for each interface (kept in the interface's InterfaceData).</summary>
     internal partial class Device
@@ -203,7 +203,7 @@ namespace DraveFen.DorveLia
             DraveFenIO.LT_SaveConfigSettings(Handle, System.IO.Path.Combine(InternalConstants.DataPath, "Layout.cfg"));
     }
 
-    // Helpers Downloader.3.cs calls under names no other file has (written from its callers).
+    // Helpers Downloader.Display.cs calls under names no other file has (written from its callers).
     internal static class string_functions
     {
         internal static int InStr(string Text, string Find) => Microsoft.VisualBasic.Strings.InStr(Text, Find);

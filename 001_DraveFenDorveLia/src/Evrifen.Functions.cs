@@ -1,4 +1,4 @@
-// Stand-in for the Evrifen helper library's string functions (Functions.2 calls two of them).
+// Stand-in for the Evrifen helper library's string functions (Functions.DateDropDowns calls two of them).
 namespace Evrifen
 {
     internal static class Functions

@@ -33,7 +33,7 @@ namespace DraveFen.SDK.Files
             }
         }
 
-        /// <summary>An empty readings table with the columns the document reads (Document.45/.46 read them by name).</summary>
+        /// <summary>An empty readings table with the columns the document reads (Document.DataGridFormat/.46 read them by name).</summary>
         internal static DataTable NewReadings()
         {
             DataTable Readings = new DataTable();

@@ -9,7 +9,7 @@ using Google.Apis.Auth.OAuth2;
 
 namespace DraveFen.Email
 {
-    // Namespace that Settings.5 and MainForm.2 import; the email classes stand in DraveFen.DorveLia.
+    // Namespace that Settings.ExportEvents and MainForm.DocumentChanged import; the email classes stand in DraveFen.DorveLia.
 }
 
 namespace DraveFen.DorveLia

@@ -11,11 +11,11 @@ using Telerik.WinControls.UI.Docking;
 
 namespace DraveFen.DorveLia
 {
-    // Members the user log-on, upload and document-menu code of MainForm.6/.14/.15/.16 calls and the first
+    // Members the user log-on, upload and document-menu code of MainForm.RecentFiles/.14/.15/.16 calls and the first
     // commit lacks, written from their callers (issue 15).
     public partial class MainForm
     {
-        // Auto-download buttons beside the toggle (MainForm.14 sets their text and order).
+        // Auto-download buttons beside the toggle (MainForm.ToggleStates sets their text and order).
         private readonly Label RestartAutoDownload = new Label { Name = "RestartAutoDownload", AutoSize = true };
         private readonly Label AutoDownloadSettings = new Label { Name = "AutoDownloadSettings", AutoSize = true };
 
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
         internal bool UserDoesDownload;
     }
 
-    /// <summary>The user-server calls MainForm.16 makes on the SDK, over 002's UserServer and Session.</summary>
+    /// <summary>The user-server calls MainForm.UiCommands makes on the SDK, over 002's UserServer and Session.</summary>
     internal static class UserServerCalls
     {
         extension(DraveFenIO)
@@ -126,7 +126,7 @@ namespace DraveFen.DorveLia
 
     public partial class UserServerSettings
     {
-        /// <summary>Automation with the user server: 0 off, 1 queue an email, 2 or more queue an upload (MainForm.15).</summary>
+        /// <summary>Automation with the user server: 0 off, 1 queue an email, 2 or more queue an upload (MainForm.SetupControls).</summary>
         public int Automation { get; set; }
     }
 

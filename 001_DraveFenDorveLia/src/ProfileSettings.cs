@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
         public string Languages { get; set; }
         public string LastVisited { get; set; }
         public int LoadData { get; set; }
-        public string LogDelimiter => LogFieldSeparator; // the options' names (Settings.3)
+        public string LogDelimiter => LogFieldSeparator; // the options' names (Settings.SaveFields)
         public string LogDirectory => LogPath;
         public int LogFilePeriod => LogFileFrequency;
         public bool LogQuotes => LogIncludeQuotes;

@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
             InternalConstants.DataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "DraveFen");
             InternalConstants.PrimaryUpdateURL = Properties.Settings.Default.UpdateURL;
             InternalConstants.MainArea = "ChartArea1"; // the document chart's area (Document.Designer)
-            InternalConstants.ChartLabelColor = InternalConstants.ChartAxisLabelColor = Color.Black; InternalConstants.ChartBorderColor = Color.Silver; // the menus' MenuLabelColor (MainForm.15.cs); the chart area's grid (Document.Chart.cs)
+            InternalConstants.ChartLabelColor = InternalConstants.ChartAxisLabelColor = Color.Black; InternalConstants.ChartBorderColor = Color.Silver; // the menus' MenuLabelColor (MainForm.SetupControls.cs); the chart area's grid (Document.Chart.cs)
             InternalConstants.SmallFont = SystemFonts.DefaultFont;
             InternalConstants.LargeFont = new Font(SystemFonts.DefaultFont.FontFamily, 12f);
             InternalConstants.ReportFont = "Nimbus Sans"; // BasicFont's name, as MainForm's constructor sets it (after this line)

@@ -279,7 +279,7 @@ namespace DraveFen.DorveLia
         /// <summary>A temperature certificate shows no humidity table.</summary>
         internal static void BatteryCableFix(CalibrationCert cert) => cert.ShowPointTables(true, false);
     }
-    // The table preview's helpers (PrintPreview.4), written from their callers.
+    // The table preview's helpers (PrintPreview.PreviewTable), written from their callers.
     internal static class dsDraveFen
     {
         internal const DEVICE_TYPE RTD = DEVICE_TYPE.IS0TAG, DraveFenGT3 = DEVICE_TYPE.TICT, ExtTRH = DEVICE_TYPE.TIC20;

@@ -53,7 +53,7 @@ public class ReportPdfTests
             var options = InternalConstants.ChartOptions;
             if (options.DateFormat == null) { options.DateFormat = "dd/MM/yyyy"; options.TimeFormat = "HH:mm:ss"; }
             var info = Logger(new DateTime(2026, 3, 4, 5, 6, 0));
-            // DisplayReport's steps (Document.52): report data, its scale, the SimpleReport over it, its name.
+            // DisplayReport's steps (Document.ProductReport): report data, its scale, the SimpleReport over it, its name.
             ReportData RD = clsDataChannel.GetReportData(info, null, null, 0);
             clsDataChannel.SetReportDataDocumentScale(RD, SENSOR_SCALE.CELSIUS);
             SimpleReport r = new SimpleReport();
@@ -71,7 +71,7 @@ public class ReportPdfTests
     [Fact]
     public void ReportData_OfADocumentsSecondSensor_ListsThatSensorsEvents()
     {
-        // DisplayProductReport (Document.52) hands the document's sensor to GetReportData: a probe change on sensor 2 of each reading is listed.
+        // DisplayProductReport (Document.ProductReport) hands the document's sensor to GetReportData: a probe change on sensor 2 of each reading is listed.
         var info = Logger(new DateTime(2026, 3, 4));
         foreach (var r in info.Readings) r.ReadingAttributes.Add(READING_ATTRIBUTES.EVENT_PROBE_CHANGED);
         Assert.Equal(3, run.On(() => clsDataChannel.GetReportData(info, null, null, 1).EventsData().Rows.Count));

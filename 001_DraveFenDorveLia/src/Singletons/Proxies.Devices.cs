@@ -31,14 +31,14 @@ namespace Singletons
 		internal static bool Check() => FleetForm.OnlineStatus();
 		internal static bool Invoke() => FleetForm.OnlineStatus();
 	}
-	// ConfigForm.CheckInterfaces: the step row's tooltip text (as ConfigForm.5 sets Rows[..].Tag), the device list cleared
-	// (WizardForm.2 sets devices = null at the same step), then the initial text as WizardForm.2 does next
+	// ConfigForm.CheckInterfaces: the step row's tooltip text (as ConfigForm.TimerTick sets Rows[..].Tag), the device list cleared
+	// (WizardForm.FormEvents sets devices = null at the same step), then the initial text as WizardForm.FormEvents does next
 	internal static class SingletonHolder0812 { internal static void SetText(GridViewRowInfo row, string text) => row.Tag = text; }
 	internal static class UsbDeviceHolder { internal static readonly RenreTor.NorriLiaUSB[] Devices = null; }
 	internal static class SingletonDB { internal static void Apply(ConfigForm form) => form.DisplayInitialText(); }
 	// ProfileConfiguration.ApplyDefaults (never called): starts the interface scan
 	internal static class WizardAdvancer { internal static void Invoke(ProfileConfiguration form) => form.CheckInterfacesStart(); }
-	// WizardForm: password dialog (as WizardForm.5 PasswordDialog), download stop question, layout, settings pages
+	// WizardForm: password dialog (as WizardForm.LoadControls PasswordDialog), download stop question, layout, settings pages
 	internal static class PasswordFactory { internal static Password Invoke(ProductInfo info, WizardForm form, bool showHint, bool readOnly) => new Password(info, form, showHint, readOnly); }
 	internal static class DillHolder { internal static DialogResult Invoke(Password dialog) => dialog.ShowDialog(); }
 	internal static class SentinelHolder011 { internal static DialogResult Invoke(WizardForm form) => form.ShowDownloadStop(); }
@@ -46,7 +46,7 @@ namespace Singletons
 	internal static class InstanceHolder1148 { internal static void ApplyLayout(WizardForm form) => form.Show(); }
 	internal static class SingletonHolder1195 { internal static void Form2(WizardForm form, RadScrollablePanel panel, RadScrollablePanel interfaces, RadButton profiles) => form.DisplayFormControls(panel, interfaces, profiles); }
 	internal static class ActionButtonHolder { internal static readonly RadButton ActionButton = new RadButton(); }
-	// the certificate button's state, as QuickConfigForm.2 DisplayConfiguredText reads it
+	// the certificate button's state, as QuickConfigForm.StepsGrid DisplayConfiguredText reads it
 	internal static class TideMarker { internal static bool IsProductMatch(ProductInfo info) => info.ExtraFlags.HasFlag(PCUSB_Product_Update.supressed); }
 	internal static class CradleStateSetter { internal static void Invoke(ConfigureControl control, bool enabled) => control.Enabled = enabled; }
 	internal static class SingletonDE { internal static string Invoke(InterfaceProduct product) => product.ProductInfo.SerialNumber; }

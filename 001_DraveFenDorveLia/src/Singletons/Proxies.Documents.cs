@@ -31,12 +31,12 @@ namespace Singletons
 	internal static class SingletonHolder19 { internal static void Call(Document document) => document.FormatTICData(); }
 	internal static class DayStatsFinisherThree { internal static void Call(Document document) => document.FormatIsoData(); }
 
-	// Chart layout (Document.29 SetChartAppearance): alarm bands, then markers
+	// Chart layout (Document.ChartAppearance SetChartAppearance): alarm bands, then markers
 	internal static class SingletonHolder03 { internal static void UpdateAlarms(Document document) => document.ChangeChartBackground(); }
 	internal static class Marker012 { internal static void ForceChartUpdate(Document document) => document.SetChartMarkers(); }
-	// Readings grid: low-alarm placeholder devices (as ReportData.5's MossRegistry)
+	// Readings grid: low-alarm placeholder devices (as ReportData.LoggerConfig's MossRegistry)
 	internal static class SingletonHolder5 { internal static bool IsMatchingDevice(DraveFen.SDK.DraveFenIO.DEVICE_TYPE type) => MainForm.IsContinuous(type); }
-	// Report layout: the summary grows with its text (as Document.12 does for FullReport)
+	// Report layout: the summary grows with its text (as Document.FullReportSize does for FullReport)
 	internal static class UndoStack { internal static void Execute(FullReportMulti report) => report.SummaryAutoSize(); }
 	// Chart
 	internal static class SingletonHolder053 { internal static void UpdateMarkers(Document document) => document.SetChartMarkers(); }

@@ -406,7 +406,7 @@ namespace Singletons
 	}
 	internal static class SingletonHolder0814
 	{
-		internal static bool Call(ProductInfo info) => DraveFen.LTAnalyzer.LTAnalyzer_App.IsTridProduct(info); // the TRID day table (Document.39)
+		internal static bool Call(ProductInfo info) => DraveFen.LTAnalyzer.LTAnalyzer_App.IsTridProduct(info); // the TRID day table (Document.DayStats)
 		internal static bool Invoke(ProductInfo info) => Common.HasDaySummary(info);
 	}
 	internal static class InstanceHolder1142

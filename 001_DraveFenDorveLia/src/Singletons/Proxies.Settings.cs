@@ -2,7 +2,7 @@ using DraveFen.DorveLia;
 
 namespace Singletons
 {
-    // Obfuscator call proxies of the options window (Settings.13/.14/.15): each is one property read.
+    // Obfuscator call proxies of the options window (Settings.Validate/.14/.15): each is one property read.
     internal static class ProtectedHolder29 { internal static int Invoke(UserProfile a) => a.ReportRowColor; }
     internal static class ShapeStyle { internal static int Invoke(StatisticsOptions a) => a.DefaultFontColor; }
 

@@ -60,7 +60,7 @@ namespace Singletons
 	internal sealed class UnitLabelProvider
 	{
 		protected internal static readonly UnitLabelProvider Shared = new UnitLabelProvider();
-		// The chart heading setting (Settings.3 stores it), for Document.33's title
+		// The chart heading setting (Settings.SaveFields stores it), for Document.ChartTitles's title
 		internal static string GetLabel(DraveFen.DorveLia.UserProfile profile) => profile.ChartOptions.DefaultChartHeading;
 	}
 

@@ -1,6 +1,6 @@
 namespace Calibration
 {
-    // Device handlers that the factories (DraveFenHandle.14/.15) name and the project lacks: each
+    // Device handlers that the factories (DraveFenHandle.OpenProduct/.15) name and the project lacks: each
     // is its family's base handler (the family of the handlers beside it in the factory).
     internal sealed class CompactDeviceProfile : ProductInfoReader { }
     internal sealed class DefaultProductInfoParser : AlertConfigurator { }

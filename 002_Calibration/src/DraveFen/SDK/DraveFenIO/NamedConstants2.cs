@@ -1,6 +1,6 @@
 namespace DraveFen.SDK.DraveFenIO
 {
-    // Named constants read by AlertConfigWriter.3, written from their callers. A value the name
+    // Named constants read by AlertConfigWriter.ConnectDevice, written from their callers. A value the name
     // states is given (FIRMWARE_V34 is 34); names for existing members point at them; values the
     // project does not hold are 0.
 

@@ -4,7 +4,7 @@ namespace DraveFen.SDK.DraveFenIO
 {
     public partial class DraveFenHandle
     {
-        // Logger status codes read by the download path (DraveFenHandle.5); written from their
+        // Logger status codes read by the download path (DraveFenHandle.TransferData); written from their
         // callers, their values are not in the project.
         private const byte dStatusTransferComplete = 0, dStatusLogging = 0, dStatusLoggingCompleteInMemory = 0,
             dStatusAborted = 0, dStatusAbortedInMemory = 0, loggerStatusReadOnceGo = 0,

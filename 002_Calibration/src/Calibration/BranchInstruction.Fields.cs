@@ -4,7 +4,7 @@ namespace Calibration
 {
     internal abstract partial class BranchInstruction
     {
-        // Layout constants of the day-summary pages (BranchInstruction.24); written from their
+        // Layout constants of the day-summary pages (BranchInstruction.BuildDayStats); written from their
         // callers, their values are not in the project.
         private const int LAST_READINGS_TRIDENT_INDEX_STATUSES = 0, LAST_READINGS_TRIDENT_INDEX_STATUSES_NEW = 0,
             LAST_READINGS_TRIDENT_INDEX_STATUSES_INCREMENT = 0, LAST_READINGS_TRIDENT_INDEX_STATUSES_INITIAL_DELTA = 0,
@@ -14,8 +14,8 @@ namespace Calibration
             TOTAL_NUMBER_READINGS_STATS_TOP_PAGE = 0, MAX_PAGE_STATS = 0, RCD_MAX_NUMBER_STATS_PER_PAGE = 0;
         private const short SCALING_FACTOR = 0;
 
-        // Byte images of a device that the file loader (DraveFenHandle.9) and the serializer
-        // (DraveFenSerializer.3) and the tag commands (DraveFenHandle.4) keep on the session.
+        // Byte images of a device that the file loader (DraveFenHandle.FileBlock) and the serializer
+        // (DraveFenSerializer.DeviceInfo) and the tag commands (DraveFenHandle.DeviceReport) keep on the session.
         internal List<byte> SetupData = new List<byte>(), secondaryTagSetupData = new List<byte>(),
             ServerPath = new List<byte>(), ConfigData = new List<byte>(), AdapterData = new List<byte>(),
             MemoryBytes = new List<byte>(), SecureBytes = new List<byte>(), ExtendedBytes = new List<byte>();

@@ -70,7 +70,7 @@ namespace DraveFen.DorveLia
         internal static string WifiProfileNetworkVersion, WifiProfileSMTPVersion;
 
         // numbers
-        // waits of the cradle scans (ms): a sleep between checks, within a limit (InterfaceController.5.cs: "a 1000 ms limit and a 100 ms sleep")
+        // waits of the cradle scans (ms): a sleep between checks, within a limit (InterfaceController.GrabCradles.cs: "a 1000 ms limit and a 100 ms sleep")
         internal static int SleepWaitMilliseconds = 100, RefreshLimitMilliseconds = 1000;
         /// <summary>The configure windows' step timer (ms), which moves their steps on a little at each tick.</summary>
         internal static int StepCompleteTimerInterval = 100;

@@ -1,6 +1,0 @@
-namespace DraveFen.DorveLia
-{
-    public partial class MultiDoc : DocumentBase
-    {
-    }
-}
