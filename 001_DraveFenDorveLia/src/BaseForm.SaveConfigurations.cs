@@ -54,7 +54,7 @@ namespace DraveFen.DorveLia
                 {
 
                     // The logger is matched by the handle it was read through.
-                    if (loggers[cnt].Handle == SingletonHolder443.GetSettings().Interfaces[index].Handle)
+                    if (loggers[cnt].Handle == InterfaceControllerInstanceGetter.GetSettings().Interfaces[index].Handle)
                     {
                         found = true;
                         break;
@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
                             string.Format(" {0:yyyy.dd.MM} ", DateTime.Now),
                             RegexOptions.IgnoreCase));
 
-                    error_code = DraveFen.SDK.DraveFenIO.DraveFenIO.LT_SaveData(SingletonHolder443.GetSettings().Interfaces[index].Handle, filename);
+                    error_code = DraveFen.SDK.DraveFenIO.DraveFenIO.LT_SaveData(InterfaceControllerInstanceGetter.GetSettings().Interfaces[index].Handle, filename);
 
                     // A restricted file name is still queued for processing, the same as success.
                     // Every other code is only logged.
@@ -135,37 +135,37 @@ namespace DraveFen.DorveLia
             // LEDs and the counters are reset before any worker starts, so operations counts only
             // the workers started by this pass.
             BirchKeeper.SetLedMode(LED_MODE.NONE);
-            SingletonHolder072.Apply(this, ClearConfirmationProvider.Get());
+            ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
             operations = 0;
             processed = 0;
 
             pollinterfaces = false;
 
-            for (int cnt = 0; cnt < SingletonHolder443.GetSettings().Interfaces.Count; cnt++)
+            for (int cnt = 0; cnt < InterfaceControllerInstanceGetter.GetSettings().Interfaces.Count; cnt++)
             {
 
-                if (SingletonHolder0282.IsSelected(SingletonHolder443.GetSettings().Interfaces[cnt]))
+                if (SingletonHolder0282.IsSelected(InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt]))
                 {
                     // The length is checked first so the Substring call below cannot run past the
                     // end of the text.
-                    if (SingletonHolder68.GetText(SingletonHolder443.GetSettings().Interfaces[cnt].Interface).Length > ConstantTable.GetEnumValue(4964))
+                    if (ObjectToString.GetText(InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt].Interface).Length > ConstantTable.GetEnumValue(4964))
                     {
-                        if (SingletonHolder68.GetText(SingletonHolder443.GetSettings().Interfaces[cnt].Interface).Substring(ConstantTable.GetEnumValue(4968), ConstantTable.GetEnumValue(4972)) == StringResources.GetString(17884))
+                        if (ObjectToString.GetText(InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt].Interface).Substring(ConstantTable.GetEnumValue(4968), ConstantTable.GetEnumValue(4972)) == StringResources.GetString(17884))
                         {
                             // Panel controls are indexed by the same cnt as the interface list.
                             // This assumes one ConfigureControl per interface in the same order,
                             // and the cast throws otherwise.
                             ConfigureControl infoctrl = (ConfigureControl)Panel.PanelContainer.Controls[cnt];
 
-                            if (SingletonHolder443.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.OK))
+                            if (InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.OK))
                             {
-                                if (!SingletonHolder443.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.NOT_CONFIGURED_IP))
+                                if (!InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt].Interface.StatusFlags.HasFlag(INTERFACE_STATUS.NOT_CONFIGURED_IP))
                                 {
-                                    if (TulipHolder.IsChecked(infoctrl))
+                                    if (ConfigureControlSelectedGetter.IsChecked(infoctrl))
                                     {
                                         operations += 1;
 
-                                        int mode = (int)Marker055.GetMode(infoctrl);
+                                        int mode = (int)ConfigureControlDeviceModelGetter.GetMode(infoctrl);
                                         // Every mode in the second group maps to one setting, and
                                         // any unlisted mode falls through to the last.
                                         if (mode == ConstantTable.GetEnumValue(4988))
@@ -199,9 +199,9 @@ namespace DraveFen.DorveLia
                                 {
                                     string message = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(17887)), StringResources.GetString(14765), InternalConstants.ProductName);
                                     TextSetter.SetText(infoctrl, message);
-                                    Holder1033.SetColor(infoctrl, SingletonHolder692.GetColor());
+                                    ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
                                     MallowHolder.Reset(infoctrl);
-                                    InstanceHolder1296.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
+                                    ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
                                     Singletons.TextureBrush.SetValue(infoctrl, false);
                                     ControlEnabledSetter2.SetEnabled(infoctrl, false);
 
@@ -212,9 +212,9 @@ namespace DraveFen.DorveLia
                             {
                                 string message = InternalConstants.ResM.GetString(StringResources.GetString(17927));
                                 TextSetter.SetText(infoctrl, message);
-                                Holder1033.SetColor(infoctrl, SingletonHolder692.GetColor());
+                                ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
                                 MallowHolder.Reset(infoctrl);
-                                InstanceHolder1296.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
+                                ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
                                 Singletons.TextureBrush.SetValue(infoctrl, false);
                                 ControlEnabledSetter2.SetEnabled(infoctrl, false);
 

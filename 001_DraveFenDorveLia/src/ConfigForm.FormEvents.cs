@@ -15,14 +15,14 @@ namespace DraveFen.DorveLia
         {
             // Resets the step grid, tooltip, buttons and the shared BaseForm flags before
             // interfaces are checked again.
-            SingletonHolder072.Apply(this, ClearConfirmationProvider.Get());
-            CellValueSetter.SetValue(InstanceHolder0375.GetCell(InstanceHolder1048.GetCells(SingletonHolder008.GetRow(ProtectedHolder33.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6308))), ConstantTable.GetEnumValue(6312)), InternalConstants.LoadingAnimation);
-            SingletonHolder0812.SetText(SingletonHolder008.GetRow(ProtectedHolder33.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6316)), StringResources.GetString(19117));
+            ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
+            CellValueSetter.SetValue(GridCellInfoAt.GetCell(GridRowInfoCellsGetter.GetCells(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6308))), ConstantTable.GetEnumValue(6312)), InternalConstants.LoadingAnimation);
+            SingletonHolder0812.SetText(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6316)), StringResources.GetString(19117));
             TooltipSetter.SetToolTip(ConfigTTControl, SaveProfileButton, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19065)), StringResources.GetString(14765), InternalConstants.ProductName));
-            SingletonHolder0992.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6320) != 0);
-            SingletonHolder0992.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6324) != 0);
+            FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6320) != 0);
+            FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6324) != 0);
             finalscreen = ConstantTable.GetEnumValue(6328) != 0;
-            HolderCP.Refresh(this);
+            ControlRefreshCall.Refresh(this);
             // The loggers are refreshed before the firmware check, so both paths see the current
             // list.
             BaseForm.loggers = SingletonHolder463.GetLoggers();
@@ -35,7 +35,7 @@ namespace DraveFen.DorveLia
             // completion happens later from the Next or Cancel handlers.
             if (SingletonHolder862.Check(SingletonHolder0322.Get()) && !skipupdate && InternalConstants.FirmwareFiles != null)
             {
-                SingletonHolder0992.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6348) != 0);
+                FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6348) != 0);
                 SingletonHolder425.Show(this, ScrollPanelAccessor.GetPanelControl(MainScrollPanel), ConfigureNextButton, ConfigureCancelButton);
                 return;
             }
@@ -53,15 +53,15 @@ namespace DraveFen.DorveLia
             abortclose = ConstantTable.GetEnumValue(6356) != 0;
             repeatconfigure = ConstantTable.GetEnumValue(6360) != 0;
             finalscreen = ConstantTable.GetEnumValue(6364) != 0;
-            HolderCP.Refresh(this);
-            SingletonHolder072.Apply(this, ClearConfirmationProvider.Get());
+            ControlRefreshCall.Refresh(this);
+            ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
             // The count is read again for each removal, so the second index is taken from the
             // already shortened list. With 5 children and an offset of 1 both times, index 4 and
             // then index 3 are removed, which are the last two.
-            if (InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6368))
+            if (ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6368))
             {
-                ControlLocationSetter.RemoveAt(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6372));
-                ControlLocationSetter.RemoveAt(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6376));
+                ControlLocationSetter.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6372));
+                ControlLocationSetter.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6376));
             }
             // Takes the current USB device list before completion. ConfigureNextButton_Click later
             // reads it to decide whether an update can start.
@@ -92,23 +92,23 @@ namespace DraveFen.DorveLia
         private void ConfigForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             repeatconfigure = ConstantTable.GetEnumValue(6396) != 0;
-            if (InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)) != null)
+            if (ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)) != null)
             {
                 // Walks the interface controls from the highest index downward. Each one is
                 // unbound and released before Clear empties the collection.
-                for (int index = InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel))) - ConstantTable.GetEnumValue(6400); index > ConstantTable.GetEnumValue(6408); index -= ConstantTable.GetEnumValue(6404))
+                for (int index = ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel))) - ConstantTable.GetEnumValue(6400); index > ConstantTable.GetEnumValue(6408); index -= ConstantTable.GetEnumValue(6404))
                 {
                     // A failure on one control is swallowed so the remaining controls are still
                     // processed and Clear still runs.
                     try
                     {
-                        ConfigureControl config = ConfigureControlCaster.Cast(StaticHolder0242.GetControls(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)), index));
+                        ConfigureControl config = ConfigureControlCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)), index));
                         if (config != null)
                         {
                             // Unbinding drops the reference the control's event keeps to this
                             // form, so a released control does not hold the closed form.
                             ClickHandlerBinder.Unbind(config, new EventHandler(Interface_Clicked));
-                            ServiceHolder103.Release(config);
+                            ControlDisposeCall.Release(config);
                         }
                     }
                     catch
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                Holder0152.Clear(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
+                Holder0152.Clear(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
             }
 
             SingletonHolder0563.HandleClosing(this, e);
@@ -125,7 +125,7 @@ namespace DraveFen.DorveLia
         private void ConfigForm_KeyDown(object sender, KeyEventArgs e)
         {
             // Both checks run without an else, but they test finalscreen in opposite senses.
-            if ((int)SingletonHolder002.GetKeyCode(e) == ConstantTable.GetEnumValue(6412))
+            if ((int)KeyEventKeyCodeGetter.GetKeyCode(e) == ConstantTable.GetEnumValue(6412))
             {
                 if (ButtonVisibleChecker.IsVisible(ConfigureAgainButton) && !finalscreen)
                 {
@@ -141,13 +141,13 @@ namespace DraveFen.DorveLia
             else
             {
                 // Closing returns, so the third key is not checked afterwards.
-                if ((int)SingletonHolder002.GetKeyCode(e) == ConstantTable.GetEnumValue(6416))
+                if ((int)KeyEventKeyCodeGetter.GetKeyCode(e) == ConstantTable.GetEnumValue(6416))
                 {
-                    StaticHolder094.Close(this);
+                    FormCloseCall.Close(this);
                     return;
                 }
 
-                if ((int)SingletonHolder002.GetKeyCode(e) == ConstantTable.GetEnumValue(6420))
+                if ((int)KeyEventKeyCodeGetter.GetKeyCode(e) == ConstantTable.GetEnumValue(6420))
                 {
                     SingletonHolder512.Run(this, null, EventDataHolder.EventData);
                 }
@@ -168,7 +168,7 @@ namespace DraveFen.DorveLia
             if (firmwareavailable)
             {
                 skipupdate = ConstantTable.GetEnumValue(6424) != 0;
-                SingletonHolder0992.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6428) != 0);
+                FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6428) != 0);
                 StaticHolder0562.OpenConfiguration(this);
                 return;
             }
@@ -184,12 +184,12 @@ namespace DraveFen.DorveLia
             if (firmwareavailable)
             {
                 firmwareavailable = ConstantTable.GetEnumValue(6432) != 0;
-                SingletonHolder072.Apply(this, ClearConfirmationProvider.Get());
+                ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
                 // Without a device list the update cannot start, so configuration opens directly.
                 if (devices != null)
                 {
-                    SingletonHolder0992.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6436) != 0);
-                    SingletonHolder0992.SetControlProperty(ConfigureCancelButton, ConstantTable.GetEnumValue(6440) != 0);
+                    FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6436) != 0);
+                    FormsControlEnabledSetter.SetControlProperty(ConfigureCancelButton, ConstantTable.GetEnumValue(6440) != 0);
                     abortclose = ConstantTable.GetEnumValue(6444) != 0;
                     // devices is passed by ref, so Start may replace the field.
                     SentinelHolder037.Start(Updater, ref devices);
@@ -209,9 +209,9 @@ namespace DraveFen.DorveLia
                     // When the main panel holds more than a set number of children, one child is
                     // passed to the confirmation. Declining leaves the configuration type
                     // unhandled.
-                    if (InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6448))
+                    if (ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6448))
                     {
-                        if (!ConfirmationDialog.Confirm(ReadingsUserDataCaster.Cast(StaticHolder0242.GetControls(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6452)))))
+                        if (!ConfirmationDialog.Confirm(ReadingsUserDataCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6452)))))
                         {
                             return;
                         }
@@ -228,7 +228,7 @@ namespace DraveFen.DorveLia
                 // rewrites the label text before repainting.
                 repeatconfigure = ConstantTable.GetEnumValue(6460) != 0;
                 interfacesdisabled = ConstantTable.GetEnumValue(6464) != 0;
-                SentinelHolder107.SetText(RadLabelCast.CastToRadLabel(StaticHolder0242.GetControls(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6468))), HolderEJ.ApplyStyle(MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19134)), StringResources.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, ConstantTable.GetEnumValue(6472)));
+                ControlTextSetter.SetText(RadLabelCast.CastToRadLabel(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6468))), DialogBoxWrapText.ApplyStyle(MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19134)), StringResources.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, ConstantTable.GetEnumValue(6472)));
                 FormRepainter.Repaint(this);
             }
         }
@@ -239,52 +239,52 @@ namespace DraveFen.DorveLia
             // Special positioning applies when UI correction is needed, the screen area is below a
             // height limit, or the check fails. Otherwise the default offset below RecoverButton
             // is used.
-            if (InternalConstants.NeedsUICorrection || (VersionComparer.GetHeight(JadeHolder.GetArea(Holder1182.GetScreen())) < ConstantTable.GetEnumValue(6476) || !StaticHolder024.Check()))
+            if (InternalConstants.NeedsUICorrection || (VersionComparer.GetHeight(JadeHolder.GetArea(ScreenPrimaryScreenGetter.GetScreen())) < ConstantTable.GetEnumValue(6476) || !StaticHolder024.Check()))
             {
-                if (InstanceHolder522.AreEqual(Marker078.GetName(InternalConstants.Culture), StringResources.GetString(19163)) && !InternalConstants.NeedsUICorrection)
+                if (StringEqualityTest.AreEqual(CultureInfoNameGetter.GetName(InternalConstants.Culture), StringResources.GetString(19163)) && !InternalConstants.NeedsUICorrection)
                 {
                     // The scale comparisons need an exact float match. Any other scale falls
                     // through to the scaled formula.
                     if (MainForm.ScaleValue == ConstantTable.GetFloatValue(6480))
                     {
-                        FormLocationSetter.SetTop(this, SingletonHolder0052.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6488));
+                        ControlHeightSetter.SetTop(this, ControlBottomGetter.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6488));
                         return;
                     }
 
                     if (MainForm.ScaleValue == ConstantTable.GetFloatValue(6492))
                     {
-                        FormLocationSetter.SetTop(this, GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetEnumValue(6500));
+                        ControlHeightSetter.SetTop(this, ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetEnumValue(6500));
                         return;
                     }
 
                     // The float result is truncated by the cast. For example, a button top of 400,
                     // a height of 30 and an offset of 10 at scale 1.25 give (int)442.5 = 442.
-                    FormLocationSetter.SetTop(this, (int)(GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6504) * MainForm.ScaleValue));
+                    ControlHeightSetter.SetTop(this, (int)(ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6504) * MainForm.ScaleValue));
                     return;
                 }
 
                 if (InternalConstants.NeedsUICorrection)
                 {
-                    if (InstanceHolder522.AreEqual(Marker078.GetName(InternalConstants.Culture), StringResources.GetString(19163)))
+                    if (StringEqualityTest.AreEqual(CultureInfoNameGetter.GetName(InternalConstants.Culture), StringResources.GetString(19163)))
                     {
                         // If ScaleValue matches neither value, Top is left unchanged, but the size
                         // below is still set.
                         if (MainForm.ScaleValue == ConstantTable.GetFloatValue(6508))
                         {
-                            FormLocationSetter.SetTop(this, SingletonHolder0052.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6516));
+                            ControlHeightSetter.SetTop(this, ControlBottomGetter.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6516));
                         }
                         else if (MainForm.ScaleValue == ConstantTable.GetFloatValue(6520))
                         {
-                            FormLocationSetter.SetTop(this, SingletonHolder0052.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6528));
+                            ControlHeightSetter.SetTop(this, ControlBottomGetter.GetValue(RecoverButton) + ConstantTable.GetEnumValue(6528));
                         }
                     }
                     else if (MainForm.ScaleValue == ConstantTable.GetFloatValue(6532))
                     {
-                        FormLocationSetter.SetTop(this, GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetEnumValue(6540));
+                        ControlHeightSetter.SetTop(this, ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetEnumValue(6540));
                     }
                     else
                     {
-                        FormLocationSetter.SetTop(this, (int)(GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6544) * MainForm.ScaleValue));
+                        ControlHeightSetter.SetTop(this, (int)(ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6544) * MainForm.ScaleValue));
                     }
 
                     // Width is kept. Height becomes the two scroll panels' heights plus a fixed
@@ -293,20 +293,20 @@ namespace DraveFen.DorveLia
                     return;
                 }
 
-                FormLocationSetter.SetTop(this, (int)(GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6552) * MainForm.ScaleValue));
+                ControlHeightSetter.SetTop(this, (int)(ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6552) * MainForm.ScaleValue));
                 return;
             }
 
-            FormLocationSetter.SetTop(this, (int)(GoldenOrchard.GetTop(RecoverButton) + SingletonHolder1325.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6556) * MainForm.ScaleValue));
+            ControlHeightSetter.SetTop(this, (int)(ControlTopGetter.GetTop(RecoverButton) + ControlHeightGetter.GetHeight(RecoverButton) + ConstantTable.GetScaledInt(6556) * MainForm.ScaleValue));
         }
 
         private void ConfigWizardStepsGrid_CellFormatting(object sender, CellFormattingEventArgs e)
         {
             // Runs for every formatted cell, so wrap, font and padding are applied each time a
             // cell is drawn.
-            SentinelHolder030.SetTextWrap(SingletonHolder144.GetCellElement(e), ConstantTable.GetEnumValue(6560) != 0);
-            WeirMarker.SetFont(SingletonHolder144.GetCellElement(e), InstanceHolder1134.CreateFont(StringResources.GetString(19174), ConstantTable.GetScaledInt(6564)));
-            InstanceHolder0643.SetPadding(SingletonHolder144.GetCellElement(e), new Padding(ConstantTable.GetEnumValue(6568), ConstantTable.GetEnumValue(6572), ConstantTable.GetEnumValue(6576), ConstantTable.GetEnumValue(6580)));
+            SentinelHolder030.SetTextWrap(CellFormattingCellElementGetter.GetCellElement(e), ConstantTable.GetEnumValue(6560) != 0);
+            WeirMarker.SetFont(CellFormattingCellElementGetter.GetCellElement(e), InstanceHolder1134.CreateFont(StringResources.GetString(19174), ConstantTable.GetScaledInt(6564)));
+            InstanceHolder0643.SetPadding(CellFormattingCellElementGetter.GetCellElement(e), new Padding(ConstantTable.GetEnumValue(6568), ConstantTable.GetEnumValue(6572), ConstantTable.GetEnumValue(6576), ConstantTable.GetEnumValue(6580)));
         }
 
         private void ConfigWizardStepsGrid_CreateRow(object sender, GridViewCreateRowEventArgs e)

@@ -12,57 +12,57 @@ namespace DraveFen.DorveLia
             // Both alarm markers are formatted the same way as the readings, so they can be
             // matched against cell text by plain string comparison.
             double tempLowAlarm = ConstantTable.GetDouble(29776);
-            string stempLowAlarm = InstanceHolder1185.Format(ref tempLowAlarm);
+            string stempLowAlarm = DoubleToString.Format(ref tempLowAlarm);
             double tempHiAlarm = ConstantTable.GetDouble(29784);
-            string stempHiAlarm = InstanceHolder1185.Format(ref tempHiAlarm);
+            string stempHiAlarm = DoubleToString.Format(ref tempHiAlarm);
             // Nothing is formatted without event data or loaded product info.
             if (e != null)
             {
                 if (ProductInfo != null)
                 {
-                    string rowElementTypeName = StaticHolder1162.GetRowElementTypeName(EventCellSource.GetRowInfo(e));
-                    GridCellElement cell = SingletonHolder144.GetCellElement(e);
+                    string rowElementTypeName = GridViewColumnNameGetter.GetRowElementTypeName(CellFormattingColumnGetter.GetRowInfo(e));
+                    GridCellElement cell = CellFormattingCellElementGetter.GetCellElement(e);
                     if (StaticHolder063.AreEqual(rowElementTypeName, "GridDataRowElement"))
                     {
                         // For these product or device types, a cell holding the low-alarm marker
                         // gets a placeholder. The method then returns so the blanking below does
                         // not clear it.
-                        if ((int)InstanceHolder1325.GetProductType(ProductInfo) == ConstantTable.GetEnumValue(29792) || SingletonHolder5.IsMatchingDevice(DeviceTypeReader.GetDeviceType(ProductInfo)))
+                        if ((int)ProductInfoDeviceModelGetter.GetProductType(ProductInfo) == ConstantTable.GetEnumValue(29792) || SingletonHolder5.IsMatchingDevice(DeviceTypeReader.GetDeviceType(ProductInfo)))
                         {
-                            if (StaticHolder063.AreEqual(HolderDM.GetText(cell), stempLowAlarm))
+                            if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm))
                             {
-                                SingletonHolder64.SetText(cell, StringResources.GetString(28496));
+                                GridCellElementTextSetter.SetText(cell, StringResources.GetString(28496));
                                 return;
                             }
                         }
 
                         // Cells holding either alarm marker, or a marker at a fixed position in
                         // longer text, are shown blank.
-                        if (StaticHolder063.AreEqual(HolderDM.GetText(cell), stempHiAlarm)
-                            || StaticHolder063.AreEqual(HolderDM.GetText(cell), stempLowAlarm)
-                            || (HolderET.GetLength(HolderDM.GetText(cell)) > ConstantTable.GetEnumValue(29796)
-                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(HolderDM.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
+                        if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
+                            || StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
+                            || (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29796)
+                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
                         {
-                            SingletonHolder64.SetText(cell, string.Empty);
+                            GridCellElementTextSetter.SetText(cell, string.Empty);
                         }
-                        else if (HolderET.GetLength(HolderDM.GetText(cell)) > ConstantTable.GetEnumValue(29808))
+                        else if (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29808))
                         {
-                            if (InstanceHolder522.AreEqual(ItemTextGetter.Mid(HolderDM.GetText(cell), ConstantTable.GetEnumValue(29812), ConstantTable.GetEnumValue(29816)), StringResources.GetString(30566)))
+                            if (StringEqualityTest.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29812), ConstantTable.GetEnumValue(29816)), StringResources.GetString(30566)))
                             {
-                                if (InstanceHolder522.AreEqual(ItemTextGetter.Mid(HolderDM.GetText(cell), ConstantTable.GetEnumValue(29820), ConstantTable.GetEnumValue(29824)), StringResources.GetString(15179)))
+                                if (StringEqualityTest.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29820), ConstantTable.GetEnumValue(29824)), StringResources.GetString(15179)))
                                 {
-                                    var sensor = HolderCY.GetSensor(ProductInfo.Sensors, SensorIndex);
+                                    var sensor = ProductSensorListAt.GetSensor(ProductInfo.Sensors, SensorIndex);
 
-                                    double limit = SingletonHolder935.GetFirstLimit(sensor) + ConstantTable.GetDouble(29828);
+                                    double limit = ProductSensorLowerLimitGetter.GetFirstLimit(sensor) + ConstantTable.GetDouble(29828);
                                     // A limit is found by comparing formatted text, so it matches
                                     // only when it formats exactly like the cell's text.
-                                    bool isUpperLimit = StaticHolder063.AreEqual(HolderDM.GetText(cell), InstanceHolder1185.Format(ref limit));
+                                    bool isUpperLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     // The second limit is tried only when the first did not match
                                     // and the setting is enabled.
-                                    if (!isUpperLimit && SingletonDZ.IsEnabled(SingletonHolder0322.GetInstance()))
+                                    if (!isUpperLimit && UserProfileLimitToRatedGetter.IsEnabled(SingletonHolder0322.GetInstance()))
                                     {
-                                        limit = SingletonHolder0210.GetSecondLimit(sensor) + ConstantTable.GetDouble(29836);
-                                        isUpperLimit = StaticHolder063.AreEqual(HolderDM.GetText(cell), InstanceHolder1185.Format(ref limit));
+                                        limit = ProductSensorLowerRatedGetter.GetSecondLimit(sensor) + ConstantTable.GetDouble(29836);
+                                        isUpperLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     }
 
                                     if (isUpperLimit)
@@ -71,25 +71,25 @@ namespace DraveFen.DorveLia
                                         // The reading is parsed back from the cell text and
                                         // adjusted by an offset before it is shown as a degree
                                         // value.
-                                        double value = NumberParser.Parse(HolderDM.GetText(cell)) - ConstantTable.GetDouble(29844);
-                                        SingletonHolder64.SetText(cell, InstanceHolder0222.Format(upperFormat, DegreeFormatter.Format(ref value, StringResources.GetString(27868))));
+                                        double value = NumberParser.Parse(GridCellElementTextGetter.GetText(cell)) - ConstantTable.GetDouble(29844);
+                                        GridCellElementTextSetter.SetText(cell, InstanceHolder0222.Format(upperFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
                                     }
 
                                     // This check reads the cell text again, so after an
                                     // upper-limit rewrite it compares against the rewritten text.
-                                    limit = InstanceHolder0524.GetThirdLimit(sensor) - ConstantTable.GetDouble(29852);
-                                    bool isLowerLimit = StaticHolder063.AreEqual(HolderDM.GetText(cell), InstanceHolder1185.Format(ref limit));
-                                    if (!isLowerLimit && SingletonDZ.IsEnabled(SingletonHolder0322.GetInstance()))
+                                    limit = ProductSensorUpperLimitGetter.GetThirdLimit(sensor) - ConstantTable.GetDouble(29852);
+                                    bool isLowerLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
+                                    if (!isLowerLimit && UserProfileLimitToRatedGetter.IsEnabled(SingletonHolder0322.GetInstance()))
                                     {
-                                        limit = Holder0803.GetFourthLimit(sensor) - ConstantTable.GetDouble(29860);
-                                        isLowerLimit = StaticHolder063.AreEqual(HolderDM.GetText(cell), InstanceHolder1185.Format(ref limit));
+                                        limit = ProductSensorUpperRatedGetter.GetFourthLimit(sensor) - ConstantTable.GetDouble(29860);
+                                        isLowerLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     }
 
                                     if (isLowerLimit)
                                     {
                                         string lowerFormat = StringResources.GetString(27875);
-                                        double value = NumberParser.Parse(HolderDM.GetText(cell)) + ConstantTable.GetDouble(29868);
-                                        SingletonHolder64.SetText(cell, InstanceHolder0222.Format(lowerFormat, DegreeFormatter.Format(ref value, StringResources.GetString(27868))));
+                                        double value = NumberParser.Parse(GridCellElementTextGetter.GetText(cell)) + ConstantTable.GetDouble(29868);
+                                        GridCellElementTextSetter.SetText(cell, InstanceHolder0222.Format(lowerFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
                                     }
                                 }
                             }
@@ -97,12 +97,12 @@ namespace DraveFen.DorveLia
                     }
                     else if (StaticHolder063.AreEqual(rowElementTypeName, "GridTableHeaderRowElement") || StaticHolder063.AreEqual(rowElementTypeName, "GridTableEmptyRowElement"))
                     {
-                        if (StaticHolder063.AreEqual(HolderDM.GetText(cell), stempHiAlarm)
-                            || StaticHolder063.AreEqual(HolderDM.GetText(cell), stempLowAlarm)
-                            || (HolderET.GetLength(HolderDM.GetText(cell)) > ConstantTable.GetEnumValue(29876)
-                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(HolderDM.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
+                        if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
+                            || StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
+                            || (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29876)
+                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
                         {
-                            SingletonHolder64.SetText(cell, string.Empty);
+                            GridCellElementTextSetter.SetText(cell, string.Empty);
                         }
                     }
                 }

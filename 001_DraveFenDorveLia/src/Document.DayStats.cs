@@ -14,58 +14,58 @@ namespace DraveFen.DorveLia
         {
             if (ProductInfo != null)
             {
-                if ((int)InstanceHolder1325.Invoke(ProductInfo) == IntTable.GetEnumValue(27680))
+                if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27680))
                 {
                     // Only the two named columns are touched, and the cell source is compared
                     // against each of them.
-                    if (StaticHolder063.AreEqual(StaticHolder1162.Invoke(EventCellSource.Invoke(e)), StringTable.GetString(21879))
-                        || StaticHolder063.AreEqual(StaticHolder1162.Invoke(EventCellSource.Invoke(e)), StringTable.GetString(21900)))
+                    if (StaticHolder063.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21879))
+                        || StaticHolder063.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21900)))
                     {
-                        string cellText = HolderDM.Invoke(SingletonHolder144.Invoke(e));
-                        double value = SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27684))) + IntTable.GetDouble(27688);
-                        bool lowerMatch = StaticHolder063.AreEqual(cellText, InstanceHolder1185.Call(ref value));
+                        string cellText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
+                        double value = ProductSensorLowerLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27684))) + IntTable.GetDouble(27688);
+                        bool lowerMatch = StaticHolder063.AreEqual(cellText, DoubleToString.Call(ref value));
                         // When the flag from this call is set, a second sensor limit is tried
                         // before the lower check counts as failed.
-                        if (!lowerMatch && SingletonDZ.Invoke(SingletonHolder0322.Call()))
+                        if (!lowerMatch && UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Call()))
                         {
-                            string alternateText = HolderDM.Invoke(SingletonHolder144.Invoke(e));
-                            value = SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27696))) + IntTable.GetDouble(27700);
-                            lowerMatch = StaticHolder063.AreEqual(alternateText, InstanceHolder1185.Call(ref value));
+                            string alternateText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
+                            value = ProductSensorLowerRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27696))) + IntTable.GetDouble(27700);
+                            lowerMatch = StaticHolder063.AreEqual(alternateText, DoubleToString.Call(ref value));
                         }
 
                         if (lowerMatch)
                         {
-                            GridCellElement lowerCell = SingletonHolder144.Invoke(e);
+                            GridCellElement lowerCell = CellFormattingCellElementGetter.Invoke(e);
                             string lowerFormat = StringTable.GetString(15165);
                             // The cell's own number, not the limit, is shifted back by a fixed
                             // amount.
-                            value = NumberParser.Call(HolderDM.Invoke(SingletonHolder144.Invoke(e))) - IntTable.GetDouble(27708);
-                            SingletonHolder64.Invoke(lowerCell, InstanceHolder0222.Format(lowerFormat, DegreeFormatter.Call(ref value, StringTable.GetString(27868))));
+                            value = NumberParser.Call(GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e))) - IntTable.GetDouble(27708);
+                            GridCellElementTextSetter.Invoke(lowerCell, InstanceHolder0222.Format(lowerFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
                         }
 
-                        string upperText = HolderDM.Invoke(SingletonHolder144.Invoke(e));
-                        value = InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27716))) - IntTable.GetDouble(27720);
-                        bool upperMatch = StaticHolder063.AreEqual(upperText, InstanceHolder1185.Call(ref value));
+                        string upperText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
+                        value = ProductSensorUpperLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27716))) - IntTable.GetDouble(27720);
+                        bool upperMatch = StaticHolder063.AreEqual(upperText, DoubleToString.Call(ref value));
                         // Same two-step check as the lower limit. If neither limit matches, the
                         // method returns and the cell is left unchanged.
                         if (!upperMatch)
                         {
-                            if (!SingletonDZ.Invoke(SingletonHolder0322.Call()))
+                            if (!UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Call()))
                             {
                                 return;
                             }
-                            string alternateUpperText = HolderDM.Invoke(SingletonHolder144.Invoke(e));
-                            value = Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27728))) - IntTable.GetDouble(27732);
-                            if (!StaticHolder063.AreEqual(alternateUpperText, InstanceHolder1185.Call(ref value)))
+                            string alternateUpperText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
+                            value = ProductSensorUpperRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27728))) - IntTable.GetDouble(27732);
+                            if (!StaticHolder063.AreEqual(alternateUpperText, DoubleToString.Call(ref value)))
                             {
                                 return;
                             }
                         }
 
-                        GridCellElement upperCell = SingletonHolder144.Invoke(e);
+                        GridCellElement upperCell = CellFormattingCellElementGetter.Invoke(e);
                         string upperFormat = StringTable.GetString(27875);
-                        value = NumberParser.Call(HolderDM.Invoke(SingletonHolder144.Invoke(e))) + IntTable.GetDouble(27740);
-                        SingletonHolder64.Invoke(upperCell, InstanceHolder0222.Format(upperFormat, DegreeFormatter.Call(ref value, StringTable.GetString(27868))));
+                        value = NumberParser.Call(GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e))) + IntTable.GetDouble(27740);
+                        GridCellElementTextSetter.Invoke(upperCell, InstanceHolder0222.Format(upperFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
                     }
                 }
             }
@@ -81,26 +81,26 @@ namespace DraveFen.DorveLia
             {
                 JadePool.Invoke(LoggerDaysGrid, InstanceHolder0996.Call(this, IntTable.GetEnumValue(27748) != 0));
                 MoonflowerHolder.Call(this);
-                ServiceHolder93.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27752));
+                RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27752));
                 IsleRegistry.Call(this);
             }
 
-            if ((int)InstanceHolder1325.Invoke(ProductInfo) == IntTable.GetEnumValue(27756) || (int)InstanceHolder1325.Invoke(ProductInfo) == IntTable.GetEnumValue(27760))
+            if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27756) || (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27760))
             {
                 JadePool.Invoke(LoggerDaysGrid, SentinelHolder014.Call(this));
                 MoonflowerHolder.Call(this);
-                ServiceHolder93.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27764));
+                RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27764));
                 SingletonHolder19.Call(this);
             }
 
-            if ((int)InstanceHolder1325.Invoke(ProductInfo) == IntTable.GetEnumValue(27768))
+            if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27768))
             {
                 JadePool.Invoke(LoggerDaysGrid, DayStatsColumnProvider.Call(this));
                 MoonflowerHolder.Call(this);
                 DayStatsFinisherThree.Call(this);
             }
 
-            SingletonHolder724.Invoke(LoggerDaysGrid, new ContextMenuOpeningEventHandler(GridMenuOpening));
+            RadGridViewContextMenuOpeningSubscribe.Invoke(LoggerDaysGrid, new ContextMenuOpeningEventHandler(GridMenuOpening));
 
         } // end - DisplayDayStats
     }

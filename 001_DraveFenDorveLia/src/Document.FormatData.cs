@@ -24,66 +24,66 @@ namespace DraveFen.DorveLia
 			}
 			// The row count is re-read on every pass, so rows added or removed during formatting
 			// change where the loop stops.
-			for (int RowIndex = ConstantTable.GetEnumValue(28828); RowIndex < RowCountReader.Invoke(ProtectedHolder33.Invoke(LoggerDataGrid)); RowIndex += ConstantTable.GetEnumValue(29032)) {
+			for (int RowIndex = ConstantTable.GetEnumValue(28828); RowIndex < RowCountReader.Invoke(RadGridViewRowsGetter.Invoke(LoggerDataGrid)); RowIndex += ConstantTable.GetEnumValue(29032)) {
 				// The lambda reads RowIndex when it is called, not when it is created, so call it
 				// only within the current pass.
-				Func<int, GridViewCellInfo> cellAt = column => InstanceHolder0375.Invoke(InstanceHolder1048.Invoke(SingletonHolder008.Invoke(ProtectedHolder33.Invoke(LoggerDataGrid), RowIndex)), column);
+				Func<int, GridViewCellInfo> cellAt = column => GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(LoggerDataGrid), RowIndex)), column);
 
 				// The text adjustment runs only when the range check passes and the product type
 				// matches. Otherwise the bounding branch may run instead.
-				if (AxisRangeValidator.Check((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28832))))
-					&& (int)InstanceHolder1325.Invoke(ProductInfo) == ConstantTable.GetEnumValue(28836)) {
-					int position = SingletonHolder234.Invoke(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28840)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28534)));
+				if (AxisRangeValidator.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28832))))
+					&& (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == ConstantTable.GetEnumValue(28836)) {
+					int position = StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28840)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28534)));
 					// Cells are rewritten only when the search result differs from this constant.
 					// Any other result is used as the position for the first rewrite.
 					if (position != ConstantTable.GetEnumValue(28844)) {
-						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28848)), SingletonHolder812.Invoke(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28852)))), position, StringResources.GetString(28569)));
-						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28856)), MessageFormatter.BuildMessage(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28860)))), StringResources.GetString(28578), ""));
-						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28864)), MessageFormatter.BuildMessage(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28868)))), StringResources.GetString(28593), ""));
+						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28848)), StringInsertAt.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28852)))), position, StringResources.GetString(28569)));
+						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28856)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28860)))), StringResources.GetString(28578), ""));
+						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28864)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28868)))), StringResources.GetString(28593), ""));
 					}
-				} else if (!AxisRangeValidator.Check((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
+				} else if (!AxisRangeValidator.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
 					// This setting chooses which pair of sensor bounds applies. Both pairs come
 					// from the same sensor, SensorIndex, for every row.
-					if (SingletonDZ.Invoke(SingletonHolder0322.Get())) {
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28876))) < Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
+					if (UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Get())) {
+						if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28876))) < ProductSensorUpperRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex))) {
 							// A value below the lower bound is replaced by the bound offset by a
 							// constant, not by the bound itself.
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28880)), (object)(Holder0803.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28884)));
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28880)), (object)(ProductSensorUpperRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28884)));
 						}
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28892))) > SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28896)), (object)(SingletonHolder0210.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28900)));
+						if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28892))) > ProductSensorLowerRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28896)), (object)(ProductSensorLowerRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28900)));
 						}
 					} else {
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28908))) < InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28912)), (object)(InstanceHolder0524.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28916)));
+						if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28908))) < ProductSensorUpperLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28912)), (object)(ProductSensorUpperLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex)) - ConstantTable.GetDoubleValue(28916)));
 						}
-						if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28924))) > SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex))) {
-							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28928)), (object)(SingletonHolder935.Invoke(HolderCY.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28932)));
+						if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28924))) > ProductSensorLowerLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex))) {
+							CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28928)), (object)(ProductSensorLowerLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex)) + ConstantTable.GetDoubleValue(28932)));
 						}
 					}
 				} else {
-					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28940)), MessageFormatter.BuildMessage(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28944)))), StringResources.GetString(28578), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626))));
+					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28940)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28944)))), StringResources.GetString(28578), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626))));
 				}
 
 				// Humidity bounding runs after the sensor branch, whichever branch was taken.
 				if (HasHumidity) {
-					if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28948))) < ConstantTable.GetDoubleValue(28952)) {
+					if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28948))) < ConstantTable.GetDoubleValue(28952)) {
 						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28960)), (object)ConstantTable.GetEnumValue(28964));
 					}
-					if ((double)InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28968))) > ConstantTable.GetDoubleValue(28972)) {
+					if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28968))) > ConstantTable.GetDoubleValue(28972)) {
 						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28980)), (object)ConstantTable.GetEnumValue(28984));
 					}
 				}
 
 				// The replacements run after bounding, so they see the bounded text.
-				if (SingletonHolder234.Invoke(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(28988)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28659))) != ConstantTable.GetEnumValue(28992)) {
-					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28996)), MessageFormatter.BuildMessage(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(29000)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626)), ""));
-					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(29004)), MessageFormatter.BuildMessage(StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(29008)))), StringResources.GetString(28578), ""));
+				if (StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28988)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28659))) != ConstantTable.GetEnumValue(28992)) {
+					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28996)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29000)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626)), ""));
+					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(29004)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29008)))), StringResources.GetString(28578), ""));
 				}
 
 				// Trimming comes last, so it acts on the text left by every earlier step.
 				GridViewCellInfo cell = cellAt(ConstantTable.GetEnumValue(29012));
-				string text = StringCaster.Cast(InstanceHolder1298.Invoke(cellAt(ConstantTable.GetEnumValue(29016))));
+				string text = StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29016))));
 				char[] trimChars = CharArrayCreate.CreateArray(ConstantTable.GetEnumValue(29020));
 				trimChars[ConstantTable.GetEnumValue(29024)] = (char)ConstantTable.GetEnumValue(29028);
 				CellValueSetter.Invoke(cell, SingletonHolder303.Invoke(text, trimChars));

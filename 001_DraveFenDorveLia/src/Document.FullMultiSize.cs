@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
             // Only product values above this threshold get the full header layout. For all others,
             // the header is hidden and flattened and the chart section's visibility is set in the
             // else branch.
-            if (Holder0712.Execute(ProductInfo) > (uint)ConstantTable.GetEnumValue(14404))
+            if (ProductInfoDeviceTypeAsUInt.Execute(ProductInfo) > (uint)ConstantTable.GetEnumValue(14404))
             {
                 TabReport.EventsLegendText.Width = SingletonHolder394.Invoke(totalwidth, InstanceHolder25.Invoke(ConstantTable.GetEnumValue(14408)));
                 TabReport.AlarmStateList.Width = InstanceHolder25.Invoke(ConstantTable.GetEnumValue(14412));
@@ -224,7 +224,7 @@ namespace DraveFen.DorveLia
             // The chart section's layout depends on an export setting, on the second paper setting
             // and on the product value. The else branch sizes the chart image from the full usable
             // width and height.
-            if (!InstanceHolder0246.Execute(SingletonHolder0322.Invoke().ExportImport) || (!InstanceHolder0126.Execute(SingletonHolder0322.Invoke().ExportImport) && Holder0712.Execute(ProductInfo) > (uint)ConstantTable.GetEnumValue(15008)))
+            if (!InstanceHolder0246.Execute(SingletonHolder0322.Invoke().ExportImport) || (!InstanceHolder0126.Execute(SingletonHolder0322.Invoke().ExportImport) && ProductInfoDeviceTypeAsUInt.Execute(ProductInfo) > (uint)ConstantTable.GetEnumValue(15008)))
             {
                 TabReport.ChartSection.Visible = ConstantTable.GetEnumValue(15012) != 0;
                 Image cc = SingletonHolder564.Invoke();
@@ -244,7 +244,7 @@ namespace DraveFen.DorveLia
             // For every product type except one, rows of all three list tables are set from fixed
             // flags and given fixed widths. This happens before the detail section decides which
             // of those tables to show.
-            if ((int)InstanceHolder1325.Execute(ProductInfo) != ConstantTable.GetEnumValue(15040))
+            if ((int)ProductInfoDeviceModelGetter.Execute(ProductInfo) != ConstantTable.GetEnumValue(15040))
             {
                 ConfigRowVisibilitySetter.Execute(EarthenLantern.Execute(TableRowAccessor.Execute(TabReport.DataListTable), ConstantTable.GetEnumValue(15044)), ConstantTable.GetEnumValue(15048) != 0);
                 GladeKeeper.Execute(InstanceHolder024.Execute(EarthenLantern.Execute(TableRowAccessor.Execute(TabReport.DataListTable), ConstantTable.GetEnumValue(15052))), InstanceHolder25.Invoke(ConstantTable.GetEnumValue(15056)));
@@ -301,7 +301,7 @@ namespace DraveFen.DorveLia
 
                     TabReport.ListTimeLabel2.Width = InstanceHolder25.Invoke(timelength);
                     TabReport.ListTimeText2.Width = InstanceHolder25.Invoke(timelength);
-                    if ((int)InstanceHolder1325.Execute(ProductInfo) == ConstantTable.GetEnumValue(15148))
+                    if ((int)ProductInfoDeviceModelGetter.Execute(ProductInfo) == ConstantTable.GetEnumValue(15148))
                     {
                         // For one product type, the value given for table 2 is tablesize plus a
                         // fixed amount. For every other product type, tablesize is used on its
@@ -383,7 +383,7 @@ namespace DraveFen.DorveLia
             // the export setting is off, when the product check fails, or when the product value
             // is zero.
             if (!InstanceHolder0824.Execute(SingletonHolder0322.Invoke().ExportImport) || (!SingletonHolder0814.Invoke(ProductInfo)
-                || Holder0712.Execute(ProductInfo) == 0u))
+                || ProductInfoDeviceTypeAsUInt.Execute(ProductInfo) == 0u))
             {
                 TabReport.DaySummarySection.Visible = ConstantTable.GetEnumValue(15276) != 0;
                 return;

@@ -60,13 +60,13 @@ public partial class Document : DocumentBase
             {
                 // Written as !(value >= minimum) rather than value < minimum, so a NaN reading
                 // also counts as below the minimum.
-                newrow[IntTable.GetEnumValue(30096)] = ((!((double)row[IntTable.GetEnumValue(30100)] >= SingletonHolder54.GetMinimum(ProductInfo.Sensors[IntTable.GetEnumValue(30104)])) ? 1 : 0) == IntTable.GetEnumValue(30108)) ? 1 : 0;
+                newrow[IntTable.GetEnumValue(30096)] = ((!((double)row[IntTable.GetEnumValue(30100)] >= ProductSensorLowerRatedReader.GetMinimum(ProductInfo.Sensors[IntTable.GetEnumValue(30104)])) ? 1 : 0) == IntTable.GetEnumValue(30108)) ? 1 : 0;
                 newrow[IntTable.GetEnumValue(30112)] = ((!((double)row[IntTable.GetEnumValue(30116)] <= SensorMaximum.GetMaximum(ProductInfo.Sensors[IntTable.GetEnumValue(30120)])) ? 1 : 0) == IntTable.GetEnumValue(30124)) ? 1 : 0;
             }
 
             // The true branch copies a value already stored in newrow, so this statement must stay
             // after the flag columns above are filled.
-            newrow[IntTable.GetEnumValue(30128)] = !((double)row[IntTable.GetEnumValue(30132)] >= SingletonHolder54.GetMinimum(ProductInfo.Sensors[SensorIndex])) && ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30136)] & IntTable.GetEnumValue(30140)) <= IntTable.GetEnumValue(30144)
+            newrow[IntTable.GetEnumValue(30128)] = !((double)row[IntTable.GetEnumValue(30132)] >= ProductSensorLowerRatedReader.GetMinimum(ProductInfo.Sensors[SensorIndex])) && ((int)(READING_ATTRIBUTES)row[IntTable.GetEnumValue(30136)] & IntTable.GetEnumValue(30140)) <= IntTable.GetEnumValue(30144)
                 ? newrow[IntTable.GetEnumValue(30148)]
                 : IntTable.GetEnumValue(30152);
             // A NaN reading fails the <= test, so it falls through to the attribute check.

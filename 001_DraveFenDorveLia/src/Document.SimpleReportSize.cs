@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
 			{
 				// For this product type the fonts are reduced. Other types keep their fonts but
 				// hide some configuration and recording rows and fix a few cell widths.
-				if ((int)InstanceHolder1325.GetProductType(this.ProductInfo) == ConstantTable.GetEnumValue(31600))
+				if ((int)ProductInfoDeviceModelGetter.GetProductType(this.ProductInfo) == ConstantTable.GetEnumValue(31600))
 				{
 					FontSizeSetter.SetSize(ProtectedHolder36.GetFont(SingletonHolder1313.GetStyle(TabReport.ConfigLabelText)), SingletonHolder394.Subtract(InternalConstants.ReportFontSize, HolderEQ.ToUnit(ConstantTable.GetEnumValue(31604))));
 					FontSizeSetter.SetSize(ProtectedHolder36.GetFont(SingletonHolder1313.GetStyle(TabReport.ConfigDataText)), SingletonHolder394.Subtract(InternalConstants.ReportFontSize, HolderEQ.ToUnit(ConstantTable.GetEnumValue(31608))));
@@ -179,7 +179,7 @@ namespace DraveFen.DorveLia
 			// Unlike the font block, this product-type branch is not gated by the first load.
 			// Table widths and row heights are recomputed on every call, so they follow each
 			// change of page width.
-			if ((int)InstanceHolder1325.GetProductType(this.ProductInfo) == ConstantTable.GetEnumValue(31724))
+			if ((int)ProductInfoDeviceModelGetter.GetProductType(this.ProductInfo) == ConstantTable.GetEnumValue(31724))
 			{
 				for (configColumn = ConstantTable.GetEnumValue(31728); configColumn < ConstantTable.GetEnumValue(31784); configColumn += ConstantTable.GetEnumValue(31780))
 				{

@@ -247,7 +247,7 @@ namespace DraveFen.DorveLia
                     GladeKeeper.Invoke(TabReport.ListTimeText2, InstanceHolder25.InvokeStatic(timelength));
                     // For one product type, the second table gets an extra fixed amount added to
                     // tablesize.
-                    if ((int)InstanceHolder1325.Invoke(ProductInfo) == ConstantTable.GetEnumValue(14184))
+                    if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == ConstantTable.GetEnumValue(14184))
                     {
                         SingletonHolder995.Invoke(TabReport.DataListTable2, InstanceHolder25.InvokeStatic(tablesize + ConstantTable.GetEnumValue(14188)));
                     }

@@ -22,11 +22,11 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		Singletons.CultureSetter.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.Culture);
 		Singletons.InstanceHolder115.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.WindowsCulture);
 		Singletons.SingletonHolder0223.Initialize(this);
-		if (Singletons.VersionComparer.Parse(Singletons.JadeHolder.Get(Singletons.Holder1182.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
+		if (Singletons.VersionComparer.Parse(Singletons.JadeHolder.Get(Singletons.ScreenPrimaryScreenGetter.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
 		{
 			// The offset is multiplied by MainForm.ScaleValue so the shift follows display
 			// scaling; it applies when either the version comparison or the check fails.
-			Singletons.FormLocationSetter.Apply(this, Singletons.SingletonHolder1325.Get(this) + (int)(Singletons.ConstantTable.GetScaledInt(148904) * MainForm.ScaleValue));
+			Singletons.ControlHeightSetter.Apply(this, Singletons.ControlHeightGetter.Get(this) + (int)(Singletons.ConstantTable.GetScaledInt(148904) * MainForm.ScaleValue));
 		}
 		this.activeinterface = ActiveInterface;
 		this.CloseDelegate = new CloseFormDelegate(this.CloseForm);

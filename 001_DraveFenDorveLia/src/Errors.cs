@@ -96,10 +96,10 @@ namespace DraveFen.DorveLia
                 return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155960)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
-            // Builds its text with Holder0692.Combine instead of BuildMessage, so the result
+            // Builds its text with StringConcatFour.Combine instead of BuildMessage, so the result
             // depends on SingletonHolder0322.Create() at call time.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151624))
-                return Holder0692.Combine(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(135299)),
+                return StringConcatFour.Combine(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(135299)),
                     StringResources.GetString(37268), ProtectedHolder101.Convert(SingletonHolder0322.Create()), StringResources.GetString(43792));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151628))
@@ -137,13 +137,13 @@ namespace DraveFen.DorveLia
         {
             // Either marker is enough. Each index is compared against its own threshold from the
             // constant table.
-            if (SingletonHolder234.FindIndex(ErrorCode, StringResources.GetString(156045)) > ConstantTable.GetEnumValue(151652)
-                || SingletonHolder234.FindIndex(ErrorCode, StringResources.GetString(156054)) > ConstantTable.GetEnumValue(151656))
+            if (StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156045)) > ConstantTable.GetEnumValue(151652)
+                || StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156054)) > ConstantTable.GetEnumValue(151656))
                 return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156063)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
-            if (SingletonHolder234.FindIndex(ErrorCode, StringResources.GetString(156088)) > ConstantTable.GetEnumValue(151660)
-                || SingletonHolder234.FindIndex(ErrorCode, StringResources.GetString(156095)) > ConstantTable.GetEnumValue(151664))
+            if (StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156088)) > ConstantTable.GetEnumValue(151660)
+                || StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156095)) > ConstantTable.GetEnumValue(151664))
                 return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156104)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 

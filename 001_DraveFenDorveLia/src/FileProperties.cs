@@ -93,14 +93,14 @@ namespace DraveFen.DorveLia
                 GVT_Signatures.Columns[Res(39251)].Width = ConstantTable.GetEnumValue(40404);
                 GVT_Signatures.Columns[Res(39266)].Width = ConstantTable.GetEnumValue(40408);
                 GVT_Signatures.Columns[Res(39287)].Width = ConstantTable.GetEnumValue(40412);
-                InstanceHolder1159.Invoke(GVT_Signatures.Columns[Res(39287)], ConstantTable.GetEnumValue(40416) != 0);
+                GridViewColumnIsVisibleSetter.Invoke(GVT_Signatures.Columns[Res(39287)], ConstantTable.GetEnumValue(40416) != 0);
                 GVT_Signatures.Columns[dateTimeColumn].Width = ConstantTable.GetEnumValue(40420);
                 GVT_Signatures.Columns[Res(39310)].Width = ConstantTable.GetEnumValue(40424);
 
                 // This runs after the per-column setting on Res(39287), so its value replaces that
                 // one for every column.
                 foreach (GridViewDataColumn column in GVT_Signatures.Columns)
-                    InstanceHolder1159.Invoke(column, ConstantTable.GetEnumValue(40428) != 0);
+                    GridViewColumnIsVisibleSetter.Invoke(column, ConstantTable.GetEnumValue(40428) != 0);
 
                 DigitalSignList.Templates.Insert(ConstantTable.GetEnumValue(40432), GVT_Signatures);
 
@@ -166,7 +166,7 @@ namespace DraveFen.DorveLia
             // Applies in both branches, so the placeholder row also fills the grid width.
             DigitalSignList.AutoSizeColumnsMode = GridViewAutoSizeColumnsMode.Fill;
 
-            SingletonAZ.Invoke(DigitalSignList, SingletonHolder008.Invoke(ProtectedHolder33.Invoke(DigitalSignList), ConstantTable.GetEnumValue(40640)));
+            SingletonAZ.Invoke(DigitalSignList, GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(DigitalSignList), ConstantTable.GetEnumValue(40640)));
             InstanceHolder0793.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40644) != 0);
             GridOptionSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40648) != 0);
             InstanceHolder116.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40652) != 0);

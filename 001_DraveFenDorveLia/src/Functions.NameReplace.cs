@@ -53,7 +53,7 @@ namespace DraveFen.DorveLia
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161660),
                     ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161905))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161928),
-                    InstanceHolder1132.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155788)));
+                    EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155788)));
                 // The clock is read again before each time token rather than once. Tokens in one
                 // text can therefore differ if a second or minute boundary passes during the
                 // replacements.
@@ -61,7 +61,7 @@ namespace DraveFen.DorveLia
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161949),
                     SingletonHolder253.Format(ref now, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161960),
-                    InstanceHolder1132.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155792)));
+                    EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155792)));
                 now = SingletonHolder883.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161995),
                     SingletonHolder253.Format(ref now, StringResources.GetString(66261)));
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
                 // local first.
                 int dateNumber = (int)DateToInt.Convert(ref now);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(17477),
-                    LunarMeadow.Format(ref dateNumber));
+                    IntToString.Format(ref dateNumber));
                 now = SingletonHolder883.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162114),
                     SingletonHolder253.Format(ref now, StringResources.GetString(162121)));
@@ -121,14 +121,14 @@ namespace DraveFen.DorveLia
                 infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162194),
                     SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
-                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), InstanceHolder0095.GetProductName(Info));
-                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162222), InstanceHolder0615.GetText(Info));
-                uint infoNumber = SingletonHolder263.GetNumber(Info);
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), ProductInfoProductIdGetter.GetProductName(Info));
+                Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162222), ProductInfoSerialNumberGetter.GetText(Info));
+                uint infoNumber = ProductInfoNumberOfStartsGetter.GetNumber(Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162243), FlagsFormatter.Format(ref infoNumber));
                 // This token gets the product name with the text of resource 37283 removed from
                 // it.
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162268),
-                    MessageFormatter.BuildMessage(InstanceHolder0095.GetProductName(Info), StringResources.GetString(37283), ""));
+                    MessageFormatter.BuildMessage(ProductInfoProductIdGetter.GetProductName(Info), StringResources.GetString(37283), ""));
                 infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162289),
                     SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
@@ -155,7 +155,7 @@ namespace DraveFen.DorveLia
                 }
                 // The alarm tokens are filled only when the count is non-zero. Otherwise they are
                 // replaced with empty strings so no raw token is left behind.
-                if (Holder0712.GetCount(Info) != 0u)
+                if (ProductInfoDeviceTypeAsUInt.GetCount(Info) != 0u)
                 {
                     infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162333),
@@ -210,7 +210,7 @@ namespace DraveFen.DorveLia
                 lines[ConstantTable.GetEnumValue(155816)] = StringResources.GetString(4113);
                 lines[ConstantTable.GetEnumValue(155820)] = ExceptionText.GetExceptionText(Ex);
                 lines[ConstantTable.GetEnumValue(155824)] = StringResources.GetString(4178);
-                Marker025.ReportError(SingletonHolder09.JoinLines(lines));
+                DiagnosticsTraceWriteLine.ReportError(SingletonHolder09.JoinLines(lines));
             }
             // On failure, this returns the partly replaced text. Callers cannot tell from the
             // result alone whether every token was filled.

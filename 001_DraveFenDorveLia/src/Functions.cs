@@ -308,26 +308,26 @@ namespace DraveFen.DorveLia
 			{
 				text = InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringTable.GetString(21828)), StringTable.GetString(17924));
 				// This later test can overwrite the label chosen just above.
-				if (Holder1293.Format(ref TSValue) > IntTable.GetEnumValue(153328))
+				if (TimeSpanDaysGetter.Format(ref TSValue) > IntTable.GetEnumValue(153328))
 				{
 					text = InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringTable.GetString(22148)), StringTable.GetString(17924));
 				}
 				// At or below this threshold the leading part is cleared. The output then holds
 				// only the time portion appended at the end.
-				if (Holder1293.Format(ref TSValue) > IntTable.GetEnumValue(153332))
+				if (TimeSpanDaysGetter.Format(ref TSValue) > IntTable.GetEnumValue(153332))
 				{
-					num = Holder1293.Format(ref TSValue);
-					text = Holder011.FormatMessage(LunarMeadow.Format(ref num), StringTable.GetString(17924), text);
+					num = TimeSpanDaysGetter.Format(ref TSValue);
+					text = Holder011.FormatMessage(IntToString.Format(ref num), StringTable.GetString(17924), text);
 				}
 				else
 				{
 					text = "";
 				}
 			}
-			else if (Holder1293.Format(ref TSValue) != 0)
+			else if (TimeSpanDaysGetter.Format(ref TSValue) != 0)
 			{
-				num = Holder1293.Format(ref TSValue);
-				text = InstanceHolder0222.Format(LunarMeadow.Format(ref num), StringTable.GetString(22729));
+				num = TimeSpanDaysGetter.Format(ref TSValue);
+				text = InstanceHolder0222.Format(IntToString.Format(ref num), StringTable.GetString(22729));
 			}
 			// The time portion is always appended, whichever branch ran.
 			return InstanceHolder0222.Format(text, SentinelHolder085.Format(ref TSValue, StringTable.GetString(157355)));
@@ -343,20 +343,20 @@ namespace DraveFen.DorveLia
 			HeaderStyle.GetResource(list, Utf8.GetResource(EncodingSource.Format(), InputText));
 			if (MacTxt)
 			{
-				int num = SingletonHolder865.GetResource(list, (byte)IntTable.GetEnumValue(153336));
+				int num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153336));
 				// Each removal shifts the later bytes, so the search restarts after every removal
 				// instead of reusing an old index.
 				while (num != IntTable.GetEnumValue(153344))
 				{
 					SingletonHolder0642.GetResource(list, num);
-					num = SingletonHolder865.GetResource(list, (byte)IntTable.GetEnumValue(153340));
+					num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153340));
 				}
-				num = SingletonHolder865.GetResource(list, (byte)IntTable.GetEnumValue(153348));
+				num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153348));
 				// Replacement runs after removal, so it only sees the bytes that remain.
 				while (num != IntTable.GetEnumValue(153360))
 				{
 					ByteSetter.GetResource(list, num, (byte)IntTable.GetEnumValue(153352));
-					num = SingletonHolder865.GetResource(list, (byte)IntTable.GetEnumValue(153356));
+					num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153356));
 				}
 			}
 			// The byte list is copied into the array that is returned.

@@ -130,7 +130,7 @@ namespace DraveFen.DorveLia
                     MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94884)].Visible = IntTable.GetEnumValue(94888) != 0;
                     MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94892)].Visible = IntTable.GetEnumValue(94896) != 0;
                 }
-                string deviceText = string.Format(InternalConstants.ResM.GetString(StringTable.GetString(45210)), InstanceHolder0095.GetProductName(BaseForm.loggers[IntTable.GetEnumValue(94900)].ProductInfo), StringTable.GetString(15268));
+                string deviceText = string.Format(InternalConstants.ResM.GetString(StringTable.GetString(45210)), ProductInfoProductIdGetter.GetProductName(BaseForm.loggers[IntTable.GetEnumValue(94900)].ProductInfo), StringTable.GetString(15268));
                 ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94904)]).Text = InstanceHolder019.ShowDialog(deviceText, StringTable.GetString(509), IntTable.GetEnumValue(94908) != 0);
                 if ((int)InternalConstants.Branding == IntTable.GetEnumValue(94912))
                 {
@@ -145,7 +145,7 @@ namespace DraveFen.DorveLia
             if (MainScrollPanel.PanelContainer.Controls.Count == 0)
             {
                 RadLabel checkLabel = new RadLabel();
-                string txt = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19228)), StringTable.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, IntTable.GetEnumValue(94924));
+                string txt = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19228)), StringTable.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, IntTable.GetEnumValue(94924));
                 checkLabel.Text = txt;
                 checkLabel.Visible = IntTable.GetEnumValue(94928) != 0;
                 checkLabel.AutoSize = IntTable.GetEnumValue(94932) != 0;
@@ -157,7 +157,7 @@ namespace DraveFen.DorveLia
 
             // This builds the same styled text as the creation path, so a reused label shows the
             // same message as a new one.
-            string text = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19228)), StringTable.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, IntTable.GetEnumValue(94956));
+            string text = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19228)), StringTable.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, IntTable.GetEnumValue(94956));
             ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94952)]).Text = text;
         }
         #endregion "*** WIZARD ***"

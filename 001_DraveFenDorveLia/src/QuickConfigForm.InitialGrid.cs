@@ -24,7 +24,7 @@ namespace DraveFen.DorveLia
                     RadLabel Info1Label = new RadLabel();
                     // Format argument {0} is a line break and {1} is the product name. The width
                     // of 380 matches the label width set below.
-                    string info1text = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString("151734"), Environment.NewLine, InternalConstants.ProductName), InternalConstants.ParagraphFont, 380);
+                    string info1text = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString("151734"), Environment.NewLine, InternalConstants.ProductName), InternalConstants.ParagraphFont, 380);
                     Info1Label.Text = info1text;
                     Info1Label.AutoSize = false;
                     Info1Label.TextWrap = true;
@@ -65,7 +65,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString("151734"), Environment.NewLine, InternalConstants.ProductName), InternalConstants.ParagraphFont, 380);
+                    ((RadLabel)MainScrollPanel.PanelContainer.Controls[0]).Text = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString("151734"), Environment.NewLine, InternalConstants.ProductName), InternalConstants.ParagraphFont, 380);
                     // Controls are addressed by the order they were added on first run: 0 is the
                     // intro label, 1 the empty label, 2 the calibration button, 3 its help icon.
                     // Changing that add order breaks these casts and indexes.

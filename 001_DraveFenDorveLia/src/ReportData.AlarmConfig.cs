@@ -32,7 +32,7 @@ namespace DraveFen.DorveLia
 			// Integer division truncates, so a device value of 10 over a divisor of 4 gives a
 			// factor of 2, not 2.5. A divisor of zero throws DivideByZeroException before any row
 			// is built.
-			int delayFactor = (int)(SingletonHolder1193.GetValue(DraveFenInfo) / (uint)AlarmConfigValue(161088));
+			int delayFactor = (int)(ProductInfoLogIntervalGetter.GetValue(DraveFenInfo) / (uint)AlarmConfigValue(161088));
 			// The start, end and step all come from the int table. Changing any of those ids
 			// changes how many rows the report gets.
 			for (int rowIndex = AlarmConfigValue(161092); rowIndex < AlarmConfigValue(161640); rowIndex += AlarmConfigValue(161636))

@@ -29,7 +29,7 @@ namespace DraveFen.DorveLia
             // set, the first loop writes start, security, delay and counter rows. Otherwise the
             // second loop writes interval and alarm rows. Only one of the two loops ever runs for
             // a given logger.
-            if (MossRegistry.IsMatch(DeviceTypeReader.GetDeviceType(DraveFenInfo)) || EnumFlagChecker.HasFlag(SingletonHolder682.GetFlags(DraveFenInfo), (DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(162348)))
+            if (MossRegistry.IsMatch(DeviceTypeReader.GetDeviceType(DraveFenInfo)) || EnumFlagChecker.HasFlag(ProductInfoExtraFlagsGetter.GetFlags(DraveFenInfo), (DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(162348)))
             {
                 // The bounds and step come from the constant table. Each pass builds exactly one
                 // row, and every pass adds it, so this branch never skips a row.
@@ -42,8 +42,8 @@ namespace DraveFen.DorveLia
                     // else.
                     if (i == 0)
                     {
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162356), Holder0692.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(42727)), StringResources.GetString(17924), InstanceHolder0095.GetProductName(DraveFenInfo)));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162360), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167173)), StringResources.GetString(17924), InstanceHolder0615.Get(DraveFenInfo)));
+                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162356), StringConcatFour.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(42727)), StringResources.GetString(17924), ProductInfoProductIdGetter.GetProductName(DraveFenInfo)));
+                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162360), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167173)), StringResources.GetString(17924), ProductInfoSerialNumberGetter.Get(DraveFenInfo)));
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162364), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167210)), StringResources.GetString(17924)));
 
                         // The delay text has four cases, checked in order: an exact match of the
@@ -88,14 +88,14 @@ namespace DraveFen.DorveLia
                             double delay = AshenQuarry.Round(VineMarker.Get(DraveFenInfo) / ConstantTable.GetDoubleValue(162432), ConstantTable.GetEnumValue(162440));
                             // The formatter takes its argument by ref, so the rounded value needs
                             // a local variable.
-                            parts[ConstantTable.GetEnumValue(162428)] = InstanceHolder1185.Format(ref delay);
+                            parts[ConstantTable.GetEnumValue(162428)] = DoubleToString.Format(ref delay);
                             parts[ConstantTable.GetEnumValue(162444)] = StringResources.GetString(32211);
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162400), SingletonHolder09.JoinLines(parts));
                         }
 
                         // Copied to a local for the same reason: FlagsFormatter.Format takes the
                         // value by ref.
-                        uint counter = SingletonHolder263.Get(DraveFenInfo);
+                        uint counter = ProductInfoNumberOfStartsGetter.Get(DraveFenInfo);
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162448), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167409)), StringResources.GetString(17924), FlagsFormatter.Format(ref counter)));
                     }
                     else
@@ -103,12 +103,12 @@ namespace DraveFen.DorveLia
                         // The profile mode is formatted with a flag taken from the constant table
                         // being non-zero. The same formatter is called the same way in the second
                         // loop.
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162452), Holder0692.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167444)), StringResources.GetString(17924), InstanceHolder1074.Format(ProfileModeReader.Read(DraveFenInfo), ConstantTable.GetEnumValue(162456) != 0)));
+                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162452), StringConcatFour.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167444)), StringResources.GetString(17924), InstanceHolder1074.Format(ProfileModeReader.Read(DraveFenInfo), ConstantTable.GetEnumValue(162456) != 0)));
                         // Only a value above the threshold is divided and formatted. At or below
                         // it, a fixed resource text is shown instead. The division is unsigned
                         // integer division, so any remainder is dropped.
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162460), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167288)), StringResources.GetString(17924), MossHolder.Get(DraveFenInfo) > (uint)ConstantTable.GetEnumValue(162464) ? BoolFormatter.Format(SingletonHolder645.Convert(MossHolder.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162468)), ConstantTable.GetEnumValue(162472) != 0) : StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162476), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167247)), StringResources.GetString(17924), BoolFormatter.Format(SingletonHolder645.Convert(SingletonHolder1193.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162480)), ConstantTable.GetEnumValue(162484) != 0)));
+                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162476), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167247)), StringResources.GetString(17924), BoolFormatter.Format(SingletonHolder645.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162480)), ConstantTable.GetEnumValue(162484) != 0)));
                     }
 
                     // A new row is not part of the table until this call adds it.
@@ -126,7 +126,7 @@ namespace DraveFen.DorveLia
                     // argument for other numbers, but by then the label has already been
                     // formatted, so reassigning it does not change the label.
                     int number = i + ConstantTable.GetEnumValue(162504);
-                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(162500), StaticHolder0832.GetResource(InternalConstants.ResM, ExceptionText.GetExceptionText(Holder011.FormatMessage(StringResources.GetString(167485), LunarMeadow.Format(ref number), StringResources.GetString(66457)))));
+                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(162500), StaticHolder0832.GetResource(InternalConstants.ResM, ExceptionText.GetExceptionText(Holder011.FormatMessage(StringResources.GetString(167485), IntToString.Format(ref number), StringResources.GetString(66457)))));
 
                     // The first row carries the profile mode, a fixed text, and a second fixed
                     // text that is written only when the value matches the constant.
@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
                     {
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162508), InstanceHolder0222.Format(tab, InstanceHolder1074.Format(ProfileModeReader.Read(DraveFenInfo), ConstantTable.GetEnumValue(162512) != 0)));
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162516), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167520)), tab));
-                        if ((int)InstanceHolder1325.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162520))
+                        if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162520))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162524), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167557)), tab));
                         }
@@ -154,7 +154,7 @@ namespace DraveFen.DorveLia
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162548), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
                         }
                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(162552), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), Holder0142.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
-                        if ((int)InstanceHolder1325.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162556))
+                        if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162556))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162560), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), Holder0142.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162564))));
                         }
@@ -164,22 +164,22 @@ namespace DraveFen.DorveLia
                     // second is either a count line or a scaled value.
                     if (i == ConstantTable.GetEnumValue(162568))
                     {
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162572), InstanceHolder0222.Format(tab, BoolFormatter.Format(SingletonHolder645.Convert(SingletonHolder1193.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162576)), ConstantTable.GetEnumValue(162580) != 0)));
+                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162572), InstanceHolder0222.Format(tab, BoolFormatter.Format(SingletonHolder645.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162576)), ConstantTable.GetEnumValue(162580) != 0)));
                         // Because && binds tighter than ||, the inner test reads: (firmware
                         // outside the range and one flag set) or (three other flags all set). Both
                         // outer counts must be above their limits before either alternative is
                         // checked.
-                        if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162584))) > ConstantTable.GetEnumValue(162588)
-                            && PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162592))) > ConstantTable.GetEnumValue(162596)
-                            && ((firmware < ConstantTable.GetDoubleValue(162600) || firmware > ConstantTable.GetDoubleValue(162608)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162616))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162620))
-                                || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162624))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162628))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162632))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162636))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162640))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162644))))
+                        if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162584))) > ConstantTable.GetEnumValue(162588)
+                            && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162592))) > ConstantTable.GetEnumValue(162596)
+                            && ((firmware < ConstantTable.GetDoubleValue(162600) || firmware > ConstantTable.GetDoubleValue(162608)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162616))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162620))
+                                || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162624))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162628))
+                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162632))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162636))
+                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162640))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162644))))
                         {
                             // Overwrites the loop's number variable for the count text. The row
                             // label was already written, so it is not affected.
-                            number = PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162652))) + ConstantTable.GetEnumValue(162656);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162648), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), LunarMeadow.Format(ref number))));
+                            number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162652))) + ConstantTable.GetEnumValue(162656);
+                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162648), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
                         else
                         {
@@ -188,14 +188,14 @@ namespace DraveFen.DorveLia
 
                         // Same test with a single flag for the matching case. The else branch
                         // formats with a fixed scale rather than the report's own scale.
-                        if ((int)InstanceHolder1325.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162664))
+                        if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162664))
                         {
-                            if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162668))) > ConstantTable.GetEnumValue(162672)
-                                && PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162676))) > ConstantTable.GetEnumValue(162680)
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
+                            if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162668))) > ConstantTable.GetEnumValue(162672)
+                                && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162676))) > ConstantTable.GetEnumValue(162680)
+                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
                             {
-                                number = PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162692), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), LunarMeadow.Format(ref number))));
+                                number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
+                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162692), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                             }
                             else
                             {
@@ -212,18 +212,18 @@ namespace DraveFen.DorveLia
                     {
                         if (firmware < ConstantTable.GetDoubleValue(162716))
                         {
-                            if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162724))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162728))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162732))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162736)))
+                            if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162724))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162728))
+                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162732))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162736)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162740), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
                             }
-                            else if (!EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162744))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162748))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162752))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162756)))
+                            else if (!EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162744))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162748))
+                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162752))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162756)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162760), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
                             }
-                            else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162764))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162768))
-                                && !EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162772))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162776)))
+                            else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162764))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162768))
+                                && !EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162772))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162776)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162780), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
                             }
@@ -258,34 +258,34 @@ namespace DraveFen.DorveLia
 
                         // The three alternatives are tried in order, and only the first match
                         // writes a value. If none match, this column stays unset for the row.
-                        if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162836))) > ConstantTable.GetEnumValue(162840)
-                            && PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162844))) > ConstantTable.GetEnumValue(162848)
+                        if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162836))) > ConstantTable.GetEnumValue(162840)
+                            && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162844))) > ConstantTable.GetEnumValue(162848)
                             && (firmware < ConstantTable.GetDoubleValue(162852) || firmware > ConstantTable.GetDoubleValue(162860))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
+                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162876), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
                         }
-                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162880))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162884))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162888))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162892))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162896))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162900)))
+                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162880))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162884))
+                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162888))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162892))
+                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162896))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162900)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162904), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
                         }
-                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162908))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162912))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
+                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162908))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162912))
+                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
+                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
                         {
-                            number = PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162932), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), LunarMeadow.Format(ref number))));
+                            number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
+                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162932), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
 
                         // Written only when the value matches the constant and both counts are
                         // above their limits. Otherwise this column is left empty.
-                        if ((int)InstanceHolder1325.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162944))
+                        if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162944))
                         {
-                            if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162948))) > ConstantTable.GetEnumValue(162952) && PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162956))) > ConstantTable.GetEnumValue(162960))
+                            if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162948))) > ConstantTable.GetEnumValue(162952) && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162956))) > ConstantTable.GetEnumValue(162960))
                             {
-                                if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
+                                if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
                                 {
                                     Holder0343.SetValue(row, ConstantTable.GetEnumValue(162972), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162976))));
                                 }
@@ -296,7 +296,7 @@ namespace DraveFen.DorveLia
                     // The left column shows one of two texts depending on a single sensor flag.
                     if (i == ConstantTable.GetEnumValue(162980))
                     {
-                        if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162984))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162988)))
+                        if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162984))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162988)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162992), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167825))));
                         }
@@ -307,24 +307,24 @@ namespace DraveFen.DorveLia
 
                         // The nested ifs require both counts to be above their limits before the
                         // flag test runs.
-                        if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163000))) > ConstantTable.GetEnumValue(163004))
+                        if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163000))) > ConstantTable.GetEnumValue(163004))
                         {
-                            if (PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163008))) > ConstantTable.GetEnumValue(163012))
+                            if (PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163008))) > ConstantTable.GetEnumValue(163012))
                             {
                                 // With no parentheses around the && chain, this reads as (firmware
                                 // outside the range and one flag) or (five flags all set). Adding
                                 // parentheses differently would change which loggers get the count
                                 // text.
-                                if ((firmware < ConstantTable.GetDoubleValue(163016) || firmware > ConstantTable.GetDoubleValue(163024)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163032))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163036))
-                                    || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163040))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163044))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163048))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163052))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163056))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163060))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163064))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163068))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163072))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163076))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
+                                if ((firmware < ConstantTable.GetDoubleValue(163016) || firmware > ConstantTable.GetDoubleValue(163024)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163032))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163036))
+                                    || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163040))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163044))
+                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163048))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163052))
+                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163056))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163060))
+                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163064))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163068))
+                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163072))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163076))
+                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
                                 {
-                                    number = PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
-                                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(163088), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), LunarMeadow.Format(ref number))));
+                                    number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
+                                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(163088), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                 }
                             }
                         }
@@ -332,16 +332,16 @@ namespace DraveFen.DorveLia
                         // The count text here is written only when the value matches the constant,
                         // both counts pass their limits and the flag is set. Otherwise the column
                         // is left empty.
-                        if ((int)InstanceHolder1325.Get(DraveFenInfo) == ConstantTable.GetEnumValue(163100))
+                        if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(163100))
                         {
-                            if (InstanceHolder1259.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163104))) > ConstantTable.GetEnumValue(163108))
+                            if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163104))) > ConstantTable.GetEnumValue(163108))
                             {
-                                if (PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163112))) > ConstantTable.GetEnumValue(163116))
+                                if (PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163112))) > ConstantTable.GetEnumValue(163116))
                                 {
-                                    if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
+                                    if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
                                     {
-                                        number = PrintSettings.Get(HolderCY.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
-                                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(163128), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), LunarMeadow.Format(ref number))));
+                                        number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
+                                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(163128), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                     }
                                 }
                             }

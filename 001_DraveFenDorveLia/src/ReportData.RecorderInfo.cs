@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
 
                 // The recorder value is padded to spacing + 4, not spacing, so this row uses a
                 // wider field than the password rows.
-                uint recorderValue = SingletonHolder263.GetValue(DraveFenInfo);
+                uint recorderValue = ProductInfoNumberOfStartsGetter.GetValue(DraveFenInfo);
                 recorderInfo = string.Format("{0}{1}{2}",
                     recorderInfo,
                     StringResources.GetString(31157),

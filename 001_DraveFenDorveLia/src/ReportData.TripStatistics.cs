@@ -38,25 +38,25 @@ namespace DraveFen.DorveLia
 
             // The loop bound re-reads the statistics count on every pass, and the step comes from
             // the constant table rather than being fixed at one.
-            for (int j = ConstantTable.GetEnumValue(166460); j < SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166520)).Statistics); j += ConstantTable.GetEnumValue(166516))
+            for (int j = ConstantTable.GetEnumValue(166460); j < StatisticsListCount.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166520)).Statistics); j += ConstantTable.GetEnumValue(166516))
             {
-                if (StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166464)).Statistics, j).Type == StatsType)
+                if (StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166464)).Statistics, j).Type == StatsType)
                 {
-                    LowestSta[ConstantTable.GetEnumValue(166468)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166472)).Statistics, j);
-                    LowestSta[ConstantTable.GetEnumValue(166476)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166480)).Statistics, j);
+                    LowestSta[ConstantTable.GetEnumValue(166468)] = StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166472)).Statistics, j);
+                    LowestSta[ConstantTable.GetEnumValue(166476)] = StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166480)).Statistics, j);
                     // IsActivity is set again only when a matching entry is found, so a scan with
                     // no match leaves the value read before the loop.
                     IsActivity = ConstantTable.GetEnumValue(166484) != 0;
                 }
-                if ((int)StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166488)).Statistics, j).Type == ConstantTable.GetEnumValue(166492))
+                if ((int)StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166488)).Statistics, j).Type == ConstantTable.GetEnumValue(166492))
                 {
-                    HighestSta[ConstantTable.GetEnumValue(166496)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166500)).Statistics, j);
+                    HighestSta[ConstantTable.GetEnumValue(166496)] = StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166500)).Statistics, j);
                     // The second HighestSta slot is filled only when the sensor count is above the
                     // constant bound, so on smaller configurations it stays as created by the
                     // factory.
-                    if (Holder1192.Invoke(DraveFenInfo.Sensors) > ConstantTable.GetEnumValue(166504))
+                    if (ProductSensorListCount.Invoke(DraveFenInfo.Sensors) > ConstantTable.GetEnumValue(166504))
                     {
-                        HighestSta[ConstantTable.GetEnumValue(166508)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166512)).Statistics, j);
+                        HighestSta[ConstantTable.GetEnumValue(166508)] = StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166512)).Statistics, j);
                     }
                 }
             }
@@ -65,14 +65,14 @@ namespace DraveFen.DorveLia
             // error is then reported with the entry count, but the table is still built.
             if (IsActivity == false)
             {
-                if (SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166524)).Statistics) > ConstantTable.GetEnumValue(166528))
+                if (StatisticsListCount.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166524)).Statistics) > ConstantTable.GetEnumValue(166528))
                 {
-                    LowestSta[ConstantTable.GetEnumValue(166532)] = StatisticsIndexer.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166536)).Statistics, ConstantTable.GetEnumValue(166540));
+                    LowestSta[ConstantTable.GetEnumValue(166532)] = StatisticsIndexer.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166536)).Statistics, ConstantTable.GetEnumValue(166540));
                 }
                 string message = StringResources.GetString(168974);
-                int count = SingletonHolder1155.Invoke(HolderCY.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166544)).Statistics);
+                int count = StatisticsListCount.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166544)).Statistics);
                 // The count is passed by reference into the formatting call.
-                Marker025.ReportError(InstanceHolder0222.Format(message, LunarMeadow.Call(ref count)));
+                DiagnosticsTraceWriteLine.ReportError(InstanceHolder0222.Format(message, IntToString.Call(ref count)));
             }
 
             // HighestSta is used for the lowest, highest, average, deviation and MKT rows whenever
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
             // The row limit takes one value when the chart option is off or the sensor count is at
             // or below the bound, and the other value otherwise. Rows whose index is at or past
             // the limit are never produced.
-            if (!InstanceHolder1226.Invoke(SingletonHolder0322.Call().ChartOptions) || Holder1192.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
+            if (!InstanceHolder1226.Invoke(SingletonHolder0322.Call().ChartOptions) || ProductSensorListCount.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
             {
                 limit = ConstantTable.GetEnumValue(166556);
             }
@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
                 {
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166584), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169167))));
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166592));
-                    parts[ConstantTable.GetEnumValue(166596)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166600)].Lowest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166596)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166600)].Lowest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166604)] = StringResources.GetString(17924);
                     parts[ConstantTable.GetEnumValue(166608)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166612)] = StringResources.GetString(17924);
@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166636), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
                     }
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166644));
-                    parts[ConstantTable.GetEnumValue(166648)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166652)].Lowest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166648)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166652)].Lowest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166656)] = StringResources.GetString(17924);
                     parts[ConstantTable.GetEnumValue(166660)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166664)] = StringResources.GetString(17924);
@@ -151,7 +151,7 @@ namespace DraveFen.DorveLia
                 {
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166696), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169237))));
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166704));
-                    parts[ConstantTable.GetEnumValue(166708)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166712)].Highest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166708)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166712)].Highest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166716)] = StringResources.GetString(17924);
                     parts[ConstantTable.GetEnumValue(166720)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166724)] = StringResources.GetString(17924);
@@ -163,7 +163,7 @@ namespace DraveFen.DorveLia
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166748), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
                     }
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166756));
-                    parts[ConstantTable.GetEnumValue(166760)] = DegreeFormatter.Call(ref arrStats[ConstantTable.GetEnumValue(166764)].Highest, StringResources.GetString(28321));
+                    parts[ConstantTable.GetEnumValue(166760)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166764)].Highest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166768)] = StringResources.GetString(17924);
                     parts[ConstantTable.GetEnumValue(166772)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166776)] = StringResources.GetString(17924);
@@ -194,10 +194,10 @@ namespace DraveFen.DorveLia
                         if (!arrStats[ConstantTable.GetEnumValue(166828)].OutOfRange)
                         {
                             // Every numeric cell follows the same path: the value goes through
-                            // AshenQuarry with numdps, then DegreeFormatter with dpformat.
+                            // AshenQuarry with numdps, then DoubleToStringWithFormat with dpformat.
                             // Changing either field changes all of these columns together.
                             value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166832)].Average, numdps);
-                            averageText = DegreeFormatter.Call(ref value, dpformat);
+                            averageText = DoubleToStringWithFormat.Call(ref value, dpformat);
                         }
                         else
                         {
@@ -213,7 +213,7 @@ namespace DraveFen.DorveLia
                     else
                     {
                         value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166852)].Average, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DegreeFormatter.Call(ref value, dpformat));
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166856))
@@ -236,7 +236,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166888)].StandDevSampleBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DegreeFormatter.Call(ref value, dpformat));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                         if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166892)].StandDevSampleBased))
                         {
@@ -246,7 +246,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166908)].StandDevSampleBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DegreeFormatter.Call(ref value, dpformat));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                     else
@@ -261,7 +261,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166936)].StandDevPopulationBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DegreeFormatter.Call(ref value, dpformat));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                         if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166940)].StandDevPopulationBased))
                         {
@@ -271,7 +271,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166956)].StandDevPopulationBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DegreeFormatter.Call(ref value, dpformat));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                 }
@@ -280,11 +280,11 @@ namespace DraveFen.DorveLia
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166964), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(168730))));
                     // The MKT label is the cell's existing text with the placeholder resource
                     // replaced by a value from the statistics options, formatted through
-                    // InstanceHolder1185.
+                    // DoubleToString.
                     string mktText = ExceptionText.GetExceptionText(InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166972)));
                     string mktPlaceholder = StringResources.GetString(31980);
                     value = InstanceHolder0866.Invoke(SingletonHolder0322.Call().StatisticsOptions);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, InstanceHolder1185.Call(ref value)));
+                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, DoubleToString.Call(ref value)));
                     // A flagged MKT shows the tab plus a resource string instead of a number.
                     if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166976)].MKT))
                     {
@@ -293,7 +293,7 @@ namespace DraveFen.DorveLia
                     else
                     {
                         value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166988)].MKT, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DegreeFormatter.Call(ref value, dpformat));
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166992))
@@ -315,12 +315,12 @@ namespace DraveFen.DorveLia
                         {
                             parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167020));
                             value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167028)].MinDewDiff, numdps);
-                            parts[ConstantTable.GetEnumValue(167024)] = DegreeFormatter.Call(ref value, dpformat);
+                            parts[ConstantTable.GetEnumValue(167024)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                             parts[ConstantTable.GetEnumValue(167032)] = StringResources.GetString(17924);
                             parts[ConstantTable.GetEnumValue(167036)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                             parts[ConstantTable.GetEnumValue(167040)] = StringResources.GetString(17924);
                             value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167048)].MaxDewDiff, numdps);
-                            parts[ConstantTable.GetEnumValue(167044)] = DegreeFormatter.Call(ref value, dpformat);
+                            parts[ConstantTable.GetEnumValue(167044)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167016), SingletonHolder09.JoinLines(parts));
                         }
                     }
@@ -332,12 +332,12 @@ namespace DraveFen.DorveLia
                     {
                         parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167068));
                         value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167076)].MinDewDiff, numdps);
-                        parts[ConstantTable.GetEnumValue(167072)] = DegreeFormatter.Call(ref value, dpformat);
+                        parts[ConstantTable.GetEnumValue(167072)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                         parts[ConstantTable.GetEnumValue(167080)] = StringResources.GetString(17924);
                         parts[ConstantTable.GetEnumValue(167084)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                         parts[ConstantTable.GetEnumValue(167088)] = StringResources.GetString(17924);
                         value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167096)].MaxDewDiff, numdps);
-                        parts[ConstantTable.GetEnumValue(167092)] = DegreeFormatter.Call(ref value, dpformat);
+                        parts[ConstantTable.GetEnumValue(167092)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167064), SingletonHolder09.JoinLines(parts));
                     }
                 }
@@ -356,7 +356,7 @@ namespace DraveFen.DorveLia
                         else
                         {
                             value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167132)].AvgDewDiff, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DegreeFormatter.Call(ref value, dpformat));
+                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                     else if (LowestSta[ConstantTable.GetEnumValue(167136)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167140)].MaxDewDiff || AxisRangeValidator.Call(LowestSta[ConstantTable.GetEnumValue(167144)].AvgDewDiff))
@@ -366,7 +366,7 @@ namespace DraveFen.DorveLia
                     else
                     {
                         value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167156)].AvgDewDiff, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DegreeFormatter.Call(ref value, dpformat));
+                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(167160))

@@ -109,11 +109,11 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194664)] = CedarPool.Get(SingletonHolder0322.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            // SingletonDZ reads the settings instance itself rather than ChartOptions. Its bool is
+            // UserProfileLimitToRatedGetter reads the settings instance itself rather than ChartOptions. Its bool is
             // mapped to 1 or 0 and compared with a constant, so the checkbox is ticked only when
             // that constant equals the mapped value. For example, if the getter is true and the
             // constant is 0, the box shows unticked.
-            r[ConstantTable.GetEnumValue(194668)] = (SingletonDZ.Get(SingletonHolder0322.GetInstance()) ? 1 : 0) == ConstantTable.GetEnumValue(194672);
+            r[ConstantTable.GetEnumValue(194668)] = (UserProfileLimitToRatedGetter.Get(SingletonHolder0322.GetInstance()) ? 1 : 0) == ConstantTable.GetEnumValue(194672);
             r[ConstantTable.GetEnumValue(194676)] = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(199126)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194680)] = StringResources.GetString(199173);
             r[ConstantTable.GetEnumValue(194684)] = ConstantTable.GetEnumValue(194688);

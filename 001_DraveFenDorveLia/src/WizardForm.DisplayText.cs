@@ -19,17 +19,17 @@ namespace DraveFen.DorveLia
             try
             {
                 RadLabel ControlText = RadLabelCast.CastToRadLabel(
-                    StaticHolder0242.GetControls(
-                        InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                    ControlCollectionAt.GetControls(
+                        ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                         ConstantTable.GetEnumValue(139448)));
 
                 // The label's current text is passed as the first argument to Format, so the
                 // result depends on what the label holds when this runs.
-                SentinelHolder107.SetText(
+                ControlTextSetter.SetText(
                     ControlText,
                     InstanceHolder0222.Format(
                         ControlTextReader.GetLabelText(ControlText),
-                        HolderEJ.ApplyStyle(
+                        DialogBoxWrapText.ApplyStyle(
                             InstanceHolder0222.Format(
                                 StringResources.GetString(67787),
                                 MessageFormatter.BuildMessage(
@@ -39,10 +39,10 @@ namespace DraveFen.DorveLia
                             InternalConstants.ParagraphFont,
                             ConstantTable.GetEnumValue(139452))));
 
-                SingletonHolder91.SetVisible(
+                ControlVisibleSetter.SetVisible(
                     RadLabelCast.CastToRadLabel(
-                        StaticHolder0242.GetControls(
-                            InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                        ControlCollectionAt.GetControls(
+                            ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                             ConstantTable.GetEnumValue(139456))),
                     ConstantTable.GetEnumValue(139460) != 0);
 
@@ -54,14 +54,14 @@ namespace DraveFen.DorveLia
 
                 // The logger is only read at this point when the count passes the check, so an
                 // empty collection falls through to the fixed value below.
-                if (InstanceHolder1142.GetCount(BaseForm.loggers) > ConstantTable.GetEnumValue(139472))
+                if (InterfaceProductListCount.GetCount(BaseForm.loggers) > ConstantTable.GetEnumValue(139472))
                 {
                     // The product-match test runs only when the logger's converted value is zero;
                     // any other value gives a fixed flag.
-                    if ((int)InstanceHolder1005.ToInt(HolderDU.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139476))) == 0)
+                    if ((int)InstanceHolder1005.ToInt(InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139476))) == 0)
                     {
                         InvalidCCommProductInfo = TideMarker.IsProductMatch(
-                            HolderDU.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139480)).ProductInfo);
+                            InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139480)).ProductInfo);
                     }
                     else
                     {
@@ -75,19 +75,19 @@ namespace DraveFen.DorveLia
 
                 // The controls are addressed by position within the panel's children, so they are
                 // only touched when the panel holds more than the checked number of them.
-                if (InstanceHolder0653.GetControlCount(
-                        InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)))
+                if (ControlCollectionCount.GetControlCount(
+                        ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)))
                     > ConstantTable.GetEnumValue(139492))
                 {
-                    SingletonHolder0992.SetControlProperty(
-                        StaticHolder0242.GetControls(
-                            InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                    FormsControlEnabledSetter.SetControlProperty(
+                        ControlCollectionAt.GetControls(
+                            ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                             ConstantTable.GetEnumValue(139496)),
                         InvalidCCommProductInfo);
 
-                    SingletonHolder0992.SetControlProperty(
-                        StaticHolder0242.GetControls(
-                            InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                    FormsControlEnabledSetter.SetControlProperty(
+                        ControlCollectionAt.GetControls(
+                            ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                             ConstantTable.GetEnumValue(139500)),
                         ConstantTable.GetEnumValue(139504) != 0);
 
@@ -95,15 +95,15 @@ namespace DraveFen.DorveLia
                     // brandings leave them as they were.
                     if ((int)InternalConstants.Branding == ConstantTable.GetEnumValue(139508))
                     {
-                        SingletonHolder0992.SetControlProperty(
-                            StaticHolder0242.GetControls(
-                                InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                        FormsControlEnabledSetter.SetControlProperty(
+                            ControlCollectionAt.GetControls(
+                                ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                                 ConstantTable.GetEnumValue(139512)),
                             ConstantTable.GetEnumValue(139516) != 0);
 
-                        SingletonHolder91.SetVisible(
-                            StaticHolder0242.GetControls(
-                                InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                        ControlVisibleSetter.SetVisible(
+                            ControlCollectionAt.GetControls(
+                                ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                                 ConstantTable.GetEnumValue(139520)),
                             ConstantTable.GetEnumValue(139524) != 0);
                     }
@@ -114,14 +114,14 @@ namespace DraveFen.DorveLia
                 string completeloggingtext =
                     Holder011.FormatMessage(
                         StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(45210)),
-                        InstanceHolder0095.GetProductName(
-                            HolderDU.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139528)).ProductInfo),
+                        ProductInfoProductIdGetter.GetProductName(
+                            InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139528)).ProductInfo),
                         StringResources.GetString(15268));
 
-                SentinelHolder107.SetText(
+                ControlTextSetter.SetText(
                     RadLabelCast.CastToRadLabel(
-                        StaticHolder0242.GetControls(
-                            InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                        ControlCollectionAt.GetControls(
+                            ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                             ConstantTable.GetEnumValue(139532))),
                     InstanceHolder019.ShowDialog(
                         completeloggingtext,
@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
                     try
                     {
                         SingletonHolder005.Launch(
-                            SingletonHolder443.GetSettings(),
+                            InterfaceControllerInstanceGetter.GetSettings(),
                             ConstantTable.GetEnumValue(139540) != 0);
 
                         ServiceHolder134.AddControl(
@@ -176,12 +176,12 @@ namespace DraveFen.DorveLia
         private void DisplayConfiguringText()
         {
             // Display the configuring text.
-            SentinelHolder107.SetText(
+            ControlTextSetter.SetText(
                 RadLabelCast.CastToRadLabel(
-                    StaticHolder0242.GetControls(
-                        InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                    ControlCollectionAt.GetControls(
+                        ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                         ConstantTable.GetEnumValue(139576))),
-                HolderEJ.ApplyStyle(
+                DialogBoxWrapText.ApplyStyle(
                     InstanceHolder0222.Format(
                         StringResources.GetString(150996),
                         MessageFormatter.BuildMessage(
@@ -191,10 +191,10 @@ namespace DraveFen.DorveLia
                     InternalConstants.ParagraphFont,
                     ConstantTable.GetEnumValue(139580)));
 
-            SingletonHolder91.SetVisible(
+            ControlVisibleSetter.SetVisible(
                 RadLabelCast.CastToRadLabel(
-                    StaticHolder0242.GetControls(
-                        InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
+                    ControlCollectionAt.GetControls(
+                        ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                         ConstantTable.GetEnumValue(139584))),
                 ConstantTable.GetEnumValue(139588) != 0);
         }
@@ -207,14 +207,14 @@ namespace DraveFen.DorveLia
 
             if (BaseForm.download)
             {
-                SentinelHolder107.SetText(this, MessageFormatter.BuildMessage(
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(
                     StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151021)),
                     StringResources.GetString(17410),
                     InternalConstants.ProductName));
             }
             else
             {
-                SentinelHolder107.SetText(this, MessageFormatter.BuildMessage(
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(
                     StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151056)),
                     StringResources.GetString(14765),
                     InternalConstants.ProductName));
@@ -224,7 +224,7 @@ namespace DraveFen.DorveLia
             // previous visibility.
             if (MainForm.ScaleValue > ConstantTable.GetScaledInt(139592))
             {
-                SingletonHolder91.SetVisible(ConfigHintLabel, ConstantTable.GetEnumValue(139596) != 0);
+                ControlVisibleSetter.SetVisible(ConfigHintLabel, ConstantTable.GetEnumValue(139596) != 0);
             }
 
             // These flags are reset on every display, so each showing starts from the same state.
@@ -233,21 +233,21 @@ namespace DraveFen.DorveLia
             configscreen = ConstantTable.GetEnumValue(139608) != 0;
             BaseForm.cancelclicked = ConstantTable.GetEnumValue(139612) != 0;
 
-            SingletonHolder0694.SetWindowState(SingletonHolder443.GetSettings(), ConstantTable.GetEnumValue(139616) != 0);
+            SingletonHolder0694.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139616) != 0);
 
             if (BaseForm.download)
             {
-                SingletonHolder91.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(139620) != 0);
+                ControlVisibleSetter.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(139620) != 0);
             }
             else
             {
-                SingletonHolder91.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(139624) != 0);
+                ControlVisibleSetter.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(139624) != 0);
             }
 
 
             // The position is read after the window state has been set and before the layout is
             // applied.
-            MainForm.Ftop = GoldenOrchard.ReadTop(this);
+            MainForm.Ftop = ControlTopGetter.ReadTop(this);
             MainForm.Fleft = DualHolder12.ReadLeft(this);
 
             InstanceHolder1148.ApplyLayout(this);

@@ -37,13 +37,13 @@ namespace DraveFen.DorveLia
                     // two format arguments.
                     if (!download)
                     {
-                        l.Text = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(151087)),
+                        l.Text = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(151087)),
                             StringTable.GetString(14765), InternalConstants.ProductName),
                             InternalConstants.ParagraphFont, IntTable.GetEnumValue(139652));
                     }
                     else
                     {
-                        l.Text = HolderEJ.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19331)),
+                        l.Text = DialogBoxWrapText.ApplyStyle(string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19331)),
                             StringTable.GetString(14765), InternalConstants.ProductName),
                             InternalConstants.ParagraphFont, IntTable.GetEnumValue(139656));
                     }
@@ -77,12 +77,12 @@ namespace DraveFen.DorveLia
                         // A control at the read index that is not a RadLabel makes this cast
                         // throw, which the catch below reports.
                         if (!download)
-                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(139700)]).Text = HolderEJ.ApplyStyle(
+                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(139700)]).Text = DialogBoxWrapText.ApplyStyle(
                                 string.Format(InternalConstants.ResM.GetString(StringTable.GetString(151087)),
                                 StringTable.GetString(14765), InternalConstants.ProductName),
                                 InternalConstants.ParagraphFont, IntTable.GetEnumValue(139704));
                         else
-                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(139708)]).Text = HolderEJ.ApplyStyle(
+                            ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(139708)]).Text = DialogBoxWrapText.ApplyStyle(
                                 string.Format(InternalConstants.ResM.GetString(StringTable.GetString(19331)),
                                 StringTable.GetString(14765), InternalConstants.ProductName),
                                 InternalConstants.ParagraphFont, IntTable.GetEnumValue(139712));

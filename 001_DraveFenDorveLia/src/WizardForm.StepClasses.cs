@@ -19,27 +19,27 @@ namespace DraveFen.DorveLia
 
 			internal void CanScrollUp()
 			{
-				Singletons.CradleStateSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202844) != 0);
+				Singletons.CradleStateSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202844) != 0);
 			}
 
 			internal void CanScrollDown()
 			{
-				Singletons.TextureBrush.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202848) != 0);
+				Singletons.TextureBrush.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202848) != 0);
 			}
 
 			internal void ShowProduct()
 			{
-				Singletons.ProductPanelBinder.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.SingletonDE.Invoke(product));
+				Singletons.ProductPanelBinder.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.SingletonDE.Invoke(product));
 			}
 
 			internal void UpdateLayout()
 			{
-				Singletons.InstanceHolder0496.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+				Singletons.InstanceHolder0496.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
 			}
 
 			internal void RefreshPanel()
 			{
-				Singletons.InstanceHolder101.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.StaticHolder0242.GetControls(Singletons.InstanceHolder1274.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+				Singletons.InstanceHolder101.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
 			}
 		}
 

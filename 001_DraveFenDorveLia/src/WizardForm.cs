@@ -54,14 +54,14 @@ namespace DraveFen.DorveLia
             InstanceHolder115.Invoke(SingletonHolder514.Invoke(), InternalConstants.WindowsCulture);
             InstanceHolder0713.Invoke(this);
 
-            SingletonHolder91.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142548) != 0);
+            ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142548) != 0);
 
             // This is only a default. It is replaced only when the layout correction below
             // applies, and it is used only inside that branch.
             short vertical_offset = (short)ConstantTable.GetEnumValue(142552);
-            SingletonHolder91.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142556) != 0);
+            ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142556) != 0);
             // Any one of these three conditions is enough to shift the layout.
-            if (InternalConstants.NeedsUICorrection || VersionComparer.Invoke(JadeHolder.Invoke(Holder1182.Invoke())) < ConstantTable.GetEnumValue(142560) || !StaticHolder024.Invoke())
+            if (InternalConstants.NeedsUICorrection || VersionComparer.Invoke(JadeHolder.Invoke(ScreenPrimaryScreenGetter.Invoke())) < ConstantTable.GetEnumValue(142560) || !StaticHolder024.Invoke())
             {
                 // Scale values are compared for exact equality. A scale that matches none of the
                 // listed values leaves the default offset in place.
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
                         }
                         else if (MainForm.ScaleValue == ConstantTable.GetRealValue(142568))
                         {
-                            if (InstanceHolder522.AreEqual(Marker078.Invoke(InternalConstants.Culture), StringResources.GetString(19163)))
+                            if (StringEqualityTest.AreEqual(CultureInfoNameGetter.Invoke(InternalConstants.Culture), StringResources.GetString(19163)))
                             {
                                 vertical_offset = (short)ConstantTable.GetEnumValue(142576);
                             }
@@ -89,7 +89,7 @@ namespace DraveFen.DorveLia
                         }
                         break;
                     default:
-                        if (InstanceHolder522.AreEqual(Marker078.Invoke(InternalConstants.Culture), StringResources.GetString(19163)))
+                        if (StringEqualityTest.AreEqual(CultureInfoNameGetter.Invoke(InternalConstants.Culture), StringResources.GetString(19163)))
                         {
                             if (MainForm.ScaleValue == ConstantTable.GetRealValue(142596))
                             {
@@ -114,23 +114,23 @@ namespace DraveFen.DorveLia
                 // The offset is scaled before it is added, and the cast to int drops the fraction.
                 // For example, an offset of 15 at a scale of 1.25 gives 18.75, which moves the
                 // panel by 18.
-                FormLocationSetter.Invoke(InterfaceScrollPanel, SingletonHolder1325.Invoke(InterfaceScrollPanel) + (int)(vertical_offset * MainForm.ScaleValue));
+                ControlHeightSetter.Invoke(InterfaceScrollPanel, ControlHeightGetter.Invoke(InterfaceScrollPanel) + (int)(vertical_offset * MainForm.ScaleValue));
                 // Both panels move by the same scaled amount, so they keep their positions
                 // relative to each other.
-                FormLocationSetter.Invoke(MainScrollPanel, SingletonHolder1325.Invoke(MainScrollPanel) + (int)(vertical_offset * MainForm.ScaleValue));
+                ControlHeightSetter.Invoke(MainScrollPanel, ControlHeightGetter.Invoke(MainScrollPanel) + (int)(vertical_offset * MainForm.ScaleValue));
 
                 // This must run after the panels have moved, because the Next button is placed
                 // relative to the panel's new position.
-                SingletonHolder1115.Invoke(ConfigureNextButton, SingletonHolder0052.Invoke(InterfaceScrollPanel) + ConstantTable.GetEnumValue(142628));
+                ControlTopSetter.Invoke(ConfigureNextButton, ControlBottomGetter.Invoke(InterfaceScrollPanel) + ConstantTable.GetEnumValue(142628));
                 // The Again, Help and Cancel buttons copy the Next button's value, so the Next
                 // button has to be placed first.
-                SingletonHolder1115.Invoke(ConfigureAgainButton, GoldenOrchard.Invoke(ConfigureNextButton));
-                SingletonHolder1115.Invoke(ConfigureHelpButton, GoldenOrchard.Invoke(ConfigureNextButton));
-                SingletonHolder1115.Invoke(ConfigureCancelButton, GoldenOrchard.Invoke(ConfigureNextButton));
+                ControlTopSetter.Invoke(ConfigureAgainButton, ControlTopGetter.Invoke(ConfigureNextButton));
+                ControlTopSetter.Invoke(ConfigureHelpButton, ControlTopGetter.Invoke(ConfigureNextButton));
+                ControlTopSetter.Invoke(ConfigureCancelButton, ControlTopGetter.Invoke(ConfigureNextButton));
                 // The recover button is placed at a fixed offset from the Next button, so it also
                 // depends on the line above.
-                SingletonHolder1115.Invoke(RecoverButton, SingletonHolder0052.Invoke(ConfigureNextButton) + ConstantTable.GetEnumValue(142632));
-                SingletonHolder1115.Invoke(PreserveDescriptionCheck, GoldenOrchard.Invoke(ConfigureNextButton));
+                ControlTopSetter.Invoke(RecoverButton, ControlBottomGetter.Invoke(ConfigureNextButton) + ConstantTable.GetEnumValue(142632));
+                ControlTopSetter.Invoke(PreserveDescriptionCheck, ControlTopGetter.Invoke(ConfigureNextButton));
             }
 
             Holder1312.Invoke(this);
@@ -139,17 +139,17 @@ namespace DraveFen.DorveLia
             // The title text and its argument differ between download mode and configure mode.
             if (BaseForm.download)
             {
-                SentinelHolder107.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151021)), StringResources.GetString(17410), InternalConstants.ProductName));
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151021)), StringResources.GetString(17410), InternalConstants.ProductName));
                 // The Next button's visibility is only changed in download mode. Otherwise it
                 // keeps its designer setting.
-                SingletonHolder91.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(142636) != 0);
+                ControlVisibleSetter.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(142636) != 0);
             }
             else
             {
-                SentinelHolder107.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151056)), StringResources.GetString(14765), InternalConstants.ProductName));
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151056)), StringResources.GetString(14765), InternalConstants.ProductName));
             }
 
-            SentinelHolder107.SetText(ConfigureAgainButton, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19661)));
+            ControlTextSetter.SetText(ConfigureAgainButton, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19661)));
         }
         /// <summary>
         /// This returns one of two fixed flags, depending on whether the dialog's result equals one
@@ -190,10 +190,10 @@ namespace DraveFen.DorveLia
             updated = ConstantTable.GetEnumValue(139036) != 0;
             MainForm.Ftop = ConstantTable.GetEnumValue(139040);
             MainForm.Fleft = ConstantTable.GetEnumValue(139044);
-            SentinelHolder107.SetText(ConfigHintLabel, "");
-            SingletonHolder0992.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(139048) != 0);
-            SingletonHolder0992.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(139052) != 0);
-            SingletonHolder91.SetVisible(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139056) != 0);
+            ControlTextSetter.SetText(ConfigHintLabel, "");
+            FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(139048) != 0);
+            FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(139052) != 0);
+            ControlVisibleSetter.SetVisible(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139056) != 0);
             CheckStateAssigner.Invoke(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139060) != 0);
             finalscreen = ConstantTable.GetEnumValue(139064) != 0;
 
@@ -203,23 +203,23 @@ namespace DraveFen.DorveLia
             {
                 // This only runs when the panel has more children than the threshold, so the
                 // subtracted indexes never go below the range.
-                if (InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(139068))
+                if (ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(139068))
                 {
                     // Each call works out its index from the current child count. The second call
                     // sees any change the first call made.
-                    ControlLocationSetter.Invoke(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139072));
-                    ControlLocationSetter.Invoke(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139076));
+                    ControlLocationSetter.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139072));
+                    ControlLocationSetter.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139076));
                 }
             }
 
             // The enumerator is disposed in the finally block, the same way foreach does it, even
             // if hiding a control throws.
-            System.Collections.IEnumerator control_enumerator = InstanceHolder1103.Invoke(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)));
+            System.Collections.IEnumerator control_enumerator = InstanceHolder1103.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)));
             try
             {
                 while (EnumeratorMoveNext2.MoveNext2(control_enumerator))
                 {
-                    SingletonHolder91.SetVisible(ControlCast.CastToControl(SingletonHolder353.Invoke(control_enumerator)), ConstantTable.GetEnumValue(139080) != 0);
+                    ControlVisibleSetter.SetVisible(ControlCast.CastToControl(SingletonHolder353.Invoke(control_enumerator)), ConstantTable.GetEnumValue(139080) != 0);
                 }
             }
             finally
@@ -232,13 +232,13 @@ namespace DraveFen.DorveLia
             }
 
             // These two step cells are always reset to the same state value.
-            CellValueSetter.Invoke(InstanceHolder0375.Invoke(InstanceHolder1048.Invoke(SingletonHolder008.Invoke(ProtectedHolder33.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139084))), ConstantTable.GetEnumValue(139088)), SentinelHolder080.State);
-            CellValueSetter.Invoke(InstanceHolder0375.Invoke(InstanceHolder1048.Invoke(SingletonHolder008.Invoke(ProtectedHolder33.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139092))), ConstantTable.GetEnumValue(139096)), SentinelHolder080.State);
+            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139084))), ConstantTable.GetEnumValue(139088)), SentinelHolder080.State);
+            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139092))), ConstantTable.GetEnumValue(139096)), SentinelHolder080.State);
             // The third step cell is only reset when the grid has enough rows, which avoids
             // indexing past the last row.
-            if (RowCountReader.Invoke(ProtectedHolder33.Invoke(ConfigWizardStepsGrid)) > ConstantTable.GetEnumValue(139100))
+            if (RowCountReader.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid)) > ConstantTable.GetEnumValue(139100))
             {
-                CellValueSetter.Invoke(InstanceHolder0375.Invoke(InstanceHolder1048.Invoke(SingletonHolder008.Invoke(ProtectedHolder33.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139104))), ConstantTable.GetEnumValue(139108)), SentinelHolder080.State);
+                CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139104))), ConstantTable.GetEnumValue(139108)), SentinelHolder080.State);
             }
 
             // Null entries in the logger list are skipped. The list itself is only handed on after
@@ -267,21 +267,21 @@ namespace DraveFen.DorveLia
 
             FormRegistrar.Invoke(this);
             InstanceHolder0664.Invoke(ConstantTable.GetEnumValue(139112));
-            if (InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)) != null)
+            if (ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)) != null)
             {
                 // The loop walks from the highest index down. If a control is removed from the
                 // collection, the indexes still to be visited stay valid.
-                for (int i = InstanceHolder0653.GetControlCount(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel))) - ConstantTable.GetEnumValue(139116); i > ConstantTable.GetEnumValue(139124); i -= ConstantTable.GetEnumValue(139120))
+                for (int i = ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel))) - ConstantTable.GetEnumValue(139116); i > ConstantTable.GetEnumValue(139124); i -= ConstantTable.GetEnumValue(139120))
                 {
                     // An exception for one control is discarded, so the remaining controls are
                     // still processed.
                     try
                     {
-                        ConfigureControl configure_control = ConfigureControlCaster.Cast(StaticHolder0242.GetControls(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)), i));
+                        ConfigureControl configure_control = ConfigureControlCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)), i));
                         if (configure_control != null)
                         {
                             ClickHandlerBinder.Invoke(configure_control, new System.EventHandler(Interface_Clicked));
-                            ServiceHolder103.Invoke(configure_control);
+                            ControlDisposeCall.Invoke(configure_control);
                         }
                     }
                     catch
@@ -289,12 +289,12 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                Holder0152.Invoke(InstanceHolder1274.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
+                Holder0152.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
             }
 
             LayoutRunner.Invoke();
-            SingletonHolder072.Invoke(this, SingletonHolder063.Invoke());
-            SingletonHolder0694.SetWindowState(SingletonHolder443.GetSettings(), ConstantTable.GetEnumValue(139128) != 0);
+            ControlCursorSetter.Invoke(this, CursorsDefaultGetter.Invoke());
+            SingletonHolder0694.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139128) != 0);
         }
         /// <summary>
         /// This resets the wizard state, then scans the interfaces on a BackgroundWorker so the
@@ -304,13 +304,13 @@ namespace DraveFen.DorveLia
         {
             if ((object)this != null)
             {
-                SingletonHolder072.Invoke(this, ClearConfirmationProvider.Invoke());
+                ControlCursorSetter.Invoke(this, CursorsWaitCursorGetter.Invoke());
             }
 
-            CellValueSetter.Invoke(InstanceHolder0375.Invoke(InstanceHolder1048.Invoke(SingletonHolder008.Invoke(ProtectedHolder33.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139132))), ConstantTable.GetEnumValue(139136)), InternalConstants.LoadingAnimation);
-            SingletonHolder0992.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(139140) != 0);
-            SingletonHolder0992.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(139144) != 0);
-            SingletonHolder91.SetVisible(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139148) != 0);
+            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139132))), ConstantTable.GetEnumValue(139136)), InternalConstants.LoadingAnimation);
+            FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(139140) != 0);
+            FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(139144) != 0);
+            ControlVisibleSetter.SetVisible(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139148) != 0);
             finalscreen = ConstantTable.GetEnumValue(139152) != 0;
             StaticHolder0812.Initialize(this);
             // The logger list is replaced before the worker is created, so the scan starts from a

@@ -9,7 +9,7 @@ using DraveFen.SDK.DraveFenIO;
 
 namespace Singletons
 {
-	internal static class InstanceHolder1298
+	internal static class GridCellInfoValueGetter
 	{
 		internal static object Invoke(GridViewCellInfo cell) => cell.Value;
 	}
@@ -18,22 +18,22 @@ namespace Singletons
 		internal static void Invoke(GridViewCellInfo cell, object value) => cell.Value = value;
 		internal static void SetValue(GridViewCellInfo cell, object value) => cell.Value = value;
 	}
-	internal static class InstanceHolder0375
+	internal static class GridCellInfoAt
 	{
 		internal static GridViewCellInfo GetCell(GridViewCellInfoCollection cells, int index) => cells[index];
 		internal static GridViewCellInfo Invoke(GridViewCellInfoCollection cells, int index) => cells[index];
 	}
-	internal static class InstanceHolder1048
+	internal static class GridRowInfoCellsGetter
 	{
 		internal static GridViewCellInfoCollection GetCells(GridViewRowInfo row) => row.Cells;
 		internal static GridViewCellInfoCollection Invoke(GridViewRowInfo row) => row.Cells;
 	}
-	internal static class ProtectedHolder33
+	internal static class RadGridViewRowsGetter
 	{
 		internal static GridViewRowCollection GetRows(RadGridView grid) => grid.Rows;
 		internal static GridViewRowCollection Invoke(RadGridView grid) => grid.Rows;
 	}
-	internal static class SingletonHolder008
+	internal static class GridViewRowAt
 	{
 		internal static GridViewRowInfo GetRow(GridViewRowCollection rows, int index) => rows[index];
 		internal static GridViewRowInfo Invoke(GridViewRowCollection rows, int index) => rows[index];
@@ -42,37 +42,37 @@ namespace Singletons
 	{
 		internal static int Invoke(GridViewRowCollection rows) => rows.Count;
 	}
-	internal static class SingletonHolder144
+	internal static class CellFormattingCellElementGetter
 	{
 		internal static GridCellElement GetCellElement(CellFormattingEventArgs e) => e.CellElement;
 		internal static GridCellElement Invoke(CellFormattingEventArgs e) => e.CellElement;
 	}
-	internal static class HolderDM
+	internal static class GridCellElementTextGetter
 	{
 		internal static string GetText(GridCellElement cell) => cell.Text;
 		internal static string Invoke(GridCellElement cell) => cell.Text;
 	}
-	internal static class SingletonHolder64
+	internal static class GridCellElementTextSetter
 	{
 		internal static void Invoke(GridCellElement cell, string text) => cell.Text = text;
 		internal static void SetText(GridCellElement cell, string text) => cell.Text = text;
 	}
-	internal static class EventCellSource
+	internal static class CellFormattingColumnGetter
 	{
 		internal static GridViewColumn GetRowInfo(CellFormattingEventArgs e) => e.Column;
 		internal static GridViewColumn Invoke(CellFormattingEventArgs e) => e.Column;
 	}
-	internal static class StaticHolder1162
+	internal static class GridViewColumnNameGetter
 	{
 		internal static string GetRowElementTypeName(GridViewColumn column) => column.Name;
 		internal static string Invoke(GridViewColumn column) => column.Name;
 	}
-	internal static class SingletonHolder234
+	internal static class StringIndexOfString
 	{
 		internal static int FindIndex(string text, string value) => text.IndexOf(value);
 		internal static int Invoke(string text, string value) => text.IndexOf(value);
 	}
-	internal static class SingletonHolder812
+	internal static class StringInsertAt
 	{
 		internal static string Invoke(string text, int index, string value) => text.Insert(index, value);
 	}
@@ -80,78 +80,78 @@ namespace Singletons
 	{
 		internal static string Cast(object value) => (string)value;
 	}
-	internal static class InstanceHolder1185
+	internal static class DoubleToString
 	{
 		internal static string Call(ref double value) => value.ToString();
 		internal static string Format(ref double value) => value.ToString();
 	}
-	internal static class DegreeFormatter
+	internal static class DoubleToStringWithFormat
 	{
 		internal static string Call(ref double value, string format) => value.ToString(format);
 		internal static string Format(ref double value, string format) => value.ToString(format);
 	}
-	internal static class SingletonHolder0992
+	internal static class FormsControlEnabledSetter
 	{
 		internal static void SetControlProperty(Control control, bool enabled) => control.Enabled = enabled;
 	}
-	internal static class SingletonHolder91
+	internal static class ControlVisibleSetter
 	{
 		internal static void SetVisible(Control control, bool visible) => control.Visible = visible;
 	}
-	internal static class SentinelHolder107
+	internal static class ControlTextSetter
 	{
 		internal static void SetText(Control control, string text) => control.Text = text;
 	}
-	internal static class SingletonHolder1325
+	internal static class ControlHeightGetter
 	{
 		internal static int Get(Control control) => control.Height;
 		internal static int GetHeight(Control control) => control.Height;
 		internal static int Invoke(Control control) => control.Height;
 	}
-	internal static class GoldenOrchard
+	internal static class ControlTopGetter
 	{
 		internal static int GetTop(Control control) => control.Top;
 		internal static int Invoke(Control control) => control.Top;
 		internal static int ReadTop(Control control) => control.Top;
 	}
-	internal static class FormLocationSetter
+	internal static class ControlHeightSetter
 	{
 		internal static void Apply(Control control, int height) => control.Height = height;
 		internal static void Invoke(Control control, int height) => control.Height = height;
 		internal static void SetTop(Control control, int height) => control.Height = height;
 	}
-	internal static class SingletonHolder0052
+	internal static class ControlBottomGetter
 	{
 		internal static int GetValue(Control control) => control.Bottom;
 		internal static int Invoke(Control control) => control.Bottom;
 	}
-	internal static class SingletonHolder1115
+	internal static class ControlTopSetter
 	{
 		internal static void Invoke(Control control, int top) => control.Top = top;
 	}
-	internal static class SingletonHolder072
+	internal static class ControlCursorSetter
 	{
 		internal static void Apply(Control control, Cursor cursor) => control.Cursor = cursor;
 		internal static void Invoke(Control control, Cursor cursor) => control.Cursor = cursor;
 	}
-	internal static class SingletonHolder063
+	internal static class CursorsDefaultGetter
 	{
 		internal static Cursor Invoke() => Cursors.Default;
 	}
-	internal static class ClearConfirmationProvider
+	internal static class CursorsWaitCursorGetter
 	{
 		internal static Cursor Get() => Cursors.WaitCursor;
 		internal static Cursor Invoke() => Cursors.WaitCursor;
 	}
-	internal static class InstanceHolder1274
+	internal static class ControlControlsGetter
 	{
 		internal static Control.ControlCollection GetChildren(Control control) => control.Controls;
 	}
-	internal static class StaticHolder0242
+	internal static class ControlCollectionAt
 	{
 		internal static Control GetControls(Control.ControlCollection controls, int index) => controls[index];
 	}
-	internal static class InstanceHolder0653
+	internal static class ControlCollectionCount
 	{
 		internal static int GetControlCount(Control.ControlCollection controls) => controls.Count;
 	}
@@ -159,33 +159,33 @@ namespace Singletons
 	{
 		internal static RadScrollablePanelContainer GetPanelControl(RadScrollablePanel panel) => panel.PanelContainer;
 	}
-	internal static class StaticHolder069
+	internal static class ConfigureControlProductIndexGetter
 	{
 		internal static int GetLoggerIndex(ConfigureControl control) => control.InterfaceProductIndex;
 	}
-	internal static class HollowCompass
+	internal static class ConfigureControlProductIndexSetter
 	{
 		internal static void SetLoggerIndex(ConfigureControl control, int index) => control.InterfaceProductIndex = index;
 	}
-	internal static class TulipHolder
+	internal static class ConfigureControlSelectedGetter
 	{
 		internal static bool IsChecked(ConfigureControl control) => control.Selected;
 	}
-	internal static class InstanceHolder1176
+	internal static class ConfigureControlInterfaceSnGetter
 	{
 		internal static string GetSerialNumber(ConfigureControl control) => control.InterfaceSN;
 	}
-	internal static class HolderCY
+	internal static class ProductSensorListAt
 	{
 		internal static ProductSensor GetSensor(List<ProductSensor> sensors, int index) => sensors[index];
 		internal static ProductSensor Invoke(List<ProductSensor> sensors, int index) => sensors[index];
 	}
-	internal static class SingletonHolder682
+	internal static class ProductInfoExtraFlagsGetter
 	{
 		internal static EXTRA_FLAGS GetExtraFlags(ProductInfo info) => info.ExtraFlags;
 		internal static EXTRA_FLAGS GetFlags(ProductInfo info) => info.ExtraFlags;
 	}
-	internal static class YonderMarker
+	internal static class ProductInfoExtraFlagsSetter
 	{
 		internal static void SetExtraFlags(ProductInfo info, EXTRA_FLAGS flags) => info.ExtraFlags = flags;
 	}
@@ -194,11 +194,11 @@ namespace Singletons
 		internal static bool HasFlag(Enum value, Enum flag) => value.HasFlag(flag);
 		internal static bool IsSet(Enum value, Enum flag) => value.HasFlag(flag);
 	}
-	internal static class SingletonHolder015
+	internal static class LoggerProfileProductInfoGetter
 	{
 		internal static ProductInfo GetInfo(LoggerProfile profile) => profile.Profile;
 	}
-	internal static class InstanceHolder1325
+	internal static class ProductInfoDeviceModelGetter
 	{
 		internal static DEVICE_TYPE Execute(ProductInfo info) => info.DeviceModel;
 		internal static DEVICE_TYPE Get(ProductInfo info) => info.DeviceModel;
@@ -210,134 +210,134 @@ namespace Singletons
 		internal static DEVICE_TYPE GetDeviceType(ProductInfo info) => info.DeviceType;
 		internal static DEVICE_TYPE Invoke(ProductInfo info) => info.DeviceType;
 	}
-	internal static class SingletonHolder935
+	internal static class ProductSensorLowerLimitGetter
 	{
 		internal static double GetFirstLimit(ProductSensor sensor) => sensor.LowerLimit;
 		internal static double Invoke(ProductSensor sensor) => sensor.LowerLimit;
 	}
-	internal static class SingletonHolder0210
+	internal static class ProductSensorLowerRatedGetter
 	{
 		internal static double GetSecondLimit(ProductSensor sensor) => sensor.LowerRated;
 		internal static double Invoke(ProductSensor sensor) => sensor.LowerRated;
 	}
-	internal static class InstanceHolder0524
+	internal static class ProductSensorUpperLimitGetter
 	{
 		internal static double GetThirdLimit(ProductSensor sensor) => sensor.UpperLimit;
 		internal static double Invoke(ProductSensor sensor) => sensor.UpperLimit;
 	}
-	internal static class Holder0803
+	internal static class ProductSensorUpperRatedGetter
 	{
 		internal static double GetFourthLimit(ProductSensor sensor) => sensor.UpperRated;
 		internal static double Invoke(ProductSensor sensor) => sensor.UpperRated;
 	}
-	internal static class SingletonHolder54
+	internal static class ProductSensorLowerRatedReader
 	{
 		internal static double GetMinimum(ProductSensor sensor) => sensor.LowerRated;
 	}
-	internal static class SingletonDZ
+	internal static class UserProfileLimitToRatedGetter
 	{
 		internal static bool Get(UserProfile profile) => profile.LimitToRated;
 		internal static bool Invoke(UserProfile profile) => profile.LimitToRated;
 		internal static bool IsEnabled(UserProfile profile) => profile.LimitToRated;
 	}
-	internal static class HolderEJ
+	internal static class DialogBoxWrapText
 	{
 		internal static string ApplyStyle(string text, string fontName, int width) => DialogBox.WrapText(text, fontName, width);
 	}
-	internal static class Marker025
+	internal static class DiagnosticsTraceWriteLine
 	{
 		internal static void ReportError(string message) => System.Diagnostics.Trace.WriteLine(message);
 	}
-	internal static class InstanceHolder522
+	internal static class StringEqualityTest
 	{
 		internal static bool AreEqual(string a, string b) => a == b;
 	}
-	internal static class Marker078
+	internal static class CultureInfoNameGetter
 	{
 		internal static string GetName(System.Globalization.CultureInfo culture) => culture.Name;
 		internal static string Invoke(System.Globalization.CultureInfo culture) => culture.Name;
 	}
-	internal static class SingletonHolder443
+	internal static class InterfaceControllerInstanceGetter
 	{
 		internal static InterfaceController GetSettings() => InterfaceController.Instance;
 	}
-	internal static class InstanceHolder1296
+	internal static class ConfigureControlLoggerToolTipSetter
 	{
 		internal static void SetStatusText(ConfigureControl control, string text) => control.LoggerToolTipText = text;
 		internal static void SetToolTip(ConfigureControl control, string text) => control.LoggerToolTipText = text;
 	}
-	internal static class SingletonBJ
+	internal static class ConfigureControlImageToolTipSetter
 	{
 		internal static void SetMessage(ConfigureControl control, string text) => control.ImageToolTipText = text;
 	}
-	internal static class HolderDU
+	internal static class InterfaceProductListAt
 	{
 		internal static InterfaceProduct GetLogger(List<InterfaceProduct> loggers, int index) => loggers[index];
 	}
-	internal static class Holder1293
+	internal static class TimeSpanDaysGetter
 	{
 		internal static int Format(ref TimeSpan value) => value.Days;
 	}
-	internal static class LunarMeadow
+	internal static class IntToString
 	{
 		internal static string Call(ref int value) => value.ToString();
 		internal static string Format(ref int value) => value.ToString();
 		internal static string FormatValue(ref int value) => value.ToString();
 	}
-	internal static class SingletonHolder865
+	internal static class ByteListIndexOf
 	{
 		internal static int GetResource(List<byte> list, byte value) => list.IndexOf(value);
 	}
-	internal static class InstanceHolder0095
+	internal static class ProductInfoProductIdGetter
 	{
 		internal static string GetProductName(ProductInfo info) => info.ProductID;
 	}
-	internal static class Holder0712
+	internal static class ProductInfoDeviceTypeAsUInt
 	{
 		internal static uint Execute(ProductInfo info) => (uint)info.DeviceType;
 		internal static uint GetCount(ProductInfo info) => (uint)info.DeviceType;
 	}
-	internal static class SingletonHolder263
+	internal static class ProductInfoNumberOfStartsGetter
 	{
 		internal static uint Get(ProductInfo info) => info.NumberOfStarts;
 		internal static uint GetNumber(ProductInfo info) => info.NumberOfStarts;
 		internal static uint GetValue(ProductInfo info) => info.NumberOfStarts;
 	}
-	internal static class SingletonHolder1193
+	internal static class ProductInfoLogIntervalGetter
 	{
 		internal static uint Get(ProductInfo info) => info.LogInterval;
 		internal static uint GetValue(ProductInfo info) => info.LogInterval;
 	}
-	internal static class SingletonHolder0594
+	internal static class ProductInfoMaxUserInfoGetter
 	{
 		internal static ushort GetCapacity(ProductInfo info) => info.MaxUserInfo;
 	}
-	internal static class SingletonHolder0454
+	internal static class ProductInfoLControlSetter
 	{
 		internal static void SetLControl(ProductInfo info, LCONTROL control) => info.LControl = control;
 	}
-	internal static class JadeRidge
+	internal static class ProductInfoLControlGetter
 	{
 		internal static LCONTROL GetLControl(ProductInfo info) => info.LControl;
 	}
-	internal static class SingletonHolder002
+	internal static class KeyEventKeyCodeGetter
 	{
 		internal static Keys GetKeyCode(KeyEventArgs e) => e.KeyCode;
 	}
-	internal static class SingletonHolder68
+	internal static class ObjectToString
 	{
 		internal static string GetText(object value) => value.ToString();
 	}
-	internal static class Holder0692
+	internal static class StringConcatFour
 	{
 		internal static string Combine(string a, string b, string c, string d) => string.Concat(a, b, c, d);
 		internal static string Join(string a, string b, string c, string d) => string.Concat(a, b, c, d);
 	}
-	internal static class SingletonHolder692
+	internal static class ColorRedGetter
 	{
 		internal static Color GetColor() => Color.Red;
 	}
-	internal static class Holder1033
+	internal static class ControlForeColorSetter
 	{
 		internal static void SetColor(Control control, Color color) => control.ForeColor = color;
 	}
@@ -345,61 +345,61 @@ namespace Singletons
 	{
 		internal static void SetText(Control control, string text) => control.Text = text;
 	}
-	internal static class InstanceHolder1259
+	internal static class ProductSensorDecimalPointsGetter
 	{
 		internal static short Get(ProductSensor sensor) => sensor.NumDecimalPoints;
 	}
-	internal static class SingletonHolder1155
+	internal static class StatisticsListCount
 	{
 		internal static int Invoke(List<Statistics> statistics) => statistics.Count;
 	}
-	internal static class Holder1192
+	internal static class ProductSensorListCount
 	{
 		internal static int Invoke(List<ProductSensor> sensors) => sensors.Count;
 	}
-	internal static class ServiceHolder93
+	internal static class RadGridViewBestFitColumns
 	{
 		internal static void Invoke(RadGridView grid, BestFitColumnMode mode) => grid.BestFitColumns(mode);
 	}
-	internal static class SingletonHolder724
+	internal static class RadGridViewContextMenuOpeningSubscribe
 	{
 		internal static void Invoke(RadGridView grid, ContextMenuOpeningEventHandler handler) => grid.ContextMenuOpening += handler;
 	}
-	internal static class InstanceHolder1159
+	internal static class GridViewColumnIsVisibleSetter
 	{
 		internal static void Invoke(GridViewColumn column, bool visible) => column.IsVisible = visible;
 	}
-	internal static class ServiceHolder103
+	internal static class ControlDisposeCall
 	{
 		internal static void Invoke(Control control) => control.Dispose();
 		internal static void Release(Control control) => control.Dispose();
 	}
-	internal static class Marker055
+	internal static class ConfigureControlDeviceModelGetter
 	{
 		internal static DEVICE_TYPE GetDeviceType(ConfigureControl control) => control.DeviceModel;
 		internal static DEVICE_TYPE GetMode(ConfigureControl control) => control.DeviceModel;
 	}
-	internal static class InstanceHolder0342
+	internal static class ConfigureControlFailedImageCall
 	{
 		internal static void ShowError(ConfigureControl control) => control.FailedImage();
 	}
-	internal static class InstanceHolder60
+	internal static class PdfInfoFactory
 	{
 		internal static PDFInfo Create() => new PDFInfo();
 	}
-	internal static class InstanceHolder140
+	internal static class ProductInfoDeviceTypeSetter
 	{
 		internal static void SetDeviceType(ProductInfo info, DEVICE_TYPE type) => info.DeviceType = type;
 	}
-	internal static class InstanceHolder1208
+	internal static class ProductInfoDaControlGetter
 	{
 		internal static DACONTROL_FLAGS GetDaControlFlags(ProductInfo info) => info.DAControl;
 	}
-	internal static class StackLayout
+	internal static class ProductInfoDaControlSetter
 	{
 		internal static void SetDaControlFlags(ProductInfo info, DACONTROL_FLAGS flags) => info.DAControl = flags;
 	}
-	internal static class InstanceHolder0615
+	internal static class ProductInfoSerialNumberGetter
 	{
 		internal static string Get(ProductInfo info) => info.SerialNumber;
 		internal static string GetText(ProductInfo info) => info.SerialNumber;
@@ -409,23 +409,23 @@ namespace Singletons
 		internal static bool Call(ProductInfo info) => DraveFen.LTAnalyzer.LTAnalyzer_App.IsTridProduct(info); // the TRID day table (Document.DayStats)
 		internal static bool Invoke(ProductInfo info) => Common.HasDaySummary(info);
 	}
-	internal static class InstanceHolder1142
+	internal static class InterfaceProductListCount
 	{
 		internal static int GetCount(List<InterfaceProduct> loggers) => loggers.Count;
 	}
-	internal static class InstanceHolder1132
+	internal static class EnvironmentGetFolderPath
 	{
 		internal static string GetFolderPath(Environment.SpecialFolder folder) => Environment.GetFolderPath(folder);
 	}
-	internal static class HolderCP
+	internal static class ControlRefreshCall
 	{
 		internal static void Refresh(Control control) => control.Refresh();
 	}
-	internal static class StaticHolder094
+	internal static class FormCloseCall
 	{
 		internal static void Close(Form form) => form.Close();
 	}
-	internal static class Holder1182
+	internal static class ScreenPrimaryScreenGetter
 	{
 		internal static Screen Get() => Screen.PrimaryScreen;
 		internal static Screen GetScreen() => Screen.PrimaryScreen;
