@@ -60,8 +60,8 @@ namespace DraveFen.DorveLia
             // then index 3 are removed, which are the last two.
             if (ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6368))
             {
-                ControlLocationSetter.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6372));
-                ControlLocationSetter.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6376));
+                ControlCollectionRemoveAt.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6372));
+                ControlCollectionRemoveAt.RemoveAt(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(6376));
             }
             // Takes the current USB device list before completion. ConfigureNextButton_Click later
             // reads it to decide whether an update can start.
@@ -107,7 +107,7 @@ namespace DraveFen.DorveLia
                         {
                             // Unbinding drops the reference the control's event keeps to this
                             // form, so a released control does not hold the closed form.
-                            ClickHandlerBinder.Unbind(config, new EventHandler(Interface_Clicked));
+                            ConfigureControlClickedUnsubscribe.Unbind(config, new EventHandler(Interface_Clicked));
                             ControlDisposeCall.Release(config);
                         }
                     }
@@ -116,7 +116,7 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                Holder0152.Clear(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
+                ControlCollectionClear.Clear(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
             }
 
             SingletonHolder0563.HandleClosing(this, e);
@@ -239,7 +239,7 @@ namespace DraveFen.DorveLia
             // Special positioning applies when UI correction is needed, the screen area is below a
             // height limit, or the check fails. Otherwise the default offset below RecoverButton
             // is used.
-            if (InternalConstants.NeedsUICorrection || (VersionComparer.GetHeight(JadeHolder.GetArea(ScreenPrimaryScreenGetter.GetScreen())) < ConstantTable.GetEnumValue(6476) || !StaticHolder024.Check()))
+            if (InternalConstants.NeedsUICorrection || (RectangleHeightGetter.GetHeight(ScreenWorkingAreaGetter.GetArea(ScreenPrimaryScreenGetter.GetScreen())) < ConstantTable.GetEnumValue(6476) || !StaticHolder024.Check()))
             {
                 if (StringEqualityTest.AreEqual(CultureInfoNameGetter.GetName(InternalConstants.Culture), StringResources.GetString(19163)) && !InternalConstants.NeedsUICorrection)
                 {
@@ -289,7 +289,7 @@ namespace DraveFen.DorveLia
 
                     // Width is kept. Height becomes the two scroll panels' heights plus a fixed
                     // margin.
-                    SingletonHolder1068.SetSize(this, InstanceHolder1345.Create(ColorScheme.GetWidth(this), ColorScheme.GetHeight(InterfaceScrollPanel) + ColorScheme.GetHeight(MainScrollPanel) + ConstantTable.GetEnumValue(6548)));
+                    ControlMinimumSizeSetter.SetSize(this, DrawingSizeFromWidthHeight.Create(ColorScheme.GetWidth(this), ColorScheme.GetHeight(InterfaceScrollPanel) + ColorScheme.GetHeight(MainScrollPanel) + ConstantTable.GetEnumValue(6548)));
                     return;
                 }
 
@@ -305,8 +305,8 @@ namespace DraveFen.DorveLia
             // Runs for every formatted cell, so wrap, font and padding are applied each time a
             // cell is drawn.
             SentinelHolder030.SetTextWrap(CellFormattingCellElementGetter.GetCellElement(e), ConstantTable.GetEnumValue(6560) != 0);
-            WeirMarker.SetFont(CellFormattingCellElementGetter.GetCellElement(e), InstanceHolder1134.CreateFont(StringResources.GetString(19174), ConstantTable.GetScaledInt(6564)));
-            InstanceHolder0643.SetPadding(CellFormattingCellElementGetter.GetCellElement(e), new Padding(ConstantTable.GetEnumValue(6568), ConstantTable.GetEnumValue(6572), ConstantTable.GetEnumValue(6576), ConstantTable.GetEnumValue(6580)));
+            GridCellElementFontSetter.SetFont(CellFormattingCellElementGetter.GetCellElement(e), FontFromFamilySize.CreateFont(StringResources.GetString(19174), ConstantTable.GetScaledInt(6564)));
+            GridCellElementMarginSetter.SetPadding(CellFormattingCellElementGetter.GetCellElement(e), new Padding(ConstantTable.GetEnumValue(6568), ConstantTable.GetEnumValue(6572), ConstantTable.GetEnumValue(6576), ConstantTable.GetEnumValue(6580)));
         }
 
         private void ConfigWizardStepsGrid_CreateRow(object sender, GridViewCreateRowEventArgs e)
@@ -317,7 +317,7 @@ namespace DraveFen.DorveLia
         private void ConfigWizardStepsGrid_CurrentRowChanging(object sender, CurrentRowChangingEventArgs e)
         {
             // Cancel is set from a constant, so the result never depends on which row is selected.
-            RowChangingHandler.SetCancel(e, ConstantTable.GetEnumValue(6588) != 0);
+            CancelEventArgsCancelSetter.SetCancel(e, ConstantTable.GetEnumValue(6588) != 0);
         }
     }
 }

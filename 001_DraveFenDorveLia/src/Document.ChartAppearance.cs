@@ -53,12 +53,12 @@ namespace DraveFen.DorveLia
                 // view 250..500 gives 4. An empty view divides by zero; the validator swaps such
                 // results for a table default, and any exception keeps the defaults set above.
                 num = (chartArea.AxisX.Maximum - chartArea.AxisX.Minimum) / (Math.Round(chartArea.AxisX.ScaleView.ViewMaximum, IntTable.GetEnumValue(23988)) - Math.Round(chartArea.AxisX.ScaleView.ViewMinimum, IntTable.GetEnumValue(23992)));
-                if (AxisRangeValidator.IsInvalid(num))
+                if (DoubleIsNaNCheck.IsInvalid(num))
                 {
                     num = IntTable.GetDoubleValue(23996);
                 }
                 num2 = (chartArea.AxisY.Maximum - chartArea.AxisY.Minimum) / (Math.Round(chartArea.AxisY.ScaleView.ViewMaximum, IntTable.GetEnumValue(24004)) - Math.Round(chartArea.AxisY.ScaleView.ViewMinimum, IntTable.GetEnumValue(24008)));
-                if (AxisRangeValidator.IsInvalid(num2))
+                if (DoubleIsNaNCheck.IsInvalid(num2))
                 {
                     num2 = IntTable.GetDoubleValue(24012);
                 }

@@ -132,10 +132,10 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend4, (LegendImageStyle)ConstantTable.GetEnumValue(24992));
 				InstanceHolder0075.Invoke(legend4, (MarkerStyle)SingletonHolder732.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend4, ConstantTable.GetEnumValue(24996));
-				// The color comes from GraphOptions, wrapped by ElmBox. Visibility uses a fresh
+				// The color comes from GraphOptions, wrapped by ColorFromArgbValue. Visibility uses a fresh
 				// SingletonAM value, the same pattern as the inspect, calibrated and paused
 				// entries.
-				MarkerColorOps.Invoke(legend4, ElmBox.Create(ChartOptionsAxisConverter.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend4, ColorFromArgbValue.Create(ChartOptionsAxisConverter.Invoke(GraphOptions)));
 				LegendItemVisibilityOps.Invoke(legend4, SingletonAM.Create());
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25000))), legend4);
 			}
@@ -146,7 +146,7 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend5, (LegendImageStyle)ConstantTable.GetEnumValue(25004));
 				InstanceHolder0075.Invoke(legend5, (MarkerStyle)UmbraHolder.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend5, ConstantTable.GetEnumValue(25008));
-				MarkerColorOps.Invoke(legend5, ElmBox.Create(SingletonHolder712.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend5, ColorFromArgbValue.Create(SingletonHolder712.Invoke(GraphOptions)));
 				LegendItemVisibilityOps.Invoke(legend5, SingletonAM.Create());
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25012))), legend5);
 			}
@@ -157,9 +157,9 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend6, (LegendImageStyle)ConstantTable.GetEnumValue(25016));
 				InstanceHolder0075.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend6, ConstantTable.GetEnumValue(25020));
-				MarkerColorOps.Invoke(legend6, ElmBox.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
 				// Color and visibility are both given the same ChartOptionsZoomConverter value.
-				LegendItemVisibilityOps.Invoke(legend6, ElmBox.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				LegendItemVisibilityOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25024))), legend6);
 			}
 			if (legendalarm)
@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend10, (LegendImageStyle)ConstantTable.GetEnumValue(25060));
 				InstanceHolder0075.Invoke(legend10, (MarkerStyle)SingletonHolder85.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend10, ConstantTable.GetEnumValue(25064));
-				MarkerColorOps.Invoke(legend10, ElmBox.Create(InstanceHolder051.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend10, ColorFromArgbValue.Create(InstanceHolder051.Invoke(GraphOptions)));
 				LegendItemVisibilityOps.Invoke(legend10, SingletonAM.Create());
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25068))), legend10);
 			}

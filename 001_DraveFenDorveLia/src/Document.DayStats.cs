@@ -79,7 +79,7 @@ namespace DraveFen.DorveLia
         {
             if (SingletonHolder0814.Call(ProductInfo))
             {
-                JadePool.Invoke(LoggerDaysGrid, InstanceHolder0996.Call(this, IntTable.GetEnumValue(27748) != 0));
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, InstanceHolder0996.Call(this, IntTable.GetEnumValue(27748) != 0));
                 MoonflowerHolder.Call(this);
                 RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27752));
                 IsleRegistry.Call(this);
@@ -87,7 +87,7 @@ namespace DraveFen.DorveLia
 
             if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27756) || (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27760))
             {
-                JadePool.Invoke(LoggerDaysGrid, SentinelHolder014.Call(this));
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, SentinelHolder014.Call(this));
                 MoonflowerHolder.Call(this);
                 RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27764));
                 SingletonHolder19.Call(this);
@@ -95,7 +95,7 @@ namespace DraveFen.DorveLia
 
             if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27768))
             {
-                JadePool.Invoke(LoggerDaysGrid, DayStatsColumnProvider.Call(this));
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DayStatsColumnProvider.Call(this));
                 MoonflowerHolder.Call(this);
                 DayStatsFinisherThree.Call(this);
             }

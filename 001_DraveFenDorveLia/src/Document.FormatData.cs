@@ -31,7 +31,7 @@ namespace DraveFen.DorveLia
 
 				// The text adjustment runs only when the range check passes and the product type
 				// matches. Otherwise the bounding branch may run instead.
-				if (AxisRangeValidator.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28832))))
+				if (DoubleIsNaNCheck.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28832))))
 					&& (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == ConstantTable.GetEnumValue(28836)) {
 					int position = StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28840)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28534)));
 					// Cells are rewritten only when the search result differs from this constant.
@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
 						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28856)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28860)))), StringResources.GetString(28578), ""));
 						CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28864)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28868)))), StringResources.GetString(28593), ""));
 					}
-				} else if (!AxisRangeValidator.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
+				} else if (!DoubleIsNaNCheck.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
 					// This setting chooses which pair of sensor bounds applies. Both pairs come
 					// from the same sensor, SensorIndex, for every row.
 					if (UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Get())) {
@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
 				string text = StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29016))));
 				char[] trimChars = CharArrayCreate.CreateArray(ConstantTable.GetEnumValue(29020));
 				trimChars[ConstantTable.GetEnumValue(29024)] = (char)ConstantTable.GetEnumValue(29028);
-				CellValueSetter.Invoke(cell, SingletonHolder303.Invoke(text, trimChars));
+				CellValueSetter.Invoke(cell, StringTrimCharArray.Invoke(text, trimChars));
 			}
 		}
 	}

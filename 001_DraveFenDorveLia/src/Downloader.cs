@@ -19,10 +19,10 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 	{
 		// Both cultures are applied before the initialization call on the next lines, so keep this
 		// order if that call reads localized text.
-		Singletons.CultureSetter.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.Culture);
-		Singletons.InstanceHolder115.Apply(Singletons.SingletonHolder514.Current(), InternalConstants.WindowsCulture);
+		Singletons.CultureSetter.Apply(Singletons.CurrentThreadGetter.Current(), InternalConstants.Culture);
+		Singletons.ThreadCurrentUICultureSetter.Apply(Singletons.CurrentThreadGetter.Current(), InternalConstants.WindowsCulture);
 		Singletons.SingletonHolder0223.Initialize(this);
-		if (Singletons.VersionComparer.Parse(Singletons.JadeHolder.Get(Singletons.ScreenPrimaryScreenGetter.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
+		if (Singletons.RectangleHeightGetter.Parse(Singletons.ScreenWorkingAreaGetter.Get(Singletons.ScreenPrimaryScreenGetter.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
 		{
 			// The offset is multiplied by MainForm.ScaleValue so the shift follows display
 			// scaling; it applies when either the version comparison or the check fails.
@@ -70,7 +70,7 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		} finally {
 			// Runs whether Show returns or throws, so the box is disposed on every exit.
 			if (decisionBox != null) {
-				Singletons.LarkSlot.DisposeEnumerator(decisionBox);
+				Singletons.DisposableObjectDispose.DisposeEnumerator(decisionBox);
 			}
 		}
 	}

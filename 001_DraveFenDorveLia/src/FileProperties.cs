@@ -14,8 +14,8 @@ namespace DraveFen.DorveLia
         {
             string Res(int key) => InternalConstants.ResM.GetString(StringResources.GetString(key));
 
-            PreferenceBag.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40300) != 0);
-            GridEditingSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40304) != 0);
+            RadGridViewAllowAddRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40300) != 0);
+            RadGridViewReadOnlySetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40304) != 0);
             SingletonHolder1292.Invoke(DigitalSignList.TableElement, ConstantTable.GetEnumValue(40308));
 
             // Both tables format the sign time with this one string. A different format in either
@@ -168,9 +168,9 @@ namespace DraveFen.DorveLia
 
             SingletonAZ.Invoke(DigitalSignList, GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(DigitalSignList), ConstantTable.GetEnumValue(40640)));
             InstanceHolder0793.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40644) != 0);
-            GridOptionSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40648) != 0);
+            RadGridViewAllowDeleteRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40648) != 0);
             InstanceHolder116.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40652) != 0);
-            GridFlagSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40656) != 0);
+            RadGridViewAllowEditRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40656) != 0);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace DraveFen.DorveLia
                 now = SingletonHolder883.GetNow();
                 // The date number is passed by reference to the formatter, so it is held in a
                 // local first.
-                int dateNumber = (int)DateToInt.Convert(ref now);
+                int dateNumber = (int)DateTimeToOADateCall.Convert(ref now);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(17477),
                     IntToString.Format(ref dateNumber));
                 now = SingletonHolder883.GetNow();
@@ -98,9 +98,9 @@ namespace DraveFen.DorveLia
                 now = SingletonHolder883.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162126),
                     SingletonHolder253.Format(ref now, StringResources.GetString(162131)));
-                dateNumber = ServiceHolder57.GetValue(SingletonHolder883.GetNow());
+                dateNumber = DateTimeDayOfYearGetter.GetValue(SingletonHolder883.GetNow());
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162136),
-                    InstanceHolder14.Format(ref dateNumber, StringResources.GetString(66281)));
+                    IntToStringWithFormat.Format(ref dateNumber, StringResources.GetString(66281)));
                 now = SingletonHolder883.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162147),
                     SingletonHolder253.Format(ref now, StringResources.GetString(162061)));
@@ -145,7 +145,7 @@ namespace DraveFen.DorveLia
                 }
                 // The sensor text is only looked up when its token is present. When SensorIndex
                 // equals the constant below, the token stays in the text.
-                if (JadeSummit.Contains(Replace, StringResources.GetString(151514)))
+                if (StringContainsText.Contains(Replace, StringResources.GetString(151514)))
                 {
                     if (SensorIndex != ConstantTable.GetEnumValue(155800))
                     {

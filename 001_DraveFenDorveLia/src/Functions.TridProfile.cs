@@ -58,9 +58,9 @@ internal sealed partial class Functions
 			if (EnumFlagChecker.HasFlag(ProductInfoDaControlGetter.GetDaControlFlags(LoggerProfileProductInfoGetter.GetInfo(profile)), (DraveFen.SDK.DraveFenIO.DACONTROL_FLAGS)ConstantTable.GetEnumValue(154504)))
 			{
 				DraveFen.SDK.DraveFenIO.PDFInfo pdfInfo = LoggerProfileProductInfoGetter.GetInfo(profile).PDFInfo;
-				PdfOptionsSetter.SetPdfOptions(pdfInfo, SingletonHolder0483.GetPdfOptions(pdfInfo) | (DraveFen.SDK.DraveFenIO.PDF_OPTIONS)ConstantTable.GetEnumValue(154508));
+				PdfOptionsSetter.SetPdfOptions(pdfInfo, PdfInfoOptionsGetter.GetPdfOptions(pdfInfo) | (DraveFen.SDK.DraveFenIO.PDF_OPTIONS)ConstantTable.GetEnumValue(154508));
 			}
-			if (EnumFlagChecker.HasFlag(Marker138.GetDeviceFlags(LoggerProfileProductInfoGetter.GetInfo(profile)), (DraveFen.SDK.DraveFenIO.DEVICE_FLAGS)ConstantTable.GetEnumValue(154512)))
+			if (EnumFlagChecker.HasFlag(ProductInfoDeviceFlagsGetter.GetDeviceFlags(LoggerProfileProductInfoGetter.GetInfo(profile)), (DraveFen.SDK.DraveFenIO.DEVICE_FLAGS)ConstantTable.GetEnumValue(154512)))
 			{
 				DraveFen.SDK.DraveFenIO.ProductInfo deviceFlagsInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
 				ProductInfoDaControlSetter.SetDaControlFlags(deviceFlagsInfo, ProductInfoDaControlGetter.GetDaControlFlags(deviceFlagsInfo) | (DraveFen.SDK.DraveFenIO.DACONTROL_FLAGS)ConstantTable.GetEnumValue(154516));

@@ -292,7 +292,7 @@ namespace DraveFen.DorveLia
 			// are already filled.
 			text = NookBox.Format(Info, text, SensorIndex);
 			string replaced = text;
-			text = InstanceHolder70.Format(StringTable.GetString(18602), ProtectedHolder69.GetResource(replaced, Encodings.Format()));
+			text = StringFormatOneArg.Format(StringTable.GetString(18602), HttpUtilityUrlEncode.GetResource(replaced, AsciiEncodingGetter.Format()));
 			return text;
 		}
 
@@ -330,7 +330,7 @@ namespace DraveFen.DorveLia
 				text = InstanceHolder0222.Format(IntToString.Format(ref num), StringTable.GetString(22729));
 			}
 			// The time portion is always appended, whichever branch ran.
-			return InstanceHolder0222.Format(text, SentinelHolder085.Format(ref TSValue, StringTable.GetString(157355)));
+			return InstanceHolder0222.Format(text, TimeSpanToStringWithFormat.Format(ref TSValue, StringTable.GetString(157355)));
 		}
 
 		/// <summary>
@@ -339,8 +339,8 @@ namespace DraveFen.DorveLia
 		/// </summary>
 		internal static byte[] FormatPlainText(string InputText, bool MacTxt)
 		{
-			List<byte> list = ByteLists.Format();
-			HeaderStyle.GetResource(list, Utf8.GetResource(EncodingSource.Format(), InputText));
+			List<byte> list = ByteListCreate.Format();
+			ByteListAddRange.GetResource(list, EncodingGetBytesCall.GetResource(EncodingSource.Format(), InputText));
 			if (MacTxt)
 			{
 				int num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153336));
@@ -348,19 +348,19 @@ namespace DraveFen.DorveLia
 				// instead of reusing an old index.
 				while (num != IntTable.GetEnumValue(153344))
 				{
-					SingletonHolder0642.GetResource(list, num);
+					ByteListRemoveAt.GetResource(list, num);
 					num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153340));
 				}
 				num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153348));
 				// Replacement runs after removal, so it only sees the bytes that remain.
 				while (num != IntTable.GetEnumValue(153360))
 				{
-					ByteSetter.GetResource(list, num, (byte)IntTable.GetEnumValue(153352));
+					ByteListInsertAt.GetResource(list, num, (byte)IntTable.GetEnumValue(153352));
 					num = ByteListIndexOf.GetResource(list, (byte)IntTable.GetEnumValue(153356));
 				}
 			}
 			// The byte list is copied into the array that is returned.
-			return HolderAE.GetResource(list);
+			return ByteListToArray.GetResource(list);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace DraveFen.DorveLia
                 switch (ec)
                 {
                     case DraveFenIO.ERROR_CODES.SUCCESS:
-                        BrushHelper.SetSymbol(MenuStripUserLogon, Properties.Resources.Logout);
+                        ToolStripItemImageSetter.SetSymbol(MenuStripUserLogon, Properties.Resources.Logout);
                         CommandBarHelper.SetToolTipText(MenuStripUserLogon, InternalConstants.ResM.GetString("UIStringLogOutToolTipText"));
                         CommandBarHelper.SetText(MenuStripUserLogon, InternalConstants.ResM.GetString("UIStringLogOut"));
                         // A null _SysDB or a zero limit turns the matching feature off.
@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                         DialogResult chkpwd = FormFactory.ShowForm(DBSQL.DBConnection, this);
                         if (chkpwd == DialogResult.OK)
                         {
-                            BrushHelper.SetSymbol(MenuStripUserLogon, Properties.Resources.Logout);
+                            ToolStripItemImageSetter.SetSymbol(MenuStripUserLogon, Properties.Resources.Logout);
                             CommandBarHelper.SetToolTipText(MenuStripUserLogon, InternalConstants.ResM.GetString("UIStringLogOutToolTipText"));
                             CommandBarHelper.SetText(MenuStripUserLogon, InternalConstants.ResM.GetString("UIStringLogOut"));
                             FormFactory.EnableUserAccess(

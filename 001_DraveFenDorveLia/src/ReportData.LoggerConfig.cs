@@ -85,7 +85,7 @@ namespace DraveFen.DorveLia
                             // Divides by a double so the fraction survives, then rounds to a fixed
                             // number of places. Integer division would drop the remainder before
                             // rounding.
-                            double delay = AshenQuarry.Round(VineMarker.Get(DraveFenInfo) / ConstantTable.GetDoubleValue(162432), ConstantTable.GetEnumValue(162440));
+                            double delay = MathRoundToDigits.Round(VineMarker.Get(DraveFenInfo) / ConstantTable.GetDoubleValue(162432), ConstantTable.GetEnumValue(162440));
                             // The formatter takes its argument by ref, so the rounded value needs
                             // a local variable.
                             parts[ConstantTable.GetEnumValue(162428)] = DoubleToString.Format(ref delay);
@@ -171,10 +171,10 @@ namespace DraveFen.DorveLia
                         // checked.
                         if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162584))) > ConstantTable.GetEnumValue(162588)
                             && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162592))) > ConstantTable.GetEnumValue(162596)
-                            && ((firmware < ConstantTable.GetDoubleValue(162600) || firmware > ConstantTable.GetDoubleValue(162608)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162616))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162620))
-                                || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162624))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162628))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162632))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162636))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162640))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162644))))
+                            && ((firmware < ConstantTable.GetDoubleValue(162600) || firmware > ConstantTable.GetDoubleValue(162608)) && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162616))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162620))
+                                || EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162624))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162628))
+                                && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162632))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162636))
+                                && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162640))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162644))))
                         {
                             // Overwrites the loop's number variable for the count text. The row
                             // label was already written, so it is not affected.
@@ -192,7 +192,7 @@ namespace DraveFen.DorveLia
                         {
                             if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162668))) > ConstantTable.GetEnumValue(162672)
                                 && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162676))) > ConstantTable.GetEnumValue(162680)
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
+                                && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
                             {
                                 number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162692), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
@@ -212,18 +212,18 @@ namespace DraveFen.DorveLia
                     {
                         if (firmware < ConstantTable.GetDoubleValue(162716))
                         {
-                            if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162724))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162728))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162732))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162736)))
+                            if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162724))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162728))
+                                && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162732))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162736)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162740), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
                             }
-                            else if (!EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162744))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162748))
-                                && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162752))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162756)))
+                            else if (!EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162744))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162748))
+                                && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162752))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162756)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162760), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
                             }
-                            else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162764))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162768))
-                                && !EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162772))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162776)))
+                            else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162764))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162768))
+                                && !EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162772))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162776)))
                             {
                                 Holder0343.SetValue(row, ConstantTable.GetEnumValue(162780), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
                             }
@@ -261,19 +261,19 @@ namespace DraveFen.DorveLia
                         if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162836))) > ConstantTable.GetEnumValue(162840)
                             && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162844))) > ConstantTable.GetEnumValue(162848)
                             && (firmware < ConstantTable.GetDoubleValue(162852) || firmware > ConstantTable.GetDoubleValue(162860))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
+                            && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162876), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
                         }
-                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162880))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162884))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162888))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162892))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162896))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162900)))
+                        else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162880))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162884))
+                            && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162888))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162892))
+                            && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162896))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162900)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162904), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
                         }
-                        else if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162908))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162912))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
-                            && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
+                        else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162908))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162912))
+                            && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
+                            && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
                         {
                             number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162932), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
@@ -285,7 +285,7 @@ namespace DraveFen.DorveLia
                         {
                             if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162948))) > ConstantTable.GetEnumValue(162952) && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162956))) > ConstantTable.GetEnumValue(162960))
                             {
-                                if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
+                                if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
                                 {
                                     Holder0343.SetValue(row, ConstantTable.GetEnumValue(162972), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162976))));
                                 }
@@ -296,7 +296,7 @@ namespace DraveFen.DorveLia
                     // The left column shows one of two texts depending on a single sensor flag.
                     if (i == ConstantTable.GetEnumValue(162980))
                     {
-                        if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162984))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162988)))
+                        if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162984))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162988)))
                         {
                             Holder0343.SetValue(row, ConstantTable.GetEnumValue(162992), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167825))));
                         }
@@ -315,13 +315,13 @@ namespace DraveFen.DorveLia
                                 // outside the range and one flag) or (five flags all set). Adding
                                 // parentheses differently would change which loggers get the count
                                 // text.
-                                if ((firmware < ConstantTable.GetDoubleValue(163016) || firmware > ConstantTable.GetDoubleValue(163024)) && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163032))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163036))
-                                    || EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163040))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163044))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163048))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163052))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163056))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163060))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163064))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163068))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163072))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163076))
-                                    && EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
+                                if ((firmware < ConstantTable.GetDoubleValue(163016) || firmware > ConstantTable.GetDoubleValue(163024)) && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163032))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163036))
+                                    || EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163040))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163044))
+                                    && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163048))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163052))
+                                    && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163056))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163060))
+                                    && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163064))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163068))
+                                    && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163072))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163076))
+                                    && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
                                 {
                                     number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
                                     Holder0343.SetValue(row, ConstantTable.GetEnumValue(163088), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
@@ -338,7 +338,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163112))) > ConstantTable.GetEnumValue(163116))
                                 {
-                                    if (EnumFlagChecker.HasFlag(IvoryQuarry.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
+                                    if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
                                     {
                                         number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
                                         Holder0343.SetValue(row, ConstantTable.GetEnumValue(163128), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));

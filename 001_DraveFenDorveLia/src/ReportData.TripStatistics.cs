@@ -178,10 +178,10 @@ namespace DraveFen.DorveLia
                 if (i == ConstantTable.GetEnumValue(166804))
                 {
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166808), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169705))));
-                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166812)].Average))
+                    if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166812)].Average))
                     {
                         current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166820));
-                        // When AxisRangeValidator flags the average, the cell's current text is
+                        // When DoubleIsNaNCheck flags the average, the cell's current text is
                         // read first and the output is composed from it, the tab and a resource
                         // string. A null cell passes null into the formatter.
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166816), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
@@ -194,9 +194,9 @@ namespace DraveFen.DorveLia
                         if (!arrStats[ConstantTable.GetEnumValue(166828)].OutOfRange)
                         {
                             // Every numeric cell follows the same path: the value goes through
-                            // AshenQuarry with numdps, then DoubleToStringWithFormat with dpformat.
+                            // MathRoundToDigits with numdps, then DoubleToStringWithFormat with dpformat.
                             // Changing either field changes all of these columns together.
-                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166832)].Average, numdps);
+                            value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166832)].Average, numdps);
                             averageText = DoubleToStringWithFormat.Call(ref value, dpformat);
                         }
                         else
@@ -205,14 +205,14 @@ namespace DraveFen.DorveLia
                         }
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166824), averageText);
                     }
-                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166836)].Average))
+                    if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166836)].Average))
                     {
                         current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166844));
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166840), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
                     }
                     else
                     {
-                        value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166852)].Average, numdps);
+                        value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166852)].Average, numdps);
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
@@ -228,24 +228,24 @@ namespace DraveFen.DorveLia
                         // The label is built from the cell's existing text plus the sample-based
                         // suffix, so the cell must be read before it is written.
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166864), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169775)));
-                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166872)].StandDevSampleBased))
+                        if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166872)].StandDevSampleBased))
                         {
                             current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166880));
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166876), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
-                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166888)].StandDevSampleBased, numdps);
+                            value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166888)].StandDevSampleBased, numdps);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
-                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166892)].StandDevSampleBased))
+                        if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166892)].StandDevSampleBased))
                         {
                             current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166900));
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166896), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
-                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166908)].StandDevSampleBased, numdps);
+                            value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166908)].StandDevSampleBased, numdps);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
@@ -253,24 +253,24 @@ namespace DraveFen.DorveLia
                     {
                         current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166916));
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166912), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169784)));
-                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166920)].StandDevPopulationBased))
+                        if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166920)].StandDevPopulationBased))
                         {
                             current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166928));
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166924), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
-                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166936)].StandDevPopulationBased, numdps);
+                            value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166936)].StandDevPopulationBased, numdps);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
-                        if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166940)].StandDevPopulationBased))
+                        if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166940)].StandDevPopulationBased))
                         {
                             current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166948));
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166944), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
-                            value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166956)].StandDevPopulationBased, numdps);
+                            value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166956)].StandDevPopulationBased, numdps);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
@@ -286,13 +286,13 @@ namespace DraveFen.DorveLia
                     value = InstanceHolder0866.Invoke(SingletonHolder0322.Call().StatisticsOptions);
                     Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, DoubleToString.Call(ref value)));
                     // A flagged MKT shows the tab plus a resource string instead of a number.
-                    if (AxisRangeValidator.Call(arrStats[ConstantTable.GetEnumValue(166976)].MKT))
+                    if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166976)].MKT))
                     {
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166980), InstanceHolder0222.Format(tab, StringResources.GetString(28314)));
                     }
                     else
                     {
-                        value = AshenQuarry.Call(arrStats[ConstantTable.GetEnumValue(166988)].MKT, numdps);
+                        value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166988)].MKT, numdps);
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
@@ -314,12 +314,12 @@ namespace DraveFen.DorveLia
                         else
                         {
                             parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167020));
-                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167028)].MinDewDiff, numdps);
+                            value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167028)].MinDewDiff, numdps);
                             parts[ConstantTable.GetEnumValue(167024)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                             parts[ConstantTable.GetEnumValue(167032)] = StringResources.GetString(17924);
                             parts[ConstantTable.GetEnumValue(167036)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                             parts[ConstantTable.GetEnumValue(167040)] = StringResources.GetString(17924);
-                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167048)].MaxDewDiff, numdps);
+                            value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167048)].MaxDewDiff, numdps);
                             parts[ConstantTable.GetEnumValue(167044)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167016), SingletonHolder09.JoinLines(parts));
                         }
@@ -331,12 +331,12 @@ namespace DraveFen.DorveLia
                     else
                     {
                         parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(167068));
-                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167076)].MinDewDiff, numdps);
+                        value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167076)].MinDewDiff, numdps);
                         parts[ConstantTable.GetEnumValue(167072)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                         parts[ConstantTable.GetEnumValue(167080)] = StringResources.GetString(17924);
                         parts[ConstantTable.GetEnumValue(167084)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                         parts[ConstantTable.GetEnumValue(167088)] = StringResources.GetString(17924);
-                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167096)].MaxDewDiff, numdps);
+                        value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167096)].MaxDewDiff, numdps);
                         parts[ConstantTable.GetEnumValue(167092)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167064), SingletonHolder09.JoinLines(parts));
                     }
@@ -347,25 +347,25 @@ namespace DraveFen.DorveLia
                     if (HighestSta[ConstantTable.GetEnumValue(167108)] != null)
                     {
                         // The dew-point average is hidden behind the placeholder both when the
-                        // min/max range is unusable and when AxisRangeValidator flags the average
+                        // min/max range is unusable and when DoubleIsNaNCheck flags the average
                         // itself.
-                        if (HighestSta[ConstantTable.GetEnumValue(167112)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167116)].MaxDewDiff || AxisRangeValidator.Call(HighestSta[ConstantTable.GetEnumValue(167120)].AvgDewDiff))
+                        if (HighestSta[ConstantTable.GetEnumValue(167112)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167116)].MaxDewDiff || DoubleIsNaNCheck.Call(HighestSta[ConstantTable.GetEnumValue(167120)].AvgDewDiff))
                         {
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167124), StringResources.GetString(32724));
                         }
                         else
                         {
-                            value = AshenQuarry.Call(HighestSta[ConstantTable.GetEnumValue(167132)].AvgDewDiff, numdps);
+                            value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167132)].AvgDewDiff, numdps);
                             Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
-                    else if (LowestSta[ConstantTable.GetEnumValue(167136)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167140)].MaxDewDiff || AxisRangeValidator.Call(LowestSta[ConstantTable.GetEnumValue(167144)].AvgDewDiff))
+                    else if (LowestSta[ConstantTable.GetEnumValue(167136)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167140)].MaxDewDiff || DoubleIsNaNCheck.Call(LowestSta[ConstantTable.GetEnumValue(167144)].AvgDewDiff))
                     {
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167148), StringResources.GetString(32724));
                     }
                     else
                     {
-                        value = AshenQuarry.Call(LowestSta[ConstantTable.GetEnumValue(167156)].AvgDewDiff, numdps);
+                        value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167156)].AvgDewDiff, numdps);
                         Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }

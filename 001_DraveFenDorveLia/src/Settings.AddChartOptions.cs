@@ -20,7 +20,7 @@ namespace DraveFen.DorveLia
             // Most labels are looked up through this local resource manager. Rows 2, 3, 9 and 13
             // use InternalConstants.ResM instead, so moving a row means keeping its lookup source
             // with it.
-            System.Resources.ResourceManager resManager = ResourceManagerFactory.Create(StringResources.GetString(198873), Holder0763.Get());
+            System.Resources.ResourceManager resManager = ResourceManagerFactory.Create(StringResources.GetString(198873), ExecutingAssemblyGetter.Get());
             DataTable tmpTbl = new DataTable();
             // Column types are fixed here. Each assignment below must convert to bool, string,
             // string and int in that order, or DataRow throws when the value is set.

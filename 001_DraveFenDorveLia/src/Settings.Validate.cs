@@ -15,33 +15,33 @@ namespace DraveFen.DorveLia
 		{
 			// Each block only unchecks an auto-export box and never checks one, so other boxes
 			// keep the user's choice.
-			if (Holder0602.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationGate.Invoke(SingletonHolder0322.GetInstance().Automation) || NutmegMarker.Invoke(SingletonHolder0322.GetInstance().Automation))){
+			if (ExportMailAttachCsvGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailCsvGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpCsvGetter.Invoke(SingletonHolder0322.GetInstance().Automation))){
 				this.ExportCsvAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (Holder075.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (StaticHolder054.Invoke(SingletonHolder0322.GetInstance().Automation) || StaticHolder038.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachPdfGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailPdfGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpPdfGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
 			{
 				this.ExportPdfAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (FallowOrchard.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (StaticHolder0012.Invoke(SingletonHolder0322.GetInstance().Automation) || InstanceHolder0727.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachTextGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailTextGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpTextGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
 			{
 				this.ExportTextAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportXmlFlagCheck.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (Holder0503.Invoke(SingletonHolder0322.GetInstance().Automation) || StaticHolder035.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachHtmlGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailHtmlGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpHtmlGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
 			{
 				this.ExportHtmlAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportPdfFlagCheck.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (Holder9277.Invoke(SingletonHolder0322.GetInstance().Automation) || Holder2843.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachMacGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailMacGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpMacGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
 			{
 				this.ExportMacAutoCheck.CheckState = CheckState.Unchecked;
 			}
 		}
 		internal void UpdateReportRowColor()
 		{
-			this.ReportTableRowColor.BackColor = ElmBox.Invoke(ProtectedHolder29.Invoke(SingletonHolder0322.GetInstance()));
+			this.ReportTableRowColor.BackColor = ColorFromArgbValue.Invoke(ProtectedHolder29.Invoke(SingletonHolder0322.GetInstance()));
 		}
 		internal void UpdateStatsFontColor()
 		{
-			this.StatsFontColor.BackColor = ElmBox.Invoke(ShapeStyle.Invoke(SingletonHolder0322.GetInstance().StatisticsOptions));
+			this.StatsFontColor.BackColor = ColorFromArgbValue.Invoke(ShapeStyle.Invoke(SingletonHolder0322.GetInstance().StatisticsOptions));
 		}
 		private bool ValidateInputs()
 		{

@@ -141,7 +141,7 @@ namespace DraveFen.DorveLia
                         ServiceHolder134.AddControl(
                             MainFormCaster.Cast(
                                 Marker046.BindControl(
-                                    AppBaseDirectory.GetConfig(),
+                                    ApplicationOpenFormsGetter.GetConfig(),
                                     ConstantTable.GetEnumValue(139544))),
                             (MODEL)ConstantTable.GetEnumValue(139548));
                     }
@@ -248,7 +248,7 @@ namespace DraveFen.DorveLia
             // The position is read after the window state has been set and before the layout is
             // applied.
             MainForm.Ftop = ControlTopGetter.ReadTop(this);
-            MainForm.Fleft = DualHolder12.ReadLeft(this);
+            MainForm.Fleft = ControlLeftGetter.ReadLeft(this);
 
             InstanceHolder1148.ApplyLayout(this);
         }

@@ -50,8 +50,8 @@ namespace DraveFen.DorveLia
 
             updated = ConstantTable.GetEnumValue(142544) != 0;
 
-            CultureSetter.Invoke(SingletonHolder514.Invoke(), InternalConstants.Culture);
-            InstanceHolder115.Invoke(SingletonHolder514.Invoke(), InternalConstants.WindowsCulture);
+            CultureSetter.Invoke(CurrentThreadGetter.Invoke(), InternalConstants.Culture);
+            ThreadCurrentUICultureSetter.Invoke(CurrentThreadGetter.Invoke(), InternalConstants.WindowsCulture);
             InstanceHolder0713.Invoke(this);
 
             ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142548) != 0);
@@ -61,7 +61,7 @@ namespace DraveFen.DorveLia
             short vertical_offset = (short)ConstantTable.GetEnumValue(142552);
             ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142556) != 0);
             // Any one of these three conditions is enough to shift the layout.
-            if (InternalConstants.NeedsUICorrection || VersionComparer.Invoke(JadeHolder.Invoke(ScreenPrimaryScreenGetter.Invoke())) < ConstantTable.GetEnumValue(142560) || !StaticHolder024.Invoke())
+            if (InternalConstants.NeedsUICorrection || RectangleHeightGetter.Invoke(ScreenWorkingAreaGetter.Invoke(ScreenPrimaryScreenGetter.Invoke())) < ConstantTable.GetEnumValue(142560) || !StaticHolder024.Invoke())
             {
                 // Scale values are compared for exact equality. A scale that matches none of the
                 // listed values leaves the default offset in place.
@@ -207,19 +207,19 @@ namespace DraveFen.DorveLia
                 {
                     // Each call works out its index from the current child count. The second call
                     // sees any change the first call made.
-                    ControlLocationSetter.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139072));
-                    ControlLocationSetter.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139076));
+                    ControlCollectionRemoveAt.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139072));
+                    ControlCollectionRemoveAt.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) - ConstantTable.GetEnumValue(139076));
                 }
             }
 
             // The enumerator is disposed in the finally block, the same way foreach does it, even
             // if hiding a control throws.
-            System.Collections.IEnumerator control_enumerator = InstanceHolder1103.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)));
+            System.Collections.IEnumerator control_enumerator = ControlCollectionGetEnumerator.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)));
             try
             {
                 while (EnumeratorMoveNext2.MoveNext2(control_enumerator))
                 {
-                    ControlVisibleSetter.SetVisible(ControlCast.CastToControl(SingletonHolder353.Invoke(control_enumerator)), ConstantTable.GetEnumValue(139080) != 0);
+                    ControlVisibleSetter.SetVisible(ControlCast.CastToControl(EnumeratorCurrentObject.Invoke(control_enumerator)), ConstantTable.GetEnumValue(139080) != 0);
                 }
             }
             finally
@@ -227,7 +227,7 @@ namespace DraveFen.DorveLia
                 System.IDisposable disposable = DisposableCast.AsDisposable(control_enumerator);
                 if (disposable != null)
                 {
-                    LarkSlot.DisposeEnumerator(disposable);
+                    DisposableObjectDispose.DisposeEnumerator(disposable);
                 }
             }
 
@@ -245,12 +245,12 @@ namespace DraveFen.DorveLia
             // every logger has been processed.
             if (BaseForm.loggers != null)
             {
-                System.Collections.Generic.List<InterfaceProduct>.Enumerator logger_enumerator = FernProvider.Invoke(BaseForm.loggers);
+                System.Collections.Generic.List<InterfaceProduct>.Enumerator logger_enumerator = ProductListGetEnumerator.Invoke(BaseForm.loggers);
                 try
                 {
-                    while (Holder0833.Invoke(ref logger_enumerator))
+                    while (ProductListEnumeratorMoveNext.Invoke(ref logger_enumerator))
                     {
-                        InterfaceProduct logger = SingletonHolder55.Invoke(ref logger_enumerator);
+                        InterfaceProduct logger = ProductListEnumeratorCurrent.Invoke(ref logger_enumerator);
                         if (logger != null)
                         {
                             SingletonBZ.Invoke(logger);
@@ -280,7 +280,7 @@ namespace DraveFen.DorveLia
                         ConfigureControl configure_control = ConfigureControlCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)), i));
                         if (configure_control != null)
                         {
-                            ClickHandlerBinder.Invoke(configure_control, new System.EventHandler(Interface_Clicked));
+                            ConfigureControlClickedUnsubscribe.Invoke(configure_control, new System.EventHandler(Interface_Clicked));
                             ControlDisposeCall.Invoke(configure_control);
                         }
                     }
@@ -289,10 +289,10 @@ namespace DraveFen.DorveLia
                     }
                 }
 
-                Holder0152.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
+                ControlCollectionClear.Invoke(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
             }
 
-            LayoutRunner.Invoke();
+            ApplicationDoEventsCall.Invoke();
             ControlCursorSetter.Invoke(this, CursorsDefaultGetter.Invoke());
             SingletonHolder0694.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139128) != 0);
         }
@@ -327,8 +327,8 @@ namespace DraveFen.DorveLia
             BackgroundWorker wizard_worker = WorkerFactory.Invoke();
             // WizardStartup is attached as the DoWork handler. It runs on a thread-pool thread
             // rather than the UI thread, so it cannot touch controls directly.
-            InstanceHolder0983.Invoke(wizard_worker, new DoWorkEventHandler(WizardStartup));
-            Holder0073.Invoke(wizard_worker);
+            BackgroundWorkerDoWorkSubscribe.Invoke(wizard_worker, new DoWorkEventHandler(WizardStartup));
+            BackgroundWorkerRunAsync.Invoke(wizard_worker);
         }
     }
 }

@@ -431,28 +431,28 @@ namespace Singletons
 		internal static Screen GetScreen() => Screen.PrimaryScreen;
 		internal static Screen Invoke() => Screen.PrimaryScreen;
 	}
-	internal static class JadeHolder
+	internal static class ScreenWorkingAreaGetter
 	{
 		internal static Rectangle Get(Screen screen) => screen.WorkingArea;
 		internal static Rectangle GetArea(Screen screen) => screen.WorkingArea;
 		internal static Rectangle Invoke(Screen screen) => screen.WorkingArea;
 	}
-	internal static class VersionComparer
+	internal static class RectangleHeightGetter
 	{
 		internal static int Parse(Rectangle area) => area.Height;
 		internal static int GetHeight(Rectangle area) => area.Height;
 		internal static int Invoke(Rectangle area) => area.Height;
 	}
-	internal static class Holder0152
+	internal static class ControlCollectionClear
 	{
 		internal static void Clear(Control.ControlCollection controls) => controls.Clear();
 		internal static void Invoke(Control.ControlCollection controls) => controls.Clear();
 	}
-	internal static class SingletonHolder55
+	internal static class ProductListEnumeratorCurrent
 	{
 		internal static InterfaceProduct Invoke(ref List<InterfaceProduct>.Enumerator enumerator) => enumerator.Current;
 	}
-	internal static class SingletonHolder303
+	internal static class StringTrimCharArray
 	{
 		internal static string Invoke(string text, char[] trimChars) => text.Trim(trimChars);
 	}
@@ -472,7 +472,7 @@ namespace Singletons
 	{
 		internal static void SetEnabled(ConfigureControl control, bool enabled) => control.Enabled = enabled;
 	}
-	internal static class ControlStateSetter
+	internal static class ConfigureControlDisabledSetter
 	{
 		internal static void SetState(ConfigureControl control, bool disabled) => control.Disabled = disabled;
 	}
@@ -480,7 +480,7 @@ namespace Singletons
 	{
 		internal static double GetMaximum(ProductSensor sensor) => sensor.UpperRated;
 	}
-	internal static class IvoryQuarry
+	internal static class ProductSensorFlagsGetter
 	{
 		internal static SENSOR_FLAGS GetFlags(ProductSensor sensor) => sensor.SensorFlags;
 	}
@@ -493,11 +493,11 @@ namespace Singletons
 		internal static int GetWidth(Control control) => control.Width;
 		internal static int GetHeight(Control control) => control.Height;
 	}
-	internal static class InstanceHolder1345
+	internal static class DrawingSizeFromWidthHeight
 	{
 		internal static Size Create(int width, int height) => new Size(width, height);
 	}
-	internal static class BrushHelper
+	internal static class ToolStripItemImageSetter
 	{
 		internal static void SetSymbol(ToolStripItem item, Image image) => item.Image = image;
 	}
@@ -505,7 +505,7 @@ namespace Singletons
 	{
 		internal static System.ComponentModel.BackgroundWorker Invoke() => new System.ComponentModel.BackgroundWorker();
 	}
-	internal static class WeirMarker
+	internal static class GridCellElementFontSetter
 	{
 		internal static void SetFont(GridCellElement cell, Font font) => cell.Font = font;
 	}
@@ -513,7 +513,7 @@ namespace Singletons
 	{
 		internal static void SetToolTip(ToolTip toolTip, Control control, string text) => toolTip.SetToolTip(control, text);
 	}
-	internal static class RowChangingHandler
+	internal static class CancelEventArgsCancelSetter
 	{
 		internal static void SetCancel(System.ComponentModel.CancelEventArgs e, bool cancel) => e.Cancel = cancel;
 	}
@@ -521,31 +521,31 @@ namespace Singletons
 	{
 		internal static System.Resources.ResourceManager Create(string baseName, System.Reflection.Assembly assembly) => new System.Resources.ResourceManager(baseName, assembly);
 	}
-	internal static class Holder0763
+	internal static class ExecutingAssemblyGetter
 	{
 		internal static System.Reflection.Assembly Get() => System.Reflection.Assembly.GetExecutingAssembly();
 	}
-	internal static class GridEditingSetter
+	internal static class RadGridViewReadOnlySetter
 	{
 		internal static void Invoke(RadGridView grid, bool readOnly) => grid.ReadOnly = readOnly;
 	}
-	internal static class PreferenceBag
+	internal static class RadGridViewAllowAddRowSetter
 	{
 		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowAddNewRow = allow;
 	}
-	internal static class GridOptionSetter
+	internal static class RadGridViewAllowDeleteRowSetter
 	{
 		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowDeleteRow = allow;
 	}
-	internal static class GridFlagSetter
+	internal static class RadGridViewAllowEditRowSetter
 	{
 		internal static void Invoke(RadGridView grid, bool allow) => grid.AllowEditRow = allow;
 	}
-	internal static class JadePool
+	internal static class RadGridViewDataSourceSetter
 	{
 		internal static void Invoke(RadGridView grid, object dataSource) => grid.DataSource = dataSource;
 	}
-	internal static class SingletonHolder0483
+	internal static class PdfInfoOptionsGetter
 	{
 		internal static PDF_OPTIONS GetPdfOptions(PDFInfo info) => info.PDFOptions;
 	}
@@ -557,7 +557,7 @@ namespace Singletons
 	{
 		internal static object Invoke(Control control, Delegate method) => control.Invoke(method);
 	}
-	internal static class LayoutRunner
+	internal static class ApplicationDoEventsCall
 	{
 		internal static void Invoke() => Application.DoEvents();
 	}
@@ -565,11 +565,11 @@ namespace Singletons
 	{
 		internal static void Invoke(Form form, Icon icon) => form.Icon = icon;
 	}
-	internal static class FernProvider
+	internal static class ProductListGetEnumerator
 	{
 		internal static List<InterfaceProduct>.Enumerator Invoke(List<InterfaceProduct> loggers) => loggers.GetEnumerator();
 	}
-	internal static class InstanceHolder1103
+	internal static class ControlCollectionGetEnumerator
 	{
 		internal static System.Collections.IEnumerator Invoke(Control.ControlCollection controls) => controls.GetEnumerator();
 	}
@@ -577,7 +577,7 @@ namespace Singletons
 	{
 		internal static bool MoveNext2(System.Collections.IEnumerator enumerator) => enumerator.MoveNext();
 	}
-	internal static class SingletonHolder353
+	internal static class EnumeratorCurrentObject
 	{
 		internal static object Invoke(System.Collections.IEnumerator enumerator) => enumerator.Current;
 	}
@@ -585,7 +585,7 @@ namespace Singletons
 	{
 		internal static IDisposable AsDisposable(System.Collections.IEnumerator enumerator) => enumerator as IDisposable;
 	}
-	internal static class LarkSlot
+	internal static class DisposableObjectDispose
 	{
 		internal static void DisposeEnumerator(IDisposable disposable) => disposable.Dispose();
 	}
@@ -593,31 +593,31 @@ namespace Singletons
 	{
 		internal static System.Collections.IDictionary GetVariables() => Environment.GetEnvironmentVariables();
 	}
-	internal static class Encodings
+	internal static class AsciiEncodingGetter
 	{
 		internal static System.Text.Encoding Format() => System.Text.Encoding.ASCII;
 	}
-	internal static class Utf8
+	internal static class EncodingGetBytesCall
 	{
 		internal static byte[] GetResource(System.Text.Encoding encoding, string text) => encoding.GetBytes(text);
 	}
-	internal static class HeaderStyle
+	internal static class ByteListAddRange
 	{
 		internal static void GetResource(List<byte> list, byte[] bytes) => list.AddRange(bytes);
 	}
-	internal static class ByteLists
+	internal static class ByteListCreate
 	{
 		internal static List<byte> Format() => new List<byte>();
 	}
-	internal static class ByteSetter
+	internal static class ByteListInsertAt
 	{
 		internal static void GetResource(List<byte> list, int index, byte value) => list.Insert(index, value);
 	}
-	internal static class DateToInt
+	internal static class DateTimeToOADateCall
 	{
 		internal static double Convert(ref DateTime date) => date.ToOADate();
 	}
-	internal static class SingletonHolder514
+	internal static class CurrentThreadGetter
 	{
 		internal static System.Threading.Thread Current() => System.Threading.Thread.CurrentThread;
 		internal static System.Threading.Thread Invoke() => System.Threading.Thread.CurrentThread;
@@ -643,7 +643,7 @@ namespace Singletons
 	{
 		internal static char[] CreateArray(int length) => new char[length];
 	}
-	internal static class AppBaseDirectory
+	internal static class ApplicationOpenFormsGetter
 	{
 		internal static FormCollection GetConfig() => Application.OpenForms;
 	}
@@ -651,12 +651,12 @@ namespace Singletons
 	{
 		internal static string[] CreateArray(int length) => new string[length];
 	}
-	internal static class AshenQuarry
+	internal static class MathRoundToDigits
 	{
 		internal static double Call(double value, int digits) => Math.Round(value, digits);
 		internal static double Round(double value, int digits) => Math.Round(value, digits);
 	}
-	internal static class AxisRangeValidator
+	internal static class DoubleIsNaNCheck
 	{
 		internal static bool Call(double value) => double.IsNaN(value);
 		internal static bool Check(double value) => double.IsNaN(value);
@@ -667,16 +667,16 @@ namespace Singletons
 		internal static double Call(string text) => double.Parse(text);
 		internal static double Parse(string text) => double.Parse(text);
 	}
-	internal static class JadeSummit
+	internal static class StringContainsText
 	{
 		internal static bool Contains(string text, string value) => text.Contains(value);
 	}
-	internal static class ClickHandlerBinder
+	internal static class ConfigureControlClickedUnsubscribe
 	{
 		internal static void Invoke(ConfigureControl control, EventHandler handler) => control.ClickedControl -= handler;
 		internal static void Unbind(ConfigureControl control, EventHandler handler) => control.ClickedControl -= handler;
 	}
-	internal static class ControlLocationSetter
+	internal static class ControlCollectionRemoveAt
 	{
 		internal static void Invoke(Control.ControlCollection controls, int index) => controls.RemoveAt(index);
 		internal static void RemoveAt(Control.ControlCollection controls, int index) => controls.RemoveAt(index);
@@ -689,142 +689,142 @@ namespace Singletons
 	{
 		internal static Statistics[] CreateStatisticsArray(int length) => new Statistics[length];
 	}
-	internal static class LoggerItemAccessor
+	internal static class LoggerSerialNumberReader
 	{
 		internal static string GetSerialNumber(InterfaceProduct logger) => logger.ProductInfo.SerialNumber;
 	}
-	internal static class ElmBox
+	internal static class ColorFromArgbValue
 	{
 		internal static Color Create(int argb) => Color.FromArgb(argb);
 		internal static Color Invoke(int argb) => Color.FromArgb(argb);
 	}
-	internal static class SingletonHolder1068
+	internal static class ControlMinimumSizeSetter
 	{
 		internal static void SetSize(Control control, Size size) => control.MinimumSize = size;
 	}
-	internal static class SingletonHolder0642
+	internal static class ByteListRemoveAt
 	{
 		internal static void GetResource(List<byte> list, int index) => list.RemoveAt(index);
 	}
-	internal static class HolderAE
+	internal static class ByteListToArray
 	{
 		internal static byte[] GetResource(List<byte> list) => list.ToArray();
 	}
-	internal static class ServiceHolder57
+	internal static class DateTimeDayOfYearGetter
 	{
 		internal static int GetValue(DateTime date) => date.DayOfYear;
 	}
-	internal static class InstanceHolder14
+	internal static class IntToStringWithFormat
 	{
 		internal static string Format(ref int value, string format) => value.ToString(format);
 	}
-	internal static class SentinelHolder085
+	internal static class TimeSpanToStringWithFormat
 	{
 		internal static string Format(ref TimeSpan value, string format) => value.ToString(format);
 	}
-	internal static class ProtectedHolder69
+	internal static class HttpUtilityUrlEncode
 	{
 		internal static string GetResource(string text, System.Text.Encoding encoding) => System.Web.HttpUtility.UrlEncode(text, encoding);
 	}
-	internal static class InstanceHolder70
+	internal static class StringFormatOneArg
 	{
 		internal static string Format(string format, object arg0) => string.Format(format, arg0);
 	}
-	internal static class Marker138
+	internal static class ProductInfoDeviceFlagsGetter
 	{
 		internal static DEVICE_FLAGS GetDeviceFlags(ProductInfo info) => info.DeviceFlags;
 		internal static DEVICE_FLAGS GetFlags(ProductInfo info) => info.DeviceFlags;
 	}
-	internal static class InstanceHolder0613
+	internal static class ProductInfoDeviceFlagsSetter
 	{
 		internal static void SetFlags(ProductInfo info, DEVICE_FLAGS flags) => info.DeviceFlags = flags;
 	}
-	internal static class InstanceHolder115
+	internal static class ThreadCurrentUICultureSetter
 	{
 		internal static void Apply(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
 		internal static void Invoke(System.Threading.Thread thread, System.Globalization.CultureInfo culture) => thread.CurrentUICulture = culture;
 	}
-	internal static class InstanceHolder1134
+	internal static class FontFromFamilySize
 	{
 		internal static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
 	}
-	internal static class InstanceHolder0983
+	internal static class BackgroundWorkerDoWorkSubscribe
 	{
 		internal static void Invoke(System.ComponentModel.BackgroundWorker worker, System.ComponentModel.DoWorkEventHandler handler) => worker.DoWork += handler;
 	}
-	internal static class Holder0073
+	internal static class BackgroundWorkerRunAsync
 	{
 		internal static void Invoke(System.ComponentModel.BackgroundWorker worker) => worker.RunWorkerAsync();
 	}
-	internal static class InstanceHolder0643
+	internal static class GridCellElementMarginSetter
 	{
 		internal static void SetPadding(GridCellElement cell, Padding padding) => cell.Margin = padding;
 	}
-	internal static class Holder0833
+	internal static class ProductListEnumeratorMoveNext
 	{
 		internal static bool Invoke(ref List<InterfaceProduct>.Enumerator enumerator) => enumerator.MoveNext();
 	}
-	internal static class DualHolder12
+	internal static class ControlLeftGetter
 	{
 		internal static int ReadLeft(Control control) => control.Left;
 	}
-	internal static class Holder0602
+	internal static class ExportMailAttachCsvGetter
 	{
 		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachCSV;
 	}
-	internal static class Holder075
+	internal static class ExportMailAttachPdfGetter
 	{
 		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachPDF;
 	}
-	internal static class FallowOrchard
+	internal static class ExportMailAttachTextGetter
 	{
 		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachText;
 	}
-	internal static class ExportXmlFlagCheck
+	internal static class ExportMailAttachHtmlGetter
 	{
 		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachHtml;
 	}
-	internal static class ExportPdfFlagCheck
+	internal static class ExportMailAttachMacGetter
 	{
 		internal static bool Invoke(ExportImport exportImport) => exportImport.MailAttachMac;
 	}
-	internal static class AutomationGate
+	internal static class AutomationEmailCsvGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.EmailCSVFile;
 	}
-	internal static class NutmegMarker
+	internal static class AutomationFtpCsvGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.FTPCSVFile;
 	}
-	internal static class StaticHolder054
+	internal static class AutomationEmailPdfGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.EmailPDFFile;
 	}
-	internal static class StaticHolder038
+	internal static class AutomationFtpPdfGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.FTPPDFFile;
 	}
-	internal static class StaticHolder0012
+	internal static class AutomationEmailTextGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.EmailTextFile;
 	}
-	internal static class InstanceHolder0727
+	internal static class AutomationFtpTextGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.FTPTextFile;
 	}
-	internal static class Holder0503
+	internal static class AutomationEmailHtmlGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.EmailHtmlFile;
 	}
-	internal static class StaticHolder035
+	internal static class AutomationFtpHtmlGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.FTPHtmlFile;
 	}
-	internal static class Holder9277
+	internal static class AutomationEmailMacGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.EmailMacFile;
 	}
-	internal static class Holder2843
+	internal static class AutomationFtpMacGetter
 	{
 		internal static bool Invoke(Automation automation) => automation.FTPMacFile;
 	}
