@@ -201,7 +201,7 @@ namespace DraveFen.DorveLia
                                     TextSetter.SetText(infoctrl, message);
                                     ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
                                     MallowHolder.Reset(infoctrl);
-                                    ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
+                                    ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, StringConcatThree.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
                                     Singletons.TextureBrush.SetValue(infoctrl, false);
                                     ControlEnabledSetter2.SetEnabled(infoctrl, false);
 
@@ -214,7 +214,7 @@ namespace DraveFen.DorveLia
                                 TextSetter.SetText(infoctrl, message);
                                 ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
                                 MallowHolder.Reset(infoctrl);
-                                ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
+                                ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, StringConcatThree.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
                                 Singletons.TextureBrush.SetValue(infoctrl, false);
                                 ControlEnabledSetter2.SetEnabled(infoctrl, false);
 

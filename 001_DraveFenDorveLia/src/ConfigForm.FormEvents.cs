@@ -18,7 +18,7 @@ namespace DraveFen.DorveLia
             ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
             CellValueSetter.SetValue(GridCellInfoAt.GetCell(GridRowInfoCellsGetter.GetCells(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6308))), ConstantTable.GetEnumValue(6312)), InternalConstants.LoadingAnimation);
             SingletonHolder0812.SetText(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6316)), StringResources.GetString(19117));
-            TooltipSetter.SetToolTip(ConfigTTControl, SaveProfileButton, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19065)), StringResources.GetString(14765), InternalConstants.ProductName));
+            TooltipSetter.SetToolTip(ConfigTTControl, SaveProfileButton, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19065)), StringResources.GetString(14765), InternalConstants.ProductName));
             FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6320) != 0);
             FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6324) != 0);
             finalscreen = ConstantTable.GetEnumValue(6328) != 0;
@@ -33,7 +33,7 @@ namespace DraveFen.DorveLia
             // The firmware offer is shown only when the check passes, skipupdate is not set and
             // firmware files exist. This path returns before ConfigurationCompleter.Complete, so
             // completion happens later from the Next or Cancel handlers.
-            if (SingletonHolder862.Check(SingletonHolder0322.Get()) && !skipupdate && InternalConstants.FirmwareFiles != null)
+            if (SingletonHolder862.Check(UserProfileInstanceGetter.Get()) && !skipupdate && InternalConstants.FirmwareFiles != null)
             {
                 FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6348) != 0);
                 SingletonHolder425.Show(this, ScrollPanelAccessor.GetPanelControl(MainScrollPanel), ConfigureNextButton, ConfigureCancelButton);
@@ -228,7 +228,7 @@ namespace DraveFen.DorveLia
                 // rewrites the label text before repainting.
                 repeatconfigure = ConstantTable.GetEnumValue(6460) != 0;
                 interfacesdisabled = ConstantTable.GetEnumValue(6464) != 0;
-                ControlTextSetter.SetText(RadLabelCast.CastToRadLabel(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6468))), DialogBoxWrapText.ApplyStyle(MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19134)), StringResources.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, ConstantTable.GetEnumValue(6472)));
+                ControlTextSetter.SetText(RadLabelCast.CastToRadLabel(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6468))), DialogBoxWrapText.ApplyStyle(MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19134)), StringResources.GetString(14765), InternalConstants.ProductName), InternalConstants.ParagraphFont, ConstantTable.GetEnumValue(6472)));
                 FormRepainter.Repaint(this);
             }
         }

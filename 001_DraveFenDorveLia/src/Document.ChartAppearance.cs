@@ -46,7 +46,7 @@ namespace DraveFen.DorveLia
             double num2 = IntTable.GetDoubleValue(23980);
             // One format string that joins the product's date and time formats; used for real-time
             // labels.
-            string strB = Holder011.FormatMessage(SingletonHolder0322.GetCurrentProduct().ChartOptions.DateFormat, StringTable.GetString(17924), SingletonHolder0322.GetCurrentProduct().ChartOptions.TimeFormat);
+            string strB = StringConcatThree.FormatMessage(UserProfileInstanceGetter.GetCurrentProduct().ChartOptions.DateFormat, StringTable.GetString(17924), UserProfileInstanceGetter.GetCurrentProduct().ChartOptions.TimeFormat);
             try
             {
                 // Zoom factor = full axis range / visible range. For example, full 0..1000 with
@@ -88,7 +88,7 @@ namespace DraveFen.DorveLia
                     // they throw.
                     if (!this.RealTime)
                     {
-                        string text = BoolFormatter.FormatDate(SingletonHolder645.IntToDateTime((int)this.charttable.Rows[IntTable.GetEnumValue(24068)][IntTable.GetEnumValue(24072)]), IntTable.GetEnumValue(24076) != 0);
+                        string text = ParsingFormatTimeSpan.FormatDate(TimeSpanFromUintSeconds.IntToDateTime((int)this.charttable.Rows[IntTable.GetEnumValue(24068)][IntTable.GetEnumValue(24072)]), IntTable.GetEnumValue(24076) != 0);
                         this.LoggerChartView.Series[IntTable.GetEnumValue(24080)].Points[IntTable.GetEnumValue(24084)].AxisLabel = text;
                         this.LoggerChartView.Series[IntTable.GetEnumValue(24088)].Points[IntTable.GetEnumValue(24092)].AxisLabel = text;
                         if (this.HasHumidity)
@@ -174,7 +174,7 @@ namespace DraveFen.DorveLia
                 {
                     if (!this.RealTime)
                     {
-                        string text = BoolFormatter.FormatDate(SingletonHolder645.IntToDateTime((int)this.charttable.Rows[num4][IntTable.GetEnumValue(24352)]), IntTable.GetEnumValue(24356) != 0);
+                        string text = ParsingFormatTimeSpan.FormatDate(TimeSpanFromUintSeconds.IntToDateTime((int)this.charttable.Rows[num4][IntTable.GetEnumValue(24352)]), IntTable.GetEnumValue(24356) != 0);
                         this.LoggerChartView.Series[IntTable.GetEnumValue(24360)].Points[num4].AxisLabel = text;
                         if (this.HasHumidity)
                         {

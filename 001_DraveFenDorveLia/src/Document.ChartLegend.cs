@@ -93,14 +93,14 @@ namespace DraveFen.DorveLia
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), legend3);
 				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24940))), legendItem);
 				// This third entry depends on ChartOptions from a fresh
-				// SingletonHolder0322.Create(), not on GraphOptions. The SingletonEM setting
+				// UserProfileInstanceGetter.Create(), not on GraphOptions. The SingletonEM setting
 				// therefore does not affect it, and its marker style is always the fixed one.
-				if (InstanceHolder1226.Invoke(SingletonHolder0322.Create().ChartOptions))
+				if (InstanceHolder1226.Invoke(UserProfileInstanceGetter.Create().ChartOptions))
 				{
 					LegendItem legendItem2 = VioletHolder.Create();
 					// The label is a resource formatted with readingsscale, so a change of scale
 					// changes the text.
-					InstanceHolder1086.Invoke(legendItem2, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27123)), StringResources.GetString(27079), readingsscale));
+					InstanceHolder1086.Invoke(legendItem2, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27123)), StringResources.GetString(27079), readingsscale));
 					LegendImageOps.Invoke(legendItem2, (LegendImageStyle)ConstantTable.GetEnumValue(24944));
 					LegendSeparatorOps.Invoke(legendItem2, ConstantTable.GetEnumValue(24948));
 					InstanceHolder0075.Invoke(legendItem2, (MarkerStyle)ConstantTable.GetEnumValue(24952));
@@ -128,7 +128,7 @@ namespace DraveFen.DorveLia
 			if (legenddownload)
 			{
 				LegendItem legend4 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend4, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27461)));
+				InstanceHolder1086.Invoke(legend4, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27461)));
 				LegendImageOps.Invoke(legend4, (LegendImageStyle)ConstantTable.GetEnumValue(24992));
 				InstanceHolder0075.Invoke(legend4, (MarkerStyle)SingletonHolder732.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend4, ConstantTable.GetEnumValue(24996));
@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
 			if (legendinspect)
 			{
 				LegendItem legend5 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend5, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(22086)));
+				InstanceHolder1086.Invoke(legend5, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(22086)));
 				LegendImageOps.Invoke(legend5, (LegendImageStyle)ConstantTable.GetEnumValue(25004));
 				InstanceHolder0075.Invoke(legend5, (MarkerStyle)UmbraHolder.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend5, ConstantTable.GetEnumValue(25008));
@@ -153,7 +153,7 @@ namespace DraveFen.DorveLia
 			if (legendinvalid)
 			{
 				LegendItem legend6 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend6, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27504)));
+				InstanceHolder1086.Invoke(legend6, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27504)));
 				LegendImageOps.Invoke(legend6, (LegendImageStyle)ConstantTable.GetEnumValue(25016));
 				InstanceHolder0075.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend6, ConstantTable.GetEnumValue(25020));
@@ -165,7 +165,7 @@ namespace DraveFen.DorveLia
 			if (legendalarm)
 			{
 				LegendItem legend7 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend7, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27555)));
+				InstanceHolder1086.Invoke(legend7, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27555)));
 				LegendImageOps.Invoke(legend7, (LegendImageStyle)ConstantTable.GetEnumValue(25028));
 				// The alarm entry sets a dash style and SingletonHolder43 cells instead of a
 				// marker style, size and color. The clock entry below is built the same way.
@@ -177,7 +177,7 @@ namespace DraveFen.DorveLia
 			if (legendcalibrated)
 			{
 				LegendItem legend9 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend9, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27592)));
+				InstanceHolder1086.Invoke(legend9, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27592)));
 				LegendImageOps.Invoke(legend9, (LegendImageStyle)ConstantTable.GetEnumValue(25044));
 				InstanceHolder0075.Invoke(legend9, (MarkerStyle)ConstantTable.GetEnumValue(25048));
 				MarkerSizeOps.Invoke(legend9, ConstantTable.GetEnumValue(25052));
@@ -190,7 +190,7 @@ namespace DraveFen.DorveLia
 			if (legendpaused)
 			{
 				LegendItem legend10 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend10, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27631)));
+				InstanceHolder1086.Invoke(legend10, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27631)));
 				LegendImageOps.Invoke(legend10, (LegendImageStyle)ConstantTable.GetEnumValue(25060));
 				InstanceHolder0075.Invoke(legend10, (MarkerStyle)SingletonHolder85.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend10, ConstantTable.GetEnumValue(25064));
@@ -206,7 +206,7 @@ namespace DraveFen.DorveLia
 				if (legendclock)
 				{
 					LegendItem legend11 = VioletHolder.Create();
-					InstanceHolder1086.Invoke(legend11, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27670)));
+					InstanceHolder1086.Invoke(legend11, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27670)));
 					LegendImageOps.Invoke(legend11, (LegendImageStyle)ConstantTable.GetEnumValue(25124));
 					SingletonHolder174.Invoke(legend11, (ChartDashStyle)ConstantTable.GetEnumValue(25128));
 					LegendSeparatorOps.Invoke(legend11, ConstantTable.GetEnumValue(25132));
@@ -219,7 +219,7 @@ namespace DraveFen.DorveLia
 			if (legendminmaxclear)
 			{
 				LegendItem legend13 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend13, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(27717)));
+				InstanceHolder1086.Invoke(legend13, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27717)));
 				LegendImageOps.Invoke(legend13, (LegendImageStyle)ConstantTable.GetEnumValue(25140));
 				InstanceHolder0075.Invoke(legend13, (MarkerStyle)ConstantTable.GetEnumValue(25144));
 				MarkerSizeOps.Invoke(legend13, ConstantTable.GetEnumValue(25148));

@@ -28,7 +28,7 @@ namespace DraveFen.DorveLia
             // Clearing first keeps Titles[0], [1] and [2] pointing at the titles added below, so
             // calling this again replaces the heading instead of stacking extra titles.
             ChartToTitle.Titles.Clear();
-            ChartToTitle.Titles.Add(NookBox.GetSensorText(ProductInfo, UnitLabelProvider.GetLabel(SingletonHolder0322.GetCurrent()), SensorIndex));
+            ChartToTitle.Titles.Add(NookBox.GetSensorText(ProductInfo, UnitLabelProvider.GetLabel(UserProfileInstanceGetter.GetCurrent()), SensorIndex));
 
             // Each title is styled right after it is added. Its index must match the order of the
             // Add calls, or the styling lands on the wrong title or goes past the end of the list.
@@ -42,9 +42,9 @@ namespace DraveFen.DorveLia
             // Both branches use the same format string and differ only in the value looked up.
             // Either way exactly one title is added, so Titles[1] below always exists.
             if (!HasHumidity)
-                ChartToTitle.Titles.Add(InstanceHolder0222.Format(StringResources.GetString(27812), ExceptionText.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26176))))));
+                ChartToTitle.Titles.Add(StringConcatTwo.Format(StringResources.GetString(27812), ConvertObjectToString.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26176))))));
             else
-                ChartToTitle.Titles.Add(InstanceHolder0222.Format(StringResources.GetString(27812), ExceptionText.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26180))))));
+                ChartToTitle.Titles.Add(StringConcatTwo.Format(StringResources.GetString(27812), ConvertObjectToString.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26180))))));
 
             ChartToTitle.Titles[1].Alignment = (ContentAlignment)ConstantTable.GetEnumValue(26188);
             ChartToTitle.Titles[1].ForeColor = InternalConstants.ChartAxisLabelColor;
@@ -56,9 +56,9 @@ namespace DraveFen.DorveLia
             // Unlike the line above, the humidity branch here also switches the format string, so
             // the two cases can differ in wording as well as in value.
             if (!HasHumidity)
-                ChartToTitle.Titles.Add(InstanceHolder0222.Format(StringResources.GetString(27812), ExceptionText.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26244))))));
+                ChartToTitle.Titles.Add(StringConcatTwo.Format(StringResources.GetString(27812), ConvertObjectToString.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26244))))));
             else
-                ChartToTitle.Titles.Add(InstanceHolder0222.Format(StringResources.GetString(27823), ExceptionText.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26248))))));
+                ChartToTitle.Titles.Add(StringConcatTwo.Format(StringResources.GetString(27823), ConvertObjectToString.GetExceptionText(BrambleMarker.GetValue(Marker129.GetItem(ProtectedHolder124.GetValue(ChartToTitle), ConstantTable.GetEnumValue(26248))))));
 
             ChartToTitle.Titles[2].Alignment = (ContentAlignment)ConstantTable.GetEnumValue(26256);
             ChartToTitle.Titles[2].ForeColor = InternalConstants.ChartAxisLabelColor;

@@ -22,14 +22,14 @@ namespace DraveFen.DorveLia
                 {
                     string rowElementTypeName = GridViewColumnNameGetter.GetRowElementTypeName(CellFormattingColumnGetter.GetRowInfo(e));
                     GridCellElement cell = CellFormattingCellElementGetter.GetCellElement(e);
-                    if (StaticHolder063.AreEqual(rowElementTypeName, "GridDataRowElement"))
+                    if (StringsAreEqual.AreEqual(rowElementTypeName, "GridDataRowElement"))
                     {
                         // For these product or device types, a cell holding the low-alarm marker
                         // gets a placeholder. The method then returns so the blanking below does
                         // not clear it.
                         if ((int)ProductInfoDeviceModelGetter.GetProductType(ProductInfo) == ConstantTable.GetEnumValue(29792) || SingletonHolder5.IsMatchingDevice(DeviceTypeReader.GetDeviceType(ProductInfo)))
                         {
-                            if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm))
+                            if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm))
                             {
                                 GridCellElementTextSetter.SetText(cell, StringResources.GetString(28496));
                                 return;
@@ -38,14 +38,14 @@ namespace DraveFen.DorveLia
 
                         // Cells holding either alarm marker, or a marker at a fixed position in
                         // longer text, are shown blank.
-                        if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
-                            || StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
-                            || (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29796)
-                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
+                        if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
+                            || StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
+                            || (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29796)
+                                && StringsAreEqual.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
                         {
                             GridCellElementTextSetter.SetText(cell, string.Empty);
                         }
-                        else if (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29808))
+                        else if (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29808))
                         {
                             if (StringEqualityTest.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29812), ConstantTable.GetEnumValue(29816)), StringResources.GetString(30566)))
                             {
@@ -56,13 +56,13 @@ namespace DraveFen.DorveLia
                                     double limit = ProductSensorLowerLimitGetter.GetFirstLimit(sensor) + ConstantTable.GetDouble(29828);
                                     // A limit is found by comparing formatted text, so it matches
                                     // only when it formats exactly like the cell's text.
-                                    bool isUpperLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
+                                    bool isUpperLimit = StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     // The second limit is tried only when the first did not match
                                     // and the setting is enabled.
-                                    if (!isUpperLimit && UserProfileLimitToRatedGetter.IsEnabled(SingletonHolder0322.GetInstance()))
+                                    if (!isUpperLimit && UserProfileLimitToRatedGetter.IsEnabled(UserProfileInstanceGetter.GetInstance()))
                                     {
                                         limit = ProductSensorLowerRatedGetter.GetSecondLimit(sensor) + ConstantTable.GetDouble(29836);
-                                        isUpperLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
+                                        isUpperLimit = StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     }
 
                                     if (isUpperLimit)
@@ -72,35 +72,35 @@ namespace DraveFen.DorveLia
                                         // adjusted by an offset before it is shown as a degree
                                         // value.
                                         double value = NumberParser.Parse(GridCellElementTextGetter.GetText(cell)) - ConstantTable.GetDouble(29844);
-                                        GridCellElementTextSetter.SetText(cell, InstanceHolder0222.Format(upperFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
+                                        GridCellElementTextSetter.SetText(cell, StringConcatTwo.Format(upperFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
                                     }
 
                                     // This check reads the cell text again, so after an
                                     // upper-limit rewrite it compares against the rewritten text.
                                     limit = ProductSensorUpperLimitGetter.GetThirdLimit(sensor) - ConstantTable.GetDouble(29852);
-                                    bool isLowerLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
-                                    if (!isLowerLimit && UserProfileLimitToRatedGetter.IsEnabled(SingletonHolder0322.GetInstance()))
+                                    bool isLowerLimit = StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
+                                    if (!isLowerLimit && UserProfileLimitToRatedGetter.IsEnabled(UserProfileInstanceGetter.GetInstance()))
                                     {
                                         limit = ProductSensorUpperRatedGetter.GetFourthLimit(sensor) - ConstantTable.GetDouble(29860);
-                                        isLowerLimit = StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
+                                        isLowerLimit = StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), DoubleToString.Format(ref limit));
                                     }
 
                                     if (isLowerLimit)
                                     {
                                         string lowerFormat = StringResources.GetString(27875);
                                         double value = NumberParser.Parse(GridCellElementTextGetter.GetText(cell)) + ConstantTable.GetDouble(29868);
-                                        GridCellElementTextSetter.SetText(cell, InstanceHolder0222.Format(lowerFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
+                                        GridCellElementTextSetter.SetText(cell, StringConcatTwo.Format(lowerFormat, DoubleToStringWithFormat.Format(ref value, StringResources.GetString(27868))));
                                     }
                                 }
                             }
                         }
                     }
-                    else if (StaticHolder063.AreEqual(rowElementTypeName, "GridTableHeaderRowElement") || StaticHolder063.AreEqual(rowElementTypeName, "GridTableEmptyRowElement"))
+                    else if (StringsAreEqual.AreEqual(rowElementTypeName, "GridTableHeaderRowElement") || StringsAreEqual.AreEqual(rowElementTypeName, "GridTableEmptyRowElement"))
                     {
-                        if (StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
-                            || StaticHolder063.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
-                            || (HolderET.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29876)
-                                && StaticHolder063.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
+                        if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
+                            || StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
+                            || (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29876)
+                                && StringsAreEqual.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
                         {
                             GridCellElementTextSetter.SetText(cell, string.Empty);
                         }

@@ -18,19 +18,19 @@ namespace DraveFen.DorveLia
                 {
                     // Only the two named columns are touched, and the cell source is compared
                     // against each of them.
-                    if (StaticHolder063.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21879))
-                        || StaticHolder063.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21900)))
+                    if (StringsAreEqual.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21879))
+                        || StringsAreEqual.AreEqual(GridViewColumnNameGetter.Invoke(CellFormattingColumnGetter.Invoke(e)), StringTable.GetString(21900)))
                     {
                         string cellText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
                         double value = ProductSensorLowerLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27684))) + IntTable.GetDouble(27688);
-                        bool lowerMatch = StaticHolder063.AreEqual(cellText, DoubleToString.Call(ref value));
+                        bool lowerMatch = StringsAreEqual.AreEqual(cellText, DoubleToString.Call(ref value));
                         // When the flag from this call is set, a second sensor limit is tried
                         // before the lower check counts as failed.
-                        if (!lowerMatch && UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Call()))
+                        if (!lowerMatch && UserProfileLimitToRatedGetter.Invoke(UserProfileInstanceGetter.Call()))
                         {
                             string alternateText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
                             value = ProductSensorLowerRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27696))) + IntTable.GetDouble(27700);
-                            lowerMatch = StaticHolder063.AreEqual(alternateText, DoubleToString.Call(ref value));
+                            lowerMatch = StringsAreEqual.AreEqual(alternateText, DoubleToString.Call(ref value));
                         }
 
                         if (lowerMatch)
@@ -40,23 +40,23 @@ namespace DraveFen.DorveLia
                             // The cell's own number, not the limit, is shifted back by a fixed
                             // amount.
                             value = NumberParser.Call(GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e))) - IntTable.GetDouble(27708);
-                            GridCellElementTextSetter.Invoke(lowerCell, InstanceHolder0222.Format(lowerFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
+                            GridCellElementTextSetter.Invoke(lowerCell, StringConcatTwo.Format(lowerFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
                         }
 
                         string upperText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
                         value = ProductSensorUpperLimitGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27716))) - IntTable.GetDouble(27720);
-                        bool upperMatch = StaticHolder063.AreEqual(upperText, DoubleToString.Call(ref value));
+                        bool upperMatch = StringsAreEqual.AreEqual(upperText, DoubleToString.Call(ref value));
                         // Same two-step check as the lower limit. If neither limit matches, the
                         // method returns and the cell is left unchanged.
                         if (!upperMatch)
                         {
-                            if (!UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Call()))
+                            if (!UserProfileLimitToRatedGetter.Invoke(UserProfileInstanceGetter.Call()))
                             {
                                 return;
                             }
                             string alternateUpperText = GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e));
                             value = ProductSensorUpperRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, IntTable.GetEnumValue(27728))) - IntTable.GetDouble(27732);
-                            if (!StaticHolder063.AreEqual(alternateUpperText, DoubleToString.Call(ref value)))
+                            if (!StringsAreEqual.AreEqual(alternateUpperText, DoubleToString.Call(ref value)))
                             {
                                 return;
                             }
@@ -65,7 +65,7 @@ namespace DraveFen.DorveLia
                         GridCellElement upperCell = CellFormattingCellElementGetter.Invoke(e);
                         string upperFormat = StringTable.GetString(27875);
                         value = NumberParser.Call(GridCellElementTextGetter.Invoke(CellFormattingCellElementGetter.Invoke(e))) + IntTable.GetDouble(27740);
-                        GridCellElementTextSetter.Invoke(upperCell, InstanceHolder0222.Format(upperFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
+                        GridCellElementTextSetter.Invoke(upperCell, StringConcatTwo.Format(upperFormat, DoubleToStringWithFormat.Call(ref value, StringTable.GetString(27868))));
                     }
                 }
             }

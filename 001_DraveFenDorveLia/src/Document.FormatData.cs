@@ -20,7 +20,7 @@ namespace DraveFen.DorveLia
 		{
 			// Runs once before the row loop, and only when humidity data is present.
 			if (HasHumidity) {
-				ProtectedHolder119.Invoke(StaticHolder0232.Invoke(Holder0912.Invoke(LoggerDataGrid), ConstantTable.GetEnumValue(28824)), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28505)));
+				ProtectedHolder119.Invoke(StaticHolder0232.Invoke(Holder0912.Invoke(LoggerDataGrid), ConstantTable.GetEnumValue(28824)), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28505)));
 			}
 			// The row count is re-read on every pass, so rows added or removed during formatting
 			// change where the loop stops.
@@ -33,7 +33,7 @@ namespace DraveFen.DorveLia
 				// matches. Otherwise the bounding branch may run instead.
 				if (DoubleIsNaNCheck.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28832))))
 					&& (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == ConstantTable.GetEnumValue(28836)) {
-					int position = StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28840)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28534)));
+					int position = StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28840)))), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28534)));
 					// Cells are rewritten only when the search result differs from this constant.
 					// Any other result is used as the position for the first rewrite.
 					if (position != ConstantTable.GetEnumValue(28844)) {
@@ -44,7 +44,7 @@ namespace DraveFen.DorveLia
 				} else if (!DoubleIsNaNCheck.Check((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28872))))) {
 					// This setting chooses which pair of sensor bounds applies. Both pairs come
 					// from the same sensor, SensorIndex, for every row.
-					if (UserProfileLimitToRatedGetter.Invoke(SingletonHolder0322.Get())) {
+					if (UserProfileLimitToRatedGetter.Invoke(UserProfileInstanceGetter.Get())) {
 						if ((double)GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28876))) < ProductSensorUpperRatedGetter.Invoke(ProductSensorListAt.Invoke(ProductInfo.Sensors, SensorIndex))) {
 							// A value below the lower bound is replaced by the bound offset by a
 							// constant, not by the bound itself.
@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
 						}
 					}
 				} else {
-					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28940)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28944)))), StringResources.GetString(28578), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626))));
+					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28940)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28944)))), StringResources.GetString(28578), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28626))));
 				}
 
 				// Humidity bounding runs after the sensor branch, whichever branch was taken.
@@ -76,8 +76,8 @@ namespace DraveFen.DorveLia
 				}
 
 				// The replacements run after bounding, so they see the bounded text.
-				if (StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28988)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28659))) != ConstantTable.GetEnumValue(28992)) {
-					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28996)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29000)))), StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(28626)), ""));
+				if (StringIndexOfString.Invoke(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(28988)))), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28659))) != ConstantTable.GetEnumValue(28992)) {
+					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(28996)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29000)))), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28626)), ""));
 					CellValueSetter.Invoke(cellAt(ConstantTable.GetEnumValue(29004)), MessageFormatter.BuildMessage(StringCaster.Cast(GridCellInfoValueGetter.Invoke(cellAt(ConstantTable.GetEnumValue(29008)))), StringResources.GetString(28578), ""));
 				}
 

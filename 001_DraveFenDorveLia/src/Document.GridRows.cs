@@ -122,13 +122,13 @@ public partial class Document : DocumentBase
             // row's time plus the offset.
             if (!RealTime)
             {
-                status.Items[IntTable.GetEnumValue(30200)].Text = StringTable.GetString(19475) + BoolFormatter.Format(offset, IntTable.GetEnumValue(30204) != 0);
+                status.Items[IntTable.GetEnumValue(30200)].Text = StringTable.GetString(19475) + ParsingFormatTimeSpan.Format(offset, IntTable.GetEnumValue(30204) != 0);
             }
             else
             {
                 ToolStripItem timeItem = status.Items[IntTable.GetEnumValue(30208)];
                 DateTime time = InfoDateConverter.Convert((DateTime)charttable.Rows[IntTable.GetEnumValue(30212)][IntTable.GetEnumValue(30216)] + offset, ProductInfo);
-                timeItem.Text = StringTable.GetString(19475) + time.ToString(SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions) + StringTable.GetString(17924) + StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions));
+                timeItem.Text = StringTable.GetString(19475) + time.ToString(SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions) + StringTable.GetString(17924) + StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
             }
 
             if (HasHumidity)

@@ -44,7 +44,7 @@ namespace DraveFen.DorveLia
             // any paper size.
             TabReport.LoggerChartImage.Height = (width3 * IntTable.GetDoubleValue(10792));
             TabReport.ReceiverNotesBox.Width = (width3 - Styles.UnitFromCM(IntTable.GetEnumValue(10800)));
-            TabReport.SourceTextBox.Value = string.Concat(InternalConstants.ResM.GetString(StringTable.GetString(22379)), StringTable.GetString(17924), DocumentNameFormatter.Format(DocumentNameReader.Read(DocumentName)));
+            TabReport.SourceTextBox.Value = string.Concat(InternalConstants.ResM.GetString(StringTable.GetString(22379)), StringTable.GetString(17924), PathGetFileName.Format(PathGetFullPath.Read(DocumentName)));
             TabReport.SourceTextBox.Width = width3;
             // Width runs from the label's left edge to the printable right edge. With width3 at 17
             // cm and Left at 12 cm the label is 5 cm wide.

@@ -17,7 +17,7 @@ namespace DraveFen.DorveLia
             catch (Exception e)
             {
                 string[] lines = { @"*** CRITICAL ERROR DownloadController.DownLoadCradle INTERFACE THREAD ERROR", DateTime.Now.ToString(), "    Exception Source", e.ToString(), "CameraDraveFen Version" };
-                DiagnosticsTraceWriteLine.ReportError(SingletonHolder09.JoinLines(lines));
+                DiagnosticsTraceWriteLine.ReportError(StringConcatArray.JoinLines(lines));
             }
         }
 
@@ -43,7 +43,7 @@ namespace DraveFen.DorveLia
             catch (Exception e)
             {
                 string[] lines = { @"*** CRITICAL ERROR DownloadController.FindCradles TIMER THREAD ERROR", DateTime.Now.ToString(), "    Exception Source", e.ToString(), "CameraDraveFen Version" };
-                DiagnosticsTraceWriteLine.ReportError(SingletonHolder09.JoinLines(lines));
+                DiagnosticsTraceWriteLine.ReportError(StringConcatArray.JoinLines(lines));
             }
         }
 
@@ -64,7 +64,7 @@ namespace DraveFen.DorveLia
             catch (Exception e)
             {
                 string[] lines = { @"*** CRITICAL ERROR DownloadController.FindHIDLoggers TIMER THREAD ERROR", DateTime.Now.ToString(), "    Exception Source", e.ToString(), "CameraDraveFen Version" };
-                DiagnosticsTraceWriteLine.ReportError(SingletonHolder09.JoinLines(lines));
+                DiagnosticsTraceWriteLine.ReportError(StringConcatArray.JoinLines(lines));
             }
         }
 

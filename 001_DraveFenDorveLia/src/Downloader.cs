@@ -43,14 +43,14 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		DecisionBox decisionBox = 
 			Singletons.SingletonHolder27.Create2(
 				Singletons.InstanceHolder019.ShowDialog(
-					Singletons.StaticHolder0832.GetResource(
+					Singletons.ResourceManagerGetString.GetResource(
 						InternalConstants.ResM,
 						Singletons.StringResources.GetString(151343)
 					),
 					Singletons.StringResources.GetString(509),
 					Singletons.ConstantTable.GetEnumValue(146864) != 0
 				),
-				Singletons.StaticHolder0832.GetResource(
+				Singletons.ResourceManagerGetString.GetResource(
 					InternalConstants.ResM,
 					Singletons.StringResources.GetString(42003)
 				),

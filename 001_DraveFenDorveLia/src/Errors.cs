@@ -29,7 +29,7 @@ namespace DraveFen.DorveLia
             // for one of its codes.
             if ((int)Error == ConstantTable.GetEnumValue(151548) || (int)Error == ConstantTable.GetEnumValue(151552)
                 || (int)Error == ConstantTable.GetEnumValue(151556) || (int)Error == ConstantTable.GetEnumValue(151560))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(23238));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(23238));
 
             // An empty string here means "no specific title", not a failure.
             return string.Empty;
@@ -42,20 +42,20 @@ namespace DraveFen.DorveLia
         internal static string GetMessage(ERROR_CODES Error)
         {
             if ((int)Error == ConstantTable.GetEnumValue(151568))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155857));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155857));
 
             if ((int)Error == ConstantTable.GetEnumValue(151572))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(135299));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(135299));
 
             // The third BuildMessage argument is deliberately empty, so the placeholder named by
             // the second argument is filled with nothing. GetFriendlyError uses the same call for
             // its second code.
             if ((int)Error == ConstantTable.GetEnumValue(151576))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155788)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155788)),
                     StringResources.GetString(155823), "");
 
             if ((int)Error == ConstantTable.GetEnumValue(151580))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155834));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155834));
 
             return string.Empty;
         }
@@ -67,64 +67,64 @@ namespace DraveFen.DorveLia
         internal static string GetFriendlyError(ERROR_CODES ErrorCode)
         {
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151584))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155888));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155888));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151588))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155788)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155788)),
                     StringResources.GetString(155823), "");
 
             // Both codes get a message whose inserted value is itself composed from the product
             // name and ProgID before being placed into the resource.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151592) || (int)ErrorCode == ConstantTable.GetEnumValue(151596))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(154201)),
-                    StringResources.GetString(14765), Holder011.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), InternalConstants.ProgID));
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(154201)),
+                    StringResources.GetString(14765), StringConcatThree.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), InternalConstants.ProgID));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151600))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(154082));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(154082));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151604) || (int)ErrorCode == ConstantTable.GetEnumValue(151608))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(23156));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(23156));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151612))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155921));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155921));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151616))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17997)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17997)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151620))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155960)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155960)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             // Builds its text with StringConcatFour.Combine instead of BuildMessage, so the result
-            // depends on SingletonHolder0322.Create() at call time.
+            // depends on UserProfileInstanceGetter.Create() at call time.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151624))
-                return StringConcatFour.Combine(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(135299)),
-                    StringResources.GetString(37268), ProtectedHolder101.Convert(SingletonHolder0322.Create()), StringResources.GetString(43792));
+                return StringConcatFour.Combine(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(135299)),
+                    StringResources.GetString(37268), ProtectedHolder101.Convert(UserProfileInstanceGetter.Create()), StringResources.GetString(43792));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151628))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(155997));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155997));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151632))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(14984));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(14984));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151636))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17487));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17487));
 
             // These two consecutive checks return the same resource. They could be merged, but
             // splitting them keeps each code's text separately editable.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151640))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(153833));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(153833));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151644))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(153833));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(153833));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151648))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17887)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17887)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             // Fallback for every code not matched above, with the product name filled in.
-            return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156022)),
+            return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156022)),
                 StringResources.GetString(14765), InternalConstants.ProductName);
         }
 
@@ -139,16 +139,16 @@ namespace DraveFen.DorveLia
             // constant table.
             if (StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156045)) > ConstantTable.GetEnumValue(151652)
                 || StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156054)) > ConstantTable.GetEnumValue(151656))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156063)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156063)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             if (StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156088)) > ConstantTable.GetEnumValue(151660)
                 || StringIndexOfString.FindIndex(ErrorCode, StringResources.GetString(156095)) > ConstantTable.GetEnumValue(151664))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156104)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156104)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             // No marker matched: this is the same generic text as the enum overload's fallback.
-            return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156022)),
+            return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156022)),
                 StringResources.GetString(14765), InternalConstants.ProductName);
         }
 
@@ -159,66 +159,66 @@ namespace DraveFen.DorveLia
         internal static string GetShortError(ERROR_CODES ErrorCode)
         {
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151668))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17415)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17415)),
                     StringResources.GetString(14765), "");
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151672))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156131));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156131));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151676))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(20189));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(20189));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151680))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151407));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(151407));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151684))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156170));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156170));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151688))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156205));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156205));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151692))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156240));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156240));
 
             // Reuses the resource that GetTitle returns for its shared group.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151696))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(23238));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(23238));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151700) || (int)ErrorCode == ConstantTable.GetEnumValue(151704))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17997)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17997)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             // This is the same resource as the single-code branch above. Both branches stay
             // separate only because the checks are ordered.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151708) || (int)ErrorCode == ConstantTable.GetEnumValue(151712))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156205));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156205));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151716) || (int)ErrorCode == ConstantTable.GetEnumValue(151720))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156277)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156277)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151724))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156316));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156316));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151728))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156341));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156341));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151732))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19997));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19997));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151736))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156390));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156390));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151740))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(156419));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(156419));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151744))
-                return StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(153814));
+                return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(153814));
 
             // After this, the enum's own ToString is used. For a value with no named member, it
             // yields the digits, for example (ERROR_CODES)9999 gives "9999".
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151748))
-                return MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(17887)),
+                return MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(17887)),
                     StringResources.GetString(14765), InternalConstants.ProductName);
 
             else return ErrorCode.ToString();

@@ -28,85 +28,85 @@ namespace DraveFen.DorveLia
             try
             {
                 IDictionary environmentVariables = EnvironmentVariableSource.GetVariables();
-                var chartOptions = SingletonHolder0322.GetInstance().ChartOptions;
-                DateTime now = SingletonHolder883.GetNow();
+                var chartOptions = UserProfileInstanceGetter.GetInstance().ChartOptions;
+                DateTime now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(45580),
-                    SingletonHolder253.Format(ref now, SingletonEW.GetDateFormat(chartOptions)));
-                if (StaticHolder063.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(116872)))
+                    DateTimeToStringFormat.Format(ref now, SingletonEW.GetDateFormat(chartOptions)));
+                if (StringsAreEqual.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(116872)))
                 {
                     Replace = StringResources.GetString(161660);
                 }
-                if (StaticHolder063.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(161685)))
+                if (StringsAreEqual.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(161685)))
                 {
                     Replace = StringResources.GetString(161706);
                 }
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161733),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161756))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161756))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161777),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161804))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161804))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161829),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161848))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161848))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(116872),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(116855))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(116855))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161865),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161886))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161886))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161660),
-                    ExceptionText.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161905))));
+                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161905))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161928),
                     EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155788)));
                 // The clock is read again before each time token rather than once. Tokens in one
                 // text can therefore differ if a second or minute boundary passes during the
                 // replacements.
-                now = SingletonHolder883.GetNow();
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161949),
-                    SingletonHolder253.Format(ref now, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref now, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161960),
                     EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155792)));
-                now = SingletonHolder883.GetNow();
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161995),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(66261)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(66261)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162006),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162013)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162013)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162018),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162029)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162029)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162038),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162047)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162047)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162054),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162061)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162061)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162066),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162077)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162077)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162086),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162095)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162095)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162102),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162109)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162109)));
+                now = DateTimeNowGetter.GetNow();
                 // The date number is passed by reference to the formatter, so it is held in a
                 // local first.
                 int dateNumber = (int)DateTimeToOADateCall.Convert(ref now);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(17477),
                     IntToString.Format(ref dateNumber));
-                now = SingletonHolder883.GetNow();
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162114),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162121)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162121)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162126),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162131)));
-                dateNumber = DateTimeDayOfYearGetter.GetValue(SingletonHolder883.GetNow());
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162131)));
+                dateNumber = DateTimeDayOfYearGetter.GetValue(DateTimeNowGetter.GetNow());
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162136),
                     IntToStringWithFormat.Format(ref dateNumber, StringResources.GetString(66281)));
-                now = SingletonHolder883.GetNow();
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162147),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(162061)));
-                now = SingletonHolder883.GetNow();
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(162061)));
+                now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162160),
-                    SingletonHolder253.Format(ref now, StringResources.GetString(66261)));
+                    DateTimeToStringFormat.Format(ref now, StringResources.GetString(66261)));
                 // With no product info, only the general tokens have been replaced. Product,
                 // sensor and alarm tokens stay in the text unchanged.
                 if (Info == null)
@@ -117,10 +117,10 @@ namespace DraveFen.DorveLia
                 // The first and last times are never formatted raw.
                 DateTime infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162171),
-                    SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162194),
-                    SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), ProductInfoProductIdGetter.GetProductName(Info));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162222), ProductInfoSerialNumberGetter.GetText(Info));
                 uint infoNumber = ProductInfoNumberOfStartsGetter.GetNumber(Info);
@@ -131,10 +131,10 @@ namespace DraveFen.DorveLia
                     MessageFormatter.BuildMessage(ProductInfoProductIdGetter.GetProductName(Info), StringResources.GetString(37283), ""));
                 infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162289),
-                    SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162312),
-                    SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 // The sensor-name token is left untouched when SensorIndex equals this constant.
                 // Index 0 takes its text from Marker059, and every other index from
                 // StaticHolder0942.
@@ -159,33 +159,33 @@ namespace DraveFen.DorveLia
                 {
                     infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162333),
-                        SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162356),
-                        SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // Inside the alarm branch, these two tokens take the last time, not the event
                     // time.
                     infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162379),
-                        SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162404),
-                        SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // The combined tokens join a date and a time with the separator from resource
                     // 17924. infoTime is passed by reference, so it is converted afresh before
                     // each use rather than relying on its value after a call.
                     infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
-                    var eventDate = SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions));
+                    var eventDate = DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
                     infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162429),
-                        Holder011.FormatMessage(eventDate, StringResources.GetString(17924),
-                            SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions))));
+                        StringConcatThree.FormatMessage(eventDate, StringResources.GetString(17924),
+                            DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
                     infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
-                    var lastDate = SingletonHolder253.Format(ref infoTime, SingletonEW.GetDateFormat(SingletonHolder0322.GetInstance().ChartOptions));
+                    var lastDate = DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
                     infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162442),
-                        Holder011.FormatMessage(lastDate, StringResources.GetString(17924),
-                            SingletonHolder253.Format(ref infoTime, StaticHolder1352.GetTimeFormat(SingletonHolder0322.GetInstance().ChartOptions))));
+                        StringConcatThree.FormatMessage(lastDate, StringResources.GetString(17924),
+                            DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
                 }
                 else
                 {
@@ -205,12 +205,12 @@ namespace DraveFen.DorveLia
                 // stay consistent with each other.
                 string[] lines = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(155804));
                 lines[ConstantTable.GetEnumValue(155808)] = StringResources.GetString(162457);
-                DateTime failureTime = SingletonHolder883.GetNow();
+                DateTime failureTime = DateTimeNowGetter.GetNow();
                 lines[ConstantTable.GetEnumValue(155812)] = DateFormatter.FormatTime(ref failureTime);
                 lines[ConstantTable.GetEnumValue(155816)] = StringResources.GetString(4113);
-                lines[ConstantTable.GetEnumValue(155820)] = ExceptionText.GetExceptionText(Ex);
+                lines[ConstantTable.GetEnumValue(155820)] = ConvertObjectToString.GetExceptionText(Ex);
                 lines[ConstantTable.GetEnumValue(155824)] = StringResources.GetString(4178);
-                DiagnosticsTraceWriteLine.ReportError(SingletonHolder09.JoinLines(lines));
+                DiagnosticsTraceWriteLine.ReportError(StringConcatArray.JoinLines(lines));
             }
             // On failure, this returns the partly replaced text. Callers cannot tell from the
             // result alone whether every token was filled.

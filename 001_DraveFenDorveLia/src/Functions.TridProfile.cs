@@ -108,7 +108,7 @@ internal sealed partial class Functions
 		{
 			// The error is only reported, not rethrown, so the caller goes on with the profile as
 			// it stands.
-			DiagnosticsTraceWriteLine.ReportError(ExceptionText.GetExceptionText(value));
+			DiagnosticsTraceWriteLine.ReportError(ConvertObjectToString.GetExceptionText(value));
 		}
 	}
 }

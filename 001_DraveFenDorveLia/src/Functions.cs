@@ -306,18 +306,18 @@ namespace DraveFen.DorveLia
 			int num;
 			if (Verbose)
 			{
-				text = InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringTable.GetString(21828)), StringTable.GetString(17924));
+				text = StringConcatTwo.Format(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringTable.GetString(21828)), StringTable.GetString(17924));
 				// This later test can overwrite the label chosen just above.
 				if (TimeSpanDaysGetter.Format(ref TSValue) > IntTable.GetEnumValue(153328))
 				{
-					text = InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringTable.GetString(22148)), StringTable.GetString(17924));
+					text = StringConcatTwo.Format(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringTable.GetString(22148)), StringTable.GetString(17924));
 				}
 				// At or below this threshold the leading part is cleared. The output then holds
 				// only the time portion appended at the end.
 				if (TimeSpanDaysGetter.Format(ref TSValue) > IntTable.GetEnumValue(153332))
 				{
 					num = TimeSpanDaysGetter.Format(ref TSValue);
-					text = Holder011.FormatMessage(IntToString.Format(ref num), StringTable.GetString(17924), text);
+					text = StringConcatThree.FormatMessage(IntToString.Format(ref num), StringTable.GetString(17924), text);
 				}
 				else
 				{
@@ -327,10 +327,10 @@ namespace DraveFen.DorveLia
 			else if (TimeSpanDaysGetter.Format(ref TSValue) != 0)
 			{
 				num = TimeSpanDaysGetter.Format(ref TSValue);
-				text = InstanceHolder0222.Format(IntToString.Format(ref num), StringTable.GetString(22729));
+				text = StringConcatTwo.Format(IntToString.Format(ref num), StringTable.GetString(22729));
 			}
 			// The time portion is always appended, whichever branch ran.
-			return InstanceHolder0222.Format(text, TimeSpanToStringWithFormat.Format(ref TSValue, StringTable.GetString(157355)));
+			return StringConcatTwo.Format(text, TimeSpanToStringWithFormat.Format(ref TSValue, StringTable.GetString(157355)));
 		}
 
 		/// <summary>

@@ -40,8 +40,8 @@ namespace DraveFen.DorveLia
 				DataRow row = table.NewRow();
 				if (rowIndex == 0)
 				{
-					row[AlarmConfigValue(161096)] = FieldValueReader.Read(this, AlarmConfigValue(161100));
-					row[AlarmConfigValue(161104)] = FieldValueReader.Read(this, AlarmConfigValue(161108));
+					row[AlarmConfigValue(161096)] = ReportDataAlarmStateText.Read(this, AlarmConfigValue(161100));
+					row[AlarmConfigValue(161104)] = ReportDataAlarmStateText.Read(this, AlarmConfigValue(161108));
 					// The outer flag decides whether the cell is filled at all. When it is clear,
 					// the cell stays DBNull.
 					if (HasAlertControl(161112, 161116))
@@ -106,11 +106,11 @@ namespace DraveFen.DorveLia
 							// The stored delay is scaled by delayFactor. The raw value is then
 							// added separately in a later slot, so both numbers appear in the
 							// text.
-							values[AlarmConfigValue(161256)] = BoolFormatter.Format(SingletonHolder052.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161260)] * delayFactor), AlarmConfigValue(161264) != 0);
+							values[AlarmConfigValue(161256)] = ParsingFormatTimeSpan.Format(TimeSpanFromIntSeconds.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161260)] * delayFactor), AlarmConfigValue(161264) != 0);
 							values[AlarmConfigValue(161268)] = Singletons.StringTable.GetString(43357);
 							values[AlarmConfigValue(161272)] = DraveFenInfo.AlertDelay[AlarmConfigValue(161276)].ToString();
 							values[AlarmConfigValue(161280)] = Singletons.StringTable.GetString(17924);
-							values[AlarmConfigValue(161284)] = StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
+							values[AlarmConfigValue(161284)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
 							values[AlarmConfigValue(161288)] = Singletons.StringTable.GetString(43792);
 							row[AlarmConfigValue(161244)] = string.Concat(values);
 						}
@@ -121,11 +121,11 @@ namespace DraveFen.DorveLia
 						{
 							string[] values2 = new string[AlarmConfigValue(161320)];
 							values2[AlarmConfigValue(161324)] = tab;
-							values2[AlarmConfigValue(161328)] = BoolFormatter.Format(SingletonHolder052.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161332)] * delayFactor), AlarmConfigValue(161336) != 0);
+							values2[AlarmConfigValue(161328)] = ParsingFormatTimeSpan.Format(TimeSpanFromIntSeconds.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161332)] * delayFactor), AlarmConfigValue(161336) != 0);
 							values2[AlarmConfigValue(161340)] = Singletons.StringTable.GetString(43357);
 							values2[AlarmConfigValue(161344)] = DraveFenInfo.AlertDelay[AlarmConfigValue(161348)].ToString();
 							values2[AlarmConfigValue(161352)] = Singletons.StringTable.GetString(17924);
-							values2[AlarmConfigValue(161356)] = StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
+							values2[AlarmConfigValue(161356)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
 							values2[AlarmConfigValue(161360)] = Singletons.StringTable.GetString(43792);
 							row[AlarmConfigValue(161316)] = string.Concat(values2);
 						}
@@ -133,8 +133,8 @@ namespace DraveFen.DorveLia
 				}
 				if (rowIndex == AlarmConfigValue(161364))
 				{
-					row[AlarmConfigValue(161368)] = FieldValueReader.Read(this, AlarmConfigValue(161372));
-					row[AlarmConfigValue(161376)] = FieldValueReader.Read(this, AlarmConfigValue(161380));
+					row[AlarmConfigValue(161368)] = ReportDataAlarmStateText.Read(this, AlarmConfigValue(161372));
+					row[AlarmConfigValue(161376)] = ReportDataAlarmStateText.Read(this, AlarmConfigValue(161380));
 					if (HasAlertControl(161384, 161388))
 					{
 						if (HasAlertControl(161392, 161396))
@@ -184,11 +184,11 @@ namespace DraveFen.DorveLia
 						{
 							string[] values3 = new string[AlarmConfigValue(161520)];
 							values3[AlarmConfigValue(161524)] = tab;
-							values3[AlarmConfigValue(161528)] = BoolFormatter.Format(SingletonHolder052.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161532)] * delayFactor), AlarmConfigValue(161536) != 0);
+							values3[AlarmConfigValue(161528)] = ParsingFormatTimeSpan.Format(TimeSpanFromIntSeconds.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161532)] * delayFactor), AlarmConfigValue(161536) != 0);
 							values3[AlarmConfigValue(161540)] = Singletons.StringTable.GetString(43357);
 							values3[AlarmConfigValue(161544)] = DraveFenInfo.AlertDelay[AlarmConfigValue(161548)].ToString();
 							values3[AlarmConfigValue(161552)] = Singletons.StringTable.GetString(17924);
-							values3[AlarmConfigValue(161556)] = StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
+							values3[AlarmConfigValue(161556)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
 							values3[AlarmConfigValue(161560)] = Singletons.StringTable.GetString(43792);
 							row[AlarmConfigValue(161516)] = string.Concat(values3);
 						}
@@ -199,11 +199,11 @@ namespace DraveFen.DorveLia
 						{
 							string[] values4 = new string[AlarmConfigValue(161592)];
 							values4[AlarmConfigValue(161596)] = tab;
-							values4[AlarmConfigValue(161600)] = BoolFormatter.Format(SingletonHolder052.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161604)] * delayFactor), AlarmConfigValue(161608) != 0);
+							values4[AlarmConfigValue(161600)] = ParsingFormatTimeSpan.Format(TimeSpanFromIntSeconds.ToText(DraveFenInfo.AlertDelay[AlarmConfigValue(161604)] * delayFactor), AlarmConfigValue(161608) != 0);
 							values4[AlarmConfigValue(161612)] = Singletons.StringTable.GetString(43357);
 							values4[AlarmConfigValue(161616)] = DraveFenInfo.AlertDelay[AlarmConfigValue(161620)].ToString();
 							values4[AlarmConfigValue(161624)] = Singletons.StringTable.GetString(17924);
-							values4[AlarmConfigValue(161628)] = StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
+							values4[AlarmConfigValue(161628)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(166764));
 							values4[AlarmConfigValue(161632)] = Singletons.StringTable.GetString(43792);
 							row[AlarmConfigValue(161588)] = string.Concat(values4);
 						}
@@ -240,7 +240,7 @@ namespace DraveFen.DorveLia
 		/// </summary>
 		internal object AlarmStateText(int textId)
 		{
-			return InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(textId)));
+			return StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, Singletons.StringTable.GetString(textId)));
 		}
 	}
 }

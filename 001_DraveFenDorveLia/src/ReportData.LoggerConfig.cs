@@ -18,18 +18,18 @@ namespace DraveFen.DorveLia
             // One plain column is added first, then four columns typed from the string type
             // handle. Every row below writes into these columns by index, so their order must stay
             // fixed.
-            DataTable configTable = Holder0783.CreateTable();
+            DataTable configTable = NewEmptyDataTable.CreateTable();
             TableColumnAdder.AddColumn(configTable, StringResources.GetString(166515));
-            StaticHolder1272.AddColumn(Marker021.GetColumns(configTable), StringResources.GetString(167329), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
-            StaticHolder1272.AddColumn(Marker021.GetColumns(configTable), StringResources.GetString(167352), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
-            StaticHolder1272.AddColumn(Marker021.GetColumns(configTable), StringResources.GetString(167373), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
-            StaticHolder1272.AddColumn(Marker021.GetColumns(configTable), StringResources.GetString(167392), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.AddColumn(DataTableColumnsGetter.GetColumns(configTable), StringResources.GetString(167329), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.AddColumn(DataTableColumnsGetter.GetColumns(configTable), StringResources.GetString(167352), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.AddColumn(DataTableColumnsGetter.GetColumns(configTable), StringResources.GetString(167373), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.AddColumn(DataTableColumnsGetter.GetColumns(configTable), StringResources.GetString(167392), TypeResolver.Resolve(StringHandle.GetTypeHandle()));
 
             // The layout depends on the logger. If the device type matches or the extra flag is
             // set, the first loop writes start, security, delay and counter rows. Otherwise the
             // second loop writes interval and alarm rows. Only one of the two loops ever runs for
             // a given logger.
-            if (MossRegistry.IsMatch(DeviceTypeReader.GetDeviceType(DraveFenInfo)) || EnumFlagChecker.HasFlag(ProductInfoExtraFlagsGetter.GetFlags(DraveFenInfo), (DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(162348)))
+            if (DeviceTypeIsContinuous.IsMatch(DeviceTypeReader.GetDeviceType(DraveFenInfo)) || EnumFlagChecker.HasFlag(ProductInfoExtraFlagsGetter.GetFlags(DraveFenInfo), (DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(162348)))
             {
                 // The bounds and step come from the constant table. Each pass builds exactly one
                 // row, and every pass adds it, so this branch never skips a row.
@@ -42,33 +42,33 @@ namespace DraveFen.DorveLia
                     // else.
                     if (i == 0)
                     {
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162356), StringConcatFour.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(42727)), StringResources.GetString(17924), ProductInfoProductIdGetter.GetProductName(DraveFenInfo)));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162360), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167173)), StringResources.GetString(17924), ProductInfoSerialNumberGetter.Get(DraveFenInfo)));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162364), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167210)), StringResources.GetString(17924)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162356), StringConcatFour.Join(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(42727)), StringResources.GetString(17924), ProductInfoProductIdGetter.GetProductName(DraveFenInfo)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162360), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167173)), StringResources.GetString(17924), ProductInfoSerialNumberGetter.Get(DraveFenInfo)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162364), StringConcatTwo.Format(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167210)), StringResources.GetString(17924)));
 
                         // The delay text has four cases, checked in order: an exact match of the
                         // start value, a delay above the threshold, a delay of zero, and otherwise
                         // a composed line. Reordering the checks changes which text wins when more
                         // than one case holds.
-                        if (SingletonHolder1174.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162368))
+                        if (ProductInfoStartMethodGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162368))
                         {
                             // A null cell stays null rather than being turned into text. The
                             // formatter therefore receives null, not an empty string.
-                            object current = InstanceHolder1136.GetValue(row, ConstantTable.GetEnumValue(162376));
-                            string currentText = current == null ? null : ExceptionText.GetExceptionText(current);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162372), InstanceHolder0222.Format(currentText, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(32096))));
+                            object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162376));
+                            string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162372), StringConcatTwo.Format(currentText, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32096))));
                         }
                         else if (VineMarker.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162380))
                         {
-                            object current = InstanceHolder1136.GetValue(row, ConstantTable.GetEnumValue(162388));
-                            string currentText = current == null ? null : ExceptionText.GetExceptionText(current);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162384), InstanceHolder0222.Format(currentText, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(32135))));
+                            object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162388));
+                            string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162384), StringConcatTwo.Format(currentText, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32135))));
                         }
                         else if (VineMarker.Get(DraveFenInfo) == 0)
                         {
-                            object current = InstanceHolder1136.GetValue(row, ConstantTable.GetEnumValue(162396));
-                            string currentText = current == null ? null : ExceptionText.GetExceptionText(current);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162392), InstanceHolder0222.Format(currentText, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(32172))));
+                            object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162396));
+                            string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162392), StringConcatTwo.Format(currentText, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32172))));
                         }
                         else
                         {
@@ -76,11 +76,11 @@ namespace DraveFen.DorveLia
                             // piece is written to its own index from the constant table, so those
                             // indices must match the array length.
                             string[] parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(162404));
-                            object current = InstanceHolder1136.GetValue(row, ConstantTable.GetEnumValue(162412));
-                            parts[ConstantTable.GetEnumValue(162408)] = current == null ? null : ExceptionText.GetExceptionText(current);
+                            object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162412));
+                            parts[ConstantTable.GetEnumValue(162408)] = current == null ? null : ConvertObjectToString.GetExceptionText(current);
                             // Picks between the same two texts used by the earlier branches, based
                             // on the same delay value against a threshold.
-                            parts[ConstantTable.GetEnumValue(162416)] = VineMarker.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162420) ? StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(32135)) : StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(32172));
+                            parts[ConstantTable.GetEnumValue(162416)] = VineMarker.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162420) ? ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32135)) : ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32172));
                             parts[ConstantTable.GetEnumValue(162424)] = StringResources.GetString(17924);
                             // Divides by a double so the fraction survives, then rounds to a fixed
                             // number of places. Integer division would drop the remainder before
@@ -90,29 +90,29 @@ namespace DraveFen.DorveLia
                             // a local variable.
                             parts[ConstantTable.GetEnumValue(162428)] = DoubleToString.Format(ref delay);
                             parts[ConstantTable.GetEnumValue(162444)] = StringResources.GetString(32211);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162400), SingletonHolder09.JoinLines(parts));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162400), StringConcatArray.JoinLines(parts));
                         }
 
                         // Copied to a local for the same reason: FlagsFormatter.Format takes the
                         // value by ref.
                         uint counter = ProductInfoNumberOfStartsGetter.Get(DraveFenInfo);
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162448), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167409)), StringResources.GetString(17924), FlagsFormatter.Format(ref counter)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162448), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167409)), StringResources.GetString(17924), FlagsFormatter.Format(ref counter)));
                     }
                     else
                     {
                         // The profile mode is formatted with a flag taken from the constant table
                         // being non-zero. The same formatter is called the same way in the second
                         // loop.
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162452), StringConcatFour.Join(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167444)), StringResources.GetString(17924), InstanceHolder1074.Format(ProfileModeReader.Read(DraveFenInfo), ConstantTable.GetEnumValue(162456) != 0)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162452), StringConcatFour.Join(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167444)), StringResources.GetString(17924), UshortToString.Format(ProductInfoProfileNumberGetter.Read(DraveFenInfo), ConstantTable.GetEnumValue(162456) != 0)));
                         // Only a value above the threshold is divided and formatted. At or below
                         // it, a fixed resource text is shown instead. The division is unsigned
                         // integer division, so any remainder is dropped.
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162460), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167288)), StringResources.GetString(17924), MossHolder.Get(DraveFenInfo) > (uint)ConstantTable.GetEnumValue(162464) ? BoolFormatter.Format(SingletonHolder645.Convert(MossHolder.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162468)), ConstantTable.GetEnumValue(162472) != 0) : StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162476), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167247)), StringResources.GetString(17924), BoolFormatter.Format(SingletonHolder645.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162480)), ConstantTable.GetEnumValue(162484) != 0)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162460), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167288)), StringResources.GetString(17924), ProductInfoDurationLimitGetter.Get(DraveFenInfo) > (uint)ConstantTable.GetEnumValue(162464) ? ParsingFormatTimeSpan.Format(TimeSpanFromUintSeconds.Convert(ProductInfoDurationLimitGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162468)), ConstantTable.GetEnumValue(162472) != 0) : ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162476), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167247)), StringResources.GetString(17924), ParsingFormatTimeSpan.Format(TimeSpanFromUintSeconds.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162480)), ConstantTable.GetEnumValue(162484) != 0)));
                     }
 
                     // A new row is not part of the table until this call adds it.
-                    SingletonHolder923.AddRow(InstanceHolder0845.GetRows(configTable), row);
+                    DataRowCollectionAdd.AddRow(DataTableRowsGetter.GetRows(configTable), row);
                 }
             }
             else
@@ -126,17 +126,17 @@ namespace DraveFen.DorveLia
                     // argument for other numbers, but by then the label has already been
                     // formatted, so reassigning it does not change the label.
                     int number = i + ConstantTable.GetEnumValue(162504);
-                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(162500), StaticHolder0832.GetResource(InternalConstants.ResM, ExceptionText.GetExceptionText(Holder011.FormatMessage(StringResources.GetString(167485), IntToString.Format(ref number), StringResources.GetString(66457)))));
+                    DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162500), ResourceManagerGetString.GetResource(InternalConstants.ResM, ConvertObjectToString.GetExceptionText(StringConcatThree.FormatMessage(StringResources.GetString(167485), IntToString.Format(ref number), StringResources.GetString(66457)))));
 
                     // The first row carries the profile mode, a fixed text, and a second fixed
                     // text that is written only when the value matches the constant.
                     if (i == 0)
                     {
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162508), InstanceHolder0222.Format(tab, InstanceHolder1074.Format(ProfileModeReader.Read(DraveFenInfo), ConstantTable.GetEnumValue(162512) != 0)));
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162516), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167520)), tab));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162508), StringConcatTwo.Format(tab, UshortToString.Format(ProductInfoProfileNumberGetter.Read(DraveFenInfo), ConstantTable.GetEnumValue(162512) != 0)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162516), StringConcatTwo.Format(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167520)), tab));
                         if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162520))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162524), InstanceHolder0222.Format(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167557)), tab));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162524), StringConcatTwo.Format(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167557)), tab));
                         }
                     }
 
@@ -145,18 +145,18 @@ namespace DraveFen.DorveLia
                     // scaled column is filled only when the value matches the constant.
                     if (i == ConstantTable.GetEnumValue(162528))
                     {
-                        if (MossHolder.Get(DraveFenInfo) > (uint)ConstantTable.GetEnumValue(162532))
+                        if (ProductInfoDurationLimitGetter.Get(DraveFenInfo) > (uint)ConstantTable.GetEnumValue(162532))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162536), InstanceHolder0222.Format(tab, BoolFormatter.Format(SingletonHolder645.Convert(MossHolder.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162540)), ConstantTable.GetEnumValue(162544) != 0)));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162536), StringConcatTwo.Format(tab, ParsingFormatTimeSpan.Format(TimeSpanFromUintSeconds.Convert(ProductInfoDurationLimitGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162540)), ConstantTable.GetEnumValue(162544) != 0)));
                         }
                         else
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162548), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162548), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(162756))));
                         }
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162552), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), Holder0142.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162552), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), ReportDataScaleSymbolFormat.Format(this, DraveFenInfo, ReportDataDocumentScaleGetter.GetScale(this))));
                         if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162556))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162560), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), Holder0142.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162564))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162560), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167592)), StringResources.GetString(17924), ReportDataScaleSymbolFormat.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162564))));
                         }
                     }
 
@@ -164,7 +164,7 @@ namespace DraveFen.DorveLia
                     // second is either a count line or a scaled value.
                     if (i == ConstantTable.GetEnumValue(162568))
                     {
-                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(162572), InstanceHolder0222.Format(tab, BoolFormatter.Format(SingletonHolder645.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162576)), ConstantTable.GetEnumValue(162580) != 0)));
+                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162572), StringConcatTwo.Format(tab, ParsingFormatTimeSpan.Format(TimeSpanFromUintSeconds.Convert(ProductInfoLogIntervalGetter.Get(DraveFenInfo) / (uint)ConstantTable.GetEnumValue(162576)), ConstantTable.GetEnumValue(162580) != 0)));
                         // Because && binds tighter than ||, the inner test reads: (firmware
                         // outside the range and one flag set) or (three other flags all set). Both
                         // outer counts must be above their limits before either alternative is
@@ -179,11 +179,11 @@ namespace DraveFen.DorveLia
                             // Overwrites the loop's number variable for the count text. The row
                             // label was already written, so it is not affected.
                             number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162652))) + ConstantTable.GetEnumValue(162656);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162648), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162648), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
                         else
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162660), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162660), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), ReportDataScaleSymbolText.Format(this, DraveFenInfo, ReportDataDocumentScaleGetter.GetScale(this))));
                         }
 
                         // Same test with a single flag for the matching case. The else branch
@@ -195,11 +195,11 @@ namespace DraveFen.DorveLia
                                 && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
                             {
                                 number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162692), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162692), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                             }
                             else
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162704), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162708))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162704), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), ReportDataScaleSymbolText.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162708))));
                             }
                         }
                     }
@@ -215,24 +215,24 @@ namespace DraveFen.DorveLia
                             if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162724))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162728))
                                 && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162732))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162736)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162740), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162740), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
                             }
                             else if (!EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162744))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162748))
                                 && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162752))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162756)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162760), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162760), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
                             }
                             else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162764))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162768))
                                 && !EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162772))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162776)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162780), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162780), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
                             }
                             else
                             {
                                 // If no flag combination matches, a shared fallback text is used.
                                 // The same text is the fallback in the newer-firmware branch and
                                 // in the last-threshold row.
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162784), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162784), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
                             }
                         }
                         else
@@ -240,19 +240,19 @@ namespace DraveFen.DorveLia
                             if (EnumFlagChecker.HasFlag(DraveFenInfo.AlertControl[ConstantTable.GetEnumValue(162788)], (DraveFenIO.ALERT_CONTROL)ConstantTable.GetEnumValue(162792))
                                 && EnumFlagChecker.HasFlag(DraveFenInfo.AlertControl[ConstantTable.GetEnumValue(162796)], (DraveFenIO.ALERT_CONTROL)ConstantTable.GetEnumValue(162800)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162804), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162804), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167704))));
                             }
                             else if (EnumFlagChecker.HasFlag(DraveFenInfo.AlertControl[ConstantTable.GetEnumValue(162808)], (DraveFenIO.ALERT_CONTROL)ConstantTable.GetEnumValue(162812)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162816), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162816), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167743))));
                             }
                             else if (EnumFlagChecker.HasFlag(DraveFenInfo.AlertControl[ConstantTable.GetEnumValue(162820)], (DraveFenIO.ALERT_CONTROL)ConstantTable.GetEnumValue(162824)))
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162828), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162828), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167784))));
                             }
                             else
                             {
-                                Holder0343.SetValue(row, ConstantTable.GetEnumValue(162832), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
+                                DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162832), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
                             }
                         }
 
@@ -263,20 +263,20 @@ namespace DraveFen.DorveLia
                             && (firmware < ConstantTable.GetDoubleValue(162852) || firmware > ConstantTable.GetDoubleValue(162860))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162876), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162876), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), ReportDataScaleSymbolText.Format(this, DraveFenInfo, ReportDataDocumentScaleGetter.GetScale(this))));
                         }
                         else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162880))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162884))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162888))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162892))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162896))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162900)))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162904), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, ReportOwnerLookup.GetScale(this))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162904), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), ReportDataScaleSymbolText.Format(this, DraveFenInfo, ReportDataDocumentScaleGetter.GetScale(this))));
                         }
                         else if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162908))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162912))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
                         {
                             number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162932), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162932), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
 
                         // Written only when the value matches the constant and both counts are
@@ -287,7 +287,7 @@ namespace DraveFen.DorveLia
                             {
                                 if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
                                 {
-                                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(162972), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), InstanceHolder1178.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162976))));
+                                    DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162972), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167667)), StringResources.GetString(17924), ReportDataScaleSymbolText.Format(this, DraveFenInfo, (DraveFenIO.SENSOR_SCALE)ConstantTable.GetEnumValue(162976))));
                                 }
                             }
                         }
@@ -298,11 +298,11 @@ namespace DraveFen.DorveLia
                     {
                         if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162984))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162988)))
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162992), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167825))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162992), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167825))));
                         }
                         else
                         {
-                            Holder0343.SetValue(row, ConstantTable.GetEnumValue(162996), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
+                            DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162996), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(165563))));
                         }
 
                         // The nested ifs require both counts to be above their limits before the
@@ -324,7 +324,7 @@ namespace DraveFen.DorveLia
                                     && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
                                 {
                                     number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
-                                    Holder0343.SetValue(row, ConstantTable.GetEnumValue(163088), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
+                                    DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(163088), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                 }
                             }
                         }
@@ -341,7 +341,7 @@ namespace DraveFen.DorveLia
                                     if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
                                     {
                                         number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
-                                        Holder0343.SetValue(row, ConstantTable.GetEnumValue(163128), InstanceHolder0222.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
+                                        DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(163128), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                     }
                                 }
                             }
@@ -362,7 +362,7 @@ namespace DraveFen.DorveLia
                     // added. Later rows are built and then discarded.
                     if (firmware < ConstantTable.GetDoubleValue(163152) || i < ConstantTable.GetEnumValue(163160))
                     {
-                        SingletonHolder923.AddRow(InstanceHolder0845.GetRows(configTable), row);
+                        DataRowCollectionAdd.AddRow(DataTableRowsGetter.GetRows(configTable), row);
                     }
                 }
             }

@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
             if (string.IsNullOrEmpty(DraveFenInfo.RecorderColorInfo))
             {
                 recorderInfo = string.Format("{0}:{1}",
-                    InternalConstants.ResM.GetString(InternalConstants.RESM_KEY_LASTCALIBRATED), DocumentNameFormatter.Format(strCalDate));
+                    InternalConstants.ResM.GetString(InternalConstants.RESM_KEY_LASTCALIBRATED), PathGetFileName.Format(strCalDate));
             }
             else
             {
@@ -52,10 +52,10 @@ namespace DraveFen.DorveLia
                     StringResources.GetString(31157),
                     RepeatedSpacing(this, recorderValue.ToString(), spacing + 4));
 
-                // The trailing colon and newline go through DocumentNameFormatter together with
+                // The trailing colon and newline go through PathGetFileName together with
                 // the date.
                 recorderInfo = string.Format("{0}{1}{2}",
-                    recorderInfo, StringResources.GetString(162215), DocumentNameFormatter.Format(string.Format("{0}:{1}", strCalDate, Environment.NewLine)));
+                    recorderInfo, StringResources.GetString(162215), PathGetFileName.Format(string.Format("{0}:{1}", strCalDate, Environment.NewLine)));
 
                 // Blue is tested before the range checks, so it wins even if its value lies above
                 // White.
@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
 
             isotagInfo = string.Format("{0}{1}{2}", isotagInfo,
                 StringResources.GetString(162215),
-                DocumentNameFormatter.Format(string.Format("{0}:{1}", DraveFenInfo.Sensor1CalibrationDateInfo, Environment.NewLine)));
+                PathGetFileName.Format(string.Format("{0}:{1}", DraveFenInfo.Sensor1CalibrationDateInfo, Environment.NewLine)));
 
 
             if (DraveFenInfo.Color == (byte)RecorderColorIdentifier.Blue)

@@ -89,7 +89,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168555)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.StartIndex].TimeStamp);
+					var dateTime = ReportDataReadingTimeFormatter.GetReadingDateTime(this, DraveFenInfo.Readings[stats.StartIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -97,7 +97,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(168590)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[stats.EndIndex].TimeStamp);
+					var dateTime = ReportDataReadingTimeFormatter.GetReadingDateTime(this, DraveFenInfo.Readings[stats.EndIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -122,7 +122,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(169272)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.StartIndex].TimeStamp);
+					var dateTime = ReportDataReadingTimeFormatter.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.StartIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 
@@ -130,7 +130,7 @@ namespace DraveFen.DorveLia
 				{
 					dataRow[0] = string.Format(tab, InternalConstants.ResM.GetString(Singletons.StringTable.GetString(169519)));
 
-					var dateTime = ReadingsRange.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.EndIndex].TimeStamp);
+					var dateTime = ReportDataReadingTimeFormatter.GetReadingDateTime(this, DraveFenInfo.Readings[alarms.EndIndex].TimeStamp);
 					dataRow[1] = dateTime.ToString(format);
 				}
 

@@ -24,17 +24,17 @@ namespace DraveFen.DorveLia
             // The time format for the lowest and highest rows is composed from two chart-option
             // formats joined by the separator resource, so changing either option changes every
             // date in those rows.
-            string thisAliasFormat = Holder011.FormatMessage(
-                MessageFormatter.BuildMessage(SingletonEW.Invoke(SingletonHolder0322.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)),
+            string thisAliasFormat = StringConcatThree.FormatMessage(
+                MessageFormatter.BuildMessage(SingletonEW.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)),
                 StringResources.GetString(17924),
-                MessageFormatter.BuildMessage(StaticHolder1352.Invoke(SingletonHolder0322.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)));
+                MessageFormatter.BuildMessage(StaticHolder1352.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)));
             // The table has one column added by TableColumnAdder and three string-typed columns;
             // the row code below writes into them by index, so column order matters.
-            DataTable dtMinMax = Holder0783.Call();
+            DataTable dtMinMax = NewEmptyDataTable.Call();
             TableColumnAdder.Invoke(dtMinMax, StringResources.GetString(48636));
-            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169624), TypeResolver.Call(StringHandle.GetTypeHandle()));
-            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169653), TypeResolver.Call(StringHandle.GetTypeHandle()));
-            StaticHolder1272.Invoke(Marker021.Invoke(dtMinMax), StringResources.GetString(169680), TypeResolver.Call(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.Invoke(DataTableColumnsGetter.Invoke(dtMinMax), StringResources.GetString(169624), TypeResolver.Call(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.Invoke(DataTableColumnsGetter.Invoke(dtMinMax), StringResources.GetString(169653), TypeResolver.Call(StringHandle.GetTypeHandle()));
+            DataColumnsAddWithType.Invoke(DataTableColumnsGetter.Invoke(dtMinMax), StringResources.GetString(169680), TypeResolver.Call(StringHandle.GetTypeHandle()));
 
             // The loop bound re-reads the statistics count on every pass, and the step comes from
             // the constant table rather than being fixed at one.
@@ -72,7 +72,7 @@ namespace DraveFen.DorveLia
                 string message = StringResources.GetString(168974);
                 int count = StatisticsListCount.Invoke(ProductSensorListAt.Invoke(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(166544)).Statistics);
                 // The count is passed by reference into the formatting call.
-                DiagnosticsTraceWriteLine.ReportError(InstanceHolder0222.Format(message, IntToString.Call(ref count)));
+                DiagnosticsTraceWriteLine.ReportError(StringConcatTwo.Format(message, IntToString.Call(ref count)));
             }
 
             // HighestSta is used for the lowest, highest, average, deviation and MKT rows whenever
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
             // The row limit takes one value when the chart option is off or the sensor count is at
             // or below the bound, and the other value otherwise. Rows whose index is at or past
             // the limit are never produced.
-            if (!InstanceHolder1226.Invoke(SingletonHolder0322.Call().ChartOptions) || ProductSensorListCount.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
+            if (!InstanceHolder1226.Invoke(UserProfileInstanceGetter.Call().ChartOptions) || ProductSensorListCount.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
             {
                 limit = ConstantTable.GetEnumValue(166556);
             }
@@ -111,80 +111,80 @@ namespace DraveFen.DorveLia
                 // placed into a resource format.
                 if (i == 0)
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166568), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169068)), StringResources.GetString(17924), HolderAL.Call(this, ReportOwnerLookup.Call(this))));
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166572), Holder011.FormatMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169395)), StringResources.GetString(17924), HolderAL.Call(this, (SENSOR_SCALE)ConstantTable.GetEnumValue(166576))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166568), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169068)), StringResources.GetString(17924), ReportDataScaleSymbol.Call(this, ReportDataDocumentScaleGetter.Call(this))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166572), StringConcatThree.FormatMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169395)), StringResources.GetString(17924), ReportDataScaleSymbol.Call(this, (SENSOR_SCALE)ConstantTable.GetEnumValue(166576))));
                 }
                 if (i == ConstantTable.GetEnumValue(166580))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166584), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169167))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166584), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169167))));
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166592));
                     parts[ConstantTable.GetEnumValue(166596)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166600)].Lowest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166604)] = StringResources.GetString(17924);
-                    parts[ConstantTable.GetEnumValue(166608)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166608)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166612)] = StringResources.GetString(17924);
-                    // The lowest time passes through InstanceHolder1212 before formatting, so the
+                    // The lowest time passes through ReportDataFormatReadingTime before formatting, so the
                     // shown date is whatever that call returns for this report rather than the raw
                     // stored value.
-                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166620)].LowestDateTime);
-                    parts[ConstantTable.GetEnumValue(166616)] = SingletonHolder253.Call(ref date, thisAliasFormat);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166588), SingletonHolder09.JoinLines(parts));
+                    date = ReportDataFormatReadingTime.Call(this, arrStats[ConstantTable.GetEnumValue(166620)].LowestDateTime);
+                    parts[ConstantTable.GetEnumValue(166616)] = DateTimeToStringFormat.Call(ref date, thisAliasFormat);
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166588), StringConcatArray.JoinLines(parts));
                     // When the value is above the constant threshold, a second column gets the
                     // placeholder text in place of a reading.
                     if (arrStats[ConstantTable.GetEnumValue(166624)].Lowest > ConstantTable.GetDoubleValue(166628))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166636), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166636), StringConcatTwo.Format(tab, StringResources.GetString(32724)));
                     }
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166644));
                     parts[ConstantTable.GetEnumValue(166648)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166652)].Lowest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166656)] = StringResources.GetString(17924);
-                    parts[ConstantTable.GetEnumValue(166660)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166660)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166664)] = StringResources.GetString(17924);
-                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166672)].LowestDateTime);
-                    parts[ConstantTable.GetEnumValue(166668)] = SingletonHolder253.Call(ref date, thisAliasFormat);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166640), SingletonHolder09.JoinLines(parts));
+                    date = ReportDataFormatReadingTime.Call(this, arrStats[ConstantTable.GetEnumValue(166672)].LowestDateTime);
+                    parts[ConstantTable.GetEnumValue(166668)] = DateTimeToStringFormat.Call(ref date, thisAliasFormat);
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166640), StringConcatArray.JoinLines(parts));
                     if (arrStats[ConstantTable.GetEnumValue(166676)].Lowest > ConstantTable.GetDoubleValue(166680))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166688), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166688), StringConcatTwo.Format(tab, StringResources.GetString(32724)));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166692))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166696), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169237))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166696), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169237))));
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166704));
                     parts[ConstantTable.GetEnumValue(166708)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166712)].Highest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166716)] = StringResources.GetString(17924);
-                    parts[ConstantTable.GetEnumValue(166720)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166720)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166724)] = StringResources.GetString(17924);
-                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166732)].HighestDateTime);
-                    parts[ConstantTable.GetEnumValue(166728)] = SingletonHolder253.Call(ref date, thisAliasFormat);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166700), SingletonHolder09.JoinLines(parts));
+                    date = ReportDataFormatReadingTime.Call(this, arrStats[ConstantTable.GetEnumValue(166732)].HighestDateTime);
+                    parts[ConstantTable.GetEnumValue(166728)] = DateTimeToStringFormat.Call(ref date, thisAliasFormat);
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166700), StringConcatArray.JoinLines(parts));
                     if (arrStats[ConstantTable.GetEnumValue(166736)].Highest > ConstantTable.GetDoubleValue(166740))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166748), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166748), StringConcatTwo.Format(tab, StringResources.GetString(32724)));
                     }
                     parts = StringArrayFactory.CreateArray(ConstantTable.GetEnumValue(166756));
                     parts[ConstantTable.GetEnumValue(166760)] = DoubleToStringWithFormat.Call(ref arrStats[ConstantTable.GetEnumValue(166764)].Highest, StringResources.GetString(28321));
                     parts[ConstantTable.GetEnumValue(166768)] = StringResources.GetString(17924);
-                    parts[ConstantTable.GetEnumValue(166772)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
+                    parts[ConstantTable.GetEnumValue(166772)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169202));
                     parts[ConstantTable.GetEnumValue(166776)] = StringResources.GetString(17924);
-                    date = InstanceHolder1212.Call(this, arrStats[ConstantTable.GetEnumValue(166784)].HighestDateTime);
-                    parts[ConstantTable.GetEnumValue(166780)] = SingletonHolder253.Call(ref date, thisAliasFormat);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166752), SingletonHolder09.JoinLines(parts));
+                    date = ReportDataFormatReadingTime.Call(this, arrStats[ConstantTable.GetEnumValue(166784)].HighestDateTime);
+                    parts[ConstantTable.GetEnumValue(166780)] = DateTimeToStringFormat.Call(ref date, thisAliasFormat);
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166752), StringConcatArray.JoinLines(parts));
                     if (arrStats[ConstantTable.GetEnumValue(166788)].Highest > ConstantTable.GetDoubleValue(166792))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166800), InstanceHolder0222.Format(tab, StringResources.GetString(32724)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166800), StringConcatTwo.Format(tab, StringResources.GetString(32724)));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166804))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166808), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169705))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166808), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169705))));
                     if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166812)].Average))
                     {
-                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166820));
+                        current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166820));
                         // When DoubleIsNaNCheck flags the average, the cell's current text is
                         // read first and the output is composed from it, the tab and a resource
                         // string. A null cell passes null into the formatter.
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166816), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166816), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                     }
                     else
                     {
@@ -203,104 +203,104 @@ namespace DraveFen.DorveLia
                         {
                             averageText = StringResources.GetString(32724);
                         }
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166824), averageText);
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166824), averageText);
                     }
                     if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166836)].Average))
                     {
-                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166844));
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166840), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                        current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166844));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166840), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                     }
                     else
                     {
                         value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166852)].Average, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DoubleToStringWithFormat.Call(ref value, dpformat));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166848), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166856))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166860), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169736))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166860), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169736))));
                     // A zero value for this statistics option selects the sample-based standard
                     // deviation. Any other value selects the population-based one, and its label
                     // uses a different resource suffix.
-                    if (SingletonHolder1042.Invoke(SingletonHolder0322.Call().StatisticsOptions) == 0)
+                    if (StatisticsOptionsDeviationGetter.Invoke(UserProfileInstanceGetter.Call().StatisticsOptions) == 0)
                     {
-                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166868));
+                        current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166868));
                         // The label is built from the cell's existing text plus the sample-based
                         // suffix, so the cell must be read before it is written.
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166864), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169775)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166864), StringConcatTwo.Format(current == null ? null : ConvertObjectToString.GetExceptionText(current), StringResources.GetString(169775)));
                         if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166872)].StandDevSampleBased))
                         {
-                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166880));
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166876), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                            current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166880));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166876), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
                             value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166888)].StandDevSampleBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DoubleToStringWithFormat.Call(ref value, dpformat));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166884), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                         if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166892)].StandDevSampleBased))
                         {
-                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166900));
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166896), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                            current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166900));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166896), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
                             value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166908)].StandDevSampleBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DoubleToStringWithFormat.Call(ref value, dpformat));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166904), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                     else
                     {
-                        current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166916));
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166912), InstanceHolder0222.Format(current == null ? null : ExceptionText.GetExceptionText(current), StringResources.GetString(169784)));
+                        current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166916));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166912), StringConcatTwo.Format(current == null ? null : ConvertObjectToString.GetExceptionText(current), StringResources.GetString(169784)));
                         if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166920)].StandDevPopulationBased))
                         {
-                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166928));
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166924), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                            current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166928));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166924), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
                             value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166936)].StandDevPopulationBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DoubleToStringWithFormat.Call(ref value, dpformat));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166932), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                         if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166940)].StandDevPopulationBased))
                         {
-                            current = InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166948));
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166944), Holder011.FormatMessage(current == null ? null : ExceptionText.GetExceptionText(current), tab, StringResources.GetString(28314)));
+                            current = DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166948));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166944), StringConcatThree.FormatMessage(current == null ? null : ConvertObjectToString.GetExceptionText(current), tab, StringResources.GetString(28314)));
                         }
                         else
                         {
                             value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166956)].StandDevPopulationBased, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DoubleToStringWithFormat.Call(ref value, dpformat));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166952), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166960))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166964), InstanceHolder0222.Format(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(168730))));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166964), StringConcatTwo.Format(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(168730))));
                     // The MKT label is the cell's existing text with the placeholder resource
                     // replaced by a value from the statistics options, formatted through
                     // DoubleToString.
-                    string mktText = ExceptionText.GetExceptionText(InstanceHolder1136.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166972)));
+                    string mktText = ConvertObjectToString.GetExceptionText(DataRowColumnValueGetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166972)));
                     string mktPlaceholder = StringResources.GetString(31980);
-                    value = InstanceHolder0866.Invoke(SingletonHolder0322.Call().StatisticsOptions);
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, DoubleToString.Call(ref value)));
+                    value = StatisticsOptionsMktConstantGetter.Invoke(UserProfileInstanceGetter.Call().StatisticsOptions);
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166968), MessageFormatter.BuildMessage(mktText, mktPlaceholder, DoubleToString.Call(ref value)));
                     // A flagged MKT shows the tab plus a resource string instead of a number.
                     if (DoubleIsNaNCheck.Call(arrStats[ConstantTable.GetEnumValue(166976)].MKT))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166980), InstanceHolder0222.Format(tab, StringResources.GetString(28314)));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166980), StringConcatTwo.Format(tab, StringResources.GetString(28314)));
                     }
                     else
                     {
                         value = MathRoundToDigits.Call(arrStats[ConstantTable.GetEnumValue(166988)].MKT, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DoubleToStringWithFormat.Call(ref value, dpformat));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166984), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(166992))
                 {
                     // Both dew-point rows label themselves with the same trailing resource
                     // appended after the tab and the row title.
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166996), Holder011.FormatMessage(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169795)), StringResources.GetString(37295)));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(166996), StringConcatThree.FormatMessage(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169795)), StringResources.GetString(37295)));
                     if (HighestSta[ConstantTable.GetEnumValue(167000)] != null)
                     {
                         // A minimum above the maximum is treated as no usable range and shows the
@@ -309,7 +309,7 @@ namespace DraveFen.DorveLia
                         // text.
                         if (HighestSta[ConstantTable.GetEnumValue(167004)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167008)].MaxDewDiff)
                         {
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167012), StringResources.GetString(32724));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167012), StringResources.GetString(32724));
                         }
                         else
                         {
@@ -317,16 +317,16 @@ namespace DraveFen.DorveLia
                             value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167028)].MinDewDiff, numdps);
                             parts[ConstantTable.GetEnumValue(167024)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                             parts[ConstantTable.GetEnumValue(167032)] = StringResources.GetString(17924);
-                            parts[ConstantTable.GetEnumValue(167036)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
+                            parts[ConstantTable.GetEnumValue(167036)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                             parts[ConstantTable.GetEnumValue(167040)] = StringResources.GetString(17924);
                             value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167048)].MaxDewDiff, numdps);
                             parts[ConstantTable.GetEnumValue(167044)] = DoubleToStringWithFormat.Call(ref value, dpformat);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167016), SingletonHolder09.JoinLines(parts));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167016), StringConcatArray.JoinLines(parts));
                         }
                     }
                     else if (LowestSta[ConstantTable.GetEnumValue(167052)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167056)].MaxDewDiff)
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167060), StringResources.GetString(32724));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167060), StringResources.GetString(32724));
                     }
                     else
                     {
@@ -334,16 +334,16 @@ namespace DraveFen.DorveLia
                         value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167076)].MinDewDiff, numdps);
                         parts[ConstantTable.GetEnumValue(167072)] = DoubleToStringWithFormat.Call(ref value, dpformat);
                         parts[ConstantTable.GetEnumValue(167080)] = StringResources.GetString(17924);
-                        parts[ConstantTable.GetEnumValue(167084)] = StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
+                        parts[ConstantTable.GetEnumValue(167084)] = ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(31027));
                         parts[ConstantTable.GetEnumValue(167088)] = StringResources.GetString(17924);
                         value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167096)].MaxDewDiff, numdps);
                         parts[ConstantTable.GetEnumValue(167092)] = DoubleToStringWithFormat.Call(ref value, dpformat);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167064), SingletonHolder09.JoinLines(parts));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167064), StringConcatArray.JoinLines(parts));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(167100))
                 {
-                    Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167104), Holder011.FormatMessage(tab, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(169826)), StringResources.GetString(37295)));
+                    DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167104), StringConcatThree.FormatMessage(tab, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(169826)), StringResources.GetString(37295)));
                     if (HighestSta[ConstantTable.GetEnumValue(167108)] != null)
                     {
                         // The dew-point average is hidden behind the placeholder both when the
@@ -351,29 +351,29 @@ namespace DraveFen.DorveLia
                         // itself.
                         if (HighestSta[ConstantTable.GetEnumValue(167112)].MinDewDiff > HighestSta[ConstantTable.GetEnumValue(167116)].MaxDewDiff || DoubleIsNaNCheck.Call(HighestSta[ConstantTable.GetEnumValue(167120)].AvgDewDiff))
                         {
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167124), StringResources.GetString(32724));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167124), StringResources.GetString(32724));
                         }
                         else
                         {
                             value = MathRoundToDigits.Call(HighestSta[ConstantTable.GetEnumValue(167132)].AvgDewDiff, numdps);
-                            Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DoubleToStringWithFormat.Call(ref value, dpformat));
+                            DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167128), DoubleToStringWithFormat.Call(ref value, dpformat));
                         }
                     }
                     else if (LowestSta[ConstantTable.GetEnumValue(167136)].MinDewDiff > LowestSta[ConstantTable.GetEnumValue(167140)].MaxDewDiff || DoubleIsNaNCheck.Call(LowestSta[ConstantTable.GetEnumValue(167144)].AvgDewDiff))
                     {
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167148), StringResources.GetString(32724));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167148), StringResources.GetString(32724));
                     }
                     else
                     {
                         value = MathRoundToDigits.Call(LowestSta[ConstantTable.GetEnumValue(167156)].AvgDewDiff, numdps);
-                        Holder0343.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DoubleToStringWithFormat.Call(ref value, dpformat));
+                        DataRowColumnValueSetter.Invoke(dtMinMaxRow, ConstantTable.GetEnumValue(167152), DoubleToStringWithFormat.Call(ref value, dpformat));
                     }
                 }
                 if (i == ConstantTable.GetEnumValue(167160))
                 {
                     // When this statistics option is off, the continue below skips the add at the
                     // end of the loop, so this last row is built but never added to the table.
-                    if (!InstanceHolder0034.Invoke(InstanceHolder090.Invoke(SingletonHolder0322.Call().StatisticsOptions)))
+                    if (!InstanceHolder0034.Invoke(StatisticsOptionsSummarySelectionsGetter.Invoke(UserProfileInstanceGetter.Call().StatisticsOptions)))
                     {
                         continue;
                     }
@@ -382,7 +382,7 @@ namespace DraveFen.DorveLia
                 // Every pass that reaches here adds its row, including passes whose index matches
                 // none of the branches above; those rows are added with none of their columns
                 // filled.
-                SingletonHolder923.Invoke(InstanceHolder0845.Invoke(dtMinMax), dtMinMaxRow);
+                DataRowCollectionAdd.Invoke(DataTableRowsGetter.Invoke(dtMinMax), dtMinMaxRow);
             }
 
             return dtMinMax;

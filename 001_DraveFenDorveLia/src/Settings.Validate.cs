@@ -15,33 +15,33 @@ namespace DraveFen.DorveLia
 		{
 			// Each block only unchecks an auto-export box and never checks one, so other boxes
 			// keep the user's choice.
-			if (ExportMailAttachCsvGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailCsvGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpCsvGetter.Invoke(SingletonHolder0322.GetInstance().Automation))){
+			if (ExportMailAttachCsvGetter.Invoke(UserProfileInstanceGetter.GetInstance().ExportImport) || (AutomationEmailCsvGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation) || AutomationFtpCsvGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation))){
 				this.ExportCsvAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportMailAttachPdfGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailPdfGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpPdfGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachPdfGetter.Invoke(UserProfileInstanceGetter.GetInstance().ExportImport) || (AutomationEmailPdfGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation) || AutomationFtpPdfGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation)))
 			{
 				this.ExportPdfAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportMailAttachTextGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailTextGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpTextGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachTextGetter.Invoke(UserProfileInstanceGetter.GetInstance().ExportImport) || (AutomationEmailTextGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation) || AutomationFtpTextGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation)))
 			{
 				this.ExportTextAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportMailAttachHtmlGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailHtmlGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpHtmlGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachHtmlGetter.Invoke(UserProfileInstanceGetter.GetInstance().ExportImport) || (AutomationEmailHtmlGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation) || AutomationFtpHtmlGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation)))
 			{
 				this.ExportHtmlAutoCheck.CheckState = CheckState.Unchecked;
 			}
-			if (ExportMailAttachMacGetter.Invoke(SingletonHolder0322.GetInstance().ExportImport) || (AutomationEmailMacGetter.Invoke(SingletonHolder0322.GetInstance().Automation) || AutomationFtpMacGetter.Invoke(SingletonHolder0322.GetInstance().Automation)))
+			if (ExportMailAttachMacGetter.Invoke(UserProfileInstanceGetter.GetInstance().ExportImport) || (AutomationEmailMacGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation) || AutomationFtpMacGetter.Invoke(UserProfileInstanceGetter.GetInstance().Automation)))
 			{
 				this.ExportMacAutoCheck.CheckState = CheckState.Unchecked;
 			}
 		}
 		internal void UpdateReportRowColor()
 		{
-			this.ReportTableRowColor.BackColor = ColorFromArgbValue.Invoke(ProtectedHolder29.Invoke(SingletonHolder0322.GetInstance()));
+			this.ReportTableRowColor.BackColor = ColorFromArgbValue.Invoke(ProtectedHolder29.Invoke(UserProfileInstanceGetter.GetInstance()));
 		}
 		internal void UpdateStatsFontColor()
 		{
-			this.StatsFontColor.BackColor = ColorFromArgbValue.Invoke(ShapeStyle.Invoke(SingletonHolder0322.GetInstance().StatisticsOptions));
+			this.StatsFontColor.BackColor = ColorFromArgbValue.Invoke(ShapeStyle.Invoke(UserProfileInstanceGetter.GetInstance().StatisticsOptions));
 		}
 		private bool ValidateInputs()
 		{

@@ -27,13 +27,13 @@ namespace DraveFen.DorveLia
                 // result depends on what the label holds when this runs.
                 ControlTextSetter.SetText(
                     ControlText,
-                    InstanceHolder0222.Format(
+                    StringConcatTwo.Format(
                         ControlTextReader.GetLabelText(ControlText),
                         DialogBoxWrapText.ApplyStyle(
-                            InstanceHolder0222.Format(
+                            StringConcatTwo.Format(
                                 StringResources.GetString(67787),
                                 MessageFormatter.BuildMessage(
-                                    StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19191)),
+                                    ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19191)),
                                     StringResources.GetString(14765),
                                     InternalConstants.ProductName)),
                             InternalConstants.ParagraphFont,
@@ -112,8 +112,8 @@ namespace DraveFen.DorveLia
                 // This logger lookup is not guarded by the count check above; any exception it
                 // raises is handled by the outer catch.
                 string completeloggingtext =
-                    Holder011.FormatMessage(
-                        StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(45210)),
+                    StringConcatThree.FormatMessage(
+                        ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(45210)),
                         ProductInfoProductIdGetter.GetProductName(
                             InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139528)).ProductInfo),
                         StringResources.GetString(15268));
@@ -160,7 +160,7 @@ namespace DraveFen.DorveLia
                 details[ConstantTable.GetEnumValue(139560)] = DateFormatter.FormatTime(ref now);
 
                 details[ConstantTable.GetEnumValue(139564)] = StringResources.GetString(4113);
-                details[ConstantTable.GetEnumValue(139568)] = ExceptionText.GetExceptionText(ex);
+                details[ConstantTable.GetEnumValue(139568)] = ConvertObjectToString.GetExceptionText(ex);
                 details[ConstantTable.GetEnumValue(139572)] = StringResources.GetString(4178);
 
                 // All parts are joined into one multi-line message, so only one report is made per
@@ -182,10 +182,10 @@ namespace DraveFen.DorveLia
                         ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                         ConstantTable.GetEnumValue(139576))),
                 DialogBoxWrapText.ApplyStyle(
-                    InstanceHolder0222.Format(
+                    StringConcatTwo.Format(
                         StringResources.GetString(150996),
                         MessageFormatter.BuildMessage(
-                            StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19228)),
+                            ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19228)),
                             StringResources.GetString(14765),
                             InternalConstants.ProductName)),
                     InternalConstants.ParagraphFont,
@@ -208,14 +208,14 @@ namespace DraveFen.DorveLia
             if (BaseForm.download)
             {
                 ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(
-                    StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151021)),
+                    ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(151021)),
                     StringResources.GetString(17410),
                     InternalConstants.ProductName));
             }
             else
             {
                 ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(
-                    StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151056)),
+                    ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(151056)),
                     StringResources.GetString(14765),
                     InternalConstants.ProductName));
             }

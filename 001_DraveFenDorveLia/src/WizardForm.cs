@@ -139,17 +139,17 @@ namespace DraveFen.DorveLia
             // The title text and its argument differ between download mode and configure mode.
             if (BaseForm.download)
             {
-                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151021)), StringResources.GetString(17410), InternalConstants.ProductName));
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(151021)), StringResources.GetString(17410), InternalConstants.ProductName));
                 // The Next button's visibility is only changed in download mode. Otherwise it
                 // keeps its designer setting.
                 ControlVisibleSetter.SetVisible(ConfigureNextButton, ConstantTable.GetEnumValue(142636) != 0);
             }
             else
             {
-                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(151056)), StringResources.GetString(14765), InternalConstants.ProductName));
+                ControlTextSetter.SetText(this, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(151056)), StringResources.GetString(14765), InternalConstants.ProductName));
             }
 
-            ControlTextSetter.SetText(ConfigureAgainButton, StaticHolder0832.GetResource(InternalConstants.ResM, StringResources.GetString(19661)));
+            ControlTextSetter.SetText(ConfigureAgainButton, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19661)));
         }
         /// <summary>
         /// This returns one of two fixed flags, depending on whether the dialog's result equals one

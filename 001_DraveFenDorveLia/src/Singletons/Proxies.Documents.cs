@@ -34,7 +34,7 @@ namespace Singletons
 	// Chart layout (Document.ChartAppearance SetChartAppearance): alarm bands, then markers
 	internal static class SingletonHolder03 { internal static void UpdateAlarms(Document document) => document.ChangeChartBackground(); }
 	internal static class Marker012 { internal static void ForceChartUpdate(Document document) => document.SetChartMarkers(); }
-	// Readings grid: low-alarm placeholder devices (as ReportData.LoggerConfig's MossRegistry)
+	// Readings grid: low-alarm placeholder devices (as ReportData.LoggerConfig's DeviceTypeIsContinuous)
 	internal static class SingletonHolder5 { internal static bool IsMatchingDevice(DraveFen.SDK.DraveFenIO.DEVICE_TYPE type) => MainForm.IsContinuous(type); }
 	// Report layout: the summary grows with its text (as Document.FullReportSize does for FullReport)
 	internal static class UndoStack { internal static void Execute(FullReportMulti report) => report.SummaryAutoSize(); }
