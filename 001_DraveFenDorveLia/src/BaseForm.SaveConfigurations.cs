@@ -144,7 +144,7 @@ namespace DraveFen.DorveLia
             for (int cnt = 0; cnt < InterfaceControllerInstanceGetter.GetSettings().Interfaces.Count; cnt++)
             {
 
-                if (SingletonHolder0282.IsSelected(InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt]))
+                if (AttachedInterfaceAttachedGetter.IsSelected(InterfaceControllerInstanceGetter.GetSettings().Interfaces[cnt]))
                 {
                     // The length is checked first so the Substring call below cannot run past the
                     // end of the text.
@@ -170,18 +170,18 @@ namespace DraveFen.DorveLia
                                         // any unlisted mode falls through to the last.
                                         if (mode == ConstantTable.GetEnumValue(4988))
                                         {
-                                            ModeSetter.SetMode(infoctrl, ConstantTable.GetEnumValue(5020));
+                                            ConfigureControlSetTimeToComplete.SetMode(infoctrl, ConstantTable.GetEnumValue(5020));
                                         }
                                         else if (mode == ConstantTable.GetEnumValue(4992) || mode == ConstantTable.GetEnumValue(4996) || mode == ConstantTable.GetEnumValue(5000) || mode == ConstantTable.GetEnumValue(5004) || mode == ConstantTable.GetEnumValue(5008))
                                         {
-                                            ModeSetter.SetMode(infoctrl, ConstantTable.GetEnumValue(5016));
+                                            ConfigureControlSetTimeToComplete.SetMode(infoctrl, ConstantTable.GetEnumValue(5016));
                                         }
                                         else
                                         {
-                                            ModeSetter.SetMode(infoctrl, ConstantTable.GetEnumValue(5012));
+                                            ConfigureControlSetTimeToComplete.SetMode(infoctrl, ConstantTable.GetEnumValue(5012));
                                         }
 
-                                        InstanceHolder0496.Apply(infoctrl);
+                                        ConfigureControlStart.Apply(infoctrl);
                                         BackgroundWorker worker = new BackgroundWorker();
                                         worker.DoWork += new DoWorkEventHandler(WizardSetInfo);
                                         // Each worker gets its own boxed copy of cnt as its
@@ -192,7 +192,7 @@ namespace DraveFen.DorveLia
                                     {
                                         // Unchecked interfaces are set to LED_MODE.NONE on the
                                         // calling thread and are not counted in operations.
-                                        ERROR_CODES error_code = SingletonHolder084.Configure(cnt, LED_MODE.NONE, false);
+                                        ERROR_CODES error_code = InterfaceControllerUpdateLedMode.Configure(cnt, LED_MODE.NONE, false);
                                     }
                                 }
                                 else
@@ -200,12 +200,12 @@ namespace DraveFen.DorveLia
                                     string message = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(17887)), StringResources.GetString(14765), InternalConstants.ProductName);
                                     TextSetter.SetText(infoctrl, message);
                                     ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
-                                    MallowHolder.Reset(infoctrl);
+                                    ConfigureControlShowNotApplied.Reset(infoctrl);
                                     ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, StringConcatThree.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
-                                    Singletons.TextureBrush.SetValue(infoctrl, false);
+                                    Singletons.ConfigureControlSelectedSetter.SetValue(infoctrl, false);
                                     ControlEnabledSetter2.SetEnabled(infoctrl, false);
 
-                                    ERROR_CODES error_code = SingletonHolder084.Configure(cnt, LED_MODE.NONE, false);
+                                    ERROR_CODES error_code = InterfaceControllerUpdateLedMode.Configure(cnt, LED_MODE.NONE, false);
                                 }
                             }
                             else
@@ -213,12 +213,12 @@ namespace DraveFen.DorveLia
                                 string message = InternalConstants.ResM.GetString(StringResources.GetString(17927));
                                 TextSetter.SetText(infoctrl, message);
                                 ControlForeColorSetter.SetColor(infoctrl, ColorRedGetter.GetColor());
-                                MallowHolder.Reset(infoctrl);
+                                ConfigureControlShowNotApplied.Reset(infoctrl);
                                 ConfigureControlLoggerToolTipSetter.SetToolTip(infoctrl, StringConcatThree.FormatMessage(InternalConstants.ProductName, StringResources.GetString(17924), message));
-                                Singletons.TextureBrush.SetValue(infoctrl, false);
+                                Singletons.ConfigureControlSelectedSetter.SetValue(infoctrl, false);
                                 ControlEnabledSetter2.SetEnabled(infoctrl, false);
 
-                                SingletonHolder084.Configure(cnt, LED_MODE.NONE, false);
+                                InterfaceControllerUpdateLedMode.Configure(cnt, LED_MODE.NONE, false);
                             }
                         }
                     }

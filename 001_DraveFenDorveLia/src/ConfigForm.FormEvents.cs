@@ -17,7 +17,7 @@ namespace DraveFen.DorveLia
             // interfaces are checked again.
             ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
             CellValueSetter.SetValue(GridCellInfoAt.GetCell(GridRowInfoCellsGetter.GetCells(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6308))), ConstantTable.GetEnumValue(6312)), InternalConstants.LoadingAnimation);
-            SingletonHolder0812.SetText(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6316)), StringResources.GetString(19117));
+            GridRowTagSetter.SetText(GridViewRowAt.GetRow(RadGridViewRowsGetter.GetRows(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(6316)), StringResources.GetString(19117));
             TooltipSetter.SetToolTip(ConfigTTControl, SaveProfileButton, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(19065)), StringResources.GetString(14765), InternalConstants.ProductName));
             FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6320) != 0);
             FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6324) != 0);
@@ -25,22 +25,22 @@ namespace DraveFen.DorveLia
             ControlRefreshCall.Refresh(this);
             // The loggers are refreshed before the firmware check, so both paths see the current
             // list.
-            BaseForm.loggers = SingletonHolder463.GetLoggers();
+            BaseForm.loggers = InterfaceProductListFactory.GetLoggers();
             InterfaceController.GottenCradles = ConstantTable.GetEnumValue(6332) != 0;
             BaseForm.gettinginfo = ConstantTable.GetEnumValue(6336) != 0;
             BaseForm.waitinginfo = ConstantTable.GetEnumValue(6340) != 0;
             BaseForm.waiting = ConstantTable.GetEnumValue(6344) != 0;
             // The firmware offer is shown only when the check passes, skipupdate is not set and
-            // firmware files exist. This path returns before ConfigurationCompleter.Complete, so
+            // firmware files exist. This path returns before BaseFormCheckInterfacesStart.Complete, so
             // completion happens later from the Next or Cancel handlers.
-            if (SingletonHolder862.Check(UserProfileInstanceGetter.Get()) && !skipupdate && InternalConstants.FirmwareFiles != null)
+            if (UserProfileCheckForFirmware.Check(UserProfileInstanceGetter.Get()) && !skipupdate && InternalConstants.FirmwareFiles != null)
             {
                 FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(6348) != 0);
-                SingletonHolder425.Show(this, ScrollPanelAccessor.GetPanelControl(MainScrollPanel), ConfigureNextButton, ConfigureCancelButton);
+                ResizingTabsResumeConfiguration.Show(this, ScrollPanelAccessor.GetPanelControl(MainScrollPanel), ConfigureNextButton, ConfigureCancelButton);
                 return;
             }
 
-            ConfigurationCompleter.Complete(this);
+            BaseFormCheckInterfacesStart.Complete(this);
         }
 
         /// <summary>
@@ -66,8 +66,8 @@ namespace DraveFen.DorveLia
             // Takes the current USB device list before completion. ConfigureNextButton_Click later
             // reads it to decide whether an update can start.
             devices = UsbDeviceHolder.Devices;
-            SingletonDB.Apply(this);
-            ConfigurationCompleter.Complete(this);
+            ConfigFormDisplayInitialText.Apply(this);
+            BaseFormCheckInterfacesStart.Complete(this);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace DraveFen.DorveLia
         private void ConfigForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Removes this form when it closes.
-            InstanceHolder0162.Remove(this);
+            ControlDisposer.Remove(this);
         }
 
         private void ConfigForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -119,7 +119,7 @@ namespace DraveFen.DorveLia
                 ControlCollectionClear.Clear(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)));
             }
 
-            SingletonHolder0563.HandleClosing(this, e);
+            BaseFormClosingHandler.HandleClosing(this, e);
         }
 
         private void ConfigForm_KeyDown(object sender, KeyEventArgs e)
@@ -129,12 +129,12 @@ namespace DraveFen.DorveLia
             {
                 if (ButtonVisibleChecker.IsVisible(ConfigureAgainButton) && !finalscreen)
                 {
-                    ZephyrHolder.Run(this, null, EventDataHolder.EventData);
+                    ConfigFormConfigureAgainClick.Run(this, null, EventDataHolder.EventData);
                 }
 
                 if (ButtonVisibleChecker.IsVisible(ConfigureNextButton) && finalscreen)
                 {
-                    Marker040.Run(this, null, EventDataHolder.EventData);
+                    ConfigFormConfigureNextClick.Run(this, null, EventDataHolder.EventData);
                     return;
                 }
             }
@@ -149,7 +149,7 @@ namespace DraveFen.DorveLia
 
                 if ((int)KeyEventKeyCodeGetter.GetKeyCode(e) == ConstantTable.GetEnumValue(6420))
                 {
-                    SingletonHolder512.Run(this, null, EventDataHolder.EventData);
+                    ConfigFormConfigureHelpClick.Run(this, null, EventDataHolder.EventData);
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace DraveFen.DorveLia
         private void ConfigForm_Move(object sender, EventArgs e)
         {
             // Runs on every move of the window.
-            StaticHolder1212.Reposition(this);
+            BaseFormMoveHandler.Reposition(this);
         }
 
         private void ConfigureCancelButton_Click(object sender, EventArgs e)
@@ -169,7 +169,7 @@ namespace DraveFen.DorveLia
             {
                 skipupdate = ConstantTable.GetEnumValue(6424) != 0;
                 FormsControlEnabledSetter.SetControlProperty(ConfigureNextButton, ConstantTable.GetEnumValue(6428) != 0);
-                StaticHolder0562.OpenConfiguration(this);
+                ConfigFormClearFirmwareControls.OpenConfiguration(this);
                 return;
             }
 
@@ -192,11 +192,11 @@ namespace DraveFen.DorveLia
                     FormsControlEnabledSetter.SetControlProperty(ConfigureCancelButton, ConstantTable.GetEnumValue(6440) != 0);
                     abortclose = ConstantTable.GetEnumValue(6444) != 0;
                     // devices is passed by ref, so Start may replace the field.
-                    SentinelHolder037.Start(Updater, ref devices);
+                    UpdateControlStartUpdate.Start(Updater, ref devices);
                     return;
                 }
 
-                StaticHolder0562.OpenConfiguration(this);
+                ConfigFormClearFirmwareControls.OpenConfiguration(this);
                 return;
             }
 
@@ -211,13 +211,13 @@ namespace DraveFen.DorveLia
                     // unhandled.
                     if (ControlCollectionCount.GetControlCount(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel))) > ConstantTable.GetEnumValue(6448))
                     {
-                        if (!ConfirmationDialog.Confirm(ReadingsUserDataCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6452)))))
+                        if (!ReadingsUserDataCheckDateTime.Confirm(ReadingsUserDataCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)), ConstantTable.GetEnumValue(6452)))))
                         {
                             return;
                         }
                     }
 
-                    ConfigTypeHandler.Handle(this, MainScrollPanel);
+                    BaseFormExecuteConfiguration.Handle(this, MainScrollPanel);
                     BaseForm.quickconfigure = ConstantTable.GetEnumValue(6456) != 0;
                     return;
                 }
@@ -235,11 +235,11 @@ namespace DraveFen.DorveLia
 
         private void ConfigWindow_Shown(object sender, EventArgs e)
         {
-            Holder129.Scale(this);
+            BaseFormSetWindowTheme.Scale(this);
             // Special positioning applies when UI correction is needed, the screen area is below a
             // height limit, or the check fails. Otherwise the default offset below RecoverButton
             // is used.
-            if (InternalConstants.NeedsUICorrection || (RectangleHeightGetter.GetHeight(ScreenWorkingAreaGetter.GetArea(ScreenPrimaryScreenGetter.GetScreen())) < ConstantTable.GetEnumValue(6476) || !StaticHolder024.Check()))
+            if (InternalConstants.NeedsUICorrection || (RectangleHeightGetter.GetHeight(ScreenWorkingAreaGetter.GetArea(ScreenPrimaryScreenGetter.GetScreen())) < ConstantTable.GetEnumValue(6476) || !FleetFormOnlineStatus.Check()))
             {
                 if (StringEqualityTest.AreEqual(CultureInfoNameGetter.GetName(InternalConstants.Culture), StringResources.GetString(19163)) && !InternalConstants.NeedsUICorrection)
                 {
@@ -304,14 +304,14 @@ namespace DraveFen.DorveLia
         {
             // Runs for every formatted cell, so wrap, font and padding are applied each time a
             // cell is drawn.
-            SentinelHolder030.SetTextWrap(CellFormattingCellElementGetter.GetCellElement(e), ConstantTable.GetEnumValue(6560) != 0);
+            GridCellShouldPaintSetter.SetTextWrap(CellFormattingCellElementGetter.GetCellElement(e), ConstantTable.GetEnumValue(6560) != 0);
             GridCellElementFontSetter.SetFont(CellFormattingCellElementGetter.GetCellElement(e), FontFromFamilySize.CreateFont(StringResources.GetString(19174), ConstantTable.GetScaledInt(6564)));
             GridCellElementMarginSetter.SetPadding(CellFormattingCellElementGetter.GetCellElement(e), new Padding(ConstantTable.GetEnumValue(6568), ConstantTable.GetEnumValue(6572), ConstantTable.GetEnumValue(6576), ConstantTable.GetEnumValue(6580)));
         }
 
         private void ConfigWizardStepsGrid_CreateRow(object sender, GridViewCreateRowEventArgs e)
         {
-            Holder1113.SetHeight(RowCreateArgsAccess.GetRowInfo(e), ConstantTable.GetEnumValue(6584));
+            GridRowHeightSetter.SetHeight(RowCreateArgsAccess.GetRowInfo(e), ConstantTable.GetEnumValue(6584));
         }
 
         private void ConfigWizardStepsGrid_CurrentRowChanging(object sender, CurrentRowChangingEventArgs e)

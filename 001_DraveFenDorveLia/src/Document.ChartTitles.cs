@@ -28,7 +28,7 @@ namespace DraveFen.DorveLia
             // Clearing first keeps Titles[0], [1] and [2] pointing at the titles added below, so
             // calling this again replaces the heading instead of stacking extra titles.
             ChartToTitle.Titles.Clear();
-            ChartToTitle.Titles.Add(NookBox.GetSensorText(ProductInfo, UnitLabelProvider.GetLabel(UserProfileInstanceGetter.GetCurrent()), SensorIndex));
+            ChartToTitle.Titles.Add(FunctionsNameStringReplace.GetSensorText(ProductInfo, UnitLabelProvider.GetLabel(UserProfileInstanceGetter.GetCurrent()), SensorIndex));
 
             // Each title is styled right after it is added. Its index must match the order of the
             // Add calls, or the styling lands on the wrong title or goes past the end of the list.

@@ -21,8 +21,8 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		// order if that call reads localized text.
 		Singletons.CultureSetter.Apply(Singletons.CurrentThreadGetter.Current(), InternalConstants.Culture);
 		Singletons.ThreadCurrentUICultureSetter.Apply(Singletons.CurrentThreadGetter.Current(), InternalConstants.WindowsCulture);
-		Singletons.SingletonHolder0223.Initialize(this);
-		if (Singletons.RectangleHeightGetter.Parse(Singletons.ScreenWorkingAreaGetter.Get(Singletons.ScreenPrimaryScreenGetter.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.StaticHolder024.Check())
+		Singletons.DownloaderInitializeComponent.Initialize(this);
+		if (Singletons.RectangleHeightGetter.Parse(Singletons.ScreenWorkingAreaGetter.Get(Singletons.ScreenPrimaryScreenGetter.Get())) < Singletons.ConstantTable.GetEnumValue(148900) || !Singletons.FleetFormOnlineStatus.Check())
 		{
 			// The offset is multiplied by MainForm.ScaleValue so the shift follows display
 			// scaling; it applies when either the version comparison or the check fails.
@@ -35,14 +35,14 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		this.closedelay = Singletons.ConstantTable.GetEnumValue(148912);
 		// Any nonzero table value starts the flag as true.
 		this.DownLoadComplete = Singletons.ConstantTable.GetEnumValue(148916) != 0;
-		Singletons.SingletonHolder097.Attach(this, ActiveInterface);
+		Singletons.DownloaderCheckInterface.Attach(this, ActiveInterface);
 	}
 	
 	
 	internal System.Windows.Forms.DialogResult ShowDownloadStop() {
 		DecisionBox decisionBox = 
-			Singletons.SingletonHolder27.Create2(
-				Singletons.InstanceHolder019.ShowDialog(
+			Singletons.DecisionBoxFactory.Create2(
+				Singletons.StringFunctionsWrapText.ShowDialog(
 					Singletons.ResourceManagerGetString.GetResource(
 						InternalConstants.ResM,
 						Singletons.StringResources.GetString(151343)
@@ -62,11 +62,11 @@ internal sealed partial class Downloader : Telerik.WinControls.UI.RadForm
 		;
 		// The box is created outside the try, so if creation throws there is nothing to dispose.
 		try {
-			Singletons.Marker119.Apply(
+			Singletons.FormTopMostSetter.Apply(
 				decisionBox,
 				Singletons.ConstantTable.GetEnumValue(146884) != 0
 			);
-			return Singletons.SingletonHolder664.Show(decisionBox, this);
+			return Singletons.FormShowDialogWithOwner.Show(decisionBox, this);
 		} finally {
 			// Runs whether Show returns or throws, so the box is disposed on every exit.
 			if (decisionBox != null) {

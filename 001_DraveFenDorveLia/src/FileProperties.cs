@@ -16,7 +16,7 @@ namespace DraveFen.DorveLia
 
             RadGridViewAllowAddRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40300) != 0);
             RadGridViewReadOnlySetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40304) != 0);
-            SingletonHolder1292.Invoke(DigitalSignList.TableElement, ConstantTable.GetEnumValue(40308));
+            GridTableRowHeightSetter.Invoke(DigitalSignList.TableElement, ConstantTable.GetEnumValue(40308));
 
             // Both tables format the sign time with this one string. A different format in either
             // table would stop parent and child values from matching in the relation.
@@ -57,19 +57,19 @@ namespace DraveFen.DorveLia
                     dataTable.Rows.Add(new object[]
                     {
                         s.TimeStamp.ToString(dateFormat),
-                        InstanceHolder1056.Invoke(s),
-                        ProtectedHolder49.Invoke(s)
+                        SignatureDescriptionReader.Invoke(s),
+                        SignatureUserNameReader.Invoke(s)
                     });
 
                     signatureTable.Rows.Add(new object[]
                     {
-                        ProtectedHolder49.Invoke(s),
-                        SentinelHolder112.Invoke(s),
+                        SignatureUserNameReader.Invoke(s),
+                        SignatureFullNameReader.Invoke(s),
                         SignatureStatusReader.Invoke(s),
                         SignatureIssuerReader.Invoke(s),
                         SignatureValidityReader.Invoke(s),
                         s.TimeStamp.ToString(dateFormat),
-                        InstanceHolder1056.Invoke(s),
+                        SignatureDescriptionReader.Invoke(s),
                         s.SignatureFlags.HasFlag(SIGNATURE_FLAGS.Reset) ? Res(39325) : Res(39455)
                     });
                 }
@@ -83,9 +83,9 @@ namespace DraveFen.DorveLia
                 GridViewTemplate GVT_Signatures = new GridViewTemplate();
                 GVT_Signatures.Caption = Res(39127);
                 GVT_Signatures.DataSource = dataSource.Tables[1];
-                InstanceHolder0286.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40380) != 0);
-                InstanceHolder0802.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40384) != 0);
-                Holder1183.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40388) != 0);
+                GridTemplateAllowAddNewRowSetter.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40380) != 0);
+                GridTemplateAllowDeleteRowSetter.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40384) != 0);
+                GridTemplateAllowEditRowSetter.Invoke(GVT_Signatures, ConstantTable.GetEnumValue(40388) != 0);
 
                 GVT_Signatures.Columns[Res(39148)].Width = ConstantTable.GetEnumValue(40392);
                 GVT_Signatures.Columns[Res(39203)].Width = ConstantTable.GetEnumValue(40396);
@@ -166,10 +166,10 @@ namespace DraveFen.DorveLia
             // Applies in both branches, so the placeholder row also fills the grid width.
             DigitalSignList.AutoSizeColumnsMode = GridViewAutoSizeColumnsMode.Fill;
 
-            SingletonAZ.Invoke(DigitalSignList, GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(DigitalSignList), ConstantTable.GetEnumValue(40640)));
-            InstanceHolder0793.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40644) != 0);
+            RadGridCurrentRowSetter.Invoke(DigitalSignList, GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(DigitalSignList), ConstantTable.GetEnumValue(40640)));
+            RadGridShowGroupPanelSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40644) != 0);
             RadGridViewAllowDeleteRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40648) != 0);
-            InstanceHolder116.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40652) != 0);
+            RadGridEnableGroupingSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40652) != 0);
             RadGridViewAllowEditRowSetter.Invoke(DigitalSignList, ConstantTable.GetEnumValue(40656) != 0);
         }
     }

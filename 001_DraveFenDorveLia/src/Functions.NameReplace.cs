@@ -41,17 +41,17 @@ namespace DraveFen.DorveLia
                     Replace = StringResources.GetString(161706);
                 }
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161733),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161756))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(161756))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161777),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161804))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(161804))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161829),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161848))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(161848))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(116872),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(116855))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(116855))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161865),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161886))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(161886))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161660),
-                    ConvertObjectToString.GetExceptionText(OpalMarker.GetValue(environmentVariables, StringResources.GetString(161905))));
+                    ConvertObjectToString.GetExceptionText(DictionaryValueByName.GetValue(environmentVariables, StringResources.GetString(161905))));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161928),
                     EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155788)));
                 // The clock is read again before each time token rather than once. Tokens in one
@@ -115,10 +115,10 @@ namespace DraveFen.DorveLia
                 }
                 // Device times go through InfoDateConverter with the same Info before formatting.
                 // The first and last times are never formatted raw.
-                DateTime infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
+                DateTime infoTime = InfoDateConverter.Convert(ProductInfoFirstReadingGetter.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162171),
                     DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
-                infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162194),
                     DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), ProductInfoProductIdGetter.GetProductName(Info));
@@ -129,10 +129,10 @@ namespace DraveFen.DorveLia
                 // it.
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162268),
                     MessageFormatter.BuildMessage(ProductInfoProductIdGetter.GetProductName(Info), StringResources.GetString(37283), ""));
-                infoTime = InfoDateConverter.Convert(SingletonHolder1354.GetFirstTime(Info), Info);
+                infoTime = InfoDateConverter.Convert(ProductInfoFirstReadingGetter.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162289),
                     DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
-                infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162312),
                     DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 // The sensor-name token is left untouched when SensorIndex equals this constant.
@@ -165,10 +165,10 @@ namespace DraveFen.DorveLia
                         DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // Inside the alarm branch, these two tokens take the last time, not the event
                     // time.
-                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162379),
                         DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
-                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162404),
                         DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // The combined tokens join a date and a time with the separator from resource
@@ -180,9 +180,9 @@ namespace DraveFen.DorveLia
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162429),
                         StringConcatThree.FormatMessage(eventDate, StringResources.GetString(17924),
                             DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
-                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     var lastDate = DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
-                    infoTime = InfoDateConverter.Convert(InstanceHolder0784.GetLastTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162442),
                         StringConcatThree.FormatMessage(lastDate, StringResources.GetString(17924),
                             DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));

@@ -290,7 +290,7 @@ namespace DraveFen.DorveLia
 			string text = SavedString;
 			// The recorder substitution runs first, so the second step works on text whose fields
 			// are already filled.
-			text = NookBox.Format(Info, text, SensorIndex);
+			text = FunctionsNameStringReplace.Format(Info, text, SensorIndex);
 			string replaced = text;
 			text = StringFormatOneArg.Format(StringTable.GetString(18602), HttpUtilityUrlEncode.GetResource(replaced, AsciiEncodingGetter.Format()));
 			return text;

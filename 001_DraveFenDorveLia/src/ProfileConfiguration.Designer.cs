@@ -205,7 +205,7 @@ namespace DraveFen.DorveLia
 
 		private void ApplyDefaults()
 		{
-			Singletons.WizardAdvancer.Invoke(this);
+			Singletons.ProfileConfigCheckInterfacesStart.Invoke(this);
 		}
 	}
 }

@@ -142,7 +142,7 @@ namespace DraveFen.DorveLia
         {
             // Stops the busy animation on the configure control found at ControlPosition inside
             // the scroll panel's inner panel.
-            InstanceHolder101.StopAnimation(ConfigureControlCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(this.InterfaceScrollPanel)), ControlPosition)));
+            ConfigureControlStop.StopAnimation(ConfigureControlCaster.Cast(ControlCollectionAt.GetControls(ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(this.InterfaceScrollPanel)), ControlPosition)));
         }
     }
 }

@@ -109,9 +109,9 @@ namespace DraveFen.DorveLia
             bool displayDeviceName = IntTable.GetEnumValue(94832) != 0;
             // The device name is shown only when the first logger converts to 0 and its product
             // info matches. Any other value uses the fixed setting.
-            if (InstanceHolder1005.ToInt(BaseForm.loggers[IntTable.GetEnumValue(94836)]) == 0)
+            if (InterfaceProductResultGetter.ToInt(BaseForm.loggers[IntTable.GetEnumValue(94836)]) == 0)
             {
-                displayDeviceName = TideMarker.IsProductMatch(BaseForm.loggers[IntTable.GetEnumValue(94840)].ProductInfo);
+                displayDeviceName = ProductInfoUpdateSuppressed.IsProductMatch(BaseForm.loggers[IntTable.GetEnumValue(94840)].ProductInfo);
             }
             else
             {
@@ -131,7 +131,7 @@ namespace DraveFen.DorveLia
                     MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94892)].Visible = IntTable.GetEnumValue(94896) != 0;
                 }
                 string deviceText = string.Format(InternalConstants.ResM.GetString(StringTable.GetString(45210)), ProductInfoProductIdGetter.GetProductName(BaseForm.loggers[IntTable.GetEnumValue(94900)].ProductInfo), StringTable.GetString(15268));
-                ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94904)]).Text = InstanceHolder019.ShowDialog(deviceText, StringTable.GetString(509), IntTable.GetEnumValue(94908) != 0);
+                ((RadLabel)MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94904)]).Text = StringFunctionsWrapText.ShowDialog(deviceText, StringTable.GetString(509), IntTable.GetEnumValue(94908) != 0);
                 if ((int)InternalConstants.Branding == IntTable.GetEnumValue(94912))
                 {
                     MainScrollPanel.PanelContainer.Controls[IntTable.GetEnumValue(94916)].Visible = IntTable.GetEnumValue(94920) != 0;

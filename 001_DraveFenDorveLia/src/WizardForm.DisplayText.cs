@@ -48,7 +48,7 @@ namespace DraveFen.DorveLia
 
                 finalscreen = ConstantTable.GetEnumValue(139464) != 0;
 
-                StaticHolder0812.Initialize(this);
+                ControlRefresher.Initialize(this);
 
                 bool InvalidCCommProductInfo = ConstantTable.GetEnumValue(139468) != 0;
 
@@ -58,9 +58,9 @@ namespace DraveFen.DorveLia
                 {
                     // The product-match test runs only when the logger's converted value is zero;
                     // any other value gives a fixed flag.
-                    if ((int)InstanceHolder1005.ToInt(InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139476))) == 0)
+                    if ((int)InterfaceProductResultGetter.ToInt(InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139476))) == 0)
                     {
-                        InvalidCCommProductInfo = TideMarker.IsProductMatch(
+                        InvalidCCommProductInfo = ProductInfoUpdateSuppressed.IsProductMatch(
                             InterfaceProductListAt.GetLogger(BaseForm.loggers, ConstantTable.GetEnumValue(139480)).ProductInfo);
                     }
                     else
@@ -123,7 +123,7 @@ namespace DraveFen.DorveLia
                         ControlCollectionAt.GetControls(
                             ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(MainScrollPanel)),
                             ConstantTable.GetEnumValue(139532))),
-                    InstanceHolder019.ShowDialog(
+                    StringFunctionsWrapText.ShowDialog(
                         completeloggingtext,
                         StringResources.GetString(509),
                         ConstantTable.GetEnumValue(139536) != 0));
@@ -134,13 +134,13 @@ namespace DraveFen.DorveLia
                 {
                     try
                     {
-                        SingletonHolder005.Launch(
+                        InterfaceControllerReleaseInterfaces.Launch(
                             InterfaceControllerInstanceGetter.GetSettings(),
                             ConstantTable.GetEnumValue(139540) != 0);
 
-                        ServiceHolder134.AddControl(
+                        MainFormOpenWifiWizard.AddControl(
                             MainFormCaster.Cast(
-                                Marker046.BindControl(
+                                FormCollectionAt.BindControl(
                                     ApplicationOpenFormsGetter.GetConfig(),
                                     ConstantTable.GetEnumValue(139544))),
                             (MODEL)ConstantTable.GetEnumValue(139548));
@@ -233,7 +233,7 @@ namespace DraveFen.DorveLia
             configscreen = ConstantTable.GetEnumValue(139608) != 0;
             BaseForm.cancelclicked = ConstantTable.GetEnumValue(139612) != 0;
 
-            SingletonHolder0694.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139616) != 0);
+            ControllerReleaseInterfaces.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139616) != 0);
 
             if (BaseForm.download)
             {
@@ -250,7 +250,7 @@ namespace DraveFen.DorveLia
             MainForm.Ftop = ControlTopGetter.ReadTop(this);
             MainForm.Fleft = ControlLeftGetter.ReadLeft(this);
 
-            InstanceHolder1148.ApplyLayout(this);
+            WizardFormShow.ApplyLayout(this);
         }
     }
 }

@@ -113,7 +113,7 @@ namespace DraveFen.DorveLia
         {
             // The wait cursor shows while the settings pages are loaded into the panels.
             Cursor = Cursors.WaitCursor;
-            SingletonHolder1195.Form2(this, MainScrollPanel, InterfaceScrollPanel, ActionButtonHolder.ActionButton);
+            WizardFormDisplayFormControls.Form2(this, MainScrollPanel, InterfaceScrollPanel, ActionButtonHolder.ActionButton);
             Cursor = Cursors.Default;
         }
 

@@ -19,27 +19,27 @@ namespace DraveFen.DorveLia
 
 			internal void CanScrollUp()
 			{
-				Singletons.CradleStateSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202844) != 0);
+				Singletons.ConfigureControlEnabledWriter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202844) != 0);
 			}
 
 			internal void CanScrollDown()
 			{
-				Singletons.TextureBrush.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202848) != 0);
+				Singletons.ConfigureControlSelectedSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.ConstantTable.GetEnumValue(202848) != 0);
 			}
 
 			internal void ShowProduct()
 			{
-				Singletons.ProductPanelBinder.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.SingletonDE.Invoke(product));
+				Singletons.ConfigureControlLoggerTextSetter.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)), Singletons.InterfaceProductSerialNumberReader.Invoke(product));
 			}
 
 			internal void UpdateLayout()
 			{
-				Singletons.InstanceHolder0496.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+				Singletons.ConfigureControlStart.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
 			}
 
 			internal void RefreshPanel()
 			{
-				Singletons.InstanceHolder101.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
+				Singletons.ConfigureControlStop.Invoke(Singletons.ConfigureControlCaster.Cast(Singletons.ControlCollectionAt.GetControls(Singletons.ControlControlsGetter.GetChildren(Singletons.ScrollPanelAccessor.GetPanelControl(Owner.InterfaceScrollPanel)), count)));
 			}
 		}
 
@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
 			{
 				// Context must be assigned before this runs. The dialog's outcome is kept in
 				// result.
-				result = Singletons.SentinelHolder011.Invoke(Context.Owner);
+				result = Singletons.WizardFormShowDownloadStop.Invoke(Context.Owner);
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia
 			{
 				// Context and its product must both be set before this runs. The outcome can only
 				// be read back through result.
-				result = Singletons.InstanceHolder0825.Invoke(Context.Owner, Context.product.ProductInfo);
+				result = Singletons.WizardFormDownloadPassword.Invoke(Context.Owner, Context.product.ProductInfo);
 			}
 		}
 	}

@@ -52,7 +52,7 @@ namespace DraveFen.DorveLia
 
             CultureSetter.Invoke(CurrentThreadGetter.Invoke(), InternalConstants.Culture);
             ThreadCurrentUICultureSetter.Invoke(CurrentThreadGetter.Invoke(), InternalConstants.WindowsCulture);
-            InstanceHolder0713.Invoke(this);
+            WizardFormInitializeComponent.Invoke(this);
 
             ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142548) != 0);
 
@@ -61,14 +61,14 @@ namespace DraveFen.DorveLia
             short vertical_offset = (short)ConstantTable.GetEnumValue(142552);
             ControlVisibleSetter.SetVisible(RecoverButton, ConstantTable.GetEnumValue(142556) != 0);
             // Any one of these three conditions is enough to shift the layout.
-            if (InternalConstants.NeedsUICorrection || RectangleHeightGetter.Invoke(ScreenWorkingAreaGetter.Invoke(ScreenPrimaryScreenGetter.Invoke())) < ConstantTable.GetEnumValue(142560) || !StaticHolder024.Invoke())
+            if (InternalConstants.NeedsUICorrection || RectangleHeightGetter.Invoke(ScreenWorkingAreaGetter.Invoke(ScreenPrimaryScreenGetter.Invoke())) < ConstantTable.GetEnumValue(142560) || !FleetFormOnlineStatus.Invoke())
             {
                 // Scale values are compared for exact equality. A scale that matches none of the
                 // listed values leaves the default offset in place.
                 switch (InternalConstants.NeedsUICorrection)
                 {
                     case (true):
-                        if (Marker099.Invoke(SingletonHolder0312.Invoke(InstanceHolder0016.Invoke()), StringResources.GetString(21222)))
+                        if (StringOperatorEquals.Invoke(CultureInfoNameReader.Invoke(CurrentUICultureGetter.Invoke()), StringResources.GetString(21222)))
                         {
                             vertical_offset = (short)ConstantTable.GetEnumValue(142564);
                         }
@@ -133,7 +133,7 @@ namespace DraveFen.DorveLia
                 ControlTopSetter.Invoke(PreserveDescriptionCheck, ControlTopGetter.Invoke(ConfigureNextButton));
             }
 
-            Holder1312.Invoke(this);
+            BaseFormCultureManagement.Invoke(this);
             IconApplier.Invoke(this, InternalConstants.AppIcon);
 
             // The title text and its argument differ between download mode and configure mode.
@@ -157,7 +157,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal bool DownloadPassword(ProductInfo Info)
         {
-            if ((int)DillHolder.Invoke(PasswordFactory.Invoke(Info, this, ConstantTable.GetEnumValue(138988) != 0, ConstantTable.GetEnumValue(138992) != 0)) == ConstantTable.GetEnumValue(138996))
+            if ((int)PasswordDialogShow.Invoke(PasswordFactory.Invoke(Info, this, ConstantTable.GetEnumValue(138988) != 0, ConstantTable.GetEnumValue(138992) != 0)) == ConstantTable.GetEnumValue(138996))
             {
                 return ConstantTable.GetEnumValue(139000) != 0;
             }
@@ -197,7 +197,7 @@ namespace DraveFen.DorveLia
             CheckStateAssigner.Invoke(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139060) != 0);
             finalscreen = ConstantTable.GetEnumValue(139064) != 0;
 
-            StaticHolder0812.Initialize(this);
+            ControlRefresher.Initialize(this);
 
             if (firmwareavailable)
             {
@@ -232,13 +232,13 @@ namespace DraveFen.DorveLia
             }
 
             // These two step cells are always reset to the same state value.
-            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139084))), ConstantTable.GetEnumValue(139088)), SentinelHolder080.State);
-            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139092))), ConstantTable.GetEnumValue(139096)), SentinelHolder080.State);
+            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139084))), ConstantTable.GetEnumValue(139088)), DbNullValue.State);
+            CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139092))), ConstantTable.GetEnumValue(139096)), DbNullValue.State);
             // The third step cell is only reset when the grid has enough rows, which avoids
             // indexing past the last row.
             if (RowCountReader.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid)) > ConstantTable.GetEnumValue(139100))
             {
-                CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139104))), ConstantTable.GetEnumValue(139108)), SentinelHolder080.State);
+                CellValueSetter.Invoke(GridCellInfoAt.Invoke(GridRowInfoCellsGetter.Invoke(GridViewRowAt.Invoke(RadGridViewRowsGetter.Invoke(ConfigWizardStepsGrid), ConstantTable.GetEnumValue(139104))), ConstantTable.GetEnumValue(139108)), DbNullValue.State);
             }
 
             // Null entries in the logger list are skipped. The list itself is only handed on after
@@ -253,7 +253,7 @@ namespace DraveFen.DorveLia
                         InterfaceProduct logger = ProductListEnumeratorCurrent.Invoke(ref logger_enumerator);
                         if (logger != null)
                         {
-                            SingletonBZ.Invoke(logger);
+                            InterfaceProductDispose.Invoke(logger);
                         }
                     }
                 }
@@ -262,11 +262,11 @@ namespace DraveFen.DorveLia
                     logger_enumerator.Dispose();
                 }
 
-                Marker070.Invoke(BaseForm.loggers);
+                InterfaceProductListClear.Invoke(BaseForm.loggers);
             }
 
-            FormRegistrar.Invoke(this);
-            InstanceHolder0664.Invoke(ConstantTable.GetEnumValue(139112));
+            ControlHide.Invoke(this);
+            GcCollect.Invoke(ConstantTable.GetEnumValue(139112));
             if (ControlControlsGetter.GetChildren(ScrollPanelAccessor.GetPanelControl(InterfaceScrollPanel)) != null)
             {
                 // The loop walks from the highest index down. If a control is removed from the
@@ -294,7 +294,7 @@ namespace DraveFen.DorveLia
 
             ApplicationDoEventsCall.Invoke();
             ControlCursorSetter.Invoke(this, CursorsDefaultGetter.Invoke());
-            SingletonHolder0694.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139128) != 0);
+            ControllerReleaseInterfaces.SetWindowState(InterfaceControllerInstanceGetter.GetSettings(), ConstantTable.GetEnumValue(139128) != 0);
         }
         /// <summary>
         /// This resets the wizard state, then scans the interfaces on a BackgroundWorker so the
@@ -312,18 +312,18 @@ namespace DraveFen.DorveLia
             FormsControlEnabledSetter.SetControlProperty(ConfigureAgainButton, ConstantTable.GetEnumValue(139144) != 0);
             ControlVisibleSetter.SetVisible(PreserveDescriptionCheck, ConstantTable.GetEnumValue(139148) != 0);
             finalscreen = ConstantTable.GetEnumValue(139152) != 0;
-            StaticHolder0812.Initialize(this);
+            ControlRefresher.Initialize(this);
             // The logger list is replaced before the worker is created, so the scan starts from a
             // fresh list.
-            BaseForm.loggers = SingletonHolder463.Invoke();
+            BaseForm.loggers = InterfaceProductListFactory.Invoke();
             InterfaceController.GottenCradles = ConstantTable.GetEnumValue(139156) != 0;
             BaseForm.waiting = ConstantTable.GetEnumValue(139160) != 0;
             BaseForm.gettinginfo = ConstantTable.GetEnumValue(139164) != 0;
             BaseForm.waitinginfo = ConstantTable.GetEnumValue(139168) != 0;
             // The step-complete state is reset before the scan starts, so progress from an earlier
             // run is not counted.
-            SingletonHolder502.Invoke(stepcomplete, ConstantTable.GetEnumValue(139172));
-            ServiceHolder56.Invoke(stepcomplete, ConstantTable.GetEnumValue(139176) != 0);
+            TimerIntervalSetter.Invoke(stepcomplete, ConstantTable.GetEnumValue(139172));
+            TimerEnabledSetter.Invoke(stepcomplete, ConstantTable.GetEnumValue(139176) != 0);
             BackgroundWorker wizard_worker = WorkerFactory.Invoke();
             // WizardStartup is attached as the DoWork handler. It runs on a thread-pool thread
             // rather than the UI thread, so it cannot touch controls directly.

@@ -59,7 +59,7 @@ public class OptionsJobsTests : IDisposable
             Assert.True(q.ExportImport.ExportHtmlAutoCheck);
             Assert.True(q.Automation.DisplayLatest);
             Assert.True(q.LogDownload);
-            Assert.Equal(!firmware, Singletons.SingletonHolder862.Check(q));
+            Assert.Equal(!firmware, Singletons.UserProfileCheckForFirmware.Check(q));
             Assert.Equal("de-DE", q.CultureInfo);
             Assert.Equal("127.0.0.1", q.UserServerSettings.UserServerIPAddress);
             Assert.True(MainForm.DraveFenOnlineSettings);
