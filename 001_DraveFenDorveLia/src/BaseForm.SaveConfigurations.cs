@@ -134,7 +134,7 @@ namespace DraveFen.DorveLia
         {
             // LEDs and the counters are reset before any worker starts, so operations counts only
             // the workers started by this pass.
-            BirchKeeper.SetLedMode(LED_MODE.NONE);
+            InterfaceStatusUpdater.SetLedMode(LED_MODE.NONE);
             ControlCursorSetter.Apply(this, CursorsWaitCursorGetter.Get());
             operations = 0;
             processed = 0;

@@ -175,7 +175,7 @@ namespace DraveFen.DorveLia
                 else
                 {
                     // Only the main certificate is exported.
-                    CalibrationCert.Export(TransformData.GetTempFilePath(), irs, DraveFen.SDK.ImportExport.EXPORTTYPE.PDF);
+                    CalibrationCert.Export(TempFileNameGetter.GetTempFilePath(), irs, DraveFen.SDK.ImportExport.EXPORTTYPE.PDF);
                 }
 
                 return true;

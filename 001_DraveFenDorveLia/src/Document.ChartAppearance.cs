@@ -123,7 +123,7 @@ namespace DraveFen.DorveLia
                         this.ChartControlElapsedTime.Visible = IntTable.GetEnumValue(24196) != 0;
                     }
                     this.markerinterval = IntTable.GetEnumValue(24200);
-                    SingletonHolder053.UpdateMarkers(this);
+                    DocumentChartMarkersSetter.UpdateMarkers(this);
                     chartArea.AxisY.Interval = IntTable.GetDoubleValue(24204);
                     chartArea.AxisY2.Interval = IntTable.GetDoubleValue(24212);
                     // Zoom each Y axis to a point's value widened by fixed margins.
@@ -215,8 +215,8 @@ namespace DraveFen.DorveLia
                 // Visible Y spans, rounded, used to pick a round scale unit per axis.
                 double num6 = Math.Round(chartArea.AxisY.ScaleView.ViewMaximum - chartArea.AxisY.ScaleView.ViewMinimum, IntTable.GetEnumValue(24412));
                 double num7 = Math.Round(chartArea.AxisY2.ScaleView.ViewMaximum - chartArea.AxisY2.ScaleView.ViewMinimum, IntTable.GetEnumValue(24416));
-                double num8 = SingletonHolder824.GetScaleUnit(num6);
-                double num9 = SingletonHolder824.GetScaleUnit(num7);
+                double num8 = ChartScaleMathCeiling.GetScaleUnit(num6);
+                double num9 = ChartScaleMathCeiling.GetScaleUnit(num7);
                 // Only when zoomed past the threshold, the zoom changed, and the scale is not
                 // manual: widen each view outward to multiples of its unit. For example, unit 5
                 // and view 12.3..37.1 become 10..40.
@@ -283,10 +283,10 @@ namespace DraveFen.DorveLia
                 this.lastzoomx = num;
                 this.lastzoomy = num2;
                 this.labelchange = IntTable.GetEnumValue(24500) != 0;
-                SingletonHolder03.UpdateAlarms(this);
+                DocumentChangeChartBackground.UpdateAlarms(this);
                 if (this.LoggerChartView.Annotations.Count > IntTable.GetEnumValue(24504))
                 {
-                    Marker012.ForceChartUpdate(this);
+                    DocumentSetChartMarkers.ForceChartUpdate(this);
                 }
             }
         }

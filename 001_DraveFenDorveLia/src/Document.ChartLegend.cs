@@ -13,190 +13,190 @@ namespace DraveFen.DorveLia
 		/// </summary>
 		private void SetChartLegend()
 		{
-			SingletonHolder105.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24788)), (StringAlignment)ConstantTable.GetEnumValue(24792));
-			InstanceHolder61.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24796)), StaticHolder0422.Create(ConstantTable.GetScaledInt(24800), ConstantTable.GetScaledInt(24804), ConstantTable.GetScaledInt(24808), ConstantTable.GetScaledInt(24812)));
-			InstanceHolder0122.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24816)), ConstantTable.GetEnumValue(24820));
-			ServiceHolder20.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24824)), DefaultValueProvider.Create());
-			// This acts on the same SingletonHolder965 collection that every entry below is
+			LegendAlignmentSetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24788)), (StringAlignment)ConstantTable.GetEnumValue(24792));
+			LegendBackColorSetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24796)), ColorFromArgbChannels.Create(ConstantTable.GetScaledInt(24800), ConstantTable.GetScaledInt(24804), ConstantTable.GetScaledInt(24808), ConstantTable.GetScaledInt(24812)));
+			LegendBorderWidthSetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24816)), ConstantTable.GetEnumValue(24820));
+			LegendBorderColorSetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24824)), ColorGrayGetter.Create());
+			// This acts on the same LegendCustomItemsGetter collection that every entry below is
 			// appended to, and it runs before the first append.
-			SingletonHolder333.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24828))));
-			LegendItem legend3 = VioletHolder.Create();
-			InstanceHolder1086.Invoke(legend3, LegendItemColorOps.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24832))));
+			LegendItemsClear.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24828))));
+			LegendItem legend3 = NewLegendItem.Create();
+			LegendItemNameSetter.Invoke(legend3, SeriesLegendTextGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24832))));
 			LegendImageOps.Invoke(legend3, (LegendImageStyle)ConstantTable.GetEnumValue(24836));
-			LegendSeparatorOps.Invoke(legend3, ConstantTable.GetEnumValue(24840));
-			// When SingletonEM is true, the marker style comes from GraphOptions and a size and
-			// ServiceHolder98 value are set. Otherwise a fixed style from ConstantTable is used
+			LegendItemBorderWidthSetter.Invoke(legend3, ConstantTable.GetEnumValue(24840));
+			// When ChartOptionsShowMarkersGetter is true, the marker style comes from GraphOptions and a size and
+			// LegendMarkerBorderWidthSetter value are set. Otherwise a fixed style from ConstantTable is used
 			// and no size is set.
-			if (SingletonEM.Invoke(GraphOptions))
+			if (ChartOptionsShowMarkersGetter.Invoke(GraphOptions))
 			{
-				InstanceHolder0075.Invoke(legend3, (MarkerStyle)SingletonHolder0834.Invoke(GraphOptions));
+				LegendItemMarkerStyleSetter.Invoke(legend3, (MarkerStyle)ChartOptionsGraphMarkerStyleGetter.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend3, ConstantTable.GetEnumValue(24844));
-				ServiceHolder98.Invoke(legend3, ConstantTable.GetEnumValue(24848));
+				LegendMarkerBorderWidthSetter.Invoke(legend3, ConstantTable.GetEnumValue(24848));
 			}
 			else
 			{
-				InstanceHolder0075.Invoke(legend3, (MarkerStyle)ConstantTable.GetEnumValue(24852));
+				LegendItemMarkerStyleSetter.Invoke(legend3, (MarkerStyle)ConstantTable.GetEnumValue(24852));
 			}
 			// Below this threshold, cells, visibility and marker color are taken from the
-			// SingletonHolder131 collection. At or above it, they are taken from the Marker129
-			// lookup through Holder0463. Both branches must set the same three properties.
-			if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24856))
+			// ChartPaletteColorsGetter collection. At or above it, they are taken from the ChartSeriesAt
+			// lookup through SeriesColorGetter. Both branches must set the same three properties.
+			if (ChartOptionsGraphCyclesGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24856))
 			{
-				LegendItemCellsOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24860)]);
-				LegendItemVisibilityOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24864)]);
-				MarkerColorOps.Invoke(legend3, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24868)]);
+				LegendItemCellsOps.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24860)]);
+				LegendItemMarkerBorderColorSetter.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24864)]);
+				MarkerColorOps.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24868)]);
 			}
 			else
 			{
-				LegendItemCellsOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24872))));
-				LegendItemVisibilityOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24876))));
-				MarkerColorOps.Invoke(legend3, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24880))));
+				LegendItemCellsOps.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24872))));
+				LegendItemMarkerBorderColorSetter.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24876))));
+				MarkerColorOps.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24880))));
 			}
 			// Without humidity, only legend3 is appended (in the else branch), so neither
 			// legendItem nor legendItem2 can appear.
 			if (HasHumidity)
 			{
-				LegendItem legendItem = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legendItem, LegendItemColorOps.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24884))));
+				LegendItem legendItem = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legendItem, SeriesLegendTextGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24884))));
 				LegendImageOps.Invoke(legendItem, (LegendImageStyle)ConstantTable.GetEnumValue(24888));
-				LegendSeparatorOps.Invoke(legendItem, ConstantTable.GetEnumValue(24892));
-				if (SingletonEM.Invoke(GraphOptions))
+				LegendItemBorderWidthSetter.Invoke(legendItem, ConstantTable.GetEnumValue(24892));
+				if (ChartOptionsShowMarkersGetter.Invoke(GraphOptions))
 				{
-					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)SingletonHolder0834.Invoke(GraphOptions));
-					// This gives legendItem the style from SingletonHolder534 instead of
-					// SingletonHolder0834, so the second entry matches its own series. It must
+					LegendItemMarkerStyleSetter.Invoke(legendItem, (MarkerStyle)ChartOptionsGraphMarkerStyleGetter.Invoke(GraphOptions));
+					// This gives legendItem the style from ChartOptionsInspectMarkerStyleGetter instead of
+					// ChartOptionsGraphMarkerStyleGetter, so the second entry matches its own series. It must
 					// stay after the earlier assignment, or it would be overwritten.
-					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)SingletonHolder534.Invoke(GraphOptions));
+					LegendItemMarkerStyleSetter.Invoke(legendItem, (MarkerStyle)ChartOptionsInspectMarkerStyleGetter.Invoke(GraphOptions));
 					MarkerSizeOps.Invoke(legendItem, ConstantTable.GetEnumValue(24896));
-					ServiceHolder98.Invoke(legendItem, ConstantTable.GetEnumValue(24900));
+					LegendMarkerBorderWidthSetter.Invoke(legendItem, ConstantTable.GetEnumValue(24900));
 				}
 				else
 				{
-					InstanceHolder0075.Invoke(legendItem, (MarkerStyle)ConstantTable.GetEnumValue(24904));
+					LegendItemMarkerStyleSetter.Invoke(legendItem, (MarkerStyle)ConstantTable.GetEnumValue(24904));
 				}
 				// Uses the same threshold split as for legend3, so both entries always take their
 				// values from the same source.
-				if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24908))
+				if (ChartOptionsGraphCyclesGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24908))
 				{
-					LegendItemCellsOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24912)]);
-					LegendItemVisibilityOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24916)]);
-					MarkerColorOps.Invoke(legendItem, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24920)]);
+					LegendItemCellsOps.Invoke(legendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24912)]);
+					LegendItemMarkerBorderColorSetter.Invoke(legendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24916)]);
+					MarkerColorOps.Invoke(legendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24920)]);
 				}
 				else
 				{
-					LegendItemCellsOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24924))));
-					LegendItemVisibilityOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24928))));
-					MarkerColorOps.Invoke(legendItem, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24932))));
+					LegendItemCellsOps.Invoke(legendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24924))));
+					LegendItemMarkerBorderColorSetter.Invoke(legendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24928))));
+					MarkerColorOps.Invoke(legendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24932))));
 				}
 				// legend3 is appended before legendItem so the first entry keeps its place. Each
 				// path appends legend3 exactly once, here or in the else branch.
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), legend3);
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24940))), legendItem);
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), legend3);
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24940))), legendItem);
 				// This third entry depends on ChartOptions from a fresh
-				// UserProfileInstanceGetter.Create(), not on GraphOptions. The SingletonEM setting
+				// UserProfileInstanceGetter.Create(), not on GraphOptions. The ChartOptionsShowMarkersGetter setting
 				// therefore does not affect it, and its marker style is always the fixed one.
-				if (InstanceHolder1226.Invoke(UserProfileInstanceGetter.Create().ChartOptions))
+				if (ChartOptionsShowInspectionMarksGetter.Invoke(UserProfileInstanceGetter.Create().ChartOptions))
 				{
-					LegendItem legendItem2 = VioletHolder.Create();
+					LegendItem legendItem2 = NewLegendItem.Create();
 					// The label is a resource formatted with readingsscale, so a change of scale
 					// changes the text.
-					InstanceHolder1086.Invoke(legendItem2, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27123)), StringResources.GetString(27079), readingsscale));
+					LegendItemNameSetter.Invoke(legendItem2, MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27123)), StringResources.GetString(27079), readingsscale));
 					LegendImageOps.Invoke(legendItem2, (LegendImageStyle)ConstantTable.GetEnumValue(24944));
-					LegendSeparatorOps.Invoke(legendItem2, ConstantTable.GetEnumValue(24948));
-					InstanceHolder0075.Invoke(legendItem2, (MarkerStyle)ConstantTable.GetEnumValue(24952));
-					if (ChartOptionsGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24956))
+					LegendItemBorderWidthSetter.Invoke(legendItem2, ConstantTable.GetEnumValue(24948));
+					LegendItemMarkerStyleSetter.Invoke(legendItem2, (MarkerStyle)ConstantTable.GetEnumValue(24952));
+					if (ChartOptionsGraphCyclesGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24956))
 					{
-						LegendItemCellsOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24960)]);
-						LegendItemVisibilityOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24964)]);
-						MarkerColorOps.Invoke(legendItem2, SingletonHolder131.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24968)]);
+						LegendItemCellsOps.Invoke(legendItem2, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24960)]);
+						LegendItemMarkerBorderColorSetter.Invoke(legendItem2, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24964)]);
+						MarkerColorOps.Invoke(legendItem2, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24968)]);
 					}
 					else
 					{
-						LegendItemCellsOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24972))));
-						LegendItemVisibilityOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24976))));
-						MarkerColorOps.Invoke(legendItem2, Holder0463.Invoke(Marker129.Invoke(ProtectedHolder124.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24980))));
+						LegendItemCellsOps.Invoke(legendItem2, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24972))));
+						LegendItemMarkerBorderColorSetter.Invoke(legendItem2, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24976))));
+						MarkerColorOps.Invoke(legendItem2, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24980))));
 					}
-					InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24984))), legendItem2);
+					LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24984))), legendItem2);
 				}
 			}
 			else
 			{
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24988))), legend3);
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24988))), legend3);
 			}
 			// Each flag adds at most one entry, appended after the reading entries. The order of
 			// these blocks is the order shown in the legend.
 			if (legenddownload)
 			{
-				LegendItem legend4 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend4, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27461)));
+				LegendItem legend4 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend4, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27461)));
 				LegendImageOps.Invoke(legend4, (LegendImageStyle)ConstantTable.GetEnumValue(24992));
-				InstanceHolder0075.Invoke(legend4, (MarkerStyle)SingletonHolder732.Invoke(GraphOptions));
+				LegendItemMarkerStyleSetter.Invoke(legend4, (MarkerStyle)ChartOptionsDownloadMarkerStyleGetter.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend4, ConstantTable.GetEnumValue(24996));
 				// The color comes from GraphOptions, wrapped by ColorFromArgbValue. Visibility uses a fresh
-				// SingletonAM value, the same pattern as the inspect, calibrated and paused
+				// ColorSilverGetter value, the same pattern as the inspect, calibrated and paused
 				// entries.
 				MarkerColorOps.Invoke(legend4, ColorFromArgbValue.Create(ChartOptionsAxisConverter.Invoke(GraphOptions)));
-				LegendItemVisibilityOps.Invoke(legend4, SingletonAM.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25000))), legend4);
+				LegendItemMarkerBorderColorSetter.Invoke(legend4, ColorSilverGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25000))), legend4);
 			}
 			if (legendinspect)
 			{
-				LegendItem legend5 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend5, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(22086)));
+				LegendItem legend5 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend5, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(22086)));
 				LegendImageOps.Invoke(legend5, (LegendImageStyle)ConstantTable.GetEnumValue(25004));
-				InstanceHolder0075.Invoke(legend5, (MarkerStyle)UmbraHolder.Invoke(GraphOptions));
+				LegendItemMarkerStyleSetter.Invoke(legend5, (MarkerStyle)ChartOptionsInspectMarkerStyleReader.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend5, ConstantTable.GetEnumValue(25008));
 				MarkerColorOps.Invoke(legend5, ColorFromArgbValue.Create(SingletonHolder712.Invoke(GraphOptions)));
-				LegendItemVisibilityOps.Invoke(legend5, SingletonAM.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25012))), legend5);
+				LegendItemMarkerBorderColorSetter.Invoke(legend5, ColorSilverGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25012))), legend5);
 			}
 			if (legendinvalid)
 			{
-				LegendItem legend6 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend6, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27504)));
+				LegendItem legend6 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend6, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27504)));
 				LegendImageOps.Invoke(legend6, (LegendImageStyle)ConstantTable.GetEnumValue(25016));
-				InstanceHolder0075.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
+				LegendItemMarkerStyleSetter.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend6, ConstantTable.GetEnumValue(25020));
 				MarkerColorOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
 				// Color and visibility are both given the same ChartOptionsZoomConverter value.
-				LegendItemVisibilityOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25024))), legend6);
+				LegendItemMarkerBorderColorSetter.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25024))), legend6);
 			}
 			if (legendalarm)
 			{
-				LegendItem legend7 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend7, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27555)));
+				LegendItem legend7 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend7, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27555)));
 				LegendImageOps.Invoke(legend7, (LegendImageStyle)ConstantTable.GetEnumValue(25028));
-				// The alarm entry sets a dash style and SingletonHolder43 cells instead of a
+				// The alarm entry sets a dash style and ColorTransparentGetter cells instead of a
 				// marker style, size and color. The clock entry below is built the same way.
-				SingletonHolder174.Invoke(legend7, (ChartDashStyle)ConstantTable.GetEnumValue(25032));
-				LegendSeparatorOps.Invoke(legend7, ConstantTable.GetEnumValue(25036));
-				LegendItemCellsOps.Invoke(legend7, SingletonHolder43.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25040))), legend7);
+				LegendItemBorderDashStyleSetter.Invoke(legend7, (ChartDashStyle)ConstantTable.GetEnumValue(25032));
+				LegendItemBorderWidthSetter.Invoke(legend7, ConstantTable.GetEnumValue(25036));
+				LegendItemCellsOps.Invoke(legend7, ColorTransparentGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25040))), legend7);
 			}
 			if (legendcalibrated)
 			{
-				LegendItem legend9 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend9, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27592)));
+				LegendItem legend9 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend9, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27592)));
 				LegendImageOps.Invoke(legend9, (LegendImageStyle)ConstantTable.GetEnumValue(25044));
-				InstanceHolder0075.Invoke(legend9, (MarkerStyle)ConstantTable.GetEnumValue(25048));
+				LegendItemMarkerStyleSetter.Invoke(legend9, (MarkerStyle)ConstantTable.GetEnumValue(25048));
 				MarkerSizeOps.Invoke(legend9, ConstantTable.GetEnumValue(25052));
-				// The calibrated entry is the only one whose color comes from LegendShapeProvider.
+				// The calibrated entry is the only one whose color comes from ColorBlueGetter.
 				// Its marker style is fixed, not taken from GraphOptions.
-				MarkerColorOps.Invoke(legend9, LegendShapeProvider.Create());
-				LegendItemVisibilityOps.Invoke(legend9, SingletonAM.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25056))), legend9);
+				MarkerColorOps.Invoke(legend9, ColorBlueGetter.Create());
+				LegendItemMarkerBorderColorSetter.Invoke(legend9, ColorSilverGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25056))), legend9);
 			}
 			if (legendpaused)
 			{
-				LegendItem legend10 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend10, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27631)));
+				LegendItem legend10 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend10, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27631)));
 				LegendImageOps.Invoke(legend10, (LegendImageStyle)ConstantTable.GetEnumValue(25060));
-				InstanceHolder0075.Invoke(legend10, (MarkerStyle)SingletonHolder85.Invoke(GraphOptions));
+				LegendItemMarkerStyleSetter.Invoke(legend10, (MarkerStyle)ChartOptionsPausedMarkerStyleGetter.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend10, ConstantTable.GetEnumValue(25064));
 				MarkerColorOps.Invoke(legend10, ColorFromArgbValue.Create(InstanceHolder051.Invoke(GraphOptions)));
-				LegendItemVisibilityOps.Invoke(legend10, SingletonAM.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25068))), legend10);
+				LegendItemMarkerBorderColorSetter.Invoke(legend10, ColorSilverGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25068))), legend10);
 			}
 			// The clock entry needs both legendclock and a matching product. The product matches
 			// two ProductInfoDeviceModelGetter values or eleven DeviceTypeReader values. For any other
@@ -205,27 +205,27 @@ namespace DraveFen.DorveLia
 			{
 				if (legendclock)
 				{
-					LegendItem legend11 = VioletHolder.Create();
-					InstanceHolder1086.Invoke(legend11, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27670)));
+					LegendItem legend11 = NewLegendItem.Create();
+					LegendItemNameSetter.Invoke(legend11, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27670)));
 					LegendImageOps.Invoke(legend11, (LegendImageStyle)ConstantTable.GetEnumValue(25124));
-					SingletonHolder174.Invoke(legend11, (ChartDashStyle)ConstantTable.GetEnumValue(25128));
-					LegendSeparatorOps.Invoke(legend11, ConstantTable.GetEnumValue(25132));
-					LegendItemCellsOps.Invoke(legend11, SingletonHolder43.Create());
-					InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25136))), legend11);
+					LegendItemBorderDashStyleSetter.Invoke(legend11, (ChartDashStyle)ConstantTable.GetEnumValue(25128));
+					LegendItemBorderWidthSetter.Invoke(legend11, ConstantTable.GetEnumValue(25132));
+					LegendItemCellsOps.Invoke(legend11, ColorTransparentGetter.Create());
+					LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25136))), legend11);
 				}
 			}
-			// The min/max-clear entry has a fixed style and a ServiceHolder27 color, and it is
+			// The min/max-clear entry has a fixed style and a ColorCrimsonGetter color, and it is
 			// always the last entry appended.
 			if (legendminmaxclear)
 			{
-				LegendItem legend13 = VioletHolder.Create();
-				InstanceHolder1086.Invoke(legend13, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27717)));
+				LegendItem legend13 = NewLegendItem.Create();
+				LegendItemNameSetter.Invoke(legend13, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(27717)));
 				LegendImageOps.Invoke(legend13, (LegendImageStyle)ConstantTable.GetEnumValue(25140));
-				InstanceHolder0075.Invoke(legend13, (MarkerStyle)ConstantTable.GetEnumValue(25144));
+				LegendItemMarkerStyleSetter.Invoke(legend13, (MarkerStyle)ConstantTable.GetEnumValue(25144));
 				MarkerSizeOps.Invoke(legend13, ConstantTable.GetEnumValue(25148));
-				MarkerColorOps.Invoke(legend13, ServiceHolder27.Create());
-				LegendItemVisibilityOps.Invoke(legend13, SingletonAM.Create());
-				InstanceHolder0395.Invoke(SingletonHolder965.Invoke(SingletonHolder26.Invoke(ChartAreaAccess.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25152))), legend13);
+				MarkerColorOps.Invoke(legend13, ColorCrimsonGetter.Create());
+				LegendItemMarkerBorderColorSetter.Invoke(legend13, ColorSilverGetter.Create());
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25152))), legend13);
 			}
 		}
 	}

@@ -27,7 +27,7 @@ namespace DraveFen.DorveLia
                         // For these product or device types, a cell holding the low-alarm marker
                         // gets a placeholder. The method then returns so the blanking below does
                         // not clear it.
-                        if ((int)ProductInfoDeviceModelGetter.GetProductType(ProductInfo) == ConstantTable.GetEnumValue(29792) || SingletonHolder5.IsMatchingDevice(DeviceTypeReader.GetDeviceType(ProductInfo)))
+                        if ((int)ProductInfoDeviceModelGetter.GetProductType(ProductInfo) == ConstantTable.GetEnumValue(29792) || ContinuousDeviceTypeCheck.IsMatchingDevice(DeviceTypeReader.GetDeviceType(ProductInfo)))
                         {
                             if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm))
                             {
@@ -41,15 +41,15 @@ namespace DraveFen.DorveLia
                         if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
                             || StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
                             || (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29796)
-                                && StringsAreEqual.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
+                                && StringsAreEqual.AreEqual(VbStringsMid.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29800), ConstantTable.GetEnumValue(29804)), StringResources.GetString(30563))))
                         {
                             GridCellElementTextSetter.SetText(cell, string.Empty);
                         }
                         else if (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29808))
                         {
-                            if (StringEqualityTest.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29812), ConstantTable.GetEnumValue(29816)), StringResources.GetString(30566)))
+                            if (StringEqualityTest.AreEqual(VbStringsMid.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29812), ConstantTable.GetEnumValue(29816)), StringResources.GetString(30566)))
                             {
-                                if (StringEqualityTest.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29820), ConstantTable.GetEnumValue(29824)), StringResources.GetString(15179)))
+                                if (StringEqualityTest.AreEqual(VbStringsMid.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29820), ConstantTable.GetEnumValue(29824)), StringResources.GetString(15179)))
                                 {
                                     var sensor = ProductSensorListAt.GetSensor(ProductInfo.Sensors, SensorIndex);
 
@@ -100,7 +100,7 @@ namespace DraveFen.DorveLia
                         if (StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempHiAlarm)
                             || StringsAreEqual.AreEqual(GridCellElementTextGetter.GetText(cell), stempLowAlarm)
                             || (StringLengthGetter.GetLength(GridCellElementTextGetter.GetText(cell)) > ConstantTable.GetEnumValue(29876)
-                                && StringsAreEqual.AreEqual(ItemTextGetter.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
+                                && StringsAreEqual.AreEqual(VbStringsMid.Mid(GridCellElementTextGetter.GetText(cell), ConstantTable.GetEnumValue(29880), ConstantTable.GetEnumValue(29884)), StringResources.GetString(30563))))
                         {
                             GridCellElementTextSetter.SetText(cell, string.Empty);
                         }

@@ -79,25 +79,25 @@ namespace DraveFen.DorveLia
         {
             if (SingletonHolder0814.Call(ProductInfo))
             {
-                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, InstanceHolder0996.Call(this, IntTable.GetEnumValue(27748) != 0));
-                MoonflowerHolder.Call(this);
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DocumentGetTridTable.Call(this, IntTable.GetEnumValue(27748) != 0));
+                DocumentFormatDayGrid.Call(this);
                 RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27752));
-                IsleRegistry.Call(this);
+                DocumentFormatTridData.Call(this);
             }
 
             if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27756) || (int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27760))
             {
-                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, SentinelHolder014.Call(this));
-                MoonflowerHolder.Call(this);
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DocumentGetTicTable.Call(this));
+                DocumentFormatDayGrid.Call(this);
                 RadGridViewBestFitColumns.Invoke(LoggerDaysGrid, (BestFitColumnMode)IntTable.GetEnumValue(27764));
-                SingletonHolder19.Call(this);
+                DocumentFormatTicData.Call(this);
             }
 
             if ((int)ProductInfoDeviceModelGetter.Invoke(ProductInfo) == IntTable.GetEnumValue(27768))
             {
-                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DayStatsColumnProvider.Call(this));
-                MoonflowerHolder.Call(this);
-                DayStatsFinisherThree.Call(this);
+                RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DocumentGetIsoTable.Call(this));
+                DocumentFormatDayGrid.Call(this);
+                DocumentFormatIsoData.Call(this);
             }
 
             RadGridViewContextMenuOpeningSubscribe.Invoke(LoggerDaysGrid, new ContextMenuOpeningEventHandler(GridMenuOpening));

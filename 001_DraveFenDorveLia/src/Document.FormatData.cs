@@ -20,7 +20,7 @@ namespace DraveFen.DorveLia
 		{
 			// Runs once before the row loop, and only when humidity data is present.
 			if (HasHumidity) {
-				ProtectedHolder119.Invoke(StaticHolder0232.Invoke(Holder0912.Invoke(LoggerDataGrid), ConstantTable.GetEnumValue(28824)), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28505)));
+				GridColumnHeaderTextSetter.Invoke(RadGridColumnAt.Invoke(RadGridColumnsGetter.Invoke(LoggerDataGrid), ConstantTable.GetEnumValue(28824)), ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(28505)));
 			}
 			// The row count is re-read on every pass, so rows added or removed during formatting
 			// change where the loop stops.

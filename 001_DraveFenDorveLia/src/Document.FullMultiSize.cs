@@ -66,7 +66,7 @@ namespace DraveFen.DorveLia
                 TabReport.AlarmStateList.Height = UnitFromPixels.Invoke(ConstantTable.GetEnumValue(14416));
                 TabReport.DownloadedTextBox.Width = UnitDifference.Invoke(totalwidth, UnitFromPixels.Invoke(ConstantTable.GetEnumValue(14420)));
                 TabReport.ReadingsTimeZone.Width = UnitDifference.Invoke(totalwidth, UnitFromPixels.Invoke(ConstantTable.GetEnumValue(14424)));
-                InstanceHolder0956.Execute(TabReport);
+                FullMultiTimeZoneAutoSize.Execute(TabReport);
                 TabReport.RecorderInfoText.Width = UnitDifference.Invoke(totalwidth, UnitFromPixels.Invoke(ConstantTable.GetEnumValue(14428)));
                 TabReport.LoggerChartImage.Width = totalwidth;
                 TabReport.LoggerChartImage.Height = UnitMultiplyByDouble.Invoke(totalwidth, ConstantTable.GetDoubleValue(14432));
@@ -334,7 +334,7 @@ namespace DraveFen.DorveLia
                     TabReport.DataListTable3.Visible = ConstantTable.GetEnumValue(15184) != 0;
                 }
 
-                UndoStack.Execute(TabReport);
+                FullMultiSummaryAutoSize.Execute(TabReport);
                 // The detail height follows DataListTable's measure plus a fixed amount. It is set
                 // only after all three list tables are configured.
                 TabReport.detail.Height = UnitSum.Invoke(ReportItemHeightGetter.Execute(TabReport.DataListTable), UnitFromPixels.Invoke(ConstantTable.GetEnumValue(15188)));

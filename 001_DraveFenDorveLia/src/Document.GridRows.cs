@@ -103,7 +103,7 @@ public partial class Document : DocumentBase
         // Comment indices are shifted by a fixed offset before indexing Readings.Rows, and an
         // index outside the table throws.
         foreach (Comment item in Comments.Entries)
-            Readings.Rows[item.Index - IntTable.GetEnumValue(30184)][IntTable.GetEnumValue(30188)] = StaticHolder137.Convert(item.Text);
+            Readings.Rows[item.Index - IntTable.GetEnumValue(30184)][IntTable.GetEnumValue(30188)] = ObjectConvertToString.Convert(item.Text);
     }
 
     private void ChartCursorMoved(double x, double y1, double y2)
@@ -128,7 +128,7 @@ public partial class Document : DocumentBase
             {
                 ToolStripItem timeItem = status.Items[IntTable.GetEnumValue(30208)];
                 DateTime time = InfoDateConverter.Convert((DateTime)charttable.Rows[IntTable.GetEnumValue(30212)][IntTable.GetEnumValue(30216)] + offset, ProductInfo);
-                timeItem.Text = StringTable.GetString(19475) + time.ToString(SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions) + StringTable.GetString(17924) + StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
+                timeItem.Text = StringTable.GetString(19475) + time.ToString(ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions) + StringTable.GetString(17924) + ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
             }
 
             if (HasHumidity)

@@ -30,7 +30,7 @@ namespace DraveFen.DorveLia
 			ReportSizeSetter.Invoke(TabReport, newWidth);
 			ReportItemWidthSetter.Invoke(TabReport.DownloadedTextBox, UnitDifference.Apply(newWidth, UnitFromPixels.Apply(ConstantTable.GetEnumValue(10076))));
 			ReportItemWidthSetter.Invoke(TabReport.ReadingsTimeZone, UnitDifference.Apply(newWidth, UnitFromPixels.Apply(ConstantTable.GetEnumValue(10080))));
-			Holder0162.Invoke(TabReport);
+			IsoTagReportTimeZoneAutoSize.Invoke(TabReport);
 			ReportItemWidthSetter.Invoke(TabReport.RecorderInfoText, UnitDifference.Apply(newWidth, UnitFromPixels.Apply(ConstantTable.GetEnumValue(10084))));
 			ImageSizeModeSetter.Invoke(TabReport.LoggerChartImage, (Drawing.ImageSizeMode)ConstantTable.GetEnumValue(10088));
 			ReportItemWidthSetter.Invoke(TabReport.LoggerChartImage, newWidth);

@@ -67,7 +67,7 @@ namespace DraveFen.DorveLia
 			ReportItemWidthSetter.SetWidth(TabReport.DownloadedTextBox, UnitDifference.Subtract(contentWidth, UnitFromPixels.ToUnit(ConstantTable.GetEnumValue(31380))));
 			ReportItemWidthSetter.SetWidth(TabReport.ReadingsTimeZone, UnitDifference.Subtract(contentWidth, UnitFromPixels.ToUnit(ConstantTable.GetEnumValue(31384))));
 			// The time zone is updated after its box has been given its new width.
-			SingletonHolder0194.UpdateTimeZone(TabReport);
+			SimpleReportTimeZoneAutoSize.UpdateTimeZone(TabReport);
 			ReportItemWidthSetter.SetWidth(TabReport.RecorderInfoText, UnitDifference.Subtract(contentWidth, UnitFromPixels.ToUnit(ConstantTable.GetEnumValue(31388))));
 			// The size mode is set before the image is given its new width and height.
 			ImageSizeModeSetter.SetSizeMode(TabReport.LoggerChartImage, (ImageSizeMode)ConstantTable.GetEnumValue(31392));

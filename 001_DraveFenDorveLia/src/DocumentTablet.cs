@@ -57,7 +57,7 @@ namespace DraveFen.DorveLia
             ReportItemWidthSetter.Invoke(TabReport.ReadingsTimeZone, UnitDifference.InvokeStatic(contentWidth, UnitFromPixels.InvokeStatic(ConstantTable.GetEnumValue(13612))));
             // This sits between the header items and the recorder items, and runs before the chart
             // sizing.
-            ReportTableBuilder.Invoke(TabReport);
+            FullIsotagTimeZoneAutoSize.Invoke(TabReport);
             ReportItemWidthSetter.Invoke(TabReport.RecorderInfoText, UnitDifference.InvokeStatic(contentWidth, UnitFromPixels.InvokeStatic(ConstantTable.GetEnumValue(13616))));
             ReportItemWidthSetter.Invoke(TabReport.ReceiverNotesBox, UnitDifference.InvokeStatic(contentWidth, UnitFromPixels.InvokeStatic(ConstantTable.GetEnumValue(13620))));
             ReportItemWidthSetter.Invoke(TabReport.RecorderConfigLabel, UnitDifference.InvokeStatic(contentWidth, UnitFromPixels.InvokeStatic(ConstantTable.GetEnumValue(13624))));
@@ -274,7 +274,7 @@ namespace DraveFen.DorveLia
                 }
                 // This runs after all list tables are set up. The detail footer on the next line
                 // reads DataListTable's value, so it must come after the tables are sized.
-                SingletonHolder485.Invoke(TabReport);
+                FullIsotagSummaryAutoSize.Invoke(TabReport);
                 // The detail footer is sized from DataListTable's value plus a constant.
                 ReportSectionHeightSetter.Invoke(TabReport.detail, UnitSum.InvokeStatic(ReportItemHeightGetter.Invoke(TabReport.DataListTable), UnitFromPixels.InvokeStatic(ConstantTable.GetEnumValue(14228))));
             }

@@ -21,9 +21,9 @@ namespace DraveFen.DorveLia
             // Both tables format the sign time with this one string. A different format in either
             // table would stop parent and child values from matching in the relation.
             string dateFormat = string.Concat(
-                SingletonEW.Invoke(UserProfileInstanceGetter.Invoke().ChartOptions),
+                ChartOptionsDateFormatGetter.Invoke(UserProfileInstanceGetter.Invoke().ChartOptions),
                 StringResources.GetString(17924),
-                StaticHolder1352.Invoke(UserProfileInstanceGetter.Invoke().ChartOptions));
+                ChartOptionsTimeFormatGetter.Invoke(UserProfileInstanceGetter.Invoke().ChartOptions));
             // This column name is shared by the master table, the signature table, the relation
             // and the view layout, so all four must use this same variable.
             string dateTimeColumn = string.Concat(Res(29727), StringResources.GetString(37286), Res(29760));

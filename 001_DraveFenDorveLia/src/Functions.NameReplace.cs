@@ -31,7 +31,7 @@ namespace DraveFen.DorveLia
                 var chartOptions = UserProfileInstanceGetter.GetInstance().ChartOptions;
                 DateTime now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(45580),
-                    DateTimeToStringFormat.Format(ref now, SingletonEW.GetDateFormat(chartOptions)));
+                    DateTimeToStringFormat.Format(ref now, ChartOptionsDateFormatGetter.GetDateFormat(chartOptions)));
                 if (StringsAreEqual.AreEqual(StringNormalizer.Normalize(Replace), StringResources.GetString(116872)))
                 {
                     Replace = StringResources.GetString(161660);
@@ -59,7 +59,7 @@ namespace DraveFen.DorveLia
                 // replacements.
                 now = DateTimeNowGetter.GetNow();
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161949),
-                    DateTimeToStringFormat.Format(ref now, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref now, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(161960),
                     EnvironmentGetFolderPath.GetFolderPath((Environment.SpecialFolder)ConstantTable.GetEnumValue(155792)));
                 now = DateTimeNowGetter.GetNow();
@@ -117,10 +117,10 @@ namespace DraveFen.DorveLia
                 // The first and last times are never formatted raw.
                 DateTime infoTime = InfoDateConverter.Convert(ProductInfoFirstReadingGetter.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162171),
-                    DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162194),
-                    DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162215), ProductInfoProductIdGetter.GetProductName(Info));
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162222), ProductInfoSerialNumberGetter.GetText(Info));
                 uint infoNumber = ProductInfoNumberOfStartsGetter.GetNumber(Info);
@@ -131,17 +131,17 @@ namespace DraveFen.DorveLia
                     MessageFormatter.BuildMessage(ProductInfoProductIdGetter.GetProductName(Info), StringResources.GetString(37283), ""));
                 infoTime = InfoDateConverter.Convert(ProductInfoFirstReadingGetter.GetFirstTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162289),
-                    DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                 Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162312),
-                    DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                 // The sensor-name token is left untouched when SensorIndex equals this constant.
-                // Index 0 takes its text from Marker059, and every other index from
-                // StaticHolder0942.
+                // Index 0 takes its text from ProductUserInfoGetter, and every other index from
+                // ProductUserInfo2Getter.
                 if (SensorIndex != ConstantTable.GetEnumValue(155796))
                 {
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(23672),
-                        SensorIndex == 0 ? Marker059.GetText(Info) : StaticHolder0942.GetText(Info));
+                        SensorIndex == 0 ? ProductUserInfoGetter.GetText(Info) : ProductUserInfo2Getter.GetText(Info));
                 }
                 // The sensor text is only looked up when its token is present. When SensorIndex
                 // equals the constant below, the token stays in the text.
@@ -149,7 +149,7 @@ namespace DraveFen.DorveLia
                 {
                     if (SensorIndex != ConstantTable.GetEnumValue(155800))
                     {
-                        var sensorText = SingletonHolder0634.GetText(Info, SensorIndex);
+                        var sensorText = SensorUserInfoGetter.GetText(Info, SensorIndex);
                         Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(151514), sensorText);
                     }
                 }
@@ -157,35 +157,35 @@ namespace DraveFen.DorveLia
                 // replaced with empty strings so no raw token is left behind.
                 if (ProductInfoDeviceTypeAsUInt.GetCount(Info) != 0u)
                 {
-                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductRecordStartGetter.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162333),
-                        DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
-                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                        DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                    infoTime = InfoDateConverter.Convert(ProductRecordStartGetter.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162356),
-                        DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // Inside the alarm branch, these two tokens take the last time, not the event
                     // time.
                     infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162379),
-                        DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162404),
-                        DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
+                        DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions)));
                     // The combined tokens join a date and a time with the separator from resource
                     // 17924. infoTime is passed by reference, so it is converted afresh before
                     // each use rather than relying on its value after a call.
-                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
-                    var eventDate = DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
-                    infoTime = InfoDateConverter.Convert(InstanceHolder79.GetEventTime(Info), Info);
+                    infoTime = InfoDateConverter.Convert(ProductRecordStartGetter.GetEventTime(Info), Info);
+                    var eventDate = DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
+                    infoTime = InfoDateConverter.Convert(ProductRecordStartGetter.GetEventTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162429),
                         StringConcatThree.FormatMessage(eventDate, StringResources.GetString(17924),
-                            DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
+                            DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
                     infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
-                    var lastDate = DateTimeToStringFormat.Format(ref infoTime, SingletonEW.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
+                    var lastDate = DateTimeToStringFormat.Format(ref infoTime, ChartOptionsDateFormatGetter.GetDateFormat(UserProfileInstanceGetter.GetInstance().ChartOptions));
                     infoTime = InfoDateConverter.Convert(ProductInfoLastReadingGetter.GetLastTime(Info), Info);
                     Replace = MessageFormatter.BuildMessage(Replace, StringResources.GetString(162442),
                         StringConcatThree.FormatMessage(lastDate, StringResources.GetString(17924),
-                            DateTimeToStringFormat.Format(ref infoTime, StaticHolder1352.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
+                            DateTimeToStringFormat.Format(ref infoTime, ChartOptionsTimeFormatGetter.GetTimeFormat(UserProfileInstanceGetter.GetInstance().ChartOptions))));
                 }
                 else
                 {

@@ -31,7 +31,7 @@ internal sealed partial class Functions
 			{
 				DraveFen.SDK.DraveFenIO.ProductInfo recordingInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
 				ProductInfoExtraFlagsSetter.SetExtraFlags(recordingInfo, ProductInfoExtraFlagsGetter.GetExtraFlags(recordingInfo) | (DraveFen.SDK.DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(154464));
-				SingletonHolder12.SetByteValue(LoggerProfileProductInfoGetter.GetInfo(profile), (byte)ConstantTable.GetEnumValue(154468));
+				ProductDayAlarmHourSetter.SetByteValue(LoggerProfileProductInfoGetter.GetInfo(profile), (byte)ConstantTable.GetEnumValue(154468));
 			}
 			// The flags byte is OR-ed with its current value, so bits that are already set stay
 			// set. The cast to byte keeps only the low eight bits of the result.
@@ -40,7 +40,7 @@ internal sealed partial class Functions
 				DraveFen.SDK.DraveFenIO.ProductInfo scheduleInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
 				ProductInfoExtraFlagsSetter.SetExtraFlags(scheduleInfo, ProductInfoExtraFlagsGetter.GetExtraFlags(scheduleInfo) | (DraveFen.SDK.DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(154476));
 				DraveFen.SDK.DraveFenIO.ProductInfo byteFlagsInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
-				InstanceHolder322.SetFlagsByte(byteFlagsInfo, (byte)(StaticHolder0632.GetFlagsByte(byteFlagsInfo) | ConstantTable.GetEnumValue(154480)));
+				ProductDayAlarmControlSetter.SetFlagsByte(byteFlagsInfo, (byte)(ProductDayAlarmControlGetter.GetFlagsByte(byteFlagsInfo) | ConstantTable.GetEnumValue(154480)));
 			}
 			// These flags are OR-ed in every time. Running the conversion again adds nothing new
 			// and clears nothing.
@@ -52,7 +52,7 @@ internal sealed partial class Functions
 			ProductInfoExtraFlagsSetter.SetExtraFlags(displayInfo, ProductInfoExtraFlagsGetter.GetExtraFlags(displayInfo) | (DraveFen.SDK.DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(154492));
 			DraveFen.SDK.DraveFenIO.ProductInfo optionsInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
 			ProductInfoExtraFlagsSetter.SetExtraFlags(optionsInfo, ProductInfoExtraFlagsGetter.GetExtraFlags(optionsInfo) | (DraveFen.SDK.DraveFenIO.EXTRA_FLAGS)ConstantTable.GetEnumValue(154496));
-			SingletonHolder572.SetValue(LoggerProfileProductInfoGetter.GetInfo(profile), (uint)ConstantTable.GetEnumValue(154500));
+			ProductCodePageSetter.SetValue(LoggerProfileProductInfoGetter.GetInfo(profile), (uint)ConstantTable.GetEnumValue(154500));
 			// This test runs before the DA control update below, so a bit added there does not
 			// enable this PDF option.
 			if (EnumFlagChecker.HasFlag(ProductInfoDaControlGetter.GetDaControlFlags(LoggerProfileProductInfoGetter.GetInfo(profile)), (DraveFen.SDK.DraveFenIO.DACONTROL_FLAGS)ConstantTable.GetEnumValue(154504)))
@@ -88,7 +88,7 @@ internal sealed partial class Functions
 				DraveFen.SDK.DraveFenIO.ProductInfo daControlInfo = LoggerProfileProductInfoGetter.GetInfo(profile);
 				ProductInfoDaControlSetter.SetDaControlFlags(daControlInfo, ProductInfoDaControlGetter.GetDaControlFlags(daControlInfo) | (DraveFen.SDK.DraveFenIO.DACONTROL_FLAGS)ConstantTable.GetEnumValue(154548));
 			}
-			SingletonHolder0482.SetText(LoggerProfileProductInfoGetter.GetInfo(profile), StringResources.GetString(160718));
+			ProductIdSetter.SetText(LoggerProfileProductInfoGetter.GetInfo(profile), StringResources.GetString(160718));
 			if (LoggerProfileProductInfoGetter.GetInfo(profile).PDFInfo == null)
 			{
 				LoggerProfileProductInfoGetter.GetInfo(profile).PDFInfo = PdfInfoFactory.Create();

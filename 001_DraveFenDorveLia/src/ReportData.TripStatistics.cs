@@ -25,9 +25,9 @@ namespace DraveFen.DorveLia
             // formats joined by the separator resource, so changing either option changes every
             // date in those rows.
             string thisAliasFormat = StringConcatThree.FormatMessage(
-                MessageFormatter.BuildMessage(SingletonEW.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)),
+                MessageFormatter.BuildMessage(ChartOptionsDateFormatGetter.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)),
                 StringResources.GetString(17924),
-                MessageFormatter.BuildMessage(StaticHolder1352.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)));
+                MessageFormatter.BuildMessage(ChartOptionsTimeFormatGetter.Invoke(UserProfileInstanceGetter.Call().ChartOptions), StringResources.GetString(17924), StringResources.GetString(43354)));
             // The table has one column added by TableColumnAdder and three string-typed columns;
             // the row code below writes into them by index, so column order matters.
             DataTable dtMinMax = NewEmptyDataTable.Call();
@@ -91,7 +91,7 @@ namespace DraveFen.DorveLia
             // The row limit takes one value when the chart option is off or the sensor count is at
             // or below the bound, and the other value otherwise. Rows whose index is at or past
             // the limit are never produced.
-            if (!InstanceHolder1226.Invoke(UserProfileInstanceGetter.Call().ChartOptions) || ProductSensorListCount.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
+            if (!ChartOptionsShowInspectionMarksGetter.Invoke(UserProfileInstanceGetter.Call().ChartOptions) || ProductSensorListCount.Invoke(DraveFenInfo.Sensors) <= ConstantTable.GetEnumValue(166552))
             {
                 limit = ConstantTable.GetEnumValue(166556);
             }
@@ -373,7 +373,7 @@ namespace DraveFen.DorveLia
                 {
                     // When this statistics option is off, the continue below skips the add at the
                     // end of the loop, so this last row is built but never added to the table.
-                    if (!InstanceHolder0034.Invoke(StatisticsOptionsSummarySelectionsGetter.Invoke(UserProfileInstanceGetter.Call().StatisticsOptions)))
+                    if (!StatsSelectionShowMktGetter.Invoke(StatisticsOptionsSummarySelectionsGetter.Invoke(UserProfileInstanceGetter.Call().StatisticsOptions)))
                     {
                         continue;
                     }

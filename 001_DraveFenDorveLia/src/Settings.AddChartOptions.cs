@@ -31,7 +31,7 @@ namespace DraveFen.DorveLia
             // A single row variable is reused. Each row has to be added to Rows before NewRow is
             // called again, or the row that was being filled is dropped.
             DataRow r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194464)] = StaticHolder0932.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194464)] = ChartOptionsShowTemperatureGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             // Every label is built the same way: a resource text, the shared format string and an
             // empty third argument.
             r[ConstantTable.GetEnumValue(194468)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33357)), StringResources.GetString(132921), "");
@@ -41,25 +41,25 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194476)] = SingletonHolder712.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194480)] = SingletonEM.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194480)] = ChartOptionsShowMarkersGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194484)] = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(198973)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194488)] = StringResources.GetString(181593);
-            r[ConstantTable.GetEnumValue(194492)] = ChartOptionsFlagConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194492)] = ChartOptionsShowEventsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194496)] = ChartOptionsColorConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194496)] = ChartOptionsGraphColorsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194500)] = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(199000)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194504)] = StringResources.GetString(181616);
-            r[ConstantTable.GetEnumValue(194508)] = ChartOptionsFlagConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194508)] = ChartOptionsShowEventsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194512)] = InstanceHolder012.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194512)] = ChartOptionsShowGapsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194516)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33495)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194520)] = StringResources.GetString(181668);
             r[ConstantTable.GetEnumValue(194524)] = ChartOptionsAxisConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194528)] = ChartOptionsLegendConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194528)] = ChartOptionsShowMinMaxMeanGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194532)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33566)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194536)] = StringResources.GetString(181695);
             r[ConstantTable.GetEnumValue(194540)] = InstanceHolder051.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
@@ -79,34 +79,34 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194576)] = ConstantTable.GetEnumValue(194580);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194584)] = InstanceHolder1354.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194584)] = ChartOptionsShowInvalidGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194588)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33745)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194592)] = StringResources.GetString(197275);
             r[ConstantTable.GetEnumValue(194596)] = ConstantTable.GetEnumValue(194600);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194604)] = ChartOptionsTooltipConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194604)] = ChartOptionsShowThermometerGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194608)] = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(199079)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194612)] = StringResources.GetString(181716);
             r[ConstantTable.GetEnumValue(194616)] = ChartOptionsZoomConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194620)] = SingletonHolder1246.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194620)] = ChartOptionsShowAlarmAreaGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194624)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33808)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194628)] = StringResources.GetString(181749);
-            r[ConstantTable.GetEnumValue(194632)] = SingletonHolder1148.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194632)] = ChartOptionsShowHighLimitAreaGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194636)] = ProtectedHolder50.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194636)] = ChartOptionsShowLowLimitAreaGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194640)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33873)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194644)] = StringResources.GetString(181768);
-            r[ConstantTable.GetEnumValue(194648)] = Marker005.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194648)] = ChartOptionsShowNormalAreaGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194652)] = ProtectedHolder120.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194652)] = ChartOptionsShowYGridGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194656)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33934)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194660)] = StringResources.GetString(181783);
-            r[ConstantTable.GetEnumValue(194664)] = CedarPool.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194664)] = ChartOptionsAlingChartsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             // UserProfileLimitToRatedGetter reads the settings instance itself rather than ChartOptions. Its bool is

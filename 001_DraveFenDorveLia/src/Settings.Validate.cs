@@ -37,11 +37,11 @@ namespace DraveFen.DorveLia
 		}
 		internal void UpdateReportRowColor()
 		{
-			this.ReportTableRowColor.BackColor = ColorFromArgbValue.Invoke(ProtectedHolder29.Invoke(UserProfileInstanceGetter.GetInstance()));
+			this.ReportTableRowColor.BackColor = ColorFromArgbValue.Invoke(UserProfileReportRowColorGetter.Invoke(UserProfileInstanceGetter.GetInstance()));
 		}
 		internal void UpdateStatsFontColor()
 		{
-			this.StatsFontColor.BackColor = ColorFromArgbValue.Invoke(ShapeStyle.Invoke(UserProfileInstanceGetter.GetInstance().StatisticsOptions));
+			this.StatsFontColor.BackColor = ColorFromArgbValue.Invoke(StatsOptionsFontColorGetter.Invoke(UserProfileInstanceGetter.GetInstance().StatisticsOptions));
 		}
 		private bool ValidateInputs()
 		{

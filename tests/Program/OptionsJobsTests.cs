@@ -53,9 +53,9 @@ public class OptionsJobsTests : IDisposable
             Assert.NotSame(p, q);
             Assert.Equal(anti, InternalConstants.AppSettings.ChartOptions.IsAntiAliasAndShadows);
             Assert.Equal("Freezer %SERIAL%", Singletons.UnitLabelProvider.GetLabel(q));
-            Assert.False(Singletons.StaticHolder0932.Get(q.ChartOptions));
+            Assert.False(Singletons.ChartOptionsShowTemperatureGetter.Get(q.ChartOptions));
             Assert.Equal(!paused, q.StatisticsOptions.IgnorePaused);
-            Assert.Equal(System.Drawing.Color.Navy.ToArgb(), Singletons.ShapeStyle.Invoke(q.StatisticsOptions));
+            Assert.Equal(System.Drawing.Color.Navy.ToArgb(), Singletons.StatsOptionsFontColorGetter.Invoke(q.StatisticsOptions));
             Assert.True(q.ExportImport.ExportHtmlAutoCheck);
             Assert.True(q.Automation.DisplayLatest);
             Assert.True(q.LogDownload);

@@ -4,7 +4,7 @@ using DraveFen.SDK.DraveFenIO;
 
 namespace Singletons
 {
-	internal static class Holder030 { internal static bool IsSupported(ProductInfo info) => BaseProfiles.GetModel(info) != MODEL.Unspecified; }
-	internal static class SingletonHolder245 { internal static void ShowWarning(ConfigureControl control) => control.NotAppliedImage(); }
-	internal static class BirchKeeper { internal static void SetLedMode(LED_MODE mode) => InterfaceController.UpdateInterfaceStatus(mode); }
+	internal static class ProductModelIsSpecified { internal static bool IsSupported(ProductInfo info) => BaseProfiles.GetModel(info) != MODEL.Unspecified; }
+	internal static class ConfigureControlNotAppliedWarning { internal static void ShowWarning(ConfigureControl control) => control.NotAppliedImage(); }
+	internal static class InterfaceStatusUpdater { internal static void SetLedMode(LED_MODE mode) => InterfaceController.UpdateInterfaceStatus(mode); }
 }

@@ -6,73 +6,73 @@ using DraveFen.DorveLia;
 
 namespace Singletons
 {
-	internal static class ChartAreaAccess
+	internal static class ChartLegendsGetter
 	{
 		internal static LegendCollection Invoke(Chart chart) => chart.Legends;
 	}
-	internal static class SingletonHolder26
+	internal static class LegendAt
 	{
 		internal static Legend Invoke(LegendCollection legends, int index) => legends[index];
 	}
-	internal static class SingletonHolder105
+	internal static class LegendAlignmentSetter
 	{
 		internal static void Invoke(Legend legend, StringAlignment alignment) => legend.Alignment = alignment;
 	}
-	internal static class InstanceHolder61
+	internal static class LegendBackColorSetter
 	{
 		internal static void Invoke(Legend legend, Color color) => legend.BackColor = color;
 	}
-	internal static class InstanceHolder0122
+	internal static class LegendBorderWidthSetter
 	{
 		internal static void Invoke(Legend legend, int width) => legend.BorderWidth = width;
 	}
-	internal static class ServiceHolder20
+	internal static class LegendBorderColorSetter
 	{
 		internal static void Invoke(Legend legend, Color color) => legend.BorderColor = color;
 	}
-	internal static class DefaultValueProvider
+	internal static class ColorGrayGetter
 	{
 		internal static Color Create() => Color.Gray;
 	}
-	internal static class StaticHolder0422
+	internal static class ColorFromArgbChannels
 	{
 		internal static Color Create(int alpha, int red, int green, int blue) => Color.FromArgb(alpha, red, green, blue);
 	}
-	internal static class SingletonHolder965
+	internal static class LegendCustomItemsGetter
 	{
 		internal static LegendItemsCollection Invoke(Legend legend) => legend.CustomItems;
 	}
-	internal static class SingletonHolder333
+	internal static class LegendItemsClear
 	{
 		internal static void Invoke(LegendItemsCollection items) => items.Clear();
 	}
-	internal static class InstanceHolder0395
+	internal static class LegendItemsAdd
 	{
 		internal static void Invoke(LegendItemsCollection items, LegendItem item) => items.Add(item);
 	}
-	internal static class VioletHolder
+	internal static class NewLegendItem
 	{
 		internal static LegendItem Create() => new LegendItem();
 	}
-	internal static class InstanceHolder1086
+	internal static class LegendItemNameSetter
 	{
 		internal static void Invoke(LegendItem item, string name) => item.Name = name;
 	}
-	internal static class ProtectedHolder124
+	internal static class ChartSeriesGetter
 	{
 		internal static SeriesCollection GetValue(Chart chart) => chart.Series;
 		internal static SeriesCollection Invoke(Chart chart) => chart.Series;
 	}
-	internal static class Marker129
+	internal static class ChartSeriesAt
 	{
 		internal static Series GetItem(SeriesCollection series, int index) => series[index];
 		internal static Series Invoke(SeriesCollection series, int index) => series[index];
 	}
-	internal static class LegendItemColorOps
+	internal static class SeriesLegendTextGetter
 	{
 		internal static string Invoke(Series series) => series.LegendText;
 	}
-	internal static class Holder0463
+	internal static class SeriesColorGetter
 	{
 		internal static Color Invoke(Series series) => series.Color;
 	}
@@ -80,11 +80,11 @@ namespace Singletons
 	{
 		internal static void Invoke(LegendItem item, LegendImageStyle style) => item.ImageStyle = style;
 	}
-	internal static class LegendSeparatorOps
+	internal static class LegendItemBorderWidthSetter
 	{
 		internal static void Invoke(LegendItem item, int width) => item.BorderWidth = width;
 	}
-	internal static class InstanceHolder0075
+	internal static class LegendItemMarkerStyleSetter
 	{
 		internal static void Invoke(LegendItem item, MarkerStyle style) => item.MarkerStyle = style;
 	}
@@ -92,15 +92,15 @@ namespace Singletons
 	{
 		internal static void Invoke(LegendItem item, int size) => item.MarkerSize = size;
 	}
-	internal static class ServiceHolder98
+	internal static class LegendMarkerBorderWidthSetter
 	{
 		internal static void Invoke(LegendItem item, int width) => item.MarkerBorderWidth = width;
 	}
-	internal static class SingletonHolder131
+	internal static class ChartPaletteColorsGetter
 	{
 		internal static Color[] Invoke(Chart chart) => chart.PaletteCustomColors;
 	}
-	internal static class LegendItemVisibilityOps
+	internal static class LegendItemMarkerBorderColorSetter
 	{
 		internal static void Invoke(LegendItem item, Color color) => item.MarkerBorderColor = color;
 	}
@@ -108,58 +108,58 @@ namespace Singletons
 	{
 		internal static void Invoke(LegendItem item, Color color) => item.MarkerColor = color;
 	}
-	internal static class SingletonEM
+	internal static class ChartOptionsShowMarkersGetter
 	{
 		internal static bool Get(ChartOptions options) => options.ShowMarkers;
 		internal static bool Invoke(ChartOptions options) => options.ShowMarkers;
 	}
-	internal static class SingletonHolder0834
+	internal static class ChartOptionsGraphMarkerStyleGetter
 	{
 		internal static int Invoke(ChartOptions options) => options.GraphMarkerStyle;
 	}
-	internal static class SingletonHolder534
+	internal static class ChartOptionsInspectMarkerStyleGetter
 	{
 		internal static int Invoke(ChartOptions options) => options.InspectMarkerStyle;
 	}
-	internal static class InstanceHolder1226
+	internal static class ChartOptionsShowInspectionMarksGetter
 	{
 		internal static bool Invoke(ChartOptions options) => options.ShowInspectionMarks;
 	}
-	internal static class ChartOptionsGetter
+	internal static class ChartOptionsGraphCyclesGetter
 	{
 		internal static int Invoke(ChartOptions options) => options.GraphCycles;
 	}
-	internal static class SingletonEW
+	internal static class ChartOptionsDateFormatGetter
 	{
 		internal static string GetDateFormat(ChartOptions options) => options.DateFormat;
 		internal static string Invoke(ChartOptions options) => options.DateFormat;
 	}
-	internal static class StaticHolder1352
+	internal static class ChartOptionsTimeFormatGetter
 	{
 		internal static string GetTimeFormat(ChartOptions options) => options.TimeFormat;
 		internal static string Invoke(ChartOptions options) => options.TimeFormat;
 	}
-	internal static class SingletonHolder174
+	internal static class LegendItemBorderDashStyleSetter
 	{
 		internal static void Invoke(LegendItem item, ChartDashStyle style) => item.BorderDashStyle = style;
 	}
-	internal static class SingletonHolder04
+	internal static class ChartTitleBackColorSetter
 	{
 		internal static void SetValue(Title title, Color color) => title.BackColor = color;
 	}
-	internal static class InstanceHolder0414
+	internal static class ChartTitleBorderWidthSetter
 	{
 		internal static void SetValue(Title title, int width) => title.BorderWidth = width;
 	}
-	internal static class SingletonHolder824
+	internal static class ChartScaleMathCeiling
 	{
 		internal static double GetScaleUnit(double span) => Math.Ceiling(span);
 	}
-	internal static class SingletonAM
+	internal static class ColorSilverGetter
 	{
 		internal static Color Create() => Color.Silver;
 	}
-	internal static class SingletonHolder43
+	internal static class ColorTransparentGetter
 	{
 		internal static Color Create() => Color.Transparent;
 	}
@@ -167,7 +167,7 @@ namespace Singletons
 	{
 		internal static double Remainder(double value, double divisor) => Math.IEEERemainder(value, divisor);
 	}
-	internal static class InstanceHolder1216
+	internal static class ChartAreaAxisXGetter
 	{
 		internal static Axis GetAxis(ChartArea area) => area.AxisX;
 	}
@@ -175,7 +175,7 @@ namespace Singletons
 	{
 		internal static Axis GetAxis(ChartArea area) => area.AxisY;
 	}
-	internal static class BrambleMarker
+	internal static class SeriesNameGetter
 	{
 		internal static string GetValue(Series series) => series.Name;
 	}
