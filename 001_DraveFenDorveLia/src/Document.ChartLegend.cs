@@ -20,39 +20,39 @@ namespace DraveFen.DorveLia
 			// This acts on the same LegendCustomItemsGetter collection that every entry below is
 			// appended to, and it runs before the first append.
 			LegendItemsClear.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24828))));
-			LegendItem legend3 = NewLegendItem.Create();
-			LegendItemNameSetter.Invoke(legend3, SeriesLegendTextGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24832))));
-			LegendImageOps.Invoke(legend3, (LegendImageStyle)ConstantTable.GetEnumValue(24836));
-			LegendItemBorderWidthSetter.Invoke(legend3, ConstantTable.GetEnumValue(24840));
+			LegendItem firstLegendItem = NewLegendItem.Create();
+			LegendItemNameSetter.Invoke(firstLegendItem, SeriesLegendTextGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24832))));
+			LegendImageOps.Invoke(firstLegendItem, (LegendImageStyle)ConstantTable.GetEnumValue(24836));
+			LegendItemBorderWidthSetter.Invoke(firstLegendItem, ConstantTable.GetEnumValue(24840));
 			// When ChartOptionsShowMarkersGetter is true, the marker style comes from GraphOptions and a size and
 			// LegendMarkerBorderWidthSetter value are set. Otherwise a fixed style from ConstantTable is used
 			// and no size is set.
 			if (ChartOptionsShowMarkersGetter.Invoke(GraphOptions))
 			{
-				LegendItemMarkerStyleSetter.Invoke(legend3, (MarkerStyle)ChartOptionsGraphMarkerStyleGetter.Invoke(GraphOptions));
-				MarkerSizeOps.Invoke(legend3, ConstantTable.GetEnumValue(24844));
-				LegendMarkerBorderWidthSetter.Invoke(legend3, ConstantTable.GetEnumValue(24848));
+				LegendItemMarkerStyleSetter.Invoke(firstLegendItem, (MarkerStyle)ChartOptionsGraphMarkerStyleGetter.Invoke(GraphOptions));
+				MarkerSizeOps.Invoke(firstLegendItem, ConstantTable.GetEnumValue(24844));
+				LegendMarkerBorderWidthSetter.Invoke(firstLegendItem, ConstantTable.GetEnumValue(24848));
 			}
 			else
 			{
-				LegendItemMarkerStyleSetter.Invoke(legend3, (MarkerStyle)ConstantTable.GetEnumValue(24852));
+				LegendItemMarkerStyleSetter.Invoke(firstLegendItem, (MarkerStyle)ConstantTable.GetEnumValue(24852));
 			}
 			// Below this threshold, cells, visibility and marker color are taken from the
 			// ChartPaletteColorsGetter collection. At or above it, they are taken from the ChartSeriesAt
 			// lookup through SeriesColorGetter. Both branches must set the same three properties.
 			if (ChartOptionsGraphCyclesGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24856))
 			{
-				LegendItemCellsOps.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24860)]);
-				LegendItemMarkerBorderColorSetter.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24864)]);
-				MarkerColorOps.Invoke(legend3, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24868)]);
+				LegendItemCellsOps.Invoke(firstLegendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24860)]);
+				LegendItemMarkerBorderColorSetter.Invoke(firstLegendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24864)]);
+				MarkerColorOps.Invoke(firstLegendItem, ChartPaletteColorsGetter.Invoke(LoggerChartView)[ConstantTable.GetEnumValue(24868)]);
 			}
 			else
 			{
-				LegendItemCellsOps.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24872))));
-				LegendItemMarkerBorderColorSetter.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24876))));
-				MarkerColorOps.Invoke(legend3, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24880))));
+				LegendItemCellsOps.Invoke(firstLegendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24872))));
+				LegendItemMarkerBorderColorSetter.Invoke(firstLegendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24876))));
+				MarkerColorOps.Invoke(firstLegendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24880))));
 			}
-			// Without humidity, only legend3 is appended (in the else branch), so neither
+			// Without humidity, only firstLegendItem is appended (in the else branch), so neither
 			// legendItem nor legendItem2 can appear.
 			if (HasHumidity)
 			{
@@ -74,7 +74,7 @@ namespace DraveFen.DorveLia
 				{
 					LegendItemMarkerStyleSetter.Invoke(legendItem, (MarkerStyle)ConstantTable.GetEnumValue(24904));
 				}
-				// Uses the same threshold split as for legend3, so both entries always take their
+				// Uses the same threshold split as for firstLegendItem, so both entries always take their
 				// values from the same source.
 				if (ChartOptionsGraphCyclesGetter.Invoke(GraphOptions) < ConstantTable.GetEnumValue(24908))
 				{
@@ -88,9 +88,9 @@ namespace DraveFen.DorveLia
 					LegendItemMarkerBorderColorSetter.Invoke(legendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24928))));
 					MarkerColorOps.Invoke(legendItem, SeriesColorGetter.Invoke(ChartSeriesAt.Invoke(ChartSeriesGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24932))));
 				}
-				// legend3 is appended before legendItem so the first entry keeps its place. Each
-				// path appends legend3 exactly once, here or in the else branch.
-				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), legend3);
+				// firstLegendItem is appended before legendItem so the first entry keeps its place. Each
+				// path appends firstLegendItem exactly once, here or in the else branch.
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24936))), firstLegendItem);
 				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24940))), legendItem);
 				// This third entry depends on ChartOptions from a fresh
 				// UserProfileInstanceGetter.Create(), not on GraphOptions. The ChartOptionsShowMarkersGetter setting
@@ -121,7 +121,7 @@ namespace DraveFen.DorveLia
 			}
 			else
 			{
-				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24988))), legend3);
+				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(24988))), firstLegendItem);
 			}
 			// Each flag adds at most one entry, appended after the reading entries. The order of
 			// these blocks is the order shown in the legend.

@@ -12,7 +12,7 @@ namespace DraveFen.DorveLia
         {
             int minutedivision;
             bool invalidindex;
-            int songcount;
+            int seriesNumber;
             int i;
 
             if (oldannotations != null)
@@ -25,9 +25,9 @@ namespace DraveFen.DorveLia
             // Remove the numbered invalid-run series left by the previous redraw. Their names are
             // built from minutedivision below, and the value and marker series keep their own
             // names.
-            for (songcount = LoggerChartView.Series.Count; songcount >= 0; songcount--)
+            for (seriesNumber = LoggerChartView.Series.Count; seriesNumber >= 0; seriesNumber--)
             {
-                i = LoggerChartView.Series.IndexOf("" + songcount.ToString());
+                i = LoggerChartView.Series.IndexOf("" + seriesNumber.ToString());
                 if (i != -1)
                     LoggerChartView.Series.RemoveAt(i);
             }
