@@ -23,7 +23,7 @@ namespace DraveFen.DorveLia
         /// <summary>True while the program downloads by itself (automation).</summary>
         internal static bool Automation;
 
-        // hidden table of node names (PLAN.md): the key as decimal text
+        // hidden table of node names: the key as decimal text
         internal static string TlogviewerNode(int key) => key.ToString();
 
         internal static string ResS(LOGTAGRESOURCE resource, int key) => ResM.GetString(key);

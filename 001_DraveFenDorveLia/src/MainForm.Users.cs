@@ -11,8 +11,8 @@ using Telerik.WinControls.UI.Docking;
 
 namespace DraveFen.DorveLia
 {
-    // Members the user log-on, upload and document-menu code of MainForm.RecentFiles/.14/.15/.16 calls and the first
-    // commit lacks, written from their callers (issue 15).
+    // Members the user log-on, upload and document-menu code of MainForm.RecentFiles/.ToggleStates/.SetupControls/.UiCommands calls and the first
+    // commit lacks, written from their callers.
     public partial class MainForm
     {
         // Auto-download buttons beside the toggle (MainForm.ToggleStates sets their text and order).

@@ -56,7 +56,7 @@ namespace DraveFen.DorveLia
             InternalConstants.ProfilesPath = InternalConstants.DefaultExportPath = InternalConstants.DataPath; // the profile file's and the exports' folder
             InternalConstants.CurrentOS64 = Environment.Is64BitOperatingSystem;
             InternalConstants.Windows7Plus = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 1);
-            // the steps grids' marks (22-24 px columns): their art is missing, so three distinct blank placeholders (PLAN.md)
+            // the steps grids' marks (22-24 px columns): their art is missing, so three distinct blank placeholders
             InternalConstants.GreenTick = new Bitmap(16, 16); InternalConstants.RedCross = new Bitmap(16, 16); InternalConstants.LoadingAnimation = new Bitmap(16, 16);
             // texts the code shows or writes: the 001 resource of each field's own name
             string Res(string name) => InternalConstants.ResM.GetString(name);

@@ -1,5 +1,5 @@
-// Classes and names the report, print, export and certificate files call and the first commit lacks
-// (issue 13), written from their callers. Names with no SDK value are values of their own.
+// Classes and names the report, print, export and certificate files call and the first commit lacks,
+// written from their callers. Names with no SDK value are values of their own.
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -219,7 +219,7 @@ namespace DraveFen.DorveLia
         internal const string CONVERT_MARKER_STYLE_STAR_4 = "6", CONVERT_MARKER_STYLE_STAR_5 = "7", CONVERT_MARKER_STYLE_STAR_6 = "8", CONVERT_MARKER_STYLE_STAR_10 = "9";
     }
 
-    /// <summary>The profile's and about box's resources: a text is its own name, an image the blank placeholder (PLAN.md).</summary>
+    /// <summary>The profile's and about box's resources: a text is its own name, an image the blank placeholder.</summary>
     internal static class Resource
     {
         private static Image Blank => new Bitmap(1, 1);

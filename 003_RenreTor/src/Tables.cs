@@ -1,4 +1,4 @@
-// Hidden table and call proxies of 003 (PLAN.md): the table holds no data; each proxy is one call.
+// Hidden table and call proxies of 003: the table holds no data; each proxy is one call.
 using System;
 
 namespace DeviceLink

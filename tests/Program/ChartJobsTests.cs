@@ -7,11 +7,11 @@ using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Jobs 2-5 of issue 16 on a document window made in code (User.DocumentWindow: no file reaches a window here),
+// The chart, comment, clipboard and save/export jobs on a document window made in code (User.DocumentWindow: no file reaches a window here),
 // from the main window's menus and command bar. Document(string) would wire the window's tab handler and
 // build its chart from the readings table after reading the file; the tests wire the tab handler as it does.
 // The chart stays without series: InitialiseChart needs the grid's table, which PopulateRow's hidden column
-// indexes never let any reader build (DocumentJobsTests.Job1).
+// indexes never let any reader build (DocumentJobsTests, opening documents).
 [Collection("Program")]
 public class ChartJobsTests : IDisposable
 {
@@ -43,7 +43,7 @@ public class ChartJobsTests : IDisposable
     string NewLog(int lines) => string.Join("\n", File.ReadAllLines(MainForm.ErrorLogPath).Skip(lines));
 
     [Fact]
-    public void Job2_ChartCommandsFollowTheDocumentsTab_AndSwitchItsTimeAxis()
+    public void ChartCommandsFollowTheDocumentsTab_AndSwitchItsTimeAxis()
     {
         Document doc = Window("tools.dat");
         Page(doc, "DocumentData");
@@ -59,7 +59,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job3_ReportNotes_AreWrittenInTheNotesWindow_AndMarkTheDocumentChanged()
+    public void ReportNotes_AreWrittenInTheNotesWindow_AndMarkTheDocumentChanged()
     {
         Document doc = Window("notes.dat");
         // The report tab holds the Notes button; showing it draws the report, whose chart picture needs the chart's series.
@@ -74,7 +74,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job3_Annotate_OpensTheDocumentsAnnotationsWindow_AndAPressAndReleaseOnTheChartAnnotatesIt()
+    public void Annotate_OpensTheDocumentsAnnotationsWindow_AndAPressAndReleaseOnTheChartAnnotatesIt()
     {
         Document doc = Window("annotate.dat");
         User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlAnnotate").PerformClick());
@@ -110,7 +110,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job4_CopyOnTheDataTab_PutsTheTableOnTheClipboard()
+    public void CopyOnTheDataTab_PutsTheTableOnTheClipboard()
     {
         Document doc = Window("copy.dat");
         User.On(main, () => Clipboard.SetText("before"));
@@ -125,7 +125,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job4_CopyOnTheDataTab_WritesEachVisibleColumnsOwnCell_PastAHiddenOne()
+    public void CopyOnTheDataTab_WritesEachVisibleColumnsOwnCell_PastAHiddenOne()
     {
         Document doc = Window("comment.dat");
         // A table as FormatDataGrid binds it (its rows come from PopulateRow, whose column indexes are hidden): a hidden
@@ -140,7 +140,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job5_SaveGoesToTheLoggerHandlesWriter_SaveAsCsvAndHtmlWriteTheReadings_PdfStopsOnTheChartPicture()
+    public void SaveGoesToTheLoggerHandlesWriter_SaveAsCsvAndHtmlWriteTheReadings_PdfStopsOnTheChartPicture()
     {
         string dir = User.TempFolder(); // the file dialog lists it: no pictures (Mono's thumbnail thread fails on a closed dialog)
         Document doc = Window(Path.Combine(dir, "save.dat"));
@@ -180,7 +180,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job1_DayChart_PlotsEachDaysMaximumAndMinimum()
+    public void DayChart_PlotsEachDaysMaximumAndMinimum()
     {
         Document doc = Window("days.dat");
         var day = new DraveFen.SDK.DraveFenIO.TicDayStats { DayMaxTemperature = 8.24, DayMinTemperature = 2.06 };
@@ -191,7 +191,7 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
-    public void Job1_DaySummaryOfAnIsoTagFile_BuildsTheIsoTable_NotTheTridOne()
+    public void DaySummaryOfAnIsoTagFile_BuildsTheIsoTable_NotTheTridOne()
     {
         Document doc = Window("isoday.dat");
         User.On(main, () => { doc.ProductInfo.DeviceType = DraveFen.SDK.DraveFenIO.DEVICE_TYPE.IS0TAG; doc.TicDaySummary = new DraveFen.SDK.DraveFenIO.TicDaySummary(); doc.IsoTagDaySummary = new DraveFen.SDK.DraveFenIO.IsoTagDaySummary(); });

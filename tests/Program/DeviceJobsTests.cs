@@ -11,7 +11,7 @@ using FTD2XX_NET;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 10 with no logger attached (the FTDI stand-in reports no device; its driver answers, so the cradle scan's
+// The device jobs with no logger attached (the FTDI stand-in reports no device; its driver answers, so the cradle scan's
 // USB pass runs, up to the SDK's choice of port type, a hidden value), and recover with the stand-in
 // playing a logger in its boot loader. The wizard and quick reconfigure paint their steps grid and stop
 // before any device (README).

@@ -102,9 +102,10 @@ public sealed class ProgramRun : IDisposable
 [CollectionDefinition("Program")]
 public class ProgramCollection : ICollectionFixture<ProgramRun> { }
 
-// Jobs 1-7 of issue 16 (documents, chart tools, comments, clipboard, save/export, print, certificate),
-// reached from the main window's menus. Jobs 2-5 act on an open document window, which no file reaches
-// here (every document read stops in PopulateRow's hidden column indexes, Job1): ChartJobsTests makes one in code.
+// The document jobs (documents, chart tools, comments, clipboard, save/export, print, certificate),
+// reached from the main window's menus. The chart, comment, clipboard and save/export jobs act on an open
+// document window, which no file reaches here (every document read stops in PopulateRow's hidden column
+// indexes, as the open tests show): ChartJobsTests makes one in code.
 [Collection("Program")]
 public class DocumentJobsTests
 {
@@ -177,7 +178,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_CsvFolderImport_QueuesEachCsv_AndTheDocumentReadsItUpToTheDataGrid()
+    public void CsvFolderImport_QueuesEachCsv_AndTheDocumentReadsItUpToTheDataGrid()
     {
         string dir = Folder("import");
         string a = Csv(dir, "a", 5), b = Csv(dir, "b", 7);
@@ -195,7 +196,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_SavedMultiChartFile_ReadsEachOfItsFiles_UpToTheDataGrid()
+    public void SavedMultiChartFile_ReadsEachOfItsFiles_UpToTheDataGrid()
     {
         string dir = Folder("multi");
         string chart = Path.Combine(dir, "fridges.ltp");
@@ -204,7 +205,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_LoggerDataFile_GoesToTheSdkReader_WhichRefusesIt()
+    public void LoggerDataFile_GoesToTheSdkReader_WhichRefusesIt()
     {
         // The SDK reader's size limit and file marks are hidden values (0): no logger file passes it, so the
         // document shows the reader's error, has no data, and leaves the open list; no window opens.
@@ -219,7 +220,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_CsvGivenAlone_IsListedAsABadFile()
+    public void CsvGivenAlone_IsListedAsABadFile()
     {
         int answered = run.Answered.Count;
         string csv = Csv(Folder("alone"), "alone", 3);
@@ -229,7 +230,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_MissingFile_IsReportedAndNothingOpens()
+    public void MissingFile_IsReportedAndNothingOpens()
     {
         int windows = Windows().Length;
         int answered = run.Answered.Count;
@@ -239,7 +240,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job1_RecentFile_IsListedInTheFileMenu_AndItsItemOpensItAsFileOpenDoes()
+    public void RecentFile_IsListedInTheFileMenu_AndItsItemOpensItAsFileOpenDoes()
     {
         string dat = Path.Combine(Folder("recent"), "recent.dat");
         File.WriteAllBytes(dat, new byte[] { 0x44, 0x46, 0x00, 0x01, 0x02 });
@@ -250,12 +251,12 @@ public class DocumentJobsTests
         Assert.Equal(new[] { "recent.dat", dat }, run.On(() => new[] { recent.Text, recent.ToolTipText }));
         int windows = Windows().Length, answered = run.Answered.Count;
         run.Run(() => { file.HideDropDown(); recent.PerformClick(); }, () => !MainForm.OpenDocuments.Contains(dat) && run.Answered.Count > answered, 30);
-        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox))); // the SDK reader's refusal (Job1_LoggerDataFile)
+        Assert.Contains(run.Answered.Skip(answered), x => x.StartsWith(nameof(DialogBox))); // the SDK reader's refusal (LoggerDataFile_GoesToTheSdkReader_WhichRefusesIt)
         Assert.Equal(windows, Windows().Length);
     }
 
     [Fact]
-    public void Job1_AfterAReadThatStops_TheNextOpenStillGetsItsAnswer()
+    public void AfterAReadThatStops_TheNextOpenStillGetsItsAnswer()
     {
         // A multi-chart read stops at the grid's hidden columns inside the open queue's check (CheckDocuments),
         // which logs it and works the queue again: a logger file opened next gets the SDK reader's refusal.
@@ -288,7 +289,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job6_PageSetup_OpensOnThePrintersPage_AndTheReportsReadItsChoice()
+    public void PageSetup_OpensOnThePrintersPage_AndTheReportsReadItsChoice()
     {
         NeedsThePdfQueue();
         System.Drawing.Printing.PaperSize letter = run.On(() => PrintPageSettings.GetPrinterPageInfo()).PrinterSettings.PaperSizes.Cast<System.Drawing.Printing.PaperSize>().First(p => p.Kind == System.Drawing.Printing.PaperKind.Letter);
@@ -326,7 +327,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job6_PrintPreviewShowsTheChartInTheMainWindow_PrintWritesItsPage_PrintAllReachesItsEnd()
+    public void PrintPreviewShowsTheChartInTheMainWindow_PrintWritesItsPage_PrintAllReachesItsEnd()
     {
         NeedsThePdfQueue();
         User.DocumentWindow(run.Main, "print.dat", SELECTEDTAB.CHART);
@@ -361,7 +362,7 @@ public class DocumentJobsTests
     }
 
     [Fact]
-    public void Job7_CalibrationCertificate_IsBuiltUpToItsHiddenCulture_TheButtonsWindowUpToItsHiddenIndexes()
+    public void CalibrationCertificate_IsBuiltUpToItsHiddenCulture_TheButtonsWindowUpToItsHiddenIndexes()
     {
         // SaveCalCert builds the certificate (MakeRepData) on its own thread. The notice certificate (sensor message 2)
         // is built, its texts being the resources' names; the logger's own stops on its hidden culture name ("19163").

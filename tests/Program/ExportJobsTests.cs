@@ -7,7 +7,7 @@ using DraveFen.SDK.DraveFenIO;
 using DraveFen.SDK.ImportExport;
 using Xunit;
 
-// Job 5 without an open document (none opens here, see DocumentJobsTests.Job1): the customised CSV
+// The export jobs without an open document (none opens here, see DocumentJobsTests): the customised CSV
 // export format window (the options' Customise button opens ExportSettings), which stops on hidden texts, and the
 // automatic export after a download (Downloader -> ExportFormat.GenerateFiles) beside the data file.
 [Collection("Program")]
@@ -17,7 +17,7 @@ public class ExportJobsTests
     public ExportJobsTests(ProgramRun run) { this.run = run; }
 
     [Fact]
-    public void Job5_CustomisedCsvFormat_WindowStopsOnTheDateFormatListsHiddenTexts()
+    public void CustomisedCsvFormat_WindowStopsOnTheDateFormatListsHiddenTexts()
     {
         // The window lists the date and time parts from the resources "Formats0", "Formats1"..., each
         // "text~insert"; their texts are hidden (an entry answers with its own name, which has no '~'),
@@ -29,7 +29,7 @@ public class ExportJobsTests
     }
 
     [Fact]
-    public void Job5_ProfileLoad_KeepsTheUsersChoiceOfElapsedTimeOnlyInCsv()
+    public void ProfileLoad_KeepsTheUsersChoiceOfElapsedTimeOnlyInCsv()
     {
         // The export window's "elapsed" choice stores CSVRealTime false; loading the saved profile keeps it.
         Assert.False(run.On(() =>
@@ -41,7 +41,7 @@ public class ExportJobsTests
     }
 
     [Fact]
-    public void Job5_AutomaticExportAfterDownload_WritesEachChosenFormatBesideTheDataFile()
+    public void AutomaticExportAfterDownload_WritesEachChosenFormatBesideTheDataFile()
     {
         string dir = Path.Combine(run.Dir, "auto-" + Guid.NewGuid().ToString("N").Substring(0, 6));
         Directory.CreateDirectory(dir);

@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Xunit;
 
-// Job 8: File > Properties and File > Digital Signatures of the active document window.
+// File > Properties and File > Digital Signatures of the active document window.
 [Collection("Program")]
 public class FilePropertiesJobsTests : IDisposable
 {

@@ -91,7 +91,7 @@ static class User
 
     /// <summary>
     /// A document window of the program (MainForm.NewForm) around a Document made without a file, whose
-    /// logger data is only a serial number, a download time and one sensor: no file opens here (DocumentJobsTests.Job1).
+    /// logger data is only a serial number, a download time and one sensor: no file opens here (DocumentJobsTests).
     /// </summary>
     public static DraveFen.DorveLia.Document DocumentWindow(DraveFen.DorveLia.MainForm main, string name, DraveFen.DorveLia.SELECTEDTAB tab = DraveFen.DorveLia.SELECTEDTAB.NONE) => On(main, () =>
     {

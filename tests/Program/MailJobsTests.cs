@@ -6,7 +6,7 @@ using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 12: the test mail of the email settings (Options > Automation > Email settings) to a local SMTP
+// The test mail of the email settings (Options > Automation > Email settings) to a local SMTP
 // server (Chilkat stand-in -> MailKit), the automatic email / FTP / cloud queue of the main window's
 // send timer, and the cloud log-on (Online > Log On) against stubs/DraveFenOnlineServer run locally.
 [Collection("Program")]

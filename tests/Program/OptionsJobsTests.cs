@@ -4,7 +4,7 @@ using System.Linq;
 using DraveFen.DorveLia;
 using Xunit;
 
-// Job 9: the options of each page (chart, statistics, export, automation, logs, language, user server,
+// The options of each page (chart, statistics, export, automation, logs, language, user server,
 // cloud) saved to the user profile (UserProfile.SaveFile: XML in the profile folder, as the main window
 // saves it when it closes) and read back from it (UserProfile.LoadFile).
 // The options window itself does not open here: Settings.LoadControls -> AddChartOptions puts every

@@ -11,7 +11,7 @@ using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 using Xunit;
 
-// Issue 8: the program's report of a logger's data, rendered to PDF by the Telerik stand-in, read back.
+// The program's report of a logger's data, rendered to PDF by the Telerik stand-in, read back.
 [Collection("Program")]
 public class ReportPdfTests
 {

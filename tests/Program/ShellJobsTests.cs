@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Xunit;
 
-// Job 14: theme selection, window management (choose window, dock all, close all), help, about box, agreement.
+// Theme selection, window management (choose window, dock all, close all), help, about box, agreement.
 [Collection("Program")]
 public class ShellJobsTests : IDisposable
 {

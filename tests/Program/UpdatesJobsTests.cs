@@ -5,7 +5,7 @@ using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 11: Help > Check for Updates reads the update file from the update site whose address the
+// Help > Check for Updates reads the update file from the update site whose address the
 // settings give (Program.Main: Settings.UpdateURL -> InternalConstants.PrimaryUpdateURL); here the
 // site is a small local one.
 [Collection("Program")]

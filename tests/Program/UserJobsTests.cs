@@ -7,7 +7,7 @@ using DraveFen.SDK.DraveFenIO;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Job 13: User > Log On, Log Off and Change Password against the users' database (SQLite at the
+// User > Log On, Log Off and Change Password against the users' database (SQLite at the
 // profile's DatabasePath, Users.cs).
 [Collection("Program")]
 public class UserJobsTests : IDisposable

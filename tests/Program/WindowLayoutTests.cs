@@ -9,7 +9,7 @@ using DraveFen.DorveLia;
 using Telerik.WinControls.UI;
 using Xunit;
 
-// Issue 27: windows laid out from their .resx (and Page Setup from its designer code) show each control
+// Windows laid out from their .resx (and Page Setup from its designer code) show each control
 // inside the window, as the program opens them.
 [Collection("Program")]
 public class WindowLayoutTests : IDisposable

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace DraveFen.DorveLia.Properties
 {
     // The program's own resources (Properties.Resources, not in the first commit) with the entries its files read:
-    // a text is its own name, an image the blank placeholder (PLAN.md).
+    // a text is its own name, an image the blank placeholder.
     internal static class Resources
     {
         private static Image Blank => new Bitmap(1, 1);

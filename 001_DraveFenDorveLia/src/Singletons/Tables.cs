@@ -1,4 +1,4 @@
-// Hidden tables of the obfuscated build (PLAN.md): their data is not in the project. They hold none:
+// Hidden tables of the obfuscated build: their data is not in the project. They hold none:
 // a string getter gives its key as decimal text, a number getter 0, a resource name finds nothing.
 global using Singletons;
 global using A = Singletons;

@@ -176,7 +176,7 @@ namespace DraveFen.SDK.DraveFenIO
 		USBIO_ERR_GEN_DRIVER = 536871050,
 		USER_IS_NOT_SUPERUSER = 536871051,
 		VERIFYING_DATA = 536871052,
-		// User log-on codes that 001's log-on menus test (added for issue 15).
+		// User log-on codes that 001's log-on menus test.
 		DB_PASSWORD_EXPIRED = 536871053,
 		TL_ERROR_SQL_NO_RECORD_RETURNED = 536871054,
 		USER_DOES_NOT_EXIST = 536871055,

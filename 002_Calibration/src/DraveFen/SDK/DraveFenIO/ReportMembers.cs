@@ -2,8 +2,8 @@ using System;
 
 namespace DraveFen.SDK.DraveFenIO
 {
-    // Values the application's reports and calibration certificate show beside what the logger gives
-    // (issue 13); nothing in the SDK fills them, so they hold what the application sets.
+    // Values the application's reports and calibration certificate show beside what the logger gives;
+    // nothing in the SDK fills them, so they hold what the application sets.
     public partial class ProductInfo
     {
         public byte Color { get; set; }
