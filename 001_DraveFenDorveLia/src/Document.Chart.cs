@@ -167,7 +167,7 @@ namespace DraveFen.DorveLia
             LoggerChartView.RefreshChart();
             // The report is regenerated only while its page is showing.
             if (DocumentView.SelectedPage == DocumentReport)
-                DisplayReport(ref LoggerReportView, true, true, true, Singletons.InstanceHolder1123.Book);
+                DisplayReport(ref LoggerReportView, true, true, true, Singletons.ReportBookHolder.Book);
             Cursor = Cursors.Default;
         }
     }

@@ -154,7 +154,7 @@ namespace DraveFen.DorveLia
 
             ZoomToYReadings(true);
 
-            DisplayReport(ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
+            DisplayReport(ref LoggerReportView, false, false, false, Singletons.ReportBookHolder.Book);
 
             return true;
         }
@@ -246,7 +246,7 @@ namespace DraveFen.DorveLia
 
             ZoomToYReadings(true);
 
-            DisplayReport(ref LoggerReportView, false, false, false, Singletons.InstanceHolder1123.Book);
+            DisplayReport(ref LoggerReportView, false, false, false, Singletons.ReportBookHolder.Book);
 
             return true;
         }

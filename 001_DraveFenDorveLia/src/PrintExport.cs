@@ -54,7 +54,7 @@ namespace DraveFen.DorveLia
     internal sealed class Singleton
     {
         internal static readonly Singleton Do = new Singleton();
-        internal ReportBook ReportBook => Singletons.InstanceHolder1123.Book ?? (Singletons.InstanceHolder1123.Book = new ReportBook());
+        internal ReportBook ReportBook => Singletons.ReportBookHolder.Book ?? (Singletons.ReportBookHolder.Book = new ReportBook());
     }
 
     /// <summary>Gives a form's controls their texts in the program's language (a control keeps its text when the resources have none).</summary>

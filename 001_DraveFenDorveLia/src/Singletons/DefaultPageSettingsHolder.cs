@@ -2,7 +2,7 @@ using System.Drawing.Printing;
 
 namespace Singletons
 {
-    internal sealed class StaticHolder0142
+    internal sealed class DefaultPageSettingsHolder
     {
         /// <summary>
         /// Null until assigned; every caller shares this one instance.

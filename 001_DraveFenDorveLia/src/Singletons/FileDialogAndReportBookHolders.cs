@@ -1,15 +1,15 @@
 namespace Singletons
 {
-	internal sealed class InstanceHolder0873 {
+	internal sealed class OpenFileDialogHolder {
 		/// <summary>
 		/// Static, so shared app-wide and null until first assigned.
 		/// </summary>
 		internal static System.Windows.Forms.OpenFileDialog FileDialog;
 	}
-	internal sealed class InstanceHolder1123 {
+	internal sealed class ReportBookHolder {
 		internal static Telerik.Reporting.ReportBook Book;
 	}
-	internal sealed class InstanceHolder1273 {
+	internal sealed class TypeHandleHolder {
 		internal static System.Type TypeHandle;
 	}
 }

@@ -1,10 +1,10 @@
 namespace Singletons {
-    internal sealed class InstanceHolder0614 {
+    internal sealed class PrintSettingsHolder {
         internal static DraveFen.DorveLia.PrintPageSettings PrintSettings;
     }
 }
 namespace Singletons {
-    internal sealed class InstanceHolder1245 {
+    internal sealed class RefreshTimerHolder {
         internal static System.Timers.Timer RefreshTimer;
     }
 }
