@@ -163,7 +163,7 @@ namespace DraveFen.DorveLia
 
         internal static class AnalyzerHtmlHelp { internal static void ShowHelp(HELP_TOPICS topic) => GlobalSettings.ShowHelp(topic); }
 
-        internal static void WriteLog4Net(string message) => System.Diagnostics.Trace.WriteLine(message);
+        internal static void WriteTrace(string message) => System.Diagnostics.Trace.WriteLine(message);
         internal static class Inner_Stuff { internal static void InnerLogger(string message) => System.Diagnostics.Trace.WriteLine(message); }
 
         /// <summary>Keeps the chosen theme in the user's profile.</summary>

@@ -75,7 +75,7 @@ namespace DraveFen.DorveLia
                 if (InternalConstants.TempDir != null)
                 {
                     try { Directory.Delete(InternalConstants.TempDir, true); }
-                    catch (Exception tde) { InternalConstants.WriteLog4Net("TempDirExcep: " + tde.Message + "."); }
+                    catch (Exception tde) { InternalConstants.WriteTrace("TempDirExcep: " + tde.Message + "."); }
                 }
 
                 // The saved pending list is emptied first, so it holds only this session's files.
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
                 }
                 catch
                 {
-                    InternalConstants.WriteLog4Net("theme name null");
+                    InternalConstants.WriteTrace("theme name null");
                 }
 
                 // One failing Close or Dispose skips the remaining windows in this block. The
@@ -236,7 +236,7 @@ namespace DraveFen.DorveLia
                 }
                 catch (Exception idx)
                 {
-                    InternalConstants.WriteLog4Net("DisposeExcep: " + idx.Message + ".");
+                    InternalConstants.WriteTrace("DisposeExcep: " + idx.Message + ".");
                 }
 
                 if (Application.OpenForms.Count > 1)
