@@ -289,7 +289,7 @@ namespace DraveFen.DorveLia
 
                     // Width is kept. Height becomes the two scroll panels' heights plus a fixed
                     // margin.
-                    ControlMinimumSizeSetter.SetSize(this, DrawingSizeFromWidthHeight.Create(ColorScheme.GetWidth(this), ColorScheme.GetHeight(InterfaceScrollPanel) + ColorScheme.GetHeight(MainScrollPanel) + ConstantTable.GetEnumValue(6548)));
+                    ControlMinimumSizeSetter.SetSize(this, DrawingSizeFromWidthHeight.Create(ControlSizeReader.GetWidth(this), ControlSizeReader.GetHeight(InterfaceScrollPanel) + ControlSizeReader.GetHeight(MainScrollPanel) + ConstantTable.GetEnumValue(6548)));
                     return;
                 }
 

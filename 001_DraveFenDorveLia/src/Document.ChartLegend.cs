@@ -135,7 +135,7 @@ namespace DraveFen.DorveLia
 				// The color comes from GraphOptions, wrapped by ColorFromArgbValue. Visibility uses a fresh
 				// ColorSilverGetter value, the same pattern as the inspect, calibrated and paused
 				// entries.
-				MarkerColorOps.Invoke(legend4, ColorFromArgbValue.Create(ChartOptionsAxisConverter.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend4, ColorFromArgbValue.Create(ChartOptionsDownloadColorGetter.Invoke(GraphOptions)));
 				LegendItemMarkerBorderColorSetter.Invoke(legend4, ColorSilverGetter.Create());
 				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25000))), legend4);
 			}
@@ -146,7 +146,7 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend5, (LegendImageStyle)ConstantTable.GetEnumValue(25004));
 				LegendItemMarkerStyleSetter.Invoke(legend5, (MarkerStyle)ChartOptionsInspectMarkerStyleReader.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend5, ConstantTable.GetEnumValue(25008));
-				MarkerColorOps.Invoke(legend5, ColorFromArgbValue.Create(SingletonHolder712.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend5, ColorFromArgbValue.Create(ChartOptionsInspectColorGetter.Invoke(GraphOptions)));
 				LegendItemMarkerBorderColorSetter.Invoke(legend5, ColorSilverGetter.Create());
 				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25012))), legend5);
 			}
@@ -157,9 +157,9 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend6, (LegendImageStyle)ConstantTable.GetEnumValue(25016));
 				LegendItemMarkerStyleSetter.Invoke(legend6, (MarkerStyle)InvalidMarkerProvider.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend6, ConstantTable.GetEnumValue(25020));
-				MarkerColorOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
-				// Color and visibility are both given the same ChartOptionsZoomConverter value.
-				LegendItemMarkerBorderColorSetter.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsZoomConverter.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsInvalidColorGetter.Invoke(GraphOptions)));
+				// Color and visibility are both given the same ChartOptionsInvalidColorGetter value.
+				LegendItemMarkerBorderColorSetter.Invoke(legend6, ColorFromArgbValue.Create(ChartOptionsInvalidColorGetter.Invoke(GraphOptions)));
 				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25024))), legend6);
 			}
 			if (legendalarm)
@@ -194,7 +194,7 @@ namespace DraveFen.DorveLia
 				LegendImageOps.Invoke(legend10, (LegendImageStyle)ConstantTable.GetEnumValue(25060));
 				LegendItemMarkerStyleSetter.Invoke(legend10, (MarkerStyle)ChartOptionsPausedMarkerStyleGetter.Invoke(GraphOptions));
 				MarkerSizeOps.Invoke(legend10, ConstantTable.GetEnumValue(25064));
-				MarkerColorOps.Invoke(legend10, ColorFromArgbValue.Create(InstanceHolder051.Invoke(GraphOptions)));
+				MarkerColorOps.Invoke(legend10, ColorFromArgbValue.Create(ChartOptionsPausedColorGetter.Invoke(GraphOptions)));
 				LegendItemMarkerBorderColorSetter.Invoke(legend10, ColorSilverGetter.Create());
 				LegendItemsAdd.Invoke(LegendCustomItemsGetter.Invoke(LegendAt.Invoke(ChartLegendsGetter.Invoke(LoggerChartView), ConstantTable.GetEnumValue(25068))), legend10);
 			}

@@ -77,7 +77,7 @@ namespace DraveFen.DorveLia
         /// </summary>
         internal void DisplayDayStats()
         {
-            if (SingletonHolder0814.Call(ProductInfo))
+            if (TridProductCheck.Call(ProductInfo))
             {
                 RadGridViewDataSourceSetter.Invoke(LoggerDaysGrid, DocumentGetTridTable.Call(this, IntTable.GetEnumValue(27748) != 0));
                 DocumentFormatDayGrid.Call(this);

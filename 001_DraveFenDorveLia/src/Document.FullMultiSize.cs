@@ -382,7 +382,7 @@ namespace DraveFen.DorveLia
             // The day summary is hidden, and the method returns, in three cases. These are when
             // the export setting is off, when the product check fails, or when the product value
             // is zero.
-            if (!ExportImportPrintDaySummaryGetter.Execute(UserProfileInstanceGetter.Invoke().ExportImport) || (!SingletonHolder0814.Invoke(ProductInfo)
+            if (!ExportImportPrintDaySummaryGetter.Execute(UserProfileInstanceGetter.Invoke().ExportImport) || (!HasDaySummaryCheck.Invoke(ProductInfo)
                 || ProductInfoDeviceTypeAsUInt.Execute(ProductInfo) == 0u))
             {
                 TabReport.DaySummarySection.Visible = ConstantTable.GetEnumValue(15276) != 0;

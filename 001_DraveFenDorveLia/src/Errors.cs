@@ -100,7 +100,7 @@ namespace DraveFen.DorveLia
             // depends on UserProfileInstanceGetter.Create() at call time.
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151624))
                 return StringConcatFour.Combine(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(135299)),
-                    StringResources.GetString(37268), ProtectedHolder101.Convert(UserProfileInstanceGetter.Create()), StringResources.GetString(43792));
+                    StringResources.GetString(37268), ObjectToStringConvert.Convert(UserProfileInstanceGetter.Create()), StringResources.GetString(43792));
 
             if ((int)ErrorCode == ConstantTable.GetEnumValue(151628))
                 return ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(155997));

@@ -58,13 +58,13 @@ namespace DraveFen.DorveLia
                             string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
                             DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162372), StringConcatTwo.Format(currentText, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32096))));
                         }
-                        else if (VineMarker.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162380))
+                        else if (ProductInfoStartDelayGetter.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162380))
                         {
                             object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162388));
                             string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
                             DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162384), StringConcatTwo.Format(currentText, ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32135))));
                         }
-                        else if (VineMarker.Get(DraveFenInfo) == 0)
+                        else if (ProductInfoStartDelayGetter.Get(DraveFenInfo) == 0)
                         {
                             object current = DataRowColumnValueGetter.GetValue(row, ConstantTable.GetEnumValue(162396));
                             string currentText = current == null ? null : ConvertObjectToString.GetExceptionText(current);
@@ -80,12 +80,12 @@ namespace DraveFen.DorveLia
                             parts[ConstantTable.GetEnumValue(162408)] = current == null ? null : ConvertObjectToString.GetExceptionText(current);
                             // Picks between the same two texts used by the earlier branches, based
                             // on the same delay value against a threshold.
-                            parts[ConstantTable.GetEnumValue(162416)] = VineMarker.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162420) ? ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32135)) : ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32172));
+                            parts[ConstantTable.GetEnumValue(162416)] = ProductInfoStartDelayGetter.Get(DraveFenInfo) > ConstantTable.GetEnumValue(162420) ? ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32135)) : ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(32172));
                             parts[ConstantTable.GetEnumValue(162424)] = StringResources.GetString(17924);
                             // Divides by a double so the fraction survives, then rounds to a fixed
                             // number of places. Integer division would drop the remainder before
                             // rounding.
-                            double delay = MathRoundToDigits.Round(VineMarker.Get(DraveFenInfo) / ConstantTable.GetDoubleValue(162432), ConstantTable.GetEnumValue(162440));
+                            double delay = MathRoundToDigits.Round(ProductInfoStartDelayGetter.Get(DraveFenInfo) / ConstantTable.GetDoubleValue(162432), ConstantTable.GetEnumValue(162440));
                             // The formatter takes its argument by ref, so the rounded value needs
                             // a local variable.
                             parts[ConstantTable.GetEnumValue(162428)] = DoubleToString.Format(ref delay);
@@ -170,7 +170,7 @@ namespace DraveFen.DorveLia
                         // outer counts must be above their limits before either alternative is
                         // checked.
                         if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162584))) > ConstantTable.GetEnumValue(162588)
-                            && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162592))) > ConstantTable.GetEnumValue(162596)
+                            && ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162592))) > ConstantTable.GetEnumValue(162596)
                             && ((firmware < ConstantTable.GetDoubleValue(162600) || firmware > ConstantTable.GetDoubleValue(162608)) && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162616))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162620))
                                 || EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162624))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162628))
                                 && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162632))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162636))
@@ -178,7 +178,7 @@ namespace DraveFen.DorveLia
                         {
                             // Overwrites the loop's number variable for the count text. The row
                             // label was already written, so it is not affected.
-                            number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162652))) + ConstantTable.GetEnumValue(162656);
+                            number = ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162652))) + ConstantTable.GetEnumValue(162656);
                             DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162648), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
                         else
@@ -191,10 +191,10 @@ namespace DraveFen.DorveLia
                         if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162664))
                         {
                             if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162668))) > ConstantTable.GetEnumValue(162672)
-                                && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162676))) > ConstantTable.GetEnumValue(162680)
+                                && ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162676))) > ConstantTable.GetEnumValue(162680)
                                 && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162684))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162688)))
                             {
-                                number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
+                                number = ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162696))) + ConstantTable.GetEnumValue(162700);
                                 DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162692), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                             }
                             else
@@ -259,7 +259,7 @@ namespace DraveFen.DorveLia
                         // The three alternatives are tried in order, and only the first match
                         // writes a value. If none match, this column stays unset for the row.
                         if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162836))) > ConstantTable.GetEnumValue(162840)
-                            && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162844))) > ConstantTable.GetEnumValue(162848)
+                            && ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162844))) > ConstantTable.GetEnumValue(162848)
                             && (firmware < ConstantTable.GetDoubleValue(162852) || firmware > ConstantTable.GetDoubleValue(162860))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162868))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162872)))
                         {
@@ -275,7 +275,7 @@ namespace DraveFen.DorveLia
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162916))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162920))
                             && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162924))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162928)))
                         {
-                            number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
+                            number = ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162936))) + ConstantTable.GetEnumValue(162940);
                             DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(162932), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                         }
 
@@ -283,7 +283,7 @@ namespace DraveFen.DorveLia
                         // above their limits. Otherwise this column is left empty.
                         if ((int)ProductInfoDeviceModelGetter.Get(DraveFenInfo) == ConstantTable.GetEnumValue(162944))
                         {
-                            if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162948))) > ConstantTable.GetEnumValue(162952) && PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162956))) > ConstantTable.GetEnumValue(162960))
+                            if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162948))) > ConstantTable.GetEnumValue(162952) && ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162956))) > ConstantTable.GetEnumValue(162960))
                             {
                                 if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(162964))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(162968)))
                                 {
@@ -309,7 +309,7 @@ namespace DraveFen.DorveLia
                         // flag test runs.
                         if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163000))) > ConstantTable.GetEnumValue(163004))
                         {
-                            if (PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163008))) > ConstantTable.GetEnumValue(163012))
+                            if (ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163008))) > ConstantTable.GetEnumValue(163012))
                             {
                                 // With no parentheses around the && chain, this reads as (firmware
                                 // outside the range and one flag) or (five flags all set). Adding
@@ -323,7 +323,7 @@ namespace DraveFen.DorveLia
                                     && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163072))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163076))
                                     && EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163080))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163084)))
                                 {
-                                    number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
+                                    number = ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163092))) + ConstantTable.GetEnumValue(163096);
                                     DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(163088), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                 }
                             }
@@ -336,11 +336,11 @@ namespace DraveFen.DorveLia
                         {
                             if (ProductSensorDecimalPointsGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163104))) > ConstantTable.GetEnumValue(163108))
                             {
-                                if (PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163112))) > ConstantTable.GetEnumValue(163116))
+                                if (ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163112))) > ConstantTable.GetEnumValue(163116))
                                 {
                                     if (EnumFlagChecker.HasFlag(ProductSensorFlagsGetter.GetFlags(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163120))), (DraveFenIO.SENSOR_FLAGS)ConstantTable.GetEnumValue(163124)))
                                     {
-                                        number = PrintSettings.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
+                                        number = ProductSensorConsecutiveAlertDelayGetter.Get(ProductSensorListAt.GetSensor(DraveFenInfo.Sensors, ConstantTable.GetEnumValue(163132))) + ConstantTable.GetEnumValue(163136);
                                         DataRowColumnValueSetter.SetValue(row, ConstantTable.GetEnumValue(163128), StringConcatTwo.Format(StringResources.GetString(136577), MessageFormatter.BuildMessage(ResourceManagerGetString.GetResource(InternalConstants.ResM, StringResources.GetString(167629)), StringResources.GetString(167662), IntToString.Format(ref number))));
                                     }
                                 }

@@ -38,7 +38,7 @@ namespace DraveFen.DorveLia
             // The element key is a fixed string per row, not read from ChartOptions, so a row
             // keeps its key whatever the stored settings hold.
             r[ConstantTable.GetEnumValue(194472)] = StringResources.GetString(181637);
-            r[ConstantTable.GetEnumValue(194476)] = SingletonHolder712.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194476)] = ChartOptionsShowMarkersReader.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             r[ConstantTable.GetEnumValue(194480)] = ChartOptionsShowMarkersGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
@@ -56,16 +56,16 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194512)] = ChartOptionsShowGapsGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194516)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33495)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194520)] = StringResources.GetString(181668);
-            r[ConstantTable.GetEnumValue(194524)] = ChartOptionsAxisConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194524)] = ChartOptionsShowXGridGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             r[ConstantTable.GetEnumValue(194528)] = ChartOptionsShowMinMaxMeanGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194532)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33566)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194536)] = StringResources.GetString(181695);
-            r[ConstantTable.GetEnumValue(194540)] = InstanceHolder051.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194540)] = ChartOptionsShowInspectionMarksReader.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194544)] = InstanceHolder1122.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194544)] = ChartOptionsShowDownloadMarksGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194548)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33631)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194552)] = StringResources.GetString(199025);
             // This row's stored value is a constant taken from ConstantTable, not read from
@@ -73,7 +73,7 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194556)] = ConstantTable.GetEnumValue(194560);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
-            r[ConstantTable.GetEnumValue(194564)] = Holder0322.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194564)] = ChartOptionsShowPauseGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194568)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33688)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194572)] = StringResources.GetString(199052);
             r[ConstantTable.GetEnumValue(194576)] = ConstantTable.GetEnumValue(194580);
@@ -88,7 +88,7 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194604)] = ChartOptionsShowThermometerGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194608)] = MessageFormatter.BuildMessage(InternalConstants.ResM.GetString(StringResources.GetString(199079)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194612)] = StringResources.GetString(181716);
-            r[ConstantTable.GetEnumValue(194616)] = ChartOptionsZoomConverter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194616)] = ChartOptionsShowElapsedTimeGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             r[ConstantTable.GetEnumValue(194620)] = ChartOptionsShowAlarmAreaGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);

@@ -429,7 +429,7 @@ namespace DraveFen.DorveLia
 
 namespace Singletons
 {
-    internal static class ProtectedHolder101
+    internal static class ObjectToStringConvert
     {
         internal static string Convert(object a) => System.Convert.ToString(a);
     }

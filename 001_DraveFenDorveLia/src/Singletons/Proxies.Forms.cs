@@ -404,9 +404,12 @@ namespace Singletons
 		internal static string Get(ProductInfo info) => info.SerialNumber;
 		internal static string GetText(ProductInfo info) => info.SerialNumber;
 	}
-	internal static class SingletonHolder0814
+	internal static class TridProductCheck
 	{
 		internal static bool Call(ProductInfo info) => DraveFen.LTAnalyzer.LTAnalyzer_App.IsTridProduct(info); // the TRID day table (Document.DayStats)
+	}
+	internal static class HasDaySummaryCheck
+	{
 		internal static bool Invoke(ProductInfo info) => Common.HasDaySummary(info);
 	}
 	internal static class InterfaceProductListCount
@@ -488,7 +491,7 @@ namespace Singletons
 	{
 		internal static string Format(ref uint value) => value.ToString();
 	}
-	internal static class ColorScheme
+	internal static class ControlSizeReader
 	{
 		internal static int GetWidth(Control control) => control.Width;
 		internal static int GetHeight(Control control) => control.Height;

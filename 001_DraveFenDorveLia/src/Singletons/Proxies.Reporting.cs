@@ -511,11 +511,12 @@ namespace Singletons
 	internal static class TimeSpanFromIntSeconds { internal static System.TimeSpan ToText(int seconds) => System.TimeSpan.FromSeconds(seconds); }
 	internal static class TimeSpanFromUintSeconds { internal static System.TimeSpan Convert(uint seconds) => System.TimeSpan.FromSeconds(seconds); internal static System.TimeSpan IntToDateTime(int seconds) => System.TimeSpan.FromSeconds(seconds); }
 	internal static class ProductInfoDurationLimitGetter { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.DurationLimit; }
-	internal static class VineMarker { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.StartDelay; internal static uint GetVersion(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProductVersion; }
+	internal static class ProductInfoStartDelayGetter { internal static uint Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.StartDelay; }
+	internal static class ProductInfoProductVersionGetter { internal static uint GetVersion(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProductVersion; }
 	internal static class ProductInfoStartMethodGetter { internal static int Get(DraveFen.SDK.DraveFenIO.ProductInfo info) => (int)info.StartMethod; }
 	internal static class DeviceTypeIsContinuous { internal static bool IsMatch(DraveFen.SDK.DraveFenIO.DEVICE_TYPE type) => MainForm.IsContinuous(type); }
 	internal static class ProductInfoProfileNumberGetter { internal static ushort Read(DraveFen.SDK.DraveFenIO.ProductInfo info) => info.ProfileNumber; }
 	internal static class UshortToString { internal static string Format(ushort value, bool unused) => value.ToString(); }
-	internal static class PrintSettings { internal static int Get(DraveFen.SDK.DraveFenIO.ProductSensor sensor) => sensor.ConsecutiveAlertDelay; }
+	internal static class ProductSensorConsecutiveAlertDelayGetter { internal static int Get(DraveFen.SDK.DraveFenIO.ProductSensor sensor) => sensor.ConsecutiveAlertDelay; }
 	internal static class ErrorReporter { internal static void ReportError(string text) => MainForm.WriteErrorLog(text); }
 }

@@ -7,18 +7,24 @@ namespace Singletons
     internal static class StatsOptionsFontColorGetter { internal static int Invoke(StatisticsOptions a) => a.DefaultFontColor; }
 
     internal static class ChartOptionsShowTemperatureGetter { internal static bool Get(ChartOptions a) => a.ShowTemperature; }
-    internal static class SingletonHolder712 { internal static int Invoke(ChartOptions a) => a.InspectColor; internal static bool Get(ChartOptions a) => a.ShowMarkers; }
+    internal static class ChartOptionsInspectColorGetter { internal static int Invoke(ChartOptions a) => a.InspectColor; }
+    internal static class ChartOptionsShowMarkersReader { internal static bool Get(ChartOptions a) => a.ShowMarkers; }
     internal static class ChartOptionsShowEventsGetter { internal static bool Get(ChartOptions a) => a.ShowEvents; }
     internal static class ChartOptionsGraphColorsGetter { internal static bool Get(ChartOptions a) => a.GraphColors; }
     internal static class ChartOptionsShowGapsGetter { internal static bool Get(ChartOptions a) => a.ShowGaps; }
-    internal static class ChartOptionsAxisConverter { internal static int Invoke(ChartOptions a) => a.DownloadColor; internal static bool Get(ChartOptions a) => a.ShowXGrid; }
+    internal static class ChartOptionsDownloadColorGetter { internal static int Invoke(ChartOptions a) => a.DownloadColor; }
+    internal static class ChartOptionsShowXGridGetter { internal static bool Get(ChartOptions a) => a.ShowXGrid; }
     internal static class ChartOptionsShowMinMaxMeanGetter { internal static bool Get(ChartOptions a) => a.ShowMinMaxMean; }
-    internal static class InstanceHolder051 { internal static int Invoke(ChartOptions a) => a.PausedColor; internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
-    internal static class InstanceHolder1122 { internal static bool IsSet(ChartOptions a) => a.ShowXGrid; internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
-    internal static class Holder0322 { internal static bool IsSet(ChartOptions a) => a.ShowYGrid; internal static bool Get(ChartOptions a) => a.ShowPause; }
+    internal static class ChartOptionsPausedColorGetter { internal static int Invoke(ChartOptions a) => a.PausedColor; }
+    internal static class ChartOptionsShowInspectionMarksReader { internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
+    internal static class ChartOptionsShowXGridIsSet { internal static bool IsSet(ChartOptions a) => a.ShowXGrid; }
+    internal static class ChartOptionsShowDownloadMarksGetter { internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
+    internal static class ChartOptionsShowYGridIsSet { internal static bool IsSet(ChartOptions a) => a.ShowYGrid; }
+    internal static class ChartOptionsShowPauseGetter { internal static bool Get(ChartOptions a) => a.ShowPause; }
     internal static class ChartOptionsShowInvalidGetter { internal static bool Get(ChartOptions a) => a.ShowInvalid; }
     internal static class ChartOptionsShowThermometerGetter { internal static bool Get(ChartOptions a) => a.ShowReadingsThermometer; }
-    internal static class ChartOptionsZoomConverter { internal static int Invoke(ChartOptions a) => a.InvalidColor; internal static bool Get(ChartOptions a) => a.ShowElapsedTime; }
+    internal static class ChartOptionsInvalidColorGetter { internal static int Invoke(ChartOptions a) => a.InvalidColor; }
+    internal static class ChartOptionsShowElapsedTimeGetter { internal static bool Get(ChartOptions a) => a.ShowElapsedTime; }
     internal static class ChartOptionsShowAlarmAreaGetter { internal static bool Get(ChartOptions a) => a.ShowAlarmArea; }
     internal static class ChartOptionsShowHighLimitAreaGetter { internal static bool Get(ChartOptions a) => a.ShowHighLimitArea; }
     internal static class ChartOptionsShowLowLimitAreaGetter { internal static bool Get(ChartOptions a) => a.ShowLowLimitArea; }
