@@ -72,13 +72,13 @@ namespace DraveFen.DorveLia
         {
             // Reads the option from GraphOptions on every call, so calling this again after the
             // options change restyles the grid.
-            if (!ChartOptionsShowXGridIsSet.IsSet(GraphOptions))
+            if (!ChartOptionsShowXGridGetter.Get(GraphOptions))
                 AxisLabelStyles.GetGrid(ChartAreaAxisXGetter.GetAxis(LoggerChartView.ChartAreas[ConstantTable.GetEnumValue(26312)])).LineDashStyle = (ChartDashStyle)ConstantTable.GetEnumValue(26316);
             else
                 AxisLabelStyles.GetGrid(ChartAreaAxisXGetter.GetAxis(LoggerChartView.ChartAreas[ConstantTable.GetEnumValue(26320)])).LineDashStyle = (ChartDashStyle)ConstantTable.GetEnumValue(26324);
 
             // A single option sets the dash style of both grids in this block together.
-            if (!ChartOptionsShowYGridIsSet.IsSet(GraphOptions))
+            if (!ChartOptionsShowYGridGetter.Get(GraphOptions))
             {
                 AxisLabelStyles.GetGrid(AxisYAccessor.GetAxis(LoggerChartView.ChartAreas[ConstantTable.GetEnumValue(26328)])).LineDashStyle = (ChartDashStyle)ConstantTable.GetEnumValue(26332);
                 AxisLabelStyles.GetGrid(ChartAreaAxisY2Getter.GetAxis(LoggerChartView.ChartAreas[ConstantTable.GetEnumValue(26336)])).LineDashStyle = (ChartDashStyle)ConstantTable.GetEnumValue(26340);

@@ -38,7 +38,7 @@ namespace DraveFen.DorveLia
             // The element key is a fixed string per row, not read from ChartOptions, so a row
             // keeps its key whatever the stored settings hold.
             r[ConstantTable.GetEnumValue(194472)] = StringResources.GetString(181637);
-            r[ConstantTable.GetEnumValue(194476)] = ChartOptionsShowMarkersReader.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194476)] = ChartOptionsShowMarkersGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             r[ConstantTable.GetEnumValue(194480)] = ChartOptionsShowMarkersGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
@@ -62,7 +62,7 @@ namespace DraveFen.DorveLia
             r[ConstantTable.GetEnumValue(194528)] = ChartOptionsShowMinMaxMeanGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
             r[ConstantTable.GetEnumValue(194532)] = MessageFormatter.BuildMessage(resManager.GetString(StringResources.GetString(33566)), StringResources.GetString(132921), "");
             r[ConstantTable.GetEnumValue(194536)] = StringResources.GetString(181695);
-            r[ConstantTable.GetEnumValue(194540)] = ChartOptionsShowInspectionMarksReader.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);
+            r[ConstantTable.GetEnumValue(194540)] = ChartOptionsShowInspectionMarksGetter.Invoke(UserProfileInstanceGetter.GetInstance().ChartOptions);
             tmpTbl.Rows.Add(r);
             r = tmpTbl.NewRow();
             r[ConstantTable.GetEnumValue(194544)] = ChartOptionsShowDownloadMarksGetter.Get(UserProfileInstanceGetter.GetInstance().ChartOptions);

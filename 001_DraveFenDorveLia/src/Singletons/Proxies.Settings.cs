@@ -8,7 +8,6 @@ namespace Singletons
 
     internal static class ChartOptionsShowTemperatureGetter { internal static bool Get(ChartOptions a) => a.ShowTemperature; }
     internal static class ChartOptionsInspectColorGetter { internal static int Invoke(ChartOptions a) => a.InspectColor; }
-    internal static class ChartOptionsShowMarkersReader { internal static bool Get(ChartOptions a) => a.ShowMarkers; }
     internal static class ChartOptionsShowEventsGetter { internal static bool Get(ChartOptions a) => a.ShowEvents; }
     internal static class ChartOptionsGraphColorsGetter { internal static bool Get(ChartOptions a) => a.GraphColors; }
     internal static class ChartOptionsShowGapsGetter { internal static bool Get(ChartOptions a) => a.ShowGaps; }
@@ -16,10 +15,7 @@ namespace Singletons
     internal static class ChartOptionsShowXGridGetter { internal static bool Get(ChartOptions a) => a.ShowXGrid; }
     internal static class ChartOptionsShowMinMaxMeanGetter { internal static bool Get(ChartOptions a) => a.ShowMinMaxMean; }
     internal static class ChartOptionsPausedColorGetter { internal static int Invoke(ChartOptions a) => a.PausedColor; }
-    internal static class ChartOptionsShowInspectionMarksReader { internal static bool Get(ChartOptions a) => a.ShowInspectionMarks; }
-    internal static class ChartOptionsShowXGridIsSet { internal static bool IsSet(ChartOptions a) => a.ShowXGrid; }
     internal static class ChartOptionsShowDownloadMarksGetter { internal static bool Get(ChartOptions a) => a.ShowDownloadMarks; }
-    internal static class ChartOptionsShowYGridIsSet { internal static bool IsSet(ChartOptions a) => a.ShowYGrid; }
     internal static class ChartOptionsShowPauseGetter { internal static bool Get(ChartOptions a) => a.ShowPause; }
     internal static class ChartOptionsShowInvalidGetter { internal static bool Get(ChartOptions a) => a.ShowInvalid; }
     internal static class ChartOptionsShowThermometerGetter { internal static bool Get(ChartOptions a) => a.ShowReadingsThermometer; }
