@@ -143,7 +143,7 @@ namespace DraveFen.DorveLia
                                 {
                                     multidocstoopen.Add(logTable);
                                 }
-                                else if (logTable != string.Empty)
+                                else if (logTable != string.Empty && logTable.Length != 4)
                                 {
                                     OpenDocuments.Add(logTable);
                                 }
