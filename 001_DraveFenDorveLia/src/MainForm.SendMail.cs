@@ -45,7 +45,7 @@ namespace DraveFen.DorveLia
                 }
                 else if (MenuItem.Text == ResourceManager.GetString("ThemeOffice"))
                 {
-                    MainApp.Theme = "HighContrast";
+                    MainApp.Theme = "Office2013Light";
                 }
                 else if (MenuItem.Text == ResourceManager.GetString("ThemeVS"))
                 {
