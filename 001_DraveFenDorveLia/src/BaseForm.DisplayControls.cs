@@ -95,10 +95,9 @@ namespace DraveFen.DorveLia
 						var part = string.Join(" ", msg);
 						lightstring = part;
 					}
-					// Convert.ToBoolean on a string accepts only "True" or "False", ignoring case
-					// and surrounding spaces. Any other ProductInfo throws a FormatException, and
-					// null gives false.
-					checkconfig = Convert.ToBoolean(lConfig.InterfaceSN);
+					// Only "True" or "False" is read as such, ignoring case and surrounding spaces.
+					// Any other text, such as a serial number, and null give false.
+					bool.TryParse(lConfig.InterfaceSN, out checkconfig);
 
 					if (InternalConstants.Branding == BRANDING.CAMLOG)
 					{
@@ -139,8 +138,9 @@ namespace DraveFen.DorveLia
 
 			// Uses the logger selected in the loop, so it throws if the loop never set
 			// selectedlogger to a valid index. The same result later sets interfacePicture
-			// visibility and the CommonLanguage arguments.
-			var externalLoggings = Convert.ToBoolean(loggers[selectedlogger].ProductInfo);
+			// visibility and the CommonLanguage arguments. Product info whose text is no
+			// true/false word gives false.
+			bool.TryParse(Convert.ToString(loggers[selectedlogger].ProductInfo), out var externalLoggings);
 
 			if (InternalConstants.Branding == BRANDING.CAMLOG)
 			{
