@@ -22,9 +22,8 @@ namespace DraveFen.DorveLia
         {
             try
             {
-                // Recordings under 30000 rows return here, so neither drag selection nor panning
-                // is handled by this method for them.
-                if(Readings.Rows.Count < 30000)
+                // A document without readings returns here, as ZoomPanMouseDown does.
+                if(Readings.Rows.Count < 1)
                 {
                     return;
                 }

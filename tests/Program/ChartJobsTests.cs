@@ -200,4 +200,18 @@ public class ChartJobsTests : IDisposable
         Assert.Contains("GetIsoTable", stop);
         Assert.DoesNotContain("GetTRIDTable", stop);
     }
+
+    [Fact]
+    public void DragOnTheChartOfAShortRecording_StretchesTheSelection()
+    {
+        Document doc = Window("drag.dat");
+        var chart = doc.LoggerChartView;
+        // InitialiseChart wires the chart's mouse handlers (SetChartEvents) after reading the file; the test wires them as it does.
+        User.On(main, () => { doc.Readings.Columns.Add("Reading1", typeof(double)); doc.Readings.Rows.Add(5.0); doc.Readings.Rows.Add(6.0);
+            typeof(Document).GetMethod("SetChartEvents", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(doc, new object[] { chart }); });
+        foreach (var (press, x) in new[] { ("OnMouseDown", 60), ("OnMouseMove", 120) })
+            User.On(main, () => typeof(Control).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 40, 0) }));
+        Assert.False(double.IsNaN(User.On(main, () => chart.ChartAreas[0].CursorX.SelectionEnd)));
+    }
+
 }
