@@ -104,10 +104,11 @@ namespace DraveFen.DorveLia
       firstreading = this.firstzoomedreading - 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        totalreadings = (int)this.ProductInfo.NumOfReadings;
-        if (firstreading < (int)this.ProductInfo.NumOfReadings)
+        // The whole log starts at reading 0; the search never starts past the last reading.
+        totalreadings = 0;
+        if (firstreading >= (int)this.ProductInfo.NumOfReadings)
         {
-          firstreading = (int)this.ProductInfo.NumOfReadings;
+          firstreading = (int)this.ProductInfo.NumOfReadings - 1;
         }
       }
       else

@@ -214,4 +214,24 @@ public class ChartJobsTests : IDisposable
         Assert.False(double.IsNaN(User.On(main, () => chart.ChartAreas[0].CursorX.SelectionEnd)));
     }
 
+    [Fact]
+    public void PreviousMark_OverTheWholeLog_ZoomsFromTheMarkBeforeTheView()
+    {
+        Document doc = Window("marks.dat");
+        User.On(main, () =>
+        {
+            doc.Readings.Columns.Add("READING_ATTRIBUTE", typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES));
+            for (int i = 0; i < 10; i++) doc.Readings.Rows.Add(i == 3 ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
+            doc.ProductInfo.NumOfReadings = 10;
+            RadDropDownList range = User.Field<RadDropDownList>(doc, "ChartRangeSelect");
+            range.Items.Add("whole log"); // the window made in code has no ranges listed
+            range.SelectedIndex = 0;
+            typeof(Document).GetField("loginterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 60u);
+            typeof(Document).GetField("firstzoomedreading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 8); // the view starts at reading 8
+        });
+        // The X view moves first; refitting the Y axes after it needs the chart's series (none here).
+        Stop(() => User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlZoomPrevious").PerformClick()));
+        Assert.Equal(3 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum));
+        Assert.Equal(7 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
+    }
 }
