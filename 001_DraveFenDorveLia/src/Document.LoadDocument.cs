@@ -61,9 +61,13 @@ namespace DraveFen.DorveLia
                     return;
                 }
                 // These lookups are outside any try block, so a missing node here throws out of
-                // LoadDocument.
-                savedscale = (SENSOR_SCALE)StringManip.ConvertUInt(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23421)).InnerText);
-                Version = StringManip.DecodeTLVVersion(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23472)).InnerText);
+                // LoadDocument. A file that failed to parse has no nodes: it keeps the default scale
+                // and version, and loads every category.
+                if(result != SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_INVALID_FILE_FORMAT)
+                {
+                    savedscale = (SENSOR_SCALE)StringManip.ConvertUInt(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23421)).InnerText);
+                    Version = StringManip.DecodeTLVVersion(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23472)).InnerText);
+                }
                 XmlNode multisensor = xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23511));
                 if(multisensor != null)
                 {
@@ -84,7 +88,7 @@ namespace DraveFen.DorveLia
                 {
                     mimiconly = true;
                 }
-                List<byte> visiblecategories = StringManip.GetBytes(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23558)).InnerText);
+                List<byte> visiblecategories = result != SDK.DraveFenIO.ERROR_CODES.ERROR_CODE_INVALID_FILE_FORMAT ? StringManip.GetBytes(xmldoc.SelectSingleNode(InternalConstants.TlogviewerNode(23558)).InnerText) : null;
                 try
                 {
                     MainForm.LoadProductCategories(this, xmldoc);
