@@ -80,7 +80,7 @@ namespace DraveFen.DorveLia
                     XmlNode humiditynode = xmlchartzoom["Humidity"];
 
                     double up = Convert.ToDouble(upnode.InnerXml);
-                    double down = Convert.ToDouble(scaleNode.InnerXml);
+                    double down = Convert.ToDouble(downnode.InnerXml);
                     if (Convert.ToDouble(Version, System.Globalization.CultureInfo.InvariantCulture) > 1.00)
                     {
                         up = 0 + up;
