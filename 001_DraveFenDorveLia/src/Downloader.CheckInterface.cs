@@ -148,11 +148,10 @@ namespace DraveFen.DorveLia
                         {
                             //we may have the settings wrong, so do another retry with a two sensor setting
                             int WaitLoops = GetInterfaceType(ActiveInterface.Interface) == INTERFACE_LTI_USB22 ? 50 : 100;
-                            // The counter starts at 2 so the body runs at least once. After a
-                            // result in the listed set, cnt2 takes NumSensors. A reported count of
-                            // 0 or 1 lets the increment keep it below 3, so the wait and query
-                            // repeat. A count of 2 or more, or any other result code, ends the
-                            // loop.
+                            // The counter starts at 2 so the body runs once. After a result in
+                            // the listed set, cnt2 takes NumSensors only where that is higher, so
+                            // a reported count of 0 or 1 does not set it back and the loop ends
+                            // after this one wait and query, as any other result code ends it.
                             for (int cnt2 = 2; cnt2 < 3; cnt2++)
                             {
                                 for (int cnt = 0; cnt < WaitLoops; cnt++)
@@ -165,7 +164,7 @@ namespace DraveFen.DorveLia
 
                                 if (Result == ERROR_CODES.SUCCESS || Result == ERROR_CODES.FAILURE || Result == ERROR_CODES.COMMS_ERROR)
                                 {
-                                    cnt2 = NumSensors;
+                                    cnt2 = Math.Max(cnt2, NumSensors);
                                 }
                             }
                         }
