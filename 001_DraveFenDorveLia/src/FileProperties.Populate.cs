@@ -35,8 +35,8 @@ namespace DraveFen.DorveLia
 
             string format = UserProfile.Instance.ChartOptions.DateFormat + " " + UserProfile.Instance.ChartOptions.TimeFormat;
             // Index of the last statistics entry of the first sensor. With an empty Statistics
-            // list this is -1, which the recorded-range row checks before using it; the
-            // USB_TEMP/USB_WIND branch reads it without that check.
+            // list this is -1, which the recorded-range row and the USB_TEMP/USB_WIND highest and
+            // lowest rows check before using it.
             int statIndex = mySensors[0].Statistics.Count - 1;
 
             GridViewTextBoxColumn colChannelName = new GridViewTextBoxColumn();
@@ -93,15 +93,18 @@ namespace DraveFen.DorveLia
                 daysCell.Value = dayCount.ToString();
                 newRow.Cells[2].Value = "";
 
-                newRow = PropertiesList.Rows.AddNew();
-                newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Highest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
-                newRow.Cells[2].Value = "";
+                if (statIndex != -1)
+                {
+                    newRow = PropertiesList.Rows.AddNew();
+                    newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Highest") + labelEnd;
+                    newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Highest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
+                    newRow.Cells[2].Value = "";
 
-                newRow = PropertiesList.Rows.AddNew();
-                newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Lowest") + labelEnd;
-                newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
-                newRow.Cells[2].Value = "";
+                    newRow = PropertiesList.Rows.AddNew();
+                    newRow.Cells[0].Value = labelStart + InternalConstants.ResM.GetString("FileProperties_Lowest") + labelEnd;
+                    newRow.Cells[1].Value = mySensors[0].Statistics[statIndex].Lowest.ToString(numberFormat) + GetTemperatureUnitText(UserProfile.Instance.Scale);
+                    newRow.Cells[2].Value = "";
+                }
 
                 alarm1Label = "Alarm 1";
                 alarm2Label = "Alarm 2";

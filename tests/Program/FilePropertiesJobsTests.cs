@@ -65,4 +65,21 @@ public class FilePropertiesJobsTests : IDisposable
         }
         finally { User.CloseWindows(main); }
     }
+
+    [Fact]
+    public void Properties_OfATemperatureLoggersFileWithNoStatistics_FillsTheWindow()
+    {
+        Document doc = User.DocumentWindow(main, "tic.dat");
+        User.On(main, () => doc.ProductInfo.DeviceType = DEVICE_TYPE.TIC20); // its one sensor holds no statistics
+        try
+        {
+            User.Click(main, main, "MainMenuFileProperties");
+            FileProperties properties = User.WaitFor<FileProperties>(main, null, 5);
+            string[] labels = User.On(main, () => ((DataGridView)User.Field<RadGridView>(properties, "PropertiesList")).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray());
+            Assert.Contains(labels, l => l.Contains("Alarm 4"));
+            Assert.Contains("Download time", labels);
+            User.On(main, () => properties.Close());
+        }
+        finally { User.CloseWindows(main); }
+    }
 }
