@@ -264,13 +264,13 @@ namespace DraveFen.DorveLia
                                             // The flag tests use the raw reading from aReading and
                                             // not the clamped cell, and they are inclusive, so a
                                             // reading equal to the limit is flagged. The
-                                            // temperature flags always compare against the Celsius
-                                            // limits, whichever unit is shown.
+                                            // temperature flags compare against the limits in the
+                                            // unit shown, as the clamping above does.
                                             tp[Colum.IsHighRH.ColName] = (double)aReading[Colum.Humidity.RdrCol] >= (double)product["UpperRH"] ? 1 : 0;
                                             tp[Colum.IsLowRH.ColName] = (double)aReading[Colum.Humidity.RdrCol] <= (double)product["LowerRH"] ? 1 : 0;
                                         }
-                                        tp[Colum.IsHighTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] >= (double)product["UpperC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.ABOVEALERT) > 0 ? 1 : 0;
-                                        tp[Colum.IsLowTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] <= (double)product["LowerC"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.BELOWALERT) > 0 ? 1 : 0;
+                                        tp[Colum.IsHighTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] >= (double)product[UserProfile.Instance.Scale == DraveFenIO.SENSOR_SCALE.CELSIUS ? "UpperC" : "UpperF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.ABOVEALERT) > 0 ? 1 : 0;
+                                        tp[Colum.IsLowTemp.ColName] = (double)aReading[Colum.Temperature.RdrCol] <= (double)product[UserProfile.Instance.Scale == DraveFenIO.SENSOR_SCALE.CELSIUS ? "LowerC" : "LowerF"] || (readInfo & (int_)DraveFenIO.READING_ATTRIBUTES.BELOWALERT) > 0 ? 1 : 0;
 
                                         // Alert texts are joined by newlines. firstEvent stops a
                                         // newline from being put before the first text, so a
