@@ -87,10 +87,10 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    // This value is scaled by 2.54/100 and taken as inches. For example, 850 gives
-                    // 21.59 inches.
-                    this.height = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
-                    this.width = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
+                    // Scaled by 2.54/100, a size in hundredths of an inch is in centimetres. For
+                    // example, 850 gives 21.59 cm.
+                    this.height = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Centimeter);
+                    this.width = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Centimeter);
                 }
             }
             else if (document.PageSetup.PaperHeight > 0.0)
@@ -100,8 +100,8 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                this.height = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Inch);
-                this.width = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Inch);
+                this.height = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Centimeter);
+                this.width = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Centimeter);
             }
         }
     }

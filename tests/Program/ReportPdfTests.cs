@@ -92,4 +92,29 @@ public class ReportPdfTests
         }
         Assert.Equal(1000, run.On(() => clsDataChannel.GetReportData(info, null, null, 0).EventsData().Rows.Count));
     }
+
+    [Fact]
+    public void PrintPreview_OfALandscapePageKeptInHundredthsOfAnInch_TakesThatPageInCentimetres()
+    {
+        // A page setup with no paper height kept: its width, 850 hundredths of an inch, is 21.59 cm, the preview's page height on its side.
+        PageSetup setup = run.On(() => UserProfile.Instance.PageSetup);
+        double width = setup.PaperWidth, height = setup.PaperHeight;
+        bool landscape = setup.Landscape;
+        User.DocumentWindow(run.Main, "hundredths.dat", SELECTEDTAB.CHART);
+        try
+        {
+            run.On(() => { setup.PaperWidth = 850; setup.PaperHeight = 0; setup.Landscape = true; return 0; });
+            run.Run(() => ((System.Windows.Forms.ToolStripItem)User.Field(run.Main, "MainMenuPrintPreview")).PerformClick());
+            PrintPreview preview = User.WaitFor<PrintPreview>(run.Main);
+            var page = run.On(() => User.Field<Telerik.Reporting.Drawing.Unit>(preview, "height"));
+            run.On(() => { preview.Close(); return 0; });
+            Assert.Equal(21.59, page.To(Telerik.Reporting.Drawing.UnitType.Centimeter).Value, 6);
+        }
+        finally
+        {
+            run.On(() => { setup.PaperWidth = width; setup.PaperHeight = height; setup.Landscape = landscape; return 0; });
+            User.CloseWindows(run.Main);
+        }
+    }
+
 }
