@@ -133,9 +133,6 @@ namespace DraveFen.DorveLia
             if (!documentParam.HasData)
                 return;
 
-            PrintReportView.ViewMode = Telerik.ReportViewer.WinForms.ViewMode.PrintPreview;
-            PrintReportView.ZoomMode = Telerik.ReportViewer.WinForms.ZoomMode.Percent;
-
             document = documentParam;
             FormMgr.RepositionForm(this);
             document.ReportLoaded = false;
@@ -167,6 +164,9 @@ namespace DraveFen.DorveLia
             InitializeComponentFree();
 
             //***************End License Checking ********
+
+            PrintReportView.ViewMode = Telerik.ReportViewer.WinForms.ViewMode.PrintPreview;
+            PrintReportView.ZoomMode = Telerik.ReportViewer.WinForms.ZoomMode.Percent;
 
             SELECTEDTAB tabbuffer = document.SelectedTab;
 

@@ -117,4 +117,17 @@ public class ReportPdfTests
         }
     }
 
+    [Fact]
+    public void PrintPreview_OfOneDocumentWithData_BuildsItsViewerFirst()
+    {
+        Document doc = User.DocumentWindow(run.Main, "single.dat", SELECTEDTAB.CHART);
+        try
+        {
+            ReportBook book = new ReportBook();
+            // The preview's last step shows the document's table in the viewer.
+            object shown = run.On<object>(() => { try { using (var p = new PrintPreview(doc, ref book)) return ((InstanceReportSource)User.Field<Telerik.ReportViewer.WinForms.ReportViewer>(p, "PrintReportView").ReportSource).ReportDocument; } catch (Exception x) { return x; } });
+            Assert.True(shown is TableReport, shown.ToString());
+        }
+        finally { User.CloseWindows(run.Main); }
+    }
 }
