@@ -343,10 +343,10 @@ namespace DraveFen.DorveLia
                     downloaded = false;
                 }
             }
-            // if not downloaded - delete all downloaded files and download the setup again
+            // if not downloaded - delete the setup downloaded before and download it again
             if (!downloaded)
             {
-                foreach (var f in Directory.GetFiles(InternalConstants.RoamingPath))
+                foreach (var f in Directory.GetFiles(InternalConstants.RoamingPath, Path.GetFileName(downloadurl.Substring(0, downloadurl.IndexOf("?")))))
                 {
                     File.Delete(f);
                 }

@@ -69,4 +69,25 @@ public class UpdatesJobsTests : IDisposable
             Assert.Contains("Exception encountered while checking for updates", File.ReadAllText(log));
         }
     }
+
+    [Fact]
+    public void Download_OfTheSetup_KeepsTheUsersProfileInTheProfileFolder()
+    {
+        string roaming = User.On(main, () => InternalConstants.RoamingPath);
+        string profile = Path.Combine(roaming, Resource.USER_PROFILE_FILENAME), setup = Path.Combine(roaming, "setup.exe");
+        Assert.True(User.On(main, () => UserProfile.Instance.SaveFile()) && File.Exists(profile));
+        File.Delete(setup); // a setup downloaded before is installed at once (and the program closed)
+        using (LocalSite site = new LocalSite())
+        {
+            site.Pages["/update.txt"] = "<Version>99.0.0\n<Download>" + site.Address + "setup.exe?v=99\n";
+            site.Pages["/setup.exe"] = new string('x', 3145729);
+            Check(site, "update.txt");
+            RadButton download = User.Field<RadButton>(User.WaitFor<Updates>(main), "DownloadButton");
+            User.Until(main, () => download.Visible, 30, "Download was never offered");
+            User.On(main, () => download.PerformClick());
+            User.Until(main, () => download.Enabled, 30, "the setup was never offered");
+        }
+        File.Delete(setup);
+        Assert.True(File.Exists(profile), "the user's profile was deleted with the download");
+    }
 }
