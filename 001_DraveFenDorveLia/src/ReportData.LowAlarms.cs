@@ -113,7 +113,7 @@ namespace DraveFen.DorveLia
                 }
                 else
                 {
-                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)(count * (DraveFenInfo.LogInterval / 60))), true);
+                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromMinutes(count * (DraveFenInfo.LogInterval / 60.0)), true);
                 }
 
                 collection.Add(tempts);
@@ -121,15 +121,14 @@ namespace DraveFen.DorveLia
             else
             {
                 #region alarm value below
-                // A zero BelowAlert shows "none". Otherwise the value is passed to TimeSpan as
-                // ticks.
+                // A zero BelowAlert shows "none". Otherwise the value is read as seconds.
                 if (stats[0].BelowAlert == 0)
                 {
                     tempts.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                 }
                 else
                 {
-                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                    tempts.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromSeconds(stats[0].BelowAlert), true);
                 }
 
                 collection.Add(tempts);
@@ -170,7 +169,7 @@ namespace DraveFen.DorveLia
                     }
                     else
                     {
-                        temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(new TimeSpan((long)stats[0].BelowAlert), true);
+                        temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromSeconds(stats[0].BelowAlert), true);
                     }
                     collection.Add(temprpt);
 

@@ -130,4 +130,25 @@ public class ReportPdfTests
         }
         finally { User.CloseWindows(run.Main); }
     }
+
+    [Fact]
+    public void LowAlarmData_OfTimeBelowTheLowAlarm_GivesItsDurationInHoursMinutesSeconds()
+    {
+        // An ISO tag's time is its day alarm readings (low nibble of each even day) times its interval; any other logger's is its statistics' seconds below.
+        var tag = Logger(new DateTime(2026, 3, 4));
+        tag.DeviceType = DEVICE_TYPE.IS0TAG;
+        tag.LogInterval = 600;
+        var day = new TicDayStats();
+        day.AlarmStats.Add(new TicAlarmStats { AlarmReadingsCount = 3 });
+        var days = new IsoTagDaySummary { DayStats = new List<TicDayStats> { day } };
+        var logger = Logger(new DateTime(2026, 3, 4));
+        logger.Sensors[0].Statistics[0].BelowAlert = 5400;
+        var data = run.On(() =>
+        {
+            var options = InternalConstants.ChartOptions;
+            if (options.DateFormat == null) { options.DateFormat = "dd/MM/yyyy"; options.TimeFormat = "HH:mm:ss"; }
+            return new[] { clsDataChannel.GetReportData(tag, null, days, 0).LowAlarmData()[1].AlarmInfoData, clsDataChannel.GetReportData(logger, null, null, 0).LowAlarmData()[1].AlarmInfoData };
+        });
+        Assert.Equal(new[] { "\t0:30:00", "\t1:30:00" }, data);
+    }
 }
