@@ -296,7 +296,7 @@ namespace DraveFen.DorveLia
                             ConfigWizardStepsGrid.Rows[7].Cells[3].Image = InternalConstants.RedCross;
                             ConfigureAgainButton.Enabled = true;
                             PreserveDescriptionCheck.Enabled = true;
-                            displayconfig = true;
+                            displayconfig = false;
                             Cursor = Cursors.Default;
                         }
                         else
