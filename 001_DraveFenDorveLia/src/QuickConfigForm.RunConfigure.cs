@@ -67,9 +67,9 @@ namespace DraveFen.DorveLia
 						else if (loggers[t.InterfaceProductIndex].ProductInfo.Limit != 0)
 						{
 							// Readings / 60 is taken before multiplying by Interval, and the
-							// product is read as minutes. For example, 120 readings at interval 5
-							// give 10 minutes, or 600 seconds.
-							TimeSpan span = TimeSpan.FromMinutes((int)(loggers[t.InterfaceProductIndex].ProductInfo.NumOfReadings / (uint)60 *
+							// product is read as minutes. For example, 90 readings at interval 5
+							// give 7.5 minutes, or 450 seconds.
+							TimeSpan span = TimeSpan.FromMinutes((loggers[t.InterfaceProductIndex].ProductInfo.NumOfReadings / 60.0 *
 								loggers[t.InterfaceProductIndex].ProductInfo.LogInterval));
 							int seconds = (int)span.TotalSeconds;
 
