@@ -148,4 +148,13 @@ public class DraveFenIOTests
     {
         Assert.True(new ProductInfo().NetworkInfo.WpaPskEmpty());
     }
+
+    [Fact]
+    public void LdaProductInfo_ReportsMinLogIntervalSupport()
+    {
+        var info = new ProductInfo();
+        new Calibration.LogProfile().RefreshProductInfo(ref info);
+        Assert.Equal(900u, info.MinLogInterval);
+        Assert.True(info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MIN_LOG_INTERVAL));
+    }
 }

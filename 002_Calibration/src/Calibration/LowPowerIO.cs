@@ -164,7 +164,7 @@ namespace Calibration
             q.MaxReadings = 1984;
             q.DeviceFlags |= DEVICE_FLAGS.IS_LDA;
             q.ExtraFlags |= EXTRA_FLAGS.SUPPORTS_MIN_LOG_INTERVAL;
-            q.ExtraFlags &= EXTRA_FLAGS.NONE;
+            q.ExtraFlags &= EXTRA_FLAGS.EXTRA_FLAGS_MASK;
             q.DAControl = DACONTROL_FLAGS.DEVICE_HAS_LED;
             q.StartMethodSupported = START_METHOD.DATE_TIME;
             q.MinLogInterval = 900;
