@@ -157,4 +157,12 @@ public class DraveFenIOTests
         Assert.Equal(900u, info.MinLogInterval);
         Assert.True(info.ExtraFlags.HasFlag(EXTRA_FLAGS.SUPPORTS_MIN_LOG_INTERVAL));
     }
+
+    [Fact]
+    public void PolynomialSensor_EncodeValue_InvertsDecodeValue()
+    {
+        var sensor = new Calibration.PolynomialSensorTable();
+        Assert.Equal((ushort)256, sensor.EncodeValue(sensor.DecodeValue(256, SENSOR_SCALE.CELSIUS), SENSOR_SCALE.CELSIUS));
+        Assert.Equal((ushort)200, sensor.EncodeValue(sensor.DecodeValue(200, SENSOR_SCALE.CELSIUS), SENSOR_SCALE.CELSIUS));
+    }
 }

@@ -41,13 +41,15 @@ namespace Calibration
             // the work to the base conversion.
             if (0 >= CalibrationItems.Count)
             {
-                double adcWord = 2.0 - 4.0 * Math.Sqrt(16.0 - (2.0 + ScaleConversion.ConvertScale(temperature, scale, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5))) * 0.5;
+                //  ADC_Word = Bias + 2 - Sqrt[4 + 5 * (0.8 * Bias - 40 - Temperature)], the inverse of
+                //  DecodeValue's curve on its rising side (ADC words up to Bias + 2)
+                double adcWord = 256.0 + 2.0 - Math.Sqrt(4.0 + 5.0 * (0.8 * 256.0 - 40.0 - ScaleConversion.ConvertScale(temperature, scale, DraveFen.SDK.DraveFenIO.SENSOR_SCALE.CELSIUS, 5)));
 
                 if ((adcWord > 0))
                 {
-                    // Only results strictly between 0 and 4 are rounded and returned, so 0 stands
-                    // for every out-of-range or non-positive result.
-                    if ((adcWord > 0) && (adcWord < 4))
+                    // Only results strictly between 0 and ushort.MaxValue are rounded and returned,
+                    // so 0 stands for every out-of-range or non-positive result.
+                    if ((adcWord > 0) && (adcWord < ushort.MaxValue))
                     {
                         return Convert.ToUInt16(ScaleConversion.RoundTo(adcWord, 5));
                     }
