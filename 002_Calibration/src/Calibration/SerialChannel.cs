@@ -795,7 +795,7 @@ namespace Calibration
       FTDI.FT_STATUS status)
     {
       this.ErrorDetails = ((Enum) status).ToString(StringTable.GetString(2976));
-      return ReadingKind.USBIO_ERR_SUCCESS;
+      return ReadingKind.USBIO_ERR_GEN_DRIVER;
     }
 
     /// <summary>
