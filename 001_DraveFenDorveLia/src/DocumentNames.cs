@@ -118,7 +118,7 @@ namespace DraveFen.DorveLia
         internal static readonly Colum LowA = new Colum(nameof(LowA));
         internal static readonly Colum NextEvStart = new Colum(nameof(NextEvStart));
         internal static readonly Colum ReadingDate = new Colum(nameof(ReadingDate));
-        internal static readonly Colum SN = new Colum(nameof(SN));
+        internal static readonly Colum SN = new Colum("SerialNo");
         internal static readonly Colum Statistics = new Colum(nameof(Statistics));
         internal static readonly Colum SummaryGraph = new Colum(nameof(SummaryGraph));
         internal static readonly Colum Temperature = new Colum(nameof(Temperature));
