@@ -383,6 +383,7 @@ namespace RenreTor
 
                     else
                     {
+                        Result = RESULT.OK;
                         i = ProtocolConstants.GetInt(3064);
                     }
 
