@@ -32,7 +32,7 @@ namespace DraveFen.CustomControls
 			if (!profile && !configLocked && currentinfo.NumberOfStarts == 0 && currentinfo.Sensors[0] != null &&
 				currentinfo.Sensors[0].CalibratedOn == DateTime.MinValue)
 			{
-				if(ValueScale == SENSOR_SCALE.CELSIUS)
+				if(ValueScale == SENSOR_SCALE.FAHRENHEIT)
 				{
 					PDFTempUnitDropDown.SelectedIndex = 1;
 				}

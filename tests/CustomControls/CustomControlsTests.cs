@@ -171,4 +171,19 @@ public class CustomControlsTests
             }
         });
     }
+
+    [Fact]
+    public void AlarmTabsData_ANewUnlockedUsric_TakesItsPdfUnitFromTheCelsiusScale()
+    {
+        OnUi(() =>
+        {
+            ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES);
+            info.NumberOfStarts = 0;
+            using (Form form = new Form())
+            {
+                AlarmTabsData tabs = Load(form, info);
+                Assert.Equal(0, Find<ComboBox>(tabs, "PDFTempUnitDropDown").SelectedIndex); // 0 is Celsius
+            }
+        });
+    }
 }
