@@ -137,13 +137,14 @@ public partial class Document : DocumentBase
         // column is a string column.
         r[Loc.GetString("SamplePointsTable")] = InternalConstants.ResM.GetString("TotalTable");
 
-        int StepIntervalLine = (int)(loginterval / 60);
+        // The step is loginterval / 60, at least 1, so an interval under 60 gives a step of 1.
+        int StepIntervalLine = Math.Max(1, (int)(loginterval / 60));
 
-        if (TicDaySummary.RunTime > loginterval / 60)
+        if (TicDaySummary.RunTime > StepIntervalLine)
         {
-            // This rounds the run time up to the next step of loginterval / 60. For a step of 10,
-            // a run time of 95 gives 100, and 90 also gives 100.
-            StepIntervalLine = ((int)TicDaySummary.RunTime - (int)(TicDaySummary.RunTime % (loginterval / 60)) + (int)(loginterval / 60));
+            // This rounds the run time up to the next step. For a step of 10, a run time of 95
+            // gives 100, and 90 also gives 100.
+            StepIntervalLine = ((int)TicDaySummary.RunTime - (int)TicDaySummary.RunTime % StepIntervalLine + StepIntervalLine);
         }
 
         r[Loc.GetString("TimeTable")] = TicDaySummary.DACorrectedTimes((double)StepIntervalLine);

@@ -234,4 +234,17 @@ public class ChartJobsTests : IDisposable
         Assert.Equal(3 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum));
         Assert.Equal(7 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
     }
+
+    [Fact]
+    public void TicDayTable_WithALogIntervalUnderSixty_TotalsTheRunTime()
+    {
+        Document doc = Window("tic-days.dat");
+        System.Data.DataTable table = User.On(main, () =>
+        {
+            typeof(Document).GetField("loginterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 30u);
+            doc.TicDaySummary.RunTime = 95;
+            return doc.GetTICTable();
+        });
+        Assert.Equal(TimeSpan.FromSeconds(96).ToString(), table.Rows[table.Rows.Count - 1]["TimeTable"]);
+    }
 }
