@@ -81,8 +81,8 @@ namespace DraveFen.DorveLia
                             // "log(2).ltd". The loop stops at the first counter that does not
                             // exist yet.
                             int counter = 2;
-                            while (File.Exists(String.Concat(filename,
-                                     Path.GetFileNameWithoutExtension(initialName), "(", counter.ToString(), Path.GetExtension(initialName))))
+                            while (File.Exists(Path.Combine(filename, String.Concat(
+                                     Path.GetFileNameWithoutExtension(initialName), "(", counter.ToString(), Path.GetExtension(initialName)))))
                                 counter++;
                             initialName = String.Concat(
                                                             Path.GetFileNameWithoutExtension(initialName), "(", counter.ToString(), Path.GetExtension(initialName));

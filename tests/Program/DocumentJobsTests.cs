@@ -390,4 +390,34 @@ public class DocumentJobsTests
         }
         finally { User.CloseWindows(run.Main); }
     }
+
+    [Fact]
+    public void OpeningWithAutomation_CopiesTheFileIntoTheDataFolder_UnderTheFirstNameNotTaken()
+    {
+        // With automation on, a file named without a folder (read from the working folder) is copied into the
+        // automation folder, here missing, so into the data folder, which holds log.ltd and its first numbered
+        // copy already (named "log(2.ltd" by the program).
+        string source = Folder("automation-source"), data = Folder("automation-data");
+        byte[] file = { 0x44, 0x46, 0x00, 0x01, 0x02 };
+        File.WriteAllBytes(Path.Combine(source, "log.ltd"), file);
+        File.WriteAllText(Path.Combine(data, "log.ltd"), "first");
+        File.WriteAllText(Path.Combine(data, "log(2.ltd"), "second");
+        string dataPath = InternalConstants.DataPath, folder = DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder, cwd = Environment.CurrentDirectory;
+        bool enabled = UserProfile.Instance.Automation.Enabled;
+        Exception stop;
+        try
+        {
+            run.On(() => { UserProfile.Instance.Automation.Enabled = true; DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder = Path.Combine(data, "missing"); InternalConstants.DataPath = data; return 0; });
+            Environment.CurrentDirectory = source;
+            stop = Opening(() => { new Document("log.ltd").Dispose(); return null; });
+        }
+        finally
+        {
+            Environment.CurrentDirectory = cwd;
+            run.On(() => { UserProfile.Instance.Automation.Enabled = enabled; DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder = folder; InternalConstants.DataPath = dataPath; return 0; });
+        }
+        Assert.Null(stop);
+        Assert.Equal(file, File.ReadAllBytes(Path.Combine(data, "log(3.ltd")));
+        Assert.Equal("second", File.ReadAllText(Path.Combine(data, "log(2.ltd")));
+    }
 }
