@@ -114,9 +114,10 @@ namespace DraveFen.DorveLia
       else
       {
         totalreadings = 1;
-        if (this.ChartRangeSelect.SelectedIndex == 1 && firstreading > (int)this.ProductInfo.FirstReadingHumidity)
+        // In the humidity range, the search runs back no further than the first humidity reading.
+        if (this.ChartRangeSelect.SelectedIndex == 1)
         {
-          firstreading = (int)this.ProductInfo.FirstReadingHumidity;
+          totalreadings = (int)this.ProductInfo.FirstReadingHumidity;
         }
       }
 

@@ -236,6 +236,28 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
+    public void PreviousMark_InTheHumidityRange_ZoomsFromTheMarkBeforeTheView()
+    {
+        Document doc = Window("humidity-marks.dat");
+        User.On(main, () =>
+        {
+            doc.Readings.Columns.Add("READING_ATTRIBUTE", typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES));
+            for (int i = 0; i < 10; i++) doc.Readings.Rows.Add(i == 5 ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
+            doc.ProductInfo.NumOfReadings = 10;
+            doc.ProductInfo.FirstReadingHumidity = 2;
+            RadDropDownList range = User.Field<RadDropDownList>(doc, "ChartRangeSelect");
+            range.Items.Add("whole log");
+            range.Items.Add("humidity");
+            range.SelectedIndex = 1;
+            typeof(Document).GetField("loginterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 60u);
+            typeof(Document).GetField("firstzoomedreading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 8);
+        });
+        Stop(() => User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlZoomPrevious").PerformClick()));
+        Assert.Equal(5 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum));
+        Assert.Equal(7 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
+    }
+
+    [Fact]
     public void TicDayTable_WithALogIntervalUnderSixty_TotalsTheRunTime()
     {
         Document doc = Window("tic-days.dat");
