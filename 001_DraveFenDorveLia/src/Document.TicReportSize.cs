@@ -139,18 +139,18 @@ namespace DraveFen.DorveLia
             Telerik.Reporting.Drawing.PointU loc;
 
             loc = TabReport.HighAlarm1Label.Location;
-            // Each second alarm label or table sits below its first one, offset by half the inner
-            // width, so the gap tracks the paper width.
-            loc.Y += (fullwidth - 2 * Bandssep) / 2;
+            // Each second alarm label or table sits beside its first one, offset by half the inner
+            // width, so the two halves share the line whatever the paper width.
+            loc.X += (fullwidth - 2 * Bandssep) / 2;
             TabReport.HighAlarm2Label.Location = loc;
             loc = TabReport.LowAlarm1Label.Location;
-            loc.Y += (fullwidth - 2 * Bandssep) / 2;
+            loc.X += (fullwidth - 2 * Bandssep) / 2;
             TabReport.LowAlarm2Label.Location = loc;
             loc = TabReport.HighAlarm1Table.Location;
-            loc.Y += (fullwidth - 2 * Bandssep) / 2;
+            loc.X += (fullwidth - 2 * Bandssep) / 2;
             TabReport.HighAlarm2Table.Location = loc;
             loc = TabReport.LowAlarm1Table.Location;
-            loc.Y += (fullwidth - 2 * Bandssep) / 2;
+            loc.X += (fullwidth - 2 * Bandssep) / 2;
             TabReport.LowAlarm2Table.Location = loc;
 
             // The first load only records the width. Later calls flag a refresh when the width has

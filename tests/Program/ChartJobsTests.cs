@@ -269,4 +269,23 @@ public class ChartJobsTests : IDisposable
         });
         Assert.Equal(TimeSpan.FromSeconds(96).ToString(), table.Rows[table.Rows.Count - 1]["TimeTable"]);
     }
+
+    [Fact]
+    public void TicReportLayout_PutsEachSecondAlarmBesideItsFirst()
+    {
+        Document doc = Window("tic-report.dat");
+        TICReport report = User.On(main, () =>
+        {
+            var r = new TICReport();
+            typeof(Document).GetMethod("ReportAdjustSize", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(TICReport) }, null).Invoke(doc, new object[] { r });
+            return r;
+        });
+        Func<Telerik.Reporting.ReportItem, double[]> at = item => new[] { item.Location.X.To(Telerik.Reporting.Drawing.UnitType.Mm).Value, item.Location.Y.To(Telerik.Reporting.Drawing.UnitType.Mm).Value };
+        double half = (report.Width.To(Telerik.Reporting.Drawing.UnitType.Mm).Value - 2) / 2; // the inner width (less a 1 mm gap each side), halved
+        foreach (var (first, second) in new[] { (report.HighAlarm1Label, report.HighAlarm2Label), (report.LowAlarm1Label, report.LowAlarm2Label), ((Telerik.Reporting.ReportItem)report.HighAlarm1Table, (Telerik.Reporting.ReportItem)report.HighAlarm2Table), (report.LowAlarm1Table, report.LowAlarm2Table) })
+        {
+            Assert.Equal(at(first)[0] + half, at(second)[0], 6);
+            Assert.Equal(at(first)[1], at(second)[1], 6);
+        }
+    }
 }
