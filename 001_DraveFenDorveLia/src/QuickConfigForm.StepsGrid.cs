@@ -135,8 +135,12 @@ namespace DraveFen.DorveLia
             if (MainScrollPanel.PanelContainer.Controls.Count > 1)
                 DisplayCalCertButton(supress);
 
-            string FleetText = InternalConstants.ResM.GetString(InternalStrings.FleetManagementInTransitText) + FleetForm.ProductLogoHeader(BaseForm.loggers[0].ProductInfo) + Strings.DisplayDot;
-            ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text = ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text.Replace(InternalConstants.ResM.GetString(InternalStrings.FleetManagementQuestionText), FleetText);
+            // The fleet text names the first logger's product, so with no logger it is left as it is.
+            if (!BaseForm.loggers.Count.Equals(0))
+            {
+                string FleetText = InternalConstants.ResM.GetString(InternalStrings.FleetManagementInTransitText) + FleetForm.ProductLogoHeader(BaseForm.loggers[0].ProductInfo) + Strings.DisplayDot;
+                ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text = ((RadLabel)MainScrollPanel.PanelContainer.Controls[1]).Text.Replace(InternalConstants.ResM.GetString(InternalStrings.FleetManagementQuestionText), FleetText);
+            }
             if (InternalConstants.Branding == BRANDING.OBBERA)
                 MainScrollPanel.PanelContainer.Controls[1].Visible = false;
             else
