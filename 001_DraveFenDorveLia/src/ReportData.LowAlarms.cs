@@ -21,18 +21,18 @@ namespace DraveFen.DorveLia
         [DataObjectMethod(DataObjectMethodType.Select)]
         public List<ReportAlarmStatsObject> LowAlarmData()
         {
-            DraveFen.SDK.DraveFenIO.Statistics[] stats = new DraveFen.SDK.DraveFenIO.Statistics[1];
+            DraveFen.SDK.DraveFenIO.Statistics[] stats = new DraveFen.SDK.DraveFenIO.Statistics[2];
             // find the stats
             for (int i = 0; i < DraveFenInfo.Sensors[0].Statistics.Count(); i++)
             {
-                // Only sensor 0 is searched. A later matching entry overwrites an earlier one, so
-                // the last match in the list wins.
+                // A later matching entry overwrites an earlier one, so the last match in the list
+                // wins; a second sensor's entry at the same index goes to stats[1].
                 if (DraveFenInfo.Sensors[0].Statistics[i].Type == StatsType)
                 {
                     stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
                     if (DraveFenInfo.Sensors.Count() > 1)
                     {
-                        stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                        stats[1] = DraveFenInfo.Sensors[1].Statistics[i];
                     }
                 }
                 // ISOTAG has these
@@ -41,7 +41,7 @@ namespace DraveFen.DorveLia
                     stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
                     if (DraveFenInfo.Sensors.Count() > 1)
                     {
-                        stats[0] = DraveFenInfo.Sensors[0].Statistics[i];
+                        stats[1] = DraveFenInfo.Sensors[1].Statistics[i];
                     }
                 }
             }
@@ -51,6 +51,10 @@ namespace DraveFen.DorveLia
                 // An empty Statistics keeps the reads below from hitting a null when nothing
                 // matched.
                 stats[0] = new DraveFen.SDK.DraveFenIO.Statistics();
+            }
+            if (stats[1] == null)
+            {
+                stats[1] = new DraveFen.SDK.DraveFenIO.Statistics();
             }
 
             // Spaces are stripped from each part, then one space joins them. For example, "dd / MM
@@ -151,31 +155,31 @@ namespace DraveFen.DorveLia
                 {
                     temprpt = new ReportAlarmStatsObject();
                     temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDTotalAlarmEventsCount") + " " + InternalConstants.ResM.GetString("TDSnsrBelowAlarmLimitGrp") + ":";
-                    if (stats[0].LowAlarmTriggered == DateTime.MinValue)
+                    if (stats[1].LowAlarmTriggered == DateTime.MinValue)
                     {
                         temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                     }
                     else
                     {
-                        temprpt.AlarmInfoData = tab + FormatReadingTime(stats[0].LowAlarmTriggered).ToString(dateTimeFormat);
+                        temprpt.AlarmInfoData = tab + FormatReadingTime(stats[1].LowAlarmTriggered).ToString(dateTimeFormat);
                     }
                     collection.Add(temprpt);
 
                     temprpt = new ReportAlarmStatsObject();
                     temprpt.AlarmInfoLabel = string.Format(@"{0}:", InternalConstants.ResM.GetString("EDRTabAlarmStat"));
-                    if (stats[0].BelowAlert == 0)
+                    if (stats[1].BelowAlert == 0)
                     {
                         temprpt.AlarmInfoData = tab + InternalConstants.ResM.GetString("TDSnsrLowAlarmNoneFormat");
                     }
                     else
                     {
-                        temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromSeconds(stats[0].BelowAlert), true);
+                        temprpt.AlarmInfoData = tab + Parsing.FormatTimeSpan(TimeSpan.FromSeconds(stats[1].BelowAlert), true);
                     }
                     collection.Add(temprpt);
 
                     temprpt = new ReportAlarmStatsObject();
                     temprpt.AlarmInfoLabel = InternalConstants.ResM.GetString("TDLowAlarmNum");
-                    temprpt.AlarmInfoData = tab + stats[0].LowAlarmEventsCount.ToString();
+                    temprpt.AlarmInfoData = tab + stats[1].LowAlarmEventsCount.ToString();
                     collection.Add(temprpt);
                 }
 

@@ -151,4 +151,22 @@ public class ReportPdfTests
         });
         Assert.Equal(new[] { "\t0:30:00", "\t1:30:00" }, data);
     }
+
+    [Fact]
+    public void LowAlarmData_OfATwoSensorLoggerWithFirmwareInTheSecondAlarmRange_GivesTheSecondSensorsRows()
+    {
+        // Firmware 125 to 32767 adds a second low-alarm block after the first four rows, read from the second sensor.
+        var logger = Logger(new DateTime(2026, 3, 4));
+        logger.Sensors[0].Statistics[0].LowAlarmEventsCount = 1;
+        logger.Sensors.Add(new ProductSensor { Statistics = new List<Statistics> { new Statistics { BelowAlert = 5400, LowAlarmEventsCount = 4 } } });
+        var data = run.On(() =>
+        {
+            var options = InternalConstants.ChartOptions;
+            if (options.DateFormat == null) { options.DateFormat = "dd/MM/yyyy"; options.TimeFormat = "HH:mm:ss"; }
+            var report = clsDataChannel.GetReportData(logger, null, null, 0);
+            report.firmware = 200;
+            return report.LowAlarmData().Select(r => r.AlarmInfoData).ToArray();
+        });
+        Assert.Equal(new[] { "\t1", "\t1:30:00", "\t4" }, new[] { data[2], data[5], data[6] });
+    }
 }
