@@ -136,9 +136,9 @@ namespace DraveFen.DorveLia
 					instance.ChartOptions.SmoothCurves = false;
 				}
 
-				// Bit 0x0400 is shared with the time-zone switch below, so turning on
-				// ShowFirstLastCharts also selects COMPUTERTIME or CUSTOM.
-				instance.ChartOptions.ShowFirstLastCharts = ((bits & 0x0400) == (0x0400));
+				// Bit 0x0800 holds ShowFirstLastCharts; bit 0x0400 belongs to the time-zone
+				// switch below.
+				instance.ChartOptions.ShowFirstLastCharts = ((bits & 0x0800) == (0x0800));
 				// The mask 0x600 gives exactly four values and all four are handled, so
 				// DisplayTimeZone is always assigned here.
 				switch (bits & 0x600)

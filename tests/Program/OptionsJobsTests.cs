@@ -138,4 +138,33 @@ public class OptionsJobsTests : IDisposable
             }
         });
     }
+
+    // The older program's binary profile (LTAnalyzerOLD.config: "LTPR", version, flag word): the flag word's
+    // bit 0x0400 picks the computer's time zone, bit 0x0800 the first/last charts.
+    [Fact]
+    public void LoadOldFile_OfAProfileWithTheComputerTimeZone_LeavesTheFirstLastChartsAsItsOwnBitSays()
+    {
+        User.On(main, () =>
+        {
+            string old = Path.Combine(InternalConstants.RoamingPath, "LTAnalyzerOLD.config"), message = "";
+            Assert.True(UserProfile.Instance.SaveFile());
+            try
+            {
+                var shown = new bool[2];
+                foreach (ushort bits in new ushort[] { 0x0400, 0x0C00 })
+                {
+                    File.WriteAllBytes(old, System.Text.Encoding.ASCII.GetBytes("LTPR").Concat(BitConverter.GetBytes((ushort)300)).Concat(BitConverter.GetBytes(bits)).ToArray());
+                    UserProfile.Instance.LoadOldFile(ref message);
+                    Assert.Equal(DISPLAY_TIMEZONE.COMPUTERTIME, UserProfile.Instance.DisplayTimeZone);
+                    shown[bits >> 11] = UserProfile.Instance.ChartOptions.ShowFirstLastCharts;
+                }
+                Assert.Equal(new[] { false, true }, shown);
+            }
+            finally
+            {
+                File.Delete(old);
+                UserProfile.Instance.LoadFile(Path.Combine(InternalConstants.RoamingPath, Resource.USER_PROFILE_FILENAME));
+            }
+        });
+    }
 }
