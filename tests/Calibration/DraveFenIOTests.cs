@@ -165,4 +165,27 @@ public class DraveFenIOTests
         Assert.Equal((ushort)256, sensor.EncodeValue(sensor.DecodeValue(256, SENSOR_SCALE.CELSIUS), SENSOR_SCALE.CELSIUS));
         Assert.Equal((ushort)200, sensor.EncodeValue(sensor.DecodeValue(200, SENSOR_SCALE.CELSIUS), SENSOR_SCALE.CELSIUS));
     }
+
+    // The device links (serial port, HID/NFC handle), driven without a logger.
+    [Fact]
+    public void NfcTransfer_ReadsEveryReportOfAMultiReportReply()
+    {
+        // A file stands for the device: the 260-byte command goes over the first bytes, then each
+        // 2048-byte read takes one report: 0xFF, two header bytes, the payload length 8.
+        string path = Path.Combine(Path.GetTempPath(), "nfc-" + Guid.NewGuid() + ".bin");
+        var device = new byte[260 + 2048 + 64];
+        device[260] = device[260 + 2048] = 0xFF;
+        device[263] = device[263 + 2048] = 8;
+        File.WriteAllBytes(path, device);
+        using (var file = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        {
+            var channel = new Calibration.SerialChannel(6);
+            channel.Frame[2] = 135;
+            channel.Frame[4] = 10; // 16 bytes expected: two reports of 8
+            channel.Transfer(channel, 1, INTERFACE_TYPE.HID, 0, file.SafeFileHandle, new Calibration.CommandSequencer());
+            Assert.Equal(22, channel.ReceiveBuffer.Count);
+            channel.Dispose();
+        }
+        File.Delete(path);
+    }
 }

@@ -643,7 +643,7 @@ namespace Calibration
         if (asyncResult.IsCompleted)
         {
           this.ReceiveBuffer.AddRange(ArrayHelper2.Slice<byte>(buffer, this.payloadOffset, length));
-          this.readFinished = false;
+          this.readFinished = true;
         }
       }
       catch
