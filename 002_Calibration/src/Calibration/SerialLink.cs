@@ -321,8 +321,6 @@ using System.Timers;
 			}
 			internal override ReadingKind SetBaudRate(DraveFen.SDK.DraveFenIO.INTERFACE_SPEED speed, byte baudCode = 0, byte revertSeconds = 0)
 			{
-				PreviousSpeed = CurrentSpeed;
-				CurrentSpeed = (int)speed;
 				if (baudCode == 0)
 				{
 					baudCode = GetBaudCode(speed);
@@ -334,15 +332,16 @@ using System.Timers;
 					List<byte> result = new List<byte>(channel.ReceiveBuffer.Count);
 					result.AddRange(channel.ReceiveBuffer);
 					channel.Dispose();
-					// The baud rate is changed locally only after the reply starts 11, 0, 32; on
-					// any other reply CurrentSpeed and PreviousSpeed have already been updated but
-					// the port keeps its old rate.
+					// The port rate, then CurrentSpeed, change only after the reply starts 11, 0,
+					// 32; on any other reply or a failed switch both keep the old rate.
 					if (result[0] != 11 || result[1] != 0 || result[2] != 32)
 					{
 						return ReadingKind.Failed;
 					}
 					// Switch to the new rate only after the reply has been read at the old rate.
 					serialPort.BaudRate = Convert.ToInt32(speed);
+					PreviousSpeed = CurrentSpeed;
+					CurrentSpeed = (int)speed;
 					System.Threading.Thread.Sleep(200);
 				}
 				catch
