@@ -518,6 +518,7 @@ namespace Calibration
                 if (DeviceHandle.IsInvalid)
                 {
                     DeviceHandle.Close();
+                    LastCommError = ReadingKind.FAIL_OPEN_PORT;
                     return;
                 }
                 bool flushed = Settings.IsHandleValid(DeviceHandle);
@@ -534,8 +535,8 @@ namespace Calibration
             }
             catch
             {
-                // Any exception here, including from an open that fails because another process
-                // holds the device, is reported as port in use.
+                // Any exception here is reported as port in use; an open that fails without one
+                // is reported as a failed open above.
                 LastCommError = ReadingKind.USBIO_ERR_GEN_PORT_USED;
             }
         }
