@@ -258,7 +258,7 @@ namespace DraveFen.SDK.DraveFenIO
                 ErrorCode = ERROR_CODES.USER_IS_NOT_SUPERUSER;
                 return ErrorCode;
             }
-            else if (device.FromFile)
+            else if (device != null && device.FromFile)
             {
                 ErrorCode = ERROR_CODES.FILE_NOT_SUPPORTED;
                 return ErrorCode;
