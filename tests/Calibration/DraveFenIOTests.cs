@@ -188,4 +188,15 @@ public class DraveFenIOTests
         }
         File.Delete(path);
     }
+
+    // A linear sensor's limits.
+    [Fact]
+    public void LinearSensor_NormalizedPair_PutsTheLowerTemperatureFirst()
+    {
+        var sensor = new Calibration.LinearSensorConversion();
+        double lower = 0, upper = 0;
+        Assert.True(sensor.IsCalibrated());
+        Assert.True(sensor.TryNormalizePair(ref lower, ref upper));
+        Assert.True(lower < upper);
+    }
 }

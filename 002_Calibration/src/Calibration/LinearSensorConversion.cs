@@ -65,10 +65,10 @@ namespace Calibration
 
         override internal bool TryNormalizePair(ref double dblLowerLimit, ref double dblUpperLimit)
         {
-            // The curve maps higher raw values to higher kelvin, yet the upper raw limit fills the
-            // lower bound here.
-            dblLowerLimit = DecodeValue(UpperLimitADC, SENSOR_SCALE.CELSIUS);
-            dblUpperLimit = DecodeValue(LowerLimitADC, SENSOR_SCALE.CELSIUS);
+            // The curve maps higher raw values to higher kelvin, so the lower raw limit gives the
+            // lower bound.
+            dblLowerLimit = DecodeValue(LowerLimitADC, SENSOR_SCALE.CELSIUS);
+            dblUpperLimit = DecodeValue(UpperLimitADC, SENSOR_SCALE.CELSIUS);
             return true;
         }
 
