@@ -68,7 +68,7 @@ namespace Calibration
             {
                 info.PDFInfo.PDFExtraFlags = ((DraveFen.SDK.DraveFenIO.PDF_EXTRA_FLAGS)(((int)(info.PDFInfo.PDFExtraFlags)) | ConstantTable.GetInt32(25360)));
             }
-            info.PDFInfo.PDFModelName = ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(table.ModelNameStart[ConstantTable.GetInt32(25364)], table.ModelNameEnd[ConstantTable.GetInt32(25368)], RawData)));
+            info.PDFInfo.PDFModelName = ByteUtilities.BytesToUInt32(ByteUtilities.ReverseBytes(SliceBuffer(table.ModelNameStart[ConstantTable.GetInt32(25364)], table.ModelNameEnd[ConstantTable.GetInt32(25368)] - table.ModelNameStart[ConstantTable.GetInt32(25364)], RawData)));
             textBytes = ByteUtilities.TrimAtZeroByte(SliceBuffer(table.DescriptionName[ConstantTable.GetInt32(25372)], table.DescriptionName[ConstantTable.GetInt32(25376)], RawData));
             if ((textBytes != null))
             {
