@@ -26,9 +26,9 @@ namespace Calibration {
             // different TempCalVersion in RawData selects a different block.
             var CalPointer = Convert.ToUInt32(DevInfo.cd217a8e45dc32b2879980ac568279442[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62288)] +
                                               TempCalVersion * ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62292));
-            // This snapshot is read through CalPointer before the firmware-specific reassignment
-            // of CalPointer below. The later check on NewCalData therefore always looks at the
-            // byte at the originally computed pointer, not the replacement.
+            // This snapshot is read through CalPointer; the firmware-specific reassignment of
+            // CalPointer below reads it again, so the later check on NewCalData looks at the same
+            // block that the reset writes.
             var NewCalData =
                 ByteUtilities.SplitIntoBytes(RawData[Convert.ToInt32(CalPointer)]);
             var MaxCorrections = ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62296);
@@ -44,6 +44,7 @@ namespace Calibration {
             }
             if (FirmwareVersion == ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62316)) {
                 CalPointer = DevInfo.c52c442c1e0beec44fdb4adb5ae940387[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(62320)];
+                NewCalData = ByteUtilities.SplitIntoBytes(RawData[Convert.ToInt32(CalPointer)]);
             }
             // A failed authentication stops the method before any write. Otherwise its result is
             // what the caller gets back if nothing was modified; WriteDelta replaces it.
