@@ -150,7 +150,7 @@ namespace DraveFen.SDK.DraveFenIO
 							return this.ErrorCode;
 
 						// This branch checks the read result before indexing the buffer; a
-						// short buffer raises an exception, which the catch below logs.
+						// short buffer raises an exception, which the catch below logs and reports.
 						prod_id = Convert.ToUInt16(((buf[ConstantTable.GetInt32(43196)] << ConstantTable.GetInt32(43200)) + buf[ConstantTable.GetInt32(43204)]) & ConstantTable.GetInt32(43208));
 					}
 					else
@@ -201,6 +201,8 @@ namespace DraveFen.SDK.DraveFenIO
 			catch (Exception Exceptions)
 			{
 				ByteUtilities.AppendSessionLog(string.Concat(ByteUtilities.GetDefaultString(), StringTable.GetString(6915), Exceptions.ToString(), ByteUtilities.GetDefaultString()));
+				this.ErrorCode = (ERROR_CODES)BASE_OBJECT_ERROR_CODES.COMM_PROTOCOL_ERROR;
+				return this.ErrorCode;
 			}
 
 			isInitialized = ConstantTable.GetInt32(43300) != 0;
