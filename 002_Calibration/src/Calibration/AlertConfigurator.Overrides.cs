@@ -134,14 +134,15 @@ namespace Calibration
             // the slice length is that end minus the start.
             lcl_data.AddRange(SliceBuffer(deviceRecord.FirstSensorStart[ConstantTable.GetInt32(71528)], deviceRecord.FirstSensorOffsets[ConstantTable.GetInt32(71532)] + deviceRecord.FirstSensorOffsets[ConstantTable.GetInt32(71536)] - deviceRecord.FirstSensorStart[ConstantTable.GetInt32(71540)], sensors));
 
-            // The return code of the first block read is overwritten by the second, and the method
-            // itself returns nothing, so read failures are not reported to the caller.
+            // A failed block write is kept in ErrorCode, which Transfer returns to the caller.
             ERROR_CODES rv = ReadBlock(l_device, lcl_data, deviceRecord.FirstSensorStart[ConstantTable.GetInt32(71544)]);
+            if (rv != ERROR_CODES.SUCCESS) ErrorCode = rv;
             // The buffer is cleared so the second sensor's slice does not append to the first.
             lcl_data.Clear();
             lcl_data.AddRange(SliceBuffer(deviceRecord.SecondSensorStart[ConstantTable.GetInt32(71548)], deviceRecord.SecondSensorOffsets[ConstantTable.GetInt32(71552)] + deviceRecord.SecondSensorOffsets[ConstantTable.GetInt32(71556)] - deviceRecord.SecondSensorStart[ConstantTable.GetInt32(71560)], sensors));
 
             rv = ReadBlock(l_device, lcl_data, deviceRecord.SecondSensorStart[ConstantTable.GetInt32(71564)]);
+            if (rv != ERROR_CODES.SUCCESS) ErrorCode = rv;
         }
 
  
