@@ -78,8 +78,8 @@ namespace Calibration
                     WriteRegisters(handle.Channel, session, product.Registers.Data);
                 }
             }
-            // Returns the stored error code, not the results of the delta write or the register
-            // write; a failed authentication has returned above.
+            // Returns the stored error code, which a failed register write has set, but not the
+            // result of the delta write; a failed authentication has returned above.
             return ErrorCode;
         }
 
@@ -90,6 +90,7 @@ namespace Calibration
             // them as one block.
             list.AddRange(SliceBuffer(session.cc2f6a46df7617cd1a425ce3d981a6913[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63148)], session.cd1cf5bb2f84c8b09fb23b68dfc6e9425[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63152)] + session.cd1cf5bb2f84c8b09fb23b68dfc6e9425[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63156)] - session.cc2f6a46df7617cd1a425ce3d981a6913[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63160)], registers));
             ERROR_CODES result = ReadBlock(driver, list, session.cc2f6a46df7617cd1a425ce3d981a6913[ConstantTable.c30bce0c660cb29ceabedb3204b596a09(63164)]);
+            if (result != ERROR_CODES.SUCCESS) ErrorCode = result;
         }
     }
 }

@@ -719,7 +719,8 @@ namespace Calibration
             // Only the calibration block, taken from the start of nTable, is sent.
             Block.AddRange(SliceBuffer((uint)ConstantTable.GetInt(68560),
                 Source.CalibrationBlock[ConstantTable.GetInt(68564)] + Source.CalibrationBlock[ConstantTable.GetInt(68568)], nTable));
-            ReadBlock(nDriver, Block, (uint)ConstantTable.GetInt(68572));
+            ERROR_CODES result = ReadBlock(nDriver, Block, (uint)ConstantTable.GetInt(68572));
+            if (result != ERROR_CODES.SUCCESS) ErrorCode = result;
         }
         /// <summary>
         /// Store alert controls, delays and thresholds in the device data.

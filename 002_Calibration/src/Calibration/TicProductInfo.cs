@@ -915,8 +915,8 @@ namespace Calibration
 		}
 
 		/// <summary>
-		/// Sends the area from the fixed start through the end of the device command register. The
-		/// error code from ReadBlock is not returned or stored.
+		/// Sends the area from the fixed start through the end of the device command register. A
+		/// failed ReadBlock is stored in ErrorCode.
 		/// </summary>
 		internal override void WriteRegisters(PortDriver driver , TableInitializer session , List<byte> data)
 		{
@@ -928,6 +928,7 @@ namespace Calibration
 
 			//write, control
 			DraveFen.SDK.DraveFenIO.ERROR_CODES ec = ReadBlock(driver, c, (uint)ConstantTable.GetValue(18448));
+			if (ec != DraveFen.SDK.DraveFenIO.ERROR_CODES.SUCCESS) ErrorCode = ec;
 		}
 
 		/// <summary>
