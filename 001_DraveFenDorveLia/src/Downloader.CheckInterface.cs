@@ -176,10 +176,14 @@ namespace DraveFen.DorveLia
                     {
                         if (!ActualOnly)
                         {
-                            // A failed final query means comms are gone. The firmware-update
-                            // prompt takes over and nothing is saved.
+                            // A failed final query means comms are gone. The download is
+                            // abandoned, the firmware-update prompt takes over and nothing is saved.
                             if (Result != ERROR_CODES.SUCCESS)
                             {
+                                DownLoadComplete = false;
+                                ActiveInterface.Displayed = false;
+                                ActiveInterface.Downloaded = false;
+                                ActiveInterface.Backedup = false;
                                 //check the firmware version
                                 MainForm.DisplayUpdateFirmwareLTI(this, Result, ref ActiveInterface.Interface);
                                 return;    //we no longer have comms, so get out here
