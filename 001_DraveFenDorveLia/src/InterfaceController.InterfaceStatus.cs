@@ -87,11 +87,11 @@ namespace DraveFen.DorveLia {
 
         internal static bool WaitForRelease() {
             bool done = false;
-            bool result = false;
+            bool result = true;
             DateTime now = DateAndTime.Now;
             while (!done) {
                 Thread.Sleep(1);
-                done = Conversions.ToBoolean(1);
+                done = !Instance.Interfaces.Exists(attachedInterface => attachedInterface.ThreadActive);
                 if (WizardClosing) {
                     done = Conversions.ToBoolean(1);
                 }
@@ -99,7 +99,7 @@ namespace DraveFen.DorveLia {
                 if (span.TotalSeconds <= 14) {
                     continue;
                 }
-                done = Conversions.ToBoolean(0);
+                done = Conversions.ToBoolean(1);
                 result = Conversions.ToBoolean(0);
                 List<AttachedInterface>.Enumerator enumerator = Instance.Interfaces.GetEnumerator();
                 try

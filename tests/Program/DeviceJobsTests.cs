@@ -161,4 +161,20 @@ public class DeviceJobsTests : IDisposable
             FTDI.Devices.Remove(logger);
         }
     }
+
+    [Fact]
+    public void WaitForRelease_WhileAnInterfaceThreadIsActive_WaitsUntilItEnds()
+    {
+        var busy = new AttachedInterface { ThreadActive = true };
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        bool released = User.On(main, () =>
+        {
+            InterfaceController.Instance.Interfaces.Add(busy);
+            new Thread(() => { Thread.Sleep(300); busy.ThreadActive = false; }) { IsBackground = true }.Start();
+            try { return InterfaceController.WaitForRelease(); }
+            finally { InterfaceController.Instance.Interfaces.Remove(busy); }
+        });
+        Assert.True(released);
+        Assert.True(watch.ElapsedMilliseconds >= 250, watch.ElapsedMilliseconds + " ms");
+    }
 }
