@@ -209,6 +209,7 @@ namespace DraveFen.DorveLia
 
         public PrintPreview(MultiDoc documentParam, ref ReportBook reportBook)
         {
+            InitializeComponent();
             Thread.CurrentThread.CurrentUICulture = InternalConstants.Culture;
             Thread.CurrentThread.CurrentCulture = InternalConstants.WindowsCulture;
             LanguageMgr.LocalizeFormTexts(this);
@@ -242,6 +243,7 @@ namespace DraveFen.DorveLia
 
         public PrintPreview(MultiDoc documentParam, ref ReportBook reportBook, bool XLS)
         {
+            InitializeComponent();
             Thread.CurrentThread.CurrentUICulture = InternalConstants.Culture;
             Thread.CurrentThread.CurrentCulture = InternalConstants.WindowsCulture;
             LanguageMgr.LocalizeFormTexts(this);
