@@ -221,6 +221,8 @@ namespace DraveFen.DorveLia
 
             singledoc = false;
             reportbook = reportBook;
+            multidoc = documentParam;
+            tab = multidoc.SelectedTab;
 
             if (tab == SELECTEDTAB.CHART)
             {
