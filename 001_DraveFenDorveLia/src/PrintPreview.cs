@@ -55,9 +55,9 @@ namespace DraveFen.DorveLia
             PrintReportView.ZoomMode = Telerik.ReportViewer.WinForms.ZoomMode.Percent;
             FormMgr.RepositionForm(this);
 
-            // Content is cast to Document before MultiDocument is read, so it must be a Document
-            // in both branches. In the else branch it must also be a MultiDoc.
-            if (!((Document)DocumentWindow.Content).MultiDocument)
+            // Content is read as a DocumentBase for MultiDocument: a Document in the first branch,
+            // a MultiDoc in the else branch.
+            if (!((DocumentBase)DocumentWindow.Content).MultiDocument)
             {
                 document = (Document)DocumentWindow.Content;
                 // ReportLoaded is cleared every time a single document is attached, and Print(ref
