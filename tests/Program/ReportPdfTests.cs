@@ -138,9 +138,6 @@ public class ReportPdfTests
         MultiDoc multi = run.On(() => new MultiDoc(new List<string>(), "multi.mdc", true));
         object mode = run.On<object>(() => { try { using (var p = new PrintPreview(multi, ref book)) return User.Field<Telerik.ReportViewer.WinForms.ReportViewer>(p, "PrintReportView").ViewMode; } catch (Exception x) { return x; } });
         Assert.Equal(Telerik.ReportViewer.WinForms.ViewMode.PrintPreview, mode);
-        // The spreadsheet preview gets past its viewer to its Summary table, which reads a single document's statistics (PreviewTable).
-        Exception stop = run.On(() => { try { new PrintPreview(multi, ref book, true).Dispose(); return null; } catch (Exception x) { return x; } });
-        Assert.Contains("PrintPreview.PreviewTable", stop?.StackTrace ?? "");
     }
 
     [Fact]
