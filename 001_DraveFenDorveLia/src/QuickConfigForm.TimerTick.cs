@@ -132,9 +132,8 @@ namespace DraveFen.DorveLia
                                                 controldevice.LoggerText = iclient.ProductInfo.SerialNumber + constants.ResM(19842) + iclient.ProductInfo.UserInfo.ToString();
                                                 controldevice.ProductID = iclient.ProductInfo.ProductID;
 
-                                                // The ProductID from the product info is replaced by
-                                                // the intermediate product ID for USB entries, or
-                                                // when the intermediate type is undefined.
+                                                // USB entries, and those whose product type is
+                                                // undefined, keep the ProductID from the product info.
                                                 if ((controldevice.DeviceModel == DraveFenIO.DEVICE_TYPE.USB) || (iclient.ProductInfo.ProductType == DraveFenIO.PRODUCT_TYPE.V_SERIES_UNDEFINED_TYPE))
                                                 {
                                                     controldevice.ProductID = iclient.ProductInfo.ProductID;
