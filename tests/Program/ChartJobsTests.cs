@@ -217,44 +217,36 @@ public class ChartJobsTests : IDisposable
     [Fact]
     public void PreviousMark_OverTheWholeLog_ZoomsFromTheMarkBeforeTheView()
     {
-        Document doc = Window("marks.dat");
-        User.On(main, () =>
-        {
-            doc.Readings.Columns.Add("READING_ATTRIBUTE", typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES));
-            for (int i = 0; i < 10; i++) doc.Readings.Rows.Add(i == 3 ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
-            doc.ProductInfo.NumOfReadings = 10;
-            RadDropDownList range = User.Field<RadDropDownList>(doc, "ChartRangeSelect");
-            range.Items.Add("whole log"); // the window made in code has no ranges listed
-            range.SelectedIndex = 0;
-            typeof(Document).GetField("loginterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 60u);
-            typeof(Document).GetField("firstzoomedreading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 8); // the view starts at reading 8
-        });
-        // The X view moves first; refitting the Y axes after it needs the chart's series (none here).
-        Stop(() => User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlZoomPrevious").PerformClick()));
-        Assert.Equal(3 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum));
-        Assert.Equal(7 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
+        Assert.Equal((3 * 60.0, 7 * 60.0), PreviousMarkView("marks.dat", 3, 0));
     }
 
     [Fact]
     public void PreviousMark_InTheHumidityRange_ZoomsFromTheMarkBeforeTheView()
     {
-        Document doc = Window("humidity-marks.dat");
+        Assert.Equal((5 * 60.0, 7 * 60.0), PreviousMarkView("humidity-marks.dat", 5, 1));
+    }
+
+    // Ten readings a minute apart with one mark, humidity from reading 2, the view starting at reading 8;
+    // gives the X view after Previous in the chosen range (0 whole log, 1 humidity).
+    (double, double) PreviousMarkView(string file, int mark, int rangeIndex)
+    {
+        Document doc = Window(file);
         User.On(main, () =>
         {
             doc.Readings.Columns.Add("READING_ATTRIBUTE", typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES));
-            for (int i = 0; i < 10; i++) doc.Readings.Rows.Add(i == 5 ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
+            for (int i = 0; i < 10; i++) doc.Readings.Rows.Add(i == mark ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
             doc.ProductInfo.NumOfReadings = 10;
             doc.ProductInfo.FirstReadingHumidity = 2;
             RadDropDownList range = User.Field<RadDropDownList>(doc, "ChartRangeSelect");
-            range.Items.Add("whole log");
+            range.Items.Add("whole log"); // the window made in code has no ranges listed
             range.Items.Add("humidity");
-            range.SelectedIndex = 1;
+            range.SelectedIndex = rangeIndex;
             typeof(Document).GetField("loginterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 60u);
             typeof(Document).GetField("firstzoomedreading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 8);
         });
+        // The X view moves first; refitting the Y axes after it needs the chart's series (none here).
         Stop(() => User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlZoomPrevious").PerformClick()));
-        Assert.Equal(5 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum));
-        Assert.Equal(7 * 60.0, User.On(main, () => doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
+        return User.On(main, () => (doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum, doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
     }
 
     [Fact]
