@@ -52,10 +52,10 @@ namespace DraveFen.DorveLia
 
             if (Settings.Default.Automation.Enabled)
             {
-                // The copy into the automation folder only runs when the folder of the opened path
-                // does not exist.
-                string filename = Path.GetDirectoryName(DocumentName);
-                if (!Directory.Exists(filename))
+                // The copy into the automation folder runs when the folder of the opened path (the
+                // working folder for a bare name) exists.
+                string filename = Path.GetDirectoryName(Path.GetFullPath(DocumentName));
+                if (Directory.Exists(filename))
                 {
                     if (Settings.Default.Automation.Enabled)
                     {

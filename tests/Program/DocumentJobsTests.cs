@@ -391,12 +391,14 @@ public class DocumentJobsTests
         finally { User.CloseWindows(run.Main); }
     }
 
-    [Fact]
-    public void OpeningWithAutomation_CopiesTheFileIntoTheDataFolder_UnderTheFirstNameNotTaken()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void OpeningWithAutomation_CopiesTheFileIntoTheDataFolder_UnderTheFirstNameNotTaken(bool fullPath)
     {
-        // With automation on, a file named without a folder (read from the working folder) is copied into the
-        // automation folder, here missing, so into the data folder, which holds log.ltd and its first numbered
-        // copy already (named "log(2.ltd" by the program).
+        // With automation on, a file named without a folder (read from the working folder) or by its full path is
+        // copied into the automation folder, here missing, so into the data folder, which holds log.ltd and its first
+        // numbered copy already (named "log(2.ltd" by the program).
         string source = Folder("automation-source"), data = Folder("automation-data");
         byte[] file = { 0x44, 0x46, 0x00, 0x01, 0x02 };
         File.WriteAllBytes(Path.Combine(source, "log.ltd"), file);
@@ -409,7 +411,7 @@ public class DocumentJobsTests
         {
             run.On(() => { UserProfile.Instance.Automation.Enabled = true; DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder = Path.Combine(data, "missing"); InternalConstants.DataPath = data; return 0; });
             Environment.CurrentDirectory = source;
-            stop = Opening(() => { new Document("log.ltd").Dispose(); return null; });
+            stop = Opening(() => { new Document(fullPath ? Path.Combine(source, "log.ltd") : "log.ltd").Dispose(); return null; });
         }
         finally
         {
