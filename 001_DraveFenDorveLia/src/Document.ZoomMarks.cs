@@ -22,9 +22,9 @@ namespace DraveFen.DorveLia
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
         totalreadings = (int)this.ProductInfo.NumOfReadings;
-        if (firstreading > (int)this.ProductInfo.NumOfReadings)
+        if (firstreading >= (int)this.ProductInfo.NumOfReadings)
         {
-          // Past the end, stepping wraps back to reading 1.
+          // Past the last reading, stepping wraps back to reading 1.
           firstreading = 1;
         }
       }
@@ -33,8 +33,9 @@ namespace DraveFen.DorveLia
         totalreadings = (int)this.ProductInfo.NumOfReadings;
         if (this.ChartRangeSelect.SelectedIndex == 1)
         {
-          // In the humidity range, stepping never starts before the first humidity reading.
-          if (firstreading < (int)this.ProductInfo.FirstReadingHumidity)
+          // In the humidity range, stepping never starts before the first humidity reading, and
+          // past the last reading it wraps back to it.
+          if (firstreading < (int)this.ProductInfo.FirstReadingHumidity || firstreading >= totalreadings)
           {
             firstreading = (int)this.ProductInfo.FirstReadingHumidity;
           }
@@ -60,14 +61,14 @@ namespace DraveFen.DorveLia
       this.firstzoomedreading = this.lastzoomedreading + 1;
       if (this.ChartRangeSelect.SelectedIndex == 0)
       {
-        if (this.firstzoomedreading > (int)this.ProductInfo.NumOfReadings)
+        if (this.firstzoomedreading >= (int)this.ProductInfo.NumOfReadings)
         {
           this.firstzoomedreading = 1;
         }
       }
       else if (this.ChartRangeSelect.SelectedIndex == 1)
       {
-        if (this.firstzoomedreading < (int)this.ProductInfo.FirstReadingHumidity)
+        if (this.firstzoomedreading < (int)this.ProductInfo.FirstReadingHumidity || this.firstzoomedreading >= (int)this.ProductInfo.NumOfReadings)
         {
           this.firstzoomedreading = (int)this.ProductInfo.FirstReadingHumidity;
         }

@@ -226,9 +226,16 @@ public class ChartJobsTests : IDisposable
         Assert.Equal((5 * 60.0, 7 * 60.0), PreviousMarkView("humidity-marks.dat", 5, 1));
     }
 
+    [Fact]
+    public void NextMark_AgainAfterTheLastReading_WrapsToTheFirstMark()
+    {
+        // Previous (3..7), Next to the last reading (8..9), Next again: back from reading 1 to the mark.
+        Assert.Equal((1 * 60.0, 2 * 60.0), PreviousMarkView("next-marks.dat", 3, 0, "ChartControlZoomNext", "ChartControlZoomNext"));
+    }
+
     // Ten readings a minute apart with one mark, humidity from reading 2, the view starting at reading 8;
-    // gives the X view after Previous in the chosen range (0 whole log, 1 humidity).
-    (double, double) PreviousMarkView(string file, int mark, int rangeIndex)
+    // gives the X view after Previous in the chosen range (0 whole log, 1 humidity) and then the buttons given.
+    (double, double) PreviousMarkView(string file, int mark, int rangeIndex, params string[] then)
     {
         Document doc = Window(file);
         User.On(main, () =>
@@ -246,6 +253,7 @@ public class ChartJobsTests : IDisposable
         });
         // The X view moves first; refitting the Y axes after it needs the chart's series (none here).
         Stop(() => User.On(main, () => User.Field<CommandBarButton>(doc, "ChartControlZoomPrevious").PerformClick()));
+        foreach (string button in then) User.On(main, () => User.Field<CommandBarButton>(doc, button).PerformClick());
         return User.On(main, () => (doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMinimum, doc.LoggerChartView.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
     }
 
