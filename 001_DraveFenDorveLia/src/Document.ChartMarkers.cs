@@ -237,7 +237,7 @@ namespace DraveFen.DorveLia
                                         }
                                     }
                                 }
-                                else if (!HasHumidity || (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && gcount == 0
+                                else if (!HasHumidity && readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) || (readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && gcount == 0
                                     || readingstate.HasFlag(READING_ATTRIBUTES.EVENT_MARKED) && gcount == 1))
                                 {
                                     if (!newline)

@@ -258,6 +258,34 @@ public class ChartJobsTests : IDisposable
     }
 
     [Fact]
+    public void EventMarkers_OnALoggerWithoutHumidity_CrossOnlyTheMarkedReading()
+    {
+        Document doc = Window("event-marks.dat");
+        var chart = doc.LoggerChartView;
+        var marks = new System.Windows.Forms.DataVisualization.Charting.Series("marks"); // the marker series, last
+        User.On(main, () =>
+        {
+            foreach (Type type in new[] { typeof(TimeSpan), typeof(double), typeof(double), typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES), typeof(DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES) })
+                doc.Readings.Columns.Add(null, type);
+            var values = new System.Windows.Forms.DataVisualization.Charting.Series("T");
+            for (int i = 0; i < 3; i++)
+            {
+                doc.Readings.Rows.Add(TimeSpan.FromMinutes(i), 5.0, 0.0, (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0, i == 1 ? DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES.EVENT_MARKED : (DraveFen.SDK.DraveFenIO.READING_ATTRIBUTES)0);
+                values.Points.AddXY(i * 60, 5.0);
+            }
+            chart.Series.Add(values);
+            chart.Series.Add(marks);
+            chart.PaletteCustomColors = new[] { System.Drawing.Color.Red };
+            doc.ProductInfo.ReadingsFlag = DraveFen.SDK.DraveFenIO.READING_FLAGS.EVENT_MARKERS;
+            doc.GraphOptions.ShowEvents = false; // no inspection marker over the cross
+            typeof(Document).GetField("minreading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, new double[2]);
+            typeof(Document).GetField("markerinterval", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc, 1);
+        });
+        Stop(() => User.On(main, () => doc.SetChartMarkers()));
+        Assert.Equal(new[] { 60.0 }, User.On(main, () => marks.Points.Where(p => p.MarkerStyle == System.Windows.Forms.DataVisualization.Charting.MarkerStyle.Cross).Select(p => p.XValue).ToArray()));
+    }
+
+    [Fact]
     public void TicDayTable_WithALogIntervalUnderSixty_TotalsTheRunTime()
     {
         Document doc = Window("tic-days.dat");
