@@ -88,9 +88,10 @@ namespace DraveFen.DorveLia
                 else
                 {
                     // Scaled by 2.54/100, a size in hundredths of an inch is in centimetres. For
-                    // example, 850 gives 21.59 cm.
+                    // example, 850 gives 21.59 cm. With no paper height kept, the paper kind's
+                    // height is taken.
                     this.height = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Centimeter);
-                    this.width = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Centimeter);
+                    this.width = new Unit((PaperSizeHelper.GetPaperSize((PaperKind)document.PageSetup.PaperKind).Height * 2.54) / 100.0, UnitType.Centimeter);
                 }
             }
             else if (document.PageSetup.PaperHeight > 0.0)
@@ -100,7 +101,7 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                this.height = new Unit((document.PageSetup.PaperHeight * 2.54) / 100.0, UnitType.Centimeter);
+                this.height = new Unit((PaperSizeHelper.GetPaperSize((PaperKind)document.PageSetup.PaperKind).Height * 2.54) / 100.0, UnitType.Centimeter);
                 this.width = new Unit((document.PageSetup.PaperWidth * 2.54) / 100.0, UnitType.Centimeter);
             }
         }

@@ -118,6 +118,22 @@ public class ReportPdfTests
     }
 
     [Fact]
+    public void PrintPreview_OfAPortraitPageWithNoPaperHeightKept_TakesItsHeightFromItsPaperKind()
+    {
+        // Letter paper is 1100 hundredths of an inch high: 27.94 cm.
+        PageSetup setup = run.On(() => UserProfile.Instance.PageSetup);
+        double width = setup.PaperWidth, height = setup.PaperHeight;
+        int kind = setup.PaperKind;
+        bool landscape = setup.Landscape;
+        try
+        {
+            var page = run.On(() => { setup.PaperWidth = 850; setup.PaperHeight = 0; setup.PaperKind = (int)System.Drawing.Printing.PaperKind.Letter; setup.Landscape = false; using (var p = new PrintPreview()) { p.GetPageSize(); return User.Field<Telerik.Reporting.Drawing.Unit>(p, "height"); } });
+            Assert.Equal(27.94, page.To(Telerik.Reporting.Drawing.UnitType.Centimeter).Value, 6);
+        }
+        finally { run.On(() => { setup.PaperWidth = width; setup.PaperHeight = height; setup.PaperKind = kind; setup.Landscape = landscape; return 0; }); }
+    }
+
+    [Fact]
     public void PrintPreview_OfOneDocumentWithData_BuildsItsViewerFirst()
     {
         Document doc = User.DocumentWindow(run.Main, "single.dat", SELECTEDTAB.CHART);
