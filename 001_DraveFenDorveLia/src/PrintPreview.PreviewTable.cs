@@ -96,9 +96,9 @@ namespace DraveFen.DorveLia
             }
             else
             {
-                // With no single document open, the report is built from the multi-document view.
-                // The Summary and day-summary branches below read document directly, so they are
-                // reached only when document is set.
+                // With no single document open, the report is built from the multi-document view,
+                // its statistics included. The day-summary branch below reads document directly,
+                // so it is reached only when document is set.
                 MultiDoc = true;
                 report.multichart = true;
                 p = MainForm.PrintRecordsToStringMulti(MainForm.MultiProducts,
@@ -349,7 +349,8 @@ namespace DraveFen.DorveLia
             if (tab == SELECTEDTAB.SUMMARY)
             {
                 report.DocumentName = InternalConstants.ResM.GetString("Reports_DataStatisticsTitle");
-                p.Statistics = document.Statistics;
+                if (!MultiDoc)
+                    p.Statistics = document.Statistics;
 
                 // The statistics columns share the width less 30 mm: three ways for Multi,
                 // otherwise two, each then clamped to 30 to 60 mm. The first column gets 10 mm

@@ -166,6 +166,15 @@ public class ReportPdfTests
     }
 
     [Fact]
+    public void PrintPreview_OfAMultiDocumentForASpreadsheet_ShowsItsSummaryTable()
+    {
+        ReportBook book = new ReportBook();
+        MultiDoc multi = run.On(() => new MultiDoc(new List<string>(), "multi.mdc", true));
+        object shown = run.On<object>(() => { try { using (var p = new PrintPreview(multi, ref book, true)) return ((InstanceReportSource)User.Field<Telerik.ReportViewer.WinForms.ReportViewer>(p, "PrintReportView").ReportSource).ReportDocument; } catch (Exception x) { return x; } });
+        Assert.True(shown is TableReport table && table.SummaryStatisticsTable.Visible, shown?.ToString());
+    }
+
+    [Fact]
     public void LowAlarmData_OfTimeBelowTheLowAlarm_GivesItsDurationInHoursMinutesSeconds()
     {
         // An ISO tag's time is its day alarm readings (low nibble of each even day) times its interval; any other logger's is its statistics' seconds below.
