@@ -93,14 +93,13 @@ namespace DraveFen.DorveLia
 			appData.Default.LogFieldSeparator = LoggingFieldSeparator.Text;
 			appData.Default.LogPath = LoggingFolderName.Text;
 
-            // Int32.Parse throws on empty, non-numeric or out-of-range text, and nothing here
-            // catches it. Settings written above this line stay changed while the rest are
-            // skipped. The same holds for the other Parse calls below.
-            appData.Default.MultiChartThreshold = Int32.Parse(OpenMultiDocsThreshold.Text);
+            // Each spin editor, here and below, is read by its Value, which keeps the last valid
+            // number when its text is left empty or non-numeric.
+            appData.Default.MultiChartThreshold = Convert.ToInt32(OpenMultiDocsThreshold.Value);
             appData.Default.OpenUsingMultiChart = OpenMultiDocsCheck.Checked;
 
 			appData.Default.PageSetup.ReportDefaultZoom = ReportDefaultZoom.SelectedIndex; // * this is an integer
-            appData.Default.PageSetup.ReportZoomPercent = Int32.Parse(ReportZoomPercent.Text);
+            appData.Default.PageSetup.ReportZoomPercent = Convert.ToInt32(ReportZoomPercent.Value);
             appData.Default.ReportRowColor = ReportTableRowColor.Color.ToArgb();
             #endregion
 
@@ -109,22 +108,21 @@ namespace DraveFen.DorveLia
             appData.Default.StatisticsOptions.AutoInsertChartStats = StatsAutoInsertChartStats.Checked;
             appData.Default.StatisticsOptions.DefaultFont = StatsSelectedFont.SelectedItem.Text;
             appData.Default.StatisticsOptions.DefaultFontColor = StatsFontColor.Color.ToArgb();
-            appData.Default.StatisticsOptions.DefaultFontSize = (int)Single.Parse(StatsFontSize.Text);
+            appData.Default.StatisticsOptions.DefaultFontSize = Convert.ToInt32(StatsFontSize.Value);
             appData.Default.StatisticsOptions.DefaultFontStyle = (int)(StatisticsDialog.FONT_STYLE)(StatsSelectedFontStyle.SelectedIndex + 0);
             appData.Default.StatisticsOptions.StatsHaxoDisplayType = (int)(appData.D_Haxo_DisplayType)(StatsHaxoDisplayType.SelectedIndex + 0); //* 0 or 1
             appData.Default.StatisticsOptions.IgnorePaused = StatisticsIgnorePausedCheck.Checked;
 
             appData.Default.StatisticsOptions.NumberDPs = (byte)(SummaryDPDropDown.SelectedIndex + 0);
 
-            appData.Default.StatisticsOptions.Transparency = Int32.Parse(ChartStatsTransparency.Text);
+            appData.Default.StatisticsOptions.Transparency = Convert.ToInt32(ChartStatsTransparency.Value);
             appData.Default.StatisticsOptions.UseLoggerMKT = UseUSBMKT.Checked;
             #endregion
 
 
             #region UPDATES
-            // The displayed item text must match an UPDATE_DAY_FREQUENCY name for the parse to
-            // succeed.
-            appData.Default.UpdateDayFrequency = (int)Functions.ParseEnum<UPDATE_DAY_FREQUENCY>(UpdateDayFrequency.Text);
+            // The spin editor's number of days (UPDATE_DAY_FREQUENCY's values are day counts).
+            appData.Default.UpdateDayFrequency = Convert.ToInt32(UpdateDayFrequency.Value);
             #endregion
 
 
@@ -315,9 +313,9 @@ namespace DraveFen.DorveLia
 
             #endregion
 
-            appData.Default.RecentListSize = Byte.Parse(SelectOpenedListSize.Text);
+            appData.Default.RecentListSize = Convert.ToByte(SelectOpenedListSize.Value);
 
-            // The new size must be parsed before this loop. Shrinking the size trims entries from
+            // The new size must be read before this loop. Shrinking the size trims entries from
             // the end, and growing it leaves the list as it is.
             while (appData.Default.RecentDocuments.Count > appData.Default.RecentListSize)
             {
