@@ -77,10 +77,11 @@ namespace DraveFen.DorveLia
                 InternalConstants.ResS(LOGTAGRESOURCE.SETTINGSFORM, (int)SETTINGSFORM.ITALIAN),
                 InternalConstants.ResS(LOGTAGRESOURCE.SETTINGSFORM, (int)SETTINGSFORM.ITALIAN_CODE)));
 
-            // Add German
+            // Add German (no code of its own: its value is the culture name that saving its
+            // text stores, so LoadLanguage finds it again)
             this.LanguageDropDown.Items.Add(new Telerik.WinControls.UI.RadListDataItem(
                 InternalConstants.ResS(LOGTAGRESOURCE.SETTINGSFORM, (int)SETTINGSFORM.GERMAN),
-                InternalConstants.ResS(LOGTAGRESOURCE.SETTINGSFORM, (int)SETTINGSFORM.GERMAN)));
+                CommonFunctions.GetCultureInformationFromLanguageName(InternalConstants.ResS(LOGTAGRESOURCE.SETTINGSFORM, (int)SETTINGSFORM.GERMAN))));
 
             // Add the integrated language
             this.LanguageDropDown.Items.Add(new Telerik.WinControls.UI.RadListDataItem(
