@@ -72,9 +72,9 @@ namespace DraveFen.DorveLia
             }
 
             // Each enabled format is tried even after an earlier one fails, because &= does not
-            // short-circuit. The result is true only if every enabled format succeeds, and it
-            // stays true when no format is enabled.
-            ok = true;
+            // short-circuit. The result is true only if the day summary was read and every
+            // enabled format succeeds; with no format enabled it is the read's result.
+            ok = retValue == ERROR_CODES.SUCCESS;
 
             // CSV
             if (App.Config.ExportImport.CSV)

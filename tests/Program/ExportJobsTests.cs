@@ -40,8 +40,10 @@ public class ExportJobsTests
         }));
     }
 
+    // The handle here is attached to no logger, so its day summary read fails: the formats are still written
+    // from the readings given, and the failed read is reported.
     [Fact]
-    public void AutomaticExportAfterDownload_WritesEachChosenFormatBesideTheDataFile()
+    public void AutomaticExportAfterDownload_WritesEachChosenFormatBesideTheDataFile_AndReportsAFailedDaySummaryRead()
     {
         string dir = Path.Combine(run.Dir, "auto-" + Guid.NewGuid().ToString("N").Substring(0, 6));
         Directory.CreateDirectory(dir);
@@ -62,7 +64,7 @@ public class ExportJobsTests
             try { return ExportFormat.GenerateFiles(info, new DraveFenHandle(), dat); }
             finally { e.ExportCsvAutoCheck = e.Excel = e.XML = false; }
         });
-        Assert.True(ok);
+        Assert.False(ok);
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(dat));
         Assert.Equal(4, File.ReadAllLines(Path.Combine(dir, "logger.csv")).Length);
         Assert.Equal("2," + info.Readings[1].TimeStamp + ",6,", File.ReadAllLines(Path.Combine(dir, "logger.csv"))[2]); // the standard separator; the chart options give 0 decimals
