@@ -131,9 +131,12 @@ namespace DraveFen.DorveLia
             else
                 supress = false;
 
-            // The certificate buttons exist only when the panel holds more than the status label.
+            // The certificate buttons and the fleet text's label at index 1 exist only when the
+            // panel holds more than the status label.
             if (MainScrollPanel.PanelContainer.Controls.Count > 1)
                 DisplayCalCertButton(supress);
+            else
+                return;
 
             // The fleet text names the first logger's product, so with no logger it is left as it is.
             if (!BaseForm.loggers.Count.Equals(0))

@@ -68,6 +68,25 @@ public class DeviceJobsTests : IDisposable
         User.Until(main, () => form.IsDisposed); // the step timer's next tick closes the window
     }
 
+    [Fact]
+    public void QuickConfigure_FinishedScreen_WithOnlyTheStatusLabel_IsShownAsFinished()
+    {
+        QuickConfigForm form = User.On(main, () => new QuickConfigForm());
+        var loggers = User.On(main, () => BaseForm.loggers);
+        try
+        {
+            User.On(main, () =>
+            {
+                BaseForm.loggers = new List<InterfaceProduct>(); // a scan that found no logger
+                foreach (string step in new[] { "DisplayConfiguringText", "DisplayConfiguredText" }) // the status label alone, then the finished text
+                    typeof(QuickConfigForm).GetMethod(step, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, null);
+            });
+            Assert.Equal(1, User.On(main, () => form.MainScrollPanel.PanelContainer.Controls.Count));
+            Assert.True(User.On(main, () => User.Field<RadButton>(form, "ConfigureAgainButton").Enabled));
+        }
+        finally { User.On(main, () => { form.Dispose(); BaseForm.loggers = loggers; }); }
+    }
+
     public void Dispose() => User.CloseDialogs(main);
 
     [Fact]
