@@ -351,9 +351,9 @@ namespace DraveFen.DorveLia
                                         else if ((cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.UPCC_T2) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S4) || (cc2.DeviceModel == DraveFenIO.DEVICE_TYPE.PDF_S3))
                                         {
                                             // On repeat runs, UPCC_T2 and the PDF types are opened
-                                            // again when they match firstType or when firstType is
-                                            // any value other than int.MinValue.
-                                            if ((firstType == cc2.DeviceModel) || ((int)firstType != int.MinValue))
+                                            // again when they match firstType or when firstType
+                                            // holds int.MinValue.
+                                            if ((firstType == cc2.DeviceModel) || ((int)firstType == int.MinValue))
                                             {
                                                 if (CheckType(cc2.DeviceModel))
                                                 {
