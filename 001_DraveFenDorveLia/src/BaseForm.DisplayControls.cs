@@ -104,8 +104,7 @@ namespace DraveFen.DorveLia
 						checkconfig = true;
 					}
 
-					// For CAMLOG, with the status not down, this block always replaces the text
-					// built above with "blank".
+					// For CAMLOG the text built above stays as it is.
 					if (checkconfig == true)
 					{
 						if (lConfig.LightStatus != SDK.Status.StatusCode.DRAVEFEN_LIGHT_STATUS_DOWN_BATTERIES)
@@ -127,8 +126,6 @@ namespace DraveFen.DorveLia
 									lightstring = string.Format("{0} {1} {2}  2. {3} {4} {5}.", lightstring, IOSupport.DeviceInterface(lConfig.LogLightConfig), batteryPart, IOSupport.DeviceInterface(lConfig.LogLightConfig), done, helptext);
 								}
 							}
-							else
-								lightstring = "blank";
 						}
 					}
 				}

@@ -136,4 +136,30 @@ public class ShellJobsTests : IDisposable
         User.On(main, () => yes.PerformClick());
         Assert.Equal(DialogResult.Yes, User.On(main, () => agreement.DialogResult));
     }
+
+    [Fact]
+    public void SetupInstructions_UnderCamlogBranding_ShowTheBatteryStepInTheHelpLabel()
+    {
+        BRANDING branding = InternalConstants.Branding;
+        var loggers = User.On(main, () => BaseForm.loggers);
+        QuickConfigForm form = User.On(main, () => new QuickConfigForm()); // a configure window
+        try
+        {
+            string help = User.On(main, () =>
+            {
+                var logger = new InterfaceProduct();
+                BaseForm.loggers = new List<InterfaceProduct> { logger };
+                InternalConstants.Branding = BRANDING.CAMLOG;
+                var interfaces = new RadScrollablePanel();
+                foreach (string name in new[] { "USB1", "USB2" }) // two interfaces, the first selected; no device: the battery light is up
+                    interfaces.PanelContainer.Controls.Add(new ConfigureControl { InterfaceText = name, InterfaceSN = logger.ProductInfo.SerialNumber, Selected = name == "USB1" });
+                var panel = new RadScrollablePanel();
+                try { form.DisplayFormControls(panel, interfaces, null); }
+                catch (ArgumentOutOfRangeException) { } // the settings control below the help label has a tab index of 0, 2 too few to find its place
+                return panel.Controls.OfType<RadLabel>().First().Text;
+            });
+            Assert.Equal(string.Join(" ", InternalConstants.ResM.GetString("BatteryPart"), "USB1", InternalConstants.ResM.GetString("Done"), "to continue"), help);
+        }
+        finally { User.On(main, () => { form.Dispose(); BaseForm.loggers = loggers; InternalConstants.Branding = branding; }); }
+    }
 }
