@@ -112,7 +112,7 @@ namespace Calibration
                 attempts = (short)(attempts + ConstantTable.GetInt(26860));
             }
 
-            return result;
+            return acknowledged ? result : DraveFen.SDK.DraveFenIO.ERROR_CODES.DEVICE_REFUSES;
         }
 
         protected override void PopulateProductInfo(ref DraveFen.SDK.DraveFenIO.ProductInfo currentInfo)
