@@ -245,11 +245,11 @@ namespace Calibration
             // if we didn't find a pair of temperatures that the ADC value sits between, we've got an error
             if (high < 0)
             {
-                return (double)CalibrationItems[0].Temperature;//return the lowest temp
+                return ScaleConversion.ConvertScale(CalibrationItems[0].Temperature, SENSOR_SCALE.CELSIUS, returnType, (byte)0);//return the lowest temp
             }
             if (low < 0)
             {
-                return CalibrationItems[CalibrationItems.Count - 1].Temperature;//return the highest temp
+                return ScaleConversion.ConvertScale(CalibrationItems[CalibrationItems.Count - 1].Temperature, SENSOR_SCALE.CELSIUS, returnType, (byte)0);//return the highest temp
             }
 
             ushort TemperatureADC = (UInt16)0;
