@@ -29,9 +29,8 @@ namespace Calibration
         override internal ushort EncodeValue(double readingInTemp, SENSOR_SCALE dataTempScale)
         {
             readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.KELVIN, 1);
-            // Inverse of the decode curve without the shift, so EncodeValue(DecodeValue(x))
-            // differs from x when the shift is nonzero.
-            double val = ((readingInTemp + 693.03671) / 225.533 * 4095.0);
+            // Inverse of the decode curve; the shift that decode adds is taken off first.
+            double val = ((readingInTemp - m_Celsius_Shift + 693.03671) / 225.533 * 4095.0);
             // Out-of-range or non-positive results, including NaN, fall back to full scale 4095
             // instead of throwing in Convert.
             if (val > 0 && val < ushort.MaxValue)

@@ -28,7 +28,7 @@ namespace Calibration
             readingInTemp = ScaleConversion.ConvertScale(readingInTemp, dataTempScale, SENSOR_SCALE.KELVIN, 1);
             // The hard-coded 669.025870 and 218.524 must track CurveParamA and CurveParamB or
             // encode and decode disagree.
-            double val = ((readingInTemp + 669.025870) / 218.524 * 4095.0);
+            double val = ((readingInTemp - m_Celsius_Shift + 669.025870) / 218.524 * 4095.0);
             // Any result outside 1 to 65534 returns full scale 4095.
             if (val > 0 && val < ushort.MaxValue)
             {
