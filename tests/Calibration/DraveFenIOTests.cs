@@ -189,6 +189,25 @@ public class DraveFenIOTests
         File.Delete(path);
     }
 
+    [Fact]
+    public void NfcTransfer_SendsACommand145FrameLongerThanFourBytes()
+    {
+        // A file stands for the device, as above: the report goes over its first bytes. The frame
+        // goes from offset 2 (its command byte) into the report after the 3-byte report header.
+        string path = Path.Combine(Path.GetTempPath(), "nfc-" + Guid.NewGuid() + ".bin");
+        File.WriteAllBytes(path, new byte[260 + 2048]);
+        using (var file = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+        {
+            var channel = new Calibration.SerialChannel();
+            channel.Frame = new byte[] { 36, 1, 145, 7, 8, 9 };
+            channel.Transfer(channel, 1, INTERFACE_TYPE.HID, 0, file.SafeFileHandle, new Calibration.CommandSequencer());
+            channel.Dispose();
+        }
+        byte[] report = File.ReadAllBytes(path);
+        File.Delete(path);
+        Assert.Equal(new byte[] { 4, 145, 7, 8, 9 }, new ArraySegment<byte>(report, 2, 5));
+    }
+
     // A linear sensor's limits.
     [Fact]
     public void LinearSensor_NormalizedPair_PutsTheLowerTemperatureFirst()

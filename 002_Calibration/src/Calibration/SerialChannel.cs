@@ -436,7 +436,7 @@ namespace Calibration
           if ((int) ArrayHelper.GetLength(this.Frame) > 4)
           {
             streamCreated = true;
-            int remaining = (int) ArrayHelper.GetLength(this.Frame);
+            int remaining = (int) ArrayHelper.GetLength(this.Frame) - 2;
             int offset = 2;
             // The stream is opened here rather than below because chunks are written inside the
             // loop; streamCreated stops a second open.
