@@ -381,6 +381,8 @@ namespace Calibration
       if (!handle.IsInvalid)
       {
         this.readFinished = false;
+        if (this.readTimer != null)
+          this.readTimer.Dispose();
         this.readTimer = new System.Timers.Timer((double) this.timerInterval);
         this.readTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimerElapsed);
         this.readTimer.Start();
@@ -411,7 +413,12 @@ namespace Calibration
       ReadingKind result = ReadingKind.USBIO_ERR_SUCCESS;
       bool streamCreated = false;
       // This timer is started before the handle is checked, so even an invalid handle ends with
-      // readFinished set when it fires.
+      // readFinished set when it fires. The timers of an earlier transfer are released first, so
+      // they cannot fire into this one.
+      if (this.sendTimer != null)
+        this.sendTimer.Dispose();
+      if (this.readTimer != null)
+        this.readTimer.Dispose();
       this.sendTimer = new System.Timers.Timer((double) this.timerInterval);
       this.sendTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimerElapsed);
       this.sendTimer.Start();
