@@ -754,9 +754,13 @@ namespace Calibration
             if (response.Count != length + ConstantTable.GetInt(8756))
             {
                 LastCommError = ReadingKind.RES_ERR_DATA_SIZE;
+                // A reply shorter than the framing bytes holds no data.
+                if (response.Count < ConstantTable.GetInt(8768))
+                {
+                    return new List<byte>();
+                }
             }
-            // The framing bytes are stripped whatever the reply length was. A reply shorter than
-            // the strip count makes GetRange throw.
+            // The framing bytes are stripped whatever the reply length was.
             return response.GetRange(ConstantTable.GetInt(8764), response.Count - ConstantTable.GetInt(8768));
         }
 
