@@ -402,13 +402,12 @@ namespace Calibration
                     else
                     {
                         ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, response);
-                        if (error != 0)
+                        if (error == 0)
                         {
-                            return result;
+                            this.LastCommError = ReadingKind.RES_ERR_DATA_SIZE;
                         }
+                        return result;
                     }
-                    // The address advances by the chunk size even when a short reply was not
-                    // treated as an error, so a gap in the data is possible.
                     address += chunk;
                 }
             }

@@ -461,13 +461,14 @@ namespace Calibration
                     else
                     {
                         // The error check runs on the failed reply. When it reports success, the
-                        // chunk is skipped and the address still advances, leaving a gap in the
-                        // result.
+                        // reply's wrong size is the error; either way the read stops here rather
+                        // than leave a gap in the result.
                         ERROR_CODES error = ByteUtilities.ResolveErrorCode(this, response);
-                        if (error != ERROR_CODES.SUCCESS)
+                        if (error == ERROR_CODES.SUCCESS)
                         {
-                            return result;
+                            LastCommError = ReadingKind.RES_ERR_DATA_SIZE;
                         }
+                        return result;
                     }
                     address += chunk;
                 }
