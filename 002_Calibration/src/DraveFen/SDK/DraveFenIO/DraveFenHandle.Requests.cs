@@ -392,7 +392,7 @@ namespace DraveFen.SDK.DraveFenIO
             }
 
             // Should not be called for downloaded files
-            if (device.FromFile)
+            if (device != null && device.FromFile)
             {
                 // A device loaded from a file has no live link, so transfer is refused with
                 // OBJECT_NOT_INITIALIZED.

@@ -336,7 +336,7 @@ namespace DraveFen.SDK.DraveFenIO
             {
                 return ErrorCode;
             }
-            else if (device.FromFile)
+            else if (device != null && device.FromFile)
             {
                 ErrorCode = ERROR_CODES.FILE_NOT_SUPPORTED;
                 return ErrorCode;
@@ -344,6 +344,9 @@ namespace DraveFen.SDK.DraveFenIO
 
             if (device == null)
             {
+                // A missing device object is reported as FAILED_TO_LOAD_DATA, as nothing below
+                // can be sent without it.
+                ErrorCode = ERROR_CODES.FAILED_TO_LOAD_DATA;
                 if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.SENSOR_SCALE_NOT_SUPPORTED)
