@@ -26,6 +26,10 @@ namespace DraveFen.SDK.DraveFenIO
                 var aProductInformation = new ProductInfo();
 
                 ErrorCode = ConnectDevice(ref aProductInformation, false, false);
+                if (ErrorCode != ERROR_CODES.SUCCESS)
+                {
+                    return ErrorCode;
+                }
 
                 ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
 
@@ -65,6 +69,10 @@ namespace DraveFen.SDK.DraveFenIO
                 var aProductInformation = new ProductInfo();
 
                 ErrorCode = ConnectDevice(ref aProductInformation, false, false);
+                if (ErrorCode != ERROR_CODES.SUCCESS)
+                {
+                    return ErrorCode;
+                }
 
                 //  Data File
                 var anImportedData = new List<Tuple<TimeSpan, Byte[]>>();
