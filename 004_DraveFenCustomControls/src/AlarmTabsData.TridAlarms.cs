@@ -156,7 +156,7 @@ namespace DraveFen.CustomControls
             {
                 if (ValueScale == DraveFenIO.SENSOR_SCALE.FAHRENHEIT)
                 {
-                    DisplayUnitSelect.SelectedIndex = 1;
+                    DisplayUnitSelect.SelectedIndex = DisplayUnitSelect.Items.Count - 1;
                 }
                 else
                 {
@@ -165,7 +165,7 @@ namespace DraveFen.CustomControls
             }
             else if (currentinfo.DAControl.HasFlag(DraveFenIO.DACONTROL_FLAGS.DISPLAY_FAHRENHEIT))
             {
-                DisplayUnitSelect.SelectedIndex = 1;
+                DisplayUnitSelect.SelectedIndex = DisplayUnitSelect.Items.Count - 1;
             }
             else
             {

@@ -34,7 +34,7 @@ namespace DraveFen.CustomControls
 			{
 				if(ValueScale == SENSOR_SCALE.FAHRENHEIT)
 				{
-					PDFTempUnitDropDown.SelectedIndex = 1;
+					PDFTempUnitDropDown.SelectedIndex = PDFTempUnitDropDown.Items.Count - 1;
 				}
                 else
                 {
@@ -43,7 +43,7 @@ namespace DraveFen.CustomControls
 			}
 			else if (currentinfo.PDFInfo.PDFOptions.HasFlag(PDF_OPTIONS.FAHRENHEIT))
 			{
-				PDFTempUnitDropDown.SelectedIndex = 1;
+				PDFTempUnitDropDown.SelectedIndex = PDFTempUnitDropDown.Items.Count - 1;
 			}
 			else
 			{

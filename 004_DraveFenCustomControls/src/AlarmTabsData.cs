@@ -511,10 +511,10 @@ namespace DraveFen.CustomControls
             if (TempUnit == SENSOR_SCALE.FAHRENHEIT)
             {
                 // Index 1 exists only when Fahrenheit was not hidden in the constructor. With
-                // HideFahrenheit set, each list holds just the Celsius item, so index 1 has no
-                // item to select.
-                this.PDFTempUnitDropDown.SelectedIndex = 1;
-                this.DisplayUnitSelect.SelectedIndex = 1;
+                // HideFahrenheit set, each list holds just the Celsius item, so the last index
+                // is taken: Fahrenheit when listed, else Celsius.
+                this.PDFTempUnitDropDown.SelectedIndex = this.PDFTempUnitDropDown.Items.Count - 1;
+                this.DisplayUnitSelect.SelectedIndex = this.DisplayUnitSelect.Items.Count - 1;
             }
             else
             {

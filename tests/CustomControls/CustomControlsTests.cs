@@ -186,4 +186,22 @@ public class CustomControlsTests
             }
         });
     }
+
+    [Fact]
+    public void AlarmTabsData_FahrenheitHidden_AFahrenheitScaleSelectsTheCelsiusItemListed()
+    {
+        OnUi(() =>
+        {
+            ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES);
+            info.NumberOfStarts = 0;
+            using (Form form = new Form())
+            {
+                AlarmTabsData tabs = new AlarmTabsData(SENSOR_SCALE.FAHRENHEIT, CultureInfo.InvariantCulture, false, true, false);
+                form.Controls.Add(tabs);
+                tabs.LoadAlarmSettings(info);
+                tabs.SetTemperatureUnit(SENSOR_SCALE.FAHRENHEIT);
+                Assert.Equal(0, Find<ComboBox>(tabs, "PDFTempUnitDropDown").SelectedIndex); // the one item: Celsius
+            }
+        });
+    }
 }
