@@ -218,10 +218,4 @@ public class DraveFenIOTests
         Assert.True(sensor.TryNormalizePair(ref lower, ref upper));
         Assert.True(lower < upper);
     }
-
-    [Fact]
-    public void ApplyFirmwareSetting_WithNoLoggerLoaded_ReportsNoData()
-    {
-        Assert.Equal(ERROR_CODES.FAILED_TO_LOAD_DATA, AttachedToNoLogger().ApplyFirmwareSetting(0));
-    }
 }

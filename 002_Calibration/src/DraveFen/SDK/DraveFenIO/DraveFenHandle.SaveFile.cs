@@ -352,9 +352,9 @@ namespace DraveFen.SDK.DraveFenIO
 
             if (device == null)
             {
-                // A missing device object is reported as FAILED_TO_LOAD_DATA, as nothing below
-                // can be sent without it.
-                ErrorCode = ERROR_CODES.FAILED_TO_LOAD_DATA;
+                // With no device yet, product setup runs first, as in UploadCalibration.
+                var aProductInformation = new ProductInfo();
+                ErrorCode = ConfigureProduct(ref aProductInformation, CurrentScale, true);
                 if (ErrorCode != ERROR_CODES.SUCCESS)
                 {
                     if (ErrorCode != ERROR_CODES.SENSOR_SCALE_NOT_SUPPORTED)
