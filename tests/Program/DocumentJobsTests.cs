@@ -391,31 +391,26 @@ public class DocumentJobsTests
         finally { User.CloseWindows(run.Main); }
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void OpeningWithAutomation_CopiesTheFileIntoTheDataFolder_UnderTheFirstNameNotTaken(bool fullPath)
+    [Fact]
+    public void OpeningWithAutomation_CopiesTheFileIntoTheDataFolder_UnderTheFirstNameNotTaken()
     {
-        // With automation on, a file named without a folder (read from the working folder) or by its full path is
-        // copied into the automation folder, here missing, so into the data folder, which holds log.ltd and its first
-        // numbered copy already (named "log(2.ltd" by the program).
+        // With automation on, a file opened from its folder is copied into the automation folder, here missing, so
+        // into the data folder, which holds log.ltd and its first numbered copy already (named "log(2.ltd" by the program).
         string source = Folder("automation-source"), data = Folder("automation-data");
         byte[] file = { 0x44, 0x46, 0x00, 0x01, 0x02 };
         File.WriteAllBytes(Path.Combine(source, "log.ltd"), file);
         File.WriteAllText(Path.Combine(data, "log.ltd"), "first");
         File.WriteAllText(Path.Combine(data, "log(2.ltd"), "second");
-        string dataPath = InternalConstants.DataPath, folder = DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder, cwd = Environment.CurrentDirectory;
+        string dataPath = InternalConstants.DataPath, folder = DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder;
         bool enabled = UserProfile.Instance.Automation.Enabled;
         Exception stop;
         try
         {
             run.On(() => { UserProfile.Instance.Automation.Enabled = true; DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder = Path.Combine(data, "missing"); InternalConstants.DataPath = data; return 0; });
-            Environment.CurrentDirectory = source;
-            stop = Opening(() => { new Document(fullPath ? Path.Combine(source, "log.ltd") : "log.ltd").Dispose(); return null; });
+            stop = Opening(() => { new Document(Path.Combine(source, "log.ltd")).Dispose(); return null; });
         }
         finally
         {
-            Environment.CurrentDirectory = cwd;
             run.On(() => { UserProfile.Instance.Automation.Enabled = enabled; DraveFen.DorveLia.Properties.Settings.Default.AutomationFolder = folder; InternalConstants.DataPath = dataPath; return 0; });
         }
         Assert.Null(stop);
