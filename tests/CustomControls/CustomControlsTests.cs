@@ -76,9 +76,9 @@ public class CustomControlsTests
         return p;
     }
 
-    static AlarmTabsData Load(Form form, ProductInfo info)
+    static AlarmTabsData Load(Form form, ProductInfo info, SENSOR_SCALE scale = SENSOR_SCALE.CELSIUS, bool hideFahrenheit = false)
     {
-        AlarmTabsData tabs = new AlarmTabsData(SENSOR_SCALE.CELSIUS, CultureInfo.InvariantCulture, false, false, false);
+        AlarmTabsData tabs = new AlarmTabsData(scale, CultureInfo.InvariantCulture, false, hideFahrenheit, false);
         form.Controls.Add(tabs);
         tabs.LoadAlarmSettings(info);
         return tabs;
@@ -172,36 +172,33 @@ public class CustomControlsTests
         });
     }
 
-    [Fact]
-    public void AlarmTabsData_ANewUnlockedUsric_TakesItsPdfUnitFromTheCelsiusScale()
+    // A USRIC never started, so its PDF unit is taken from the scale; gives its PDF unit index after the step given.
+    int NewUsricPdfUnit(SENSOR_SCALE scale, bool hideFahrenheit, Action<AlarmTabsData> then)
     {
+        int index = -1;
         OnUi(() =>
         {
             ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES);
             info.NumberOfStarts = 0;
             using (Form form = new Form())
             {
-                AlarmTabsData tabs = Load(form, info);
-                Assert.Equal(0, Find<ComboBox>(tabs, "PDFTempUnitDropDown").SelectedIndex); // 0 is Celsius
+                AlarmTabsData tabs = Load(form, info, scale, hideFahrenheit);
+                then(tabs);
+                index = Find<ComboBox>(tabs, "PDFTempUnitDropDown").SelectedIndex;
             }
         });
+        return index;
+    }
+
+    [Fact]
+    public void AlarmTabsData_ANewUnlockedUsric_TakesItsPdfUnitFromTheCelsiusScale()
+    {
+        Assert.Equal(0, NewUsricPdfUnit(SENSOR_SCALE.CELSIUS, false, tabs => { })); // 0 is Celsius
     }
 
     [Fact]
     public void AlarmTabsData_FahrenheitHidden_AFahrenheitScaleSelectsTheCelsiusItemListed()
     {
-        OnUi(() =>
-        {
-            ProductInfo info = Make("6.5", DEVICE_TYPE.USRIC, EXTRA_FLAGS.USBLT_CAN_GENERATE_FILES);
-            info.NumberOfStarts = 0;
-            using (Form form = new Form())
-            {
-                AlarmTabsData tabs = new AlarmTabsData(SENSOR_SCALE.FAHRENHEIT, CultureInfo.InvariantCulture, false, true, false);
-                form.Controls.Add(tabs);
-                tabs.LoadAlarmSettings(info);
-                tabs.SetTemperatureUnit(SENSOR_SCALE.FAHRENHEIT);
-                Assert.Equal(0, Find<ComboBox>(tabs, "PDFTempUnitDropDown").SelectedIndex); // the one item: Celsius
-            }
-        });
+        Assert.Equal(0, NewUsricPdfUnit(SENSOR_SCALE.FAHRENHEIT, true, tabs => tabs.SetTemperatureUnit(SENSOR_SCALE.FAHRENHEIT))); // the one item: Celsius
     }
 }
