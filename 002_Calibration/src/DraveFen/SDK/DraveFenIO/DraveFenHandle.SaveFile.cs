@@ -40,6 +40,10 @@ namespace DraveFen.SDK.DraveFenIO
                     ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
                     device.ReadRepeat = false;
                 }
+                if (ErrorCode != ERROR_CODES.SUCCESS)
+                {
+                    return ErrorCode;
+                }
 
                 var aDevice = new DraveFenSerializer();
                 ErrorCode = aDevice.ExportToFile(this, aFilePath);
