@@ -137,6 +137,10 @@ namespace DraveFen.SDK.DraveFenIO
                     ErrorCode = device.DecodeReadings(Session, ref aProductInformation, Channel, this);
                     device.ReadRepeat = false;
                 }
+                if (ErrorCode != ERROR_CODES.SUCCESS)
+                {
+                    return ErrorCode;
+                }
 
                 var aFileData = new FileData();
                 // User data is the default header followed by the calibration bytes. Count must
