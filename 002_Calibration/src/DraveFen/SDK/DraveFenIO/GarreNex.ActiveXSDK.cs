@@ -180,10 +180,11 @@ namespace DraveFen.SDK.DraveFenIO {
 
             hdr = FindElement(doc, "DraveFenData");
             string Serial = hdr.GetAttribute("DraveFenSerialNumber");
-            // The write is refused when the document's serial number differs from the attached
-            // logger. This keeps settings from one logger from being written to another at the
+            // The write is refused when the document's serial number differs from the one
+            // Serialize writes for the attached logger (its ChannelInfo when set, else its serial
+            // number). This keeps settings from one logger from being written to another at the
             // same index. The comparison is ordinal and case-sensitive.
-            if (!Serial.Equals(CurrentDraveFen.SerialNumber)) {
+            if (!Serial.Equals(CurrentDraveFen.ChannelInfo == string.Empty ? this.GetFullLengthLoggerSerialNo(CurrentDraveFen.SerialNumber) : CurrentDraveFen.ChannelInfo)) {
                 DraveFenIO.LT_CloseIO(handle);
                 return (ushort)ActiveX_Results.WRONG_SERIALNUMBER;
             }
@@ -495,7 +496,7 @@ namespace DraveFen.SDK.DraveFenIO {
             xmlelem.SetAttribute("MaxUserInfoChars", DraveFen.MaxUserInfo.ToString());
             xmlelem.SetAttribute("LogChannelSN", DraveFen.ChannelID.ToString());
             // The serial number attribute holds ChannelInfo when that text is set. Configure
-            // compares this attribute against the device SerialNumber.
+            // compares this attribute against the same value for the attached logger.
             if (DraveFen.ChannelInfo == string.Empty) {
                 xmlelem.SetAttribute("DraveFenSerialNumber", this.GetFullLengthLoggerSerialNo(DraveFen.SerialNumber));
             } else {
@@ -795,7 +796,7 @@ namespace DraveFen.SDK.DraveFenIO {
             return true;
         }
 
-        /// <summary>The serial number as stored; Configure compares it with the device's SerialNumber as is.</summary>
+        /// <summary>The serial number as stored; Serialize writes it and Configure matches it as is.</summary>
         private string GetFullLengthLoggerSerialNo(string serialNo) => serialNo;
     }
 }
