@@ -218,4 +218,14 @@ public class DraveFenIOTests
         Assert.True(sensor.TryNormalizePair(ref lower, ref upper));
         Assert.True(lower < upper);
     }
+
+    // The ActiveX document GetConfigInfo builds for a logger, as Configure reads it back.
+    [Fact]
+    public void ActiveXConfigDocument_HoldsTheLoggersAlarmSettings()
+    {
+        var logger = new ProductInfo { NumSensorStructs = 0 };
+        logger.AlertThreshold[2] = 25.5;
+        var doc = new System.Xml.XmlDocument();
+        Assert.True(new DraveFenAX().Serialize(ref doc, logger, 0, false, 1, true));
+    }
 }

@@ -644,9 +644,9 @@ namespace DraveFen.SDK.DraveFenIO {
 
             string xmlname;
 
-            // Only the even alarm slots are handled: 0, 2, 4 and 6, which gives four elements. Odd
-            // slots are neither written nor read.
-            for (int i = 0; i < 8; i += 2) {
+            // Only the even alarm slots are handled: 0, 2 and 4 of the five, which gives three
+            // elements. Odd slots are neither written nor read.
+            for (int i = 0; i < DraveFen.AlertControl.Length; i += 2) {
                 xmlname = string.Format("DraveFenAlarmSettingRH-T{0}", i);
                 xmlelem = DocXML.GetElementById(xmlname);
                 if (xmlelem == null) {
@@ -764,7 +764,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 int i;
                 string xmlname;
 
-                for (i = 0; i < 8; i += 2) {
+                for (i = 0; i < DraveFen.AlertControl.Length; i += 2) {
                     xmlname = string.Format("DraveFenAlarmSettingRH-T{0}", i);
                     hdrRoot = DocXML.GetElementById(xmlname);
                     // A slot whose element is missing keeps the value read from the device.
