@@ -223,9 +223,12 @@ public class DraveFenIOTests
     [Fact]
     public void ActiveXConfigDocument_HoldsTheLoggersAlarmSettings()
     {
-        var logger = new ProductInfo { NumSensorStructs = 0 };
+        var logger = new ProductInfo { NumSensorStructs = 0, DAControl = DACONTROL_FLAGS.DAC_CYCLIC };
         logger.AlertThreshold[2] = 25.5;
         var doc = new System.Xml.XmlDocument();
         Assert.True(new DraveFenAX().Serialize(ref doc, logger, 0, false, 1, true));
+        var configured = new ProductInfo();
+        Assert.True(new DraveFenAX().Deserialize(doc, ref configured));
+        Assert.Equal(DACONTROL_FLAGS.DAC_CYCLIC, configured.DAControl);
     }
 }

@@ -597,7 +597,7 @@ namespace DraveFen.SDK.DraveFenIO {
             xmlelem.SetAttribute("MaxDraveFenReadingsLimit", DraveFen.MaxDurationLimit.ToString());
             xmlelem.SetAttribute("MaxDraveFenStartDelayLimitMin", DraveFen.MaxStartDelay.ToString());
             xmlelem.SetAttribute("DraveFenLifeRemainDays", DraveFen.DaysRemainLife.ToString());
-            xmlelem.SetAttribute("DAControl", DraveFen.DAControl.ToString());
+            xmlelem.SetAttribute("DAControl", ((uint)DraveFen.DAControl).ToString());
             xmlelem.SetAttribute("ExtraFlags", ((uint)DraveFen.ExtraFlags).ToString());
             xmlelem.SetAttribute("DisplayClockOffset", DraveFen.DisplayClockOffset.ToString());
             xmlelem.SetAttribute("DraveFenCodePage", DraveFen.CodePage.ToString());
@@ -737,7 +737,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 // becomes 300000. The multiplication is done in uint, so values above 71582
                 // minutes wrap around.
                 DraveFen.LogInterval = Convert.ToUInt32(hdrRoot.GetAttribute("LogIntervalMinLooped")) * 60000;
-                DraveFen.DAControl = (DACONTROL_FLAGS)Convert.ToUInt16(hdrRoot.GetAttribute("DAControl"));
+                DraveFen.DAControl = (DACONTROL_FLAGS)Convert.ToUInt32(hdrRoot.GetAttribute("DAControl"));
                 DraveFen.StartMethod = (START_METHOD)Convert.ToUInt16(hdrRoot.GetAttribute("DraveFenStartMethod"));
                 DraveFen.StartDelay = Convert.ToUInt32(hdrRoot.GetAttribute("StartDelayMinLooped")) * 60000;
                 // The flags are parsed as uint and then cast through int to the enum. Values above
