@@ -223,12 +223,16 @@ public class DraveFenIOTests
     [Fact]
     public void ActiveXConfigDocument_HoldsTheLoggersAlarmSettings()
     {
-        var logger = new ProductInfo { NumSensorStructs = 0, DAControl = DACONTROL_FLAGS.DAC_CYCLIC };
+        var logger = new ProductInfo { NumSensorStructs = 1, DAControl = DACONTROL_FLAGS.DAC_CYCLIC };
+        logger.Sensors.Add(new ProductSensor { SensorFlags = SENSOR_FLAGS.ExternalSensor });
         logger.AlertThreshold[2] = 25.5;
         var doc = new System.Xml.XmlDocument();
         Assert.True(new DraveFenAX().Serialize(ref doc, logger, 0, false, 1, true));
-        var configured = new ProductInfo();
+        var configured = new ProductInfo { MaxNumberSensors = 1 };
+        configured.Sensors.Add(new ProductSensor());
         Assert.True(new DraveFenAX().Deserialize(doc, ref configured));
         Assert.Equal(DACONTROL_FLAGS.DAC_CYCLIC, configured.DAControl);
+        Assert.Equal(25.5, configured.AlertThreshold[2]);
+        Assert.Equal(SENSOR_FLAGS.ExternalSensor, configured.Sensors[0].SensorFlags);
     }
 }

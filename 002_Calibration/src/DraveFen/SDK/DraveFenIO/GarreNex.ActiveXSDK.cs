@@ -766,7 +766,7 @@ namespace DraveFen.SDK.DraveFenIO {
 
                 for (i = 0; i < DraveFen.AlertControl.Length; i += 2) {
                     xmlname = string.Format("DraveFenAlarmSettingRH-T{0}", i);
-                    hdrRoot = DocXML.GetElementById(xmlname);
+                    hdrRoot = FindElement(DocXML, xmlname);
                     // A slot whose element is missing keeps the value read from the device.
                     if (hdrRoot != null) {
                         DraveFen.AlertControl[i] = (ALERT_CONTROL)Convert.ToByte(hdrRoot.GetAttribute("DraveFenAlarmSettingValue"));
@@ -779,13 +779,13 @@ namespace DraveFen.SDK.DraveFenIO {
                 // delays, flags and units are taken from the document.
                 for (i = 0; i < DraveFen.MaxNumberSensors; i++) {
                     xmlname = string.Format("DraveFenSensor{0}", i);
-                    hdrRoot = DocXML.GetElementById(xmlname);
+                    hdrRoot = FindElement(DocXML, xmlname);
                     if (hdrRoot != null) {
                         DraveFen.Sensors[i].UpperAlert = Convert.ToDouble(hdrRoot.GetAttribute("SensorUpperAlarm")) / 100;
                         DraveFen.Sensors[i].LowerAlert = Convert.ToDouble(hdrRoot.GetAttribute("SensorLowerAlarm")) / 100;
                         DraveFen.Sensors[i].NonConsecutiveAlertDelay = Convert.ToUInt16(hdrRoot.GetAttribute("NonConsecutiveAlertDelay"));
                         DraveFen.Sensors[i].ConsecutiveAlertDelay = Convert.ToUInt16(hdrRoot.GetAttribute("ConsecutiveAlertDelay"));
-                        DraveFen.Sensors[i].SensorFlags = (SENSOR_FLAGS)Convert.ToUInt16(hdrRoot.GetAttribute("DeviceFlags"));
+                        DraveFen.Sensors[i].SensorFlags = (SENSOR_FLAGS)Convert.ToUInt32(hdrRoot.GetAttribute("DeviceFlags"));
                         DraveFen.Sensors[i].MeasurementUnits = (SENSOR_SCALE)Convert.ToUInt16(hdrRoot.GetAttribute("MeasurementUnits"));
                     }
                 }
