@@ -221,9 +221,9 @@ public class DraveFenIOTests
 
     // The ActiveX document GetConfigInfo builds for a logger, as Configure reads it back.
     [Fact]
-    public void ActiveXConfigDocument_HoldsTheLoggersAlarmSettings()
+    public void ActiveXConfigDocument_HoldsTheLoggersFlagsAndAlarmSettings()
     {
-        var logger = new ProductInfo { NumSensorStructs = 1, DAControl = DACONTROL_FLAGS.DAC_CYCLIC };
+        var logger = new ProductInfo { NumSensorStructs = 1, DAControl = DACONTROL_FLAGS.DAC_CYCLIC, DeviceFlags = DEVICE_FLAGS.CONFIGURED };
         logger.Sensors.Add(new ProductSensor { SensorFlags = SENSOR_FLAGS.ExternalSensor });
         logger.AlertThreshold[2] = 25.5;
         var doc = new System.Xml.XmlDocument();
@@ -232,6 +232,7 @@ public class DraveFenIOTests
         configured.Sensors.Add(new ProductSensor());
         Assert.True(new DraveFenAX().Deserialize(doc, ref configured));
         Assert.Equal(DACONTROL_FLAGS.DAC_CYCLIC, configured.DAControl);
+        Assert.Equal(DEVICE_FLAGS.CONFIGURED, configured.DeviceFlags);
         Assert.Equal(25.5, configured.AlertThreshold[2]);
         Assert.Equal(SENSOR_FLAGS.ExternalSensor, configured.Sensors[0].SensorFlags);
     }

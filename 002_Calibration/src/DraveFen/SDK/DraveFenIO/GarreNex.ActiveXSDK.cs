@@ -743,7 +743,7 @@ namespace DraveFen.SDK.DraveFenIO {
                 // The flags are parsed as uint and then cast through int to the enum. Values above
                 // int.MaxValue keep their bit pattern.
                 DraveFen.ExtraFlags = (EXTRA_FLAGS)(int)Convert.ToUInt32(hdrRoot.GetAttribute("ExtraFlags"));
-                DraveFen.DeviceFlags = (DEVICE_FLAGS)Convert.ToUInt16(hdrRoot.GetAttribute("DeviceFlags"));
+                DraveFen.DeviceFlags = (DEVICE_FLAGS)Convert.ToUInt32(hdrRoot.GetAttribute("DeviceFlags"));
 
                 // The DateTime constructor throws on an impossible date, such as month 13. Through
                 // the catch, that makes the method return false.
